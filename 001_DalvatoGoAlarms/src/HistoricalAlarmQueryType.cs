@@ -1,0 +1,23 @@
+namespace Dalvato.Go.Alarms
+{
+    /// <summary>
+    /// Filter on instance state used by historical alarm queries.
+    /// </summary>
+    public enum HistoricalAlarmQueryType
+    {
+        /// <summary>
+        /// Nessun filtraggio
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// Scarica solo le istanze di allarme attive
+        /// </summary>
+        ActiveOnly,
+
+        /// <summary>
+        /// Scarica sia quelle attive che quelle chiuse
+        /// </summary>
+        All
+    }
+}

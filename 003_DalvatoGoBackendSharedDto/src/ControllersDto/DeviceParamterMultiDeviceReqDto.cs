@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+namespace Dalvato.Go.Backend.Shared.Dto.ControllersDto
+{
+  /// <summary>
+  /// Request for reading parameters across several devices; the labels to read are optional.
+  /// </summary>
+  public class DeviceParamterMultiDeviceReqDto
+  {
+    public List<string>? LabelsToUpdate { get; set; }
+  }
+}

@@ -1,0 +1,43 @@
+using System.Xml.Serialization;
+
+namespace Dalvato.Go.BusinessObjects.Modbus
+{
+	public enum ValueAccessOutcome
+	{
+		Ok,
+		NoValue,
+		DataAcquisitionStopped,
+		NoLink,
+		Offline,
+		Inexistent,
+		Error,
+		InvalidArguments,
+        ReadOnly
+	}
+
+    #pragma warning disable 1591
+	public enum SlaveRegisterFormat
+    { 
+        /// <summary>
+        /// The XmlEnum names are the serialized form, so renaming a member does not change the XML.
+        /// </summary>
+        [XmlEnum("signedINT")]
+        SignedInt, 
+
+        [XmlEnum("IEEE754")]
+        IEEE754 
+    }
+
+    #pragma warning restore 1591
+
+    /// <summary>
+    /// Kinds of data a Modbus slave mapping can expose.
+    /// </summary>
+    public enum SlaveResourceType
+    {
+        SingleResource,
+        GlobalAlarm,
+        SingleParameter,
+        SingleCommand
+    }
+}

@@ -1,0 +1,27 @@
+namespace Dalvato.Go.BusinessObjects
+{
+	/// <summary>
+	/// Stored as short, so the numeric values must stay stable.
+	/// </summary>
+	public enum ActionOutcome : short
+	{
+		None = 0,
+		Scheduled = 1,
+		Started = 2,
+		Retrying = 3,
+		Succeeded = 4,
+		Failed = 5,
+		PlantPowerOff = 6,
+		AlreadyDone = 7,
+		ToBeDone = 8,
+		IgnoredForMaintenance = 9
+	}
+
+	public enum ActionResultType
+	{
+		None = 0,
+		Success = 1,
+		Error = 2,
+		Warning = 3
+	}
+}

@@ -1,0 +1,15 @@
+namespace Dalvato.Go.Constants.Enums
+{
+    /// <summary>
+    /// Enumeration representing every possible memory device to store archive (historical data, alarms, events, messages)
+    /// </summary>
+    public enum ArchiveLocation
+    {
+        /// <summary>
+        /// Members are implicitly numbered 0 and 1, so inserting a member changes the stored
+        /// values.
+        /// </summary>
+        Internal,
+        SdCard,
+    }
+}

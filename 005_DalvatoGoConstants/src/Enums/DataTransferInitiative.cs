@@ -1,0 +1,16 @@
+namespace Dalvato.Go.Constants.Enums
+{
+    /// <summary>
+    /// Which part of the architecture is able to start a data transfer in communications with other parts of the architecture
+    /// </summary>
+    public enum DataTransferInitiative
+    {
+        /// <summary>
+        /// Implicitly numbered 0 to 2. ClientAndServer is its own value and not a bitwise
+        /// combination.
+        /// </summary>
+        Client,
+        Server,
+        ClientAndServer
+    }
+}

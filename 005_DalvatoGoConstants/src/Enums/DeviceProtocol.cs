@@ -1,0 +1,15 @@
+namespace Dalvato.Go.Constants.Enums
+{
+    /// <summary>
+    /// Enumeration of every supported device protocol
+    /// </summary>
+    public enum DeviceProtocol
+    {
+        /// <summary>
+        /// Implicit values 0 and 1. These do not match NetworkProtocol, where Micronet is 1 and
+        /// Modbus is 2.
+        /// </summary>
+        Modbus,
+        Micronet
+    }
+}

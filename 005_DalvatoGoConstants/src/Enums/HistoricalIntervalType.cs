@@ -1,0 +1,21 @@
+namespace Dalvato.Go.Constants.Enums
+{
+    /// <summary>
+    /// Historical resources temporal extraction interval type enumeration
+    /// </summary>
+    public enum HistoricalIntervalType
+    {
+        /// <summary>
+        /// Values are ordinal codes, not hour counts: Last6Hours is 4, not 6.
+        /// </summary>
+        None = 0,
+        LastHour = 1,
+        Last2Hours = 2,
+        Last3Hours = 3,
+        Last6Hours = 4,
+        Last12Hours = 5,
+        LastDay = 6,
+        Last2Days = 7,
+        LastWeek = 8
+    }
+}

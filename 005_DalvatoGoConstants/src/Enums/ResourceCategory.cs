@@ -1,0 +1,26 @@
+using System;
+using System.ComponentModel;
+
+namespace Dalvato.Go.Constants.Enums
+{
+    /// <summary>
+    /// All is 15, which is Fan | Defrost | Compressor | Door. It must be updated whenever a
+    /// category bit is added.
+    /// </summary>
+    [FlagsAttribute]
+    public enum ResourceCategory
+    {
+        [Description("None")]
+        None = 0,
+        [Description("Fan")]
+        Fan = 1,
+        [Description("Defrost")]
+        Defrost = 2,
+        [Description("Compressor")]
+        Compressor = 4,
+        [Description("Door")]
+        Door = 8,
+        [Description("All")]
+        All = 15
+    }
+}

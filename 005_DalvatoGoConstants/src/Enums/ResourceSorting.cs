@@ -1,0 +1,23 @@
+using System;
+
+namespace Dalvato.Go.Constants.Enums
+{
+    /// <summary>
+    /// Resource sorting enumeration
+    /// </summary>
+    public enum ResourceSorting
+    {
+        /// <summary>
+        /// Value 1 is kept for the obsolete member, so the values of the others stay stable.
+        /// </summary>
+        ByDeviceThenType = 0,
+
+        /// <summary>
+        /// Analogs first . . .
+        /// </summary>
+        [Obsolete]
+        AnalogsFirst = 1,
+
+        ByDeviceThenTypeThenIndex = 2
+    }
+}

@@ -1,0 +1,115 @@
+using System.Collections.Generic;
+using Dalvato.Go.Common.DataTypes;
+using Dalvato.Go.DataAcquisition.Engine.FieldBusManagement;
+
+namespace Conversion
+{
+	/// <summary>
+	/// Rolling window of reply kinds and delays; per-kind sums and counts are kept in step with the
+	/// queue contents so averages need no rescan.
+	/// </summary>
+	internal class ReplyLatencyEstimator
+	{
+		private int estimatedDelay;
+
+		private int shortSlotCount;
+
+		private Queue<Pair<UDPReplyType, uint>> history;
+
+		private int historyLength;
+
+		private const int DefaultHistoryLength = 100;
+
+		private const int FirstKindAgeLimit = 100;
+
+		private const int ThirdKindAgeLimit = 5;
+
+		private const int SecondKindAgeLimit = 20;
+
+		private const int ReplyKindCount = 3;
+
+		private int[] delaySums = new int[3];
+
+		private int[] replyCounts = new int[3];
+
+		private int[] repliesSinceLastSeen = new int[3];
+
+		private int[] ageLimits = new int[3];
+
+		internal ReplyLatencyEstimator()
+		{
+			historyLength = 100;
+			history = new Queue<Pair<UDPReplyType, uint>>(100);
+			// Seeds the full window with Matched replies of 500, so the first estimate is 500
+			// before any real reply arrives.
+			for (int j = 0; j < 100; j++)
+			{
+				RecordReply(new Pair<UDPReplyType, uint>(UDPReplyType.Matched, 500u));
+			}
+			ageLimits[0] = 100;
+			ageLimits[2] = 5;
+			ageLimits[1] = SecondKindAgeLimit;
+		}
+
+		internal void RecordReply(Pair<UDPReplyType, uint> reply)
+		{
+			int firstItem = (int)reply.FirstItem;
+			int num = (int)reply.SecondItem;
+			delaySums[firstItem] += num;
+			replyCounts[firstItem]++;
+			repliesSinceLastSeen[firstItem] = 0;
+			history.Enqueue(reply);
+			// Evicting each old reply subtracts it from its kind's totals, keeping sums equal to
+			// the window contents.
+			while (history.Count > historyLength)
+			{
+				Pair<UDPReplyType, uint> pair = history.Dequeue();
+				firstItem = (int)pair.FirstItem;
+				num = (int)pair.SecondItem;
+				delaySums[firstItem] -= num;
+				replyCounts[firstItem]--;
+				if (delaySums[firstItem] < 0 || replyCounts[firstItem] < 0)
+				{
+					delaySums[firstItem] = 0;
+					replyCounts[firstItem] = 0;
+				}
+			}
+			// Runs after the reset, so a kind just seen has age 1, not 0.
+			for (int i = 0; i < 3; i++)
+			{
+				repliesSinceLastSeen[i]++;
+			}
+		}
+
+		internal void Recalculate()
+		{
+			int num = 0;
+			int num2 = 0;
+			for (int i = 0; i < 3; i++)
+			{
+				// A kind counts only while seen within its age limit, e.g. kind 2 drops out once 5
+				// replies pass without it.
+				if (repliesSinceLastSeen[i] < ageLimits[i])
+				{
+					num += delaySums[i];
+					num2 += replyCounts[i];
+				}
+			}
+			// No eligible replies, or an overflowed sum, yields int.MaxValue as the delay.
+			if (num2 <= 0 || num < 0)
+			{
+				num = int.MaxValue;
+			}
+			else
+			{
+				num /= num2;
+			}
+			estimatedDelay = num;
+			shortSlotCount = replyCounts[1];
+		}
+
+		internal int EstimatedDelay => estimatedDelay;
+
+		internal int ShortSlotCount => shortSlotCount;
+	}
+}

@@ -1,0 +1,22 @@
+using System;
+
+namespace Dalvato.Go.DataAcquisition.Engine.Drivers {
+	[Flags]
+	public enum DriverParts {
+		None = 0,
+		Anagraphics = 1,
+		AutoAcquisitionBody = 2,
+		ParametersBody = 4,
+		RVD = 8,
+		Auxiliary = 16,
+		RVDImages = 32,
+		/// <summary>
+		/// Combined masks are built from the single-bit parts, so a new part must be added to each
+		/// mask that should include it.
+		/// </summary>
+		ClientDetection = Anagraphics | RVD,
+		NotAnagraphic = ParametersBody | RVD | Auxiliary | RVDImages,
+		TemplateGeneration = ParametersBody | RVD | Auxiliary,
+		All = Anagraphics | AutoAcquisitionBody | ParametersBody | RVD | Auxiliary | RVDImages
+	}
+}

@@ -1,0 +1,4 @@
+namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions {
+  using Dalvato.Go.DataAcquisition.Engine.Binarization;
+  using MemoryAddresses;
+}

@@ -1,0 +1,6 @@
+namespace Dalvato.Go.DataAcquisition.Engine
+{
+	public enum InstrumentMismatchResult {
+		NotComputed, Failed, Successful, NoLink, PartialMatch
+	}
+}

@@ -1,0 +1,7 @@
+namespace Dalvato.Go.DataAcquisition.Engine
+{
+	public enum NoLinkSource {
+		Acquisition,
+		Verification
+	}
+}

@@ -1,0 +1,12 @@
+using System.ServiceModel;
+
+namespace Dalvato.Go.Ews.Helpers
+{
+    public class CustomServiceAuthorizationManager : ServiceAuthorizationManager
+    {
+        protected override bool CheckAccessCore(OperationContext operationContext)
+        {
+            return true;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Dalvato.Go.Dictionary
+{
+    public interface ILanguagesProvider
+    {
+        List<LanguageEntry> GetLanguages();
+    }
+}

@@ -1,0 +1,6 @@
+namespace Dalvato.Go.Frontend.Web.Data
+{
+    public class HistoricalChartSettingsInvocation
+    {
+    }
+}

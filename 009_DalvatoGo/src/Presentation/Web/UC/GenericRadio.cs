@@ -1,0 +1,42 @@
+using System;
+
+namespace Dalvato.Go.Presentation.Web.UC
+{
+    public class GenericRadio : GenericItemBase
+    {
+        protected override void SetItemSpecificProperty(GenericRenderingCell cell)
+        {
+            cell.CellType = GenericRenderingCellType.Radio;
+            cell.ValueKey = cell.ValueToDisplay;
+            cell.Name = GetItemName(cell); //nome del gruppo
+            cell.DomId = GetItemId(cell);
+        }
+
+        protected override string GetItemName(GenericRenderingCell cell)
+        {
+            return cell.SchemaCell.ID;
+        }
+
+
+        protected override string GetDataToForward(string dataFromPost, GenericRenderingCell cell)
+        {
+            return dataFromPost;
+        }
+
+
+        protected override string GetItemId(GenericRenderingCell cell)
+        {
+            return cell.SchemaCell.ID + "_" + cell.ValueKey;
+        }
+
+        protected override void SetLabels()
+        {
+            throw new Exception("The method or operation is not implemented.");
+        }
+
+        protected override void SetImages()
+        {
+            throw new Exception("The method or operation is not implemented.");
+        }
+    }
+}

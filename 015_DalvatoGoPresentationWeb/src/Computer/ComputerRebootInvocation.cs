@@ -1,0 +1,36 @@
+using Dalvato.Go.Business;
+using Dalvato.Go.Supervisor;
+using Dalvato.Go.Business.Users;
+
+namespace Dalvato.Go.Presentation.Web.Computer
+{
+    public class ComputerRebootInvocation : WebRemoteInvocation
+    {
+        public override string Key
+        {
+            get { return "ComputerReboot"; }
+        }
+
+        protected override void Process()
+        {
+            // Retrieve the user
+            User user = Session["WebUser"] as User;
+
+            // Logging
+            UserActivityLogging.Instance.Trace(user, UserActivityLoggingType.Reboot, UserActivityLoggingMessages.Reboot);
+
+            if (string.CompareOrdinal(this.Request["mode"] as string, "poll") == 0)
+            {
+                Response.Write("alive");
+            }
+            else
+            {
+                // Retrieve the user name
+                string userName = user != null ? user.Name : null;
+                if (string.IsNullOrEmpty(userName))
+                    userName = "<UNKNONW USER>";
+                TheSupervisor.Instance.SoftResetService(userName + " decided to reboot the service through the web page.", true);
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Dalvato.Go.Presentation.Web.Settings
+{
+	public partial class AccountsView
+	{
+		protected global::System.Web.UI.WebControls.Content Content3;
+		protected global::System.Web.UI.HtmlControls.HtmlGenericControl listTitle;
+		protected global::System.Web.UI.WebControls.Literal Literal1;
+		protected global::System.Web.UI.WebControls.Content Content4;
+		protected global::Dalvato.Go.Presentation.Web.UC.SubtabMenuAccounts SubtabMenuAccounts1;
+		protected global::System.Web.UI.WebControls.Content Content5;
+		protected global::Dalvato.Go.Presentation.Web.UC.PageTitle PageTitle1;
+	}
+}

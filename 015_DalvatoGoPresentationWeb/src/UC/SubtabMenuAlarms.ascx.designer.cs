@@ -1,0 +1,21 @@
+namespace Dalvato.Go.Presentation.Web.UC
+{
+    public partial class SubtabMenuAlarms
+    {
+        protected global::System.Web.UI.WebControls.Panel WkaSubtabsArea;
+
+        protected global::Dalvato.Go.Presentation.Web.UC.SubtabItem sbtTab0;
+
+        protected global::Dalvato.Go.Presentation.Web.UC.SubtabItem sbtTab1;
+
+        protected global::Dalvato.Go.Presentation.Web.UC.SubtabItem sbtTab2;
+
+        protected global::Dalvato.Go.Presentation.Web.UC.SubtabItem sbtTab3;
+
+        protected global::Dalvato.Go.Presentation.Web.UC.SubtabItem sbtTab4;
+
+        protected global::Dalvato.Go.Presentation.Web.UC.SubtabItem sbtTab5;
+
+        protected global::System.Web.UI.WebControls.Literal sbtLock;
+    }
+}

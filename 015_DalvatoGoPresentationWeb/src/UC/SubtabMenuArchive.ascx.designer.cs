@@ -1,0 +1,11 @@
+namespace Dalvato.Go.Presentation.Web.UC
+{
+    public partial class SubtabMenuArchive
+    {
+        protected global::System.Web.UI.WebControls.Panel WkaSubtabsArea;
+        protected SubtabItem sbtTab0;
+        protected SubtabItem sbtTab1;
+        protected SubtabItem sbtTab2;
+        protected global::System.Web.UI.WebControls.Literal sbtLock;
+    }
+}

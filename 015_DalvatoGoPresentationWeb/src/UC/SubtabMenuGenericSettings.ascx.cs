@@ -1,0 +1,58 @@
+using System;
+using Dalvato.Go.Constants;
+using Dalvato.Go.Dictionary;
+
+namespace Dalvato.Go.Presentation.Web.UC
+{
+    public partial class SubtabMenuGenericSettings : WebUserControl
+    {
+        public bool IsLocked { get; set; }
+        
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            SetLabels();
+            SetLinkUrl();
+            SetBusinessFunctions();
+            SetText();
+        }
+
+        private void SetBusinessFunctions()
+        {
+            // All five generic settings tabs use the same Settings business function.
+            sbtTab0.BusinessFunctionId = (int)Constants.Enums.BusinessFunctions.Settings;
+            sbtTab1.BusinessFunctionId = (int)Constants.Enums.BusinessFunctions.Settings;
+            sbtTab2.BusinessFunctionId = (int)Constants.Enums.BusinessFunctions.Settings;
+            sbtTab3.BusinessFunctionId = (int)Constants.Enums.BusinessFunctions.Settings;
+            sbtTab4.BusinessFunctionId = (int)Constants.Enums.BusinessFunctions.Settings;
+        }
+
+        protected override void SetImages()
+        {
+        }
+
+        protected override void SetLabels()
+        {
+            // Tab order here must match the URLs in SetLinkUrl, from System through Others.
+            sbtTab0.LblTag = Translate(DictionaryConstants.SYSTEM);
+            sbtTab1.LblTag = Translate(DictionaryConstants.TELEVIS_TWIN);
+            sbtTab2.LblTag = Translate(DictionaryConstants.ALARMS);
+            sbtTab3.LblTag = Translate(DictionaryConstants.MEDIA);
+            sbtTab4.LblTag = Translate(DictionaryConstants.OTHERS);
+        }
+
+        private void SetLinkUrl()
+        {
+            sbtTab0.LinkUrl = "/Settings/Generic_System.aspx";
+            sbtTab1.LinkUrl = "/Settings/Generic_Twin.aspx";
+            sbtTab2.LinkUrl = "/Settings/Generic_Alarms.aspx";
+            sbtTab3.LinkUrl = "/Settings/Generic_Media.aspx";
+            sbtTab4.LinkUrl = "/Settings/Generic_Other.aspx";
+        }
+
+        private void SetText()
+        {
+            //Show the lock only if the Menu is in Readonly mode
+            sbtLock.TextUnsanitized = IsLocked ? "<input id=\"sbtLock\" type=\"hidden\" value=\"true\" title=\"TO TRANSLATE\" />" : "<input id=\"sbtLock\" type=\"hidden\" value=\"false\" />";
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace Dalvato.Go.Presentation.Web.UC
+{
+    public partial class SubtabMenuNetworks
+    {
+        protected global::System.Web.UI.WebControls.Panel WkaSubtabsArea;
+
+        protected global::Dalvato.Go.Presentation.Web.UC.SubtabItem sbtTab0;
+
+        protected global::Dalvato.Go.Presentation.Web.UC.SubtabItem sbtTab1;
+
+        protected global::Dalvato.Go.Presentation.Web.UC.SubtabItem sbtTab2;
+
+        protected global::Dalvato.Go.Presentation.Web.UC.SubtabItem sbtTab3;
+
+        protected global::Dalvato.Go.Presentation.Web.UC.SubtabItem sbtTab4;
+
+        protected global::Dalvato.Go.Presentation.Web.UC.SubtabItem sbtTab5;
+
+        protected global::Dalvato.Go.Presentation.Web.UC.SubtabItem sbtTab6;
+
+        protected global::Dalvato.Go.Presentation.Web.UC.SubtabItem sbtTab7;
+
+        protected global::System.Web.UI.WebControls.Literal sbtLock;
+    }
+}

@@ -1,0 +1,4 @@
+namespace Dalvato.Go.Routing.Common
+{
+    public delegate void SystemMailWrapperResult(SystemMailWrapper smw);
+}

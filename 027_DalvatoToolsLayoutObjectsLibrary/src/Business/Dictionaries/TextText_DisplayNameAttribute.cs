@@ -1,0 +1,15 @@
+using System.ComponentModel;
+
+namespace Dalvato.Tools.LayoutObjectsLibrary.Business.Dictionaries
+{
+    /// <summary>
+    /// The display name is localized from keyName when the attribute is constructed.
+    /// </summary>
+    public class TextText_DisplayNameAttribute : DisplayNameAttribute 
+    {
+        public TextText_DisplayNameAttribute(string keyName)
+            : base(AttributesDictionary.LocalizeKeyName(keyName))
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Dalvato.Tools.LayoutObjectsLibrary.FormSurface
+{
+    /// <summary>
+    /// Members carry explicit values, so stored or compared numbers stay fixed if members are
+    /// reordered.
+    /// </summary>
+    public enum ImageLayoutValues 
+    {
+		Center = 2,
+		Stretch = 3
+    }
+}

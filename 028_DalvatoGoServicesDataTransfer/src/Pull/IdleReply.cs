@@ -1,0 +1,9 @@
+namespace Dalvato.Go.Services.DataTransfer.Pull
+{
+    public enum IdleReply
+    {
+        PositiveAcknowledge,
+        NegativeAcknowledge,
+        Mute
+    }
+}

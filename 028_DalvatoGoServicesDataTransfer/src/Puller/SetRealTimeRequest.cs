@@ -1,0 +1,9 @@
+namespace Dalvato.Go.Services.DataTransfer.Puller
+{
+    internal class SetRealTimeRequest
+    {
+        public SetRealTimeRequest()
+        {
+        }
+    }
+}

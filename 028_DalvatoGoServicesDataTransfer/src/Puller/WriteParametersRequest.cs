@@ -1,0 +1,17 @@
+using Dalvato.Go.Services.Common;
+
+namespace Dalvato.Go.Services.DataTransfer.Puller
+{
+    public class WriteParametersRequest : DataRequest
+    {
+        public WriteParametersRequest(string request, bool zipRequest, bool zipReply, IDataTransferCollector collector)
+            : base(request, zipRequest, zipReply, collector)
+        {
+        }
+
+        public override ProtocolState GetProtocolState(AbstractDataPuller puller)
+        {
+            return new WriteParametersRequestState(puller, this);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace System.Web.UI
+{
+    /// <summary>
+    /// Renders as a plain span element with no behaviour of its own.
+    /// </summary>
+    public sealed class ScriptManager : WebControl
+    {
+        public ScriptManager() : base() { }
+    }
+}

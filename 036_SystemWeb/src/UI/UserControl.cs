@@ -1,0 +1,12 @@
+using Dalvato.Go.Common.Configuration;
+
+namespace System.Web.UI
+{
+    /// <summary>
+    /// A template control with no behaviour beyond TemplateControl.
+    /// </summary>
+    public class UserControl : TemplateControl
+    {
+
+    }
+}

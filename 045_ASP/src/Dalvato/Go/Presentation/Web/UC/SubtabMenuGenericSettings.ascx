@@ -1,0 +1,11 @@
+<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="SubtabMenuGenericSettings.ascx.cs" Inherits="Dalvato.Go.Presentation.Web.UC.SubtabMenuGenericSettings" %>
+<%@ Register Src="~/UC/SubtabItem.ascx" TagPrefix="uc1" TagName="SubtabItem" %><asp:Panel ID="WkaSubtabsArea" runat="server" CssClass="wkaSubtabsArea">
+
+    <uc1:SubtabItem ID="sbtTab0" runat="server" ObjId="sbtTab0" />
+    <uc1:SubtabItem ID="sbtTab1" runat="server" ObjId="sbtTab1" />
+    <uc1:SubtabItem ID="sbtTab2" runat="server" ObjId="sbtTab2" />
+    <uc1:SubtabItem ID="sbtTab3" runat="server" ObjId="sbtTab3" />
+    <uc1:SubtabItem ID="sbtTab4" runat="server" ObjId="sbtTab4" />
+    <asp:Literal ID="sbtLock" runat="server" />
+</asp:Panel>
+<!-- END [wkaSubtabsArea] -->
