@@ -20,7 +20,7 @@ namespace Dalvato.Go.Business.Network.Lean
     /// In-memory site model filled in one editing session (BeginEditing, AddNetwork, EndEdit).
     /// Devices and resources are never added directly; EndEdit collects them from the networks.
     /// </summary>
-    public class LeanHierarchy : IGeneralHierarchy
+    public class LeanHierarchy : IGeneralHierarchy, IGeneralLogicalSpace
     {
         private List<DeviceCommandDescriptor> _commands;
 
