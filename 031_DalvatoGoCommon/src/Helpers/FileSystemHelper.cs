@@ -483,7 +483,7 @@ namespace Dalvato.Go.Common.Helpers {
         /// <param name="path">The file path.</param>
         /// <param name="logger">An optional action to hook for managing/logging errors.</param>
         /// <returns>The native bytes of the file, or <c>null</c> if an exception occurred.</returns>
-        public static byte[] ManagedRead(string path, Action<Exception> logger) {
+        public static byte[] ManagedRead(string path, Action<Exception> logger = null) {
             // A failed open or read gives null, since the lambda result stays at its default.
             return ManagedFile<byte[]>(
                 path,

@@ -44,7 +44,7 @@ namespace Dalvato.Go.Common.Helpers {
         /// </summary>
         /// <param name="hex">Number to convert.</param>
         /// <returns>Null if the string can not exactly represent a hex format number.</returns>
-        public static uint? FromHexToUInt32NoPreambleAllowed(string hex) {
+        public static uint? FromHexToUInt32NoPreambleAllowed(this string hex) {
             return NumberBuilder(hex, (uint) 0x10, FromASCIIHexDigit);
         }
 
@@ -53,7 +53,7 @@ namespace Dalvato.Go.Common.Helpers {
         /// </summary>
         /// <param name="unsignedDecimal">Number to convert. For example: "123456789".</param>
         /// <returns>Null if the string can not exactly represent a unsigned decimal format number.</returns>
-        public static uint? FromUnsignedDecimalToUInt32(string unsignedDecimal) {
+        public static uint? FromUnsignedDecimalToUInt32(this string unsignedDecimal) {
             // The plus sign is optional, so the result of the check is ignored.
             CheckAndRemoveStart(unsignedDecimal, new[] {"+"}, out unsignedDecimal);
             return FromUnsignedDecimalToUInt32NoPreambleAllowed(unsignedDecimal);

@@ -28,12 +28,15 @@ namespace Dalvato.Utils.ZipManager.Checksums
         internal void Update(ZipEntry zipEntry)
         {
             // Only the CRC recorded for the entry is hashed, not the entry's data.
-            var crc = new Crc32() { Value = zipEntry.Crc };
-
-            this.Update(crc);
+            this.Update(zipEntry.Crc);
         }
 
         internal void Update(Crc32 crc)
+        {
+            this.Update(crc.Value);
+        }
+
+        private void Update(long crcValue)
         {
             // The salt must be the last input, so any later update is rejected.
             if(_saltAdded)
@@ -41,7 +44,7 @@ namespace Dalvato.Utils.ZipManager.Checksums
 
             // The value's bytes go in machine byte order, and the result depends on entry order.
             // Creating and checking must visit entries in the same order.
-            _crc.Update(BitConverter.GetBytes(crc.Value));
+            _crc.Update(BitConverter.GetBytes(crcValue));
         }
 
         internal void UpdateWithSalt()

@@ -7,6 +7,13 @@ namespace Dalvato.Go.Common.Helpers
 	{
 		private static TimeSpan? _waitOneTimeout;
 
+		/// <summary>How long a single wait on a handle lasts before the caller checks again or gives up.</summary>
+		public static TimeSpan WaitOneTimeout
+		{
+			get { return _waitOneTimeout ?? (_waitOneTimeout = TimeSpan.FromMinutes(1)).Value; }
+			set { _waitOneTimeout = value; }
+		}
+
         public static bool TryConvertToInt64(this double value, out long result)
         {
             // The upper bound is exclusive because 2^63 itself is past long.MaxValue.
