@@ -1,0 +1,74 @@
+using System;
+using System.ServiceProcess;
+using Dalvato.Go.Backend.Api;
+using Dalvato.Go.Business.Hardware.FinalTestPrinterLabels;
+using Dalvato.Go.Licensing;
+using Dalvato.Go.Main.CodeSignVerifier;
+using Dalvato.Go.Main.InitializationProxies;
+using Dalvato.Go.Persistence.Manager;
+using Dalvato.Go.Trace;
+
+namespace Dalvato.Go.Main
+{
+    /// <summary>
+    /// The supervision service: starts the modules in order on start, and closes them on stop.
+    /// </summary>
+    public class MainService : ServiceBase
+    {
+        public MainService()
+        {
+            ServiceName = "Dalvato.Go";
+            CanStop = true;
+        }
+
+        protected override void OnStart(string[] args)
+        {
+            TracerInitializationProxy.Initialize();
+            Tracer.Trace(TraceLevel.Standard, "Service starting.");
+            Verifier.VerifyLoadedDll(typeof(MainService).Assembly, Verifier.APP_TYPE_SERVICE);
+
+            LicenseStarter.CheckResetLicenseProcedure();
+            LicenseStarter.Initialize(() => default(LicenseStarter.BarCodeAndMaster), out bool mustRestart);
+            if (mustRestart)
+            {
+                Tracer.Trace(TraceLevel.Standard, "The licence asks for a restart: the service stops.");
+                ExitCode = 1;
+                Stop();
+                return;
+            }
+
+            new SqlServiceInspector().WaitForServiceRunning();
+            var persistence = PersistenceManager.Instance;
+
+            DictionaryInitializationProxy.Initialize();
+            WebApiManager.StartWebApiListener();
+            HttpServerInitializationProxy.Initialize();
+            Workbench.AsSoonAsPossible(this);
+            SimpleInitialization.Start();
+        }
+
+        protected override void OnStop()
+        {
+            Tracer.Trace(TraceLevel.Standard, "Service stopping.");
+            ServicesInitializationProxy.Close();
+            HttpServerInitializationProxy.Close();
+            WebApiManager.StopWebApiListener();
+            DataAcquisitionInitializationProxy.Close();
+            Tracer.Trace(TraceLevel.Standard, "Service stopped.");
+        }
+
+        /// <summary>
+        /// Prints the hardware and the package label of a part number; spare SSD part numbers
+        /// (SATSSD...) get the spare SSD labels. The labels go to the system's default printer.
+        /// </summary>
+        internal void PrintLabels(string printer, string partNumber)
+        {
+            Tracer.Trace(TraceLevel.Standard, $"Printing the labels of {partNumber} ({printer}).");
+            bool isSpareSsd = partNumber.StartsWith("SATSSD", StringComparison.OrdinalIgnoreCase);
+            PrinterLabel hardware = isSpareSsd ? new PrinterSpareSsdLabelHardware(partNumber) : new PrinterTGoLabelHardware(partNumber);
+            PrinterLabel package = isSpareSsd ? new PrinterSpareSsdLabelPackage(partNumber) : new PrinterTGoLabelPackage(partNumber);
+            hardware.Print();
+            package.Print();
+        }
+    }
+}
