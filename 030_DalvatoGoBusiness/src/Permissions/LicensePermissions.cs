@@ -15,12 +15,12 @@ namespace Dalvato.Go.Business.Permissions
         {
             Permissions = new List<Permission>
             {
-                new Permission(PermissionIds.NumberOfControllers, DictionaryConstants.DEVICE_COUNT, PermissionOrder.LowerIsStricter, 0, 255),
-                new Permission(PermissionIds.ReadParameterLevel, DictionaryConstants.READ_PARAMETER_LEVEL, PermissionOrder.LowerIsStricter, 0, 255),
-                new Permission(PermissionIds.WriteParameterLevel, DictionaryConstants.WRITE_PARAMETER_LEVEL, PermissionOrder.LowerIsStricter, 0, 255),
-                new Permission(PermissionIds.EnergySavingEnables, DictionaryConstants.ENERGY_SAVING_ENABLES, PermissionOrder.LowerIsStricter, 0, 1),
-                new Permission(PermissionIds.SoftLogicEnables, DictionaryConstants.SOFT_LOGIC_ENABLES, PermissionOrder.LowerIsStricter, 0, 1),
-                new Permission(PermissionIds.DataTransferEnables, DictionaryConstants.DATA_TRANSFER_ENABLES, PermissionOrder.LowerIsStricter, 0, 1)
+                new Permission(PermissionIds.NumberOfControllers, DictionaryConstants.DEVICE_COUNT, PermissionOrder.LowerIsStricter, 0, 255, true),
+                new Permission(PermissionIds.ReadParameterLevel, DictionaryConstants.READ_PARAMETER_LEVEL, PermissionOrder.LowerIsStricter, 0, 255, true),
+                new Permission(PermissionIds.WriteParameterLevel, DictionaryConstants.WRITE_PARAMETER_LEVEL, PermissionOrder.LowerIsStricter, 0, 255, true),
+                new Permission(PermissionIds.EnergySavingEnables, DictionaryConstants.ENERGY_SAVING_ENABLES, PermissionOrder.LowerIsStricter, 0, 1, true),
+                new Permission(PermissionIds.SoftLogicEnables, DictionaryConstants.SOFT_LOGIC_ENABLES, PermissionOrder.LowerIsStricter, 0, 1, true),
+                new Permission(PermissionIds.DataTransferEnables, DictionaryConstants.DATA_TRANSFER_ENABLES, PermissionOrder.LowerIsStricter, 0, 1, true)
             };
         }
 

@@ -7,14 +7,16 @@ namespace Dalvato.Go.Business.Permissions
 {
     /// <summary>
     /// A permission: an id, the range of its levels and which end of the range is stricter. Its
-    /// level for a user group or for the licence is the one the first provider (by priority) sets;
-    /// a permission no provider sets is at its strictest level.
+    /// level on some providers (user groups, the licence) is the strictest of the levels they set;
+    /// a permission the licence grants is always bound by the licence too, and a permission no
+    /// provider sets is at its strictest level.
     /// </summary>
     public sealed class Permission
     {
-        public Permission(int id, TranslationEntry description, PermissionOrder order, int minimumLevel, int maximumLevel)
+        public Permission(int id, TranslationEntry description, PermissionOrder order, int minimumLevel, int maximumLevel, bool isLicensed = false)
         {
             Id = id;
+            IsLicensed = isLicensed;
             Description = description;
             Order = order;
             MinimumLevel = minimumLevel;
@@ -23,6 +25,9 @@ namespace Dalvato.Go.Business.Permissions
         }
 
         public int Id { get; }
+
+        /// <summary>Whether the licence grants this permission.</summary>
+        public bool IsLicensed { get; }
 
         public TranslationEntry Description { get; }
 
@@ -42,19 +47,37 @@ namespace Dalvato.Go.Business.Permissions
         public Func<CultureInfo, string> Translator { get; }
 
         /// <summary>
-        /// The level of this permission as the providers set it: the setting of the provider with
-        /// the highest priority wins; with no setting the level is the strictest one.
+        /// The level of this permission on the providers: the strictest level their settings give.
+        /// The licence is consulted for licensed permissions even when not given, and a licence
+        /// without a setting gives the strictest level; with no setting at all the level is the
+        /// strictest one.
         /// </summary>
         public int EvaluateOn(params IPermissionSettingProvider[] providers)
         {
-            var setting = (providers ?? new IPermissionSettingProvider[0])
-                .Where(p => p != null)
-                .OrderByDescending(p => p.PermissionSettingPriority)
-                .Select(p => p.PermissionSettings?.FirstOrDefault(s => s.Permission != null && s.Permission.Id == Id))
-                .FirstOrDefault(s => s != null);
+            var all = (providers ?? new IPermissionSettingProvider[0]).Where(p => p != null).ToList();
+            if (IsLicensed && !all.Contains(LicenseWrapper.Instance))
+            {
+                all.Add(LicenseWrapper.Instance);
+            }
 
-            return setting == null ? StrictestLevel : Clip(setting.Level);
+            int? level = null;
+            foreach (var provider in all.OrderByDescending(p => p.PermissionSettingPriority))
+            {
+                var setting = provider.PermissionSettings?.FirstOrDefault(s => s.Permission != null && s.Permission.Id == Id);
+                if (setting == null && !(provider is LicenseWrapper))
+                {
+                    continue;
+                }
+
+                var given = setting == null ? StrictestLevel : Clip(setting.Level);
+                level = level == null ? given : Stricter(level.Value, given);
+            }
+
+            return level ?? StrictestLevel;
         }
+
+        /// <summary>The stricter of two levels.</summary>
+        public int Stricter(int a, int b) => Order == PermissionOrder.LowerIsStricter ? Math.Min(a, b) : Math.Max(a, b);
 
         /// <summary>Brings a level inside the range of this permission.</summary>
         public int Clip(int level) => Math.Max(MinimumLevel, Math.Min(MaximumLevel, level));

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using Dalvato.Go.Business.Permissions;
+using Dalvato.Go.Common.DataTypes;
+using Xunit;
+
+namespace Dalvato.Tests
+{
+    public class BusinessTests
+    {
+        private sealed class Group : IPermissionSettingProvider
+        {
+            public int PermissionSettingPriority => 0;
+            public List<PermissionSetting> PermissionSettings { get; } = new List<PermissionSetting>();
+        }
+
+        [Fact]
+        public void WithoutLicenceTheLicensedFeaturesAreDenied()
+        {
+            Assert.Equal(string.Empty, LicenseWrapper.Instance.Value);
+
+            // As SimpleInitialization decides whether to start the data-transfer services.
+            var services = LicensePermissions.Instance.GetPermission((int)ConfigurationPermission.enableDalvatoWebServices);
+            Assert.Equal(0, services.EvaluateOn(LicenseWrapper.LicenseOnly));
+            Assert.False(LicensePermissions.Instance.IsSoftLogicEnabled());
+        }
+
+        [Fact]
+        public void AGroupCannotGrantWhatTheLicenceDenies()
+        {
+            var group = new Group();
+            group.PermissionSettings.Add(new PermissionSetting(PermissionIds.SoftLogicEnables, group, 1));
+            group.PermissionSettings.Add(new PermissionSetting(PermissionIds.UserManagement, group, 1));
+
+            var softLogic = LicensePermissions.Instance.GetPermission(PermissionIds.SoftLogicEnables);
+            var userManagement = UserPermissions.Instance.GetPermission(PermissionIds.UserManagement);
+
+            Assert.Equal(0, softLogic.EvaluateOn(group));
+            Assert.Equal(userManagement.BestLevel, userManagement.EvaluateOn(group));
+            Assert.Equal(0, userManagement.EvaluateOn(new Group()));
+        }
+    }
+}
