@@ -149,7 +149,7 @@ namespace Dalvato.Go.Dictionary
             //Parse the string list and fill the dictionary
             foreach (DictionaryItemEntry entry in texts)
             {
-                if (entry.Type == DictionaryItemEntry.DictionaryItemType.TextDetails)
+                if (entry.Type == DictionaryItemEntry.DictionaryItemType.NamespaceAndKey)
                 {
                     var ns = entry.Namespace;
                     this.IntroduceNamespace(ns);
@@ -176,7 +176,7 @@ namespace Dalvato.Go.Dictionary
         {
             switch (entry.Type)
             {
-                case DictionaryItemEntry.DictionaryItemType.TextWithModuleAndKey:
+                case DictionaryItemEntry.DictionaryItemType.ModuleAndKey:
                     if (!entry.ModuleId.HasValue)
                     {
                         // Example: module 3, label 12 gives "KEY_3_N12"; with no module, label 12
@@ -184,11 +184,11 @@ namespace Dalvato.Go.Dictionary
                         return "KEY_N" + entry.LabelId;
                     }
                     return "KEY_" + entry.ModuleId.Value + "_N" + entry.LabelId;
-                case DictionaryItemEntry.DictionaryItemType.TextDetails:
+                case DictionaryItemEntry.DictionaryItemType.NamespaceAndKey:
                     // A null namespace uses "/", so it gives the same key as a key-only entry:
                     // "KEY_/_Nabc".
                     return "KEY_" + (entry.Namespace ?? "/")  + "_N" + entry.LabelKey;
-                case DictionaryItemEntry.DictionaryItemType.TextWithKeyOnly:
+                case DictionaryItemEntry.DictionaryItemType.TextKeyOnly:
                     return "KEY_/" + "_N" + entry.LabelKey;
                 default:
                     throw new ArgumentOutOfRangeException("entry");

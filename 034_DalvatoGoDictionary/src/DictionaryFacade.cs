@@ -226,6 +226,19 @@ namespace Dalvato.Go.Dictionary
 
             return WithKeyOnly(cultureCode, entry.Key, fallback);
         }
+
+        /// <summary>
+        /// The text of a module label, as the pages and the Web API ask for it.
+        /// </summary>
+        public static string GetDictionaryItem(string cultureCode, int moduleId, int labelId)
+        {
+            return WithModuleAndKey(cultureCode, moduleId, labelId);
+        }
+
+        public static string GetDictionaryItem(string cultureCode, TranslationEntry entry)
+        {
+            return WithEntry(cultureCode, entry);
+        }
         
         /// <summary>
         /// Returns languageId associated with culture, for example 'it' = 22

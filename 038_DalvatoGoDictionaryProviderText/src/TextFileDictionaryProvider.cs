@@ -88,7 +88,7 @@ namespace Dalvato.Go.DictionaryProvider.Text
 
         public DictionaryKeyTypeEnum DictionaryKeyType
         {
-            get { return DictionaryKeyTypeEnum.TextKeys; }
+            get { return DictionaryKeyTypeEnum.CultureCodeAsString; }
         }
 
         ///<summary>

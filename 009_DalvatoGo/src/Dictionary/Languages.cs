@@ -65,7 +65,7 @@ namespace Dalvato.Go.Dictionary
     {
       _languages = new List<Language>();
       _languageIdIndexes = new Hashtable();
-      var provider = new WebApiTextDictionaryProvider();
+      var provider = LanguagesProviderFactory.GetLanguagesProvider();
 
       // extremely less expensive than retrieving the dictionary
       List<LanguageEntry> languages = provider.GetLanguages();
