@@ -10,6 +10,7 @@ namespace Dalvato.Go.Trace
         Error,
         Warning,
         Info,
-        Verbose
+        Verbose,
+        Debug
     }
 }
