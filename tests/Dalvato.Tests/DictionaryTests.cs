@@ -27,6 +27,7 @@ namespace Dalvato.Tests
             Assert.Equal("Password", DictionaryConstants.PASSWORD["en-GB"]);
             Assert.Equal("Supervisor is ready", I18N.Init.SupervisorIsReady.Translate("en-GB"));
             Assert.Equal(44, DictionaryFacade.GetLanguageIDFromCulture("en-GB"));
+            Assert.Equal("en-GB", DictionaryFacade.GetCultureCodeFromLanguageID(44));
         }
 
         [Fact]
