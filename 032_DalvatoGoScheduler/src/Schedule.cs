@@ -1,7 +1,6 @@
 using System;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
-using Dalvato.Go.Constants.DataTypes;
 
 namespace Dalvato.Go.Scheduler
 {
