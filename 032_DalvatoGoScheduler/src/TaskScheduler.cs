@@ -77,7 +77,7 @@ namespace Dalvato.Go.Scheduler
                     {
                         // FindAll is used for its side effect too: each matching scheduler is
                         // paused while the list is being built.
-                        if (where.State != SchedulerStatus.Active) return false;
+                        if (where.State != SchedulerStatus.Running) return false;
                         where.Pause(); return true;
                     });
 
@@ -340,8 +340,8 @@ namespace Dalvato.Go.Scheduler
         /// </summary>
         public void Start()
         {
-            if (State == SchedulerStatus.Active) return;
-            State = SchedulerStatus.Active;
+            if (State == SchedulerStatus.Running) return;
+            State = SchedulerStatus.Running;
             ScheduleTimer.Change(0, TimerGranularity);
         }
 
@@ -350,11 +350,11 @@ namespace Dalvato.Go.Scheduler
         /// </summary>
         public void Stop()
         {
-            if (State == SchedulerStatus.Inactive) return;
+            if (State == SchedulerStatus.NotRunning) return;
 
             lock (_syncCollections)
             {
-                State = SchedulerStatus.Inactive;
+                State = SchedulerStatus.NotRunning;
                 WaitingTasks.Clear();
             }
             ScheduleTimer.Change(Timeout.Infinite, Timeout.Infinite);
@@ -663,7 +663,7 @@ namespace Dalvato.Go.Scheduler
         private void Pause()
         {
             // Only an active scheduler can be paused; the waiting queue is kept, unlike Stop.
-            if (State != SchedulerStatus.Active) return;
+            if (State != SchedulerStatus.Running) return;
 
             State = SchedulerStatus.Paused;
             ScheduleTimer.Change(Timeout.Infinite, Timeout.Infinite);
@@ -767,7 +767,7 @@ namespace Dalvato.Go.Scheduler
 
                 foreach (MasterScheduledTask locked in LockedTasks)
                 {
-                    object execS = locked.NextExecution ?? "never";
+                    object execS = (object)locked.NextExecution ?? "never";
                     string awaits = locked.Dependencies.Listing();
 
                     Tracer.Trace(TraceLevel.Weak, string.Format("\t{0}\t{1},\tawaits for:{2}",
@@ -778,7 +778,7 @@ namespace Dalvato.Go.Scheduler
 
                 foreach (IScheduledTask wait in WaitingTasks.AsEnumerable())
                 {
-                    object execS = wait.NextExecution ?? "never";
+                    object execS = (object)wait.NextExecution ?? "never";
                     string retryT = wait is SpawnedRetry ? "\t[Retry]" : "";
                     string disabledT = wait.Enabled ? "" : "\t[Disabled]";
 
@@ -790,7 +790,7 @@ namespace Dalvato.Go.Scheduler
 
                 foreach (IScheduledTask exec in ExecutingTasks)
                 {
-                    object execS = exec.NextExecution ?? "never";
+                    object execS = (object)exec.NextExecution ?? "never";
                     string retryT = exec is SpawnedRetry ? "\t[Retry]" : "";
                     string disabledT = exec.Enabled ? "" : "\t[Disabled]";
 
