@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
-using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 
 namespace Dalvato.Go.BusinessObjects.Ids
 {
@@ -18,12 +17,15 @@ namespace Dalvato.Go.BusinessObjects.Ids
         public static readonly InterfaceCoordinates SystemInterfaceCoordinates = new InterfaceCoordinates(0);
 
         /// <summary>
-        /// The interface of the algorithm devices; its id is the AlgorithmsInterfaceIdentifier setting.
+        /// The id of the interface of the algorithm devices; the AlgorithmsInterfaceIdentifier
+        /// setting defaults to it.
         /// </summary>
-        public static InterfaceCoordinates AlgorithmsInterfaceCoordinates
-        {
-            get { return new InterfaceCoordinates(GenericSettings.AlgorithmsInterfaceIdentifier.Value); }
-        }
+        public const int AlgorithmsInterfaceId = 100;
+
+        /// <summary>
+        /// The interface of the algorithm devices.
+        /// </summary>
+        public static readonly InterfaceCoordinates AlgorithmsInterfaceCoordinates = new InterfaceCoordinates(AlgorithmsInterfaceId);
 
         public readonly int Id;
 
