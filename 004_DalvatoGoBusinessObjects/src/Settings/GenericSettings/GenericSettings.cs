@@ -654,6 +654,30 @@ namespace Dalvato.Go.BusinessObjects.Settings.GenericSettings
         /// </summary>
         public static readonly GenericSetting<int> WebServerHttpsPort = new GenericSetting<int>("WebServerHttpsPort", 443, FromString.Int32) { ToBackup = true, IsPublic = true, Minimum = 81, Maximum = 65535, Validators = new List<GenericSettingValidator<int>>(3) { Validators.WebServerHttpClashValidator, Validators.EwsHttpsPortClashValidator, Validators.DataTransferPullModeClashValidator }, TranslationEntry = DictionaryConstants.WEB_SERVER_PORT, NeedsReboot = true };
         /// <summary>
+        ///     Gets a value indicating whether the web server writes each response before the request ends.
+        /// </summary>
+        public static readonly GenericSetting<bool> WebServerSynchronousResponse = new GenericSetting<bool>("WebServerSynchronousResponse", false, FromString.Boolean);
+        /// <summary>
+        ///     Gets the size in bytes of the chunks the web server writes a response in.
+        /// </summary>
+        public static readonly GenericSetting<int> WebServerResponseChunkSize = new GenericSetting<int>("WebServerResponseChunkSize", 10 * 1024 * 1024, FromString.Int32) { Minimum = 1024 };
+        /// <summary>
+        ///     Gets the milliseconds an upload waits for more data at the end of the stream.
+        /// </summary>
+        public static readonly GenericSetting<int> WebServerFileUploadSleepTimeout = new GenericSetting<int>("WebServerFileUploadSleepTimeout", 1000, FromString.Int32) { Minimum = 0 };
+        /// <summary>
+        ///     Gets the milliseconds the web server's listener sleeps between polls.
+        /// </summary>
+        public static readonly GenericSetting<int> WebServerSleepTimeout = new GenericSetting<int>("WebServerSleepTimeout", 50, FromString.Int32) { Minimum = 0 };
+        /// <summary>
+        ///     Gets a value indicating whether plain HTTP connections are allowed besides HTTPS.
+        /// </summary>
+        public static readonly GenericSetting<bool> WebServerAllowNonsecureConnections = new GenericSetting<bool>("WebServerAllowNonsecureConnections", false, FromString.Boolean);
+        /// <summary>
+        ///     Gets the id of the interface of the algorithm devices.
+        /// </summary>
+        public static readonly GenericSetting<int> AlgorithmsInterfaceIdentifier = new GenericSetting<int>("AlgorithmsInterfaceIdentifier", Ids.InterfaceCoordinates.AlgorithmsInterfaceId, FromString.Int32);
+        /// <summary>
         ///     Gets a value indicating whether to show or not to show the start/stop popup window.
         /// </summary>
         public static readonly GenericSetting<bool> ShowStartStopPopup = new GenericSetting<bool>("ShowStartStopPopup", true, FromString.Boolean) { IsPublic = true, ToBackup = true, NeedsReboot = false, Tags = { "Others" }, TranslationEntry = DictionaryConstants.SHOW_START_STOP_POPUP };

@@ -1,0 +1,114 @@
+using System;
+using System.Net;
+
+namespace Dalvato.Go.BusinessObjects.Settings
+{
+    /// <summary>
+    /// The hardware a network interface goes through. TypeId is the class name, which
+    /// SettingsXmlCodec maps to its stored type number.
+    /// </summary>
+    [Serializable]
+    public abstract class InterfaceType
+    {
+        public string TypeId
+        {
+            get { return GetType().Name; }
+        }
+    }
+
+    /// <summary>
+    /// An interface on a serial port of this computer.
+    /// </summary>
+    [Serializable]
+    public abstract class SerialInterface : InterfaceType
+    {
+        public string ComName { get; set; }
+    }
+
+    /// <summary>
+    /// A serial interface with its own port settings.
+    /// </summary>
+    [Serializable]
+    public abstract class SerialWithPortsSettingsInterface : SerialInterface
+    {
+        public FullSerialPortSettings PortSettings { get; set; }
+    }
+
+    [Serializable]
+    public class NativeInterface : SerialInterface
+    {
+    }
+
+    [Serializable]
+    public class PCInterface : SerialInterface
+    {
+    }
+
+    /// <summary>
+    /// A serial interface addressed on its bus by InterfaceAddress.
+    /// </summary>
+    [Serializable]
+    public class SMInterface : SerialWithPortsSettingsInterface
+    {
+        public byte InterfaceAddress { get; set; }
+    }
+
+    /// <summary>
+    /// A LAN adapter reached over UDP.
+    /// </summary>
+    [Serializable]
+    public class LANAdapterInterface : InterfaceType
+    {
+        public LANAdapterInterface()
+        {
+            UDPSettings = new UDPSettings();
+        }
+
+        public LANAdapterInterface(UDPSettings udpSettings)
+        {
+            UDPSettings = udpSettings;
+        }
+
+        public UDPSettings UDPSettings { get; set; }
+    }
+
+    /// <summary>
+    /// A LAN adapter reached through a TCP end point.
+    /// </summary>
+    [Serializable]
+    public class VirtualLANAdapterInterface : InterfaceType
+    {
+        public VirtualLANAdapterInterface(IPEndPoint endPoint)
+        {
+            EndPoint = endPoint;
+        }
+
+        public IPEndPoint EndPoint { get; set; }
+    }
+
+    /// <summary>
+    /// A Modbus TCP network at an end point.
+    /// </summary>
+    [Serializable]
+    public class ModbusTcpIpInterface : InterfaceType
+    {
+        public ModbusTcpIpInterface(IPEndPoint endPoint)
+        {
+            EndPoint = endPoint;
+        }
+
+        public IPEndPoint EndPoint { get; set; }
+    }
+
+    [Obsolete]
+    [Serializable]
+    public class Smartadapter : SerialInterface
+    {
+    }
+
+    [Obsolete]
+    [Serializable]
+    public class X1Interface : SerialInterface
+    {
+    }
+}
