@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using Dalvato.Go.Common.Helpers;
+using Dalvato.Go.Common;
 
 namespace Dalvato.Go.Business.Permissions
 {
@@ -32,7 +32,7 @@ namespace Dalvato.Go.Business.Permissions
         }
 
         /// <summary>Folder of the licence files.</summary>
-        public static string LicenseFolder => Path.Combine(FileSystemHelper.ApplicationFolder, "License");
+        public static string LicenseFolder => Path.Combine(Paths.BinFolder, "License");
 
         /// <summary>The licence settings win over any other provider's.</summary>
         public int PermissionSettingPriority => int.MaxValue;
