@@ -21,5 +21,16 @@ namespace Dalvato.Go.Constants.Enums
         Error = 32,
         AlreadyLoggedIn = 64,
         LoginTemporaryDisabled = 128,
+        IpAddressMismatch = 256,
+
+        // Names the callers use for the results above.
+        Success = Succeded,
+        Passed = Succeded,
+        AlreadyLoggedOn = AlreadyLoggedIn,
+        UserIsAlreadyLoggedIn = AlreadyLoggedIn,
+        TooManyUsers = AlreadyLoggedIn,
+        AccessDenied = Error,
+        MiscError = Error,
+        InternalError = Error,
     }
 }

@@ -10,6 +10,15 @@ namespace Dalvato.Go.Constants.Enums
         /// </summary>
         CreatedAndNotOpened = 0,
         Opened = 1,
-        Closed = 2
+        Closed = 2,
+        /// <summary>
+        /// Expired, and not closed yet.
+        /// </summary>
+        Closing = 3,
+        InvalidState = -1,
+
+        // Names the callers use for the states above.
+        Valid = Opened,
+        Ended = Closed
     }
 }
