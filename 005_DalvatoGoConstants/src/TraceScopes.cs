@@ -26,6 +26,7 @@ namespace Dalvato.Go.Constants
         /// </summary>
         public static readonly String[] Initialization = { "Init" };
         public static readonly String[] Layout = { "Layout" };
+        public static readonly String[] OfflineDiscovery = { "OfflineDiscovery" };
         public static readonly String[] Persistence = { "Persistence" };
         public static readonly String[] Reboot = { "Reboot" };
         public static readonly String[] Routers = { "Routers" };

@@ -87,6 +87,32 @@ namespace Dalvato.Go.Trace
             };
         }
 
+        /// <summary>
+        /// Traces a message in this scope.
+        /// </summary>
+        public void Trace(string message)
+        {
+            Tracer.Trace(this, message);
+        }
+
+        public void Trace(string message, Exception exception)
+        {
+            Tracer.Trace(this, message, exception);
+        }
+
+        // Scopes the callers name; the tagged ones name the activity they trace.
+        public static TraceScope Error => TraceLevel.Error;
+        public static TraceScope Exception => TraceLevel.Error;
+        public static TraceScope ExceptionScope => TraceLevel.Error;
+        public static TraceScope WarningScope => TraceLevel.Warning;
+        public static TraceScope InformationScope => TraceLevel.Info;
+        public static TraceScope InformationLow => TraceLevel.Verbose;
+        public static TraceScope Debug => new TraceScope(TraceLevel.Verbose).AsDebugOnly();
+        public static TraceScope WatchDog => new TraceScope(TraceLevel.Info, "WatchDog");
+        public static TraceScope Startup => new TraceScope(TraceLevel.Info, "Startup");
+        public static TraceScope Connection => new TraceScope(TraceLevel.Info, "Connection");
+        public static TraceScope BusinessUnavoidable => new TraceScope(TraceLevel.Error, "Business");
+
         private bool _debugOnly;
         private List<string> _tags;
     }

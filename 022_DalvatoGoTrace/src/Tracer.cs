@@ -99,11 +99,9 @@ namespace Dalvato.Go.Trace
 
                 // Istanziamento del diziornario di abilitazione
                 _levelEnabling = new Dictionary<TraceLevel, bool>();
-                // Assumes TraceLevel values run 0..n-1 in order; with five public fields this
-                // fills keys 0 to 4.
-                int traceLevels = typeof(TraceLevel).GetFields(BindingFlags.Public | BindingFlags.Static).Length;
-                for (int i = 0; i < traceLevels; i++)
-                    _levelEnabling[(TraceLevel)i] = false;
+                // One key per level value; the other names of a level share its key.
+                foreach (TraceLevel level in Enum.GetValues(typeof(TraceLevel)))
+                    _levelEnabling[level] = false;
 
                 // Istanziamento dell'oggetto che fornisce l'tracing service.
                 CreateAndGetInstance();
@@ -624,5 +622,45 @@ namespace Dalvato.Go.Trace
         }
 
         #endregion Static methods
+
+        /// <summary>
+        /// Traces an error message with its exception, in no particular scope.
+        /// </summary>
+        public static void Trace(string message, Exception exception)
+        {
+            Trace(TraceLevel.Error, message, exception);
+        }
+
+        /// <summary>
+        /// Traces a message with the tags of <paramref name="scope"/> at the given level.
+        /// </summary>
+        public static void Trace(TraceScope scope, TraceLevel level, string message)
+        {
+            Trace(WithLevel(scope, level), message);
+        }
+
+        public static void Trace(TraceScope scope, TraceLevel level, object sourceObjectOrType, string memberName, object[] parameters, string message)
+        {
+            Trace(WithLevel(scope, level), sourceObjectOrType, memberName, parameters, message);
+        }
+
+        public static void Trace(TraceScope scope, TraceLevel level, object sourceObjectOrType, string memberName, object[] parameters, string message, Exception exception)
+        {
+            Trace(WithLevel(scope, level), sourceObjectOrType, memberName, parameters, message, exception);
+        }
+
+        private static TraceScope WithLevel(TraceScope scope, TraceLevel level)
+        {
+            return new TraceScope(level, scope.Tags) { DebugOnly = scope.DebugOnly };
+        }
+
+        /// <summary>
+        /// Replaces line breaks and tabs, so that one value cannot split a trace line; null gives
+        /// an empty string.
+        /// </summary>
+        public static string SanitizeForLog(string s)
+        {
+            return s?.Replace('\n', '_').Replace('\r', '_').Replace('\t', '_') ?? "";
+        }
     }
 }

@@ -8,7 +8,7 @@ namespace Dalvato.Go.Common.DataTypes
     [Serializable]
     public struct Date : IComparable<Date>, IComparable, IEquatable<Date>
     {
-        private readonly DateTime _midnight;
+        private DateTime _midnight;
 
         public Date(DateTime dateTime)
         {
@@ -26,6 +26,11 @@ namespace Dalvato.Go.Common.DataTypes
         public int Day => _midnight.Day;
         public DayOfWeek DayOfWeek => _midnight.DayOfWeek;
         public int DayOfYear => _midnight.DayOfYear;
+
+        /// <summary>
+        /// Moves this date on by one month, to the same day or the month's last one.
+        /// </summary>
+        public void NextMonth() => _midnight = _midnight.AddMonths(1);
 
         public Date AddDays(int days) => new Date(_midnight.AddDays(days));
         public Date AddMonths(int months) => new Date(_midnight.AddMonths(months));

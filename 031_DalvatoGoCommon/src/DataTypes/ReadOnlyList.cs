@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
@@ -17,5 +18,20 @@ namespace Dalvato.Go.Common.DataTypes
         public ReadOnlyList(IEnumerable<T> items) : base(new List<T>(items))
         {
         }
+
+        public ReadOnlyList(params T[] items) : base(new List<T>(items))
+        {
+        }
+
+        /// <summary>
+        /// A copy of the items, which the caller may change.
+        /// </summary>
+        public List<T> AsList() => new List<T>(Items);
+
+        public ReadOnlyList<T> FindAll(Predicate<T> match) => new ReadOnlyList<T>(((List<T>)Items).FindAll(match));
+
+        public ReadOnlyList<TOutput> ConvertAll<TOutput>(Converter<T, TOutput> converter) => new ReadOnlyList<TOutput>(((List<T>)Items).ConvertAll(converter));
+
+        public void ForEach(Action<T> action) => ((List<T>)Items).ForEach(action);
     }
 }

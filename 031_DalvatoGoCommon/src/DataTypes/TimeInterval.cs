@@ -99,6 +99,14 @@ namespace Dalvato.Go.Common.DataTypes
         /// </summary>
         public static double operator /(TimeInterval x, TimeInterval y) => (double)x.Span.Ticks / y.Span.Ticks;
 
+        /// <summary>
+        /// The part of <paramref name="x"/> that lies within <paramref name="y"/>.
+        /// </summary>
+        public static TimeInterval operator &(TimeInterval x, TimeInterval y)
+        {
+            return new TimeInterval(x.Since > y.Since ? x.Since : y.Since, x.Until < y.Until ? x.Until : y.Until);
+        }
+
         public static bool operator ==(TimeInterval x, TimeInterval y) => x.Equals(y);
 
         public static bool operator !=(TimeInterval x, TimeInterval y) => !x.Equals(y);
