@@ -9,7 +9,7 @@ namespace Dalvato.Go.Common.Users
     /// The part of a user that sessions deal with: its name, whether it may log in, how its password
     /// is checked, and the session it is logged in with.
     /// </summary>
-    public abstract class UserCore
+    public abstract class UserCore : IActor
     {
         protected UserCore()
         {
