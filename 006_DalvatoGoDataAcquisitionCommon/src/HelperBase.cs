@@ -1,5 +1,3 @@
-using Dalvato.Go.CommonTools.Remoting;
-using Dalvato.Go.DataAcquisition.BusinessObjects;
 using System;
 
 namespace Dalvato.Go.DataAcquisition.Common

@@ -1,0 +1,349 @@
+namespace Dalvato.Go.DataAcquisition.Engine.Drivers
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Xml.Serialization;
+    using Dalvato.Go.Constants.Enums;
+    using Dalvato.Go.Constants.Enums.Legacy;
+    using Dalvato.Go.DataAcquisition.Common;
+    using Dalvato.Go.DataAcquisition.Common.Interfaces;
+    using Dalvato.Go.DataAcquisition.Engine.Binarization;
+    using Dalvato.Go.DataAcquisition.Engine.DataModels;
+    using Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions;
+    using Dalvato.Go.DataAcquisition.Engine.Proxies;
+
+    /// <summary>
+    /// Where in the device memory a value lies, and how its bits are read.
+    /// </summary>
+    [Serializable]
+    [ArchiveType(10000)]
+    public class AccessCoordinates
+    {
+        [ArchiveProperty(1)] public bool IsLittleEndian { get; set; }
+        [ArchiveProperty(2)] public bool IsSigned { get; set; }
+
+        /// <summary>
+        /// Old archives flagged floats with a boolean; it is read into NumericEncoding.
+        /// </summary>
+        [ArchiveProperty(3, true)]
+        public bool LegacyIsFloat
+        {
+            set
+            {
+                if (value)
+                {
+                    NumericEncoding = NumericEncoding.IEEE754;
+                }
+            }
+        }
+
+        [ArchiveProperty(4)] public NumericEncoding NumericEncoding { get; set; }
+        [ArchiveProperty(5)] public ushort StartBit { get; set; }
+        [ArchiveProperty(6)] public ushort BitCount { get; set; }
+        [ArchiveProperty(7)] public MemoryAddresses.MemoryAddress MemoryAddress { get; set; }
+        [ArchiveProperty(8)] public bool CanSkipReadback { get; set; }
+        [ArchiveProperty(9)] public byte[] ReadbackEmulationFillingData { get; set; }
+        [ArchiveProperty(10)] public bool IsSpecialLittleEndian { get; set; }
+    }
+
+    /// <summary>
+    /// What resources and parameters have in common: an id, a label, a localized description.
+    /// </summary>
+    [Serializable]
+    [ArchiveType(20999)]
+    public abstract class SpecificationCore : IDataModelCommonProperties, ITraceableSpecification, ITranslatableSpecification, ITaggable
+    {
+        [ArchiveProperty(101)] public uint Id { get; set; }
+        [ArchiveProperty(102)] public string Label { get; set; }
+        [ArchiveProperty(103)] public DictionaryEntry Description { get; set; }
+        [ArchiveProperty(104)] public ResourceIdProxy ResourceId { get; set; }
+        [ArchiveProperty(105)] public string[] Tags { get; set; }
+
+        [XmlIgnore]
+        public virtual bool SkipDictionaryLinking => false;
+    }
+
+    /// <summary>
+    /// A value the automatic acquisition reads from the device.
+    /// </summary>
+    [Serializable]
+    [ArchiveType(22000)]
+    [XmlInclude(typeof(BooleanResourceSpecification))]
+    [XmlInclude(typeof(NumericResourceSpecification))]
+    [XmlInclude(typeof(StringResourceSpecification))]
+    public abstract class ResourceSpecification : SpecificationCore, IExistenceCondition, IValueLookup, IToolCompatible, IValueAccessCoordinatesProperty, ICompilable
+    {
+        private readonly bool _isForged;
+
+        protected ResourceSpecification() : this(false)
+        {
+        }
+
+        protected ResourceSpecification(bool isForged)
+        {
+            _isForged = isForged;
+        }
+
+        /// <summary>
+        /// A forged resource is not compiled from the device but built by the engine.
+        /// </summary>
+        [XmlIgnore]
+        public bool IsForged => _isForged;
+
+        [ArchiveProperty(1)] public ResourceCategory Category { get; set; }
+        [ArchiveProperty(2)] public ECondition ErrorCondition { get; set; }
+        [ArchiveProperty(3)] public ECondition MeasurementUnitCondition { get; set; }
+        [ArchiveProperty(4)] public ushort Number { get; set; }
+        [ArchiveProperty(5)] public ResourceType ResourceType { get; set; }
+        [ArchiveProperty(6)] public ECondition ValueEvaluationCondition { get; set; }
+        [ArchiveProperty(7)] public ECondition ExistenceCondition { get; set; }
+        [ArchiveProperty(8)] public Tool CompatibleWith { get; set; }
+        [ArchiveProperty(9)] public AccessCoordinates ValueAccessCoordinates { get; set; }
+        [ArchiveProperty(10)] public SerializableDictionary<DataValue, DictionaryEntry> ValueLookup { get; set; }
+
+        [XmlIgnore]
+        public string KeyForStorage => Id.ToString();
+
+        public abstract DataValue GetEmptyDataValue(sbyte? formatFixer);
+
+        /// <summary>
+        /// Converts a value to the domain of this resource; null when it can't.
+        /// </summary>
+        protected abstract DataValue ValueConditionCast(DataValue value);
+
+        /// <summary>
+        /// Casts a value evaluated for this resource to its domain.
+        /// </summary>
+        public DataValue CastToValueDomain(DataValue value)
+        {
+            return value == null ? null : ValueConditionCast(value);
+        }
+    }
+
+    /// <summary>
+    /// A numeric resource.
+    /// </summary>
+    [Serializable]
+    [ArchiveType(22002)]
+    public class NumericResourceSpecification : ResourceSpecification, IMultiplicatoConditionProperty
+    {
+        public NumericResourceSpecification() : this(false) { }
+
+        public NumericResourceSpecification(bool isForged) : base(isForged) { }
+
+        [ArchiveProperty(20)] public ECondition MultiplicatorCondition { get; set; }
+
+        /// <summary>
+        /// Old archives stored a fixed power of ten; it is read into ValueMultiplicator.
+        /// </summary>
+        [ArchiveProperty(21, true)]
+        public sbyte ValueMultiplicatorLegacy { set { ValueMultiplicator = value; } }
+
+        [XmlIgnore]
+        public sbyte? ValueMultiplicator { get; set; }
+
+        public override DataValue GetEmptyDataValue(sbyte? formatFixer)
+        {
+            bool hasSign = ValueAccessCoordinates == null || ValueAccessCoordinates.IsSigned;
+            int bits = ValueAccessCoordinates == null || ValueAccessCoordinates.BitCount == 0 ? 32 : ValueAccessCoordinates.BitCount;
+            return new NumericDataValue(hasSign, ValueAccessCoordinates?.NumericEncoding ?? NumericEncoding.TwosComplement, formatFixer ?? ValueMultiplicator ?? 0, bits);
+        }
+
+        protected override DataValue ValueConditionCast(DataValue value)
+        {
+            return value as NumericDataValue;
+        }
+    }
+
+    /// <summary>
+    /// A text resource.
+    /// </summary>
+    [Serializable]
+    [ArchiveType(22003)]
+    public class StringResourceSpecification : ResourceSpecification, IStringLengthProperty
+    {
+        public StringResourceSpecification() : this(false) { }
+
+        public StringResourceSpecification(bool isForged) : base(isForged) { }
+
+        [ArchiveProperty(20)] public int StringLength { get; set; }
+
+        public override DataValue GetEmptyDataValue(sbyte? formatFixer)
+        {
+            return new StringDataValue(StringLength);
+        }
+
+        protected override DataValue ValueConditionCast(DataValue value)
+        {
+            return value as StringDataValue;
+        }
+    }
+
+    /// <summary>
+    /// A device parameter: read and written on demand.
+    /// </summary>
+    [Serializable]
+    [ArchiveType(21000)]
+    [XmlInclude(typeof(BooleanParameterSpecification))]
+    [XmlInclude(typeof(NumericParameterSpecification))]
+    [XmlInclude(typeof(StringParameterSpecification))]
+    public abstract class ParameterSpecification : SpecificationCore, IValueLookup, IValueAccessCoordinatesProperty, ICompilable
+    {
+        [ArchiveProperty(1)] public ECondition MeasurementUnitCondition { get; set; }
+        [ArchiveProperty(2)] public string[] MeasurementUnitPreview { get; set; }
+        [ArchiveProperty(3)] public int[] AccessClasses { get; set; }
+        [ArchiveProperty(4)] public ulong GroupsMask { get; set; }
+        [ArchiveProperty(5)] public AccessCoordinates ValueAccessCoordinates { get; set; }
+        [ArchiveProperty(6)] public uint? HigherLimitReference { get; set; }
+        [ArchiveProperty(7)] public DataValue HigherLimit { get; set; }
+        [ArchiveProperty(8)] public uint? LowerLimitReference { get; set; }
+        [ArchiveProperty(9)] public DataValue LowerLimit { get; set; }
+        [ArchiveProperty(10)] public ParameterProperties Properties { get; set; }
+        [ArchiveProperty(11)] public DataValue[] DefaultValues { get; set; }
+        [ArchiveProperty(12)] public SerializableDictionary<DataValue, DictionaryEntry> ValueLookup { get; set; }
+
+        [XmlIgnore]
+        public string KeyForStorage => Id.ToString();
+
+        [XmlIgnore]
+        public abstract DataValueType ValueType { get; }
+
+        public bool IsReadable => (Properties & ParameterProperties.IsReadable) == ParameterProperties.IsReadable;
+
+        public bool IsWritable => (Properties & ParameterProperties.IsWritable) == ParameterProperties.IsWritable;
+
+        public abstract DataValue GetEmptyDataValue(sbyte? formatFixer);
+
+        public DataValue GetEmptyDataValue() => GetEmptyDataValue(null);
+    }
+
+    /// <summary>
+    /// A numeric parameter.
+    /// </summary>
+    [Serializable]
+    [ArchiveType(21002)]
+    public class NumericParameterSpecification : ParameterSpecification, IMultiplicatoConditionProperty
+    {
+        [ArchiveProperty(20)] public ECondition MultiplicatorCondition { get; set; }
+
+        [ArchiveProperty(21, true)]
+        public sbyte ValueMultiplicatorLegacy { set { ValueMultiplicator = value; } }
+
+        [XmlIgnore]
+        public sbyte? ValueMultiplicator { get; set; }
+
+        [XmlIgnore]
+        public override DataValueType ValueType => DataValueType.Numeric;
+
+        public override DataValue GetEmptyDataValue(sbyte? formatFixer)
+        {
+            bool hasSign = ValueAccessCoordinates == null || ValueAccessCoordinates.IsSigned;
+            int bits = ValueAccessCoordinates == null || ValueAccessCoordinates.BitCount == 0 ? 32 : ValueAccessCoordinates.BitCount;
+            return new NumericDataValue(hasSign, ValueAccessCoordinates?.NumericEncoding ?? NumericEncoding.TwosComplement, formatFixer ?? ValueMultiplicator ?? 0, bits);
+        }
+    }
+
+    /// <summary>
+    /// A text parameter.
+    /// </summary>
+    [Serializable]
+    [ArchiveType(21003)]
+    public class StringParameterSpecification : ParameterSpecification, IStringLengthProperty
+    {
+        [ArchiveProperty(20)] public int StringLength { get; set; }
+
+        [XmlIgnore]
+        public override DataValueType ValueType => DataValueType.String;
+
+        public override DataValue GetEmptyDataValue(sbyte? formatFixer)
+        {
+            return new StringDataValue(StringLength);
+        }
+    }
+
+    /// <summary>
+    /// A command sent to the device as a sequence of writes.
+    /// </summary>
+    [Serializable]
+    [ArchiveType(23000)]
+    public class NetCommandSpecification : SpecificationCore, IExistenceCondition, IToolCompatible, ICompilable
+    {
+        [ArchiveProperty(1)] public List<string> CommandsSequence { get; set; }
+        [ArchiveProperty(2)] public ECondition ExistenceCondition { get; set; }
+        [ArchiveProperty(3)] public Tool CompatibleWith { get; set; }
+
+        [XmlIgnore]
+        public string KeyForStorage => Id.ToString();
+    }
+
+    /// <summary>
+    /// A write operation: the program that builds the value and where it goes.
+    /// </summary>
+    [Serializable]
+    [ArchiveType(24000)]
+    public class WriteSpecification : ICompilable
+    {
+        [ArchiveProperty(1)] public string Id { get; set; }
+        [ArchiveProperty(2)] public EProgram ValueBuildingProgram { get; set; }
+        [ArchiveProperty(3)] public AccessCoordinates ValueAccessCoordinates { get; set; }
+        [ArchiveProperty(4)] public ECondition AccessCondition { get; set; }
+
+        [XmlIgnore]
+        public string KeyForStorage => Id;
+    }
+
+    /// <summary>
+    /// An argument a write operation takes, with its bounds.
+    /// </summary>
+    [Serializable]
+    [ArchiveType(24100)]
+    public abstract class WriteArgumentSpecification : ITranslatableSpecification, ICompilable
+    {
+        [ArchiveProperty(1)] public string Id { get; set; }
+        [ArchiveProperty(2)] public ECondition LowBound { get; set; }
+        [ArchiveProperty(3)] public ECondition HighBound { get; set; }
+        [ArchiveProperty(4)] public DictionaryEntry Description { get; set; }
+
+        [XmlIgnore]
+        public bool SkipDictionaryLinking => false;
+
+        [XmlIgnore]
+        public string KeyForStorage => Id;
+
+        public abstract DataValue GetEmptyDataValue();
+    }
+
+    [Serializable]
+    [ArchiveType(24110)]
+    public class BooleanWriteArgumentSpecification : WriteArgumentSpecification
+    {
+        public override DataValue GetEmptyDataValue() => new BooleanDataValue();
+    }
+
+    [Serializable]
+    [ArchiveType(24120)]
+    public class NumericWriteArgumentSpecification : WriteArgumentSpecification
+    {
+        [ArchiveProperty(20)] public bool HasSign { get; set; }
+        [ArchiveProperty(21)] public sbyte PowerOfTen { get; set; }
+
+        public override DataValue GetEmptyDataValue() => new NumericDataValue(HasSign, PowerOfTen, NumericDataValueBinarySize.Default);
+    }
+
+    [Serializable]
+    [ArchiveType(24130)]
+    public class StringWriteArgumentSpecification : WriteArgumentSpecification
+    {
+        public override DataValue GetEmptyDataValue() => new StringDataValue();
+    }
+
+    [Serializable]
+    [ArchiveType(24140)]
+    public class TimeWriteArgumentSpecification : WriteArgumentSpecification
+    {
+        [ArchiveProperty(20)] public List<TimeEncode> EncodingPattern { get; set; }
+        [ArchiveProperty(21)] public bool LiveTime { get; set; }
+
+        public override DataValue GetEmptyDataValue() => new NumericDataValue(false, 0, NumericDataValueBinarySize.Default);
+    }
+}
