@@ -105,4 +105,21 @@ namespace Dalvato.Go.Routing.Common
             return globalResult;
         }
     }
+
+    /// <summary>
+    /// What one SMTP session learns and needs: the recipients of the message (separated by ';'),
+    /// the AUTH methods the server offers and whether STARTTLS is to be asked for.
+    /// </summary>
+    public class SMTPSession
+    {
+        public SMTPSession(Message message)
+        {
+            Recipients = StringHelper.SplitWords(message.Recipient, new[] { ';' });
+            Recipients.RemoveAll(string.IsNullOrEmpty);
+        }
+
+        public List<string> Recipients { get; }
+        internal AuthMethod AvailableAuthMethods { get; set; }
+        public bool TLSStatusRequest { get; set; }
+    }
 }
