@@ -79,7 +79,7 @@ namespace Dalvato.Go.Routing.Common
                         mail.Subject = Message.Subject;
                         mail.Body = Message.Body;
 
-                        string[] recipents = StringHelper.SplitWords(Message.Recipient, new char[] { ';' });
+                        var recipents = StringHelper.SplitWords(Message.Recipient, new char[] { ';' });
                         foreach (var recipent in recipents)
                         {
                             mail.To.Add(recipent);
@@ -137,7 +137,7 @@ namespace Dalvato.Go.Routing.Common
                     var mailMessage = new MimeMessage();
                     mailMessage.From.Add(new MailboxAddress(router.Configuration.Sender, router.Configuration.Sender));
 
-                    string[] recipents = StringHelper.SplitWords(Message.Recipient, new char[] { ';' });
+                    var recipents = StringHelper.SplitWords(Message.Recipient, new char[] { ';' });
                     foreach (var recipent in recipents)
                     {
                         mailMessage.To.Add(new MailboxAddress(recipent, recipent));

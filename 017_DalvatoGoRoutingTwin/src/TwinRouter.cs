@@ -125,7 +125,7 @@ namespace Dalvato.Go.Routing.Twin
         /// </summary>
         public override EnumeratedRouteType RouteType
         {
-            get { return EnumeratedRouteType.TWIN; }
+            get { return EnumeratedRouteType.Twin; }
         }
 
         /// <summary>

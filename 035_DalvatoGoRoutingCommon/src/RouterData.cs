@@ -61,7 +61,7 @@ namespace Dalvato.Go.Routing.Common
 
         protected static ErrorCode ValidatePhoneMediaCompatibility(String enumAsString, out Object validatedEnum)
             {
-            return ValidateGenricMediaCompatibility(enumAsString, out validatedEnum, MediumCompatibility.SMSCCompatible);
+            return ValidateGenricMediaCompatibility(enumAsString, out validatedEnum, MediumCompatibility.SMS);
             }
 
         /// <summary>

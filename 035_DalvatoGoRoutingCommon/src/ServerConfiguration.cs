@@ -53,9 +53,9 @@ namespace Dalvato.Go.Routing.Common
             // The defaults are given as strings and go through the same validators as user input.
             UIDataItem[] serverStuff = new UIDataItem[3]
                 {
-                new UIDataItem(this, NODE_SERVER_NAME,    "Server" + text,         Dalvato.Go.Common.UIData.UIDataFunctionPool.ValidateASCIIText, SetServer,         SERVER_NAME_DEFAULT, UIType.TextBox),
-                new UIDataItem(this, NODE_SERVER_PORT,    "Server port" + text,    ValidatePortNumber,    SetPortNumber,   SERVER_PORT_DEFAULT, UIType.TextBox),
-                new UIDataItem(this, NODE_SERVER_TIMEOUT, "Server timeout" + text, ValidateTimeout,       SetTimeout,      SERVER_TIMEOUT,      UIType.TextBox),
+                new UIDataItem(this, NODE_SERVER_NAME,    "Server" + text,         Dalvato.Go.Common.UIData.UIDataFunctionPool.ValidateASCIIText, SetServer,         SERVER_NAME_DEFAULT, UIType.TextBox, null),
+                new UIDataItem(this, NODE_SERVER_PORT,    "Server port" + text,    ValidatePortNumber,    SetPortNumber,   SERVER_PORT_DEFAULT, UIType.TextBox, null),
+                new UIDataItem(this, NODE_SERVER_TIMEOUT, "Server timeout" + text, ValidateTimeout,       SetTimeout,      SERVER_TIMEOUT,      UIType.TextBox, null),
                 };
 
             return new UIDataItem[] 

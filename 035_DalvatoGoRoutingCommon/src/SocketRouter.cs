@@ -17,7 +17,7 @@ namespace Dalvato.Go.Routing.Common
         #region Properties
         public override MediumCompatibility[] ConnectionCompatibility
             {
-            get { return new[] { MediumCompatibility.Ethernet }; }
+            get { return new[] { MediumCompatibility.NativeEthernet }; }
             }
         #endregion
         }
