@@ -123,6 +123,32 @@ namespace Dalvato.Utils.Persistence.Sql.ExecuteSql
                 text = String.Format(text, arguments.Select(s => s).ToArray());
             }
             catch { return ExecuteScriptResult.FormatError; }
+            return RunText(text, password);
+        }
+
+        /// <summary>
+        /// GoFormat: as above, with the built-in login password.
+        /// </summary>
+        public static ExecuteScriptResult WithFormat(String scriptPath, ExecuteScriptMode mode, params String[] arguments)
+        {
+            return WithFormat(scriptPath, DefaultPassword, arguments);
+        }
+
+        /// <summary>
+        /// GoFormat: each variable is a sqlcmd ":setvar" line; the lines head the script text, which
+        /// then runs as WithFormat runs it, with the built-in login password.
+        /// </summary>
+        public static ExecuteScriptResult WithVariables(String scriptPath, ExecuteScriptMode mode, params String[] variables)
+        {
+            if (SqlInstanceNames.Length == 0) return ExecuteScriptResult.InstanceNotFound;
+            String text;
+            ExecuteScriptResult checkResult = ReadScript(scriptPath, out text);
+            if (checkResult != ExecuteScriptResult.Ok) return checkResult;
+            return RunText(String.Join(Environment.NewLine, variables) + Environment.NewLine + text, DefaultPassword);
+        }
+
+        private static ExecuteScriptResult RunText(String text, String password)
+        {
             // The temp file is written only after formatting succeeds, so a FormatError leaves no
             // file behind.
             String tempFilePath = WriteTempFile(text);
