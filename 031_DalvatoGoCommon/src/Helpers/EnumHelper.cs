@@ -68,6 +68,14 @@ namespace Dalvato.Go.Common.Helpers
             }
         }
 
+        /// <summary>
+        ///     True if every bit of <paramref name="flag"/> is set in <paramref name="value"/>.
+        /// </summary>
+        public static bool IsFlagSet<E>(this E value, E flag) where E : Enum
+        {
+            return value.HasFlag(flag);
+        }
+
         #endregion
     }
 }
