@@ -1,5 +1,6 @@
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Common.Helpers;
+using Dalvato.Utils.Modbus.Utility;
 using System;
 
 namespace Dalvato.Go.BusinessObjects.Modbus
