@@ -23,6 +23,7 @@ using Dalvato.Go.Business.Network.Logical;
 using Dalvato.Go.Business.Network.Naming;
 using Dalvato.Go.Business.Parameters;
 using Dalvato.Go.Business.Profiles;
+using Dalvato.Go.Business.Services;
 using Dalvato.Go.Business.ScheduledActions.Actions;
 using Dalvato.Go.Business.Templates;
 using Dalvato.Go.Business.UserActivityLogging;
@@ -34,6 +35,7 @@ using Dalvato.Go.BusinessObjects.Settings;
 using Dalvato.Go.Common;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
+using Dalvato.Go.Common.Users;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.DataAcquisition.Common.Interfaces;
@@ -45,6 +47,7 @@ using Dalvato.Go.Scheduler;
 using Dalvato.Go.Scheduler.Retries;
 using Dalvato.Go.Scheduler.Schedules;
 using Dalvato.Go.Supervisor.Collections;
+using Dalvato.Go.Supervisor.LeanTemplates;
 using Dalvato.Go.Supervisor.LogicalParts;
 using Dalvato.Go.Trace;
 
@@ -906,6 +909,85 @@ namespace Dalvato.Go.Supervisor {
 				Instance.Initialize(options);
 				return Instance;
 			}
+		}
+
+		/// <summary>
+		/// A new historical data request over lean data after the migration to lean and over the
+		/// old sites before it; the retrieval stops when the service is being reset.
+		/// </summary>
+		public IHistoricalDataRequest GetNewHistoricalDataRequest() {
+			return new CompositeDataRequest(Persistence.MigrationToLeanDate ?? DateTime.MinValue, new LeanDataFinder(Lean), Lean.Persistence.GetLeanData, LegacySiteFinder, Persistence.LoadHistoricalData, () => IsResetting);
+		}
+
+		/// <summary>
+		/// Hooks the supervisor into the business layer, loads and starts the lean supervisor (its
+		/// post-initialization action restores the alarm computer), completes the alarm framework,
+		/// resends the alarm notifications still pending, and schedules the supervisor tasks.
+		/// </summary>
+		private void Initialize(SupervisorInitializationOptions options) {
+			InitializationMonitor.Instance.Append(I18N.Init.SupervisorInstantiationBegin);
+			InitializationOptions = options ?? new SupervisorInitializationOptions();
+
+			InitializationMonitor.Instance.Append(I18N.Init.InitializeUserSessionManager);
+			Sessioneer.Instance.UserFinder = userName => Accounts.GetUser(userName, false);
+
+			ServiceCommon.SetSupervisor(GetHierarchyGuardian);
+			ScheduledDataExport.SetDelegates(GetProfileByName);
+			ScheduledActions.RealTimeMetadataUpdater = UpdateRealTimeMetadata;
+			AlarmCommandCoupleAction.WhiteLists.Initialize();
+
+			// Without a database the program runs on the dummy persistence: the emergency
+			// recipients are told.
+			if (Persistence.IsDummy) {
+				SendDatabaseErrorAlarm();
+			}
+
+			InitializationMonitor.Instance.Append(I18N.Init.InitializeLeanTemplateLibrary);
+			var leanPersistence = (ILeanPersistenceManager) Persistence;
+			var templateLibrary = new LeanTemplateLibrary(leanPersistence, true);
+			Lean = new LeanSupervisor(this, leanPersistence, Dam, TheOneAndOnlyDam.NewDataAcquisition, templateLibrary, AlarmComputer, TaskScheduler.Instance, AlarmComputerInitializationTasks);
+
+			InitializationMonitor.Instance.Append(I18N.Init.InitializeFerryman);
+			Lean.Initialize(new FerrymanToLean(this, TheOneAndOnlyDam.DriverKeeper));
+
+			EnsureUniversalCategoryIsTiedToAlways();
+			EnsureDefaultProvidersExistence();
+			RestorePendingAlarmNotifications(GetCurrentHierarchy());
+
+			InitializationMonitor.Instance.Append(I18N.Init.AddInitializationTasks);
+			TaskScheduler.Instance.AddTask(DailyMaintenanceTask);
+			TaskScheduler.Instance.AddTask(PurgeSequentialDataTableTask);
+			TaskScheduler.Instance.AddTask(CommandCouplesRefreshTask);
+			TaskScheduler.Instance.AddTask(EmailLifeTestPeriodicTask);
+			TaskScheduler.Instance.AddTask(TwinLifeTestInitialTask);
+
+			Lean.Startup();
+			InitializationMonitor.Instance.Append(I18N.Init.SupervisorInstantiationEnd);
+		}
+
+		/// <summary>
+		/// Each stored pending state is dropped and its alarm context appended again to its action,
+		/// which stores it anew; states whose action, instance or resource is gone are only
+		/// dropped. Condemned actions that nothing refers to any more are then deleted.
+		/// </summary>
+		private void RestorePendingAlarmNotifications(LeanHierarchy hierarchy) {
+			InitializationMonitor.Instance.Append(I18N.Init.RestorePendingAlarmNotifications);
+			var pendingAlarms = Persistence.LoadPendingAlarms();
+
+			foreach (var pendingAlarm in pendingAlarms) {
+				Persistence.DeletePendingAlarm(pendingAlarm);
+				var action = BusinessActions.FirstOrDefault(a => a.PersistenceState.Id == pendingAlarm.BusinessActionId);
+				var context = action == null ? null : BuildAlarmContext(hierarchy, pendingAlarm, action);
+
+				if (context == null) {
+					Tracer.Trace(TraceLevel.Warning.Scope(TraceScopes.Alarms), $"Pending alarm notification of action {pendingAlarm.BusinessActionId} and alarm instance {pendingAlarm.AlarmInstanceId} cannot be restored.");
+					continue;
+				}
+
+				action.AppendExecution(context);
+			}
+
+			RemoveCondemnedActions(pendingAlarms);
 		}
 
 		/// <summary>

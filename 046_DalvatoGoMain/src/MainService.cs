@@ -1,7 +1,9 @@
 using System;
 using System.ServiceProcess;
 using Dalvato.Go.Backend.Api;
+using Dalvato.Go.Business.Hardware;
 using Dalvato.Go.Business.Hardware.FinalTestPrinterLabels;
+using Dalvato.Go.Common.Watchdog;
 using Dalvato.Go.Licensing;
 using Dalvato.Go.Main.CodeSignVerifier;
 using Dalvato.Go.Main.InitializationProxies;
@@ -25,6 +27,9 @@ namespace Dalvato.Go.Main
         {
             TracerInitializationProxy.Initialize();
             Tracer.Trace(TraceLevel.Standard, "Service starting.");
+            // The box's hardware watchdog keeps the tokens that the scheduler, the web server and the
+            // business tasks take.
+            TheDogHouse.TheDog = BoxWatchDogManager.GetPublicHandler();
             Verifier.VerifyLoadedDll(typeof(MainService).Assembly, Verifier.APP_TYPE_SERVICE);
 
             LicenseStarter.CheckResetLicenseProcedure();
@@ -54,6 +59,7 @@ namespace Dalvato.Go.Main
             HttpServerInitializationProxy.Close();
             WebApiManager.StopWebApiListener();
             DataAcquisitionInitializationProxy.Close();
+            BoxWatchDogManager.Stop();
             Tracer.Trace(TraceLevel.Standard, "Service stopped.");
         }
 

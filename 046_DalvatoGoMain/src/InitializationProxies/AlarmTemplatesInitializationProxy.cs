@@ -6,7 +6,7 @@ namespace Dalvato.Go.Main.InitializationProxies
     using Dalvato.Go.BusinessObjects;
     using Dalvato.Go.Presentation.Common;
     using System.Collections.Generic;
-    using Dalvato.Go.Constants.I18N;
+    using static Dalvato.Go.Constants.I18N;
 
     internal sealed class AlarmTemplatesInitializationProxy
     {

@@ -10,7 +10,7 @@ namespace Dalvato.Go.Main.InitializationProxies
     using Dalvato.Go.BusinessObjects;
     using Dalvato.Go.DataAcquisition.Engine;
     using Dalvato.Go.DataAcquisition.Engine.Drivers;
-    using Dalvato.Go.Constants.I18N;
+    using static Dalvato.Go.Constants.I18N;
 
     internal sealed class DataAcquisitionInitializationProxy
     {

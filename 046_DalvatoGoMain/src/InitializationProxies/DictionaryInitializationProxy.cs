@@ -4,7 +4,7 @@ namespace Dalvato.Go.Main.InitializationProxies
     using System.IO;
     using Dalvato.Go.Trace;
     using Dalvato.Go.Dictionary;
-    using Dalvato.Go.Constants.I18N;
+    using static Dalvato.Go.Constants.I18N;
     using Dalvato.Go.DictionaryProvider.Text;
     using Dalvato.Go.Common;
     using Dalvato.Go.Supervisor;

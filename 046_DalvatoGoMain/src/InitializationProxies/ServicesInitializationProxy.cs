@@ -35,7 +35,7 @@ namespace Dalvato.Go.Main.InitializationProxies
 			// one instead of reusing a disposed object.
 			if (ServicesInitializationProxy._server != null)
 			{
-				ServicesInitializationProxy._server.Start();
+				ServicesInitializationProxy._server.Stop();
 				ServicesInitializationProxy._server.Dispose();
 				ServicesInitializationProxy._server = null;
 			}
