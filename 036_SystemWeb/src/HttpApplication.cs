@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using Dalvato.Go.Common.DataTypes;
 using System.Xml;
 using Dalvato.Go.Common.Helpers;
-using Dalvato.Go.Common.Configuration;
 using Dalvato.Go.Common.Users;
 using Dalvato.Go.Constants;
 

@@ -1,3 +1,4 @@
+using System.Security.Principal;
 using System.Collections.Generic;
 using System.Web.Security;
 

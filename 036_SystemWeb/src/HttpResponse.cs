@@ -7,10 +7,6 @@ using System.Text;
 using System.Web.Responses;
 using System.Web.UI;
 using Dalvato.Go.Constants;
-using Dalvato.Go.Constants.Constants;
-using Dalvato.Go.Trace.Constants;
-using Dalvato.Go.Trace.Exceptions;
-using Dalvato.Go.Trace.Interfaces;
 
 namespace System.Web
 {

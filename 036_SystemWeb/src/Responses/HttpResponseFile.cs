@@ -4,9 +4,6 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Net.Sockets;
-using Dalvato.Go.Trace.Exceptions;
-using Dalvato.Go.Trace.Interfaces;
-using Dalvato.Go.Trace.Constants;
 
 namespace System.Web.Responses
 {

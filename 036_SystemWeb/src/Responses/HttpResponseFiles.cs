@@ -2,9 +2,6 @@ using Dalvato.Go.Common.Exceptions;
 using Dalvato.Go.Common.Helpers;
 using System;
 using System.IO;
-using Dalvato.Go.Trace.Exceptions;
-using Dalvato.Go.Trace.Interfaces;
-using Dalvato.Go.Trace.Constants;
 using Dalvato.Go.Constants;
 
 namespace System.Web.Responses

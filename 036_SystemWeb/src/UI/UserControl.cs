@@ -1,4 +1,3 @@
-using Dalvato.Go.Common.Configuration;
 
 namespace System.Web.UI
 {

@@ -1,4 +1,3 @@
-using Dalvato.Go.Common.Configuration;
 using System.Web;
 namespace System.Web.UI.WebControls
 {

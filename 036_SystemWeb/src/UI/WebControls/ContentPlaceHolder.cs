@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using Dalvato.Go.Common.Configuration;
 using System.Web;
 namespace System.Web.UI.WebControls
 {

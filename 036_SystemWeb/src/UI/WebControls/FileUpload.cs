@@ -2,7 +2,6 @@ using System;
 using System.IO;
 
 using System.Xml;
-using Dalvato.Go.Common.Configuration;
 using Dalvato.Go.Trace;
 using Dalvato.Go.Common.Helpers;
 using System.Web;
