@@ -36,6 +36,16 @@ namespace System.Web
         }
 
         /// <summary>
+        /// Decodes the %XX bytes (and '+' as space) as text in the given encoding.
+        /// </summary>
+        public static string UrlDecode(string s, Encoding encoding)
+        {
+            if (s == null) return null;
+            byte[] raw = Encoding.UTF8.GetBytes(s);
+            return encoding.GetString(WebUtility.UrlDecodeToBytes(raw, 0, raw.Length));
+        }
+
+        /// <summary>
         /// Encodes every non-ASCII character as %uXXXX, as ASP.NET's UrlEncodeUnicode does.
         /// </summary>
         public static string UrlEncodeUnicode(string s)

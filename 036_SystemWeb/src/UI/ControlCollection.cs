@@ -56,6 +56,10 @@ namespace System.Web.UI {
             }
         }
 
+        public bool ContainsKey(string key) {
+            return _element == null && _dictionary.ContainsKey(key);
+        }
+
         public int Count {
             get {
                 // In dictionary mode this counts the base list, which Add and AddThis never fill.

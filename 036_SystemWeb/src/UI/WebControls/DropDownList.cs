@@ -154,7 +154,7 @@ namespace System.Web.UI.WebControls
                 // An item with no Value attribute uses its inner text as its value.
                 value = (childNode.Attributes != null && childNode.Attributes["Value"] != null)
                     ? childNode.Attributes["Value"].Value : childNode.InnerText;
-                Items.Add(new ListItem(value, childNode.InnerText));
+                Items.Add(new ListItem(childNode.InnerText, value));
             }
         }
 
