@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Specialized;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Xunit;
+
+namespace Dalvato.Tests
+{
+    /// <summary>The application the server finds in the web root's bin folder.</summary>
+    public class WebTestApplication : HttpApplication { }
+
+    /// <summary>Code behind of Greet.aspx.</summary>
+    public class WebTestGreetPage : Page
+    {
+        protected TextBox name;
+        protected Label greeting;
+
+        protected void Greet_Click(object sender, EventArgs e)
+        {
+            greeting.Text = "Hello " + name.Text;
+        }
+    }
+
+    public class WebServerTests : IDisposable
+    {
+        private const string GreetPage =
+            "<%@ Page Language=\"C#\" Inherits=\"Dalvato.Tests.WebTestGreetPage\" %>\n" +
+            "<html><body><form ID=\"main\" runat=\"server\">" +
+            "<asp:TextBox ID=\"name\" runat=\"server\" />" +
+            "<asp:Button ID=\"greet\" runat=\"server\" Text=\"Greet\" OnClick=\"Greet_Click\" />" +
+            "<asp:Label ID=\"greeting\" runat=\"server\">nobody yet</asp:Label>" +
+            "</form></body></html>";
+
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "dalvato-web-" + Guid.NewGuid().ToString("N"));
+        private readonly HttpServerUtility _server;
+        private readonly string _url;
+
+        public WebServerTests()
+        {
+            string root = Path.Combine(_folder, "www");
+            Directory.CreateDirectory(Path.Combine(root, "bin"));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "www", "Web.config"), Path.Combine(root, "Web.config"));
+            File.Copy(typeof(WebTestApplication).Assembly.Location, Path.Combine(root, "bin", "Dalvato.Tests.dll"));
+            File.WriteAllText(Path.Combine(root, "site.css"), "body { color: red; }");
+            File.WriteAllText(Path.Combine(root, "Greet.aspx"), GreetPage);
+            File.WriteAllText(Path.Combine(_folder, "secret.css"), "secret");
+
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            // As HttpServerInitializationProxy starts it.
+            _server = new HttpServerUtility(IPAddress.Loopback, port);
+            _server.CreateApplication("/", new DirectoryInfo(root));
+            var started = new ManualResetEvent(false);
+            _server.ServerStart += (s, e) => started.Set();
+            _server.Start(() => { });
+            Assert.True(started.WaitOne(10000));
+            _url = "http://127.0.0.1:" + port + "/";
+        }
+
+        public void Dispose()
+        {
+            _server.Dispose();
+            Directory.Delete(_folder, true);
+        }
+
+        private static HttpStatusCode Status(string url)
+        {
+            try
+            {
+                using (var response = (HttpWebResponse)WebRequest.Create(url).GetResponse())
+                    return response.StatusCode;
+            }
+            catch (WebException ex) when (ex.Response != null)
+            {
+                return ((HttpWebResponse)ex.Response).StatusCode;
+            }
+        }
+
+        [Fact]
+        public void ServesAStaticFileFromTheWebRoot()
+        {
+            using (var client = new WebClient())
+            {
+                Assert.Equal("body { color: red; }", client.DownloadString(_url + "site.css"));
+                Assert.StartsWith("text/css", client.ResponseHeaders["Content-Type"]);
+            }
+        }
+
+        [Fact]
+        public void APostBackRunsTheButtonHandlerOnThePostedText()
+        {
+            using (var client = new WebClient())
+            {
+                string first = client.DownloadString(_url + "Greet.aspx");
+                Assert.Contains("nobody yet", first);
+                Assert.Contains("__VIEWSTATE", first);
+
+                var form = new NameValueCollection { { "name", "World" }, { "__EVENTTARGET", "greet" }, { "__EVENTARGUMENT", "" }, { "__VIEWSTATE", "" } };
+                string second = Encoding.UTF8.GetString(client.UploadValues(_url + "Greet.aspx", "POST", form));
+                Assert.Contains("Hello World", second);
+                Assert.Contains("value=\"World\"", second);
+            }
+        }
+
+        [Fact]
+        public void AnUnknownPathAnswers404AndAPathOutsideTheRootIsRefused()
+        {
+            Assert.Equal(HttpStatusCode.NotFound, Status(_url + "missing.css"));
+            Assert.Equal(HttpStatusCode.NotFound, Status(_url + "..%2Fsecret.css"));
+        }
+    }
+}
