@@ -313,7 +313,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
 
             foreach (NetCommandSpecification command in AutoAcquisitionBody.NetCommands.Values)
             {
-                command.ExistenceCondition?.GetAddresses(addresses);
+                command.ExistenceCondition?.AddAddresses(addresses);
             }
         }
 
@@ -329,7 +329,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
 
             foreach (RVD.RVDItemSpecification item in RVDBody.Items)
             {
-                item.Existence?.GetAddresses(addresses);
+                item.Existence?.AddAddresses(addresses);
             }
         }
 

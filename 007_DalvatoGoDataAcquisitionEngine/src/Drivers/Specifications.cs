@@ -41,9 +41,146 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
         [ArchiveProperty(5)] public ushort StartBit { get; set; }
         [ArchiveProperty(6)] public ushort BitCount { get; set; }
         [ArchiveProperty(7)] public MemoryAddresses.MemoryAddress MemoryAddress { get; set; }
-        [ArchiveProperty(8)] public bool CanSkipReadback { get; set; }
+        [ArchiveProperty(8)] public bool CanISkipReadback { get; set; }
         [ArchiveProperty(9)] public byte[] ReadbackEmulationFillingData { get; set; }
         [ArchiveProperty(10)] public bool IsSpecialLittleEndian { get; set; }
+
+        /// <summary>
+        /// Reads the value bits from the memory map: the bytes of the address (byte order
+        /// reversed first when little endian), then BitCount bits from StartBit (bit 0 is the
+        /// least significant bit of the last byte). Null when the map lacks the address.
+        /// </summary>
+        public byte[] ExtractValue(MemoryAddresses.MemoryMap map)
+        {
+            if (map == null || MemoryAddress == null)
+            {
+                return null;
+            }
+
+            byte[] memory = map.GetMemory(MemoryAddress);
+            if (memory == null)
+            {
+                return null;
+            }
+
+            memory = OrderBytes(memory);
+            ushort bitCount = BitCount == 0 ? (ushort)(memory.Length * 8) : BitCount;
+            return ExtractValue(memory, StartBit, bitCount, false);
+        }
+
+        /// <summary>
+        /// Cuts bitCount bits from startBit out of source (big endian, or little endian when told)
+        /// into a big-endian array of whole bytes; null when the bits run past the source.
+        /// </summary>
+        public static byte[] ExtractValue(byte[] source, ushort startBit, ushort bitCount, bool littleEndian)
+        {
+            if (source == null || bitCount == 0 || startBit + bitCount > source.Length * 8)
+            {
+                return null;
+            }
+
+            if (littleEndian)
+            {
+                source = (byte[])source.Clone();
+                Array.Reverse(source);
+            }
+
+            byte[] result = new byte[(bitCount + 7) / 8];
+            for (int bit = 0; bit < bitCount; bit++)
+            {
+                if (GetBit(source, startBit + bit))
+                {
+                    SetBit(result, bit, true);
+                }
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Writes the value bits into the memory map, keeping the other bits of the address. When
+        /// the map doesn't hold the address yet it is seeded (with ReadbackEmulationFillingData or
+        /// zeros) only if the readback can be skipped. False when the value can't be placed.
+        /// </summary>
+        public bool BurnValue(MemoryAddresses.MemoryMap map, byte[] data)
+        {
+            if (map == null || MemoryAddress == null || data == null)
+            {
+                return false;
+            }
+
+            int size = MemoryAddress.MemoryMapLocationSize;
+            ushort bitCount = BitCount == 0 ? (ushort)(size * 8) : BitCount;
+            if (StartBit + bitCount > size * 8)
+            {
+                return false;
+            }
+
+            if (map.GetMemory(MemoryAddress) == null)
+            {
+                if (!CanISkipReadback)
+                {
+                    return false;
+                }
+
+                byte[] seed = new byte[size];
+                if (ReadbackEmulationFillingData != null)
+                {
+                    Array.Copy(ReadbackEmulationFillingData, seed, Math.Min(size, ReadbackEmulationFillingData.Length));
+                }
+                map.SetMemory(MemoryAddress, seed);
+            }
+
+            byte[] buffer = new byte[size];
+            byte[] mask = new byte[size];
+            for (int bit = 0; bit < bitCount; bit++)
+            {
+                SetBit(buffer, StartBit + bit, GetBit(data, bit));
+                SetBit(mask, StartBit + bit, true);
+            }
+
+            map.OverwriteMemory(MemoryAddress, OrderBytes(buffer), OrderBytes(mask));
+            return true;
+        }
+
+        private byte[] OrderBytes(byte[] bytes)
+        {
+            if (!IsLittleEndian)
+            {
+                return bytes;
+            }
+
+            byte[] reversed = (byte[])bytes.Clone();
+            Array.Reverse(reversed);
+            return reversed;
+        }
+
+        /// <summary>
+        /// Bit 0 is the least significant bit of the last byte.
+        /// </summary>
+        private static bool GetBit(byte[] bytes, int bit)
+        {
+            int index = bytes.Length - 1 - bit / 8;
+            return index >= 0 && (bytes[index] & (1 << (bit % 8))) != 0;
+        }
+
+        private static void SetBit(byte[] bytes, int bit, bool value)
+        {
+            int index = bytes.Length - 1 - bit / 8;
+            if (index < 0)
+            {
+                return;
+            }
+
+            if (value)
+            {
+                bytes[index] |= (byte)(1 << (bit % 8));
+            }
+            else
+            {
+                bytes[index] &= (byte)~(1 << (bit % 8));
+            }
+        }
     }
 
     /// <summary>
