@@ -61,7 +61,7 @@ namespace Dalvato.Go.Routing.Twin
 
                 // Blank fields leave a null address and port 0 at that slot; callers rely on the
                 // null to spot unused servers.
-                if ( res != TwinAddress.UriAndPortResult.Blank )
+                if ( res != TwinAddress.UriAndPortResult.Empty )
                 {
                     addresses[i] = addr;
                     ports[i] = port;

@@ -1,0 +1,110 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using Dalvato.Go.BusinessObjects.Connections;
+using Dalvato.Go.BusinessObjects.Recipients;
+using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
+using Dalvato.Go.Common;
+using Dalvato.Go.Common.Hardware;
+using Dalvato.Go.Common.Helpers;
+using Dalvato.Go.Common.UIData;
+using Dalvato.Go.Routing.Common;
+using Xunit;
+
+namespace Dalvato.Tests
+{
+    public class RoutingTests
+    {
+        /// <summary>The routers the router loader finds in the Routing folder (as BusinessActionTypes reads them).</summary>
+        private static Router[] LoadedRouters()
+        {
+            var fileNames = new Regex(@"^Dalvato\.Go\.Routing\.[a-zA-Z0-9\.]*\.dll");
+            return AssemblyHelper.GetAssemblies(Paths.RoutingFolder, fileNames, true)
+                .SelectMany(AssemblyHelper.GetInstancesOfClass<Router>).ToArray();
+        }
+
+        [Fact]
+        public void LoaderFindsTheTwinAndEmailRouters()
+        {
+            var routeTypes = LoadedRouters().Select(r => r.RouteType).ToArray();
+            Assert.Contains(EnumeratedRouteType.Twin, routeTypes);
+            Assert.Contains(EnumeratedRouteType.Email, routeTypes);
+        }
+
+        [Fact]
+        public void EmailReachesTheSmtpServerThroughTheSmtpSteps()
+        {
+            using (var sink = new SmtpSink.SmtpSink { User = "plant", Password = "secret" })
+            {
+                Router router = EmailRouter(sink);
+                bool sent = router.Send(new Message(0, "ops@plant.example", "Alarm", "Pump 3 stopped"), new IConnection[] { new LocalConnection() }, true);
+
+                Assert.True(sent, router.Tracer.ToString());
+                Assert.True(sink.Authenticated);
+                SmtpSink.ReceivedMail mail = Assert.Single(sink.Mails);
+                Assert.Equal(new[] { "ops@plant.example" }, mail.Recipients);
+                Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("Pump 3 stopped")), mail.Data);
+            }
+        }
+
+        [Fact]
+        public void RefusedRecipientEndsTheSessionWithItsReport()
+        {
+            using (var sink = new SmtpSink.SmtpSink())
+            {
+                sink.RefusedRecipients.Add("nobody@plant.example");
+                Router router = EmailRouter(sink);
+                bool sent = router.Send(new Message(0, "nobody@plant.example", "Alarm", "Pump 3 stopped"), new IConnection[] { new LocalConnection() }, true);
+
+                Assert.False(sent);
+                Assert.Empty(sink.Mails);
+                Assert.Contains("Failure code: " + RoutingReport.RcptToError, router.Tracer.ToString());
+            }
+        }
+
+        /// <summary>The loaded e-mail router, set up as the generic settings set it (by label), to send by its own SMTP steps.</summary>
+        private static Router EmailRouter(SmtpSink.SmtpSink sink)
+        {
+            GenericSettings.UseSystemMailWrapper.Value = false;
+            Router router = LoadedRouters().Single(r => r.RouteType == EnumeratedRouteType.Email);
+            UIData data = router.ConfigurationData;
+            foreach (var field in new[] { "Server", "127.0.0.1", "Server port", sink.Port.ToString(), "Server timeout", "5000",
+                         "Sender", "plant@plant.example", "Client Id", "localhost", "User", "plant", "Password", "secret",
+                         "Don't Authenticate", "false", "Primary Medium", "NativeEthernet" }.Select((v, i) => new { v, i }).GroupBy(x => x.i / 2))
+                Assert.True(UIData.SetField(field.First().v, field.Last().v, data), field.First().v);
+            return router;
+        }
+
+        private class LocalMedium : Medium
+        {
+            public LocalMedium() : base("Ethernet") { Compatibility = MediumCompatibility.NativeEthernet; }
+            protected override bool SpecializedEquals(Medium other) => true;
+        }
+
+        /// <summary>This machine's network, always up.</summary>
+        private class LocalConnection : IConnection
+        {
+            public bool IsConnected => true;
+            public bool Connect() => true;
+            public bool Disconnect(bool isDelayed) => true;
+            public bool DeRoute(IPAddress address) => true;
+            public bool EnRoute(IPAddress address) => true;
+            public IPTriad IPs => null;
+            public int ProbeFieldStrength() => 0;
+            public bool IsCorrupted => false;
+            public void AcknowledgeAnUnSuccessfulCommunication() { }
+            public void AcknowledgeASuccessfulCommunication() { }
+            public Medium Medium { get; } = new LocalMedium();
+            public int Id => 1;
+            public string EntryName => "local";
+            public string IpName => "127.0.0.1";
+            public string PhoneOrAPN => null;
+            public string User => null;
+            public string Password => null;
+            public MACAddress MAC => null;
+            public bool IsRadio => false;
+        }
+    }
+}
