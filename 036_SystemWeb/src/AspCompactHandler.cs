@@ -12,14 +12,22 @@ namespace System.Web {
 
             page.BindEventHandlers();
 
-            page.ProcessRequest(context);
-            page.RestoreViewState();
-            page.OnLoad(EventArgs.Empty);
-            page.CheckEvents();
-            page.OnPreRender(EventArgs.Empty);
-            page.SaveViewState();
+            try {
+                page.ProcessRequest(context);
+                page.RestoreViewState();
+                page.OnLoad(EventArgs.Empty);
+                page.CheckEvents();
+                page.OnPreRender(EventArgs.Empty);
+                page.SaveViewState();
 
-            page.RenderPage(context.Response);
+                page.RenderPage(context.Response);
+            } catch (Exception ex) when (!(ex is ResponseRedirectException)) {
+                // The page sees the error through Server.GetLastError in its OnError; an error it
+                // does not clear goes on to the server.
+                context.Server.SetLastError(ex);
+                page.OnError(EventArgs.Empty);
+                if (context.Server.GetLastError() != null) throw;
+            }
             context.Response.Flush();
         }
 

@@ -519,6 +519,30 @@ namespace System.Web
                 OnServerEnd();
             }
         }
+        /// <summary>
+        /// Each request runs on its own client thread, so the error kept is that thread's.
+        /// </summary>
+        [ThreadStatic]
+        private static Exception _lastError;
+
+        /// <summary>
+        /// The exception the current request's page raised, until ClearError.
+        /// </summary>
+        public Exception GetLastError()
+        {
+            return _lastError;
+        }
+
+        public void ClearError()
+        {
+            _lastError = null;
+        }
+
+        internal void SetLastError(Exception ex)
+        {
+            _lastError = ex;
+        }
+
         public string HtmlEncode(string s)
         {
             return HttpUtility.HtmlEncode(s);

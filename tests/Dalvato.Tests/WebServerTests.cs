@@ -27,6 +27,21 @@ namespace Dalvato.Tests
         }
     }
 
+    /// <summary>Code behind of Fail.aspx: its load fails and OnError answers instead.</summary>
+    public class WebTestFailingPage : Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            throw new InvalidOperationException("no data");
+        }
+
+        protected override void OnError(EventArgs e)
+        {
+            Response.Write("failed: " + Server.GetLastError().Message);
+            Server.ClearError();
+        }
+    }
+
     public class WebServerTests : IDisposable
     {
         private const string GreetPage =
@@ -49,6 +64,7 @@ namespace Dalvato.Tests
             File.Copy(typeof(WebTestApplication).Assembly.Location, Path.Combine(root, "bin", "Dalvato.Tests.dll"));
             File.WriteAllText(Path.Combine(root, "site.css"), "body { color: red; }");
             File.WriteAllText(Path.Combine(root, "Greet.aspx"), GreetPage);
+            File.WriteAllText(Path.Combine(root, "Fail.aspx"), "<%@ Page Inherits=\"Dalvato.Tests.WebTestFailingPage\" %>\n<html />");
             File.WriteAllText(Path.Combine(_folder, "secret.css"), "secret");
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -109,6 +125,13 @@ namespace Dalvato.Tests
                 Assert.Contains("Hello World", second);
                 Assert.Contains("value=\"World\"", second);
             }
+        }
+
+        [Fact]
+        public void APageErrorReachesThePageThroughGetLastError()
+        {
+            using (var client = new WebClient())
+                Assert.Contains("failed: no data", client.DownloadString(_url + "Fail.aspx"));
         }
 
         [Fact]
