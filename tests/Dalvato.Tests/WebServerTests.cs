@@ -42,6 +42,17 @@ namespace Dalvato.Tests
         }
     }
 
+    /// <summary>Answers "Echo.rix" with its "text" argument.</summary>
+    public class WebTestEcho : Dalvato.Go.Presentation.Web.WebRemoteInvocation
+    {
+        public override string Key => "Echo";
+
+        protected override void Process()
+        {
+            Response.Write("echo " + Request["text"]);
+        }
+    }
+
     public class WebServerTests : IDisposable
     {
         private const string GreetPage =
@@ -132,6 +143,13 @@ namespace Dalvato.Tests
         {
             using (var client = new WebClient())
                 Assert.Contains("failed: no data", client.DownloadString(_url + "Fail.aspx"));
+        }
+
+        [Fact]
+        public void ARemoteInvocationAnswersItsKey()
+        {
+            using (var client = new WebClient())
+                Assert.Equal("echo hi", client.DownloadString(_url + "echo.rix?text=hi"));
         }
 
         [Fact]
