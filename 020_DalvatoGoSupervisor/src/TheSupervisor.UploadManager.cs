@@ -8,7 +8,6 @@ using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Encryption;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Trace;
-using Dalvato.Go.Trace.Util;
 using TraceLevel = Dalvato.Go.Trace.TraceLevel;
 
 namespace Dalvato.Go.Supervisor

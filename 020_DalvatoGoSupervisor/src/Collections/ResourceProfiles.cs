@@ -8,7 +8,6 @@ using Dalvato.Go.Business.Profiles;
 using Dalvato.Go.Common;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
-using Dalvato.Go.Common.Helpers.Logging;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Persistence.Manager;
 

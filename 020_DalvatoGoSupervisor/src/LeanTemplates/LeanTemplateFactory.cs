@@ -7,7 +7,6 @@ using Dalvato.Go.Business.Lean;
 using Dalvato.Go.Business.Lean.Profiles;
 using Dalvato.Go.Common;
 using Dalvato.Go.Common.Helpers;
-using Dalvato.Go.Common.Log;
 using Dalvato.Go.DataAcquisition.Common;
 using Dalvato.Go.DataAcquisition.Common.NewInterfaces;
 using Dalvato.Go.DataAcquisition.Engine.Drivers;

@@ -1,7 +1,7 @@
 using Dalvato.Go.Business.Lean;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Constants.Enums.Legacy;
-using Dalvato.Go.Backend.Shared.Helpers;
+using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.DataAcquisition.Engine.Drivers;
 using System;
 using System.Collections.Generic;
