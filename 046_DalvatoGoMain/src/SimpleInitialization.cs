@@ -30,7 +30,6 @@ using Dalvato.Go.Scheduler;
 using Dalvato.Go.Services.Common;
 using Dalvato.Go.Supervisor.LeanTemplates;
 using Dalvato.Go.Supervisor.Modbus;
-using Dalvato.Go.Supervisor.Outputs;
 using Dalvato.Go.Trace;
 using Dalvato.Utils.Modbus.Device;
 using Dalvato.Utils.Modbus.TGO;
