@@ -152,6 +152,11 @@ namespace Dalvato.Go.Supervisor
 
         public INewDataAcquisition NewDam { get; }
 
+        /// <summary>
+        /// The data acquisition module, as the Web API reads model names from it.
+        /// </summary>
+        public IDataAcquisitionModule DataAcquisitionContainer => OldDam;
+
         public IDataAcquisitionModule OldDam { get; }
 
         public TheSupervisor ParentSupervisor { get; }

@@ -948,7 +948,7 @@ namespace Dalvato.Go.Supervisor {
 			Lean = new LeanSupervisor(this, leanPersistence, Dam, TheOneAndOnlyDam.NewDataAcquisition, templateLibrary, AlarmComputer, TaskScheduler.Instance, AlarmComputerInitializationTasks);
 
 			InitializationMonitor.Instance.Append(I18N.Init.InitializeFerryman);
-			Lean.Initialize(new FerrymanToLean(this, TheOneAndOnlyDam.DriverKeeper));
+			Lean.Initialize(new FerrymanToLean(this, Dam.DriverKeeper as DriverKeeper));
 
 			EnsureUniversalCategoryIsTiedToAlways();
 			EnsureDefaultProvidersExistence();
