@@ -103,5 +103,14 @@ namespace Dalvato.Go.Services.Common {
         /// Unrecognized headers or data, discard received data
         /// </summary>
         Discard,
+
+        // The names the protocol states (028, 019) give the results above.
+        Valid = OK,
+        Finished = OK,
+        Partial = WaitForGood,
+        Incomplete = WaitForBad,
+        Unfinished = WaitForBad,
+        Bad = Discard,
+        SizeError = Discard,
     }
 }

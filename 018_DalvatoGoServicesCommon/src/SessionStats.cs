@@ -3,16 +3,7 @@ using System.Net;
 
 namespace Dalvato.Go.Services.Common
 {
-	// DO NOT ADD AN ATTRIBUTE TO THIS INTERFACE. It has to remain Remoting compliant.
-	public interface ISessionStats
-	{
-		ushort Id { get; }
-		int SecondsToTimeout { get; }
-		bool IsClosed { get; }
-		int RxPackets { get; }
-		int TxPackets { get; }
-		IPEndPoint RemoteIp { get; }
-	}
+	// ISessionStats is built from Dalvato.Go.Services.Common.cs, the copy that labels its properties.
 
 	/// <summary>
 	/// Serializable so stats can be copied across the remoting boundary the interface is kept

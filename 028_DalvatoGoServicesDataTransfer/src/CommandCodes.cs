@@ -1,5 +1,3 @@
-using Dalvato.Go.Common.Extensions;
-
 namespace Dalvato.Go.Services.DataTransfer
 {
     public static class CommandCodes
@@ -14,6 +12,9 @@ namespace Dalvato.Go.Services.DataTransfer
         public const byte KeepAlive = 0x51;
         public const byte PositiveAcknowledge = 0x11;
         public const byte NegativeAcknowledge = 0x12;
+        // The names the server's states reply with.
+        public const byte Acknowledge = PositiveAcknowledge;
+        public const byte Error = NegativeAcknowledge;
         public const byte ConfigurationRequest = 0x20;
         public const byte DataChunkTransmission = 0x21;
         public const byte DataChunkAbort = 0x22;

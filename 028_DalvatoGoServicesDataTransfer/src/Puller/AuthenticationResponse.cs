@@ -2,8 +2,6 @@ using System;
 using System.Security.Cryptography;
 
 using Dalvato.Go.Common.DataTypes;
-using Dalvato.Go.Common.Diagnostics;
-using Dalvato.Go.Common.Extensions;
 using Dalvato.Go.Services.Common;
 using Dalvato.Go.Services.DataTransfer.Common;
 using PairSpecializedCommandProcessor = Dalvato.Go.Common.DataTypes.Pair<byte, Dalvato.Go.Services.DataTransfer.Common.SpecializedCommandProcessor>;

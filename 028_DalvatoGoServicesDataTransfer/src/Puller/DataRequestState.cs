@@ -1,7 +1,5 @@
 using System;
 
-using Dalvato.Go.Common.Diagnostics;
-using Dalvato.Go.Common.Extensions;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Services.Common;
 using Dalvato.Go.Services.DataTransfer.Common;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 
 using Dalvato.Go.Common.DataTypes;
-using Dalvato.Go.Common.Diagnostics;
-using Dalvato.Go.Common.Extensions;
 using Dalvato.Go.Services.Common;
 using Dalvato.Go.Services.DataTransfer.Common;
 using PairSpecializedCommandProcessorList = System.Collections.Generic.List<Dalvato.Go.Common.DataTypes.Pair<byte, Dalvato.Go.Services.DataTransfer.Common.SpecializedCommandProcessor>>;

@@ -1,4 +1,3 @@
-using Dalvato.Go.Common.Extensions;
 
 namespace Dalvato.Go.Services.DataTransfer.Puller
 {

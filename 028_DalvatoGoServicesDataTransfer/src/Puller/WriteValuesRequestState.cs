@@ -1,5 +1,4 @@
 using Dalvato.Go.Common.DataTypes;
-using Dalvato.Go.Common.Extensions;
 using Dalvato.Go.Services.Common;
 using Dalvato.Go.Services.DataTransfer.Common;
 using PairSpecializedCommandProcessor = Dalvato.Go.Common.DataTypes.Pair<byte, Dalvato.Go.Services.DataTransfer.Common.SpecializedCommandProcessor>;

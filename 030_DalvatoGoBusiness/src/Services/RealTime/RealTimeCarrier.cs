@@ -1,7 +1,7 @@
 namespace Dalvato.Go.Business.Services.RealTime
 {
     using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
-    using DataTransfer;
+    using Dalvato.Go.Services.DataTransfer;
 
     /// <summary>
     /// The class that responds to the request for a real time data snapshot.

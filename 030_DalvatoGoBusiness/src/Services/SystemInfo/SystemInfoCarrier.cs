@@ -3,7 +3,7 @@ namespace Dalvato.Go.Business.Services.SystemInfo
     using System.IO;
     using System.Xml;
     using System.Xml.Serialization;
-    using DataTransfer;
+    using Dalvato.Go.Services.DataTransfer;
 
     /// <summary>
     /// The object that manages XML responses to XML requests.
