@@ -245,7 +245,7 @@ namespace Dalvato.Go.Services.DataTransfer.Common
                 // Size and CRC are set on the entry before writing it, with a single entry named
                 // "data" as Decompress expects.
                 var zipEntry = new ZipEntry(entryName) { DateTime = DateTime.Now, Size = data.Length };
-                var crc = new Dalvato.Utils.ZipManager.Checksums.Crc32();
+                var crc = new Crc32();
                 crc.Reset();
                 crc.Update(data);
                 zipEntry.Crc = crc.Value;

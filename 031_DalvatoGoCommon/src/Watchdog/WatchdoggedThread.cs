@@ -13,7 +13,6 @@ namespace Dalvato.Go.Common.Watchdog
     public sealed class WatchdoggedThread : IDisposable
     {
         private const uint WatchdogDurationInSeconds = 300;
-        private const int StopWaitInMilliseconds = 10000;
 
         private readonly Func<int> _main;
         private readonly Func<int> _opener;
@@ -73,18 +72,17 @@ namespace Dalvato.Go.Common.Watchdog
             }
         }
 
+        /// <summary>
+        /// Asks the loop to end after the current pass (at once if it is sleeping) and returns
+        /// without waiting; <see cref="StopExecutionAcknowledgement"/> tells when it has ended.
+        /// </summary>
         public void Stop()
         {
-            Thread thread;
             lock (_sync)
             {
-                thread = _thread;
                 _thread = null;
                 _stopRequested?.Set();
             }
-            // From inside the loop the pass just ends; from outside the call waits for the closer.
-            if (thread != null && thread != Thread.CurrentThread)
-                thread.Join(StopWaitInMilliseconds);
         }
 
         public void Abort()
