@@ -25,7 +25,14 @@ namespace Dalvato.Go.BusinessObjects.Modbus
         SignedInt, 
 
         [XmlEnum("IEEE754")]
-        IEEE754 
+        IEEE754,
+
+        // The names the Modbus TCP configurator uses: one register (16 bit) and two registers.
+        [XmlIgnore] Basic = SignedInt,
+        [XmlIgnore] Signed16 = SignedInt,
+        [XmlIgnore] SingleOrdered = SignedInt,
+        [XmlIgnore] Float32 = IEEE754,
+        [XmlIgnore] DoubleOrdered = IEEE754
     }
 
     #pragma warning restore 1591

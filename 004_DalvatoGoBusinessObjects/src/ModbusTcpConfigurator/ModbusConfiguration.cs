@@ -28,6 +28,31 @@ namespace Dalvato.Go.BusinessObjects.ModbusTcpConfigurator
 
 		AnalogInput,
 
-        Status
+        Status,
+
+        // The names the Modbus TCP configurator uses: the same kinds under other spellings, then
+        // the further kinds it sorts resources into.
+        [XmlIgnore] Alaram = Alarm,
+        [XmlIgnore] Commands = Command,
+        [XmlIgnore] Parameters = Parameter,
+        [XmlIgnore] State = Status,
+        Unspecified,
+        ParameterRead,
+        ParameterWrite,
+        SampledAnalog,
+        Counter,
+        Variable,
+        Int32,
+        UInt32,
+        Real,
+        ANALOG,
+        INTEGER,
+        GLOBAL_ALARM,
+        ALARM_BOOLEAN,
+        PTY_PTD_PFY_PFD,
+        ReadOnlyDiscretes,
+        ReadWriteDiscretes,
+        ReadOnlyRegisters,
+        ReadWriteRegisters
 	}
 }

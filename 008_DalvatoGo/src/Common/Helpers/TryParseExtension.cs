@@ -37,13 +37,13 @@ namespace Dalvato.Go.Common.Helpers
 			return s.TryParse(min, max, defaultIfError, ref flag, provider);
 		}
 
-		public static T TryParse<T>(this string s, T defaultIfError, IFormatProvider provider)
+		public static T TryParse<T>(this string s, T defaultIfError, IFormatProvider provider = null)
 		{
 			Pair<T, bool> pair = GetPair<T>(s, provider);
 			return pair.SecondItem ? pair.FirstItem : defaultIfError;
 		}
 
-		public static T TryParse<T>(this string s, T defaultIfError, ref bool error, IFormatProvider provider)
+		public static T TryParse<T>(this string s, T defaultIfError, ref bool error, IFormatProvider provider = null)
 		{
 			Pair<T, bool> pair = GetPair<T>(s, provider);
 			error |= !pair.SecondItem;
