@@ -318,7 +318,7 @@ namespace Dalvato.Go.Supervisor
                     return null;
                 }
 
-                InterfaceType interfaceType = SMInterfaceDefaultBuilder.CreateDefaultComInterface(firstComPort);
+                InterfaceType interfaceType = SMInterfaceDefaultBuilder.CreateDeafultComInterface(firstComPort);
 
                 LeanNetworkDefinition network = new LeanNetworkDefinition(coordinates, new InterfaceSettings(interfaceType, NetworkProtocol.EwoModbusRtu, ListOfPortSettings.Default))
                 {
