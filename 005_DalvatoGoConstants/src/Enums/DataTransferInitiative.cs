@@ -11,6 +11,10 @@ namespace Dalvato.Go.Constants.Enums
         /// </summary>
         Client,
         Server,
-        ClientAndServer
+        ClientAndServer,
+        // The names the settings and the services' start use: in pull mode the remote side pulls
+        // from this server.
+        Both = ClientAndServer,
+        Pull = Server
     }
 }

@@ -24,5 +24,9 @@ namespace Dalvato.Go.Constants.Enums
         /// Shrink is needed. If cleanup feature is activate
         /// </summary>
         Shrink = 3,
+        // The names the supervisor and the SQL persistence use for the same levels.
+        NormalSize = Normal,
+        CheckError = Exception,
+        ShrinkNeeded = Shrink,
     }
 }

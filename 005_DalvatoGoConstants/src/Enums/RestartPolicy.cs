@@ -24,6 +24,11 @@ namespace Dalvato.Go.Constants.Enums
         /// <summary>
         /// Danger Cool!
         /// </summary>
-        RebootMachine
+        RebootMachine,
+        // The names the sampling monitor and the settings use for the same policies.
+        Error = DoNothing,
+        Reset = RestartService,
+        Reboot = RebootMachine,
+        RestartAllowedOutsideAcquisitions = RestartService
     }
 }

@@ -16,6 +16,8 @@ namespace Dalvato.Go.Constants.Enums
         /// </summary>
         UCS2 = 1,
 
-        Russian7Bit = 2
+        Russian7Bit = 2,
+
+        Ucs2 = UCS2
     }
 }

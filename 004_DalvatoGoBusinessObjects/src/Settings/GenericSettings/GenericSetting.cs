@@ -95,7 +95,7 @@ namespace Dalvato.Go.BusinessObjects.Settings.GenericSettings
         /// allowed values throws, so the setting keeps its previous value.
         /// </summary>
         [MemberLabel(GenericSettings.FromStringMethodLabel)]
-        internal void FromString(string text)
+        internal void ReadStoredText(string text)
         {
             var value = _deserializer(text);
             if (!IsWithinLimits(value))

@@ -845,7 +845,7 @@ namespace Dalvato.Go.BusinessObjects.Settings.GenericSettings
         /// <summary>
         ///     Gets the SMS alphabet in use.
         /// </summary>
-        public static readonly GenericSetting<SmsAlphabet> SmsAlphabetInUse = new RouterGenericSetting<SmsAlphabet>("SmsAlphabetInUse", SmsAlphabet.Default, FromString.Enumeration<SmsAlphabet>()) { ToBackup = true, IsPublic = true, Tags = { "SMS" }, TranslationEntry = new TranslationEntry(1, 942, null), NeedsReboot = false, AllowedValues = { SmsAlphabet.Default, SmsAlphabet.SevenBits, SmsAlphabet.SevenBitsPacked } };
+        public static readonly GenericSetting<SmsAlphabet> SmsAlphabetInUse = new RouterGenericSetting<SmsAlphabet>("SmsAlphabetInUse", SmsAlphabet.Standard7Bit, FromString.Enumeration<SmsAlphabet>()) { ToBackup = true, IsPublic = true, Tags = { "SMS" }, TranslationEntry = new TranslationEntry(1, 942, null), NeedsReboot = false, AllowedValues = { SmsAlphabet.Standard7Bit, SmsAlphabet.UCS2, SmsAlphabet.Russian7Bit } };
         /// <summary>
         ///     Gets a value indicating whether SOCKS authentication is enabled.
         /// </summary>
