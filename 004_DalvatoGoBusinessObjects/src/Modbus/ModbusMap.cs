@@ -30,7 +30,7 @@ namespace Dalvato.Go.BusinessObjects.Modbus
 
             if (allZeroes)
             {
-                return new ValueAccessFeedback(0);
+                return new ValueAccessFeedback(0m);
             }
 
             return new ValueAccessFeedback(1);
@@ -54,7 +54,7 @@ namespace Dalvato.Go.BusinessObjects.Modbus
 
                 if (allZeroes)
                 {
-                    return new ValueAccessFeedback(0);
+                    return new ValueAccessFeedback(0m);
                 }
 
                 return new ValueAccessFeedback(1);
@@ -97,7 +97,7 @@ namespace Dalvato.Go.BusinessObjects.Modbus
 
             // Reached when no reading is Ok or any of the outcomes listed, for example Error; the
             // result is 0 with outcome Ok.
-            return new ValueAccessFeedback(0);
+            return new ValueAccessFeedback(0m);
         };
 
         /// <summary>

@@ -1,6 +1,7 @@
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Common.Helpers;
 using System;
+using Dalvato.Utils.Modbus.Utility;
 
 namespace Dalvato.Go.BusinessObjects.Modbus
 {
