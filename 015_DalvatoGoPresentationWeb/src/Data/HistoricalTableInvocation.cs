@@ -241,7 +241,7 @@ namespace Dalvato.Go.Presentation.Web.Data {
                 // Once the data runs out, no next-page controls are offered.
                 if (_lastCoalescence == null) return;
                 Response.Write(string.Format("<div id=\"cursorCommands{0}\" class=\"cursorCommands\">", nextId));
-                var proposedPagings = GenericSettings.HistoricalTableProposedPagings.Value;
+                var proposedPagings = GenericSettings.HistoricalTableProposedPagingNumbers.Value;
                 foreach (int proposedPaging in proposedPagings) {
                     // Paging values below 1 are skipped, because nextInvocation(0) already means
                     // "all remaining".

@@ -547,7 +547,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             byte decIP3 = UDPSettings.DefaultIpAddress[2];
             byte decIP4 = UDPSettings.DefaultIpAddress[3];
 
-            var decMbTcpPort = GenericSettings.GenericSettings.ModbusTcpPort;
+            var decMbTcpPort = GenericSettings.GenericSettings.ModbusTcpPortForAlgorithms;
 
             byte decIPmb1 = UDPSettings.DefaultLocalhostAddress[0];
             byte decIPmb2 = UDPSettings.DefaultLocalhostAddress[1];

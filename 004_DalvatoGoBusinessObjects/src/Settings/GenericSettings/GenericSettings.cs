@@ -335,6 +335,18 @@ namespace Dalvato.Go.BusinessObjects.Settings.GenericSettings
         /// </summary>
         public static readonly GenericSetting<TimeSpan> HistoricalSequentialTableCleanUpPeriod = new GenericSetting<TimeSpan>("HistoricalSequentialTableCleanUpPeriod", TimeSpan.FromHours(1), FromString.TimeSpan) { ToBackup = true, Minimum = TimeSpan.FromMinutes(15) };
         /// <summary>
+        ///     Gets the gap past an asynchronous values aggregation's timestamp beyond which a new record starts a new aggregation.
+        /// </summary>
+        public static readonly GenericSetting<TimeSpan> AsynchronousValuesAggregationThreshold = new GenericSetting<TimeSpan>("AsynchronousValuesAggregationThreshold", TimeSpan.FromSeconds(5), FromString.TimeSpan) { ToBackup = true, Minimum = TimeSpan.Zero };
+        /// <summary>
+        ///     Gets how long the quick (frequent sampling) historical data are kept.
+        /// </summary>
+        public static readonly GenericSetting<TimeSpan> HistoricalDataQuickKeepPeriod = new GenericSetting<TimeSpan>("HistoricalDataQuickKeepPeriod", TimeSpan.FromDays(7), FromString.TimeSpan) { ToBackup = true, Minimum = TimeSpan.Zero };
+        /// <summary>
+        ///     Gets a value indicating whether loading a naming file also applies its network configuration changes.
+        /// </summary>
+        public static readonly GenericSetting<bool> NetworkNamingApplyConfigurationChanges = new GenericSetting<bool>("NetworkNamingApplyConfigurationChanges", false, FromString.Boolean) { ToBackup = true };
+        /// <summary>
         ///     Gets the storing of variations aggregation period.
         /// </summary>
         public static readonly GenericSetting<TimeSpan> HistoricalVariationAggregation = new GenericSetting<TimeSpan>("HistoricalVariationAggregation", TimeSpan.FromSeconds(15), FromString.TimeSpan) { ToBackup = true, Validators = new List<GenericSettingValidator<TimeSpan>>(1) { Validators.HistoricalVariationAggregationValidator } };
