@@ -1,14 +1,4 @@
 using Dalvato.Go.Backend.Shared.Dto.Business.Parameters;
-using Dalvato.Go.Backend.Shared.Dto.Files;
-using Dalvato.Go.Backend.Shared.Dto.Monitoring.Alarms;
-using Dalvato.Go.Backend.Shared.Dto.Monitoring.Items;
-using Dalvato.Go.Backend.Shared.Dto.Monitoring.Members;
-using Dalvato.Go.Backend.Shared.Dto.Monitoring.Measurements;
-using Dalvato.Go.Backend.Shared.Dto.Monitoring.Models;
-using Dalvato.Go.Backend.Shared.Dto.Monitoring.Realms;
-using Dalvato.Go.Backend.Shared.Dto.Monitoring.Sensors;
-using Dalvato.Go.Backend.Shared.Dto.Monitoring.Values;
-using Dalvato.Go.Backend.Shared.Dto.Subscriptions;
 
 namespace Dalvato.Go.Backend.Shared.Dto.ControllersDto
 {
