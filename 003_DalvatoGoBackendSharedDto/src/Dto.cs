@@ -8,6 +8,23 @@ namespace Dalvato.Go.Backend.Shared.Dto
         public bool IsError { get; set; }
 
         public string Message { get; set; }
+
+        /// <summary>
+        /// The supervisor's live state, added by the supervisor status filter.
+        /// </summary>
+        public SupervisorStatusDto SupervisorStatus { get; set; }
+
+        /// <summary>
+        /// The current generic settings, added by the generic settings filter.
+        /// </summary>
+        public BusinessObjects.Settings.GenericSettingsDto GenericSettings { get; set; }
+
+        /// <summary>
+        /// Set, with the boot steps so far, while the supervisor is still starting.
+        /// </summary>
+        public bool SupervisorNotReady { get; set; }
+
+        public SupervisorBootInfoDto SupervisorBootInfo { get; set; }
     }
 
     /// <summary>
