@@ -63,7 +63,7 @@ namespace Dalvato.Go.Ews
             // Information requests are left out of the raw request log.
             if (body.Contains("GetWebServiceInformationRequest") == false)
             {
-                Trace.RawClientRequests.Info(body);
+                Log.Trace.RawClientRequests.Info(body);
             }
 
             // Log the response
@@ -95,11 +95,11 @@ namespace Dalvato.Go.Ews
             // error, not only faults.
             if (body.Contains("Exception"))
             {
-                Trace.RawServerResponses.Error(body);
+                Log.Trace.RawServerResponses.Error(body);
             }
             else
             {
-                Trace.RawServerResponses.Info(body);
+                Log.Trace.RawServerResponses.Info(body);
             }
         }
 

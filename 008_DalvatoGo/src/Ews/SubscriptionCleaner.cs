@@ -28,11 +28,11 @@ namespace Dalvato.Go.Ews
                 }
                 catch (OperationCanceledException)
                 {
-                    Trace.Default.Trace("Sweeping subscriptions has been canceled.");
+                    Log.Trace.Default.Trace("Sweeping subscriptions has been canceled.");
                 }
                 catch (Exception ex)
                 {
-                    Trace.Default.Error(ex, "Error while sweeping subscriptions.");
+                    Log.Trace.Default.Error(ex, "Error while sweeping subscriptions.");
                 }
             }
         }

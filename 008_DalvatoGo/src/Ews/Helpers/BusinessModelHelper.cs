@@ -10,7 +10,7 @@ namespace Dalvato.Go.Ews.Helpers
         /// </summary>
         /// <param name="id">The id to be escaped.</param>
         /// <returns>Escaped id value.</returns>
-        public static string Escape(string id)
+        public static string Escape(this string id)
         {
             string escapedValue = id.Replace("$", "$4").Replace("=", "$0").Replace("?", "$'").Replace("/", "$7").Replace("&", "$6");
 
@@ -19,7 +19,7 @@ namespace Dalvato.Go.Ews.Helpers
 
         public static bool IsAlarm(EwsPointDto point)
         {
-            return point.Kind == EwsResourceKind.PointAlarm;
+            return point.Kind == EwsResourceKind.Alarm;
         }
 
         public static bool IsHistory(EwsPointDto point)

@@ -38,8 +38,9 @@ namespace Dalvato.Go.Ews.Helpers
             string publicMessage = null,
             string privateMessage = null,
             Exception innerException = null,
-            [CallerMemberName] string caller = null)
+            [CallerMemberName] string methodName = null)
         {
+            string caller = methodName;
             string logTab = caller == null ? "" : Tab;
             requestParams = requestParams == null ? " " : " " + requestParams + ".";
             var exception = fault.ToFaultException(publicMessage);
@@ -47,7 +48,7 @@ namespace Dalvato.Go.Ews.Helpers
             privateMessage = privateMessage ?? publicMessage ?? fault.HumanReadable;
 
             LogRequest(requestParams, caller);
-            Trace.Default.Error($"{logTab} => {privateMessage}. {innerException}");
+            Log.Trace.Default.Error($"{logTab} => {privateMessage}. {innerException}");
 
             return exception;
         }
@@ -58,7 +59,7 @@ namespace Dalvato.Go.Ews.Helpers
             requestParams = requestParams == null ? " " : " " + requestParams + ".";
 
             LogRequest(requestParams, caller);
-            Trace.Default.Error($"{logTab} => {fault.Message}. {fault}");
+            Log.Trace.Default.Error($"{logTab} => {fault.Message}. {fault}");
 
             return fault;
         }
@@ -85,7 +86,7 @@ namespace Dalvato.Go.Ews.Helpers
 
         private static void LogRequest(string requestParams, [CallerMemberName] string caller = "")
         {
-            Trace.Default.Info(requestParams == null
+            Log.Trace.Default.Info(requestParams == null
                                    ? caller
                                    : caller + ". " + requestParams);
         }
@@ -94,14 +95,14 @@ namespace Dalvato.Go.Ews.Helpers
         {
             const string ARROW = " => ";
 
-            Trace.Default.Info(Tab + ARROW + responseText);
+            Log.Trace.Default.Info(Tab + ARROW + responseText);
         }
 
         private static void WarningResponse(string responseText, [CallerMemberName] string caller = "")
         {
             const string ARROW = " => ";
 
-            Trace.Default.Warn(Tab + ARROW + responseText);
+            Log.Trace.Default.Warn(Tab + ARROW + responseText);
         }
     }
 }

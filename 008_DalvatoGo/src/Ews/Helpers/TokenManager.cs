@@ -19,7 +19,7 @@ namespace Dalvato.Go.Ews.Helpers
 
             request.AddHeader("content-type", "application/x-www-form-urlencoded");
             request.AddParameter("application/x-www-form-urlencoded", "grant_type=" + grant_type + "&Username=" + Username + "&Password=" + Password + "&culture=" + culture, ParameterType.RequestBody);
-            RestResponse response = ApiClient.RawRequest(request);
+            RestResponse response = ApiClient.RawRequest(request, true);
             ApiClient.CollectStats(stopwatch, request, response);
             return response;
         }

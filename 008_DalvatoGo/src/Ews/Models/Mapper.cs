@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Dalvato.Go.Backend.Shared.Dto.Business.Ews;
 using Dalvato.Go.BusinessObjects;
-using Dalvato.Go.BusinessObjects.Ews;
 using Dalvato.Go.Ews.Models.Ews;
 using ResultType = Dalvato.Go.Ews.Models.Ews.ResultType;
 
@@ -38,7 +37,7 @@ namespace Dalvato.Go.Ews.Models
         {
             return new AlarmEventsType
             {
-                Acknowledgeable = backend.Acknowledgeable,
+                Acknowledgeable = backend.Acknowledgeable == "1",
                 ID = backend.Id,
                 Message = backend.Message,
                 Priority = backend.Priority,
@@ -198,7 +197,7 @@ namespace Dalvato.Go.Ews.Models
         {
             switch (dataType)
             {
-                case EwsDataValueType.DateTime:
+                case EwsDataValueType.Datetime:
                     return "datetime";
                 case EwsDataValueType.Boolean:
                     return "boolean";
@@ -226,14 +225,14 @@ namespace Dalvato.Go.Ews.Models
                 var alarmInternalState = (AlarmInternalState)Enum.Parse(typeof(AlarmInternalState), rawValue?.ToString() ?? "", true);
                 switch (alarmInternalState)
                 {
-                    case AlarmInternalState.Inactive:
-                    // Disappeared alarms count as inactive even when not acknowledged.
-                    case AlarmInternalState.DisappearedNotAck:
-                    case AlarmInternalState.Acknowledged:
+                    // The states under the names the business objects give them (004): Sleeping is
+                    // inactive, Active has appeared and is not acknowledged, Confirmed is active and
+                    // acknowledged; the others (disappeared, suppressed, unknown) count as inactive.
+                    case AlarmInternalState.Sleeping:
                         return 0;
-                    case AlarmInternalState.AppearedNotAck:
-                        return 1;
                     case AlarmInternalState.Active:
+                        return 1;
+                    case AlarmInternalState.Confirmed:
                         return 2;
                     default:
                         return 0;

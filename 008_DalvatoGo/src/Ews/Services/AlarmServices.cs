@@ -175,7 +175,7 @@ namespace Dalvato.Go.Ews.Services
                 throw LogHelper.LogAndGetException(
                     FaultCodes.InvalidReference,
                     requestParams,
-                    details: $"LastUpdate '{timeAsString ?? "<null>"} is not valid; a date/time is expected",
+                    publicMessage: $"LastUpdate '{timeAsString ?? "<null>"} is not valid; a date/time is expected",
                     methodName: nameof(GetUpdatedAlarmEvents)
                 );
             }
@@ -256,16 +256,16 @@ namespace Dalvato.Go.Ews.Services
 
             if (!from.HasValue)
             {
-                return to.Value.InBetween(0, 1000);
+                return to.Value.InBetween<short>(0, 1000);
             }
 
             if (!to.HasValue)
             {
-                return from.Value.InBetween(0, 1000);
+                return from.Value.InBetween<short>(0, 1000);
             }
 
-            return to.Value.InBetween(0, 1000)
-                    && from.Value.InBetween(0, 1000)
+            return to.Value.InBetween<short>(0, 1000)
+                    && from.Value.InBetween<short>(0, 1000)
                     && from.Value <= to.Value;
         }
     }

@@ -146,54 +146,7 @@ namespace Dalvato.Go.Ews.Models.Ews
         }
     }
 
-    public partial class GetNotificationResponse
-    {
-
-        private ItemChangedEvents eventsField;
-
-        private string notificationIdField;
-
-        private string subscriptionIdField;
-
-        /// <remarks/>
-        public ItemChangedEvents Events
-        {
-            get
-            {
-                return this.eventsField;
-            }
-            set
-            {
-                this.eventsField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string NotificationId
-        {
-            get
-            {
-                return this.notificationIdField;
-            }
-            set
-            {
-                this.notificationIdField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string SubscriptionId
-        {
-            get
-            {
-                return this.subscriptionIdField;
-            }
-            set
-            {
-                this.subscriptionIdField = value;
-            }
-        }
-    }
+    // GetNotificationResponse: built from GetNotificationResponse.cs, the fuller copy of the same class.
 
     public partial class ItemChangedEvents
     {
