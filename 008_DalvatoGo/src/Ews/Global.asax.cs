@@ -1,9 +1,13 @@
+// The framework's System.Web comes in under the alias sysweb: Dalvato.Go holds the product's own
+// System.Web (033/036), whose type names are the same.
+extern alias sysweb;
 using System;
 using System.Collections.Specialized;
 using System.Configuration;
 using System.IO;
-using System.Web;
-using System.Web.Hosting;
+using HttpApplication = sysweb::System.Web.HttpApplication;
+using HttpContext = sysweb::System.Web.HttpContext;
+using HostingEnvironment = sysweb::System.Web.Hosting.HostingEnvironment;
 using Dalvato.Go.Backend.Shared;
 using Dalvato.Go.Ews.Helpers;
 using Dalvato.Go.Ews.Log;

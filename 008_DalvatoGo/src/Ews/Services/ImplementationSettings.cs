@@ -1,9 +1,12 @@
+// The framework's System.Web comes in under the alias sysweb: Dalvato.Go holds the product's own
+// System.Web (033/036), whose type names are the same.
+extern alias sysweb;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Ews.Helpers;
 using System;
 using System.IO;
 using System.ServiceModel;
-using System.Web;
+using HttpContext = sysweb::System.Web.HttpContext;
 using System.Xml;
 using Dalvato.Go.Ews.Helpers;
 
