@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Specialized;
+using System.Configuration;
+using System.Net;
+using System.Threading;
+using Dalvato.Go.Backend.Shared;
+using Dalvato.Go.Ews;
+
+namespace EwsSoapHost
+{
+    /// <summary>
+    /// Stand-in for the IIS/xsp4 host of DataExchange.svc: serves POSTs to /DataExchange.svc on an
+    /// HttpListener prefix (127.0.0.1) through the SoapDispatcher, with the real DataExchange service.
+    /// </summary>
+    public sealed class SoapHost : IDisposable
+    {
+        private readonly HttpListener listener = new HttpListener();
+        private readonly SoapDispatcher dispatcher = new SoapDispatcher(typeof(IDataExchange), new DataExchange());
+
+        public SoapHost(string prefix)
+        {
+            listener.Prefixes.Add(prefix);
+        }
+
+        public void Start()
+        {
+            listener.Start();
+            new Thread(Serve) { IsBackground = true, Name = "EwsSoapHost" }.Start();
+        }
+
+        public void Dispose()
+        {
+            listener.Close();
+        }
+
+        private void Serve()
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = listener.GetContext();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                ThreadPool.QueueUserWorkItem(_ => Answer(context));
+            }
+        }
+
+        private void Answer(HttpListenerContext context)
+        {
+            using (var response = context.Response)
+            {
+                var request = context.Request;
+                if (request.HttpMethod != "POST" || !request.Url.AbsolutePath.EndsWith("/DataExchange.svc", StringComparison.OrdinalIgnoreCase))
+                {
+                    response.StatusCode = request.HttpMethod != "POST" ? 405 : 404;
+                    return;
+                }
+                var reply = dispatcher.Dispatch(request.Headers["SOAPAction"], request.ContentType, request.InputStream, out var status, out var contentType);
+                response.StatusCode = status;
+                response.ContentType = contentType;
+                response.OutputStream.Write(reply, 0, reply.Length);
+            }
+        }
+
+        /// <summary>
+        /// EwsSoapHost [port]: serves http://127.0.0.1:port/DataExchange.svc (port 8391 when not given).
+        /// The Web API port comes from the sharedSettings BackendApiPort setting, as the EWS application reads it.
+        /// </summary>
+        public static void Main(string[] args)
+        {
+            if (ConfigurationManager.GetSection("sharedSettings") is NameValueCollection settings
+                && uint.TryParse(settings["BackendApiPort"], out var apiPort))
+            {
+                ApiClient.ServerUrl = $"http://127.0.0.1:{apiPort}/api/";
+            }
+            var port = args.Length > 0 ? int.Parse(args[0]) : 8391;
+            using (var host = new SoapHost($"http://127.0.0.1:{port}/"))
+            {
+                host.Start();
+                Console.WriteLine($"EWS DataExchange.svc on http://127.0.0.1:{port}/DataExchange.svc, Web API {ApiClient.ServerUrl}");
+                Thread.Sleep(Timeout.Infinite);
+            }
+        }
+    }
+}
