@@ -593,7 +593,8 @@ namespace Dalvato.Go.Ews.Models.Ews
         }
 
         
-        /// <remarks/>
+        // On the wire "Value" is one of the Items choices; this property stays off it.
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public string Value
         {
             get
@@ -655,13 +656,6 @@ namespace Dalvato.Go.Ews.Models.Ews
         private bool timeStampFieldSpecified;
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlAnyElementAttribute()]
-        [System.Xml.Serialization.XmlElementAttribute("BooleanValue")]
-        [System.Xml.Serialization.XmlElementAttribute("DateTimeValue", typeof(System.DateTime))]
-        [System.Xml.Serialization.XmlElementAttribute("DoubleValue")]
-        [System.Xml.Serialization.XmlElementAttribute("IntegerValue")]
-        [System.Xml.Serialization.XmlElementAttribute("LongValue")]
-        [System.Xml.Serialization.XmlElementAttribute("StringValue")]
         public string Id
         {
             get
@@ -675,6 +669,14 @@ namespace Dalvato.Go.Ews.Models.Ews
         }
 
         /// <remarks/>
+        // The value's element names by its type (they stood on Id, where they do not apply).
+        [System.Xml.Serialization.XmlAnyElementAttribute()]
+        [System.Xml.Serialization.XmlElementAttribute("BooleanValue", typeof(bool))]
+        [System.Xml.Serialization.XmlElementAttribute("DateTimeValue", typeof(System.DateTime))]
+        [System.Xml.Serialization.XmlElementAttribute("DoubleValue", typeof(double))]
+        [System.Xml.Serialization.XmlElementAttribute("IntegerValue", typeof(int))]
+        [System.Xml.Serialization.XmlElementAttribute("LongValue", typeof(long))]
+        [System.Xml.Serialization.XmlElementAttribute("StringValue", typeof(string))]
         public object Value
         {
             get
