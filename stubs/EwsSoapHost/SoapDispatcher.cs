@@ -128,6 +128,10 @@ namespace EwsSoapHost
                     // SOAP 1.1 has no subcodes: as WCF does, the first subcode stands for the code.
                     var code = fault.Code.SubCode ?? fault.Code;
                     writer.WriteStartElement("faultcode");
+                    if (!code.IsSenderFault && !code.IsReceiverFault && !string.IsNullOrEmpty(code.Namespace))
+                    {
+                        writer.WriteAttributeString("xmlns", "a", null, code.Namespace);
+                    }
                     writer.WriteQualifiedName(code.IsSenderFault ? "Client" : code.IsReceiverFault ? "Server" : code.Name,
                         code.IsSenderFault || code.IsReceiverFault ? soapNs : code.Namespace);
                     writer.WriteEndElement();

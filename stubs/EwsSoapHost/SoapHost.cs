@@ -60,10 +60,19 @@ namespace EwsSoapHost
                     response.StatusCode = request.HttpMethod != "POST" ? 405 : 404;
                     return;
                 }
-                var reply = dispatcher.Dispatch(request.Headers["SOAPAction"], request.ContentType, request.InputStream, out var status, out var contentType);
-                response.StatusCode = status;
-                response.ContentType = contentType;
-                response.OutputStream.Write(reply, 0, reply.Length);
+                try
+                {
+                    var reply = dispatcher.Dispatch(request.Headers["SOAPAction"], request.ContentType, request.InputStream, out var status, out var contentType);
+                    response.StatusCode = status;
+                    response.ContentType = contentType;
+                    response.OutputStream.Write(reply, 0, reply.Length);
+                }
+                catch (Exception e)
+                {
+                    // A request that is no SOAP envelope, or a reply body that does not serialize.
+                    Console.Error.WriteLine(e);
+                    response.StatusCode = 400;
+                }
             }
         }
 

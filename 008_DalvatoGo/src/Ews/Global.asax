@@ -1,0 +1,1 @@
+<%@ Application Inherits="Dalvato.Go.Ews.Global" Language="C#" %>
