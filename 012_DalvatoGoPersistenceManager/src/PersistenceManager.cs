@@ -60,7 +60,7 @@ namespace Dalvato.Go.Persistence.Manager
         /// to the tags written by WriteConfigurationFile.
         /// </summary>
         const string ConfigurationFilename = "Dalvato.Go.Persistence.config";
-        const string DefaultAssemblyName = "Dalvato.Go.Persistence.Sql";
+        const string DefaultAssemblyName = "Dalvato.Go"; // the SQL provider is built into Dalvato.Go
         const string NodePersistenceSettings = "PersistenceSettings";
         const string NodeAssembly = "Assembly";
         const string NodeCurrentLocation = "CurrentLocation";

@@ -6,7 +6,7 @@ using System.Runtime.Serialization;
 namespace Dalvato.Go.Persistence.Manager.Lean
 {
     /// <summary>
-    /// Flags and state encoded as a short string of symbols. The empty or missing form means Good
+    /// Flags and state encoded as a short string of symbols. The empty or missing form means Ok
     /// with no flags set.
     /// </summary>
     [DataContract]
@@ -85,7 +85,7 @@ namespace Dalvato.Go.Persistence.Manager.Lean
             }
 
             // Only one state survives, taken in the order NoLink, Error, Unknown. A string with
-            // none of these means Good.
+            // none of these means Ok.
             if (text.Contains(SymbolNoLink))
             {
                 result.State = AcquiredValueState.NoLink;
@@ -100,14 +100,14 @@ namespace Dalvato.Go.Persistence.Manager.Lean
             }
             else
             {
-                result.State = AcquiredValueState.Good;
+                result.State = AcquiredValueState.Ok;
             }
 
             return result;
         }
 
         /// <summary>
-        /// Symbols are written as flags first and then at most one state symbol; Good adds nothing.
+        /// Symbols are written as flags first and then at most one state symbol; Ok adds nothing.
         /// For example, ShortLived with Error gives "!E".
         /// </summary>
         public string Serialize()
