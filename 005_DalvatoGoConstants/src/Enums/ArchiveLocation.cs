@@ -11,5 +11,9 @@ namespace Dalvato.Go.Constants.Enums
         /// </summary>
         Internal,
         SdCard,
+        /// <summary>
+        /// The legacy internal store, which PersistenceManager takes when the CurrentLocation element is empty.
+        /// </summary>
+        OldInternal,
     }
 }
