@@ -12,7 +12,6 @@ using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Trace;
-using Dalvato.Go.Trace.FlowTracer;
 using Dalvato.Utils.Persistence.Sql;
 
 #endregion

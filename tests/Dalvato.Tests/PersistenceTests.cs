@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Dalvato.Go.Business.Lean;
+using Dalvato.Go.Common.Helpers;
+using Dalvato.Go.Persistence.Manager;
+using Dalvato.Go.Persistence.Manager.Lean;
+using Xunit;
+
+namespace Dalvato.Tests
+{
+    public class PersistenceTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "dalvato-persistence-" + Guid.NewGuid().ToString("N"));
+
+        public PersistenceTests()
+        {
+            // The manager keeps its configuration file and the Data folder in the application
+            // folder; here that is a temporary folder.
+            Directory.CreateDirectory(_folder);
+            typeof(FileSystemHelper).GetField("applicationFolder", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, _folder);
+        }
+
+        public void Dispose()
+        {
+            typeof(FileSystemHelper).GetField("applicationFolder", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Directory.Delete(_folder, true);
+        }
+
+        private static IGlobalPersistence Restart() => (IGlobalPersistence)Activator.CreateInstance(typeof(PersistenceManager), true);
+
+        [Fact]
+        public void WithoutSqlServerTheDummyServesAndTheLeanConfigurationSurvivesARestart()
+        {
+            var persistence = Restart();
+            persistence.StartManager(() => null);
+
+            // No SQL Server answers here: the start check fails and the dummy takes over.
+            Assert.True(persistence.IsDummy);
+            Assert.Empty(persistence.LoadAlarmCategories());
+            Assert.Contains("<Assembly>Dalvato.Go</Assembly>", File.ReadAllText(Path.Combine(_folder, "Dalvato.Go.Persistence.config")));
+
+            Assert.True(persistence.SaveEquipment(new LeanEquipment { Id = 7 }));
+            Assert.True(File.Exists(Path.Combine(_folder, "Data", "currentConfiguration.json")));
+
+            var restarted = Restart();
+            restarted.StartManager(() => null);
+            Assert.Equal(7, restarted.GetEquipment(EquipmentRetrievalOption.Current, null).Id);
+        }
+    }
+}
