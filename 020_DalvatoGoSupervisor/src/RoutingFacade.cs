@@ -16,7 +16,7 @@ namespace Dalvato.Go.Supervisor
     using Dalvato.Go.Common.Helpers;
     using Dalvato.Go.Common.UIData;
     using Dalvato.Go.Constants;
-    using Dalvato.Go.Constants.I18N;
+    using static Dalvato.Go.Constants.I18N;
     using Dalvato.Go.Routing.Common;
 
     public static class RoutingFacade
