@@ -39,7 +39,7 @@ namespace Dalvato.Go.DataAcquisition.Common
                 EngineLog.AddMessage(logClass, messages);
                 // Info is OR-ed into the caller's class, so this note passes the filter if either
                 // the caller's class or Info is allowed.
-                EngineLog.AddMessage(logClass | EngineLogClass.Info,
+                EngineLog.AddMessage(logClass | EngineLogClass.SensibleInfo,
                     new string[] { "Next one will be deferred by " + ReportTimeCap + " ms" });
                 // The window restarts only when a message is actually logged.
                 LastReport = now;

@@ -24,18 +24,18 @@ namespace Dalvato.Go.DataAcquisition.Common
             {
                 switch (valueType)
                 {
-                    case DataValueType.BOOLEAN:
+                    case DataValueType.Boolean:
                         dataValue.SetValue(Convert.ToBoolean(text));
                         break;
-                    case DataValueType.INTEGER:
+                    case DataValueType.Numeric:
                         // Integers are carried as decimal, the same type ToText reads back.
                         // Convert parses decimal and date text with the current culture.
                         dataValue.SetValue(Convert.ToDecimal(text));
                         break;
-                    case DataValueType.STRING:
+                    case DataValueType.String:
                         dataValue.SetValue(text);
                         break;
-                    case DataValueType.DATETIME:
+                    case DataValueType.Time:
                         dataValue.SetValue(Convert.ToDateTime(text));
                         break;
                 }
@@ -79,16 +79,16 @@ namespace Dalvato.Go.DataAcquisition.Common
 
             switch (valueType)
             {
-                case DataValueType.BOOLEAN:
+                case DataValueType.Boolean:
                     value = dataValue.GetValue<bool>();
                     break;
-                case DataValueType.INTEGER:
+                case DataValueType.Numeric:
                     value = dataValue.GetValue<decimal>();
                     break;
-                case DataValueType.STRING:
+                case DataValueType.String:
                     value = dataValue.GetValue<string>();
                     break;
-                case DataValueType.DATETIME:
+                case DataValueType.Time:
                     value = dataValue.GetValue<DateTime>();
                     break;
             }

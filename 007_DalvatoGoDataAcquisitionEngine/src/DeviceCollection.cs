@@ -5,12 +5,8 @@ namespace Dalvato.Go.DataAcquisition.Engine
     using Binarization;
     using Dalvato.Go.Constants.Enums;
     using Dalvato.Go.DataAcquisition.Common;
-    using Dalvato.Go.DataAcquisition.Common.Conversion;
     using Dalvato.Go.DataAcquisition.Common.Interfaces;
-    using Dalvato.Go.DataAcquisition.Common.Sound;
     using Dalvato.Go.DataAcquisition.Engine.DataModels;
-    using Dalvato.Go.DataAcquisition.Engine.DataModels.Evaluator;
-    using Dalvato.Go.DataAcquisition.Engine.DataModels.Requests;
     using Dalvato.Go.DataAcquisition.Engine.Drivers;
 
     using Interfaces;

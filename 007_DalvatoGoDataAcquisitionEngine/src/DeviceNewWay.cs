@@ -12,8 +12,6 @@ namespace Dalvato.Go.DataAcquisition.Engine
     using Dalvato.Go.DataAcquisition.Common;
     using Dalvato.Go.DataAcquisition.Common.Interfaces;
     using Dalvato.Go.DataAcquisition.Engine.DataModels;
-    using Dalvato.Go.DataAcquisition.Engine.DataModels.Evaluator;
-    using Dalvato.Go.DataAcquisition.Engine.DataModels.Relationships;
     using Dalvato.Go.DataAcquisition.Engine.Drivers;
     using Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses;
 
@@ -21,8 +19,6 @@ namespace Dalvato.Go.DataAcquisition.Engine
     using Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions;
     using Dalvato.Go.DataAcquisition.Engine.Requests;
     using Dalvato.Go.Constants.Enums.Legacy;
-    using Dalvato.Go.DataAcquisition.Common.Conversion;
-    using Dalvato.Go.DataAcquisition.Engine.Refreshers;
     using Dalvato.Go.Trace;
     using global::Conversion;
 
@@ -88,7 +84,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
                 }
                 else
                 {
-                    EngineLog.AddMessage(EngineLogClass.CriticalError, new string[] { "The ResourceId: " + resId.ToString() });
+                    EngineLog.AddMessage(EngineLogClass.Error, new string[] { "The ResourceId: " + resId.ToString() });
                 }
 
                 // maxId tracks the highest resource Id whether or not the resource was a
@@ -123,7 +119,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
                 }
                 else
                 {
-                    EngineLog.AddMessage(EngineLogClass.CriticalError, new string[] { "The ResourceId: " + resId.ToString() });
+                    EngineLog.AddMessage(EngineLogClass.Error, new string[] { "The ResourceId: " + resId.ToString() });
                 }
             }
 
@@ -233,7 +229,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
                 }
                 else
                 {
-                    EngineLog.AddMessage(EngineLogClass.CriticalError, new string[] { "The NetworkCommandId: " + resId.ToString() });
+                    EngineLog.AddMessage(EngineLogClass.Error, new string[] { "The NetworkCommandId: " + resId.ToString() });
                 }
             }
 
@@ -424,7 +420,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
             // Ids.
             if (parameterSpecification.Id > validMaxOldParameterIdReceived)
             {
-                EngineLog.AddMessage(EngineLogClass.CriticalError
+                EngineLog.AddMessage(EngineLogClass.Error
                     , new string[] { "Exception in compatibility mode (inside method MakeResourceSpecificationFromParameter) - Parameter:" + parameterSpecification.Id.ToString() + " >" + validMaxOldParameterIdReceived.ToString() });
                 resourceSpecification = null;
             }

@@ -135,7 +135,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
             // and no value is produced.
             if (NoLinkAlarmModel == null)
             {
-                EngineLog.AddMessage(EngineLogClass.VerifyManagerServiceException, new string[] {
+                EngineLog.AddMessage(EngineLogClass.Exception, new string[] {
                     @"A problem has occurred while verifing if device was on link or not. The No-Link model is null."
                 });
                 return;

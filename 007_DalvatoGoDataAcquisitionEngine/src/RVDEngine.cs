@@ -66,7 +66,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
                 //Retrieve a list of all the files required to display the RVD
                 if (rvdBody.GetRequiredImagesFilenames(imagesRootFolder, error => EngineLog.AddMessage(EngineLogClass.Error, error))==null)
                 {
-                    EngineLog.AddMessage(EngineLogClass.DebugDeviceManager, "Installing RVD images for:", _parentDevice.Name, imagesRootFolder);
+                    EngineLog.AddMessage(EngineLogClass.Driver, "Installing RVD images for:", _parentDevice.Name, imagesRootFolder);
 
                     //install the body
                     Driver driver = _parentDevice.Driver;

@@ -114,7 +114,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
 		{
 			if (this.startupStopupManagerThread != null)
 			{
-				EngineLog.AddMessage(EngineLogClass.Engine | EngineLogClass.Warning, "Attempted to start DAM R&R Engine but it's already running");
+				EngineLog.AddMessage(EngineLogClass.Warning, "Attempted to start DAM R&R Engine but it's already running");
 				return;
 			}
 

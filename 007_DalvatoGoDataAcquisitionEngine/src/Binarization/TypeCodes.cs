@@ -5,9 +5,6 @@ using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Constants.Enums.Legacy;
 using Dalvato.Go.DataAcquisition.Common;
 using Dalvato.Go.DataAcquisition.Common.Interfaces;
-using Dalvato.Go.DataAcquisition.Engine.CustomPatternBricks;
-using Dalvato.Go.DataAcquisition.Engine.DataValues;
-using Dalvato.Go.DataAcquisition.Engine.Serializables;
 
 namespace Dalvato.Go.DataAcquisition.Engine.Binarization
 {

@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using Dalvato.Go.Common;
-using Dalvato.Go.Common.Exceptions;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.DataAcquisition.Common;
-using Dalvato.Go.DataAcquisition.Engine.Alarms;
-using Dalvato.Go.DataAcquisition.Engine.ClientDetectionPolicies;
 using Dalvato.Go.DataAcquisition.Engine.Drivers;
 using Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses;
-using Dalvato.Go.DataAcquisition.Engine.FieldBusAccessQueue;
 using Dalvato.Go.DataAcquisition.Engine.FieldBusManagement;
 using Dalvato.Go.DataAcquisition.Engine.ProtocolCodecs;
 using Dalvato.Go.DataAcquisition.Engine.Requests;
@@ -17,8 +13,6 @@ using Dalvato.Go.DataAcquisition.Engine.Requests.Helpers;
 using Dalvato.Go.DataAcquisition.Engine.Requests.Replies;
 using Dalvato.Go.DataAcquisition.Engine.Trace.DataModels;
 using Dalvato.Go.DataAcquisition.Engine.Trace.Records;
-using Dalvato.Go.DataAcquisition.Engine.Transactions;
-using Dalvato.Go.DataAcquisition.Engine.WorkingMode;
 using Dalvato.Go.Trace;
 
 namespace Conversion {

@@ -280,7 +280,7 @@ namespace Conversion
 				else
 				{
 					string text = EngineLogStrings.DeBinarizationError(EmbeddedStringTable.ReadString(16139), EmbeddedStringTable.ReadString(16176));
-					EngineLog.AddMessage(EngineLogClass.Device, new string[]
+					EngineLog.AddMessage(EngineLogClass.Driver, new string[]
 					{
 						text
 					});

@@ -53,7 +53,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
             // stay as they were.
             if (typeof(T) != typeof(Boolean))
             {
-                EngineLog.AddMessage(EngineLogClass.DataItemClass, EngineLogStrings.ItemOfTheWrongType(typeof(Boolean), typeof(T), typeof(BooleanDataValue).ToString()));
+                EngineLog.AddMessage(EngineLogClass.Warning, EngineLogStrings.ItemOfTheWrongType(typeof(Boolean), typeof(T), typeof(BooleanDataValue).ToString()));
             }
             else
             {

@@ -661,7 +661,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Binarization
             if (!BinarizationOfflineReflection.ContatinsType(objectType))
             {
                 string message = string.Format("Missing type [{0}] in type archive", objectType.ToString());
-                Dalvato.Go.DataAcquisition.Common.EngineLog.AddMessage(Dalvato.Go.DataAcquisition.Common.EngineLogClass.Error | Dalvato.Go.DataAcquisition.Common.EngineLogClass.Critical, new string[] { message });
+                Dalvato.Go.DataAcquisition.Common.EngineLog.AddMessage(Dalvato.Go.DataAcquisition.Common.EngineLogClass.Error | Dalvato.Go.DataAcquisition.Common.EngineLogClass.Error, new string[] { message });
                 throw new System.Exception(message);
             }
             uint typeId = BinarizationOfflineReflection.GetTypeId(objectType);

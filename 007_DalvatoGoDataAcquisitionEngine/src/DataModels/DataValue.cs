@@ -458,7 +458,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
         /// <returns><c>default</c> of <c>T</c></returns>
         protected T OperationDoesNotApplyToThisType<T>()
         {
-            EngineLog.AddMessage(EngineLogClass.DataItemClass, new[] { EngineLogStrings.OperationNotValid, GetType().ToString() });
+            EngineLog.AddMessage(EngineLogClass.Warning, new[] { EngineLogStrings.OperationNotValid, GetType().ToString() });
             return default(T);
         }
 
@@ -554,7 +554,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
 
             if (thisType != itemType)
             {
-                EngineLog.AddMessage(EngineLogClass.DataItemClass, EngineLogStrings.ItemOfTheWrongType(thisType, itemType, thisType.ToString()));
+                EngineLog.AddMessage(EngineLogClass.Warning, EngineLogStrings.ItemOfTheWrongType(thisType, itemType, thisType.ToString()));
                 return false;
             }
 
@@ -588,7 +588,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
             
             // Other implementations are logged and treated as null, which makes Equals return
             // false.
-            EngineLog.AddMessage(EngineLogClass.MissingTypeHandling, EngineLogStrings.MissingTypeHandling(typeof(IReadableDataValue), typeof(DataValue).ToString()));
+            EngineLog.AddMessage(EngineLogClass.MissingCoding, EngineLogStrings.MissingTypeHandling(typeof(IReadableDataValue), typeof(DataValue).ToString()));
             return null;
            
         }

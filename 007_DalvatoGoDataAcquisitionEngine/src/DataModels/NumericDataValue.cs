@@ -203,7 +203,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
             // stays unchanged.
             if (typeof(T) != typeof(decimal))
             {
-                EngineLog.AddMessage(EngineLogClass.INFORM,
+                EngineLog.AddMessage(EngineLogClass.SensibleInfo,
                                      EngineLogStrings.ItemOfTheWrongType(typeof(decimal), typeof(T), typeof(NumericDataValue).ToString()));
                 return;
             }
@@ -214,7 +214,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
             {
                 if (!this.HasSign)
                 {
-                    EngineLog.AddMessage(EngineLogClass.INFORM, "Trying to set a negative value on an unsigned item");
+                    EngineLog.AddMessage(EngineLogClass.SensibleInfo, "Trying to set a negative value on an unsigned item");
                     return;
                 }
             }
@@ -229,7 +229,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
                 this.SetValue<decimal>((decimal)newValue);
                 return;
             }
-            EngineLog.AddMessage(EngineLogClass.INFORM,
+            EngineLog.AddMessage(EngineLogClass.SensibleInfo,
                                  EngineLogStrings.ItemOfTheWrongType(typeof(decimal), newValue.GetType(), typeof(NumericDataValue).ToString()));
         }
 
@@ -435,7 +435,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
         {
             if(typeof(T) != typeof(decimal))
             {
-                EngineLog.AddMessage(EngineLogClass.INFORM,
+                EngineLog.AddMessage(EngineLogClass.SensibleInfo,
                                      EngineLogStrings.ItemOfTheWrongType(typeof(decimal), typeof(T), typeof(NumericDataValue).ToString()));
                 return null;
             }
@@ -672,7 +672,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
                     return item.BinarySize;
                 }
             }
-            EngineLog.AddMessage(EngineLogClass.INFORM, "ConvertSize could not find a valid conversion for the requested size");
+            EngineLog.AddMessage(EngineLogClass.SensibleInfo, "ConvertSize could not find a valid conversion for the requested size");
             return NumericDataValueBinarySize.Default;
         }
         #endregion // Methods
@@ -745,7 +745,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
                 }
                 catch (OverflowException)
                 {
-                    EngineLog.AddMessage(EngineLogClass.INFORM, "Size of the binary value too big for decimal");
+                    EngineLog.AddMessage(EngineLogClass.SensibleInfo, "Size of the binary value too big for decimal");
                     return 0;
                 }
 
@@ -782,7 +782,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
                     }
                     else
                     {
-                        EngineLog.AddMessage(EngineLogClass.INFORM, "Trying to set a negative value on an unsigned item");
+                        EngineLog.AddMessage(EngineLogClass.SensibleInfo, "Trying to set a negative value on an unsigned item");
                         return;
                     }
                 }
@@ -857,7 +857,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
                     return item.FromIEEE754(RawBytes);
                 }
             }
-            EngineLog.AddMessage(EngineLogClass.ERROR,
+            EngineLog.AddMessage(EngineLogClass.Error,
                 "As754 could not find an appropriate conversion for the current size {0}",
                 this.BinaryDataSize.ToString());
             return 0;
@@ -873,7 +873,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
                     return;
                 }
             }
-            EngineLog.AddMessage(EngineLogClass.ERROR,
+            EngineLog.AddMessage(EngineLogClass.Error,
                 "From754 could not find an appropriate conversion for the current size {0}",
                 this.BinaryDataSize.ToString());
             // With no matching converter, a zero-filled buffer of (int)BinaryDataSize bytes is

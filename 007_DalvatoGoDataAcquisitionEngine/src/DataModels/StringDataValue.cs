@@ -6,7 +6,6 @@ using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.DataAcquisition.Common;
 using Dalvato.Go.DataAcquisition.Engine.Binarization;
-using Dalvato.Utils.ZipManagerWithCrc;
 using System.Xml.Serialization;
 
 
@@ -72,7 +71,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
         {
             if (typeof(T) != typeof(string))
             {
-                EngineLog.AddMessage(EngineLogClass.WRN_ACCESS_FAIL, EngineLogStrings.ItemOfTheWrongType(typeof(string),
+                EngineLog.AddMessage(EngineLogClass.Warning, EngineLogStrings.ItemOfTheWrongType(typeof(string),
                                                                                                          typeof(T),
                                                                                                          typeof(
                                                                                                              StringDataValue).
@@ -92,7 +91,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
             }
             else
             {
-                EngineLog.AddMessage(EngineLogClass.WRN_ACCESS_FAIL, EngineLogStrings.ItemOfTheWrongType(typeof(string),
+                EngineLog.AddMessage(EngineLogClass.Warning, EngineLogStrings.ItemOfTheWrongType(typeof(string),
                                                                                                          newValue?.GetType(),
                                                                                                          typeof(
                                                                                                              StringDataValue).
@@ -193,7 +192,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
         {
             if (typeof(T) != typeof(string))
             {
-                EngineLog.AddMessage(EngineLogClass.WRN_ACCESS_FAIL, EngineLogStrings.ItemOfTheWrongType(typeof(string),
+                EngineLog.AddMessage(EngineLogClass.Warning, EngineLogStrings.ItemOfTheWrongType(typeof(string),
                                                                                                          typeof(T),
                                                                                                          typeof(
                                                                                                              StringDataValue).

@@ -47,7 +47,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
                     // C'è un anagrafico che usa lo stesso GenerationGuid
                     string msg = string.Format(Common.BackendResources.Engine_GenerationGuid_AlreadyInCollection, virtualAnagGuid);
                     // The rejected driver is not stored anywhere; the caller only sees false.
-                    EngineLog.AddMessage(EngineLogClass.DriverManagement_Warning, msg);
+                    EngineLog.AddMessage(EngineLogClass.Warning, msg);
                     ret = false;
                 }
                 else
@@ -59,7 +59,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
                     this.MainList.Add(d);
 
                     string msg = string.Format(Common.BackendResources.Engine_GenerationGuid_AddedToCollection, virtualAnagGuid);
-                    EngineLog.AddMessage(EngineLogClass.DriverManagement_Warning, msg);
+                    EngineLog.AddMessage(EngineLogClass.Warning, msg);
 
                     ret = true;
                 }

@@ -47,7 +47,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
                 {
                     //protocolli di tipo MUT (tipo WI08 o Master thermocouple o driver protocollo Carel)
                     this.DriversWithoutModel.Add(d);
-                    EngineLog.AddMessage(EngineLogClass.DriverManagement_Warning, Common.BackendResources.Engine_VirtualDriver_NoModel);
+                    EngineLog.AddMessage(EngineLogClass.Warning, Common.BackendResources.Engine_VirtualDriver_NoModel);
                 }
                 else // la lista  dei modelID non è vuota...
                 {
@@ -65,7 +65,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
                             // driver claiming the model.
                             DCCollection.Add(d);
                             string msgMCA = string.Format(BackendResources.Engine_ModelID_InCollision, eachModelID);
-                            EngineLog.AddMessage(EngineLogClass.DriverManagement_Warning, msgMCA);
+                            EngineLog.AddMessage(EngineLogClass.Warning, msgMCA);
                         }
                         else if (MainCollection.ContainsKey(eachModelID))
                         {
@@ -86,14 +86,14 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
                             newList.Add(OldDriver);
                             this.DriverCollisionsCollection.Add(eachModelID, newList);
                             string msgMCA = string.Format(BackendResources.Engine_ModelID_InCollision, eachModelID);
-                            EngineLog.AddMessage(EngineLogClass.DriverManagement_Warning, msgMCA);
+                            EngineLog.AddMessage(EngineLogClass.Warning, msgMCA);
                         }
                         else
                         {
                             // Aggiunge in MainCollection per modelID
                             this.MainCollection.Add(eachModelID, d);
                             string msgMCA = string.Format(BackendResources.Engine_ModelID_AddedToCollection, eachModelID);
-                            EngineLog.AddMessage(EngineLogClass.DriverManagement_Warning, msgMCA);
+                            EngineLog.AddMessage(EngineLogClass.Warning, msgMCA);
                         }
                     }
                 }

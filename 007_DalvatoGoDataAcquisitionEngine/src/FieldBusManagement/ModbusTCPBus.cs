@@ -60,7 +60,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.FieldBusManagement
                     var dimension = socket.Receive(buffer);
                     
                     //Write Log
-                    EngineLog.AddMessage(EngineLogClass.TRACE,
+                    EngineLog.AddMessage(EngineLogClass.Communication,
                         new string[] { Strings.BytesReceivedAndDiscarded });
 
                 }
@@ -68,7 +68,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.FieldBusManagement
                 {
 
                     EngineLog.AddMessage(
-                        EngineLogClass.ERROR,
+                        EngineLogClass.Error,
                         new string[]{ Strings.SocketReceiveException, e.Message });
                 }
             }
@@ -303,7 +303,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.FieldBusManagement
             //Empty
         }
 
-        internal override Dalvato.Go.DataAcquisition.Common.TimingPolicy SynchronizationPolicy
+        internal override TimingPolicy SynchronizationPolicy
         {
             get
             {

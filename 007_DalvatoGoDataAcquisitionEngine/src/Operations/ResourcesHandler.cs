@@ -7,7 +7,6 @@ using Dalvato.Go.DataAcquisition.Engine.DataModels;
 using Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions;
 using Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses;
 using Dalvato.Go.DataAcquisition.Engine.Drivers;
-using Dalvato.Go.DataAcquisition.Engine.Exceptions;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Trace;
 

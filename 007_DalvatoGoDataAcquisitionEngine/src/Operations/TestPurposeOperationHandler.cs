@@ -1,9 +1,6 @@
 using System;
 using Dalvato.Go.Common.DataTypes;
-using Dalvato.Go.Configuration;
-using Dalvato.Go.DataAcquisition.Common.Exceptions;
 using Dalvato.Go.DataAcquisition.Common.Interfaces;
-using Dalvato.Go.DataAcquisition.Engine.Configuration;
 using Dalvato.Go.DataAcquisition.Engine.Requests;
 
 namespace Dalvato.Go.DataAcquisition.Engine.Operations

@@ -6,7 +6,6 @@ using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.DataAcquisition.Common;
 using Dalvato.Go.DataAcquisition.Engine.Binarization;
-using Dalvato.Go.DataAcquisition.Engine.Interface;
 
 namespace Dalvato.Go.DataAcquisition.Engine.Proxies
 {

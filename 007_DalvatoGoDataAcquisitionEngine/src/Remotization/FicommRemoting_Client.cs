@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Remoting;
-using Dalvato.Go.BusinessObjects.Interface;
 using Dalvato.Go.Common;
 using Dalvato.Go.Constants;
 using Dalvato.Go.DataAcquisition.Common;
 using Dalvato.Go.DataAcquisition.Engine.Binarization;
-using Dalvato.Go.DataAcquisition.Engine.Interface;
 using Dalvato.Go.DataAcquisition.Engine.Proxies;
 
 namespace Dalvato.Go.DataAcquisition.Engine.Remotization

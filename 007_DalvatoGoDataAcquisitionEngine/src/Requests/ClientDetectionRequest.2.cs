@@ -2,7 +2,6 @@ using Dalvato.Go.DataAcquisition.Engine.Drivers;
 using Dalvato.Go.DataAcquisition.Engine.Requests.Replies;
 using Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses;
 using Dalvato.Go.DataAcquisition.Engine.DataModels;
-using Dalvato.Go.DataAcquisition.Engine.Devices;
 
 namespace Dalvato.Go.DataAcquisition.Engine.Requests
 {

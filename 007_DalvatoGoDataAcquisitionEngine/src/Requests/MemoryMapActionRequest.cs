@@ -5,7 +5,6 @@ using Dalvato.Go.DataAcquisition.Engine.Drivers;
 using Dalvato.Go.DataAcquisition.Engine.Requests.Replies;
 using Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses;
 using Dalvato.Go.DataAcquisition.Engine.Requests.Helpers;
-using Dalvato.Go.DataAcquisition.Engine.Devices;
 
 namespace Dalvato.Go.DataAcquisition.Engine.Requests
 {

@@ -1,12 +1,10 @@
 using System;
 using Dalvato.Go.DataAcquisition.Common;
 using Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses;
-using Dalvato.Go.DataAcquisition.Engine.FieldBusAccessQueue;
 using Dalvato.Go.DataAcquisition.Engine.FieldBusManagement;
 using Dalvato.Go.DataAcquisition.Engine.ProtocolCodecs;
 using Dalvato.Go.DataAcquisition.Engine.Requests.Helpers;
 using Dalvato.Go.DataAcquisition.Engine.Requests.Replies;
-using Dalvato.Go.Trace.Parameters;
 using System.Collections.Generic;
 namespace Dalvato.Go.DataAcquisition.Engine.Requests {
   /// <summary>

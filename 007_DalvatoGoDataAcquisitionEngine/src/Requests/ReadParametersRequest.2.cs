@@ -1,5 +1,4 @@
 using Dalvato.Go.DataAcquisition.Common;
-using Dalvato.Go.DataAcquisition.Engine.Devices;
 using Dalvato.Go.DataAcquisition.Engine.Drivers;
 using Dalvato.Go.DataAcquisition.Engine.DataModels;
 using Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses;

@@ -3,7 +3,6 @@ using Dalvato.Go.DataAcquisition.Engine.DataModels;
 using Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses;
 using Dalvato.Go.DataAcquisition.Engine.Operations;
 using Dalvato.Go.DataAcquisition.Engine.Requests.Replies;
-using Dalvato.Go.Trace.Parameters;
 
 namespace Dalvato.Go.DataAcquisition.Engine.Requests {
   /// <summary>

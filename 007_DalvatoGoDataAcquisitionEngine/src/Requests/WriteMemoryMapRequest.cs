@@ -136,7 +136,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Requests
                 {
                     // A block with no data in the map is logged and skipped without adding an
                     // access, so it is never sent and never appears in the result map.
-                    EngineLog.AddMessage(EngineLogClass.EngineError, new[] { Conversion.EmbeddedStringTable.ReadString(5173) });
+                    EngineLog.AddMessage(EngineLogClass.Error, new[] { Conversion.EmbeddedStringTable.ReadString(5173) });
                     continue;
                 }
 

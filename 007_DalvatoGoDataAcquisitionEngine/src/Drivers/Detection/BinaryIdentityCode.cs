@@ -2,7 +2,7 @@ using System;
 
 namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Detection {
   using Dalvato.Go.DataAcquisition.Engine.Binarization;
-  using Common.Helpers;
+  using Dalvato.Go.Common.Helpers;
 
   /// <summary>
   /// An identity code that stores raw bytes and reads them as a big-endian integer.

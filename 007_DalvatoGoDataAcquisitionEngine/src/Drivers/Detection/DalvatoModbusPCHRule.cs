@@ -1,7 +1,7 @@
 using System;
 
 namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Detection {
-  using Common.Helpers;
+  using Dalvato.Go.Common.Helpers;
   using Constants.Enums;
   using Dalvato.Go.DataAcquisition.Engine.Binarization;
   using ProtocolCodecs;

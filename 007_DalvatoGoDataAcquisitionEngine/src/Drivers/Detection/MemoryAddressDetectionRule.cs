@@ -2,11 +2,10 @@ using System;
 
 namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Detection {
   using BusinessObjects;
-  using Common.Helpers;
+  using Dalvato.Go.Common.Helpers;
   using Dalvato.Go.DataAcquisition.Engine.Binarization;
   using MemoryAddresses;
   using ProtocolCodecs;
-  using Row;
 
   /// <summary>
   /// Rappresenta una generica regola di detection da applicare per il riconoscimento di un determinato strumento

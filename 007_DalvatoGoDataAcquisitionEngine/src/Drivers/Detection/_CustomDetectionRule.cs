@@ -2,12 +2,11 @@ using System;
 
 namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Detection {
   using BusinessObjects;
-  using Common.Helpers;
+  using Dalvato.Go.Common.Helpers;
   using Constants.Enums;
   using Dalvato.Go.DataAcquisition.Engine.Binarization;
   using MemoryAddresses;
   using ProtocolCodecs;
-  using Row;
 
 
   /// <summary>

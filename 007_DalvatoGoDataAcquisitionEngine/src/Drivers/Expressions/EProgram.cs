@@ -4,9 +4,7 @@ using Conversion;
 using Dalvato.Go.DataAcquisition.Common;
 using Dalvato.Go.DataAcquisition.Engine.Binarization;
 using Dalvato.Go.DataAcquisition.Engine.DataModels;
-using Dalvato.Go.DataAcquisition.Engine.Devices;
 using Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses;
-using Dalvato.Go.DataAcquisition.Engine.Libraries;
 
 namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
 {
@@ -57,7 +55,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
                     // default) and the run fails.
                     if (iteration > IterationsSafetyCamp)
                     {
-                        EngineLog.AddMessage(EngineLogClass.ExternalVariableError, "015-002-005");
+                        EngineLog.AddMessage(EngineLogClass.Error, "015-002-005");
                         result = false;
                         break;
                     }
@@ -102,7 +100,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
                             // CallStackSafetyCap is not used here.
                             if (workspace.Flow.CallStack.Count > IterationsSafetyCamp)
                             {
-                                EngineLog.AddMessage(EngineLogClass.ExternalVariableError, "015-002-008");
+                                EngineLog.AddMessage(EngineLogClass.Error, "015-002-008");
                                 result = false;
                                 break;
                             }
@@ -410,11 +408,11 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
                                 // index is kept; the map is built anyway.
                                 if (label == null || _flowMap.ContainsKey(label))
                                 {
-                                    EngineLog.AddMessage(EngineLogClass.ExternalVariableError, "015-002-012");
+                                    EngineLog.AddMessage(EngineLogClass.Error, "015-002-012");
 
                                     if (label != null)
                                     {
-                                        EngineLog.AddMessage(EngineLogClass.ExternalVariableError, label);
+                                        EngineLog.AddMessage(EngineLogClass.Error, label);
                                     }
                                 }
                                 else

@@ -3,8 +3,6 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
     using System.Collections.Generic;
 
     using Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses;
-    using Dalvato.Go.DataAcquisition.Engine.Drivers.Repositories;
-    using Dalvato.Go.BusinessObjects.BusinessModels;
     using Dalvato.Go.DataAcquisition.Engine.DataModels;
 
     /// <summary>

@@ -291,7 +291,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
                 }
                 else
                 {
-                    Common.EngineLog.AddMessage(Common.EngineLogClass.ENGINE_DRIVER_CANT_GET_ACCESS_COORDINATES, new[] { this.GetType().Name });
+                    Common.EngineLog.AddMessage(Common.EngineLogClass.Driver, new[] { this.GetType().Name });
                     return false;
                 }
             }

@@ -1,6 +1,5 @@
 using Dalvato.Go.DataAcquisition.Engine.Binarization;
 using Dalvato.Go.DataAcquisition.Engine.DataModels;
-using Dalvato.Go.DataAcquisition.Engine.Stacks;
 using System;
 using System.Xml.Serialization;
 

@@ -2,10 +2,8 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
 {
     using System;
 
-    using Dalvato.Go.BusinessObjects.BusinessModels;
     using Dalvato.Go.BusinessObjects;
     using Dalvato.Go.Common.Helpers;
-    using Dalvato.Go.BusinessObjects.Helpers;
 
     using Dalvato.Go.Constants;
     using Dalvato.Go.Constants.Enums;

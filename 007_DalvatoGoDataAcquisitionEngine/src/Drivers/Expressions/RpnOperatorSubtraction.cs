@@ -2,10 +2,8 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
 {
     using System;
 
-    using Dalvato.Go.BusinessObjects.BusinessModels;
     using Dalvato.Go.BusinessObjects;
     using Dalvato.Go.Common.Helpers;
-    using Dalvato.Go.BusinessObjects.Helpers;
 
     using Dalvato.Go.Constants;
     using Dalvato.Go.Constants.Enums;
@@ -13,7 +11,6 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
     using Dalvato.Go.DataAcquisition.Common;
     using Dalvato.Go.DataAcquisition.Engine.ProtocolCodecs;
     using Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses;
-    using Dalvato.Go.DataAcquisition.Engine.Drivers.Repositories;
     using Dalvato.Go.DataAcquisition.Engine.Binarization;
 
     /// <summary>

@@ -3,10 +3,8 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
     using System;
     using System.Linq;
 
-    using Dalvato.Go.BusinessObjects.BusinessModels;
     using Dalvato.Go.BusinessObjects;
     using Dalvato.Go.Common.Helpers;
-    using Dalvato.Go.BusinessObjects.Helpers;
 
     using Dalvato.Go.Constants;
     using Dalvato.Go.Constants.Enums;
@@ -14,7 +12,6 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
     using Dalvato.Go.DataAcquisition.Common;
     using Dalvato.Go.DataAcquisition.Engine.ProtocolCodecs;
     using Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses;
-    using Dalvato.Go.DataAcquisition.Engine.Drivers.Repositories;
     using Dalvato.Go.DataAcquisition.Engine.DataModels;
     using Dalvato.Go.DataAcquisition.Engine.Binarization;
 

@@ -79,13 +79,13 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses {
                 // A stored size that differs from the address layout is logged and aborts the
                 // write; locations already updated stay changed.
                 if (memoryMapLocationSizes[i] != location.SizeOfStoredData) {
-                    EngineLog.AddMessage(EngineLogClass.ELClassError, new string[] { Resources.MsgErrorHighLevelRegisterRead });
+                    EngineLog.AddMessage(EngineLogClass.Error, new string[] { Resources.MsgErrorHighLevelRegisterRead });
                     return;
                 }
                 byte[] storedData = location.StoredData;
                 for (int j = 0; j < storedData.Length; j++) {
                     if (index >= data.Length) {
-                        EngineLog.AddMessage(EngineLogClass.ELClassError, new string[] { Resources.MsgErrorHighLevelRegisterNotEnoughDataIsSent });
+                        EngineLog.AddMessage(EngineLogClass.Error, new string[] { Resources.MsgErrorHighLevelRegisterNotEnoughDataIsSent });
                         return;
                     }
                     // Clearing the masked bits first makes the following add behave as an OR, with
@@ -109,7 +109,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses {
                 byte[] buffer = new byte[memoryMapLocationSizes[i]];
                 for (int j = 0; j < memoryMapLocationSizes[i]; j++) {
                     if (index >= data.Length) {
-                        EngineLog.AddMessage(EngineLogClass.ELClassError, new string[] { Resources.MsgErrorHighLevelRegisterNotEnoughDataIsSent });
+                        EngineLog.AddMessage(EngineLogClass.Error, new string[] { Resources.MsgErrorHighLevelRegisterNotEnoughDataIsSent });
                         return;
                     }
                     buffer[j]=data[index++] ;
