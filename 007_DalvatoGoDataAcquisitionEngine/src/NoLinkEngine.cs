@@ -128,7 +128,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
                         source_s = "BUILT IN ACQUISITION OR VERIFICATION";
                         break;
                 }
-                Trace.Tracer.Trace(Trace.TraceLevel.Level4.Scope(Constants.TraceScopes.AcAndDam), $"No-Link Timeout! FAC={FailureCounterByAcquisition} , FBV={FailureCounterByVerification} , NLL={threshold} , SOURCE={source_s}.");
+                Trace.Tracer.Trace(Trace.TraceLevel.Level4.Scope(Dalvato.Go.Constants.TraceScopes.AcAndDam), $"No-Link Timeout! FAC={FailureCounterByAcquisition} , FBV={FailureCounterByVerification} , NLL={threshold} , SOURCE={source_s}.");
             }
 
             // Without Add having been called, the alarm model is null, so only the flags update

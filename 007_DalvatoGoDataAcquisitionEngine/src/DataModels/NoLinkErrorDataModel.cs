@@ -42,7 +42,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
         {
             // The description is tagged with the ALM type-code index type, so it is handled as an
             // alarm description.
-            get { return new BODescription(Internal.StringRes.GetAlarmDescription(StringsId.NOLINK), null, Constants.Enums.TypeCodeIndexType.ALM); }
+            get { return new BODescription(Internal.StringRes.GetAlarmDescription(StringsId.NOLINK), null, Dalvato.Go.Constants.Enums.TypeCodeIndexType.ALM); }
         }
 
         /// <summary>

@@ -3,7 +3,7 @@ using System;
 namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Detection {
   using BusinessObjects;
   using Dalvato.Go.Common.Helpers;
-  using Constants.Enums;
+  using Dalvato.Go.Constants.Enums;
   using Dalvato.Go.DataAcquisition.Engine.Binarization;
   using MemoryAddresses;
   using ProtocolCodecs;

@@ -2,7 +2,7 @@ using System;
 
 namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Detection {
   using Dalvato.Go.Common.Helpers;
-  using Constants.Enums;
+  using Dalvato.Go.Constants.Enums;
   using Dalvato.Go.DataAcquisition.Engine.Binarization;
   using ProtocolCodecs;
 
