@@ -11,7 +11,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Requests
 	/// <summary>
 	/// Abstract class for making a request based on the MemoryMap to be valorized
 	/// </summary>
-	public abstract class MemoryMapActionRequest : DeviceRequest
+	public abstract class MemoryMapActionRequest<T> : DeviceRequest<T> where T : Device
 	{
 		private MemoryAddressCollection _memoryAddresses;
 		private MemoryMap _memoryMap;
@@ -29,7 +29,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Requests
 		/// <param name="memoryAddresses">The memory addresses.</param>
 		/// <param name="memoryMap">The memory map.</param>
 		/// <param name="priorityLevel">The priority level.</param>
-		internal MemoryMapActionRequest(Device device, MemoryAddressCollection memoryAddresses, MemoryMap memoryMap, PriorityQueueLevel priorityLevel)
+		internal MemoryMapActionRequest(T device, MemoryAddressCollection memoryAddresses, MemoryMap memoryMap, PriorityQueueLevel priorityLevel)
 			: base(device)
 		{
 			_memoryAddresses = memoryAddresses;
