@@ -5,14 +5,13 @@ using Dalvato.Go.DataAcquisition.Engine.Drivers;
 using Dalvato.Go.DataAcquisition.Engine.Requests.Replies;
 using Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses;
 using Dalvato.Go.DataAcquisition.Engine.Requests.Helpers;
-using Dalvato.Go.DataAcquisition.Engine.Devices;
 
 namespace Dalvato.Go.DataAcquisition.Engine.Requests
 {
 	/// <summary>
 	/// Abstract class for making a request based on the MemoryMap to be valorized
 	/// </summary>
-	public abstract class MemoryMapActionRequest : DeviceRequest
+	public abstract class MemoryMapActionRequest<T> : DeviceRequest<T> where T : Device
 	{
 		private MemoryAddressCollection _memoryAddresses;
 		private MemoryMap _memoryMap;
@@ -30,7 +29,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Requests
 		/// <param name="memoryAddresses">The memory addresses.</param>
 		/// <param name="memoryMap">The memory map.</param>
 		/// <param name="priorityLevel">The priority level.</param>
-		internal MemoryMapActionRequest(Device device, MemoryAddressCollection memoryAddresses, MemoryMap memoryMap, PriorityQueueLevel priorityLevel)
+		internal MemoryMapActionRequest(T device, MemoryAddressCollection memoryAddresses, MemoryMap memoryMap, PriorityQueueLevel priorityLevel)
 			: base(device)
 		{
 			_memoryAddresses = memoryAddresses;

@@ -1,8 +1,8 @@
 using System;
 
 namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Detection {
-  using Common.Helpers;
-  using Constants.Enums;
+  using Dalvato.Go.Common.Helpers;
+  using Dalvato.Go.Constants.Enums;
   using Dalvato.Go.DataAcquisition.Engine.Binarization;
   using ProtocolCodecs;
 
