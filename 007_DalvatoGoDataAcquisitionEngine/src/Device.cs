@@ -59,7 +59,7 @@ public abstract class Device : DeviceCore, IDaDevice
     /// <summary>
     ///     valuta il gestore dell'handler.
     /// </summary>
-    private RvdOperationHandler _activeRvdHandler;
+    private RVDEngine _activeRvdHandler;
 
     /// <summary>
     ///     rappresenta il conteggio dei fallimenti di comunicazione.
@@ -275,7 +275,7 @@ public abstract class Device : DeviceCore, IDaDevice
             _activeRvdHandler.Stop();
         }
 
-        _activeRvdHandler = new RvdOperationHandler(this, RvdLayoutInstance);
+        _activeRvdHandler = new RVDEngine(this, RvdLayoutInstance);
         return _activeRvdHandler;
     }
 
@@ -515,7 +515,7 @@ public abstract class Device : DeviceCore, IDaDevice
         NoLinkEngine = new NoLinkEngine(this, wasThereCommunication);
         Timeout = null;
         RetryCount = null;
-        DetectionInfo = DetectionInfo.None;
+        DetectionInfo = DetectionInfo.NotAvailable;
         ResourceCollection = new DataModelCollection();
         _resourcesHandler = null;
         // The refresh flag starts true, so the first access to ResourcesHandler builds the handler

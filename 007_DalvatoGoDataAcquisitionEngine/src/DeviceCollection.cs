@@ -9,10 +9,6 @@ namespace Dalvato.Go.DataAcquisition.Engine
     using Dalvato.Go.DataAcquisition.Engine.DataModels;
     using Dalvato.Go.DataAcquisition.Engine.Drivers;
 
-    using Interfaces;
-    using Events;
-    using Triggers;
-    using Refreshers;
     using Requests;
     using Dalvato.Go.Trace;
     using Dalvato.Go.BusinessObjects.Ids;

@@ -427,11 +427,11 @@ namespace Dalvato.Go.DataAcquisition.Engine
 
             if (resourceSpecification != null)
             {
-                resourceSpecification.Category = ResourceCategory.Normal;
+                resourceSpecification.Category = ResourceCategory.None;
                 resourceSpecification.ErrorCondition = null;
-                resourceSpecification.MeasurementUnitCondition = parameterSpecification.MeasurementUnitConditionz;
+                resourceSpecification.MeasurementUnitCondition = parameterSpecification.MeasurementUnitCondition;
                 resourceSpecification.Number = 0;
-                resourceSpecification.ResourceType = ResourceType.Process;
+                resourceSpecification.ResourceType = ResourceType.AnalogInput;
                 resourceSpecification.ValueEvaluationCondition = null;
 
                 // Transform id from legacy to id new way
@@ -439,7 +439,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
 
                 resourceSpecification.Label = parameterSpecification.Label;
                 resourceSpecification.ExistenceCondition = null;
-                resourceSpecification.CompatibleWith = Tool.Boiling | Tool.CellPlasma | Tool.JlsQuad | Tool.Lite | Tool.VisualPlug | Tool.Walkin;
+                resourceSpecification.CompatibleWith = Tool.AllExisting;
 
                 resourceSpecification.ResourceId = parameterSpecification.ResourceId;
                 resourceSpecification.Description = parameterSpecification.Description;

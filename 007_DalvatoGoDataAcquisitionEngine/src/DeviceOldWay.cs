@@ -69,14 +69,14 @@ namespace Dalvato.Go.DataAcquisition.Engine
             {
                 // On any failure, the partly extracted collections are discarded and replaced with
                 // empty ones. DetectionMemoryMap becomes an empty map rather than null.
-                DetectionInfo = DetectionInfo.UndetectedDevice;
+                DetectionInfo = DetectionInfo.DetectionErrors;
                 DetectionMemoryMap = new MemoryMap();
                 ResourceCollection = new DataModelCollection();
                 NetworkCommandsCollection = new DataModelCollection();
             }
             else
             {
-                DetectionInfo = DetectionInfo.DetectedDevice;
+                DetectionInfo = DetectionInfo.DetectionOK;
                 DetectionMemoryMap = memoryMap;
             }
         }

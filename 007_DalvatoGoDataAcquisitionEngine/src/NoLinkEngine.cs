@@ -153,7 +153,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
             // error on a false alarm value.
             if (isCommunicationFailed == true && isNoLinkCondition == false)
             {
-                noLinkDataValue.ValueStatus |= ValueStatus.TemporaryReadoutError;
+                noLinkDataValue.ValueStatus |= ValueStatus.Undecided;
             }
 
             var dataValue = new ResourceDataValue(NoLinkAlarmModel);

@@ -279,7 +279,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
             }
             MemoryMap map = new MemoryMap();
             MemoryAddressCollection addresses = _rvdLayout.GetBufferDisplayAddresses();
-            _readMemory = new ReadMemoryMapRequest(_parentDevice, addresses, map, PriorityQueueLevel.Medium);
+            _readMemory = new ReadMemoryMapRequest(_parentDevice, addresses, map, PriorityQueueLevel.InstantAction);
             _readMemory.ReadingComplete += readMemory_ReadingComplete;
             _parentDevice.AddInstantRequest(_readMemory);
         }

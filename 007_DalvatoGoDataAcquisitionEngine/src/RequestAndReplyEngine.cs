@@ -54,7 +54,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
 		{
 			this.parentInterface = parentInterface;
 
-			string parentInterfaceName = parentInterface?.InterfaceSettings?.ShortName ?? "Unknown";
+			string parentInterfaceName = parentInterface?.Description ?? "Unknown";
 
 			pendingRequestQueue = new Queue<DamRequest>();
 			ongoingReplies = new List<DamRequest>();

@@ -1,6 +1,7 @@
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Constants.Enums.Legacy;
+using Dalvato.Go.DataAcquisition.Engine.Drivers;
 
 namespace Dalvato.Go.DataAcquisition.Engine.DataModels
 {
@@ -18,7 +19,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
         /// Initializes a new instance of the <see cref="CustomResourceDataModel"/> class.
         /// </summary>
         /// <param name="parentDevice">The parent device.</param>
-        public CustomResourceDataModel(Device parentDevice) : base(parentDevice, (ParameterCode?)null, ResourceType.Boolean)
+        public CustomResourceDataModel(Device parentDevice) : base(parentDevice, (ResourceSpecification)null, ResourceType.Alarm)
         {
             // These are abstract members called from the base constructor. Overrides run before
             // the derived constructor body, so they must not rely on derived fields.

@@ -15,7 +15,6 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
     [XmlInclude(typeof(BooleanDataValue))]
     [XmlInclude(typeof(NumericDataValue))]
     [XmlInclude(typeof(StringDataValue))]
-    [XmlInclude(typeof(TimeDataValue))]
     public abstract class DataValue : IEquatable<IReadableDataValue>, IEquatable<DataValue>, IDataValue
     {
         #region Members
@@ -71,7 +70,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
 
         /// <summary>
         /// Status of the value.
-        /// <c>ValueStatus.Valid</c> easily usable through
+        /// <c>ValueStatus.Initialized</c> easily usable through
         /// <see cref="Dalvato.Go.Constants.ExtensionMethods"/> methods.
         /// </summary>
         [XmlIgnore]
@@ -103,7 +102,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
             {
                 _rawBytes = value;
                 // When a raw value is explicitly set, this will mark it as valid.
-                _valueStatus |= ValueStatus.Valid;
+                _valueStatus |= ValueStatus.Initialized;
                 // The array is stored by reference. Later changes to its contents bypass the
                 // status and timestamp update.
                 UpdateLastActionTime();
@@ -211,7 +210,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
         {
             object value = null;
             // Without the Valid flag the stored bytes are ignored and default(T) is returned.
-            if ((ValueStatus & ValueStatus.Valid) == ValueStatus.Valid)
+            if ((ValueStatus & ValueStatus.Initialized) == ValueStatus.Initialized)
             {
                 value = SpecializedGetValue<T>();
             }

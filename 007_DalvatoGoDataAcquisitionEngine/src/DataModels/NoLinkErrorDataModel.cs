@@ -30,9 +30,9 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
         /// </summary>
         protected override ResourceId CustomResourceId
         {
-            // The name is taken from the same NOLINK string resource as CustomLabel, so the
-            // resource id and the label always match.
-            get { return new ResourceId(Internal.StringRes.GetAlarmName(StringsId.NOLINK), null); }
+            // The same no-link alarm type code as CustomLabel, so the resource id and the label
+            // always match.
+            get { return new ResourceId(c_typeCode, null); }
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
         {
             // The description is tagged with the ALM type-code index type, so it is handled as an
             // alarm description.
-            get { return new BODescription(Internal.StringRes.GetAlarmDescription(StringsId.NOLINK), null, Dalvato.Go.Constants.Enums.TypeCodeIndexType.ALM); }
+            get { return new BODescription(c_typeCode, null, Dalvato.Go.Constants.Enums.TypeCodeIndexType.ALM); }
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
         /// </summary>
         protected override string CustomLabel
         {
-            get { return Internal.StringRes.GetAlarmName(StringsId.NOLINK); }
+            get { return c_typeCode; }
         }
     }
 }

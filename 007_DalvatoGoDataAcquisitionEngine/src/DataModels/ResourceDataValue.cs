@@ -111,7 +111,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
                     return _dataValue.ValueStatus;
                 }
 
-                return ValueStatus.UNDEFINED;
+                return ValueStatus.NotInitialized;
             }
         }
 

@@ -102,7 +102,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
         [XmlIgnore()]
         public override DataValueType DataValueType
         {
-            get { return DataValueType.STRING; }
+            get { return DataValueType.String; }
         }
 
         /// <summary>

@@ -6,13 +6,14 @@ using System.Linq;
 namespace Dalvato.Go.DataAcquisition.Engine.Drivers
 {
     using Dalvato.Go.DataAcquisition.Common;
+    using Dalvato.Go.DataAcquisition.Common.Interfaces;
 
     /// <summary>
     /// Keeps the drivers of the driver folder: each driver file (Consts.DRIVER_BINARY_EXTENSION)
     /// is opened with its anagraphics only, and indexed by model and by generation guid. The
     /// offline folder holds driver files that are kept but not used.
     /// </summary>
-    public class DriverKeeper
+    public class DriverKeeper : IDriverKeeper
     {
         private readonly object _sync = new object();
         private DriverCollectionByModelID _byModel;
@@ -43,6 +44,34 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
         /// <summary>
         /// Loads the drivers now instead of at the first lookup.
         /// </summary>
+        public string DriversFolder => OnlineFolder;
+
+        public string DriversOfflineFolder => OfflineFolder;
+
+        /// <summary>
+        /// The guids of the drivers registered devices use.
+        /// </summary>
+        public ICollection<Guid> DriversInUse { get; private set; } = new HashSet<Guid>();
+
+        bool IDriverKeeper.ClearCache(bool force)
+        {
+            ClearCache(force);
+            return true;
+        }
+
+        /// <summary>
+        /// The driver folder changed: the drivers are read again when next asked for.
+        /// </summary>
+        public void MarkChange()
+        {
+            ClearCache(false);
+        }
+
+        public void MarkDriversInUse(ICollection<Guid> inUse)
+        {
+            DriversInUse = new HashSet<Guid>(inUse ?? new Guid[0]);
+        }
+
         public void PreLoadDrivers()
         {
             EnsureLoaded();

@@ -57,6 +57,11 @@ namespace Dalvato.Go.DataAcquisition.Engine.FieldBusManagement
         public SerialPortSettings SerialSettings { get; set; }
 
         /// <summary>
+        /// How many times the access is sent again when no valid reply comes back.
+        /// </summary>
+        public uint RetryCount { get; set; }
+
+        /// <summary>
         /// The frame to send: the codec's request for the outgoing data.
         /// </summary>
         public byte[] SentBytes => Codec.EncodeRequest(OutgoingData);

@@ -10,7 +10,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Requests {
   public abstract class ClientDetectionRequest<T> : MultiAddressRequest<T> where T : Device {
     protected abstract Dalvato.Go.DataAcquisition.Engine.Requests.Replies.DamReply ManageMemoryMap(MemoryMap memoryMap);
     public ClientDetectionRequest(T device)
-      : base(device, Dalvato.Go.DataAcquisition.Common.PriorityQueueLevel.Normal) {
+      : base(device, Dalvato.Go.DataAcquisition.Common.PriorityQueueLevel.ConfigurationAction) {
     }
     protected override Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses.MemoryAddressCollection ProvideAddresses(Dalvato.Go.DataAcquisition.Engine.Drivers.Driver driver) {
       // One collection gathers resource, network command and RVD detection addresses, so they are

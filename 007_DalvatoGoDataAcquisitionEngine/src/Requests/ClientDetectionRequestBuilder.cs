@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.DataAcquisition.Common;
-using Dalvato.Go.DataAcquisition.Common.Modbus.OptimalReadRequests;
 using Dalvato.Go.DataAcquisition.Engine.Drivers;
-using Dalvato.Go.DataAcquisition.Engine.Requests.Modbus.OptimalReadRequests;
 using Dalvato.Go.DataAcquisition.Engine.Requests.Replies;
 using System;
 

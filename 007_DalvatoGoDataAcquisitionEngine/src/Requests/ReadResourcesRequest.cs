@@ -14,7 +14,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Requests {
     /// Without an explicit level the read is queued at high priority.
     /// </summary>
     public ReadResourcesRequest(Device device)
-      : base(device, Dalvato.Go.DataAcquisition.Common.PriorityQueueLevel.High) {
+      : base(device, Dalvato.Go.DataAcquisition.Common.PriorityQueueLevel.InstantAction) {
       // The handler is taken once at construction, so later changes to the device's handler do not
       // affect this request.
       _resourcesHandler = device.ResourcesHandler;

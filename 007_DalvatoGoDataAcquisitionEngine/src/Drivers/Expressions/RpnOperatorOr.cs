@@ -5,7 +5,6 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions {
   using Dalvato.Go.DataAcquisition.Engine.DataModels;
   using MemoryAddresses;
   using ProtocolCodecs;
-  using ContextPropertyName = ProtocolCodecContext.ContextPropertyName;
 
   /// <summary>
   /// Pops two values and pushes their bitwise OR. It is registered for archiving under type code
