@@ -8,8 +8,10 @@ namespace Dalvato.Go.DataAcquisition.Common
     {
         public const string OperationNotValid =
             "The operation does not apply to this type";
-        public const string WrongIndexAssignement =
-            "Wrong index assignment";
+        public static string[] WrongIndexAssignement()
+        {
+            return new[] { "Wrong index assignment" };
+        }
         public const string F0_PACKET_LENGTH_MISMATCH_IN_MEMORY_MAP_BUILDING =
             "Packet length mismatch in memory map building";
         public const string F0_CANT_WRITE_INTO_NOT_INITIALIZED_BLACKBOARD =

@@ -58,7 +58,9 @@ namespace Dalvato.Go.DataAcquisition.Engine
 
         public string DriverFolder => DriverKeeperCore.OnlineFolder;
 
-        public IDriverKeeper DriverKeeper => DriverKeeperCore;
+        public DriverKeeper DriverKeeper => DriverKeeperCore;
+
+        IDriverKeeper IDataAcquisitionModule.DriverKeeper => DriverKeeperCore;
 
         public event EventHandler<EventArgs<Dictionary<uint, NetworkInterfaceStatus>>> ConfigurationLoaded;
 
@@ -216,11 +218,11 @@ namespace Dalvato.Go.DataAcquisition.Engine
         }
 
         /// <summary>
-        /// The drivers of the driver folder.
+        /// The drivers of the driver folder, without the algorithms when asked.
         /// </summary>
         public List<Driver> GetDrivers(bool excludeAlgorithms)
         {
-            return DriverKeeperCore.DriversList.ToList();
+            return DataAcquisitionModuleOfflineUtils.GetDrivers(excludeAlgorithms);
         }
 
         /// <summary>
@@ -228,7 +230,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
         /// </summary>
         public Driver GetDriver(string driverOriginalFileName)
         {
-            return DriverKeeperCore.DriversList.FirstOrDefault(driver => string.Equals(driver.Anagraphics?.OriginalFilename, driverOriginalFileName, StringComparison.OrdinalIgnoreCase));
+            return DataAcquisitionModuleOfflineUtils.GetDriver(driverOriginalFileName);
         }
     }
 

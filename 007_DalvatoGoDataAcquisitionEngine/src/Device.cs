@@ -421,6 +421,14 @@ public abstract class Device : DeviceCore, IDaDevice
     }
 
     /// <summary>
+    ///     avvia subito una richiesta singola
+    /// </summary>
+    internal void AddInstantRequest(DamRequest request)
+    {
+        ParentNetworkInterface.AddInstantRequest(request);
+    }
+
+    /// <summary>
     ///     ottiene il driver.
     /// </summary>
     /// <returns>driver</returns>

@@ -163,7 +163,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
 
         public void StartScanForDevices(IList<uint> deviceAddresses)
         {
-            IList<Driver> drivers = _parentModule.DriverKeeperCore.GetDrivers(false);
+            IList<Driver> drivers = _parentModule.DriverKeeperCore.DriversList;
             SendDamRequest(new NetworkDiscoveryRequestBuilder(this, drivers, deviceAddresses.ToList()));
         }
 
@@ -317,6 +317,14 @@ namespace Dalvato.Go.DataAcquisition.Engine
             return access;
         }
 
+        /// <summary>
+        /// Queues a field bus access carrying data to write.
+        /// </summary>
+        internal FieldBusAccess SubmitTransaction(CommandCodec codec, byte[] data, PriorityQueueLevel priorityLevel, Device device, string description)
+        {
+            return EnqueueFieldBusAccess(codec, data, priorityLevel, device, description);
+        }
+
         internal void UpdateBlackboard(ResourceDataValueList values)
         {
             _parentModule.BlackboardCore.UpdateValue(values);
@@ -349,14 +357,14 @@ namespace Dalvato.Go.DataAcquisition.Engine
             ScanProgressUpdate?.Invoke(this, new EventArgs<IScanProgress>(ScanProgress));
         }
 
-        internal void OnDeviceFound(Device device, uint networkCoordinates)
+        internal void OnDeviceFound(Device device, NetworkCoordinates networkCoordinates)
         {
             if (device is DeviceOldWay legacyDevice)
             {
                 _legacyRegister.AddDetected(legacyDevice);
             }
 
-            DeviceCoordinatesPolled?.Invoke(this, new DeviceEventArgs(device, networkCoordinates));
+            DeviceCoordinatesPolled?.Invoke(this, new DeviceEventArgs(device, networkCoordinates.TargetAddress));
         }
 
         internal void OnScanForDevicesTerminated()

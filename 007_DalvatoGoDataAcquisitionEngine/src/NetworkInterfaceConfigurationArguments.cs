@@ -27,7 +27,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
             Id = networkInterface.Id;
             Description = networkInterface.Description;
             NetworkProtocol = networkInterface.InterfaceSettings?.NetworkProtocol ?? NetworkProtocol.None;
-            FieldbusPolicy = FieldbusPolicy.Serialize(networkInterface.GlobalTimingPolicy);
+            TimingPolicy = FieldbusPolicy.Serialize(networkInterface.GlobalTimingPolicy);
         }
 
         [ArchiveProperty(ID_PID)]
@@ -40,6 +40,6 @@ namespace Dalvato.Go.DataAcquisition.Engine
         public NetworkProtocol NetworkProtocol { get; set; }
 
         [ArchiveProperty(FIELDBUS_POLICY_PID)]
-        public string FieldbusPolicy { get; set; }
+        public string TimingPolicy { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using Dalvato.Go.Trace;
 using System;
 using Dalvato.Go.DataAcquisition.Engine.DataModels;
 using Dalvato.Go.DataAcquisition.Common;

@@ -11,6 +11,7 @@ using Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses;
 using Dalvato.Go.DataAcquisition.Engine.Drivers.RVD;
 using Dalvato.Go.DataAcquisition.Engine.Requests;
 using Dalvato.Go.DataAcquisition.Engine.Requests.Helpers;
+using Conversion;
 
 namespace Dalvato.Go.DataAcquisition.Engine
 {
@@ -76,14 +77,14 @@ namespace Dalvato.Go.DataAcquisition.Engine
                     {
                         EngineLog.AddMessage(EngineLogClass.Error, "An error occurred installing RVD images");
                     }
-                    driver.UnloadDriverParts(DriverParts.RVDImages);
+                    driver.UnloadBinaryDriverParts(DriverParts.RVDImages);
                 }
             }
 
             //Enable the RVD
-            if (_rvdLayout.Initialization!=null && _rvdLayout.Initialization.RvdEnable!=null)
+            if (_rvdLayout.InitializationItem!=null && _rvdLayout.InitializationItem.RvdEnable!=null)
             {
-                _rvdLayout.Initialization.RvdEnable.Run(_parentDevice.GlobalWorkspace, AllowFieldAccess.Yes);
+                _rvdLayout.InitializationItem.RvdEnable.Run(_parentDevice.GlobalWorkspace, AllowFieldAccess.Yes);
             }
 
             //start a thread that will update the layout
@@ -105,9 +106,9 @@ namespace Dalvato.Go.DataAcquisition.Engine
             {
                 _bufferDisplayUpdateThread.Abort();
             }
-            if (_rvdLayout != null && _rvdLayout.Initialization!=null && _rvdLayout.Initialization.RvdDisable!=null)
+            if (_rvdLayout != null && _rvdLayout.InitializationItem!=null && _rvdLayout.InitializationItem.RvdDisable!=null)
             {
-                _rvdLayout.Initialization.RvdDisable.Run(_parentDevice.GlobalWorkspace, AllowFieldAccess.Yes);
+                _rvdLayout.InitializationItem.RvdDisable.Run(_parentDevice.GlobalWorkspace, AllowFieldAccess.Yes);
             }
         }
 
@@ -120,10 +121,10 @@ namespace Dalvato.Go.DataAcquisition.Engine
             {
                 return;
             }
-            if (_rvdLayout.Buttons.ContainsKey(buttonId))
+            if (_rvdLayout.ButtonElements.ContainsKey(buttonId))
             {
-                RVDButtonSpecification buttonSpecification = _rvdLayout.Buttons[buttonId];
-                EProgram clickProgram = buttonSpecification.ParentSpec.UpProgram;
+                ButtonElement buttonSpecification = _rvdLayout.ButtonElements[buttonId];
+                EProgram clickProgram = buttonSpecification.Specification.UpProgram;
                 if (clickProgram != null)
                 {
                     clickProgram.Run(_parentDevice.GlobalWorkspace, AllowFieldAccess.Yes);
@@ -140,10 +141,10 @@ namespace Dalvato.Go.DataAcquisition.Engine
             {
                 return;
             }
-            if (_rvdLayout.Buttons.ContainsKey(buttonId))
+            if (_rvdLayout.ButtonElements.ContainsKey(buttonId))
             {
-                RVDButtonSpecification buttonSpecification = _rvdLayout.Buttons[buttonId];
-                EProgram downProgram = buttonSpecification.ParentSpec.DownProgram;
+                ButtonElement buttonSpecification = _rvdLayout.ButtonElements[buttonId];
+                EProgram downProgram = buttonSpecification.Specification.DownProgram;
                 if (downProgram != null)
                 {
                     downProgram.Run(_parentDevice.GlobalWorkspace, AllowFieldAccess.Yes);
@@ -170,9 +171,9 @@ namespace Dalvato.Go.DataAcquisition.Engine
         private List<IRVDGraphicItemStatus> InitializionRVDDisplayStatus()
         {
             List<IRVDGraphicItemStatus> itemStatuses = new List<IRVDGraphicItemStatus>();
-            foreach (RVDGraphicItem rvdGraphicItem in _rvdLayout.GraphicItems)
+            foreach (GraphicElement rvdGraphicItem in _rvdLayout.GraphicElements)
             {
-                RVDGraphicItemStatus itemStatus = new RVDGraphicItemStatus(rvdGraphicItem.Id, false, false);
+                GraphicItemStatus itemStatus = new GraphicItemStatus(rvdGraphicItem.Id, false, false);
                 itemStatuses.Add(itemStatus);
             }
             return itemStatuses;
@@ -186,7 +187,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
             ws.MemoryMap = map;
 
             //Do all the preread and check their result. If one is null exit
-            foreach (BufferDisplayPrereadSpecification specification in _rvdLayout.Prereads)
+            foreach (BufferDisplayPrereadSpecification specification in _rvdLayout.PrereadItems)
             {
                 if (specification.PrereadProgram != null)
                 {
@@ -201,19 +202,19 @@ namespace Dalvato.Go.DataAcquisition.Engine
 
             //once done with the prereads new i have a stable workspace that can be used to compute all items status
             List<IRVDGraphicItemStatus> itemStatuses = new List<IRVDGraphicItemStatus>();
-            foreach (RVDGraphicItem rvdGraphicItem in _rvdLayout.GraphicItems)
+            foreach (GraphicElement rvdGraphicItem in _rvdLayout.GraphicElements)
             {
                 bool? on = null;
                 bool? blink = null;
 
                 //calculate for details
-                ECondition onCondition = rvdGraphicItem.ParentSpec.OnCondition;
+                ECondition onCondition = rvdGraphicItem.Specification.OnCondition;
                 if (onCondition != null)
                 {
                     on = onCondition.SolveAsBoolean(ws);
                 }
 
-                ECondition blinkCondition = rvdGraphicItem.ParentSpec.BlinkCondition;
+                ECondition blinkCondition = rvdGraphicItem.Specification.BlinkCondition;
                 if (blinkCondition != null)
                 {
                     blink = blinkCondition.SolveAsBoolean(ws);
@@ -225,7 +226,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
                     return null;
                 }
 
-                RVDGraphicItemStatus itemStatus = new RVDGraphicItemStatus(rvdGraphicItem.Id, blink.Value, on.Value);
+                GraphicItemStatus itemStatus = new GraphicItemStatus(rvdGraphicItem.Id, blink.Value, on.Value);
                 itemStatuses.Add(itemStatus);
             }
 
@@ -278,7 +279,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
                 return;
             }
             MemoryMap map = new MemoryMap();
-            MemoryAddressCollection addresses = _rvdLayout.GetBufferDisplayAddresses();
+            MemoryAddressCollection addresses = _rvdLayout.BuildMemoryAddresses();
             _readMemory = new ReadMemoryMapRequest(_parentDevice, addresses, map, PriorityQueueLevel.InstantAction);
             _readMemory.ReadingComplete += readMemory_ReadingComplete;
             _parentDevice.AddInstantRequest(_readMemory);
@@ -286,7 +287,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
 
         private void ManageRVDRefresh()
         {
-            RVDRefresherItemSpecification refresherSpecification = _rvdLayout.Refresher;
+            RVDRefresherItemSpecification refresherSpecification = _rvdLayout.RefresherItem;
             if (refresherSpecification != null)
             {
                 TimeTicks currentTimeTicks = TimeTicks.Now;

@@ -29,6 +29,13 @@ namespace Dalvato.Go.Constants.Enums
         /// <summary>
         /// Modbus clients and servers
         /// </summary>
-        ModbusTcp = 6
+        ModbusTcp = 6,
+        // The kinds of interface the allowed configurations name.
+        MegasysSerial = 7,
+        TailorMadeSerial = 8,
+        GenericSerial = 9,
+        MegasysTcpIp = 10,
+        ModbusTcpIp = 11,
+        TailorMadeTcpIp = 12
     }
 }

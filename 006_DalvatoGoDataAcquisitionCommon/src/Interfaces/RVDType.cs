@@ -23,6 +23,11 @@ namespace Dalvato.Go.DataAcquisition.Common.Interfaces
 		/// <summary>
 		/// GeneralInfos
 		/// </summary>
-		GeneralInfo
+		GeneralInfo,
+
+		/// <summary>
+		/// Buttons pressed by the engine, not shown
+		/// </summary>
+		VirtualButton
 	}
 }

@@ -23,7 +23,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Binarization
             return clone;
         }
 
-        public static byte[] BinarySerialize(Object obj)
+        public static byte[] BinarySerialize(this Object obj)
         {
             ObjectSerializer serializer = new ObjectSerializer();
             serializer.WriteObject(obj);

@@ -2,6 +2,7 @@ using System;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.BusinessObjects.Settings;
 using Dalvato.Go.Common;
+using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.DataAcquisition.Common;
@@ -235,7 +236,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
 
                 // A zero or negative timeout calls listeners directly on this thread; otherwise
                 // they run in an Activity bounded by that timeout.
-                if ((TimeSpan)GenericSettings.GenericSettings.ResourceValueChangedTimeout <= TimeSpan.Zero)
+                if ((TimeSpan)BusinessObjects.Settings.GenericSettings.GenericSettings.ResourceValueChangedTimeout <= TimeSpan.Zero)
                 {
                     Do_FireResourceValueChanged(args);
                 }
@@ -245,7 +246,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
 
                     var fire_value_changed_activity = new Activity<object, ResourceDataValueChangedEventArgs>(name,
                         this.Do_FireResourceValueChanged
-                        , args, (TimeSpan)GenericSettings.GenericSettings.ResourceValueChangedTimeout,
+                        , args, (TimeSpan)BusinessObjects.Settings.GenericSettings.GenericSettings.ResourceValueChangedTimeout,
                         true);
                     fire_value_changed_activity.Execute();
                 }

@@ -81,6 +81,23 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
 
         [ArchiveProperty(COUNTS_PID)]
         public int[] Counts { get; set; }
+
+        /// <summary>
+        /// How many parameters a user of the given level sees: the counts of the levels up to it.
+        /// </summary>
+        public int HowManyParameters(int level)
+        {
+            int count = 0;
+            for (int i = 0; Values != null && Counts != null && i < Values.Length && i < Counts.Length; i++)
+            {
+                if (Values[i] <= level)
+                {
+                    count += Counts[i];
+                }
+            }
+
+            return count;
+        }
     }
 
     /// <summary>

@@ -116,6 +116,42 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
 
         [ArchiveProperty(IMAGES_BODY_PRESENCE_PID)]
         public bool ImagesBodyPresence { get; set; }
+
+        /// <summary>
+        /// The images the items show, under the root folder (as named in the driver when the
+        /// root is null); null when one of them is missing there, each missing file reported.
+        /// </summary>
+        public List<string> GetRequiredImagesFilenames(string rootFolder, Action<string> onError)
+        {
+            var filenames = new List<string>();
+            bool allPresent = true;
+            foreach (PublicRVDItem item in Items ?? new List<RVDItemSpecification>())
+            {
+                foreach (string image in new[] { item?.OnOrDownImage, item?.OffOrUpImage })
+                {
+                    if (string.IsNullOrEmpty(image))
+                    {
+                        continue;
+                    }
+
+                    string filename = rootFolder == null ? image : System.IO.Path.Combine(rootFolder, image);
+                    if (filenames.Contains(filename))
+                    {
+                        continue;
+                    }
+
+                    if (rootFolder != null && !System.IO.File.Exists(filename))
+                    {
+                        onError?.Invoke(filename);
+                        allPresent = false;
+                    }
+
+                    filenames.Add(filename);
+                }
+            }
+
+            return allPresent ? filenames : null;
+        }
     }
 
     /// <summary>
@@ -142,5 +178,46 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
 
         [ArchiveProperty(IMAGES_ARCHIVE_PID)]
         public byte[] ImagesArchive { get; set; }
+
+        /// <summary>
+        /// Unpacks the archived images into the folder; false when the archive can't be read or
+        /// written there.
+        /// </summary>
+        public bool InstallImagesToFolder(string folder)
+        {
+            if (ImagesArchive == null)
+            {
+                return false;
+            }
+
+            try
+            {
+                System.IO.Directory.CreateDirectory(folder);
+                using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(new System.IO.MemoryStream(ImagesArchive)))
+                {
+                    ICSharpCode.SharpZipLib.Zip.ZipEntry entry;
+                    while ((entry = zip.GetNextEntry()) != null)
+                    {
+                        if (!entry.IsFile)
+                        {
+                            continue;
+                        }
+
+                        string target = System.IO.Path.Combine(folder, entry.Name);
+                        System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(target));
+                        using (var file = System.IO.File.Create(target))
+                        {
+                            zip.CopyTo(file);
+                        }
+                    }
+                }
+
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
     }
 }

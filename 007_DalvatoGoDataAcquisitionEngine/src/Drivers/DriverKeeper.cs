@@ -72,6 +72,14 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
             DriversInUse = new HashSet<Guid>(inUse ?? new Guid[0]);
         }
 
+        /// <summary>
+        /// An algorithm is the driver of a virtual device: its mask is the virtual device mask.
+        /// </summary>
+        public bool IsAlgorithm(Driver driver)
+        {
+            return driver?.Anagraphics?.MaskNumber == ModelID.VirtualDeviceMaskId;
+        }
+
         public void PreLoadDrivers()
         {
             EnsureLoaded();

@@ -143,6 +143,17 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
             return true;
         }
 
+        /// <summary>
+        /// Adds the address the coordinates read to the collection.
+        /// </summary>
+        public void AddAddresses(MemoryAddresses.MemoryAddressCollection addresses)
+        {
+            if (MemoryAddress != null)
+            {
+                addresses.AddMemoryAddress(MemoryAddress);
+            }
+        }
+
         private byte[] OrderBytes(byte[] bytes)
         {
             if (!IsLittleEndian)
@@ -249,6 +260,77 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
         protected abstract DataValue ValueConditionCast(DataValue value);
 
         /// <summary>
+        /// The data model of this resource on the device.
+        /// </summary>
+        public bool ExtractResource(out ResourceDataModel model, Device device)
+        {
+            model = new ResourceDataModel(device, this, ResourceType) { Category = Category };
+            return true;
+        }
+
+        /// <summary>
+        /// Adds the addresses the resource's value and conditions read.
+        /// </summary>
+        public void AddResourceAddresses(MemoryAddresses.MemoryAddressCollection addresses)
+        {
+            ValueAccessCoordinates?.AddAddresses(addresses);
+            ErrorCondition?.AddAddresses(addresses);
+            ValueEvaluationCondition?.AddAddresses(addresses);
+        }
+
+        /// <summary>
+        /// The value of the resource in the workspace's memory map: the bits its coordinates
+        /// read, turned by the value evaluation condition when there is one (the read value is
+        /// its LAST_VALUE variable), flagged when the error condition holds. Null when the map
+        /// lacks the value or a condition can't be solved.
+        /// </summary>
+        public DataValue ExtractValue(EWorkspace workspace, ResourceDataModel model)
+        {
+            byte[] raw = ValueAccessCoordinates?.ExtractValue(workspace.MemoryMap);
+            if (raw == null)
+            {
+                return null;
+            }
+
+            DataValue value = model.CreateDataValue();
+            value.RawBytes = raw;
+
+            if (ValueEvaluationCondition != null)
+            {
+                workspace.SetVariable(RpnConsts.LAST_VALUE_VARIABLE, value);
+                if (!ValueEvaluationCondition.TrySolve(workspace, out DataValue evaluated))
+                {
+                    return null;
+                }
+
+                if (evaluated != null)
+                {
+                    value = CastToValueDomain(evaluated);
+                    if (value == null)
+                    {
+                        return null;
+                    }
+                }
+            }
+
+            if (ErrorCondition != null)
+            {
+                bool? isError = ErrorCondition.SolveAsBoolean(workspace);
+                if (isError == null)
+                {
+                    return null;
+                }
+
+                if (isError == true)
+                {
+                    value.ValueStatus |= ValueStatus.ErrorConditionOn;
+                }
+            }
+
+            return value;
+        }
+
+        /// <summary>
         /// Casts a value evaluated for this resource to its domain.
         /// </summary>
         public DataValue CastToValueDomain(DataValue value)
@@ -352,6 +434,25 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
         public abstract DataValue GetEmptyDataValue(sbyte? formatFixer);
 
         public DataValue GetEmptyDataValue() => GetEmptyDataValue(null);
+
+        /// <summary>
+        /// The ids of the parameters this one takes its limits from.
+        /// </summary>
+        public List<uint> GetReferencedParametersID()
+        {
+            var ids = new List<uint>();
+            if (HigherLimitReference.HasValue)
+            {
+                ids.Add(HigherLimitReference.Value);
+            }
+
+            if (LowerLimitReference.HasValue && !ids.Contains(LowerLimitReference.Value))
+            {
+                ids.Add(LowerLimitReference.Value);
+            }
+
+            return ids;
+        }
     }
 
     /// <summary>
@@ -411,6 +512,28 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
 
         [XmlIgnore]
         public string KeyForStorage => Id.ToString();
+
+        /// <summary>
+        /// The data model of this command on the device; none when it doesn't exist there (unless
+        /// the existence check is skipped).
+        /// </summary>
+        public bool ExtractNetCommand(out NetworkCommandModel model, EWorkspace workspace, Driver driver, bool skipExistenceCheck)
+        {
+            model = null;
+            if (!skipExistenceCheck && ExistenceCondition != null && ExistenceCondition.Solve(workspace) != true)
+            {
+                return false;
+            }
+
+            model = new NetworkCommandModel(workspace.Device, this)
+            {
+                Id = Id,
+                Label = Label,
+                ResourceId = ResourceId?.ResourceId,
+                UserVisibility = DataModels.UserVisibility.Visible,
+            };
+            return true;
+        }
     }
 
     /// <summary>

@@ -26,6 +26,14 @@ namespace Dalvato.Go.DataAcquisition.Engine.FieldBusManagement
         public class AccessStatus
         {
             public NetworkStatus CoreStatus { get; set; } = NetworkStatus.NotSent;
+
+            /// <summary>
+            /// True once a reply was received.
+            /// </summary>
+            public bool DidReceiveSomething()
+            {
+                return CoreStatus == NetworkStatus.ReceiveWasSuccessful;
+            }
         }
 
         public FieldBusAccess(CommandCodec codec, byte[] outgoingData, PriorityQueueLevel priorityLevel, Device device, string description, TimeOut timeOut)

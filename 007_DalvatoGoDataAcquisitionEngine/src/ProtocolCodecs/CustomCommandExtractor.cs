@@ -52,7 +52,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.ProtocolCodecs
                 {
                     // The parameter must be an unsigned decimal; anything else rejects the token,
                     // and so the whole pattern.
-                    uint? nullable = FromUnsignedDecimalToUInt32(paramString);
+                    uint? nullable = paramString.FromUnsignedDecimalToUInt32();
                     if (!nullable.HasValue)
                     {
                         return false;
@@ -73,7 +73,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.ProtocolCodecs
                 {
                     // Same rule as the data index: an unsigned decimal count, and anything else
                     // rejects the token.
-                    uint? nullable = FromUnsignedDecimalToUInt32(paramString);
+                    uint? nullable = paramString.FromUnsignedDecimalToUInt32();
                     if (!nullable.HasValue)
                     {
                         return false;

@@ -2,6 +2,7 @@ using System;
 
 namespace Dalvato.Go.DataAcquisition.Engine.ProtocolCodecs
 {
+    using Dalvato.Go.Constants.Enums;
     using Dalvato.Go.DataAcquisition.Engine.Binarization;
 
     /// <summary>
@@ -16,6 +17,11 @@ namespace Dalvato.Go.DataAcquisition.Engine.ProtocolCodecs
 
         [ArchiveProperty(TARGET_ADDRESS_PID)]
         public uint TargetAddress { get; set; }
+
+        /// <summary>
+        /// The protocol the device is reached with.
+        /// </summary>
+        public abstract NetworkProtocol NetworkProtocol { get; }
 
         public override string ToString()
         {
@@ -41,6 +47,8 @@ namespace Dalvato.Go.DataAcquisition.Engine.ProtocolCodecs
 
         [ArchiveProperty(SENDER_ADDRESS_PID)]
         public uint SenderAddress { get; set; }
+
+        public override NetworkProtocol NetworkProtocol => NetworkProtocol.Micronet;
     }
 
     [Serializable]
@@ -55,5 +63,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.ProtocolCodecs
         {
             TargetAddress = targetAddress;
         }
+
+        public override NetworkProtocol NetworkProtocol => NetworkProtocol.Modbus;
     }
 }

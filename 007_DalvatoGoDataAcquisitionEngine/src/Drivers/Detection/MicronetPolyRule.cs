@@ -30,7 +30,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Detection
 
 		protected override uint? ConvertMatchKeyValueToUInt32(byte[] keyValue) 
 		{
-			return ByteConversions.ToUInt32(keyValue);
+			return ByteConversions.ToUInt32(keyValue, Endianness.BigEndian);
 		}
 
 		/// <summary>

@@ -100,7 +100,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
             }
             else if (workspace != null)
             {
-                variable = workspace.GetVariable(Consts.LAST_VALUE);
+                variable = workspace.GetVariable(RpnConsts.LAST_VALUE_VARIABLE);
             }
 
             // With no variable found, an unsigned-looking default of decimal zero is pushed, so
@@ -154,7 +154,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
         /// </summary>
         protected override bool ManageFlow(EWorkspace workspace)
         {
-            var variable = workspace.GetVariable(Consts.LAST_VALUE);
+            var variable = workspace.GetVariable(RpnConsts.LAST_VALUE_VARIABLE);
 
             if (variable == null)
                 return false;

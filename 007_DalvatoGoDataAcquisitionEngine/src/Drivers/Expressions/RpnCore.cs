@@ -25,6 +25,16 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
         /// Sets the item up from the text the driver source gives for it.
         /// </summary>
         public abstract bool ConfigureFromString(string test);
+
+        /// <summary>
+        /// A new boolean value holding the given one.
+        /// </summary>
+        protected static DataValue GetNewBooleanValue(bool value)
+        {
+            DataValue result = new BooleanDataValue();
+            result.SetValue(value);
+            return result;
+        }
     }
 
     /// <summary>
