@@ -12,6 +12,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
     using Dalvato.Go.DataAcquisition.Common.Interfaces;
     using Dalvato.Go.DataAcquisition.Engine.DataModels;
     using Dalvato.Go.DataAcquisition.Engine.Drivers;
+    using Dalvato.Go.DataAcquisition.Engine.Drivers.Detection;
     using Dalvato.Go.DataAcquisition.Engine.FieldBusManagement;
     using Dalvato.Go.DataAcquisition.Engine.Operations;
     using Dalvato.Go.DataAcquisition.Engine.ProtocolCodecs;
@@ -318,6 +319,32 @@ namespace Dalvato.Go.DataAcquisition.Engine
         }
 
         /// <summary>
+        /// Queues a field bus access built beforehand.
+        /// </summary>
+        internal void EnqueueFieldBusAccess(FieldBusAccess access)
+        {
+            _fieldBusQueue.Enqueue(access, access.PriorityLevel);
+        }
+
+        /// <summary>
+        /// True unless a device with the same driver and identity is already detected or
+        /// registered at its address.
+        /// </summary>
+        internal bool IsNewDevice(DeviceOldWay device)
+        {
+            uint address = device.NetworkCoordinates.TargetAddress;
+            Device known = _legacyRegister.GetDetectedByKey(address);
+            if (known == null && _legacyRegister.RegisteredCollection.TryGetValue(address, out Device registered))
+            {
+                known = registered;
+            }
+
+            return known == null
+                || known.Driver != device.Driver
+                || !(known.IdentityCodeCollection ?? new IdentityCodeCollection()).SequenceEqual(device.IdentityCodeCollection ?? new IdentityCodeCollection());
+        }
+
+        /// <summary>
         /// Queues a field bus access carrying data to write.
         /// </summary>
         internal FieldBusAccess SubmitTransaction(CommandCodec codec, byte[] data, PriorityQueueLevel priorityLevel, Device device, string description)
@@ -365,6 +392,11 @@ namespace Dalvato.Go.DataAcquisition.Engine
             }
 
             DeviceCoordinatesPolled?.Invoke(this, new DeviceEventArgs(device, networkCoordinates.TargetAddress));
+        }
+
+        internal void OnResourcesFound(Device device)
+        {
+            ResourceFound?.Invoke(this, new DeviceEventArgs(device, device.NetworkCoordinates?.TargetAddress ?? 0));
         }
 
         internal void OnScanForDevicesTerminated()

@@ -18,7 +18,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Requests {
     protected override Dalvato.Go.DataAcquisition.Engine.Requests.Replies.DamReply ManageMemoryMap(MemoryMap memoryMap) {
       // The configuration is applied before the reply is built, so the reply reflects the updated
       // device.
-      ParentDevice.ApplyClientConfiguration(memoryMap);
+      ParentDevice.ApplyMemoryMap(memoryMap);
       return (new Conversion.ConfigurationAppliedReply(this.ParentNetworkInterface, ParentDevice));
     }
     protected override System.String ExtraToString() {

@@ -40,6 +40,11 @@ namespace Dalvato.Go.DataAcquisition.Engine.Requests
         public bool IsExecutionCompleted => Status == DamRequestStatus.Processed;
 
         /// <summary>
+        /// Raised with the final reply of the request, before the engine applies it.
+        /// </summary>
+        public event System.EventHandler<Dalvato.Go.Common.DataTypes.EventArgs<DamReply>> Completed;
+
+        /// <summary>
         /// Starts the request: its accesses are enqueued on the interface.
         /// </summary>
         internal void InitializeEngineRequest()
@@ -69,6 +74,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Requests
                 if (reply != null && reply.IsExecutionComplete)
                 {
                     Status = DamRequestStatus.Processed;
+                    Completed?.Invoke(this, new Dalvato.Go.Common.DataTypes.EventArgs<DamReply>(reply));
                 }
 
                 return reply;

@@ -31,7 +31,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Requests
 
             // The network coordinates are echoed back so the host can match the reply to the
             // address that was probed.
-            return new DeviceDiscoveryReply(this.ParentNetworkInterface, newDetectedDevice, this.NetworkCoordinates, isNewDevice);
+            return new NetworkScanReply(this.ParentNetworkInterface, newDetectedDevice, this.NetworkCoordinates, newDetectedDevice != null && isNewDevice);
         }
     }
 }

@@ -4,7 +4,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Requests.Replies
     /// What a request hands back to its interface's engine; the engine applies it (Apply) on its
     /// own thread. IsExecutionComplete false keeps the request on the engine for more replies.
     /// </summary>
-    public abstract class DamReply
+    public abstract class DamReply : Dalvato.Go.DataAcquisition.Common.Interfaces.ICompletable
     {
         protected DamReply(NetworkInterface parentNetworkInterface)
         {
