@@ -39,6 +39,11 @@ using System;
         WebApp = 0x10,
 
         /// <summary>
+        /// The name the lean template extractor gives the web application it reads drivers for.
+        /// </summary>
+        CST2000 = WebApp,
+
+        /// <summary>
         /// Test mode and dummy mode count as existing tools and are included in AllExisting.
         /// </summary>
         WebAppTestMode = 0x20,

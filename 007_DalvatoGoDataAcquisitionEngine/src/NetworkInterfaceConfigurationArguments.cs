@@ -28,6 +28,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
             Description = networkInterface.Description;
             NetworkProtocol = networkInterface.InterfaceSettings?.NetworkProtocol ?? NetworkProtocol.None;
             TimingPolicy = FieldbusPolicy.Serialize(networkInterface.GlobalTimingPolicy);
+            ListOfPortSettings = networkInterface.InterfaceSettings?.ListOfSerialSettings;
         }
 
         [ArchiveProperty(ID_PID)]
@@ -38,6 +39,12 @@ namespace Dalvato.Go.DataAcquisition.Engine
 
         [ArchiveProperty(NETWORK_PROTOCOL_PID)]
         public NetworkProtocol NetworkProtocol { get; set; }
+
+        /// <summary>
+        /// The serial settings of the interface by protocol (not sent).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public ListOfPortSettings ListOfPortSettings { get; set; }
 
         [ArchiveProperty(FIELDBUS_POLICY_PID)]
         public string TimingPolicy { get; set; }

@@ -110,7 +110,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
 						networkInterface.StopAutoAcquisition();
 					}
 					DeviceNewWay deviceNewWay = new DeviceNewWay(networkInterface, everConnected);
-					deviceNewWay.SetNetworkScanData(networkCoordinates, driver, searchCode);
+					deviceNewWay.AttachDriver(networkCoordinates, driver, searchCode);
 					networkInterface.RegisterDeviceNewWay(deviceNewWay);
 					if (isAcquiring)
 					{
@@ -122,9 +122,9 @@ namespace Dalvato.Go.DataAcquisition.Engine
 			// was actually registered.
 			if (hashSet.Count <= 0)
 			{
-				return new NewDaAPIResult(state: true, NewDaAPIResultDetails.OperationOk);
+				return new NewDaAPIResult(success: true, NewDaAPIResultDetails.OperationOk);
 			}
-			return new NewDaAPIResult(state: false, hashSet);
+			return new NewDaAPIResult(success: false, hashSet);
 		}
 
 		private Driver LoadDriver(DeviceCoordinates coordinates, INewDaModelIdentification identification)
@@ -249,7 +249,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
 			DeviceIdentificationStatus? status;
 			if (device == null)
 			{
-				status = DeviceIdentificationStatus.Unable;
+				status = DeviceIdentificationStatus.None;
 			}
 			else if (device.IsThereAProblemBeingEvaluated && !device.IsThereFirstAccess)
 			{
@@ -257,23 +257,23 @@ namespace Dalvato.Go.DataAcquisition.Engine
 			}
 			else if (!device.WasThereCommunication)
 			{
-				status = DeviceIdentificationStatus.Mute;
+				status = DeviceIdentificationStatus.Idle;
 			}
 			else if (device.IsThereNoLink)
 			{
-				status = DeviceIdentificationStatus.FailedFamiliarization;
+				status = DeviceIdentificationStatus.NoLink;
 			}
 			else if (device.IsMismatched)
 			{
-				status = DeviceIdentificationStatus.DetectedSomethingElse;
+				status = DeviceIdentificationStatus.Mismatch;
 			}
 			else if (device.IsPartiallyMismatched)
 			{
-				status = DeviceIdentificationStatus.OtherFirmwareVersion;
+				status = DeviceIdentificationStatus.PartialMatch;
 			}
 			else
 			{
-				status = DeviceIdentificationStatus.Ok;
+				status = DeviceIdentificationStatus.Match;
 			}
 			info = new DeviceIdentificationInfo
 			{

@@ -14,6 +14,8 @@ namespace Dalvato.Go.Constants.Enums
         Numeric = 1,
         Boolean = 2,
         Time = 3,
-        Unknown = 4
+        Unknown = 4,
+        // A boolean as the lean UI shows it.
+        LeanUIBool = 5
     }
 }

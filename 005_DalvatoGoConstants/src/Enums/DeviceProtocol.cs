@@ -10,6 +10,10 @@ namespace Dalvato.Go.Constants.Enums
         /// Modbus is 2.
         /// </summary>
         Modbus,
-        Micronet
+        Micronet,
+        // A device reached whatever its protocol (the universal Micronet driver serves it).
+        DeviceIndependent,
+        // The Televis protocol (NetworkProtocol.Televis).
+        Televis
     }
 }

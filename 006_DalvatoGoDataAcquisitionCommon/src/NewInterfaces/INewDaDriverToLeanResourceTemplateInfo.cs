@@ -65,6 +65,11 @@ namespace Dalvato.Go.DataAcquisition.Common.NewInterfaces
 		/// <summary>
 		/// Unknown (place holder).
 		/// </summary>
-		Unknown
+		Unknown,
+
+		// The names the template extractor gives the same states.
+		KnownExistent = Existent,
+		KnownNonExistent = Hidden,
+		DependsOn = Unknown
 	}
 }

@@ -63,6 +63,19 @@ namespace Dalvato.Go.DataAcquisition.Common.NewInterfaces
 		/// <summary>
 		/// The protocol is incompatible with the device.
 		/// </summary>
-		IncompatibleProtocol
+		IncompatibleProtocol,
+
+        // The names the module's interface handler gives the same outcomes.
+        OperationOk = Ok,
+        OperationIdNotSpecified = NullArgumentNotAllowed,
+        OperationIdNotExistent = NetworkInterfaceDoesNotExists,
+        RegistrationAddressInvalid = NetworkAddressOutOfRange,
+        RegistrationAddressAlreadyIn = DeviceAlreadyInUse,
+        RegistrationProtocolMismatch = IncompatibleProtocol,
+        RegistrationDriverNotValid = DriverIssue,
+        RegistrationDeviceNotExistent = DeviceNotFound,
+        RegistrationDeviceOldModeNotCompatible = ForbiddenMixedUseOfOldAndNewDevices,
+        RegistrationAutoAcquisitionsSomeNotResolved = ResourceIdWasFoundInBothResourcesAndParameters,
+        RegistrationAutoAcquisitionsSomeNotDeclared = ResourceIdNotFound
 	}
 }

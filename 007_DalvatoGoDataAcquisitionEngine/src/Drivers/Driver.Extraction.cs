@@ -1,6 +1,9 @@
 namespace Dalvato.Go.DataAcquisition.Engine.Drivers
 {
+    using System.Linq;
     using Dalvato.Go.Constants.Enums;
+    using Dalvato.Go.DataAcquisition.Common;
+    using Dalvato.Go.DataAcquisition.Engine.Drivers.Detection;
     using Dalvato.Go.DataAcquisition.Engine.DataModels;
     using Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions;
     using Dalvato.Go.DataAcquisition.Engine.Drivers.RVD;
@@ -45,6 +48,53 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
             }
 
             return success;
+        }
+
+        /// <summary>
+        /// The resources that exist on the device, and the ids of those whose existence depends on
+        /// the device (they have an existence condition).
+        /// </summary>
+        public bool ExtractResources(out DataModelCollection resources, out System.Collections.Generic.HashSet<uint> dependingIds, EWorkspace workspace)
+        {
+            bool success = ExtractResources(out resources, workspace);
+            dependingIds = new System.Collections.Generic.HashSet<uint>(AutoAcquisitionBody?.Resources?.Values.Where(item => item.ExistenceCondition != null).Select(item => item.Id) ?? Enumerable.Empty<uint>());
+            return success;
+        }
+
+        /// <summary>
+        /// The network commands that exist on the device, and the ids of those whose existence
+        /// depends on the device.
+        /// </summary>
+        public bool ExtractNetworkCommands(out DataModelCollection commands, out System.Collections.Generic.HashSet<uint> dependingIds, EWorkspace workspace)
+        {
+            bool success = ExtractNetworkCommands(out commands, workspace);
+            dependingIds = new System.Collections.Generic.HashSet<uint>(AutoAcquisitionBody?.NetCommands?.Values.Where(item => item.ExistenceCondition != null).Select(item => item.Id) ?? Enumerable.Empty<uint>());
+            return success;
+        }
+
+        /// <summary>
+        /// The tool the driver is used by (its parts are read for it).
+        /// </summary>
+        public Tool ToolInUse { get; set; }
+
+        /// <summary>
+        /// The position of the identity code among the models of the driver (the index of the
+        /// model's default values); null when the driver doesn't name it.
+        /// </summary>
+        public int? GetIdentityCodeIndex(IdentityCode identityCode)
+        {
+            int index = 0;
+            foreach (IdentityCode code in Anagraphics?.AnagraphicLookup?.Keys ?? Enumerable.Empty<IdentityCode>())
+            {
+                if (code.Equals(identityCode))
+                {
+                    return index;
+                }
+
+                index++;
+            }
+
+            return null;
         }
 
         /// <summary>

@@ -103,7 +103,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.ParadigmChange
                         zeroSetIdentityCode = identityCode;
                         var idCollection = new IdentityCodeCollection { identityCode };
                         adHocDeviceInfo = new DeviceOldWay();
-                        adHocDeviceInfo.Init(null, driver, idCollection);
+                        adHocDeviceInfo.AttachDriver(null, driver, idCollection);
                         retVal = new LeanTemplateInfo()
                         {
                             MaskId = model.MaskId,

@@ -29,22 +29,22 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
         public DataValue[] Keys { get; set; }
 
         [ArchiveProperty(VALUES_PID)]
-        public DataValue[] Values { get; set; }
+        public DataValue[] LookUpValues { get; set; }
 
         public override bool Solve(RpnItemStack stack, EWorkspace workspace)
         {
             DataValue operand = stack.PopValue();
-            if (operand == null || Keys == null || Values == null)
+            if (operand == null || Keys == null || LookUpValues == null)
             {
                 return false;
             }
 
             DataValue result = DefaultValue;
-            for (int i = 0; i < Keys.Length && i < Values.Length; i++)
+            for (int i = 0; i < Keys.Length && i < LookUpValues.Length; i++)
             {
                 if (Keys[i] != null && Keys[i].IsEqualTo(operand))
                 {
-                    result = Values[i];
+                    result = LookUpValues[i];
                     break;
                 }
             }
@@ -78,7 +78,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
             }
 
             Keys = table[0];
-            Values = table[1];
+            LookUpValues = table[1];
             return true;
         }
     }
