@@ -6,7 +6,16 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.VersionSelector
 	{
 		public static string GetExcelProviderString()
 		{
-			var rootEnumerator = OleDbEnumerator.GetRootEnumerator();
+			OleDbDataReader rootEnumerator;
+			try
+			{
+				rootEnumerator = OleDbEnumerator.GetRootEnumerator();
+			}
+			catch (System.NotImplementedException)
+			{
+				// Mono has no OLE DB at all, so no provider is installed.
+				return "";
+			}
 			var sourceTypes = new List<string>();
 			while (rootEnumerator.Read())
 			{
