@@ -1,4 +1,3 @@
-using Dalvato.Go.BusinessObjects.Constants;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
 using System;
