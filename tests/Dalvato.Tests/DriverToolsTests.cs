@@ -1,5 +1,7 @@
 using System.Diagnostics;
 using System.IO;
+using Dalvato.Tools.DataAcquisition.DriverGenerator.Common;
+using Dalvato.Tools.DataAcquisition.DriverGenerator.Excel;
 using Dalvato.Tools.DataAcquisition.DriverGenerator.VersionSelector;
 using Xunit;
 
@@ -29,6 +31,27 @@ namespace Dalvato.Tests
             var (code, _) = RunTool("Dalvato.Tools.DataAcquisition.DriverGenerator.VersionSelector.exe");
             // The exit code reaches the parent as its low byte.
             Assert.Equal(VersionSelectorExitCodes.FAILURE & 0xFF, code);
+        }
+    
+        // The generator reads a specification as its loader does: open, take a sheet, index it by a column, look items up.
+        [Fact]
+        public void GeneratorReadsASpecificationWorkbookWithoutOleDb()
+        {
+            string spec = Path.Combine(Path.GetDirectoryName(typeof(DriverToolsTests).Assembly.Location), "DriverToolsSpec.xlsx");
+            var workbook = new ExcelRW(spec);
+            workbook.Open();
+
+            Assert.False(workbook.HasSheet("Write"));
+            Assert.Equal(new[] { "Params", "Client" }, workbook.GetAllSheets().ConvertAll(s => s.SheetName));
+            ExcelSheet parameters = workbook.GetSheet(P04354Sheets.P04354_PARAMS);
+            // The first row is the title row; the second names the columns.
+            Assert.Null(parameters.BuildFastRowSearch("Progressivo"));
+            Assert.Equal("Differential", parameters.GetElement("Descrizione", "2"));
+            Assert.Equal("C", parameters.GetElement("UmPred", "1"));
+
+            Notification duplicate = workbook.GetSheet(P04354Sheets.P04354_CLIENT).BuildFastRowSearch("Progressivo");
+            Assert.True(duplicate.IsError);
+            workbook.Close();
         }
     }
 }

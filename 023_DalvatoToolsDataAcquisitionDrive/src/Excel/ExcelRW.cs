@@ -4,12 +4,15 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Excel
     using System.Collections.Generic;
     using System.Data;
     using System.Data.OleDb;
+    using System.IO;
     using System.Windows.Forms;
 
     using App.DriverExport;
 
     using Dalvato.Go.Common.DataTypes;
     using Dalvato.Go.Common.Helpers;
+
+    using ExcelDataReader;
 
     /// <summary>
     /// Main class for reading Excel file
@@ -37,6 +40,11 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Excel
         private OleDbDataAdapter myCommand;
 
         /// <summary>
+        /// The workbook's sheets, read by ExcelDataReader where there is no OLE DB (Mono)
+        /// </summary>
+        private DataSet workbook;
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="ExcelRW"/> class. 
         /// </summary>
         /// <param name="filename">
@@ -59,7 +67,17 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Excel
         {
             // The driver name is cached in a static field after the first lookup, so the provider
             // enumeration runs at most once per process even across several instances.
-            var driver = GetExcelDriver();
+            string driver;
+            try
+            {
+                driver = GetExcelDriver();
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no OLE DB: the reads go to ExcelDataReader.
+                this.workbook = ReadWorkbook(this.fileName);
+                return;
+            }
 
             // With HDR=YES the provider treats the first sheet row as the header, so the DataTable
             // columns take their names from it and the data rows start right after it.
@@ -76,7 +94,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Excel
         /// </summary>
         public void Close()
         {
-            this.myConnection.Close();
+            this.myConnection?.Close();
         }
 
         /// <summary>
@@ -123,6 +141,23 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Excel
         public List<ExcelSheet> GetAllSheets()
         {
             var ret = new List<ExcelSheet>();
+
+            if (this.workbook != null)
+            {
+                if (this.workbook.Tables.Count < 1)
+                {
+                    return null;
+                }
+
+                var sheetIndex = 1;
+                foreach (DataTable table in this.workbook.Tables)
+                {
+                    ret.Add(this.GetSheet(table.TableName));
+                    this.PrintProgress(sheetIndex++, this.workbook.Tables.Count);
+                }
+
+                return ret;
+            }
 
             // Each worksheet is exposed by the provider as a table whose name ends in "$"; other
             // entries are filtered out below.
@@ -186,25 +221,37 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Excel
                 return false;
             }
 
-            // The trailing "$" makes the provider read the whole worksheet rather than a named
-            // range.
-            var myOleDbCommand = new OleDbCommand(@"SELECT * FROM [" + sheetName + @"$]");
-
-            myOleDbCommand.Connection = this.myConnection;
-
-            this.myCommand = new OleDbDataAdapter();
-            this.myCommand.SelectCommand = myOleDbCommand;
-            try
+            if (this.workbook != null)
             {
-                // The adapter opens nothing itself here; it uses the connection already opened by
-                // Open.
-                var filledRows = this.myCommand.Fill(myData);
+                if (!this.workbook.Tables.Contains(sheetName))
+                {
+                    return false;
+                }
+
+                myData = this.workbook.Tables[sheetName];
             }
-            catch (Exception)
+            else
             {
-                // Any query failure is read as "sheet not found", so a missing sheet and a read
-                // error look the same to callers.
-                return false;
+                // The trailing "$" makes the provider read the whole worksheet rather than a named
+                // range.
+                var myOleDbCommand = new OleDbCommand(@"SELECT * FROM [" + sheetName + @"$]");
+
+                myOleDbCommand.Connection = this.myConnection;
+
+                this.myCommand = new OleDbDataAdapter();
+                this.myCommand.SelectCommand = myOleDbCommand;
+                try
+                {
+                    // The adapter opens nothing itself here; it uses the connection already opened by
+                    // Open.
+                    var filledRows = this.myCommand.Fill(myData);
+                }
+                catch (Exception)
+                {
+                    // Any query failure is read as "sheet not found", so a missing sheet and a read
+                    // error look the same to callers.
+                    return false;
+                }
             }
 
             if (doRead)
@@ -215,6 +262,48 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Excel
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// Reads every sheet of the file with ExcelDataReader, one table each, named as the sheet.
+        /// The first row of a sheet is the header row, which the OLE DB provider (HDR=YES) takes
+        /// as column names rather than data, so it is left out here too.
+        /// </summary>
+        private static DataSet ReadWorkbook(string fileName)
+        {
+            var workbook = new DataSet();
+            using (var stream = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
+            using (var reader = ExcelReaderFactory.CreateReader(stream))
+            {
+                do
+                {
+                    var table = workbook.Tables.Add(reader.Name);
+                    for (var i = 0; i < reader.FieldCount; i++)
+                    {
+                        table.Columns.Add();
+                    }
+
+                    var header = true;
+                    while (reader.Read())
+                    {
+                        var values = new object[reader.FieldCount];
+                        for (var i = 0; i < values.Length; i++)
+                        {
+                            values[i] = reader.GetValue(i);
+                        }
+
+                        if (!header)
+                        {
+                            table.Rows.Add(values);
+                        }
+
+                        header = false;
+                    }
+                }
+                while (reader.NextResult());
+            }
+
+            return workbook;
         }
 
         /// <summary>
