@@ -16,6 +16,7 @@ using Dalvato.Go.BusinessObjects.Recipients;
 using Tracer = Dalvato.Go.Trace.Tracer;
 using TraceScope = Dalvato.Go.Trace.TraceScope;
 using TraceLevel = Dalvato.Go.Trace.TraceLevel;
+using Activity = Dalvato.Go.Common.Helpers.Activity;
 using Dalvato.Go.Trace;
 
 namespace Dalvato.Go.Routing.Common
