@@ -55,8 +55,8 @@ namespace Dalvato.Go.Routing.Common
     /// <summary>What servers answer to EHLO, kept per server name.</summary>
     public class SMTPScanModeData
     {
-        public StatDictionary<string, string> Ehlo { get; } = new StatDictionary<string, string>();
-        public StatDictionary<string, string> Auth { get; } = new StatDictionary<string, string>();
+        private readonly StatDictionary<string, string> Ehlo = new StatDictionary<string, string>();
+        private readonly StatDictionary<string, string> Auth = new StatDictionary<string, string>();
 
         public void AddEhlo(string serverName, string line)
         {

@@ -1,5 +1,5 @@
 // Stand-in for an outside SMTP server, for tests: a small SMTP server on 127.0.0.1 (RFC 5321
-// commands EHLO, HELO, AUTH PLAIN/LOGIN, MAIL, RCPT, DATA, RSET, NOOP, QUIT) that keeps every
+// commands EHLO, HELO, AUTH PLAIN/LOGIN, MAIL, RCPT, DATA, QUIT) that keeps every
 // message it accepts. Recipients listed in RefusedRecipients are refused with 550; when User is
 // set, AUTH is offered and checked against User and Password.
 using System;
@@ -75,8 +75,7 @@ namespace SmtpSink
                             case "EHLO":
                                 writer.Write(User != null ? "250-localhost\r\n250-8BITMIME\r\n250 AUTH PLAIN LOGIN\r\n" : "250-localhost\r\n250 8BITMIME\r\n");
                                 break;
-                            case "HELO": case "RSET": case "NOOP":
-                                mail = verb == "RSET" ? null : mail;
+                            case "HELO":
                                 writer.WriteLine("250 OK");
                                 break;
                             case "AUTH":

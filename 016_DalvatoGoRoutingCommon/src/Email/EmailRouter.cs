@@ -14,7 +14,7 @@ namespace Dalvato.Go.Routing.Email
     /// </summary>
     public class EmailRouter : SocketRouter<SMTPConfiguration>
     {
-        public static readonly Guid GUID = new Guid("5B0E6B0C-1F7D-4C39-9E0B-2A6C3F1D8E41");
+        private static readonly Guid GUID = new Guid("5B0E6B0C-1F7D-4C39-9E0B-2A6C3F1D8E41");
 
         public EmailRouter() : this(new SMTPConfiguration())
         { }
