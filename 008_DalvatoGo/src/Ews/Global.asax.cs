@@ -1,9 +1,13 @@
+// The framework's System.Web comes in under the alias sysweb: Dalvato.Go holds the product's own
+// System.Web (033/036), whose type names are the same.
+extern alias sysweb;
 using System;
 using System.Collections.Specialized;
 using System.Configuration;
 using System.IO;
-using System.Web;
-using System.Web.Hosting;
+using HttpApplication = sysweb::System.Web.HttpApplication;
+using HttpContext = sysweb::System.Web.HttpContext;
+using HostingEnvironment = sysweb::System.Web.Hosting.HostingEnvironment;
 using Dalvato.Go.Backend.Shared;
 using Dalvato.Go.Ews.Helpers;
 using Dalvato.Go.Ews.Log;
@@ -63,7 +67,7 @@ namespace Dalvato.Go.Ews
             // Information requests are left out of the raw request log.
             if (body.Contains("GetWebServiceInformationRequest") == false)
             {
-                Trace.RawClientRequests.Info(body);
+                Log.Trace.RawClientRequests.Info(body);
             }
 
             // Log the response
@@ -95,11 +99,11 @@ namespace Dalvato.Go.Ews
             // error, not only faults.
             if (body.Contains("Exception"))
             {
-                Trace.RawServerResponses.Error(body);
+                Log.Trace.RawServerResponses.Error(body);
             }
             else
             {
-                Trace.RawServerResponses.Info(body);
+                Log.Trace.RawServerResponses.Info(body);
             }
         }
 
