@@ -23,13 +23,24 @@ namespace Dalvato.Go.Main
             CanStop = true;
         }
 
+        private bool _boxWatchdogStarted;
+
         protected override void OnStart(string[] args)
         {
             TracerInitializationProxy.Initialize();
             Tracer.Trace(TraceLevel.Standard, "Service starting.");
             // The box's hardware watchdog keeps the tokens that the scheduler, the web server and the
             // business tasks take.
-            TheDogHouse.TheDog = BoxWatchDogManager.GetPublicHandler();
+            // Where the watchdog hardware can't be reached, the tokens stay watched by nothing.
+            try
+            {
+                TheDogHouse.TheDog = BoxWatchDogManager.GetPublicHandler();
+                _boxWatchdogStarted = true;
+            }
+            catch (TypeInitializationException ex)
+            {
+                Tracer.Trace(TraceLevel.Warning, "The box watchdog is not available.", ex);
+            }
             Verifier.VerifyLoadedDll(typeof(MainService).Assembly, Verifier.APP_TYPE_SERVICE);
 
             LicenseStarter.CheckResetLicenseProcedure();
@@ -59,7 +70,8 @@ namespace Dalvato.Go.Main
             HttpServerInitializationProxy.Close();
             WebApiManager.StopWebApiListener();
             DataAcquisitionInitializationProxy.Close();
-            BoxWatchDogManager.Stop();
+            if (_boxWatchdogStarted)
+                BoxWatchDogManager.Stop();
             Tracer.Trace(TraceLevel.Standard, "Service stopped.");
         }
 

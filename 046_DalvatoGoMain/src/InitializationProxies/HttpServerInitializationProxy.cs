@@ -62,7 +62,7 @@ namespace Dalvato.Go.Main.InitializationProxies
 
             CompactStream.EndOfStreamSleepTimeout = GenericSettings.WebServerFileUploadSleepTimeout;
 
-            string[] tgoFileNames = Directory.GetFiles("C:\\Windows", "TGO_*", SearchOption.TopDirectoryOnly);
+            string[] tgoFileNames = Directory.Exists("C:\\Windows") ? Directory.GetFiles("C:\\Windows", "TGO_*", SearchOption.TopDirectoryOnly) : new string[0];
             string tgoDate = "";
             if (tgoFileNames.Length > 0)
             {
