@@ -33,6 +33,25 @@ namespace Dalvato.Tests
             Assert.Equal(VersionSelectorExitCodes.FAILURE & 0xFF, code);
         }
     
+        // The launcher runs the selector from X64App/ and X86App/ beside it; with no provider it starts no generator.
+        [Fact]
+        public void LauncherStartsNoGeneratorWhenTheSelectorFindsNoProvider()
+        {
+            string here = Path.GetDirectoryName(typeof(DriverToolsTests).Assembly.Location);
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            const string launcher = "Dalvato.Tools.DataAcquisition.DriverGenerator.Launcher.exe";
+            const string selector = "Dalvato.Tools.DataAcquisition.DriverGenerator.VersionSelector.exe";
+            foreach (string sub in new[] { "X64App", "X86App" })
+            {
+                Directory.CreateDirectory(Path.Combine(dir, sub));
+                File.Copy(Path.Combine(here, selector), Path.Combine(dir, sub, selector));
+            }
+            File.Copy(Path.Combine(here, launcher), Path.Combine(dir, launcher));
+
+            var (_, output) = RunTool(Path.Combine(dir, launcher), "/compile spec.xlsx /outFile options.txt");
+            Assert.Equal("Jet NOT found\nProcess is null\n", output.Replace("\r", ""));
+        }
+
         // The generator reads a specification as its loader does: open, take a sheet, index it by a column, look items up.
         [Fact]
         public void GeneratorReadsASpecificationWorkbookWithoutOleDb()
