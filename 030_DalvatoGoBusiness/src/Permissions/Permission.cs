@@ -76,6 +76,15 @@ namespace Dalvato.Go.Business.Permissions
             return level ?? StrictestLevel;
         }
 
+        /// <summary>
+        /// Whether the actor's settings give this permission at least the required level.
+        /// </summary>
+        public bool IsPermissionBoundActorAllowed(Functions.IPermissionBoundActor actor, int requiredLevel)
+        {
+            int level = EvaluateOn(actor.PermissionSettingProvider);
+            return Stricter(level, requiredLevel) == requiredLevel;
+        }
+
         /// <summary>The stricter of two levels.</summary>
         public int Stricter(int a, int b) => Order == PermissionOrder.LowerIsStricter ? Math.Min(a, b) : Math.Max(a, b);
 

@@ -31,5 +31,17 @@ namespace Dalvato.Go.Business.Permissions
                 return permission == null ? null : new PermissionSetting(permission, provider, permission.EvaluateOn(provider));
             }
         }
+
+        /// <summary>
+        /// Sets the level the provider gives to the permission.
+        /// </summary>
+        public void Set(Permission permission, IPermissionSettingProvider provider, int level)
+        {
+            var found = provider.PermissionSettings.FirstOrDefault(s => s.Permission == permission);
+            if (found != null)
+                found.Level = level;
+            else
+                provider.PermissionSettings.Add(new PermissionSetting(permission, provider, level));
+        }
     }
 }
