@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Dalvato.Go.Business.Permissions;
+using Dalvato.Go.Business.Users;
 using Dalvato.Go.Common.DataTypes;
 using Xunit;
 
@@ -37,6 +38,33 @@ namespace Dalvato.Tests
             Assert.Equal(0, softLogic.EvaluateOn(group));
             Assert.Equal(userManagement.BestLevel, userManagement.EvaluateOn(group));
             Assert.Equal(0, userManagement.EvaluateOn(new Group()));
+        }
+
+        [Fact]
+        public void AUserLogsInWithItsPasswordOrItsEncryptedForm()
+        {
+            var user = new User("operator");
+            Assert.False(user.SetPassword("one", "two"));
+            Assert.True(user.SetPassword("secret", "secret"));
+
+            Assert.True(user.IsPasswordCorrect("secret", false));
+            Assert.False(user.IsPasswordCorrect("Secret", false));
+            Assert.True(user.IsPasswordCorrect(user.PasswordEncryption, true));
+            Assert.False(user.IsPasswordCorrect("secret", true));
+        }
+
+        [Fact]
+        public void AUserIsAllowedWhatItsGroupGrants()
+        {
+            var group = new UserGroup("Operators");
+            var user = new User("operator");
+            group.AddUser(user);
+            var alarms = UserPermissions.Instance.GetPermission(PermissionIds.AlarmConfiguration);
+
+            Assert.False(alarms.IsPermissionBoundActorAllowed(user, 1));
+            group.SetPermission(alarms);
+            Assert.True(alarms.IsPermissionBoundActorAllowed(user, 1));
+            Assert.Equal(1, group.GetPermissionLevel(alarms));
         }
     }
 }
