@@ -47,7 +47,7 @@ namespace Dalvato.Go.Presentation.Common
          string INVALID_OR_MISSING_SETTINGS = "<" + DictionaryConstants.INVALID_OR_MISSING_SETTINGS[culture] + ">";
          switch (type)
          {
-            case EnumeratedActionType.TWIN_ADDRESS:
+            case EnumeratedActionType.Twin:
                {
                   TwinAddress address = TwinAddress.Deserialize(actionSettings);
                   if (address == TwinAddress.Empty) return INVALID_OR_MISSING_SETTINGS;
@@ -75,11 +75,11 @@ namespace Dalvato.Go.Presentation.Common
 
                   return result;
                }
-            case EnumeratedActionType.RELAY:
+            case EnumeratedActionType.Relay:
                // Relay actions yield an empty text and leave a warning in the trace.
                Tracer.Trace(TraceLevel.Warning, "Format of a Relay action has been requested (it's Compact legacy).");
                return string.Empty;
-            case EnumeratedActionType.ALARM_COMMAND_COUPLE:
+            case EnumeratedActionType.Command:
                {
                   AlarmCommandCoupleSettings couple = AlarmCommandCoupleSettings.Deserialize(actionSettings);
                   if (couple == null) return INVALID_OR_MISSING_SETTINGS;
@@ -137,23 +137,23 @@ namespace Dalvato.Go.Presentation.Common
          string INVALID_OR_MISSING_SETTINGS = "<" + DictionaryConstants.INVALID_OR_MISSING_SETTINGS.Translate(culture) + ">";
          switch (type)
          {
-            case EnumeratedActionType.SMS:
+            case EnumeratedActionType.SmsViaModem:
                return string.Format(@"{0}: {1}", DictionaryConstants.SMS.Translate(culture), actionSettings);
-            case EnumeratedActionType.PHONE_CALL:
+            case EnumeratedActionType.PhoneCall:
                return string.Format(@"{0}: {1}", DictionaryConstants.PHONE.Translate(culture), actionSettings);
-            case EnumeratedActionType.EMAIL:
+            case EnumeratedActionType.Email:
                return string.Format(@"{0}: {1}", DictionaryConstants.EMAIL_ADDRESS.Translate(culture), actionSettings);
-            case EnumeratedActionType.TWIN_ADDRESS:
+            case EnumeratedActionType.Twin:
                {
                   TwinAddress address = TwinAddress.Deserialize(actionSettings);
                   if (address == TwinAddress.Empty) return INVALID_OR_MISSING_SETTINGS;
 
                   return GetTwinAddress(separator, culture, address);
                }
-            case EnumeratedActionType.RELAY:
+            case EnumeratedActionType.Relay:
                Tracer.Trace(TraceLevel.Warning, "Format of a Relay action has been requested (it's Compact legacy).");
                return string.Empty;
-            case EnumeratedActionType.ALARM_COMMAND_COUPLE:
+            case EnumeratedActionType.Command:
                {
                   AlarmCommandCoupleSettings couple = AlarmCommandCoupleSettings.Deserialize(actionSettings);
                   if (couple == null) return INVALID_OR_MISSING_SETTINGS;

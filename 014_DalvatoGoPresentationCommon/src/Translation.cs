@@ -88,9 +88,9 @@ namespace Dalvato.Go.Presentation.Common
                 Dalvato.Go.Business.Actions.EnumeratedActionType.Undefined, DictionaryConstants.UNDEFINED,
                 Dalvato.Go.Business.Actions.EnumeratedActionType.Command, DictionaryConstants.COMMANDS,
                 Dalvato.Go.Business.Actions.EnumeratedActionType.Email, DictionaryConstants.EMAIL,
-                Dalvato.Go.Business.Actions.EnumeratedActionType.Phone, DictionaryConstants.ROUTER_PHONE_CALL,
+                Dalvato.Go.Business.Actions.EnumeratedActionType.PhoneCall, DictionaryConstants.ROUTER_PHONE_CALL,
                 Dalvato.Go.Business.Actions.EnumeratedActionType.Relay, DictionaryConstants.RELAYS,
-                Dalvato.Go.Business.Actions.EnumeratedActionType.Sms, DictionaryConstants.ROUTER_SMS_VIA_MODEM,
+                Dalvato.Go.Business.Actions.EnumeratedActionType.SmsViaModem, DictionaryConstants.ROUTER_SMS_VIA_MODEM,
                 Dalvato.Go.Business.Actions.EnumeratedActionType.Twin, DictionaryConstants.TELEVIS_TWIN);
 
         private static EnumTranslationRepository ENUM_REPOSITORY;
@@ -168,12 +168,12 @@ namespace Dalvato.Go.Presentation.Common
             });
 
         private static readonly Map<ParameterWritingResult, TranslationEntry> ParameterWritingResultMap = new Map<ParameterWritingResult, TranslationEntry>(
-                Dalvato.Go.Business.Parameters.ParameterWritingResult.Undefined, DictionaryConstants.UNDEFINED,
-                Dalvato.Go.Business.Parameters.ParameterWritingResult.Succeded, DictionaryConstants.SUCCEDED,
+                Dalvato.Go.Business.Parameters.ParameterWritingResult.None, DictionaryConstants.UNDEFINED,
+                Dalvato.Go.Business.Parameters.ParameterWritingResult.Successful, DictionaryConstants.SUCCEDED,
                 Dalvato.Go.Business.Parameters.ParameterWritingResult.Error, DictionaryConstants.ERROR,
-                Dalvato.Go.Business.Parameters.ParameterWritingResult.ReadOnly, DictionaryConstants.PARAMETER_IS_READONLY,
-                Dalvato.Go.Business.Parameters.ParameterWritingResult.ValueOutOfBounds, DictionaryConstants.VALUE_OUT_OF_BOUNDS,
-                Dalvato.Go.Business.Parameters.ParameterWritingResult.FormatError, DictionaryConstants.FORMAT_ERROR,
+                Dalvato.Go.Business.Parameters.ParameterWritingResult.IsReadOnly, DictionaryConstants.PARAMETER_IS_READONLY,
+                Dalvato.Go.Business.Parameters.ParameterWritingResult.OutOfLimits, DictionaryConstants.VALUE_OUT_OF_BOUNDS,
+                Dalvato.Go.Business.Parameters.ParameterWritingResult.SyntaxError, DictionaryConstants.FORMAT_ERROR,
                 Dalvato.Go.Business.Parameters.ParameterWritingResult.NotSupported, DictionaryConstants.NOT_SUPPORTED,
                 Dalvato.Go.Business.Parameters.ParameterWritingResult.DuplicateLabel, DictionaryConstants.DuplicateLabel);
 

@@ -24,7 +24,7 @@ namespace Dalvato.Go.Business.Actions
             AdaptiveFilter.Evaluation evaluation = filter.EvaluateOn(hierarchy);
             if (evaluation.Devices.Count == 0)
             {
-                Tracer.Trace(Tracer.Notice.Scope(traceTags), $"\tCommand '{commandId}' has not been executed: no device has been found after filter evaluation; retrying is useless.");
+                Tracer.Trace(TraceLevel.Notice.Scope(traceTags), $"\tCommand '{commandId}' has not been executed: no device has been found after filter evaluation; retrying is useless.");
                 // No matching device ends the step as Completed, not Invalid.
                 return TaskResult.Completed;
             }
@@ -36,12 +36,12 @@ namespace Dalvato.Go.Business.Actions
                 DeviceCommandInstance instance = device.GetCommandInstance(commandId);
                 if (instance == null)
                 {
-                    Tracer.Trace(Tracer.Notice.Scope(traceTags), $"\tDevice {device} lacks command {commandId}.");
+                    Tracer.Trace(TraceLevel.Notice.Scope(traceTags), $"\tDevice {device} lacks command {commandId}.");
                     lacking ++;
                 }
                 else if (!instance.SetArguments(arguments, filter.CultureInfo) || !instance.CanExecute)
                 {
-                    Tracer.Trace(Tracer.Warn.Scope(traceTags), $"\tCommand instance for {commandId} on {device} couldn't execute.");
+                    Tracer.Trace(TraceLevel.Warn.Scope(traceTags), $"\tCommand instance for {commandId} on {device} couldn't execute.");
                     lacking ++;
                 }
                 else
@@ -49,12 +49,12 @@ namespace Dalvato.Go.Business.Actions
                     TimeSpan timeout = GenericSettings.CommandExecutionTimeout.Value;
                     if (!instance.Execute(timeout))
                     {
-                        Tracer.Trace(Tracer.Warn.Scope(traceTags), $"\tCommand instance for {commandId} on {device} either timed out in {timeout} or was erroneous.");
+                        Tracer.Trace(TraceLevel.Warn.Scope(traceTags), $"\tCommand instance for {commandId} on {device} either timed out in {timeout} or was erroneous.");
                         erroneous ++;
                     }
                     else
                     {
-                        Tracer.Trace(Tracer.Info.Scope(traceTags), $"\tCommand instance for {commandId} on {device} successfully terminated.");
+                        Tracer.Trace(TraceLevel.Info.Scope(traceTags), $"\tCommand instance for {commandId} on {device} successfully terminated.");
                         successful ++;
                     }
                 }
@@ -63,7 +63,7 @@ namespace Dalvato.Go.Business.Actions
             // devices ends as Completed.
             if (lacking == evaluation.Devices.Count)
             {
-                Tracer.Trace(Tracer.Notice.Scope(traceTags), $"\tAll devices either lack the {commandId} command or can't execute it: retrying is useless.");
+                Tracer.Trace(TraceLevel.Notice.Scope(traceTags), $"\tAll devices either lack the {commandId} command or can't execute it: retrying is useless.");
                 return TaskResult.Invalid;
             }
             // A single failed or timed-out execution makes the whole step Retry, even if other
@@ -71,10 +71,10 @@ namespace Dalvato.Go.Business.Actions
             // Completed, while 1 lacking, 1 erroneous and 1 successful gives Retry.
             if (erroneous > 0)
             {
-                Tracer.Trace(Tracer.Notice.Scope(traceTags), $"\tCommand execution failed on {commandId} devices: retry suggested.");
+                Tracer.Trace(TraceLevel.Notice.Scope(traceTags), $"\tCommand execution failed on {commandId} devices: retry suggested.");
                 return TaskResult.Retry;
             }
-            Tracer.Trace(Tracer.Debug.Scope(traceTags), $"\tCommand {commandId} has been successfully executed on all {successful} enabled devices.");
+            Tracer.Trace(TraceLevel.Debug.Scope(traceTags), $"\tCommand {commandId} has been successfully executed on all {successful} enabled devices.");
             return TaskResult.Completed;
         }
 
