@@ -1,0 +1,13 @@
+namespace Dalvato.Go.Business.Data
+{
+    /// <summary>
+    /// What comes with a resource value besides the value: whether the device was defrosting, and
+    /// the value to show when the current one is missing.
+    /// </summary>
+    public class ResourceValueMetadata
+    {
+        public bool Defrost { get; set; }
+
+        public object FallbackValue { get; set; }
+    }
+}
