@@ -5,7 +5,6 @@ using Dalvato.Go.Business.Commands;
 using Dalvato.Go.Business.Data.Historical;
 using Dalvato.Go.Business.Data.ParameterValues;
 using Dalvato.Go.Business.Network;
-using Dalvato.Go.Business.Operations;
 using Dalvato.Go.Business.Parameters;
 using Dalvato.Go.Business.Presentation;
 using Dalvato.Go.Constants.Enums;

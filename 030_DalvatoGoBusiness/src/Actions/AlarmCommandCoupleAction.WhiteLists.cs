@@ -12,7 +12,6 @@ using Dalvato.Go.Common;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Exceptions;
 using Dalvato.Go.Common.Helpers;
-using Dalvato.Go.Constants.I18N;
 using Dalvato.Go.Trace;
 
 namespace Dalvato.Go.Business.Actions

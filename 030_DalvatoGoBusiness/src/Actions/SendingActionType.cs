@@ -1,15 +1,11 @@
 using System;
 using Dalvato.Go.Business.Templates;
 using Dalvato.Go.BusinessObjects.Recipients;
-using Dalvato.Go.BusinessObjects.Settings.CommonSettings;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
-using Dalvato.Go.Common.BusinessData;
-using Dalvato.Go.Common.Validation;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Routing.Common;
 using Dalvato.Go.Trace;
 using Dalvato.Go.Constants;
-using Dalvato.Go.Business.Settings;
 
 namespace Dalvato.Go.Business.Actions
 {

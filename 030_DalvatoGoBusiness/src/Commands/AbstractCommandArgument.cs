@@ -3,7 +3,6 @@ using Dalvato.Go.Common.Exceptions;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.DataAcquisition.Common.Interfaces;
-using Dalvato.Go.DataAcquisition.Engine.Impl.PacketObjects.NetValueObjects;
 using Dalvato.Go.Trace;
 
 namespace Dalvato.Go.Business.Commands

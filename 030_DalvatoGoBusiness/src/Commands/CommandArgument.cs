@@ -1,7 +1,6 @@
 using System.Globalization;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.DataAcquisition.Common.Interfaces;
-using Dalvato.Go.DataAcquisition.Engine.Impl.PacketObjects.NetValueObjects;
 
 namespace Dalvato.Go.Business.Commands
 {

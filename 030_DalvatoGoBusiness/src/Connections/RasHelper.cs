@@ -3,17 +3,12 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Collections.Concurrent;
 using System.Threading;
-using Dalvato.Go.Business.Interfaces;
-using Dalvato.Go.Business.PrintHex;
 using Dalvato.Go.BusinessObjects.Connections;
-using Dalvato.Go.DataAcquisition.Common.Enums;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Trace;
-using Dalvato.Go.Common.Extensions;
 using System.Linq;
 using Dalvato.Go.Constants;
 using Dalvato.Go.DataAcquisition.Common;
-using Dalvato.Go.BusinessObjects.Configuration;
 
 namespace Dalvato.Go.Business.Connections
 {

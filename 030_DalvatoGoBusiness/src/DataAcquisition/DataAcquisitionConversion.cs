@@ -1,7 +1,6 @@
 using Dalvato.Go.BusinessObjects.Settings;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
-using Dalvato.Go.Common.Objects;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.DataAcquisition.Common.Interfaces;
 using System;

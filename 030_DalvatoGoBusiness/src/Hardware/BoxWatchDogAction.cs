@@ -1,7 +1,5 @@
 using System;
-using Dalvato.Go.Business.Properties;
 using Dalvato.Go.BusinessObjects;
-using Dalvato.Go.Common.Logging;
 using Dalvato.Go.Trace;
 
 namespace Dalvato.Go.Business.Hardware

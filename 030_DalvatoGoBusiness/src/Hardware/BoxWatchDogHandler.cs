@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Dalvato.Go.BusinessObjects;
-using Dalvato.Go.Common.Logging;
 using Dalvato.Go.Common.Watchdog;
 using Dalvato.Go.Trace;
 

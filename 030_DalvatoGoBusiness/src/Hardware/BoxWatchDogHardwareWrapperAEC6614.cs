@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Threading;
 using Dalvato.Go.Common;
-using Dalvato.Go.Common.Enumerations;
 using Dalvato.Go.Trace;
 
 namespace Dalvato.Go.Business.Hardware

@@ -1,8 +1,6 @@
 using System.Runtime.InteropServices;
 using Dalvato.Go.Trace;
 using Dalvato.Go.BusinessObjects;
-using Dalvato.Go.Business.Properties;
-using Dalvato.Go.Common.Logging;
 
 namespace Dalvato.Go.Business.Hardware
 {

@@ -1,7 +1,6 @@
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
-using Dalvato.Go.Common.Helpers.Extensions;
 using Dalvato.Go.Common.Interfaces;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.DataAcquisition.Engine.Drivers;

@@ -1,13 +1,10 @@
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.BusinessObjects.Settings;
 using Dalvato.Go.Common.DataTypes;
-using Dalvato.Go.Common.Enums;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Common.Interfaces;
 using Dalvato.Go.Business.Permissions;
 using Dalvato.Go.Common.Serialization;
-using Dalvato.Go.Business.Licensing;
-using Dalvato.Go.Common.Trace;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Concurrent;

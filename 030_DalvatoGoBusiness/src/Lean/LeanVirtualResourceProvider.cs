@@ -1,6 +1,5 @@
 using System;
 using Dalvato.Go.BusinessObjects.Ids;
-using Dalvato.Go.BusinessObjects.Settings.EvoSystemSettings;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;

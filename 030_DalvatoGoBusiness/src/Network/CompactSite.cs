@@ -17,7 +17,6 @@ using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Interfaces;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
-using Dalvato.Go.Constants.Values;
 using Dalvato.Go.Dictionary;
 using Dalvato.Go.Trace;
 

@@ -4,11 +4,8 @@ using System.Linq;
 using Dalvato.Go.Business.Filters;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.BusinessObjects.Ids;
-using Dalvato.Go.BusinessObjects.Legacy;
-using Dalvato.Go.Common.Collections;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Constants.Enums.Legacy;
-using Dalvato.Go.Common.ServiceContracts.Engine.GetLastCommunicationDateTime;
 using Dalvato.Go.Backend.Shared;
 using Dalvato.Go.Common;
 

@@ -1,5 +1,4 @@
 using Dalvato.Go.Business.Network.Descriptors;
-using Dalvato.Go.Business.Network.Naming;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;

@@ -6,7 +6,6 @@ using Dalvato.Go.Constants.Enums.Legacy;
 using Dalvato.Go.DataAcquisition.Engine;
 using Dalvato.Go.DataAcquisition.Engine.Drivers;
 using Dalvato.Go.DataAcquisition.Engine.Drivers.Detection;
-using Dalvato.Go.DataAcquisition.Engine.Drivers.Unified;
 using Dalvato.Go.DataAcquisition.Engine.Proxies;
 using Dalvato.Go.Dictionary;
 using System;

@@ -14,11 +14,9 @@ using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Trace ;
 using Dalvato.Go.Business.ScheduledActions.Actions;
 using Dalvato.Go.Business.Network.Physical;
-using Dalvato.Go.Business.Lists;
 using Dalvato.Go.Business.Network;
 using Dalvato.Go.Business.Network.Logical;
 using Dalvato.Go.BusinessObjects.Settings;
-using Dalvato.Go.Constants.Enums.Icons;
 
 namespace Dalvato.Go.Business.Offline
 {

@@ -4,7 +4,6 @@ using Dalvato.Go.DataAcquisition.Common.Interfaces;
 using Dalvato.Go.DataAcquisition.Engine.DataModels;
 using System.IO;
 using Dalvato.Go.Business.Filters.Adaptive;
-using Dalvato.Go.Common.ExtensionMethods;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Business.Filters.Orthogonal;
 using Dalvato.Go.Business.Data.ParameterValues;

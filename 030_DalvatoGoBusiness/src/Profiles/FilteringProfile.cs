@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using Dalvato.Go.Business.Filters.Adaptive;
 using Dalvato.Go.Business.Network;
-using Dalvato.Go.Common.Extensions;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Constants.Enums.Legacy;

@@ -8,7 +8,6 @@ using System.Text;
 using Dalvato.Go.Business.Data.Historical;
 using Dalvato.Go.Business.Filters.Adaptive;
 using Dalvato.Go.Business.Network;
-using Dalvato.Go.Business.Network.Internals;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Common.DataTypes;

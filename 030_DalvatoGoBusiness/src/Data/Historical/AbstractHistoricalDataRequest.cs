@@ -3,16 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Dalvato.Go.Alarms;
 using Dalvato.Go.BusinessObjects;
-using Dalvato.Go.BusinessObjects.Network;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
-using Dalvato.Go.Business.Data.Database;
 using Dalvato.Go.Business.Filters;
 using Dalvato.Go.Business.Network;
 using Dalvato.Go.Business.Profiles;
-using Dalvato.Go.Business.Settings;
-using Dalvato.Go.Constants.Alarms;
 using Dalvato.Go.Constants.Enums;
-using Dalvato.Go.Constants.Resource;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Interfaces;
 using Dalvato.Go.Scheduler;
@@ -22,8 +17,6 @@ using Dalvato.Go.Scheduler.Retries;
 using Dalvato.Go.Trace;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Business.Presentation;
-using Dalvato.Go.BusinessObjects.Settings.Alarm;
-using Dalvato.Go.Business.Settings.Historical;
 
 namespace Dalvato.Go.Business.Data.Historical;
 

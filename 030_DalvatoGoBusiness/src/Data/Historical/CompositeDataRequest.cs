@@ -4,12 +4,10 @@ using System.Linq;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.Business.Filters;
 using Dalvato.Go.Business.Network;
-using Dalvato.Go.Business.Preseletions;
 using Dalvato.Go.Business.Profiles;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Interfaces;
-using Dalvato.Go.Business.Settings.Historical;
 using Dalvato.Go.BusinessObjects.Ids;
 
 namespace Dalvato.Go.Business.Data.Historical;

@@ -1,5 +1,4 @@
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
-using Dalvato.Go.BusinessObjects.TableSchemata;
 using Dalvato.Go.Business.Presentation;
 using Dalvato.Go.Constants.Enums;
 using System.Globalization;

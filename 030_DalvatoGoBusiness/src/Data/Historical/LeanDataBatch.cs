@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Business.Filters;
-using Dalvato.Go.Business.Resources;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
-using Dalvato.Go.BusinessObjects.Settings.Network;
 using Dalvato.Go.Business.Profiles;
 
 namespace Dalvato.Go.Business.Data.Historical;

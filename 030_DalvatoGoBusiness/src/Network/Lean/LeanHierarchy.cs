@@ -1,6 +1,5 @@
 namespace Dalvato.Go.Business.Network.Lean
 {
-    using Dalvato.Go.Backend.Services.InformationProvider;
     using Dalvato.Go.Business.Commands;
     using Dalvato.Go.BusinessObjects;
     using Dalvato.Go.BusinessObjects.Ids;

@@ -5,7 +5,6 @@ using System.Threading;
 using Dalvato.Go.Business.Commands;
 using Dalvato.Go.Business.Data.Living;
 using Dalvato.Go.Business.Lean;
-using Dalvato.Go.Business.Network.Models;
 using Dalvato.Go.Business.Parameters;
 using Dalvato.Go.Business.Permissions;
 using Dalvato.Go.BusinessObjects;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dalvato.Go.Business.Lean;
-using Dalvato.Go.Business.Network.Models;
 using Dalvato.Go.Business.Network.Physical;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.BusinessObjects.Settings;

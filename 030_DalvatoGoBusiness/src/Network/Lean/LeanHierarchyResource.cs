@@ -7,7 +7,6 @@ using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Constants.Enums.Legacy;
-using Dalvato.Go.Common.Extensions;
 using Dalvato.Go.Common.Serialization;
 using Dalvato.Go.DataAcquisition.Common.Interfaces;
 

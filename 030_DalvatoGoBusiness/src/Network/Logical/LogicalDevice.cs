@@ -1,13 +1,8 @@
 using Dalvato.Go.Business.Commands;
-using Dalvato.Go.Business.Data.Tags;
-using Dalvato.Go.Business.Events.BusinessEventArgs;
 using Dalvato.Go.Business.Parameters;
-using Dalvato.Go.Business.Network.Filters;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.DataAcquisition.Common.Interfaces;
-using Dalvato.Go.DataAcquisition.Common.DataTypes;
-using Dalvato.Go.DataAcquisition.Common.Attributes;
 using Dalvato.Go.Common;
 using System.Collections.Generic;
 using System;

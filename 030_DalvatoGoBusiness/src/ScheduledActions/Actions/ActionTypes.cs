@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 
 using Dalvato.Go.Business.Profiles;
 using Dalvato.Go.Business.Network;
-using Dalvato.Go.BusinessObjects.Invariants;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Common.DataTypes;

@@ -11,7 +11,6 @@ using Dalvato.Go.Business.Network;
 using Dalvato.Go.Business.Parameters;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
-using Dalvato.Go.Common.Services.ChunkEngine;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Services.DataTransfer;
 using Dalvato.Go.Trace;

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using Dalvato.Go.BusinessObjects;
-using Dalvato.Go.Common.Constants;
 using Dalvato.Go.DataAcquisition.Engine;
 using Dalvato.Go.Trace;
 using System.IO;

@@ -9,8 +9,6 @@ using Dalvato.Go.Common.Helpers;
 using System.Xml;
 using System.IO;
 using System.Text;
-using Dalvato.Go.BusinessObjects.Alarms;
-using Dalvato.Go.Common.Constants;
 
 
 namespace Dalvato.Go.Business.Services.ConfigurationRequest

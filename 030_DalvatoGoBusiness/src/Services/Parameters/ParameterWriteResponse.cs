@@ -11,7 +11,6 @@ using Dalvato.Go.Business.Network;
 using Dalvato.Go.Business.Parameters;
 using Dalvato.Go.Business.Parameters.WriteReport;
 using Dalvato.Go.Business.Presentation;
-using Dalvato.Go.Business.Properties;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Common.DataTypes;
 

@@ -11,7 +11,6 @@ using Dalvato.Go.Common;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Common.Interfaces;
-using Dalvato.Go.Constants.I18N;
 
 namespace Dalvato.Go.Business.Data.Historical.Reports
 {
