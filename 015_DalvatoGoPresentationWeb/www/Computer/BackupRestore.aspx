@@ -55,15 +55,15 @@
                         <asp:Panel ID="panelRestore" runat="server">
                             <table>
                                 <tbody>
-                                    <tr><td></td><td><asp:CheckBox ID="checkBoxNetworkNamingSnapshot" runat="server" /></td></tr>
-                                    <tr><td></td><td><asp:CheckBox ID="checkBoxNetworkNamingRules" runat="server" /></td></tr>
-                                    <tr><td></td><td><asp:CheckBox ID="checkBoxDeviceTemplates" runat="server" /></td></tr>
-                                    <tr><td></td><td><asp:CheckBox ID="checkBoxAlarmConfiguration" runat="server" /></td></tr>
-                                    <tr><td></td><td><asp:CheckBox ID="checkBoxScheduledActions" runat="server" /></td></tr>
-                                    <tr><td></td><td><asp:CheckBox ID="checkBoxLayoutPages" runat="server" /></td></tr>
-                                    <tr><td></td><td><asp:CheckBox ID="checkBoxGenericSettings" runat="server" /></td></tr>
-                                    <tr><td></td><td><asp:CheckBox ID="checkBoxDeviceDrivers" runat="server" /></td></tr>
-                                    <tr><td></td><td><asp:Button ID="buttonApplySelected" style="width:100px" OnClick="buttonApplySelected_Click" runat="server" /></td></tr>
+                                    <tr><td><!-- --></td><td><asp:CheckBox ID="checkBoxNetworkNamingSnapshot" runat="server" /></td></tr>
+                                    <tr><td><!-- --></td><td><asp:CheckBox ID="checkBoxNetworkNamingRules" runat="server" /></td></tr>
+                                    <tr><td><!-- --></td><td><asp:CheckBox ID="checkBoxDeviceTemplates" runat="server" /></td></tr>
+                                    <tr><td><!-- --></td><td><asp:CheckBox ID="checkBoxAlarmConfiguration" runat="server" /></td></tr>
+                                    <tr><td><!-- --></td><td><asp:CheckBox ID="checkBoxScheduledActions" runat="server" /></td></tr>
+                                    <tr><td><!-- --></td><td><asp:CheckBox ID="checkBoxLayoutPages" runat="server" /></td></tr>
+                                    <tr><td><!-- --></td><td><asp:CheckBox ID="checkBoxGenericSettings" runat="server" /></td></tr>
+                                    <tr><td><!-- --></td><td><asp:CheckBox ID="checkBoxDeviceDrivers" runat="server" /></td></tr>
+                                    <tr><td><!-- --></td><td><asp:Button ID="buttonApplySelected" style="width:100px" OnClick="buttonApplySelected_Click" runat="server" /></td></tr>
                                 </tbody>
                             </table>
                         </asp:Panel>

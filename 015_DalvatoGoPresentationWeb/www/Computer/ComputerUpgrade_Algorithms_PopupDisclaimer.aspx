@@ -1,16 +1,16 @@
 <%@ Page Language="C#" Inherits="Dalvato.Go.Presentation.Web.Computer.ComputerUpgrade_Algorithms_PopupDisclaimer" MasterPageFile="~/WorkingArea.master" %>
 <%@ Register TagPrefix="pt" TagName="PageTitle" Src="~/UC/PageTitle.ascx" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="ToolbarArea" runat="server">
-    <div id="pnlWrapperGenericPopup" style="padding:0"></div>
+    <div id="pnlWrapperGenericPopup" style="padding:0"><!-- --></div>
     <table>
         <tr>
-            <td class="goprev"></td>
+            <td class="goprev"><!-- --></td>
             <td class="dosome">
                 <asp:LinkButton ID="LinkButtonAccept" CssClass="watGenericSave" OnClick="LinkButtonAccept_Click" runat="server" />
                 <asp:TextBox ID="hiddenFileName" style="display:none" runat="server" />
                 <asp:LinkButton ID="ilbClose" CssClass="watPopupClose" OnClick="ilbClose_Click" runat="server" />
             </td>
-            <td class="gonext"></td>
+            <td class="gonext"><!-- --></td>
         </tr>
     </table>
 </asp:Content>

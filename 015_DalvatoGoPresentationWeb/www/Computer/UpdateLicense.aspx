@@ -25,14 +25,14 @@
                             <tr>
                                 <th><asp:Literal ID="litCurrentLicTitle" runat="server" /></th>
                                 <td><asp:Literal ID="litCurrentLicText" runat="server" /></td>
-                                <td></td>
+                                <td><!-- --></td>
                             </tr>
                             <tr id="uploadSystem">
                                 <th><asp:Literal ID="litNewLicenseTitle" runat="server" /></th>
                                 <td><asp:TextBox ID="textBoxNewLicense" style="width: 370px" MaxLength="29" runat="server" /></td>
                             </tr>
                             <tr>
-                                <th></th>
+                                <th><!-- --></th>
                                 <td><asp:Button ID="btnUpgradeLicense" OnClick="btnUpgradeLicense_Click" runat="server" /></td>
                             </tr>
                         </table>
