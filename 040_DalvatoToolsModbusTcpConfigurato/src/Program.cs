@@ -58,7 +58,11 @@ namespace Dalvato.Tools.ModbusTcpConfigurator
             if (args.Length > 0)
             {
                 // CONSOLE APPLICATION
-                AllocConsole();
+                // Where there is no kernel32 AllocConsole (mono off Windows) the process's own
+                // console is used.
+                try { AllocConsole(); }
+                catch (EntryPointNotFoundException) { }
+                catch (DllNotFoundException) { }
                 ConsoleMain(args);
             }
             else

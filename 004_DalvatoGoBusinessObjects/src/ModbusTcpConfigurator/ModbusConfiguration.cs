@@ -13,6 +13,14 @@ namespace Dalvato.Go.BusinessObjects.ModbusTcpConfigurator
 
 		[XmlEnum("singleResource")]
 		SingleResource,
+
+		// The names the Modbus TCP configurator gives them: the global alarm it groups, and the
+		// single resources it copies.
+		[XmlIgnore] GLOBAL_ALARM = GlobalAlarm,
+		[XmlIgnore] Virtual = GlobalAlarm,
+		[XmlIgnore] RESOURCES = SingleResource,
+		[XmlIgnore] Televis = SingleResource,
+		[XmlIgnore] Readable = SingleResource,
 	}
 
 	public enum ResourceSubType

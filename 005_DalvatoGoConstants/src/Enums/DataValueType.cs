@@ -14,6 +14,10 @@ namespace Dalvato.Go.Constants.Enums
         Numeric = 1,
         Boolean = 2,
         Time = 3,
-        Unknown = 4
+        Unknown = 4,
+
+        // The names the descriptors' value type texts (XmlFormatting) give Numeric and Boolean.
+        Float = Numeric,
+        Binary = Boolean
     }
 }

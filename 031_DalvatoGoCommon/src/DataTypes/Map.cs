@@ -83,7 +83,7 @@ namespace Dalvato.Go.Common.DataTypes {
 		/// <param name="defaultA">Default A.</param>
 		/// <param name="defaultB">Default B.</param>
 		/// <exception cref="ArgumentException">Thrown when items is not in the form of A-B pairs.</exception>
-		public Map(A defaultA, B defaultB, object[] items) : this(items) {
+		public Map(A defaultA, B defaultB, params object[] items) : this(items) {
 			DefaultA = defaultA;
 			DefaultB = defaultB;
 		}

@@ -1,5 +1,5 @@
 namespace Dalvato.Tools.ModbusTcpConfigurator.Controls {
-    partial class ModBusConfigurationControl {
+    partial class ModbusConfigurationControl {
         /// <summary>
         /// Required designer variable.
         /// </summary>
@@ -27,7 +27,7 @@ namespace Dalvato.Tools.ModbusTcpConfigurator.Controls {
         /// </summary>
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ModBusConfigurationControl));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ModbusConfigurationControl));
             this.imageListTvNetwork = new System.Windows.Forms.ImageList(this.components);
             this.treeViewConfiguration = new System.Windows.Forms.TreeView();
             this.SuspendLayout();
@@ -58,13 +58,13 @@ namespace Dalvato.Tools.ModbusTcpConfigurator.Controls {
             this.treeViewConfiguration.Size = new System.Drawing.Size(461, 482);
             this.treeViewConfiguration.TabIndex = 1;
             // 
-            // ModBusConfigurationControl
+            // ModbusConfigurationControl
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.treeViewConfiguration);
-            this.Name = "ModBusConfigurationControl";
+            this.Name = "ModbusConfigurationControl";
             this.Size = new System.Drawing.Size(461, 482);
             this.ResumeLayout(false);
 

@@ -2,8 +2,8 @@ using System.Linq;
 using System.Windows.Forms;
 
 namespace Dalvato.Tools.ModbusTcpConfigurator.Controls {
-    public partial class ModBusConfigurationControl : UserControl {
-        public ModBusConfigurationControl() {
+    public partial class ModbusConfigurationControl : UserControl {
+        public ModbusConfigurationControl() {
             InitializeComponent();
         }
 

@@ -81,7 +81,7 @@ namespace Dalvato.Tools.ModbusTcpConfigurator.Controls
             }
         }
 
-        public void AddTelevisItem(string resourceId, int address, string nameOrAlias, ResourceSubType resourceSubType, SlaveRegisterFormat? formatValue)
+        public void AddTelevisItem(string resourceId, int address, string nameOrAlias, ResourceSubType resourceSubType, SlaveRegisterFormat? formatValue = null)
         {
             // UInt32 and Real default to Float32, which is two registers wide. An explicit
             // formatValue passed by the caller overrides this default.

@@ -7,6 +7,7 @@ using Dalvato.Tools.ModbusTcpConfigurator.Properties;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using ResourceType = Dalvato.Go.Constants.Enums.Legacy.ResourceType;
 
 namespace Dalvato.Tools.ModbusTcpConfigurator.Wizard
 {
@@ -16,6 +17,24 @@ namespace Dalvato.Tools.ModbusTcpConfigurator.Wizard
         {
             ModbusDevices = new List<ModbusDeviceModel>();
             ExportReport = new WizardExportReportModel();
+        }
+
+        /// <summary>
+        /// A manager for one export, as the wizard window runs it: from the network file to the
+        /// map file, with the user's CSV separator.
+        /// </summary>
+        public WizardManager(string inputFilePath, string outputFilePath) : this()
+        {
+            _inputFilePath = inputFilePath;
+            _outputFilePath = outputFilePath;
+        }
+
+        private readonly string _inputFilePath;
+        private readonly string _outputFilePath;
+
+        public Project BuildModBus()
+        {
+            return BuildModbus(_inputFilePath, _outputFilePath, Settings.Default.CsvFieldSeparator);
         }
 
         public Project BuildModbus(string inputFilePath, string outputFilePath, string csvSeparator = ",")

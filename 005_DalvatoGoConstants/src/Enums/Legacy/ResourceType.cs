@@ -14,7 +14,32 @@ namespace Dalvato.Go.Constants.Enums.Legacy
         Status = 3,
         Alarm = 4,
         AnalogOutput = 5,
-        DigitalOutput = 6
+        DigitalOutput = 6,
+
+        // The kinds the resource descriptors' type texts give (XmlFormatting), and the further
+        // kinds the Modbus TCP configurator (040) sorts resources by.
+        Analog = 7,
+        AnalogFloat = 8,
+        Digital = 9,
+        DigitalBitmask = 10,
+        Unknown = 11,
+        Counter = 12,
+        Variable = 13,
+        InitialDigitalValue = 14,
+        RemoteConfigurableDiscrete = 15,
+        InitialAnalogValue = 16,
+        RemoteConfigurableRegister = 17,
+        DigitalReadOnlyVariable = 18,
+        AnalogReadOnlyVariable = 19,
+        INVALID = 20,
+
+        // The names the Modbus TCP configurator (040) gives the kinds above.
+        [System.Xml.Serialization.XmlIgnore] ANALOG_INPUT = AnalogInput,
+        [System.Xml.Serialization.XmlIgnore] DIGITAL_INTPUT = DigitalInput,
+        [System.Xml.Serialization.XmlIgnore] STATE = Status,
+        [System.Xml.Serialization.XmlIgnore] DIGITAL_ALARM = Alarm,
+        [System.Xml.Serialization.XmlIgnore] ANALOG_OUTPUT = AnalogOutput,
+        [System.Xml.Serialization.XmlIgnore] DIGITAL_OUTPUT = DigitalOutput
     }
 
     /// <summary>
