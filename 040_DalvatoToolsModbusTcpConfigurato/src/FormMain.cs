@@ -52,6 +52,7 @@ namespace Dalvato.Tools.ModbusTcpConfigurator
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            splitContainer.SplitterDistance = 330;
 
             // The service's automatic network snapshot is shown when it is there.
             if (File.Exists(Settings.Default.NetworkLoadFilePath))
@@ -277,7 +278,6 @@ namespace Dalvato.Tools.ModbusTcpConfigurator
             splitContainer.Panel1.Controls.Add(networkDescriptorControl);
             splitContainer.Panel1.Controls.Add(panelAddButtons);
             splitContainer.Panel2.Controls.Add(modbusInterfaceControl);
-            splitContainer.SplitterDistance = 330;
             modbusInterfaceControl.Dock = DockStyle.Fill;
 
             BackColor = Color.White;

@@ -1,0 +1,82 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Dalvato.Go.BusinessObjects.Modbus;
+using Dalvato.Go.BusinessObjects.ModbusTcpConfigurator;
+using Dalvato.Go.Common.Helpers;
+using Xunit;
+
+namespace Dalvato.Tests
+{
+    /// <summary>
+    /// The Modbus TCP configurator (040) in console mode, run as its own process.
+    /// </summary>
+    public class ModbusTcpConfiguratorTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "mbcfg-" + Guid.NewGuid().ToString("N"));
+
+        public ModbusTcpConfiguratorTests()
+        {
+            Directory.CreateDirectory(_folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_folder, true);
+        }
+
+        private string Run(params string[] args)
+        {
+            var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Dalvato.Tools.ModbusTcpConfigurator.exe");
+            var start = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
+            {
+                UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, WorkingDirectory = _folder,
+            };
+            using (var process = Process.Start(start))
+            {
+                process.StandardInput.Close();
+                var output = process.StandardOutput.ReadToEnd();
+                Assert.True(process.WaitForExit(60000));
+                return output;
+            }
+        }
+
+        [Fact]
+        public void ConsoleModeWritesTheMapTheSlaveLoads()
+        {
+            var network = Path.Combine(_folder, "network.xml");
+            File.WriteAllText(network, @"<siteDescriptor><interface id=""1"" name=""Line 1"">
+  <device address=""00:01"" name=""Cold room"" isOnline=""true"">
+    <resource id=""INP40000"" name=""Temperature"" type=""analog"" isOnline=""true"" />
+    <resource id=""ALM40001"" name=""High temperature"" type=""alarm"" isOnline=""true"" />
+  </device>
+  <device address=""00:02"" name=""Freezer"" isOnline=""true"">
+    <resource id=""INP40000"" name=""Temperature"" type=""analog"" isOnline=""true"" />
+  </device>
+</interface></siteDescriptor>");
+            var mapFile = Path.Combine(_folder, "ModbusTcpMap.xml");
+
+            Assert.Contains("Modbus TCP map exported.", Run(network, mapFile));
+
+            Assert.Equal(4, File.ReadAllLines(Path.Combine(_folder, "ModbusTcpMap.csv")).Length);
+            // Read as ModbusCartographer.LoadFromFile reads it: a project, else a bare network.
+            var project = GenericSerializerXml.Read<Project>(mapFile);
+            var devices = (project?.ModbusTcpNetwork ?? GenericSerializerXml.Read<TelevisGoModbusTcpNetwork>(mapFile)).ModbusDevices;
+            var map = new ModbusMap();
+            foreach (var device in devices)
+                map.AddRange(device.Resources.Select(r => new SlaveResource { RegisterAddress = (ushort)r.ModbusRegistry, RegisterContentFormat = r.Format, RegisterContentType = r.ContentType, Coordinates = r.Coordinates.ToArray(), SlaveAddress = (byte)device.Address }));
+            Assert.True(map.IsOk);
+            Assert.Equal(new[] { "1:1:1.00:01.INP40000", "1:2:1.00:01.ALM40001", "2:1:1.00:02.INP40000" },
+                map.Select(r => $"{r.SlaveAddress}:{r.RegisterAddress}:{r.Coordinates.Single()}").ToArray());
+        }
+
+        [Fact]
+        public void MissingInputFileIsRefused()
+        {
+            var mapFile = Path.Combine(_folder, "ModbusTcpMap.xml");
+            Assert.Contains("Invalid input file.", Run(Path.Combine(_folder, "absent.xml"), mapFile));
+            Assert.False(File.Exists(mapFile));
+        }
+    }
+}
