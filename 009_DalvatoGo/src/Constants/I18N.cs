@@ -242,6 +242,8 @@ namespace Dalvato.Go.Constants {
       return this;
     }
 
+    public string Translate(CultureInfo culture) => Translate(culture.Name);
+
     public string Translate(CultureInfo culture, params object[] arguments) => Translate(culture.Name, arguments);
 
     public string Translate(string cultureName, params object[] arguments) {

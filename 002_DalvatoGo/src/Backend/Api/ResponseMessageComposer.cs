@@ -4,7 +4,7 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Dalvato.Go.Backend.Shared.Dto.Business.Lean;
-using Dalvato.Go.Backend.Shared.Helpers;
+using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants;
 using Newtonsoft.Json;
 
