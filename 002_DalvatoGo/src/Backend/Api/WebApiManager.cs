@@ -4,6 +4,7 @@ using System.Configuration;
 using System.Linq;
 using System.Threading;
 using Dalvato.Go.Backend.Shared.Dto;
+using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Trace;
 using Microsoft.Owin.Hosting;
@@ -18,6 +19,9 @@ namespace Dalvato.Go.Backend.Api
         private const        int                    MaxListenerAttempts         = 5;
         private const        int                    ListenerRetryTimeoutMsecs   = 10000;
         private static readonly ManualResetEvent    WebApiServerStopped         = new ManualResetEvent(false);
+
+        // The boot info shows each step of the start as the InitializationMonitor records it.
+        static WebApiManager() => InitializationMonitor.Instance.StepAppended += (stepName, message) => SetStepInfo(stepName, message);
 
         #region Properties
 

@@ -1,0 +1,110 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using Dalvato.Go.Backend.Api;
+using Dalvato.Go.Business.Users;
+using Dalvato.Go.BusinessObjects;
+using Dalvato.Go.Constants;
+using Dalvato.Go.Common.Users;
+using Microsoft.Owin.Hosting;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Dalvato.Tests
+{
+    /// <summary>The Web API as WebApiManager starts it (WebApiConfiguration on the OWIN host), on 127.0.0.1.</summary>
+    public class WebApiTests : IDisposable
+    {
+        private readonly string _address;
+        private readonly IDisposable _host;
+
+        public WebApiTests()
+        {
+            var user = new User("api-operator") { IsEnabled = true };
+            user.SetPassword("secret", "secret");
+            Sessioneer.Instance.UserFinder = name => name == user.Name ? user : null;
+
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            _address = $"http://127.0.0.1:{port}";
+            _host = WebApp.Start<WebApiConfiguration>(_address);
+        }
+
+        public void Dispose() => _host.Dispose();
+
+        private (HttpStatusCode status, string body) Send(string method, string path, string form = null, string token = null)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(_address + path);
+            request.Method = method;
+            if (token != null)
+                request.Headers["Authorization"] = "Bearer " + token;
+            if (form != null)
+            {
+                request.ContentType = "application/x-www-form-urlencoded";
+                byte[] bytes = Encoding.UTF8.GetBytes(form);
+                using (Stream stream = request.GetRequestStream())
+                    stream.Write(bytes, 0, bytes.Length);
+            }
+            HttpWebResponse response;
+            try
+            {
+                response = (HttpWebResponse)request.GetResponse();
+            }
+            catch (WebException e) when (e.Response != null)
+            {
+                response = (HttpWebResponse)e.Response;
+            }
+            using (response)
+            using (var reader = new StreamReader(response.GetResponseStream()))
+                return (response.StatusCode, reader.ReadToEnd());
+        }
+
+        private string Token()
+        {
+            var (status, body) = Send("POST", "/api/token", "grant_type=password&username=api-operator&password=secret");
+            Assert.Equal(HttpStatusCode.OK, status);
+            return (string)JObject.Parse(body)["access_token"];
+        }
+
+        [Fact]
+        public void AUserGetsATokenAndCallsTheApiWithIt()
+        {
+            string token = Token();
+            var answer = Send("GET", "/api/test/values", token: token);
+            Assert.Equal(HttpStatusCode.OK, answer.status);
+            Assert.Equal("Televis Go System Time", (string)JArray.Parse(answer.body)[0]);
+        }
+
+        [Fact]
+        public void AWrongPasswordGetsTheProvidersErrorAndNoTokenNoAnswer()
+        {
+            var (status, body) = Send("POST", "/api/token", "grant_type=password&username=api-operator&password=guess");
+            Assert.Equal(HttpStatusCode.BadRequest, status);
+            Assert.Equal("WrongPassword", (string)JObject.Parse(body)["error_description"]);
+
+            Assert.Equal(HttpStatusCode.Unauthorized, Send("GET", "/api/test/values").status);
+        }
+
+        [Fact]
+        public void WhileTheServiceStartsTheApiAnswersWithTheStepsSoFar()
+        {
+            string token = Token();
+            WebApiManager.SetReadyStatus(false);
+            try
+            {
+                InitializationMonitor.Instance.Append(I18N.Init.SupervisorInstantiationBegin);
+                var (status, body) = Send("GET", "/api/test/values", token: token);
+                Assert.Equal(HttpStatusCode.ServiceUnavailable, status);
+                Assert.Equal("Supervisor instantiation - Begin", (string)JObject.Parse(body).SelectToken("SupervisorBootInfo.Steps[0].Name"));
+            }
+            finally
+            {
+                WebApiManager.SetReadyStatus(true);
+            }
+        }
+    }
+}
