@@ -57,7 +57,7 @@ namespace Dalvato.Go.Presentation.Web
 
     #region Protected Methods
 
-    protected override void OnError(EventArgs e)
+    protected internal override void OnError(EventArgs e)
     {
       // Releases business resources before redirecting, since the redirect ends the request.
       ReleaseBusinessFunction();
@@ -69,7 +69,7 @@ namespace Dalvato.Go.Presentation.Web
       WebHelper.RedirectToErrorPage(ex);
     }
 
-    protected override void OnInit(EventArgs e)
+    protected internal override void OnInit(EventArgs e)
     {
       base.OnInit(e);
       // Pages without session state skip activity tracking.
@@ -78,7 +78,7 @@ namespace Dalvato.Go.Presentation.Web
         ((SessionCore)Session).UserActivityDetected();
     }
 
-    protected override void OnPreRender(EventArgs e)
+    protected internal override void OnPreRender(EventArgs e)
     {
       UpdateNavigationInfo();
 

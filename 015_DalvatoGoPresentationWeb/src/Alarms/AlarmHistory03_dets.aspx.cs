@@ -11,7 +11,7 @@ namespace Dalvato.Go.Presentation.Web.Alarms
         protected ToolBar ToolBar1;
         protected AlarmHistory AlarmHistory1;
 
-        protected override void OnInit(EventArgs e)
+        protected internal override void OnInit(EventArgs e)
         {
             // The master's general menu is hidden before base initialization, so this detail page
             // shows without navigation.

@@ -42,7 +42,7 @@ namespace Dalvato.Go.Presentation.Web.Alarms
             ClientScript.RegisterClientScriptBlock(typeof(string), "ReloadFrame", buffer);
         }
 
-        protected override void OnInit(EventArgs e)
+        protected internal override void OnInit(EventArgs e)
         {
             base.OnInit(e);
             // Page_Load is wired here by hand, so the page does not rely on automatic event wiring

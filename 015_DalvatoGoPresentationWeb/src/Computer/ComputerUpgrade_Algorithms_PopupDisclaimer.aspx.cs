@@ -84,7 +84,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
         /// Handles the Init event of the Page control.
         /// </summary>
         /// <param name="e">An <see cref="System.EventArgs"/> object that contains the event data.</param>
-        protected override void OnInit(
+        protected internal override void OnInit(
             EventArgs e)
         {
             var general = ((System.Web.UI.Control) Master).Controls["MenuGeneralArea"];

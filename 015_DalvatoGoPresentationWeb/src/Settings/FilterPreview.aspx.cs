@@ -39,7 +39,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         protected PageTitle PageTitle1;
         #endregion Members
 
-        protected override void OnInit(EventArgs e)
+        protected internal override void OnInit(EventArgs e)
         {
             // The general menu area is hidden before base initialization runs.
             Master.Controls["MenuGeneralArea"].Visible = false;

@@ -33,7 +33,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         // ###############################
         // #  Page OnInit Override       #
         // ###############################
-        protected override void OnInit(EventArgs e)
+        protected internal override void OnInit(EventArgs e)
         {
             _resourceSetTemplateManager = ResourceSetTemplateManager.Instance;
             _offlineNetworkManager = OfflineNetworksManager.Instance;

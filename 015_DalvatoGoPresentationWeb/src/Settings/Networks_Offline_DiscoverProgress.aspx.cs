@@ -39,7 +39,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
        
         #region protected fields
 
-        protected override void OnInit(EventArgs e)
+        protected internal override void OnInit(EventArgs e)
         {
             // The manager is fetched before base.OnInit so it is ready when Page_Load runs.
             _offlineNetworksManager = OfflineNetworksManager.Instance;

@@ -15,7 +15,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         /// The cast requires this page to run under InnerGoPageMaster; any other master page throws
         /// here. The side menu is hidden before the base init runs.
         /// </summary>
-        protected override void OnInit(EventArgs e)
+        protected internal override void OnInit(EventArgs e)
         {
             // Nasconde il menu Laterale
             ((InnerGoPageMaster)Master).Controls["MenuGeneralArea"].Visible = false;

@@ -453,7 +453,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             }
         }
 
-        protected override void OnInit(EventArgs e)
+        protected internal override void OnInit(EventArgs e)
         {
             // The general menu is hidden before base.OnInit, so the popup page renders without
             // navigation.

@@ -24,7 +24,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 		private ResourceSetTemplateManager _templateManager = null;
 		private OfflineNetworksManager _offlineNetworkManager = null;
 
-		protected override void OnInit(System.EventArgs e)
+		protected internal override void OnInit(System.EventArgs e)
 		{
 			_templateManager = ResourceSetTemplateManager.Instance;
 			_offlineNetworkManager = OfflineNetworksManager.Instance;

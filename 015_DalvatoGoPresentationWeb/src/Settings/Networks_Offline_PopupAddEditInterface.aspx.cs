@@ -146,7 +146,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 			PopupGenericFrame.RegisterClosePopupAndRedirectFromServerSideScript(this.ClientScript, GetType(), callerPageRelativeUrlOffline);
 		}
 
-		protected override void OnInit(EventArgs e)
+		protected internal override void OnInit(EventArgs e)
 		{
 			// It is necessary to prevent the right zone of the click once
 			var rightPanel = this.Master.Controls["MenuGeneralArea"];

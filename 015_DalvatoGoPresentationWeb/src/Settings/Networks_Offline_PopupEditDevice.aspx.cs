@@ -41,7 +41,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         /// The template manager is taken here, before Page_Load, because loadData in Page_Load and
         /// every button handler read from it.
         /// </summary>
-        protected override void OnInit(EventArgs e)
+        protected internal override void OnInit(EventArgs e)
         {
             _templateManager = ResourceSetTemplateManager.Instance;
             ((Common)Master).Controls["MenuGeneralArea"].Visible = false;

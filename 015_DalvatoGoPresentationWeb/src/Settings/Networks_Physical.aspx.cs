@@ -52,7 +52,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         /// The template manager must be set before Page_Load, because both the toolbar handler and
         /// the startup script read its template list.
         /// </summary>
-        protected override void OnInit(EventArgs e)
+        protected internal override void OnInit(EventArgs e)
         {
             _resourceSetTemplateManager = ResourceSetTemplateManager.Instance;
             base.OnInit(e);

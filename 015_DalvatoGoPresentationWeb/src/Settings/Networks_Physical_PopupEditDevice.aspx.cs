@@ -301,7 +301,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             return deviceDto;
         }
 
-        protected override void OnInit(EventArgs e)
+        protected internal override void OnInit(EventArgs e)
         {
             _templateManager = ResourceSetTemplateManager.Instance;
             ((Control)Master).Controls["MenuGeneralArea"].Visible = false;

@@ -35,7 +35,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 		/// The master's general menu is hidden before base initialization so the popup renders
 		/// without site navigation.
 		/// </summary>
-		protected override void OnInit(System.EventArgs e)
+		protected internal override void OnInit(System.EventArgs e)
 		{
 			((Dalvato.Go.Presentation.Web.UC.LevelMaster)Master).Controls["MenuGeneralArea"].Visible = false;
 			base.OnInit(e);

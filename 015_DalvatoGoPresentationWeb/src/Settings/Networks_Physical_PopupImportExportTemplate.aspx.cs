@@ -32,7 +32,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
     /// On initialization override this method to load private data
     /// </summary>
     /// <param name="e">The arguments of this event</param>
-    protected override void OnInit(EventArgs e)
+    protected internal override void OnInit(EventArgs e)
     {
       _templateManager = ResourceSetTemplateManager.Instance;
 

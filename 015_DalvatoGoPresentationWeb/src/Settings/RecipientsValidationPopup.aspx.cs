@@ -64,7 +64,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         }
         #endregion Private
 
-        protected override void OnInit(EventArgs e)
+        protected internal override void OnInit(EventArgs e)
         {
             ((SettingsMaster) this.Master).Controls[@"MenuGeneralArea"].Visible = false;
             

@@ -33,7 +33,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         /// Occurs during the initialization phase of the page.
         /// </summary>
         /// <param name="e"></param>
-        protected override void OnInit(EventArgs e)
+        protected internal override void OnInit(EventArgs e)
         {
             // The shared manager instance is taken before base initialization so later handlers
             // always have it.

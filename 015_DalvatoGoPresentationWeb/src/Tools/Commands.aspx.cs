@@ -355,7 +355,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
 
         #region Events
 
-        protected override void OnInit(EventArgs e)
+        protected internal override void OnInit(EventArgs e)
         {
             base.OnInit(e);
             ToolBar1.ButtonClick += PageToolbar1_ButtonClick;

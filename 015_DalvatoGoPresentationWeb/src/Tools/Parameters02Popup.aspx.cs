@@ -152,7 +152,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
       NetworksGrid1.Level2.ColumnsDictionary[ColumnType.Level2CommandResult.ToString()].Visible = true;
     }
 
-    protected override void OnInit(EventArgs e)
+    protected internal override void OnInit(EventArgs e)
     {
       ((Control)Master).Controls["MenuGeneralArea"].Visible = false;
       base.OnInit(e);

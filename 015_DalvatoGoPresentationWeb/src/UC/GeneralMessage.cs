@@ -18,7 +18,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         }
 
         #region implementation
-        protected override void OnPreRender(EventArgs e)
+        protected internal override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
             // Clearing Text when the control is hidden makes Render return an empty string.

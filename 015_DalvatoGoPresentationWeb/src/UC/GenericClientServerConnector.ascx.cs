@@ -25,7 +25,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         /// The markup is built at pre-render so that property values set during event handling are
         /// already in place when it is written.
         /// </summary>
-        protected override void OnPreRender(EventArgs e)
+        protected internal override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
             litOutput.TextUnsanitized = Render();

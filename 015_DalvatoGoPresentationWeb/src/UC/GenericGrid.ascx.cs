@@ -341,7 +341,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             }
         }
 
-        protected override void OnPreRender(EventArgs e)
+        protected internal override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
             litOutput.TextUnsanitized = Render();

@@ -1175,7 +1175,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         {
         }
 
-        protected override void OnPreRender(EventArgs e)
+        protected internal override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
             // Rendering happens in PreRender so that properties set by the page during Load and

@@ -28,7 +28,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         }
 
         // ReSharper disable InconsistentNaming
-        protected override void OnPreRender(EventArgs e)
+        protected internal override void OnPreRender(EventArgs e)
             // ReSharper restore InconsistentNaming
         {
             // Rendering runs at PreRender, after the page's load handlers have had the chance to

@@ -18,7 +18,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         /// This is the Page InitEvent
         /// </summary>
         /// <param name="e">Event parameters</param>
-        protected override void OnInit(EventArgs e)
+        protected internal override void OnInit(EventArgs e)
 // ReSharper restore InconsistentNaming
         {
             ((MasterPage) (Master)).Controls["MenuGeneralArea"].Visible = false;

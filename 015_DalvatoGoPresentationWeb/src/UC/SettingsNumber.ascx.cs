@@ -97,7 +97,7 @@ namespace Dalvato.Go.Presentation.Web.UC
 
         #region Override Controlli Asp
 
-        protected override void OnPreRender(EventArgs e)
+        protected internal override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
             // MaxLength is applied at PreRender, so the host can set it at any time up to that

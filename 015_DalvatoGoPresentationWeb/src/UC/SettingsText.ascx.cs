@@ -97,7 +97,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         /// The length limit and attributes are set in PreRender so that values assigned after Load
         /// still take effect.
         /// </summary>
-        protected override void OnPreRender( EventArgs e )
+        protected internal override void OnPreRender( EventArgs e )
         {
             base.OnPreRender( e );
 

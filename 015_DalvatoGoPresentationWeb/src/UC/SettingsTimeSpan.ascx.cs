@@ -99,7 +99,7 @@ namespace Dalvato.Go.Presentation.Web.UC
 
         #region Override Controlli Asp
 
-        protected override void OnPreRender(EventArgs e)
+        protected internal override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
             // This is applied at PreRender so that a MaxLength set by the host after Page_Load

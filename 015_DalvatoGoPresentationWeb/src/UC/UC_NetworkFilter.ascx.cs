@@ -35,7 +35,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         {
         }
 
-        protected override void OnPreRender(EventArgs e)
+        protected internal override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
 

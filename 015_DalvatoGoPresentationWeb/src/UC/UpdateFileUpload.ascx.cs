@@ -169,7 +169,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         ///     On init method.
         /// </summary>
         /// <param name="e">EventArgs</param>
-        protected override void OnInit(EventArgs e)
+        protected internal override void OnInit(EventArgs e)
         {
             base.OnInit(e);
             fileUploadContent.Attributes["accept"] = Accept;

@@ -91,7 +91,7 @@ namespace Dalvato.Go.Presentation.Web
             Tracer.Trace(message, ex, SessionHelper.User, callerFilePath, callerMemberName);
         }
 
-        protected override void OnLoad(EventArgs e)
+        protected internal override void OnLoad(EventArgs e)
         {
             if (base.IsPostBack)
             {

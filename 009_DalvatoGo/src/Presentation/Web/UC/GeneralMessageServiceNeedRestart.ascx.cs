@@ -43,7 +43,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             return string.Format(container, HttpUtility.HtmlEncode(Text));
         }
 
-        protected override void OnPreRender(EventArgs e)
+        protected internal override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
 

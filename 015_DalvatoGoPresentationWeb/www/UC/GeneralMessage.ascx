@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="Dalvato.Go.Presentation.Web.UC.GeneralMessage" %>
+<asp:Literal ID="litMessage" runat="server" />

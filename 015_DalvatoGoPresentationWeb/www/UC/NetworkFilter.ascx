@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="Dalvato.Go.Presentation.Web.UC.NetworkFilter" %>
+<asp:Literal ID="litFilter" runat="server" />

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="Dalvato.Go.Presentation.Web.UC.NetworkGridControl" %>
+<asp:Literal ID="litGrid" runat="server" />

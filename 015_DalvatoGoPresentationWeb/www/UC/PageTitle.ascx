@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="Dalvato.Go.Presentation.Web.UC.PageTitle" %>
+<asp:Literal ID="litHtml" runat="server" />
