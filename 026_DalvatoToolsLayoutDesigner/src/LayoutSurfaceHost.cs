@@ -19,6 +19,7 @@ using Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.DeviceWidget;
 using Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.DigitalWidget;
 using Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.ImageTextAggregation;
 using Dalvato.Tools.LayoutObjectsLibrary.PictureWidget;
+using Dalvato.Tools.LayoutObjectsLibrary.Properties;
 using Dalvato.Tools.LayoutObjectsLibrary.TextWidget;
 using System;
 using System.Collections.Generic;
@@ -2906,7 +2907,7 @@ namespace Dalvato.Tools.LayoutDesigner
             // 
             // imgListNetwork
             // 
-            this.imgListNetwork.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imgListNetwork.ImageStream")));
+            this.imgListNetwork.Images.AddRange(PlaceholderResourceManager.Blanks(7)); // the image streams are not in the sources
             this.imgListNetwork.TransparentColor = System.Drawing.Color.Transparent;
             this.imgListNetwork.Images.SetKeyName(0, "PageTitleBack.gif");
             this.imgListNetwork.Images.SetKeyName(1, "Interface.gif");
@@ -3396,7 +3397,7 @@ namespace Dalvato.Tools.LayoutDesigner
             // 
             // imgListToolbox
             // 
-            this.imgListToolbox.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imgListToolbox.ImageStream")));
+            this.imgListToolbox.Images.AddRange(PlaceholderResourceManager.Blanks(23));
             this.imgListToolbox.TransparentColor = System.Drawing.Color.Transparent;
             this.imgListToolbox.Images.SetKeyName(0, "ExpandButton.gif");
             this.imgListToolbox.Images.SetKeyName(1, "CollapseButton.gif");

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.ComponentModel.Design;
 using Dalvato.Go.Common;
 using System.ComponentModel.Design.Serialization;
-using DalvatoDictionary;
 using System.Drawing;
 
 using System.Collections.Generic;

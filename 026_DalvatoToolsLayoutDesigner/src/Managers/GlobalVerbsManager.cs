@@ -13,7 +13,6 @@ using Dalvato.Tools.LayoutObjectsLibrary.EnvironmentHost;
 using System.Drawing;
 using Dalvato.Tools.LayoutObjectsLibrary.TextWidget;
 using Dalvato.Tools.LayoutObjectsLibrary.Business.Modelling;
-using Dalvato.Tools.LayoutObjectsLibrary.Tools;
 using Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget;
 using Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.AnalogWidget;
 using Dalvato.Tools.LayoutObjectsLibrary.Business.Dictionaries.Translation;

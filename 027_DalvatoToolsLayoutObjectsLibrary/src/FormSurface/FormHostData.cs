@@ -7,6 +7,8 @@ using Dalvato.Go.Constants;
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using Image = System.Drawing.Image;
+using Font = System.Drawing.Font;
 using Dalvato.Go.BusinessObjects.Xml;
 using Dalvato.Tools.LayoutObjectsLibrary.Business.Enums;
 using System.Drawing.Design;

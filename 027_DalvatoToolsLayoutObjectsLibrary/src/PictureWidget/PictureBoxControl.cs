@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using Image = System.Drawing.Image;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Reflection;

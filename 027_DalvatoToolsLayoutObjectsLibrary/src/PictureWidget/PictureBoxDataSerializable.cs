@@ -1,5 +1,7 @@
 using System.ComponentModel;
 using System.Drawing;
+using Image = System.Drawing.Image;
+using Font = System.Drawing.Font;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;

@@ -25,7 +25,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Dalvato.Tools.LayoutObjectsLibrary.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new PlaceholderResourceManager("Dalvato.Tools.LayoutObjectsLibrary.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -11,7 +11,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
     /// </summary>
     [TypeConverter(typeof(UniversalTypeConverter<TextBoxCommandData>))]
     [DefaultProperty("Text")]
-    public class TextBoxCommandData : TextBoxDataBase
+    public class TextBoxCommandData : TextBoxDataBase, ITextData
     {
         [Browsable(false)]
         public string LinkRef { get; set; }

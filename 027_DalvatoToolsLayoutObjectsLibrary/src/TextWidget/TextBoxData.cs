@@ -10,7 +10,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
     /// </summary>
     [TypeConverter(typeof(UniversalTypeConverter<TextBoxData>))]
     [DefaultProperty("Text")]
-    public class TextBoxData : TextBoxDataBase
+    public class TextBoxData : TextBoxDataBase, ITextData
     {
         [Browsable(false)]
         public CaptionPosition TextPosition

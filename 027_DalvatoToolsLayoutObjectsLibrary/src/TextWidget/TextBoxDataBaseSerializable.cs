@@ -3,6 +3,7 @@ using Dalvato.Go.Constants;
 using Dalvato.Tools.LayoutObjectsLibrary.Business.Modelling;
 using System.ComponentModel;
 using System.Drawing;
+using Font = System.Drawing.Font;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 

@@ -11,7 +11,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
     /// </summary>
     [TypeConverter(typeof(UniversalTypeConverter<TextBoxParameterData>))]
     [DefaultProperty("Text")]
-    public class TextBoxParameterData : TextBoxDataBase
+    public class TextBoxParameterData : TextBoxDataBase, ITextData
     {
         [Browsable(false)]
         public string LinkRef { get; set; }

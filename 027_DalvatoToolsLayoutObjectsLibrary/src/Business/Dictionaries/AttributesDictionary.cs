@@ -1105,4 +1105,26 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.Business.Dictionaries
 
         }
     }
+
+    /// <summary>
+    /// This class sets the description for the parametric layout flag.
+    /// </summary>
+    public class ParametricLayout_DescriptionAttribute : DescriptionAttribute
+    {
+        public ParametricLayout_DescriptionAttribute(string keyName)
+            : base(AttributesDictionary.LocalizeKeyName(keyName))
+        {
+        }
+    }
+
+    /// <summary>
+    /// This class sets the display name for the parametric layout flag.
+    /// </summary>
+    public class ParametricLayout_DisplayNameAttribute : DisplayNameAttribute
+    {
+        public ParametricLayout_DisplayNameAttribute(string keyName)
+            : base(AttributesDictionary.LocalizeKeyName(keyName))
+        {
+        }
+    }
 }

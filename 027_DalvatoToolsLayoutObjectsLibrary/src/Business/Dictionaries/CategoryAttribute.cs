@@ -7,6 +7,11 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.Business.Dictionaries
     /// category text follows the language active at that moment. A later language change does not
     /// relabel categories already read.
     /// </summary>
+    public class Container_CategoryAttribute : CategoryAttribute
+    {
+        public Container_CategoryAttribute(string keyName) : base(AttributesDictionary.LocalizeKeyName(keyName)) { }
+    }
+
     public class Device_CategoryAttribute : CategoryAttribute
     {
         /// <summary>

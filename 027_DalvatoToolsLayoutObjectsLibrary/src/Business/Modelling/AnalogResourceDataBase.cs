@@ -2,14 +2,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.ComponentModel.Design;
-using Dalvato.Tools.LayoutObjectsLibrary.Business.BindableObject;
 using Dalvato.Tools.LayoutObjectsLibrary.Business.Dictionaries;
 using Dalvato.Tools.LayoutObjectsLibrary.Business.TypeConverters;
-using Dalvato.Tools.LayoutObjectsLibrary.Business.Controls.Editors;
 using Dalvato.Go.BusinessObjects.Xml;
-using Dalvato.Go.BusinessObjects.Serials;
 using Dalvato.Go.Common;
-using Dalvato.Go.BusinessObjects.Batches;
 using Dalvato.Go.Constants;
 
 namespace Dalvato.Tools.LayoutObjectsLibrary.Business.Modelling

@@ -1,4 +1,5 @@
 using System.Drawing;
+using Font = System.Drawing.Font;
 using System.Drawing.Design;
 using System.ComponentModel;
 using System.Security.AccessControl;

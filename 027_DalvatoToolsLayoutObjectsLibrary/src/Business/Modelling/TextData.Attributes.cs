@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
+using Font = System.Drawing.Font;
 using System.Windows.Forms;
 using Dalvato.Go.BusinessObjects.Xml;
 using Dalvato.Tools.LayoutObjectsLibrary.Business.Dictionaries;

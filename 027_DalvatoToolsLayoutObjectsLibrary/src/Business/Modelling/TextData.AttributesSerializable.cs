@@ -1,4 +1,5 @@
 using System.Drawing;
+using Font = System.Drawing.Font;
 using System.Windows.Forms;
 using Dalvato.Go.BusinessObjects.Xml;
 using System.Xml.Serialization;

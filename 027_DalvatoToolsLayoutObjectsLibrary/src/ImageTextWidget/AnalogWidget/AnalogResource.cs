@@ -4,7 +4,6 @@ using System.Drawing;
 using System.ComponentModel;
 
 using Dalvato.Tools.LayoutObjectsLibrary.Business.Modelling;
-using Dalvato.Tools.LayoutObjectsLibrary.Business.Xml;
 using Dalvato.Go.BusinessObjects.Xml;
 using Dalvato.Go.Constants;
 using Dalvato.Tools.LayoutObjectsLibrary.Business.TypeConverters;

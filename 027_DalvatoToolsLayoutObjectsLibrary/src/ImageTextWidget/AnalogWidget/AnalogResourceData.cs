@@ -4,10 +4,8 @@ using System.ComponentModel;
 
 using Dalvato.Go.BusinessObjects.Xml;
 
-using Dalvato.Tools.LayoutObjectsLibrary.Business.Controls;
 using Dalvato.Tools.LayoutObjectsLibrary.Business.Modelling;
 using Dalvato.Tools.LayoutObjectsLibrary.Business.TypeConverters;
-using Dalvato.Tools.LayoutObjectsLibrary.Business.Attributes;
 
 namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.AnalogWidget
 {
@@ -16,7 +14,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.AnalogWidget
     /// </summary>
     [TypeConverter(typeof(UniversalTypeConverter<AnalogResourceData>))]
     [DefaultProperty("IsHorizontal")]
-    public class AnalogResourceData : AnalogResourceDataBase
+    public class AnalogResourceData : AnalogResourceDataBase, ITextData
     {
         /// <summary>
         /// These three properties are hidden from the property grid; when cloning with

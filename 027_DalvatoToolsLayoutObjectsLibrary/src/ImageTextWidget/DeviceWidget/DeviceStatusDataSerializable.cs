@@ -4,6 +4,8 @@ using Dalvato.Tools.LayoutObjectsLibrary.Business.Modelling;
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using Image = System.Drawing.Image;
+using Font = System.Drawing.Font;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;

@@ -68,7 +68,7 @@ public class DigitalResource : BoxControlBase
         // The picture box is opened to drops so that dragging text over the image reaches the same
         // drag handlers as the rest of the widget.
         pbxPicture.AllowDrop = true;
-        _digitalResourceData = new DigitalResourceData();
+        _digitalResourceData = CreateData();
         // Subscribing here routes every later attribute change through RefreshData with the
         // property's name.
         _digitalResourceData.PropertyChanged += DigitalResourceData_PropertyChanged;
@@ -218,6 +218,14 @@ public class DigitalResource : BoxControlBase
         pnlPicture.ResumeLayout(false);
         ResumeLayout(false);
         PerformLayout();
+    }
+
+    /// <summary>
+    /// The data object the constructor subscribes to; the device status widget gives its own.
+    /// </summary>
+    protected virtual DigitalResourceData CreateData()
+    {
+        return new DigitalResourceData();
     }
 
     private void DigitalResourceData_PropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -11,7 +11,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.DigitalWidget;
 /// </summary>
 [TypeConverter(typeof(UniversalTypeConverter<DigitalResourceData>))]
 [DefaultProperty("Pattern")]
-public class DigitalResourceData : DigitalResourceDataBase
+public class DigitalResourceData : DigitalResourceDataBase, ITextData
 {
     /// <summary>
     /// Hidden from the property grid, so a clone limited to visible properties does not copy these.
