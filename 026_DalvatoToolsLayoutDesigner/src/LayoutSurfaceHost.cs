@@ -5,7 +5,6 @@ using Dalvato.Tools.LayoutDesigner.Hosting;
 using Dalvato.Tools.LayoutDesigner.LayoutServices;
 using Dalvato.Tools.LayoutDesigner.Managers;
 using Dalvato.Tools.LayoutDesigner.Serialization;
-using Dalvato.Tools.LayoutDesigner.Translation;
 using Dalvato.Tools.LayoutObjectsLibrary;
 using Dalvato.Tools.LayoutObjectsLibrary.AggregationWidget;
 using Dalvato.Tools.LayoutObjectsLibrary.Business.Modelling;
@@ -153,7 +152,7 @@ namespace Dalvato.Tools.LayoutDesigner
             newLayoutMenuItem.Text = TextTranslation.Translate(DictionaryConstants.NEW);
             cleanMenuItem.Text = TextTranslation.Translate(DictionaryConstants.CLOSE);
             openMenuItem.Text = TextTranslation.Translate(DictionaryConstants.OPEN);
-            openLoadNew.Text = TextTranslation.Translate(DictionaryConstants.BROWSE, DictionaryKind.Common);
+            openLoadNew.Text = TextTranslation.Translate(DictionaryConstants.OPEN, DictionaryKind.Common);
             saveMenuItem.Text = TextTranslation.Translate(DictionaryConstants.SAVE);
             saveAsMenuItem.Text = TextTranslation.Translate(DictionaryConstants.SAVE_AS);
             exportMenuItem.Text = TextTranslation.Translate(DictionaryConstants.Export);
@@ -164,7 +163,7 @@ namespace Dalvato.Tools.LayoutDesigner
             miNetworkClean.Text = TextTranslation.Translate(DictionaryConstants.CLOSE);
 
             cmdMenuItem.Text = TextTranslation.Translate(DictionaryConstants.COMMANDS);
-            delMiCommand.Text = TextTranslation.Translate(DictionaryConstants.DELETE, DictionaryKind.Global);
+            delMiCommand.Text = TextTranslation.Translate(DictionaryConstants.DELETE_SELECTED_OBJECT, DictionaryKind.Global);
             duplicateMiCommand.Text = TextTranslation.Translate(DictionaryConstants.DUPLICATE);
             aggregateMiCommand.Text = TextTranslation.Translate(DictionaryConstants.LAYOUT_GROUP);
             disaggregateMiCommand.Text = TextTranslation.Translate(DictionaryConstants.LAYOUT_UNGROUP);
@@ -893,7 +892,7 @@ namespace Dalvato.Tools.LayoutDesigner
                 #region Root node
                 TreeNode root = new TreeNode();
                 root.Name = "Configuration";
-                root.Text = string.Format("{0}: {1}-{2}", TextTranslation.Translate(DictionaryConstants.CONFIGURATION, DictionaryKind.Common), TextTranslation.Translate(DictionaryConstants.NETWORK), TextTranslation.Translate(DictionaryConstants.OPEN));
+                root.Text = string.Format("{0}: {1}-{2}", TextTranslation.Translate(DictionaryConstants.NEW_CONFIGURATION, DictionaryKind.Common), TextTranslation.Translate(DictionaryConstants.NETWORK), TextTranslation.Translate(DictionaryConstants.OPEN));
                 this.tvNetwork.Nodes.Add(root);
                 #endregion
 
@@ -959,8 +958,8 @@ namespace Dalvato.Tools.LayoutDesigner
             // current configuration it is the node's Name. Any other load type starts no drag.
             switch (_loadingType)
             {
-                case NetworkLoadType.CDMTableResponse:
-                case NetworkLoadType.CDMTableUnknowRequest:
+                case NetworkLoadType.ControllerTemplatesExport:
+                case NetworkLoadType.NetworkNamingRulesExport:
                     // Example: the node text "Pump 3 <P03>" gives "P03". Text without both
                     // brackets drags an empty string.
                     if (text.Contains("<") && text.Contains(">"))
@@ -1013,7 +1012,7 @@ namespace Dalvato.Tools.LayoutDesigner
                 // The title becomes a subfolder of PATH_LAYOUTS_SAVED. For the title "Plant",
                 // files go to "<saved>/Plant/Plant.<ext>" and beside it.
                 string savingFolder = System.IO.Path.Combine(LayoutHelper.PATH_LAYOUTS_SAVED, layoutTitle);
-                LayoutHelper.VerifyFolder(savingFolder, createIfnotExist: false);
+                LayoutHelper.VerifyFolder(savingFolder, cleanContents: false);
                 this.ManageSerializationAndReloadLayout(savingFolder, layoutTitle);
             }
             EvaluateMemoryUsage();
@@ -1046,7 +1045,7 @@ namespace Dalvato.Tools.LayoutDesigner
                 string newFolder = System.IO.Path.GetDirectoryName(newFilePath);
                 string newTitle = System.IO.Path.GetFileNameWithoutExtension(newFilePath);
                 string newDestination = System.IO.Path.Combine(newFolder, newTitle);
-                LayoutHelper.VerifyFolder(newDestination, createIfnotExist: false);
+                LayoutHelper.VerifyFolder(newDestination, cleanContents: false);
                 string newHostTitle = newTitle;
                 // The title is set before serializing, so the saved form attributes carry the new
                 // name.
@@ -1827,7 +1826,7 @@ namespace Dalvato.Tools.LayoutDesigner
                     break;
                 case "BackColor":
                     Color backColor = this._formHostDataAttributes.BackColor;
-                    this._formHost.BackColor = backColor.GetTransparentColorWhenNotSupported();
+                    this._formHost.BackColor = LayoutHelper.GetTransparentColorWhenNotSupported(backColor);
                     break;
                 case "BackgroundImage":
                     break;

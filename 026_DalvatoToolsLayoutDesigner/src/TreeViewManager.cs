@@ -129,7 +129,7 @@ namespace Dalvato.Tools.LayoutDesigner
 			}
 			catch (Exception exc)
 			{
-				EnvironmentHost.UIService.ShowError(exc);
+				LayoutObjectsLibrary.EnvironmentHost.UIService.ShowError(exc);
 			}
 
 			return networkLoadType;

@@ -3,6 +3,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary
     using System;
     using System.ComponentModel;
     using System.Drawing;
+    using Image = System.Drawing.Image;
     using System.Text;
     using System.Windows.Forms;
     using Dalvato.Go.BusinessObjects.Xml;
@@ -329,7 +330,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary
                 textBoxDataAttributes.TextCommand = string.Empty;
                 textBoxDataAttributes.Text = deviceDescription;
                 textBoxDataAttributes.TextTooltip = string.Empty;
-                textBoxDataAttributes.TextContent = CaptionContent.Device;
+                textBoxDataAttributes.TextContent = CaptionContent.DeviceName;
             }
 
             // RESOURCE
@@ -346,7 +347,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary
                 textBoxDataAttributes.TextCommand = string.Empty;
                 textBoxDataAttributes.Text = string.Format("{0}.{1}", deviceDescription, splittedValues[4]);
                 textBoxDataAttributes.TextTooltip = string.Empty;
-                textBoxDataAttributes.TextContent = CaptionContent.Resource;
+                textBoxDataAttributes.TextContent = CaptionContent.ResourceValue;
             }
             // PARAMETER
             else if (splittedValues[0].Equals(LayoutHelper.IS_PARAMETER_SENDER_DRAGDROP))
@@ -361,7 +362,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary
                     textBoxDataAttributes.TextCommand = string.Empty;
                     textBoxDataAttributes.Text = splittedValues[3];
                     textBoxDataAttributes.TextTooltip = string.Empty;
-                    textBoxDataAttributes.TextContent = CaptionContent.Resource;
+                    textBoxDataAttributes.TextContent = CaptionContent.ResourceValue;
                 }
             }
 
@@ -377,7 +378,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary
                     textBoxDataAttributes.TextCommand = splittedValues[3];
                     textBoxDataAttributes.Text = splittedValues[4];
                     textBoxDataAttributes.TextTooltip = string.Empty;
-                    textBoxDataAttributes.TextContent = CaptionContent.NAC;
+                    textBoxDataAttributes.TextContent = CaptionContent.PlainText;
                 }
             }
             else

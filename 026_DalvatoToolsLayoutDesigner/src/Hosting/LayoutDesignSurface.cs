@@ -137,7 +137,7 @@ namespace Dalvato.Tools.LayoutDesigner.Hosting
         /// missing. The new control is parented to the root, so controlType must derive from
         /// Control or the cast throws.
         /// </summary>
-        public Control CreateControl(Type controlType, Size controlSize, Point controlLocation, IDictionary defaultValues)
+        public Control CreateControl(Type controlType, Size controlSize, Point controlLocation, IDictionary defaultValues = null)
         {
             try
             {

@@ -223,7 +223,7 @@ namespace Dalvato.Tools.LayoutDesigner.LayoutServices
 						}
 						catch (Exception ex)
 						{
-							EnvironmentHost.UIService.ShowError(ex);
+							LayoutObjectsLibrary.EnvironmentHost.UIService.ShowError(ex);
 						}
 				}
 			}

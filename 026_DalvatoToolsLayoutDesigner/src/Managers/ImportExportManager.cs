@@ -99,11 +99,11 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
         {
             switch (horizontalAlignment)
             {
-                case HorizontalAlignment.Center: return Alignment.center;
-                case HorizontalAlignment.Left: return Alignment.left;
-                case HorizontalAlignment.Right: return Alignment.right;
+                case HorizontalAlignment.Center: return Alignment.Center;
+                case HorizontalAlignment.Left: return Alignment.Left;
+                case HorizontalAlignment.Right: return Alignment.Right;
                 // Alignments with no XML equivalent fall back to center.
-                default: return Alignment.center;
+                default: return Alignment.Center;
             }
         }
 
@@ -111,9 +111,9 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
         {
             switch (textAlignment)
             {
-                case Alignment.center: return HorizontalAlignment.Center;
-                case Alignment.left: return HorizontalAlignment.Left;
-                case Alignment.right: return HorizontalAlignment.Right;
+                case Alignment.Center: return HorizontalAlignment.Center;
+                case Alignment.Left: return HorizontalAlignment.Left;
+                case Alignment.Right: return HorizontalAlignment.Right;
                 // Unknown text alignments read from a file are shown centred.
                 default: return HorizontalAlignment.Center;
             }
@@ -143,7 +143,7 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
                 BackgroundColor = Constants.LayoutHelper.ConvertColorToHexFormat(formHostDataAttributes.BackColor),
                 Refresh = formHostDataAttributes.LayoutRefreshFrequency.ToString(),
                 Background = image2Export,
-                BackgroundSizeMode = (formHostDataAttributes.HostBackgroundImageDisplay == ImageLayoutValues.StretchImage) ? ImageSizeMode.stretch : ImageSizeMode.image,
+                BackgroundSizeMode = (formHostDataAttributes.HostBackgroundImageDisplay == ImageLayoutValues.Stretch) ? ImageSizeMode.Stretch : ImageSizeMode.Center,
                 Permission = formHostDataAttributes.LayoutAccessLevel.ToString(),
                 IsDeviceScoped = formHostDataAttributes.ParametricLayout,
             };
@@ -278,7 +278,7 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
                 Size = string.Format("{0};{1}", cc.Attributes.TextAreaSize.Width, cc.Attributes.TextAreaSize.Height),
                 Text = cc.Attributes.Text,
                 Alignment = ConvertTextAlignmentFromHorizontalAlignment(cc.Attributes.TextContentAlign),
-                Position = cc.Attributes.TextLocation
+                Position = cc.Attributes.TextPosition
             };
 
             Command command = new Command
@@ -531,8 +531,8 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
             resourceAnalog.Min = Convert.ToDecimal(ars.Attributes.MinValue);
             resourceAnalog.Max = Convert.ToDecimal(ars.Attributes.MaxValue);
             // Only the slider kind is ever written by this designer.
-            resourceAnalog.Kind = AnalogWidgetKind.slider;
-            resourceAnalog.Orientation = ars.Attributes.IsHorizontal ? AnalogSliderOrientation.horizontal : AnalogSliderOrientation.vertical;
+            resourceAnalog.Kind = AnalogWidgetKind.Slider;
+            resourceAnalog.Orientation = ars.Attributes.IsHorizontal ? AnalogSliderOrientation.Horizontal : AnalogSliderOrientation.Vertical;
 
 
             Widget widget = new Widget();
@@ -720,15 +720,15 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
             // bare image.
             switch (caption.Position)
             {
-                case CaptionPosition.above:
-                case CaptionPosition.below:
+                case CaptionPosition.Top:
+                case CaptionPosition.Bottom:
                     // With the caption stacked vertically, the control is as wide as the wider
                     // part and as tall as both plus the margin. For example, image 34x34 and
                     // caption 50x20 give 50x60.
                     itc2Size = new Size(Math.Max(imageCompleteSize.Width, captionSize.Width), imageCompleteSize.Height + captionSize.Height + verticalMargin);
                     break;
-                case CaptionPosition.left:
-                case CaptionPosition.right:
+                case CaptionPosition.Left:
+                case CaptionPosition.Right:
                     // With the caption beside the image, the widths add with the margin and the
                     // height is the taller part. For example, image 34x34 and caption 50x20 give
                     // 90x34.
@@ -744,7 +744,7 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
             //I'm calculating the position for the caption
             switch (caption.Position)
             {
-                case CaptionPosition.above:
+                case CaptionPosition.Top:
                     if (imageSize.Width >= captionSize.Width)
                     {
                         captionPosition = new Point(itc2Position.X, itc2Position.Y );
@@ -759,7 +759,7 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
                     }
 
                     break;
-                case CaptionPosition.below:
+                case CaptionPosition.Bottom:
                     if (imageSize.Width >= captionSize.Width)
                     {
                         captionPosition = new Point(itc2Position.X, itc2Position.Y - captionSize.Height);
@@ -770,10 +770,10 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
                         captionPosition = new Point(itc2Position.X - horizontalDifference / 2, itc2Position.Y);
                     }
                     break;
-                case CaptionPosition.left:
+                case CaptionPosition.Left:
                     captionPosition = new Point(itc2Position.X - captionSize.Width - horizontalMargin, itc2Position.Y);
                     break;
-                case CaptionPosition.right:
+                case CaptionPosition.Right:
                     captionPosition = itc2Position;
                     break;
             }
@@ -818,29 +818,29 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
             // The size is written with the current culture's decimal separator, which float.Parse
             // reads back on import.
             newFont.Size = layoutFont.Size.ToString();
-            newFont.Style = CssFontStyle.normal;
-            newFont.Weight = CssFontWeight.normal;
-            newFont.TextDecoration = CssTextDecoration.none;
+            newFont.Style = CssFontStyle.Normal;
+            newFont.Weight = CssFontWeight.Normal;
+            newFont.TextDecoration = CssTextDecoration.None;
             FontStyle controlFontStyle = layoutFont.Style;
             // FontStyle is a flag set, so each style is tested on its own and several can apply
             // together.
             if ((controlFontStyle & FontStyle.Bold) == FontStyle.Bold)
             {
-                newFont.Weight = CssFontWeight.bold;
+                newFont.Weight = CssFontWeight.Bold;
             }
             if ((controlFontStyle & FontStyle.Italic) == FontStyle.Italic)
             {
-                newFont.Style = CssFontStyle.italic;
+                newFont.Style = CssFontStyle.Italic;
             }
             if ((controlFontStyle & FontStyle.Strikeout) == FontStyle.Strikeout)
             {
-                newFont.TextDecoration = CssTextDecoration.linethrough;
+                newFont.TextDecoration = CssTextDecoration.LineThrough;
             }
             if ((controlFontStyle & FontStyle.Underline) == FontStyle.Underline)
             {
                 // Only one text decoration can be stored. When a font is both struck out and
                 // underlined, underline wins because it is assigned last.
-                newFont.TextDecoration = CssTextDecoration.underline;
+                newFont.TextDecoration = CssTextDecoration.Underline;
             }
             return newFont;
         }
@@ -854,25 +854,25 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
             FontStyle controlFontStyle = FontStyle.Regular;
             switch (xmlFont.Style)
             {
-                case CssFontStyle.normal:
+                case CssFontStyle.Normal:
                     // FontStyle.Regular is zero, so this OR leaves the style unchanged. It is only
                     // there to mark the normal case.
                     controlFontStyle = controlFontStyle | FontStyle.Regular;
                     break;
-                case CssFontStyle.italic:
+                case CssFontStyle.Italic:
                     controlFontStyle = controlFontStyle | FontStyle.Italic;
                     break;
             }
-            if (xmlFont.Weight == CssFontWeight.bold)
+            if (xmlFont.Weight == CssFontWeight.Bold)
             {
                 controlFontStyle = controlFontStyle | FontStyle.Bold;
             }
             switch (xmlFont.TextDecoration)
             {
-                case CssTextDecoration.underline:
+                case CssTextDecoration.Underline:
                     controlFontStyle = controlFontStyle | FontStyle.Underline;
                     break;
-                case CssTextDecoration.linethrough:
+                case CssTextDecoration.LineThrough:
                     controlFontStyle = controlFontStyle | FontStyle.Strikeout;
                     break;
             }

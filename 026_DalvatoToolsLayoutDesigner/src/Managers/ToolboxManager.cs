@@ -172,7 +172,7 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
         /// </summary>
         private void OnDelete(object sender, EventArgs e)
         {
-            DialogResult dialogResult = EnvironmentHost.UIService.ShowInfo(Translation.Translate(DictionaryConstants.PERMANENTLY_REMOVE_OBJECT), Translation.Translate(DictionaryConstants.CONFIRM_REMOVE_OBJECT), MessageBoxButtons.YesNoCancel);
+            DialogResult dialogResult = LayoutObjectsLibrary.EnvironmentHost.UIService.ShowInfo(Translation.Translate(DictionaryConstants.PERMANENTLY_REMOVE_OBJECT), Translation.Translate(DictionaryConstants.CONFIRM_REMOVE_OBJECT), MessageBoxButtons.YesNoCancel);
             if (dialogResult == DialogResult.Yes)
             {
                 if (ToolboxItemSelected != null)
@@ -187,7 +187,7 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
                 }
                 else
                 {
-                    EnvironmentHost.UIService.ShowInfo(Translation.Translate(DictionaryConstants.SELECT_ITEM_BEFORE_DELETE_IT));
+                    LayoutObjectsLibrary.EnvironmentHost.UIService.ShowInfo(Translation.Translate(DictionaryConstants.SELECT_ITEM_BEFORE_DELETE_IT));
                 }
             }
         }
@@ -212,7 +212,7 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
             }
             else
             {
-                EnvironmentHost.UIService.ShowInfo(Translation.Translate(DictionaryConstants.SELECT_ITEM_BEFORE_REMOVE_IT));
+                LayoutObjectsLibrary.EnvironmentHost.UIService.ShowInfo(Translation.Translate(DictionaryConstants.SELECT_ITEM_BEFORE_REMOVE_IT));
             }
         }
     }

@@ -134,7 +134,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.FormSurface
             HostFontSettings = new Font(FontFamily.GenericSansSerif, 8f, FontStyle.Regular);
             HostFontColor = Color.Black;
             HostTitle = LayoutHelper.DESIGNER_DEFAULT_NAME;
-            HostTitlePosition = TitlePosition.Invariant;
+            HostTitlePosition = TitlePosition.None;
             SurfaceSize = defaultSize;
             LayoutAccessLevel = UserLevelAccess.Two;
             LayoutRefreshFrequency = 60;

@@ -6,6 +6,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.FormSurface
     /// </summary>
     public enum ImageLayoutValues 
     {
+		None = 0,
 		Center = 2,
 		Stretch = 3
     }

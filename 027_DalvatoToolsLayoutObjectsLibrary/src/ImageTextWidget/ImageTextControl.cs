@@ -360,10 +360,10 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget
 
             // At most one caption box is visible. If TextPosition matches none of the four, all
             // are hidden, and GetTextBoxVisible falls back to the bottom box.
-            tbxTop.Visible = Attributes.TextPosition == CaptionPosition.CapPos_Top;
-            tbxBottom.Visible = Attributes.TextPosition == CaptionPosition.CapPos_Bottom;
-            tbxLeft.Visible = Attributes.TextPosition == CaptionPosition.CapPos_Left;
-            tbxRight.Visible = Attributes.TextPosition == CaptionPosition.CapPos_Right;
+            tbxTop.Visible = Attributes.TextPosition == CaptionPosition.Top;
+            tbxBottom.Visible = Attributes.TextPosition == CaptionPosition.Bottom;
+            tbxLeft.Visible = Attributes.TextPosition == CaptionPosition.Left;
+            tbxRight.Visible = Attributes.TextPosition == CaptionPosition.Right;
 
             GetTextBoxVisible();
 
@@ -709,7 +709,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget
             }
             imageTextControl.Attributes.PictureRotation = PictureElementRotation.RotateNone;
 
-            imageTextControl.Attributes.TextPosition = CaptionPosition.CapPos_Bottom;
+            imageTextControl.Attributes.TextPosition = CaptionPosition.Bottom;
             imageTextControl.Attributes.TextFont = imageTextControl.tbxBottom.Font;
             imageTextControl.Attributes.TextColor = imageTextControl.tbxBottom.ForeColor;
             imageTextControl.Attributes.TextAreaSize = imageTextControl.tbxBottom.Size;

@@ -169,7 +169,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget
         /// Copies the picture, the caption and every attribute of controlToDuplicate (only the
         /// browsable ones when evaluateOnlyVisible) onto control.
         /// </summary>
-        protected void CloneImageTextPatternProperties(ImageTextPattern control, ImageTextPattern controlToDuplicate, bool evaluateOnlyVisible)
+        public void CloneImageTextPatternDataProperties(ImageTextPattern control, ImageTextPattern controlToDuplicate, bool evaluateOnlyVisible)
         {
             if (controlToDuplicate.pbxPicture.Image != null)
                 control.pbxPicture.Image = (Image)controlToDuplicate.pbxPicture.Image.Clone();

@@ -21,7 +21,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
         {
             // The position is fixed: the getter always returns Topleft and the setter discards the
             // value.
-            get { return CaptionPosition.Topleft; }
+            get { return CaptionPosition.Top; }
             set { }
         }
 

@@ -1,3 +1,4 @@
+using Font = System.Drawing.Font;
 using Dalvato.Go.BusinessObjects.Xml;
 using Dalvato.Go.Constants;
 using Dalvato.Tools.LayoutObjectsLibrary.Business;
@@ -216,7 +217,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
             textBoxControl.Attributes.TextFont = textBoxControl.TextBoxElem.Font;
             textBoxControl.Attributes.TextColor = textBoxControl.TextBoxElem.ForeColor;
             // Unlike the parameter widget, this one always starts with Text content.
-            textBoxControl.Attributes.TextContent = CaptionContent.Text;
+            textBoxControl.Attributes.TextContent = CaptionContent.PlainText;
             textBoxControl.Attributes.TextAreaSize = textBoxControl.TextBoxElem.Size;
             textBoxControl.Attributes.TextBackgroundColor = Color.Transparent;
         }

@@ -16,7 +16,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
         public CaptionPosition TextPosition
         {
             // Always returns Topleft, and the setter ignores its value.
-            get { return CaptionPosition.Topleft; }
+            get { return CaptionPosition.Top; }
             set { }
         }
 

@@ -1,3 +1,4 @@
+using Font = System.Drawing.Font;
 using Dalvato.Go.BusinessObjects.Xml;
 using Dalvato.Go.Constants;
 using Dalvato.Tools.LayoutObjectsLibrary.Business;
@@ -226,7 +227,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
 
             textBoxParameterControl.Attributes.TextFont = textBoxParameterControl.TextBoxElem.Font;
             textBoxParameterControl.Attributes.TextColor = textBoxParameterControl.TextBoxElem.ForeColor;
-            textBoxParameterControl.Attributes.TextContent = CaptionContent.Parameter;
+            textBoxParameterControl.Attributes.TextContent = CaptionContent.ResourceValue;
             textBoxParameterControl.Attributes.TextAreaSize = textBoxParameterControl.TextBoxElem.Size;
             textBoxParameterControl.Attributes.TextBackgroundColor = Color.Transparent;
         }

@@ -20,7 +20,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
         public CaptionPosition TextPosition
         {
             // The position is fixed at Topleft, and any value assigned is discarded.
-            get { return CaptionPosition.Topleft; }
+            get { return CaptionPosition.Top; }
             set { }
         }
 

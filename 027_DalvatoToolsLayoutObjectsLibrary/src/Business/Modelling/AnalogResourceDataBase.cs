@@ -1,3 +1,4 @@
+using Font = System.Drawing.Font;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
@@ -167,7 +168,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.Business.Modelling
         /// </summary>
         public void InitializeDefaults()
         {
-            TextPosition = CaptionPosition.RightTop;
+            TextPosition = CaptionPosition.Right;
 
             // A new Font is created on every call and never disposed here; the 8 is in points by
             // default for this constructor.

@@ -1,3 +1,5 @@
+using Image = System.Drawing.Image;
+using Font = System.Drawing.Font;
 using System;
 using System.Windows.Forms;
 using System.Drawing;
@@ -258,18 +260,18 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.AnalogWidget
             // whatever it held before, except for Fixed, which clears both.
             switch( Attributes.TextContent )
             {
-                case CaptionContent.DeviceLabel:
-                case CaptionContent.DeviceMessage:
+                case CaptionContent.DeviceName:
+                case CaptionContent.DeviceShortName:
                     Attributes.TextDevice = Attributes.Text;
                     break;
-                case CaptionContent.ResourceLabel:
-                case CaptionContent.ResourceMessage:
-                case CaptionContent.ResourceLabelFixed:
-                case CaptionContent.Variable:
-                case CaptionContent.Parameter:
+                case CaptionContent.ResourceId:
+                case CaptionContent.ResourceName:
+                case CaptionContent.ResourceShortName:
+                case CaptionContent.ResourceValue:
+                case CaptionContent.ResourceValueAndMu:
                     Attributes.TextResource = Attributes.Text;
                     break;
-                case CaptionContent.Fixed:
+                case CaptionContent.PlainText:
                     Attributes.TextDevice = string.Empty;
                     Attributes.TextResource = string.Empty;
                     break;

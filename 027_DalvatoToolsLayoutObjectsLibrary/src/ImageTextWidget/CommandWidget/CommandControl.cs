@@ -30,7 +30,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.CommandWidget
 
         public void CloneCommandProperties(CommandControl control, CommandControl controlToDuplicate, bool evaluateOnlyVisible)
         {
-            CloneImageTextPatternProperties(control, controlToDuplicate, evaluateOnlyVisible);
+            CloneImageTextPatternDataProperties(control, controlToDuplicate, evaluateOnlyVisible);
         }
     }
 

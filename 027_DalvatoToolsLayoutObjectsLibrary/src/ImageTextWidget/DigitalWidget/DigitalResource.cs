@@ -1,3 +1,5 @@
+using Image = System.Drawing.Image;
+using Font = System.Drawing.Font;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -241,18 +243,18 @@ public class DigitalResource : BoxControlBase
     {
         switch (Attributes.TextContent)
         {
-            case CaptionContent.DeviceFormat:
-            case CaptionContent.DeviceFormatElw:
+            case CaptionContent.DeviceName:
+            case CaptionContent.DeviceShortName:
                 Attributes.TextDevice = Attributes.Text;
                 break;
-            case CaptionContent.DeviceFolder:
-            case CaptionContent.LinkRef:
-            case CaptionContent.TextParameter:
-            case CaptionContent.PortClientRef:
-            case CaptionContent.FormatCommand:
+            case CaptionContent.ResourceId:
+            case CaptionContent.ResourceName:
+            case CaptionContent.ResourceShortName:
+            case CaptionContent.ResourceValue:
+            case CaptionContent.ResourceValueAndMu:
                 Attributes.TextResource = Attributes.Text;
                 break;
-            case CaptionContent.Text:
+            case CaptionContent.PlainText:
                 Attributes.TextDevice = string.Empty;
                 // Only TextDevice is cleared for plain text; TextResource keeps its previous
                 // value.
@@ -421,7 +423,7 @@ public class DigitalResource : BoxControlBase
         digital.Attributes.ContainerAreaHeight = digital.Size.Height;
         digital.Attributes.ContainerName = digital.Name;
         //INIZIALIZZO TESTO            
-        digital.Attributes.TextPosition = CaptionPosition.Center;
+        digital.Attributes.TextPosition = CaptionPosition.Bottom;
         digital.Attributes.TextFont = digital.tbxLabel.Font;
         digital.Attributes.TextColor = digital.tbxLabel.ForeColor;
         digital.Attributes.TextAreaSize = digital.tbxLabel.Size;

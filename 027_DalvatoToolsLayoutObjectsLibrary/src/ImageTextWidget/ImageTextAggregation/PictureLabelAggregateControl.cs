@@ -344,7 +344,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.ImageTextAggregatio
                 pictureLabelAggregateControl.Attributes.PictureSize = pictureLabelAggregateControl.pbxPicture.Image.Size;
             pictureLabelAggregateControl.Attributes.PictureRotation = PictureElementRotation.RotateNone;
 
-            pictureLabelAggregateControl.Attributes.TextPosition = Go.BusinessObjects.Xml.CaptionPosition.BottomLeft;
+            pictureLabelAggregateControl.Attributes.TextPosition = Go.BusinessObjects.Xml.CaptionPosition.Bottom;
             pictureLabelAggregateControl.Attributes.TextFont = pictureLabelAggregateControl.Label.Font;
             pictureLabelAggregateControl.Attributes.TextBackgroundColor = Color.Transparent;
         }

@@ -3,7 +3,7 @@ using Dalvato.Go.Dictionary;
 
 namespace Dalvato.Tools.LayoutObjectsLibrary.Business.Dictionaries.Translation
 {
-    public static class Translation
+    public static partial class Translation
     {
         /// <summary>
         /// Shared by every overload below, so it must be set before any translation is requested.
