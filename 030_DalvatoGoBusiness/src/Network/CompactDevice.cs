@@ -13,7 +13,6 @@ using Dalvato.Go.Dictionary;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QuestPostoModel = Dalvato.Go.Business.Quotations.QuestPostoModel;
 
 namespace Dalvato.Go.Business.Network
 {
@@ -30,7 +29,7 @@ namespace Dalvato.Go.Business.Network
         /// Cached by GetNewRvdHandler and reused by GetCachedRvdHandler; StopRvd stops only this
         /// cached instance, so a handler created elsewhere is never stopped here.
         /// </summary>
-        protected DataAcquisition.Common.Interfaces.IRVDHandler _cachedRvdHandler;
+        protected Dalvato.Go.DataAcquisition.Common.Interfaces.IRVDHandler _cachedRvdHandler;
         protected Set<Commands.DeviceCommandDescriptor> _commands;
         protected bool? _hasParameters;
         protected bool _isOnline;
@@ -431,7 +430,7 @@ namespace Dalvato.Go.Business.Network
         /// Returns the responsible RVDHandler.
         /// </summary>
         /// <returns></returns>
-        protected abstract DataAcquisition.Common.Interfaces.IRVDHandler GenerateRvdHandler();
+        protected abstract Dalvato.Go.DataAcquisition.Common.Interfaces.IRVDHandler GenerateRvdHandler();
 
         /// <summary>
         /// Gets a value indicating whether this <see cref="CompactDevice"/> is consistent.
@@ -570,7 +569,7 @@ namespace Dalvato.Go.Business.Network
         /// Returns the cached RVDHandler
         /// </summary>
         /// <returns></returns>
-        public DataAcquisition.Common.Interfaces.IRVDHandler GetCachedRvdHandler()
+        public Dalvato.Go.DataAcquisition.Common.Interfaces.IRVDHandler GetCachedRvdHandler()
         {
             // With nothing cached, this creates and caches a new handler, so repeated calls share
             // a single instance.
@@ -601,7 +600,7 @@ namespace Dalvato.Go.Business.Network
         /// Creates manually (this should be an exceptional case) the RVD handler.
         /// </summary>
         /// <returns></returns>
-        public DataAcquisition.Common.Interfaces.IRVDHandler GetNewRvdHandler()
+        public Dalvato.Go.DataAcquisition.Common.Interfaces.IRVDHandler GetNewRvdHandler()
         {
             _cachedRvdHandler = GenerateRvdHandler();
             return _cachedRvdHandler;

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QuestPostoModel = Dalvato.Go.Business.Quotations.QuestPostoModel;
 using Dalvato.Go.Business.Network.Physical;
 using Dalvato.Go.Common;
 using Dalvato.Go.Common.DataTypes;
@@ -36,7 +35,7 @@ namespace Dalvato.Go.Business.Network
         /// <summary>
         /// Reference to the object STOP/GO interface
         /// </summary>
-        protected readonly DataAcquisition.Common.Interfaces.IDaNetworkInterface _dataAcquisition;
+        protected readonly Dalvato.Go.DataAcquisition.Common.Interfaces.IDaNetworkInterface _dataAcquisition;
 
         /// <summary>
         /// Collection of devices referring to this interface

@@ -9,12 +9,10 @@ namespace Dalvato.Go.Business.Network
     using BusinessObjects.Ids;
     using BusinessObjects.Settings;
     using Common;
-    using Common.BasicInterfaces;
     using Common.Helpers;
     using Constants.Enums;
-    using DataAcquisition.Common.Interfaces;
+    using Dalvato.Go.DataAcquisition.Common.Interfaces;
     using Parameters;
-    using TimeStuff;
 
     /// <summary>
     /// Represents a physical device, including configuration.

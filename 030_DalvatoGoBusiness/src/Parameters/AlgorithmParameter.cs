@@ -331,7 +331,7 @@ namespace Dalvato.Go.Business.Parameters
         public List<string> ParameterGroups { get { return new List<string>() { "PGR00000" }; } }
         public ParameterProperties Properties { get { return ParameterProperties.Readable | ParameterProperties.Writable; } }
         public IDictionary<IReadableDataValue, BusinessObjects.TranslatableDescription> ValueLookup { get { return new Dictionary<IReadableDataValue, BusinessObjects.TranslatableDescription>(); } }
-        public Constants.Enums.DataValueType ValueType { get { return Constants.Enums.DataValueType.NUMERIC; } }
+        public Constants.Enums.DataValueType ValueType { get { return Constants.Enums.DataValueType.Numeric; } }
         #endregion
 
         #region Public Methods

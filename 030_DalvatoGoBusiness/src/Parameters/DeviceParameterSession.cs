@@ -521,13 +521,13 @@ namespace Dalvato.Go.Business.Parameters
                             case DataValueType.String:
                                 instance.ReadingTerminated(((IReadableDataValue)kvp.Value).GetValue<string>());
                                 break;
-                            case DataValueType.Number:
+                            case DataValueType.Numeric:
                                 instance.ReadingTerminated(((IReadableDataValue)kvp.Value).GetValue<decimal>());
                                 break;
                             case DataValueType.Boolean:
                                 instance.ReadingTerminated(((IReadableDataValue)kvp.Value).GetValue<bool>());
                                 break;
-                            case DataValueType.DateTime:
+                            case DataValueType.Time:
                                 instance.ReadingTerminated(((IReadableDataValue)kvp.Value).GetValue<DateTime>());
                                 break;
                             default:

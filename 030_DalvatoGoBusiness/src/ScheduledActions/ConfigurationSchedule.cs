@@ -10,7 +10,6 @@ namespace Dalvato.Go.Business.ScheduledActions
 
     using Common;
     using Common.DataTypes;
-    using Common.Extensions;
     using Common.Helpers;
     using Scheduler;
     using BusinessObjects.Settings.GenericSettings;
