@@ -14,7 +14,10 @@ namespace Dalvato.Go.BusinessObjects
 		PlantPowerOff = 6,
 		AlreadyDone = 7,
 		ToBeDone = 8,
-		IgnoredForMaintenance = 9
+		IgnoredForMaintenance = 9,
+		// The names the alarm action records (001) give.
+		RunScheduled = Scheduled,
+		Success = Succeeded
 	}
 
 	public enum ActionResultType

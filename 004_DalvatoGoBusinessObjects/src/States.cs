@@ -9,7 +9,17 @@ namespace Dalvato.Go.BusinessObjects
 		Sleeping = 1,
 		Suppressed = 2,
 		Active = 3,
-		Confirmed = 4
+		Confirmed = 4,
+		// The names the alarm computer (001) gives: the states above under its names, then the
+		// states of its own machine (waiting for acquisition, awaking from suppression, ...).
+		Inactive = Sleeping,
+		AckReset = Confirmed,
+		InAlarm = Active,
+		Disabled = Sleeping,
+		PhysicalReset = 5,
+		InAcquisition = 6,
+		Awaking = 7,
+		Reposed = 8
 	}
 
 	/// <summary>
@@ -24,6 +34,14 @@ namespace Dalvato.Go.BusinessObjects
 		NoLink = 4,
 		PlantPowerOff = 5,
 		OutOfNetwork = 6,
-		CorruptedHistorical = 7
+		CorruptedHistorical = 7,
+		// The names the alarm computer (001) gives.
+		Unknown = None,
+		Offline = 8,
+		Recognized = 9,
+		Consolidated = 10,
+		Quality = 11,
+		Disabled = 12,
+		Suppressed = 13
 	}
 }

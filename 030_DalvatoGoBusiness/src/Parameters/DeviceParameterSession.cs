@@ -256,7 +256,7 @@ namespace Dalvato.Go.Business.Parameters
             return GetAllParameters()
                 .Where(i => { return relevantIds.Contains(i.Label); })
                 .ToList()
-                .ToDictionary(instance => { return new ParameterCoordinates(Device.Coordinates, instance.Label); });
+                .ToDictionary(instance => { return (ElementCoordinates)new ParameterCoordinates(Device.Coordinates, instance.Label); });
         }
 
         /// <summary>
