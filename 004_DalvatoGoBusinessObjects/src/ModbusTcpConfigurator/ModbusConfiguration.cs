@@ -13,6 +13,14 @@ namespace Dalvato.Go.BusinessObjects.ModbusTcpConfigurator
 
 		[XmlEnum("singleResource")]
 		SingleResource,
+
+		// The names the Modbus TCP configurator gives them: the global alarm it groups, and the
+		// single resources it copies.
+		[XmlIgnore] GLOBAL_ALARM = GlobalAlarm,
+		[XmlIgnore] Virtual = GlobalAlarm,
+		[XmlIgnore] RESOURCES = SingleResource,
+		[XmlIgnore] Televis = SingleResource,
+		[XmlIgnore] Readable = SingleResource,
 	}
 
 	public enum ResourceSubType
@@ -28,6 +36,31 @@ namespace Dalvato.Go.BusinessObjects.ModbusTcpConfigurator
 
 		AnalogInput,
 
-        Status
+        Status,
+
+        // The names the Modbus TCP configurator uses: the same kinds under other spellings, then
+        // the further kinds it sorts resources into.
+        [XmlIgnore] Alaram = Alarm,
+        [XmlIgnore] Commands = Command,
+        [XmlIgnore] Parameters = Parameter,
+        [XmlIgnore] State = Status,
+        Unspecified,
+        ParameterRead,
+        ParameterWrite,
+        SampledAnalog,
+        Counter,
+        Variable,
+        Int32,
+        UInt32,
+        Real,
+        ANALOG,
+        INTEGER,
+        GLOBAL_ALARM,
+        ALARM_BOOLEAN,
+        PTY_PTD_PFY_PFD,
+        ReadOnlyDiscretes,
+        ReadWriteDiscretes,
+        ReadOnlyRegisters,
+        ReadWriteRegisters
 	}
 }

@@ -146,54 +146,7 @@ namespace Dalvato.Go.Ews.Models.Ews
         }
     }
 
-    public partial class GetNotificationResponse
-    {
-
-        private ItemChangedEvents eventsField;
-
-        private string notificationIdField;
-
-        private string subscriptionIdField;
-
-        /// <remarks/>
-        public ItemChangedEvents Events
-        {
-            get
-            {
-                return this.eventsField;
-            }
-            set
-            {
-                this.eventsField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string NotificationId
-        {
-            get
-            {
-                return this.notificationIdField;
-            }
-            set
-            {
-                this.notificationIdField = value;
-            }
-        }
-
-        /// <remarks/>
-        public string SubscriptionId
-        {
-            get
-            {
-                return this.subscriptionIdField;
-            }
-            set
-            {
-                this.subscriptionIdField = value;
-            }
-        }
-    }
+    // GetNotificationResponse: built from GetNotificationResponse.cs, the fuller copy of the same class.
 
     public partial class ItemChangedEvents
     {
@@ -640,7 +593,8 @@ namespace Dalvato.Go.Ews.Models.Ews
         }
 
         
-        /// <remarks/>
+        // On the wire "Value" is one of the Items choices; this property stays off it.
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public string Value
         {
             get
@@ -702,13 +656,6 @@ namespace Dalvato.Go.Ews.Models.Ews
         private bool timeStampFieldSpecified;
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlAnyElementAttribute()]
-        [System.Xml.Serialization.XmlElementAttribute("BooleanValue")]
-        [System.Xml.Serialization.XmlElementAttribute("DateTimeValue", typeof(System.DateTime))]
-        [System.Xml.Serialization.XmlElementAttribute("DoubleValue")]
-        [System.Xml.Serialization.XmlElementAttribute("IntegerValue")]
-        [System.Xml.Serialization.XmlElementAttribute("LongValue")]
-        [System.Xml.Serialization.XmlElementAttribute("StringValue")]
         public string Id
         {
             get
@@ -722,6 +669,14 @@ namespace Dalvato.Go.Ews.Models.Ews
         }
 
         /// <remarks/>
+        // The value's element names by its type (they stood on Id, where they do not apply).
+        [System.Xml.Serialization.XmlAnyElementAttribute()]
+        [System.Xml.Serialization.XmlElementAttribute("BooleanValue", typeof(bool))]
+        [System.Xml.Serialization.XmlElementAttribute("DateTimeValue", typeof(System.DateTime))]
+        [System.Xml.Serialization.XmlElementAttribute("DoubleValue", typeof(double))]
+        [System.Xml.Serialization.XmlElementAttribute("IntegerValue", typeof(int))]
+        [System.Xml.Serialization.XmlElementAttribute("LongValue", typeof(long))]
+        [System.Xml.Serialization.XmlElementAttribute("StringValue", typeof(string))]
         public object Value
         {
             get
