@@ -3,7 +3,7 @@ using System.Linq;
 using System.Globalization;
 using System.Web;
 using System.Web.Security;
-using System.Web.SessionState;
+
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Backend.Shared.Dto.Auth;
 using Dalvato.Go.Backend.Shared.Dto.Business.Profiles;
@@ -121,7 +121,7 @@ namespace Dalvato.Go.Presentation.Web.Helpers
 
         #region Properties
 
-        private HttpSessionState Session => _context.Session;
+        private HttpSession Session => _context.Session;
 
         #endregion Properties
 
