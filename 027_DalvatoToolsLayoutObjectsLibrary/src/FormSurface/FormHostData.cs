@@ -7,6 +7,8 @@ using Dalvato.Go.Constants;
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using Image = System.Drawing.Image;
+using Font = System.Drawing.Font;
 using Dalvato.Go.BusinessObjects.Xml;
 using Dalvato.Tools.LayoutObjectsLibrary.Business.Enums;
 using System.Drawing.Design;
@@ -132,7 +134,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.FormSurface
             HostFontSettings = new Font(FontFamily.GenericSansSerif, 8f, FontStyle.Regular);
             HostFontColor = Color.Black;
             HostTitle = LayoutHelper.DESIGNER_DEFAULT_NAME;
-            HostTitlePosition = TitlePosition.Invariant;
+            HostTitlePosition = TitlePosition.None;
             SurfaceSize = defaultSize;
             LayoutAccessLevel = UserLevelAccess.Two;
             LayoutRefreshFrequency = 60;

@@ -11,7 +11,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
     /// </summary>
     [TypeConverter(typeof(UniversalTypeConverter<TextBoxCommandData>))]
     [DefaultProperty("Text")]
-    public class TextBoxCommandData : TextBoxDataBase
+    public class TextBoxCommandData : TextBoxDataBase, ITextData
     {
         [Browsable(false)]
         public string LinkRef { get; set; }
@@ -21,7 +21,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
         {
             // The position is fixed: the getter always returns Topleft and the setter discards the
             // value.
-            get { return CaptionPosition.Topleft; }
+            get { return CaptionPosition.Top; }
             set { }
         }
 
