@@ -10,13 +10,13 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
     /// </summary>
     [TypeConverter(typeof(UniversalTypeConverter<TextBoxData>))]
     [DefaultProperty("Text")]
-    public class TextBoxData : TextBoxDataBase
+    public class TextBoxData : TextBoxDataBase, ITextData
     {
         [Browsable(false)]
         public CaptionPosition TextPosition
         {
             // Always returns Topleft, and the setter ignores its value.
-            get { return CaptionPosition.Topleft; }
+            get { return CaptionPosition.Top; }
             set { }
         }
 

@@ -11,7 +11,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
     /// </summary>
     [TypeConverter(typeof(UniversalTypeConverter<TextBoxParameterData>))]
     [DefaultProperty("Text")]
-    public class TextBoxParameterData : TextBoxDataBase
+    public class TextBoxParameterData : TextBoxDataBase, ITextData
     {
         [Browsable(false)]
         public string LinkRef { get; set; }
@@ -20,7 +20,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
         public CaptionPosition TextPosition
         {
             // The position is fixed at Topleft, and any value assigned is discarded.
-            get { return CaptionPosition.Topleft; }
+            get { return CaptionPosition.Top; }
             set { }
         }
 
