@@ -1,15 +1,12 @@
+using Font = System.Drawing.Font;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.ComponentModel.Design;
-using Dalvato.Tools.LayoutObjectsLibrary.Business.BindableObject;
 using Dalvato.Tools.LayoutObjectsLibrary.Business.Dictionaries;
 using Dalvato.Tools.LayoutObjectsLibrary.Business.TypeConverters;
-using Dalvato.Tools.LayoutObjectsLibrary.Business.Controls.Editors;
 using Dalvato.Go.BusinessObjects.Xml;
-using Dalvato.Go.BusinessObjects.Serials;
 using Dalvato.Go.Common;
-using Dalvato.Go.BusinessObjects.Batches;
 using Dalvato.Go.Constants;
 
 namespace Dalvato.Tools.LayoutObjectsLibrary.Business.Modelling
@@ -171,7 +168,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.Business.Modelling
         /// </summary>
         public void InitializeDefaults()
         {
-            TextPosition = CaptionPosition.RightTop;
+            TextPosition = CaptionPosition.Right;
 
             // A new Font is created on every call and never disposed here; the 8 is in points by
             // default for this constructor.
