@@ -1876,7 +1876,17 @@ namespace Dalvato.Tools.LayoutDesigner
                 Properties.Settings.Default.DesignerMaximumSizeHeight);
             // MoveWindow keeps the current Left and Top and changes only width and height, with
             // repaint on. Reading Handle creates the window handle if it does not exist yet.
-            bool result = MoveWindow(this._formHost.Handle, this._formHost.Left, this._formHost.Top, newWidth, newHeight, true);
+            bool result;
+            try
+            {
+                result = MoveWindow(this._formHost.Handle, this._formHost.Left, this._formHost.Top, newWidth, newHeight, true);
+            }
+            catch (TypeLoadException)
+            {
+                // Where there is no User32 (Mono off Windows) the form is sized as a control.
+                this._formHost.Size = new Size(newWidth, newHeight);
+                result = true;
+            }
             return result;
         }
         #endregion HostForm
@@ -2906,8 +2916,8 @@ namespace Dalvato.Tools.LayoutDesigner
             // 
             // imgListNetwork
             // 
-            this.imgListNetwork.Images.AddRange(PlaceholderResourceManager.Blanks(7)); // the image streams are not in the sources
             this.imgListNetwork.TransparentColor = System.Drawing.Color.Transparent;
+            this.imgListNetwork.Images.AddRange(PlaceholderResourceManager.Blanks(9)); // the image streams are not in the sources
             this.imgListNetwork.Images.SetKeyName(0, "PageTitleBack.gif");
             this.imgListNetwork.Images.SetKeyName(1, "Interface.gif");
             this.imgListNetwork.Images.SetKeyName(2, "Device.gif");
@@ -3396,8 +3406,8 @@ namespace Dalvato.Tools.LayoutDesigner
             // 
             // imgListToolbox
             // 
-            this.imgListToolbox.Images.AddRange(PlaceholderResourceManager.Blanks(23));
             this.imgListToolbox.TransparentColor = System.Drawing.Color.Transparent;
+            this.imgListToolbox.Images.AddRange(PlaceholderResourceManager.Blanks(23));
             this.imgListToolbox.Images.SetKeyName(0, "ExpandButton.gif");
             this.imgListToolbox.Images.SetKeyName(1, "CollapseButton.gif");
             this.imgListToolbox.Images.SetKeyName(2, "model_image.gif");
