@@ -128,14 +128,14 @@ namespace Dalvato.Go.DataAcquisition.Engine
                         source_s = "BUILT IN ACQUISITION OR VERIFICATION";
                         break;
                 }
-                Trace.Tracer.Trace(Trace.TraceLevel.Level4.Scope(Constants.TraceScopes.AcAndDam), $"No-Link Timeout! FAC={FailureCounterByAcquisition} , FBV={FailureCounterByVerification} , NLL={threshold} , SOURCE={source_s}.");
+                Trace.Tracer.Trace(Trace.TraceLevel.Level4.Scope(Dalvato.Go.Constants.TraceScopes.AcAndDam), $"No-Link Timeout! FAC={FailureCounterByAcquisition} , FBV={FailureCounterByVerification} , NLL={threshold} , SOURCE={source_s}.");
             }
 
             // Without Add having been called, the alarm model is null, so only the flags update
             // and no value is produced.
             if (NoLinkAlarmModel == null)
             {
-                EngineLog.AddMessage(EngineLogClass.VerifyManagerServiceException, new string[] {
+                EngineLog.AddMessage(EngineLogClass.Exception, new string[] {
                     @"A problem has occurred while verifing if device was on link or not. The No-Link model is null."
                 });
                 return;
