@@ -7,7 +7,7 @@ namespace Dalvato.Tools.LayoutDesigner.LayoutServices
     /// <summary>
     /// Class that provides the service pertaining to the layout name creation
     /// </summary>
-	internal class LayoutNameCreationService : INameCreationService
+	public class LayoutNameCreationService : INameCreationService
 	{
         /// <summary>
         /// Creates a new name since a container and a type

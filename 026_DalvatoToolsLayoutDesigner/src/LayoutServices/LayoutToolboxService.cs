@@ -236,7 +236,7 @@ namespace Dalvato.Tools.LayoutDesigner.LayoutServices
                     // their own bitmap.
                     if(!string.IsNullOrEmpty(currentItem.Description))
                     {
-                        btm = Resources.contact_new;
+                        btm = Properties.Resources.contact_new;
                     }
                     else
                     {

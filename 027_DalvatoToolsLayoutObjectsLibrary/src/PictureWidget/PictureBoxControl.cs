@@ -209,7 +209,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.PictureWidget
             {
                 // With no picture the built-in placeholder is shown, and PictureSize is left as it
                 // was.
-                pbxPicture.Image = Attributes.Picture ?? Resources.Picture;
+                pbxPicture.Image = Attributes.Picture ?? Properties.Resources.Picture;
                 if (Attributes.Picture != null) Attributes.PictureSize = pbxPicture.Size;
             }
             else if (propertyChanged.Equals("PictureRotation"))

@@ -95,7 +95,7 @@ public class DigitalResource : BoxControlBase
         pbxPicture.BackgroundImageLayout = ImageLayout.None;
         pbxPicture.BorderStyle = BorderStyle.FixedSingle;
         pbxPicture.Dock = DockStyle.Fill;
-        pbxPicture.Image = Resources.Digital;
+        pbxPicture.Image = Properties.Resources.Digital;
         pbxPicture.InitialImage = null;
         pbxPicture.Location = new Point(0, 0);
         pbxPicture.Name = "pbxPicture";
@@ -393,7 +393,7 @@ public class DigitalResource : BoxControlBase
             if (!string.IsNullOrEmpty(Attributes.ImagePattern))
                 pbxPicture.Image = Image.FromFile(Attributes.ImagePattern);
             else
-                pbxPicture.Image = Resources.Digital;
+                pbxPicture.Image = Properties.Resources.Digital;
         }
         else if (propertyChanged.Equals(LayoutHelper.PROPERTY_MULTISTATE_PATTERN))
         {
