@@ -11,6 +11,7 @@ namespace Dalvato.Go.Constants.Enums
         /// Values below zero mark not-yet-real states, and higher values are more current alarm
         /// states.
         /// </summary>
+        [Description("NotComputable")] NotComputable = -3,
         [Description("None")] None = -2,
         [Description("Sleeping")] Sleeping = -1,
         [Description("Ended")] Ended = 0,
