@@ -18,6 +18,10 @@ namespace Dalvato.Go.Constants.Enums
 
         // The names the descriptors' value type texts (XmlFormatting) give Numeric and Boolean.
         Float = Numeric,
-        Binary = Boolean
+        Binary = Boolean,
+        // The names the command arguments, the logged values (012) and the value parser give
+        // Numeric and String.
+        Number = Numeric,
+        Alphanumeric = String
     }
 }

@@ -10,6 +10,11 @@ namespace Dalvato.Go.Constants.Enums
         /// Modbus is 2.
         /// </summary>
         Modbus,
-        Micronet
+        Micronet,
+        // The transports the Lean devices (030) name: direct serial, TCP, serial, and none.
+        DirectSerial,
+        Tcp,
+        Serial,
+        None
     }
 }

@@ -16,6 +16,8 @@ namespace Dalvato.Go.Constants.Enums
         Last12Hours = 5,
         LastDay = 6,
         Last2Days = 7,
-        LastWeek = 8
+        LastWeek = 8,
+        // The whole history, from the base date on (the alarm history profile's default).
+        ALL = 9
     }
 }
