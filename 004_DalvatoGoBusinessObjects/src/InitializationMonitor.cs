@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Trace;
 
@@ -35,14 +36,30 @@ namespace Dalvato.Go.BusinessObjects
             }
         }
 
-        public void Append(TranslationInfo step)
+        public void Append(TranslationInfo step, params object[] arguments)
+        {
+            Record(TraceLevel.Info, step, arguments);
+        }
+
+        /// <summary>
+        /// Records a step traced under the given scope; the arguments fill the step's placeholders
+        /// (e.g. the device count of "Register {count} devices in Data Acquisition Module").
+        /// </summary>
+        public void Append(string[] scope, TranslationInfo step, params object[] arguments)
+        {
+            Record(new TraceScope(TraceLevel.Info, scope), step, arguments);
+        }
+
+        private void Record(TraceScope scope, TranslationInfo step, object[] arguments)
         {
             lock (_steps)
             {
                 _steps.Add(step);
             }
-            Tracer.Trace(TraceLevel.Info, $"[Initialization] {step.Debug}");
-            StepAppended?.Invoke(step.Debug, step.RawMessage);
+            bool plain = arguments == null || arguments.Length == 0;
+            string message = plain ? step.RawMessage : step.Translate(CultureInfo.CurrentCulture, arguments);
+            Tracer.Trace(scope, $"[Initialization] {(plain ? step.Debug : message)}");
+            StepAppended?.Invoke(step.Debug, message);
         }
     }
 }
