@@ -6,8 +6,6 @@ using Dalvato.Go.Alarms;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.BusinessObjects.Modbus;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
-using Dalvato.Go.BusinessObjects.Taxonomy;
-using Dalvato.Go.Business.BusinessObjects;
 using Dalvato.Go.Business.Lean;
 using Dalvato.Go.Business.Presentation;
 using Dalvato.Go.Business.Helpers;

@@ -180,8 +180,8 @@ namespace Dalvato.Go.Main
                     // Yes, but they are running again, or they should be running. Let's start searching from then.
                 }
 
-                var schedule = (DailySchedule) DailySchedule.FromPeriod(DateTime.Today,
-                    periodicity: GenericSettings.ArchiveControl.Value.RegistrationInterval);
+                var schedule = (DailySchedule) DailySchedule.FromPeriod(DateTime.Today, null, null,
+                    GenericSettings.ArchiveControl.Value.RegistrationInterval);
 
                 // This is the first scheduled sampling time at or after the search start. If it is
                 // still in the future, no record can be expected yet.
