@@ -505,7 +505,7 @@ namespace Dalvato.Go.Common.Helpers {
         /// <param name="content">The native bytes to be written to the file.</param>
         /// <param name="logger">An optional action to hook for managing/logging errors.</param>
         /// <returns><c>true</c> if the write operation succeedede, <c>false</c> otherwise.</returns>
-        public static bool ManagedWrite(string path, byte[] content, Action<Exception> logger) {
+        public static bool ManagedWrite(string path, byte[] content, Action<Exception> logger = null) {
             try {
                 // A folder that cannot be created is reported through the logger, and the write is
                 // not attempted.
@@ -535,7 +535,7 @@ namespace Dalvato.Go.Common.Helpers {
         /// <param name="content">The string to be written to the file.</param>
         /// <param name="logger">An optional action to hook for managing/logging errors.</param>
         /// <returns><c>true</c> if the write operation succeedede, <c>false</c> otherwise.</returns>
-        public static bool ManagedWrite(string path, string content, Action<Exception> logger) {
+        public static bool ManagedWrite(string path, string content, Action<Exception> logger = null) {
             // Encoded as UTF-8 without a byte order mark.
             var bytes = System.Text.Encoding.UTF8.GetBytes(content);
             return ManagedWrite(path, bytes, logger);

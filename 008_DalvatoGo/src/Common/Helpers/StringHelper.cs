@@ -499,7 +499,7 @@ namespace Dalvato.Go.Common.Helpers
                    && string.Equals(text, other, StringComparison.InvariantCultureIgnoreCase);
         }
 
-        public static string FillStringFromASCII(byte[] asciiText, int n)
+        public static string FillStringFromASCII(this byte[] asciiText, int n)
         {
             // Only the first n bytes are read, each taken as the char with that code; n larger
             // than the array throws.
