@@ -1,0 +1,2 @@
+<%@ Page Language="C#" Inherits="Dalvato.Go.Presentation.Web.Settings.Archive_View" MasterPageFile="~/WorkingArea.master" %>
+

@@ -1,0 +1,30 @@
+<%@ Page Language="C#" Inherits="Dalvato.Go.Presentation.Web.Settings.Networks_Algorithms" MasterPageFile="~/WorkingArea.master" %>
+<%@ Register TagPrefix="generalmessage" TagName="GeneralMessage" Src="~/UC/GeneralMessage.ascx" %>
+<%@ Register TagPrefix="networkfilter" TagName="NetworkFilter" Src="~/UC/NetworkFilter.ascx" %>
+<%@ Register TagPrefix="networkgridcontrol" TagName="NetworkGridControl" Src="~/UC/NetworkGridControl.ascx" %>
+<%@ Register TagPrefix="pagetitle" TagName="PageTitle" Src="~/UC/PageTitle.ascx" %>
+<%@ Register TagPrefix="popupstartstop" TagName="PopupStartStop" Src="~/UC/PopupStartStop.ascx" %>
+<%@ Register TagPrefix="subtabmenunetworks" TagName="SubtabMenuNetworks" Src="~/UC/SubtabMenuNetworks.ascx" %>
+<%@ Register TagPrefix="toolbar" TagName="ToolBar" Src="~/UC/ToolBar.ascx" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ToolbarArea" runat="server">
+  <toolbar:ToolBar ID="ToolBar1" SelectionCommandsVisible="true" GridFilterVisible="true" GridEditingVisible="true" runat="server" />
+</asp:Content>
+<asp:Content ID="Css1" ContentPlaceHolderID="CssArea" runat="server">
+  <asp:Literal ID="modalPopupCSSLink" runat="server" />
+</asp:Content>
+<asp:Content ID="topForm" ContentPlaceHolderID="TopForm" runat="server">
+  <popupstartstop:PopupStartStop ID="popupStartStop" runat="server" />
+</asp:Content>
+<asp:Content ID="Content2" ContentPlaceHolderID="FilterArea" runat="server">
+  <networkfilter:NetworkFilter ID="NetworkFilter1" runat="server" />
+</asp:Content>
+<asp:Content ID="Content3" ContentPlaceHolderID="ContentArea" runat="server">
+  <generalmessage:GeneralMessage ID="GeneralMessage1" Type="ERROR_MESSAGE" runat="server" />
+  <networkgridcontrol:NetworkGridControl ID="NetworksGrid1" Level2CheckedOnOnLine="true" Level3CheckedOnOnLine="true" Level2CheckedOnPreCheck="true" runat="server" />
+</asp:Content>
+<asp:Content ID="Content4" ContentPlaceHolderID="SubtabsArea" runat="server">
+  <subtabmenunetworks:SubtabMenuNetworks ID="SubtabMenuNetworks1" runat="server" />
+</asp:Content>
+<asp:Content ID="Content5" ContentPlaceHolderID="PageTitleArea" runat="server">
+  <pagetitle:PageTitle ID="PageTitle1" runat="server" />
+</asp:Content>

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="Dalvato.Go.Presentation.Web.Settings.Networks_Offline_UcToolbar" %>
+

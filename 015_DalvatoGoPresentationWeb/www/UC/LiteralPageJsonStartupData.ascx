@@ -1,0 +1,1 @@
+<%@ Control Language="C#" Inherits="Dalvato.Go.Presentation.Web.UC.LiteralPageJsonStartupData" %>

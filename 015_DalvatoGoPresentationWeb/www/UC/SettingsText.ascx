@@ -1,0 +1,6 @@
+<%@ Control Language="C#" Inherits="Dalvato.Go.Presentation.Web.UC.SettingsText" %>
+<asp:Image ID="iconRestart" runat="server" />
+<asp:Literal ID="litTitle" runat="server" />
+<asp:TextBox ID="textBox" runat="server" />
+<asp:Literal ID="litRange" runat="server" />
+<asp:Literal ID="litValidation" runat="server" />
