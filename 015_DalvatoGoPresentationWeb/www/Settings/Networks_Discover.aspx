@@ -1,2 +1,21 @@
 <%@ Page Language="C#" Inherits="Dalvato.Go.Presentation.Web.Settings.Networks_Discover" MasterPageFile="~/WorkingArea.master" %>
-
+<%@ Register TagPrefix="generalmessage" TagName="GeneralMessage" Src="~/UC/GeneralMessage.ascx" %>
+<%@ Register TagPrefix="pagetitle" TagName="PageTitle" Src="~/UC/PageTitle.ascx" %>
+<%@ Register TagPrefix="popupstartstop" TagName="PopupStartStop" Src="~/UC/PopupStartStop.ascx" %>
+<%@ Register TagPrefix="subtabmenunetworks" TagName="SubtabMenuNetworks" Src="~/UC/SubtabMenuNetworks.ascx" %>
+<%@ Register TagPrefix="toolbar" TagName="ToolBar" Src="~/UC/ToolBar.ascx" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ToolbarArea" runat="server">
+  <toolbar:ToolBar runat="server" />
+</asp:Content>
+<asp:Content ID="topForm" ContentPlaceHolderID="TopForm" runat="server">
+  <popupstartstop:PopupStartStop runat="server" />
+</asp:Content>
+<asp:Content ID="Content3" ContentPlaceHolderID="ContentArea" runat="server">
+  <generalmessage:GeneralMessage runat="server" />
+</asp:Content>
+<asp:Content ID="Content4" ContentPlaceHolderID="SubtabsArea" runat="server">
+  <subtabmenunetworks:SubtabMenuNetworks runat="server" />
+</asp:Content>
+<asp:Content ID="Content5" ContentPlaceHolderID="PageTitleArea" runat="server">
+  <pagetitle:PageTitle runat="server" />
+</asp:Content>

@@ -1,8 +1,12 @@
 <%@ Page Language="C#" Inherits="Dalvato.Go.Presentation.Web.Settings.Networks_Offline_PopupAddEditInterface" MasterPageFile="~/WorkingArea.master" %>
 <%@ Register TagPrefix="generalmessage" TagName="GeneralMessage" Src="~/UC/GeneralMessage.ascx" %>
 <%@ Register TagPrefix="pagetitle" TagName="PageTitle" Src="~/UC/PageTitle.ascx" %>
+<%@ Register TagPrefix="dguc" Namespace="Dalvato.Go.Presentation.Web.UC" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ToolbarArea" runat="server">
   <asp:Label ID="LabelWaitMessage" runat="server" />
+  <asp:LinkButton ID="LinkButtonSave" CssClass="watGenericSave" runat="server" />
+  <asp:LinkButton ID="LinkButtonDelete" CssClass="watGenericDelete" runat="server" />
+  <asp:LinkButton ID="ilbClose" CssClass="watPopupClose" runat="server" />
 </asp:Content>
 <asp:Content ID="Content3" ContentPlaceHolderID="ContentArea" runat="server">
   <asp:Literal ID="LiteralJsStartupData" runat="server" />

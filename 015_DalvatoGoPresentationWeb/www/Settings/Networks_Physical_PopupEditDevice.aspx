@@ -3,8 +3,16 @@
 <%@ Register TagPrefix="networkfilter" TagName="NetworkFilter" Src="~/UC/NetworkFilter.ascx" %>
 <%@ Register TagPrefix="networkgridcontrol" TagName="NetworkGridControl" Src="~/UC/NetworkGridControl.ascx" %>
 <%@ Register TagPrefix="pagetitle" TagName="PageTitle" Src="~/UC/PageTitle.ascx" %>
+<%@ Register TagPrefix="dguc" Namespace="Dalvato.Go.Presentation.Web.UC" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ToolbarArea" runat="server">
   <asp:Label ID="LabelWaitMessage" runat="server" />
+  <asp:LinkButton ID="LinkButtonApplyValuesToDevice" CssClass="watGenericSave" OnClick="LinkButtonApplyValuesToDevice_Click" runat="server" />
+  <asp:LinkButton ID="LinkButtonGotoSaveTemplateMode" CssClass="watGenericEdit" runat="server" />
+  <asp:LinkButton ID="LinkButtonSaveNewTemplate" CssClass="watGenericSave" OnClick="LinkButtonSaveNewTemplate_Click" runat="server" />
+  <asp:LinkButton ID="LinkButtonSaveTemplate" CssClass="watGenericSave" OnClick="LinkButtonSaveTemplate_Click" runat="server" />
+  <asp:LinkButton ID="LinkButtonDeleteTemplate" CssClass="watGenericDelete" OnClick="LinkButtonDeleteTemplate_Click" runat="server" />
+  <asp:LinkButton ID="LinkButtonCancel" CssClass="watGenericUndo" runat="server" />
+  <asp:LinkButton ID="ilbClose" CssClass="watPopupClose" OnClick="ilbClose_Click" runat="server" />
 </asp:Content>
 <asp:Content ID="Content3" ContentPlaceHolderID="ContentArea" runat="server">
   <asp:Literal ID="LiteralJsStartupData" runat="server" />
