@@ -12,6 +12,7 @@
 <%@ Register TagPrefix="pagetitle" TagName="PageTitle" Src="~/UC/PageTitle.ascx" %>
 <%@ Register TagPrefix="subtabmenusettingsalarms" TagName="SubtabMenuSettingsAlarms" Src="~/UC/SubtabMenuSettingsAlarms.ascx" %>
 <%@ Register TagPrefix="toolbar" TagName="ToolBar" Src="~/UC/ToolBar.ascx" %>
+<%@ Register TagPrefix="popupstartstop" TagName="PopupStartStop" Src="~/UC/PopupStartStop.ascx" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ToolbarArea" runat="server">
   <toolbar:ToolBar ID="ToolBar1" PageEditCommandsVisible="true" RecordEditCommandsVisible="true" runat="server" />
 </asp:Content>
@@ -52,4 +53,7 @@
 </asp:Content>
 <asp:Content ID="Content5" ContentPlaceHolderID="PageTitleArea" runat="server">
   <pagetitle:PageTitle ID="PageTitle1" runat="server" />
+</asp:Content>
+<asp:Content ID="topForm" ContentPlaceHolderID="TopForm" runat="server">
+  <popupstartstop:PopupStartStop ID="popupStartStop" runat="server" />
 </asp:Content>

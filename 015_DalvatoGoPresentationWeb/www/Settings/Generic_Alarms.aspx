@@ -12,6 +12,7 @@
 <%@ Register TagPrefix="settingstimespan" TagName="SettingsTimeSpan" Src="~/UC/SettingsTimeSpan.ascx" %>
 <%@ Register TagPrefix="subtabmenugenericsettings" TagName="SubtabMenuGenericSettings" Src="~/UC/SubtabMenuGenericSettings.ascx" %>
 <%@ Register TagPrefix="toolbar" TagName="ToolBar" Src="~/UC/ToolBar.ascx" %>
+<%@ Register TagPrefix="popupstartstop" TagName="PopupStartStop" Src="~/UC/PopupStartStop.ascx" %>
 <asp:Content ID="ContentCSS" ContentPlaceHolderID="CssArea" runat="server">
   <asp:Literal ID="modalPopupCSSLink" runat="server" />
 </asp:Content>
@@ -22,6 +23,7 @@
   <toolbar:ToolBar ID="ToolBar1" PageEditCommandsVisible="true" runat="server" />
 </asp:Content>
 <asp:Content ID="topForm" ContentPlaceHolderID="TopForm" runat="server">
+  <popupstartstop:PopupStartStop ID="popupStartStop" runat="server" />
   <popupgenericframe:PopupGenericFrame ID="popupGenericFrame" runat="server" />
 </asp:Content>
 <asp:Content ID="Content3" ContentPlaceHolderID="ContentArea" runat="server">

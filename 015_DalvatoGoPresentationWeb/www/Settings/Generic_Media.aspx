@@ -9,6 +9,7 @@
 <%@ Register TagPrefix="settingstext" TagName="SettingsText" Src="~/UC/SettingsText.ascx" %>
 <%@ Register TagPrefix="subtabmenugenericsettings" TagName="SubtabMenuGenericSettings" Src="~/UC/SubtabMenuGenericSettings.ascx" %>
 <%@ Register TagPrefix="toolbar" TagName="ToolBar" Src="~/UC/ToolBar.ascx" %>
+<%@ Register TagPrefix="popupstartstop" TagName="PopupStartStop" Src="~/UC/PopupStartStop.ascx" %>
 <asp:Content ID="Content4" ContentPlaceHolderID="SubtabsArea" runat="server">
   <subtabmenugenericsettings:SubtabMenuGenericSettings ID="SubtabMenuGenericSettings1" runat="server" />
 </asp:Content>
@@ -58,4 +59,10 @@
 </asp:Content>
 <asp:Content ID="Content5" ContentPlaceHolderID="PageTitleArea" runat="server">
   <pagetitle:PageTitle ID="PageTitle1" runat="server" />
+</asp:Content>
+<asp:Content ID="Css1" ContentPlaceHolderID="CssArea" runat="server">
+  <asp:Literal ID="modalPopupCSSLink" runat="server" />
+</asp:Content>
+<asp:Content ID="topForm" ContentPlaceHolderID="TopForm" runat="server">
+  <popupstartstop:PopupStartStop ID="popupStartStop" runat="server" />
 </asp:Content>

@@ -9,10 +9,12 @@
 <%@ Register TagPrefix="settingstimespan" TagName="SettingsTimeSpan" Src="~/UC/SettingsTimeSpan.ascx" %>
 <%@ Register TagPrefix="subtabmenugenericsettings" TagName="SubtabMenuGenericSettings" Src="~/UC/SubtabMenuGenericSettings.ascx" %>
 <%@ Register TagPrefix="toolbar" TagName="ToolBar" Src="~/UC/ToolBar.ascx" %>
-<asp:Content ID="ContentCSS" ContentPlaceHolderID="CssArea" runat="server">
+<%@ Register TagPrefix="popupstartstop" TagName="PopupStartStop" Src="~/UC/PopupStartStop.ascx" %>
+<asp:Content ID="Css1" ContentPlaceHolderID="CssArea" runat="server">
   <asp:Literal ID="modalPopupCSSLink" runat="server" />
 </asp:Content>
 <asp:Content ID="topForm" ContentPlaceHolderID="TopForm" runat="server">
+  <popupstartstop:PopupStartStop ID="popupStartStop" runat="server" />
   <popupgenericframe:PopupGenericFrame ID="popupGenericFrame" runat="server" />
 </asp:Content>
 <asp:Content ID="Content4" ContentPlaceHolderID="SubtabsArea" runat="server">
@@ -29,7 +31,7 @@
   <asp:Literal ID="literalSystemLanguageTitle" runat="server" />
   <asp:DropDownList ID="ddlSystemLanguage" AutoPostBack="false" runat="server" />
   <asp:Literal ID="literalPortsGroupTitle" runat="server" />
-  <settingsnumber:SettingsNumber ID="settingsNumberWebServerHttpsPort" MaxLength="5" runat="server" />
+  <settingsnumber:SettingsNumber ID="settingsNumberWebServerPort" MaxLength="5" runat="server" />
   <settingsnumber:SettingsNumber ID="settingsNumberPullModeDataTransferPort" MaxLength="5" runat="server" />
   <asp:Panel ID="emailLifeTestPanel" runat="server">
     <asp:Literal ID="literalEmailLifeTestGroupTitle" runat="server" />

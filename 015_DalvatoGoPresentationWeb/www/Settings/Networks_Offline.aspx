@@ -9,31 +9,31 @@
 <%@ Register TagPrefix="popupstartstop" TagName="PopupStartStop" Src="~/UC/PopupStartStop.ascx" %>
 <%@ Register TagPrefix="subtabmenunetworks" TagName="SubtabMenuNetworks" Src="~/UC/SubtabMenuNetworks.ascx" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ToolbarArea" runat="server">
-  <networks_offline_uctoolbar:Networks_Offline_UcToolbar runat="server" />
+  <networks_offline_uctoolbar:Networks_Offline_UcToolbar ID="ToolBar1" runat="server" />
 </asp:Content>
 <asp:Content ID="Css1" ContentPlaceHolderID="CssArea" runat="server">
-  <asp:Literal runat="server" />
+  <asp:Literal ID="modalPopupCSSLink" runat="server" />
 </asp:Content>
 <asp:Content ID="topForm" ContentPlaceHolderID="TopForm" runat="server">
-  <popupstartstop:PopupStartStop runat="server" />
-  <popupgenericframe:PopupGenericFrame runat="server" />
+  <popupstartstop:PopupStartStop ID="popupStartStop" runat="server" />
+  <popupgenericframe:PopupGenericFrame ID="popupGenericFrame" runat="server" />
 </asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="FilterArea" runat="server">
-  <asp:Label runat="server" />
-  <asp:DropDownList runat="server" />
-  <asp:LinkButton class="button-with-image" runat="server" />
-  <asp:Label runat="server" />
-  <asp:LinkButton runat="server" />
-  <networkfilter:NetworkFilter runat="server" />
+  <asp:Label ID="LabelOfflineSite" runat="server" />
+  <asp:DropDownList ID="DropDownListOfflineSiteSelection" ViewStateMode="Enabled" EnableViewState="true" AutoPostBack="true" OnSelectedIndexChanged="DropDownListOfflineSiteSelection_SelectedIndexChanged" runat="server" />
+  <asp:LinkButton ID="ButtonManageOfflineSite" class="button-with-image" runat="server" />
+  <asp:Label ID="LabelApplicationTemplateHeader" runat="server" />
+  <asp:LinkButton ID="ButtonTemplateImportExport" Visible="true" CssClass="button-with-image watTemplateImportExport" runat="server" />
+  <networkfilter:NetworkFilter ID="NetworkFilter1" runat="server" />
 </asp:Content>
 <asp:Content ID="Content3" ContentPlaceHolderID="ContentArea" runat="server">
-  <literalpagejsonstartupdata:LiteralPageJsonStartupData runat="server" />
-  <generalmessage:GeneralMessage runat="server" />
-  <networkgridcontrol:NetworkGridControl runat="server" />
+  <literalpagejsonstartupdata:LiteralPageJsonStartupData ID="LiteralJsStartupData" runat="server" />
+  <generalmessage:GeneralMessage ID="GeneralMessage1" Type="Info" runat="server" />
+  <networkgridcontrol:NetworkGridControl ID="NetworksGrid1" runat="server" />
 </asp:Content>
 <asp:Content ID="Content4" ContentPlaceHolderID="SubtabsArea" runat="server">
-  <subtabmenunetworks:SubtabMenuNetworks runat="server" />
+  <subtabmenunetworks:SubtabMenuNetworks ID="SubtabMenuNetworks1" runat="server" />
 </asp:Content>
 <asp:Content ID="Content5" ContentPlaceHolderID="PageTitleArea" runat="server">
-  <pagetitle:PageTitle runat="server" />
+  <pagetitle:PageTitle ID="PageTitle1" runat="server" />
 </asp:Content>

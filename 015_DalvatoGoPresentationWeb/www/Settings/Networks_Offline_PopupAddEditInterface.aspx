@@ -1,7 +1,6 @@
 <%@ Page Language="C#" Inherits="Dalvato.Go.Presentation.Web.Settings.Networks_Offline_PopupAddEditInterface" MasterPageFile="~/WorkingArea.master" %>
 <%@ Register TagPrefix="generalmessage" TagName="GeneralMessage" Src="~/UC/GeneralMessage.ascx" %>
 <%@ Register TagPrefix="pagetitle" TagName="PageTitle" Src="~/UC/PageTitle.ascx" %>
-<%@ Register TagPrefix="dguc" Namespace="Dalvato.Go.Presentation.Web.UC" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ToolbarArea" runat="server">
   <asp:Label ID="LabelWaitMessage" runat="server" />
   <asp:LinkButton ID="LinkButtonSave" CssClass="watGenericSave" runat="server" />

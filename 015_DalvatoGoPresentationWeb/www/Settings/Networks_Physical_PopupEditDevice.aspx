@@ -3,7 +3,6 @@
 <%@ Register TagPrefix="networkfilter" TagName="NetworkFilter" Src="~/UC/NetworkFilter.ascx" %>
 <%@ Register TagPrefix="networkgridcontrol" TagName="NetworkGridControl" Src="~/UC/NetworkGridControl.ascx" %>
 <%@ Register TagPrefix="pagetitle" TagName="PageTitle" Src="~/UC/PageTitle.ascx" %>
-<%@ Register TagPrefix="dguc" Namespace="Dalvato.Go.Presentation.Web.UC" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ToolbarArea" runat="server">
   <asp:Label ID="LabelWaitMessage" runat="server" />
   <asp:LinkButton ID="LinkButtonApplyValuesToDevice" CssClass="watGenericSave" OnClick="LinkButtonApplyValuesToDevice_Click" runat="server" />

@@ -1,5 +1,4 @@
 <%@ Control Language="C#" Inherits="Dalvato.Go.Presentation.Web.Settings.Networks_Physical_UcToolbar" %>
-<%@ Register TagPrefix="dguc" Namespace="Dalvato.Go.Presentation.Web.UC" %>
 <asp:LinkButton ID="ilbGridExpandAll" Visible="false" CssClass="watGridExpandAll" OnClick="ilbButton_LinkButtonClick" runat="server" />
 <asp:LinkButton ID="ilbGridCollapseAll" Visible="false" CssClass="watGridCollapseAll" OnClick="ilbButton_LinkButtonClick" runat="server" />
 <asp:LinkButton ID="ilbGridReset" Visible="false" CssClass="watGridClearFilter" OnClick="ilbButton_LinkButtonClick" runat="server" />
