@@ -5,17 +5,21 @@
 <%@ Register TagPrefix="subtabmenunetworks" TagName="SubtabMenuNetworks" Src="~/UC/SubtabMenuNetworks.ascx" %>
 <%@ Register TagPrefix="toolbar" TagName="ToolBar" Src="~/UC/ToolBar.ascx" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ToolbarArea" runat="server">
-  <toolbar:ToolBar runat="server" />
+  <toolbar:ToolBar ID="ToolBar1" NextVisible="true" runat="server" />
+</asp:Content>
+<asp:Content ID="Css1" ContentPlaceHolderID="CssArea" runat="server">
+  <asp:Literal ID="modalPopupCSSLink" runat="server" />
 </asp:Content>
 <asp:Content ID="topForm" ContentPlaceHolderID="TopForm" runat="server">
-  <popupstartstop:PopupStartStop runat="server" />
+  <popupstartstop:PopupStartStop ID="popupStartStop" runat="server" />
 </asp:Content>
 <asp:Content ID="Content3" ContentPlaceHolderID="ContentArea" runat="server">
-  <generalmessage:GeneralMessage runat="server" />
+  <generalmessage:GeneralMessage ID="GeneralMessage1" runat="server" />
+  <p><asp:Literal ID="warningMessage" runat="server" /></p>
 </asp:Content>
 <asp:Content ID="Content4" ContentPlaceHolderID="SubtabsArea" runat="server">
-  <subtabmenunetworks:SubtabMenuNetworks runat="server" />
+  <subtabmenunetworks:SubtabMenuNetworks ID="SubtabMenuNetworks1" runat="server" />
 </asp:Content>
 <asp:Content ID="Content5" ContentPlaceHolderID="PageTitleArea" runat="server">
-  <pagetitle:PageTitle runat="server" />
+  <pagetitle:PageTitle ID="PageTitle1" runat="server" />
 </asp:Content>

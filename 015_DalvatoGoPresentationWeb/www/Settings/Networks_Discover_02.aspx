@@ -7,21 +7,24 @@
 <%@ Register TagPrefix="subtabmenunetworks" TagName="SubtabMenuNetworks" Src="~/UC/SubtabMenuNetworks.ascx" %>
 <%@ Register TagPrefix="toolbar" TagName="ToolBar" Src="~/UC/ToolBar.ascx" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ToolbarArea" runat="server">
-  <toolbar:ToolBar GridScanningVisible="true" runat="server" />
+  <toolbar:ToolBar ID="ToolBar1" GridScanningVisible="true" runat="server" />
+</asp:Content>
+<asp:Content ID="Css1" ContentPlaceHolderID="CssArea" runat="server">
+  <asp:Literal ID="modalPopupCSSLink" runat="server" />
 </asp:Content>
 <asp:Content ID="topForm" ContentPlaceHolderID="TopForm" runat="server">
-  <popupgenericframe:PopupGenericFrame runat="server" />
+  <popupgenericframe:PopupGenericFrame ID="popupGenericFrame" runat="server" />
 </asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="FilterArea" runat="server">
-  <networkfilter:NetworkFilter runat="server" />
+  <networkfilter:NetworkFilter ID="NetworkFilter1" runat="server" />
 </asp:Content>
 <asp:Content ID="Content3" ContentPlaceHolderID="ContentArea" runat="server">
-  <generalmessage:GeneralMessage runat="server" />
-  <networkgridcontrol:NetworkGridControl runat="server" />
+  <generalmessage:GeneralMessage ID="GeneralMessage1" runat="server" />
+  <networkgridcontrol:NetworkGridControl ID="NetworksGrid1" runat="server" />
 </asp:Content>
 <asp:Content ID="Content4" ContentPlaceHolderID="SubtabsArea" runat="server">
-  <subtabmenunetworks:SubtabMenuNetworks runat="server" />
+  <subtabmenunetworks:SubtabMenuNetworks ID="SubtabMenuNetworks1" runat="server" />
 </asp:Content>
 <asp:Content ID="Content5" ContentPlaceHolderID="PageTitleArea" runat="server">
-  <pagetitle:PageTitle runat="server" />
+  <pagetitle:PageTitle ID="PageTitle1" runat="server" />
 </asp:Content>

@@ -3,7 +3,6 @@
   <asp:Label ID="labelRecipientToValidate" runat="server" />
   <asp:Label ID="labelRecipientValidationStatus" runat="server" />
   <asp:Button ID="buttonGenerateAndSendNewValidationCode" OnClientClick="setSendCode(this)" CssClass="sendValidationButton" runat="server" />
-  <asp:Label ID="labelPleaseWait" runat="server" />
   <asp:TextBox ID="textBoxValidationCode" CssClass="inputValidationCode" runat="server" />
   <asp:Button ID="buttonSubmitValidationCode" runat="server" />
 </asp:Panel>
