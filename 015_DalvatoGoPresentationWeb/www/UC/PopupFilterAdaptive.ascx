@@ -1,13 +1,19 @@
 <%@ Control Language="C#" Inherits="Dalvato.Go.Presentation.Web.UC.PopupFilterAdaptive" %>
-<asp:Literal ID="javascriptArrays" runat="server" />
-<h1 ID="headerFilters" runat="server" />
-<asp:DropDownList ID="dropDownListCultures" AutoPostBack="false" class="adaptiveFilterPopupCultureDdl" runat="server" />
-<asp:Literal ID="resource_selector_type_analog" runat="server" />
-<asp:Literal ID="resource_selector_type_digital" runat="server" />
-<asp:Literal ID="resource_selector_type_status" runat="server" />
-<asp:Literal ID="resource_selector_type_alarm" runat="server" />
-<a ID="btnPopUpFiltersSave" class="modalToolbarButton modalButtonSave" runat="server" />
-<a ID="btnPopUpFiltersClose" class="modalToolbarButton modalButtonCancel" runat="server" />
-<a ID="btnPopUpFiltersExit" class="modalToolbarButton modalButtonExit" runat="server" />
-<a ID="btnPopUpFiltersCopyFromDefault" class="modalToolbarButton modalButtonCopyFromDefault" runat="server" />
-<a ID="btnPopUpFiltersCopyFromDevice" class="modalToolbarButton modalButtonCopyFromDevice" runat="server" />
+<div id="popUpFilters" class="modalPopup" style="display: none;">
+    <h5 ID="headerFilters" runat="server"></h5>
+    <asp:DropDownList ID="dropDownListCultures" runat="server" />
+    <ul class="resourceSelector">
+        <li><asp:Literal ID="resource_selector_type_analog" runat="server" /></li>
+        <li><asp:Literal ID="resource_selector_type_digital" runat="server" /></li>
+        <li><asp:Literal ID="resource_selector_type_status" runat="server" /></li>
+        <li><asp:Literal ID="resource_selector_type_alarm" runat="server" /></li>
+    </ul>
+    <asp:Literal ID="javascriptArrays" runat="server" />
+    <p>
+        <a ID="btnPopUpFiltersCopyFromDefault" runat="server" href="#"></a>
+        <a ID="btnPopUpFiltersCopyFromDevice" runat="server" href="#"></a>
+        <a ID="btnPopUpFiltersSave" runat="server" href="#"></a>
+        <a ID="btnPopUpFiltersExit" runat="server" href="#"></a>
+        <a ID="btnPopUpFiltersClose" runat="server" href="#"></a>
+    </p>
+</div>
