@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="Alarms_Timeframes" MasterPageFile="~/WorkingArea.master" %>
+<%@ Page Language="C#" Inherits="Dalvato.Go.Presentation.Web.Settings.Alarms_Timeframes" MasterPageFile="~/WorkingArea.master" %>
 <%@ Register TagPrefix="generalmessage" TagName="GeneralMessage" Src="~/UC/GeneralMessage.ascx" %>
 <%@ Register TagPrefix="genericclientserverconnector" TagName="GenericClientServerConnector" Src="~/UC/GenericClientServerConnector.ascx" %>
 <%@ Register TagPrefix="genericcontainer" TagName="GenericContainer" Src="~/UC/GenericContainer.ascx" %>
