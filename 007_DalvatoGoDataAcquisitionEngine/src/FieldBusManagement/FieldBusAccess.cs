@@ -26,6 +26,14 @@ namespace Dalvato.Go.DataAcquisition.Engine.FieldBusManagement
         public class AccessStatus
         {
             public NetworkStatus CoreStatus { get; set; } = NetworkStatus.NotSent;
+
+            /// <summary>
+            /// True once a reply was received.
+            /// </summary>
+            public bool DidReceiveSomething()
+            {
+                return CoreStatus == NetworkStatus.ReceiveWasSuccessful;
+            }
         }
 
         public FieldBusAccess(CommandCodec codec, byte[] outgoingData, PriorityQueueLevel priorityLevel, Device device, string description, TimeOut timeOut)
@@ -55,6 +63,11 @@ namespace Dalvato.Go.DataAcquisition.Engine.FieldBusManagement
         public RoutingProtocol RoutingProtocol { get; set; }
 
         public SerialPortSettings SerialSettings { get; set; }
+
+        /// <summary>
+        /// How many times the access is sent again when no valid reply comes back.
+        /// </summary>
+        public uint RetryCount { get; set; }
 
         /// <summary>
         /// The frame to send: the codec's request for the outgoing data.
