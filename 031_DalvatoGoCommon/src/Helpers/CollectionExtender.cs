@@ -39,7 +39,7 @@ namespace Dalvato.Go.Common.Helpers
             return true;
         }
 
-        public static bool HaveTheSameElements<T>(IEnumerable<T> first, IEnumerable<T> second) where T : IComparable<T>
+        public static bool HaveTheSameElements<T>(this IEnumerable<T> first, IEnumerable<T> second) where T : IComparable<T>
         {
             if (first == null)
                 return second == null;

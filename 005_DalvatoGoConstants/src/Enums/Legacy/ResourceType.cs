@@ -39,7 +39,9 @@ namespace Dalvato.Go.Constants.Enums.Legacy
         [System.Xml.Serialization.XmlIgnore] STATE = Status,
         [System.Xml.Serialization.XmlIgnore] DIGITAL_ALARM = Alarm,
         [System.Xml.Serialization.XmlIgnore] ANALOG_OUTPUT = AnalogOutput,
-        [System.Xml.Serialization.XmlIgnore] DIGITAL_OUTPUT = DigitalOutput
+        [System.Xml.Serialization.XmlIgnore] DIGITAL_OUTPUT = DigitalOutput,
+        // The name the Lean resource descriptors (030) give a status resource.
+        [System.Xml.Serialization.XmlIgnore] Parameter = Status
     }
 
     /// <summary>
