@@ -1,3 +1,4 @@
+using Dalvato.Go.Trace;
 using System;
 using Dalvato.Go.DataAcquisition.Engine.DataModels;
 using Dalvato.Go.DataAcquisition.Common;
@@ -153,7 +154,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
             // error on a false alarm value.
             if (isCommunicationFailed == true && isNoLinkCondition == false)
             {
-                noLinkDataValue.ValueStatus |= ValueStatus.TemporaryReadoutError;
+                noLinkDataValue.ValueStatus |= ValueStatus.Undecided;
             }
 
             var dataValue = new ResourceDataValue(NoLinkAlarmModel);
