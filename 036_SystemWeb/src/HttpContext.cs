@@ -23,6 +23,17 @@ namespace System.Web {
         /// <summary>
         /// Inizializzazione implicita
         /// </summary>
+        [ThreadStatic]
+        private static HttpContext _current;
+
+        /// <summary>
+        /// The context of the request the calling thread serves (each request runs on its own client thread).
+        /// </summary>
+        public static HttpContext Current {
+            get { return _current; }
+            internal set { _current = value; }
+        }
+
         internal HttpContext() {
             _viewState = new CompactDictionary<object>(new Dictionary<string, object>());
         }

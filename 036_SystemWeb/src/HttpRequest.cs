@@ -370,6 +370,7 @@ namespace System.Web
             try
             {
                 Context = new HttpContext();
+                HttpContext.Current = Context;
                 Context.Server = caller;
                 Context.Request = this;
 

@@ -30,6 +30,27 @@ namespace Dalvato.Go.Presentation.Web.Helpers
                 $"<script language=\"javascript\" > window.open(\"{reportPage}\" , \"_blank\",  \"menubar=no,toolbar=no,resizable=yes,scrollbars=yes\") </script> ";
         }
 
+        // The scripts below are registered into the page head, which takes them as XML: no '<' or '&' in them.
+        // The frames are those of Index.aspx's frameset: frmStatusbar (Systatusbar.aspx) and frmWka (the working area).
+
+        /// <summary>Reloads the status bar frame.</summary>
+        public static string RefreshSystatusbar()
+        {
+            return "<script language=\"javascript\" > var bar = window.parent.frames[\"frmStatusbar\"]; if (bar) bar.location.reload(); </script>";
+        }
+
+        /// <summary>Posts the page back after the given milliseconds.</summary>
+        public static string PostBackWithTimer(int milliseconds)
+        {
+            return $"<script language=\"javascript\" > setTimeout(function () {{ __doPostBack(\"\", \"\"); }}, {milliseconds}); </script>";
+        }
+
+        /// <summary>Sends the working area frame to the given path.</summary>
+        public static string SetOperationalFrame(string path)
+        {
+            return $"<script language=\"javascript\" > var wka = window.parent.frames[\"frmWka\"]; if (wka) wka.location = \"{HttpUtility.JavaScriptStringEncode(path)}\"; </script>";
+        }
+
         public void PrimalTrace(Exception exception)
         {
             try
