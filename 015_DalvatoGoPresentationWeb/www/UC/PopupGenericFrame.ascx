@@ -1,0 +1,3 @@
+<%@ Control Language="C#" Inherits="Dalvato.Go.Presentation.Web.UC.PopupGenericFrame" %>
+<div id="popupGenericFrame" style="display: none;">
+    </div>
