@@ -13,6 +13,8 @@ using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Trace;
 using Dalvato.Utils.Persistence.Sql;
+using Dalvato.Utils.Persistence.Sql.ExecuteSql;
+using ExecuteSql = Dalvato.Utils.Persistence.Sql.ExecuteSql;
 
 #endregion
 
@@ -109,7 +111,7 @@ namespace Dalvato.Go.Persistence.Sql
                 // Only the MessageText column of each result row is collected; a false return from
                 // the executor is reported as null, the same as an exception, so the caller falls
                 // back or fails.
-                if (!ExecuteSql.WithoutVariables(text, reader => result.Add(Extensions.ToString(reader["MessageText"])), 
+                if (!SqlHelper.ExecuteSqlQuery(text, reader => result.Add(SqlHelper.ToDbString(reader["MessageText"])), 
                     GenericSettings.DatabaseLongCommandTimeout))
                 {
                     return null;
@@ -243,7 +245,7 @@ namespace Dalvato.Go.Persistence.Sql
             try
             {
                 var n = 0;
-                if (ExecuteSql.WithoutVariables("SELECT COUNT(*) FROM dbo.STATION", reader => n = Extensions.ToInt32(reader[0])))
+                if (SqlHelper.ExecuteSqlQuery("SELECT COUNT(*) FROM dbo.STATION", reader => n = SqlHelper.ToDbInt32(reader[0])))
                 {
                     return n > 0;
                 }

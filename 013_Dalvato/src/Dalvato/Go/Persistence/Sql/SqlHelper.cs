@@ -29,6 +29,8 @@ namespace Dalvato.Go.Persistence.Sql
         /// </summary>
         public static bool ExecuteSqlQuery(string sql, Action<SqlDataReader> action) => DataHelper.ExecuteReader(sql, action);
 
+        public static bool ExecuteSqlQuery(string sql, Action<SqlDataReader> action, TimeSpan timeout) => DataHelper.ExecuteReaderWithTimeout(sql, action, timeout);
+
         /// <summary>
         /// The first column of the first row, or the default value when there is none or the query fails.
         /// </summary>
