@@ -384,8 +384,8 @@ namespace App.Persistence
         #endregion
 
         #region Static Fields
-        private static readonly TraceScope ErrorScope = new TraceScope(TraceLevel.VERBOSE, TraceScopes.Persistence, new[] { ApplicationLayer.Persistence });
-        private static readonly TraceScope VerboseScope = new TraceScope(TraceLevel.VERBOSE, TraceScopes.Persistence, new[] { ApplicationLayer.Persistence });
+        private static readonly TraceScope ErrorScope = new TraceScope(TraceLevel.VERBOSE, TraceScopes.Persistence);
+        private static readonly TraceScope VerboseScope = new TraceScope(TraceLevel.VERBOSE, TraceScopes.Persistence);
         #endregion
 
 

@@ -24,9 +24,9 @@ namespace App.Persistence
             var pathScript = System.IO.Path.Combine(Paths.SqlScriptsFolder, StringTable.Get(97736));
           
             var execute = ExecuteScriptFile.WithFormat(pathScript, ValueConverter.ConnectionString);
-            // Any result other than SUCCESS is traced at FATAL level with both versions and the
+            // Any result other than Success is traced at FATAL level with both versions and the
             // result code, but Execute still returns true below.
-            if (execute != ExecuteScriptResult.SUCCESS)
+            if (execute != ExecuteScriptResult.Success)
                 Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.FATAL, TraceScopes.Persistence), string.Format(StringTable.Get(97793), FromVersion, ToVersion, execute));
             return true;
         }
