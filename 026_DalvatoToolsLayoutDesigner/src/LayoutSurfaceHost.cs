@@ -5,7 +5,6 @@ using Dalvato.Tools.LayoutDesigner.Hosting;
 using Dalvato.Tools.LayoutDesigner.LayoutServices;
 using Dalvato.Tools.LayoutDesigner.Managers;
 using Dalvato.Tools.LayoutDesigner.Serialization;
-using Dalvato.Tools.LayoutDesigner.Translation;
 using Dalvato.Tools.LayoutObjectsLibrary;
 using Dalvato.Tools.LayoutObjectsLibrary.AggregationWidget;
 using Dalvato.Tools.LayoutObjectsLibrary.Business.Modelling;
@@ -19,6 +18,7 @@ using Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.DeviceWidget;
 using Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.DigitalWidget;
 using Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.ImageTextAggregation;
 using Dalvato.Tools.LayoutObjectsLibrary.PictureWidget;
+using Dalvato.Tools.LayoutObjectsLibrary.Properties;
 using Dalvato.Tools.LayoutObjectsLibrary.TextWidget;
 using System;
 using System.Collections.Generic;
@@ -152,7 +152,7 @@ namespace Dalvato.Tools.LayoutDesigner
             newLayoutMenuItem.Text = TextTranslation.Translate(DictionaryConstants.NEW);
             cleanMenuItem.Text = TextTranslation.Translate(DictionaryConstants.CLOSE);
             openMenuItem.Text = TextTranslation.Translate(DictionaryConstants.OPEN);
-            openLoadNew.Text = TextTranslation.Translate(DictionaryConstants.BROWSE, DictionaryKind.Common);
+            openLoadNew.Text = TextTranslation.Translate(DictionaryConstants.OPEN, DictionaryKind.Common);
             saveMenuItem.Text = TextTranslation.Translate(DictionaryConstants.SAVE);
             saveAsMenuItem.Text = TextTranslation.Translate(DictionaryConstants.SAVE_AS);
             exportMenuItem.Text = TextTranslation.Translate(DictionaryConstants.Export);
@@ -163,7 +163,7 @@ namespace Dalvato.Tools.LayoutDesigner
             miNetworkClean.Text = TextTranslation.Translate(DictionaryConstants.CLOSE);
 
             cmdMenuItem.Text = TextTranslation.Translate(DictionaryConstants.COMMANDS);
-            delMiCommand.Text = TextTranslation.Translate(DictionaryConstants.DELETE, DictionaryKind.Global);
+            delMiCommand.Text = TextTranslation.Translate(DictionaryConstants.DELETE_SELECTED_OBJECT, DictionaryKind.Global);
             duplicateMiCommand.Text = TextTranslation.Translate(DictionaryConstants.DUPLICATE);
             aggregateMiCommand.Text = TextTranslation.Translate(DictionaryConstants.LAYOUT_GROUP);
             disaggregateMiCommand.Text = TextTranslation.Translate(DictionaryConstants.LAYOUT_UNGROUP);
@@ -892,7 +892,7 @@ namespace Dalvato.Tools.LayoutDesigner
                 #region Root node
                 TreeNode root = new TreeNode();
                 root.Name = "Configuration";
-                root.Text = string.Format("{0}: {1}-{2}", TextTranslation.Translate(DictionaryConstants.CONFIGURATION, DictionaryKind.Common), TextTranslation.Translate(DictionaryConstants.NETWORK), TextTranslation.Translate(DictionaryConstants.OPEN));
+                root.Text = string.Format("{0}: {1}-{2}", TextTranslation.Translate(DictionaryConstants.NEW_CONFIGURATION, DictionaryKind.Common), TextTranslation.Translate(DictionaryConstants.NETWORK), TextTranslation.Translate(DictionaryConstants.OPEN));
                 this.tvNetwork.Nodes.Add(root);
                 #endregion
 
@@ -958,8 +958,8 @@ namespace Dalvato.Tools.LayoutDesigner
             // current configuration it is the node's Name. Any other load type starts no drag.
             switch (_loadingType)
             {
-                case NetworkLoadType.CDMTableResponse:
-                case NetworkLoadType.CDMTableUnknowRequest:
+                case NetworkLoadType.ControllerTemplatesExport:
+                case NetworkLoadType.NetworkNamingRulesExport:
                     // Example: the node text "Pump 3 <P03>" gives "P03". Text without both
                     // brackets drags an empty string.
                     if (text.Contains("<") && text.Contains(">"))
@@ -1012,7 +1012,7 @@ namespace Dalvato.Tools.LayoutDesigner
                 // The title becomes a subfolder of PATH_LAYOUTS_SAVED. For the title "Plant",
                 // files go to "<saved>/Plant/Plant.<ext>" and beside it.
                 string savingFolder = System.IO.Path.Combine(LayoutHelper.PATH_LAYOUTS_SAVED, layoutTitle);
-                LayoutHelper.VerifyFolder(savingFolder, createIfnotExist: false);
+                LayoutHelper.VerifyFolder(savingFolder, cleanContents: false);
                 this.ManageSerializationAndReloadLayout(savingFolder, layoutTitle);
             }
             EvaluateMemoryUsage();
@@ -1045,7 +1045,7 @@ namespace Dalvato.Tools.LayoutDesigner
                 string newFolder = System.IO.Path.GetDirectoryName(newFilePath);
                 string newTitle = System.IO.Path.GetFileNameWithoutExtension(newFilePath);
                 string newDestination = System.IO.Path.Combine(newFolder, newTitle);
-                LayoutHelper.VerifyFolder(newDestination, createIfnotExist: false);
+                LayoutHelper.VerifyFolder(newDestination, cleanContents: false);
                 string newHostTitle = newTitle;
                 // The title is set before serializing, so the saved form attributes carry the new
                 // name.
@@ -1826,7 +1826,7 @@ namespace Dalvato.Tools.LayoutDesigner
                     break;
                 case "BackColor":
                     Color backColor = this._formHostDataAttributes.BackColor;
-                    this._formHost.BackColor = backColor.GetTransparentColorWhenNotSupported();
+                    this._formHost.BackColor = LayoutHelper.GetTransparentColorWhenNotSupported(backColor);
                     break;
                 case "BackgroundImage":
                     break;
@@ -1876,7 +1876,17 @@ namespace Dalvato.Tools.LayoutDesigner
                 Properties.Settings.Default.DesignerMaximumSizeHeight);
             // MoveWindow keeps the current Left and Top and changes only width and height, with
             // repaint on. Reading Handle creates the window handle if it does not exist yet.
-            bool result = MoveWindow(this._formHost.Handle, this._formHost.Left, this._formHost.Top, newWidth, newHeight, true);
+            bool result;
+            try
+            {
+                result = MoveWindow(this._formHost.Handle, this._formHost.Left, this._formHost.Top, newWidth, newHeight, true);
+            }
+            catch (TypeLoadException)
+            {
+                // Where there is no User32 (Mono off Windows) the form is sized as a control.
+                this._formHost.Size = new Size(newWidth, newHeight);
+                result = true;
+            }
             return result;
         }
         #endregion HostForm
@@ -2906,8 +2916,8 @@ namespace Dalvato.Tools.LayoutDesigner
             // 
             // imgListNetwork
             // 
-            this.imgListNetwork.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imgListNetwork.ImageStream")));
             this.imgListNetwork.TransparentColor = System.Drawing.Color.Transparent;
+            this.imgListNetwork.Images.AddRange(PlaceholderResourceManager.Blanks(9)); // the image streams are not in the sources
             this.imgListNetwork.Images.SetKeyName(0, "PageTitleBack.gif");
             this.imgListNetwork.Images.SetKeyName(1, "Interface.gif");
             this.imgListNetwork.Images.SetKeyName(2, "Device.gif");
@@ -3396,8 +3406,8 @@ namespace Dalvato.Tools.LayoutDesigner
             // 
             // imgListToolbox
             // 
-            this.imgListToolbox.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imgListToolbox.ImageStream")));
             this.imgListToolbox.TransparentColor = System.Drawing.Color.Transparent;
+            this.imgListToolbox.Images.AddRange(PlaceholderResourceManager.Blanks(23));
             this.imgListToolbox.Images.SetKeyName(0, "ExpandButton.gif");
             this.imgListToolbox.Images.SetKeyName(1, "CollapseButton.gif");
             this.imgListToolbox.Images.SetKeyName(2, "model_image.gif");

@@ -16,6 +16,14 @@ namespace Dalvato.Go.Constants.Enums
         Time = 3,
         Unknown = 4,
         // A boolean as the lean UI shows it.
-        LeanUIBool = 5
+        LeanUIBool = 5,
+
+        // The names the descriptors' value type texts (XmlFormatting) give Numeric and Boolean.
+        Float = Numeric,
+        Binary = Boolean,
+        // The names the command arguments, the logged values (012) and the value parser give
+        // Numeric and String.
+        Number = Numeric,
+        Alphanumeric = String
     }
 }

@@ -11,6 +11,11 @@ namespace Dalvato.Go.Constants.Enums
         /// </summary>
         Modbus,
         Micronet,
+        // The transports the Lean devices (030) name: direct serial, TCP, serial, and none.
+        DirectSerial,
+        Tcp,
+        Serial,
+        None,
         // A device reached whatever its protocol (the universal Micronet driver serves it).
         DeviceIndependent,
         // The Televis protocol (NetworkProtocol.Televis).

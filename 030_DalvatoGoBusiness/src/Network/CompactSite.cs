@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
+using JetBrains.Annotations;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
@@ -17,7 +18,6 @@ using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Interfaces;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
-using Dalvato.Go.Constants.Values;
 using Dalvato.Go.Dictionary;
 using Dalvato.Go.Trace;
 

@@ -4,7 +4,6 @@ using Dalvato.Go.DataAcquisition.Common.Interfaces;
 using Dalvato.Go.DataAcquisition.Engine.DataModels;
 using System.IO;
 using Dalvato.Go.Business.Filters.Adaptive;
-using Dalvato.Go.Common.ExtensionMethods;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Business.Filters.Orthogonal;
 using Dalvato.Go.Business.Data.ParameterValues;
@@ -332,7 +331,7 @@ namespace Dalvato.Go.Business.Parameters
         public List<string> ParameterGroups { get { return new List<string>() { "PGR00000" }; } }
         public ParameterProperties Properties { get { return ParameterProperties.Readable | ParameterProperties.Writable; } }
         public IDictionary<IReadableDataValue, BusinessObjects.TranslatableDescription> ValueLookup { get { return new Dictionary<IReadableDataValue, BusinessObjects.TranslatableDescription>(); } }
-        public Constants.Enums.DataValueType ValueType { get { return Constants.Enums.DataValueType.NUMERIC; } }
+        public Constants.Enums.DataValueType ValueType { get { return Constants.Enums.DataValueType.Numeric; } }
         #endregion
 
         #region Public Methods

@@ -256,7 +256,7 @@ namespace Dalvato.Go.Business.Parameters
             return GetAllParameters()
                 .Where(i => { return relevantIds.Contains(i.Label); })
                 .ToList()
-                .ToDictionary(instance => { return new ParameterCoordinates(Device.Coordinates, instance.Label); });
+                .ToDictionary(instance => { return (ElementCoordinates)new ParameterCoordinates(Device.Coordinates, instance.Label); });
         }
 
         /// <summary>
@@ -521,13 +521,13 @@ namespace Dalvato.Go.Business.Parameters
                             case DataValueType.String:
                                 instance.ReadingTerminated(((IReadableDataValue)kvp.Value).GetValue<string>());
                                 break;
-                            case DataValueType.Number:
+                            case DataValueType.Numeric:
                                 instance.ReadingTerminated(((IReadableDataValue)kvp.Value).GetValue<decimal>());
                                 break;
                             case DataValueType.Boolean:
                                 instance.ReadingTerminated(((IReadableDataValue)kvp.Value).GetValue<bool>());
                                 break;
-                            case DataValueType.DateTime:
+                            case DataValueType.Time:
                                 instance.ReadingTerminated(((IReadableDataValue)kvp.Value).GetValue<DateTime>());
                                 break;
                             default:

@@ -1,21 +1,19 @@
 namespace Dalvato.Go.Common.DataTypes
 {
     /// <summary>
-    /// Three items stored together, as Pair stores two.
+    /// Three items together: a <see cref="Pair{F,S}"/> with a third item.
     /// </summary>
-    public class Tern<F, S, T>
+    public class Tern<F, S, T> : Pair<F, S>
     {
-        public F FirstItem;
-
-        public S SecondItem;
-
+        /// <summary>
+        /// The third item
+        /// </summary>
         public T ThirdItem;
 
         public Tern(F first, S second, T third)
+            : base(first, second)
         {
-            FirstItem = first;
-            SecondItem = second;
-            ThirdItem = third;
+            this.ThirdItem = third;
         }
     }
 }
