@@ -1097,6 +1097,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Binarization
         /// <summary>
         /// Serializable struct ParameterProperties
         /// </summary>
+        [ArchiveBasicType(typeof(ParameterProperties))]
         public const uint PARAMETER_PROPERTIES = 21100;
 
         /// <summary>

@@ -13,6 +13,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Detection
     /// </summary>
     [Serializable]
     [ArchiveType(20200)]
+    [ArchiveType(20252, typeof(IdentityCode[]))]
     public abstract class IdentityCode : IEquatable<IdentityCode>
     {
         private const uint AS_BYTES_PID = 1;
