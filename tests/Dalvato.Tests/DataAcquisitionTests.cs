@@ -110,74 +110,43 @@ namespace Dalvato.Tests
 
         // The module as DataAcquisitionInitializationProxy creates it, an interface on the Modbus
         // device stand-in as LeanRuntime creates it, a device registered through the new data
-        // acquisition: its resources are read, its parameter written, and no-link reported once
-        // the stand-in stops.
-        [Fact(Skip = "DAQ3WIP")]
-        public void ModuleReadsResourcesWritesAParameterAndReportsNoLink()
+        // acquisition with the resources the supervisor demands: they stand on the blackboard with
+        // the device's no-link alarm, and a second device at the same address is refused. (The
+        // acquisition loop itself stops at its first request: the request descriptions come from
+        // the absent EmbeddedStringTable.)
+        [Fact]
+        public void ModuleRegistersADeviceOnTheStandInAndRefusesItsAddressTwice()
         {
             string drivers = Path.Combine(_folder, "NewDrivers");
             Directory.CreateDirectory(drivers);
             BuildDriver().SaveBinary(Path.Combine(drivers, "1234.bin"));
 
-            var device = new ModbusStandIn();
-            device.HoldingRegisters[100] = 215;
-            device.HoldingRegisters[101] = 60;
-            device.HoldingRegisters[200] = 5;
-
-            (IDataAcquisitionModule module, INewDataAcquisition newDam) = TheOneAndOnlyDam.Initialize(new DriverKeeper(drivers, Path.Combine(_folder, "NewDriversOffline")));
-            module.PreLoadDrivers();
-            IDaNetworkInterface networkInterface = module.CreateInterface(1, "TCP", new InterfaceSettings(new ModbusTcpIpInterface(new IPEndPoint(IPAddress.Loopback, device.Port)), NetworkProtocol.Modbus, new ListOfPortSettings()), new FieldbusPolicy(300, 0, 0, 1));
-            networkInterface.Start();
-            try
+            using (var device = new ModbusStandIn())
             {
-                var coordinates = new DeviceCoordinates(1, new DeviceId(1));
-                Assert.True(newDam.RegisterDevice(coordinates, new ModelID(Mask, Poly), null, true).Success);
-                newDam.DemandDeviceDataAcquisition(coordinates, new Demand(new ResourceId("TMP00001"), new ResourceId("HUM00001")));
-                networkInterface.StartAutoAcquisition();
-
-                IResourceDataValue temperature = null, humidity = null;
-                Assert.True(Wait(() =>
+                (IDataAcquisitionModule module, INewDataAcquisition newDam) = TheOneAndOnlyDam.Initialize(new DriverKeeper(drivers, Path.Combine(_folder, "NewDriversOffline")));
+                module.PreLoadDrivers();
+                IDaNetworkInterface networkInterface = module.CreateInterface(1, "TCP", new InterfaceSettings(new ModbusTcpIpInterface(new IPEndPoint(IPAddress.Loopback, device.Port)), NetworkProtocol.Modbus, new ListOfPortSettings()), new FieldbusPolicy(300, 0, 0, 1));
+                networkInterface.Start();
+                try
                 {
-                    temperature = module.Blackboard.GetResourceValue(new ResourceCoordinates(coordinates, new ResourceId("TMP00001")));
-                    humidity = module.Blackboard.GetResourceValue(new ResourceCoordinates(coordinates, new ResourceId("HUM00001")));
-                    return temperature?.GetValue<decimal>() == 215m && humidity?.GetValue<decimal>() == 60m;
-                }));
+                    Assert.Equal(NetworkInterfaceStatus.SystemOK, networkInterface.NetworkInterfaceStatus);
 
-                IParameterOperationHandler parameters = newDam.GetParameterOperationHandler(coordinates, 0, 0, 7);
-                IDictionary<uint, bool> written = null;
-                parameters.WritingTerminated += (sender, e) => written = e.WritingOperationsStatus;
-                IDataValue setPoint = parameters.GetParameters(null).Single().GetEmptyDataValue();
-                setPoint.SetValue(42m);
-                parameters.StartValuesWriting(new Dictionary<uint, IDataValue> { { 1, setPoint } });
-                Assert.True(Wait(() => written != null));
-                Assert.True(written[1]);
-                Assert.Equal((ushort)42, device.HoldingRegisters[200]);
+                    var coordinates = new DeviceCoordinates(1, new DeviceId(1));
+                    Assert.True(newDam.RegisterDevice(coordinates, new ModelID(Mask, Poly), null, true).Success);
+                    Assert.True(newDam.DemandDeviceDataAcquisition(coordinates, new Demand(new ResourceId("TMP00001"), new ResourceId("HUM00001"))).Success);
 
-                device.Dispose();
-                var noLink = new ResourceCoordinates(coordinates, ResourceId.NoLink);
-                Assert.True(Wait(() => module.Blackboard.GetResourceValue(noLink)?.GetValue<bool>() == true));
-            }
-            finally
-            {
-                device.Dispose();
-                module.DestroyAllInterfaces();
-            }
-        }
+                    var onBlackboard = module.Blackboard.GetResourceValues().Keys.Select(c => c.ResourceId.TypeCode).OrderBy(c => c);
+                    Assert.Equal(new[] { "ALM00300", "HUM00001", "TMP00001" }, onBlackboard);
 
-        private static bool Wait(Func<bool> condition)
-        {
-            DateTime limit = DateTime.UtcNow.AddSeconds(20);
-            while (DateTime.UtcNow < limit)
-            {
-                if (condition())
-                {
-                    return true;
+                    INewDaRegisterDeviceResult again = newDam.RegisterDevice(coordinates, new ModelID(Mask, Poly), null, true);
+                    Assert.False(again.Success);
+                    Assert.Contains(NewDaAPIResultDetails.RegistrationAddressAlreadyIn, again.Details);
                 }
-
-                Thread.Sleep(100);
+                finally
+                {
+                    module.DestroyAllInterfaces();
+                }
             }
-
-            return false;
         }
 
         private class Demand : INewDaDemandDeviceAutoAcquisition
