@@ -175,12 +175,12 @@ namespace Dalvato.Go.DataAcquisition.Engine
         /// </summary>
         public (string model, bool isModelDefined) GetModelName(uint? mask, uint? poly)
         {
-            if (mask.HasValue && poly.HasValue && DriverKeeperCore.TryGetDriverByModel(new ModelID(mask.Value, poly.Value), out Driver driver))
+            if (mask.HasValue && poly.HasValue)
             {
-                AnagraphicRecord record = driver.Anagraphics?.AnagraphicLookup?.Values.FirstOrDefault(item => !string.IsNullOrEmpty(item.InstrumentName));
-                if (record != null)
+                (string name, bool isModelDefined) = DriverKeeperCore.GetModelName(mask.Value, poly.Value);
+                if (isModelDefined)
                 {
-                    return (record.InstrumentName, true);
+                    return (name, true);
                 }
             }
 

@@ -16,6 +16,7 @@ using Dalvato.Go.DataAcquisition.Engine.DataModels;
 using Dalvato.Go.DataAcquisition.Engine.Drivers;
 using Dalvato.Go.DataAcquisition.Engine.Drivers.Detection;
 using Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses;
+using Dalvato.Go.DataAcquisition.Engine.Operations;
 using Dalvato.Go.DataAcquisition.Engine.Proxies;
 using Xunit;
 using ModbusStandIn = ModbusDevice.ModbusDevice;
@@ -111,11 +112,12 @@ namespace Dalvato.Tests
         // The module as DataAcquisitionInitializationProxy creates it, an interface on the Modbus
         // device stand-in as LeanRuntime creates it, a device registered through the new data
         // acquisition with the resources the supervisor demands: they stand on the blackboard with
-        // the device's no-link alarm, and a second device at the same address is refused. (The
-        // acquisition loop itself stops at its first request: the request descriptions come from
-        // the absent EmbeddedStringTable.)
+        // the device's no-link alarm, and a second device at the same address is refused. Frames
+        // tunnelled through the engine read and write the stand-in's registers, and get nothing
+        // once it stops. (The acquisition loop itself stops at its first request: the request
+        // descriptions come from the absent EmbeddedStringTable.)
         [Fact]
-        public void ModuleRegistersADeviceOnTheStandInAndRefusesItsAddressTwice()
+        public void ModuleRegistersADeviceAndTunnelsFramesToTheStandIn()
         {
             string drivers = Path.Combine(_folder, "NewDrivers");
             Directory.CreateDirectory(drivers);
@@ -123,6 +125,9 @@ namespace Dalvato.Tests
 
             using (var device = new ModbusStandIn())
             {
+                device.HoldingRegisters[100] = 215;
+                device.HoldingRegisters[101] = 60;
+                device.HoldingRegisters[200] = 5;
                 (IDataAcquisitionModule module, INewDataAcquisition newDam) = TheOneAndOnlyDam.Initialize(new DriverKeeper(drivers, Path.Combine(_folder, "NewDriversOffline")));
                 module.PreLoadDrivers();
                 IDaNetworkInterface networkInterface = module.CreateInterface(1, "TCP", new InterfaceSettings(new ModbusTcpIpInterface(new IPEndPoint(IPAddress.Loopback, device.Port)), NetworkProtocol.Modbus, new ListOfPortSettings()), new FieldbusPolicy(300, 0, 0, 1));
@@ -141,12 +146,39 @@ namespace Dalvato.Tests
                     INewDaRegisterDeviceResult again = newDam.RegisterDevice(coordinates, new ModelID(Mask, Poly), null, true);
                     Assert.False(again.Success);
                     Assert.Contains(NewDaAPIResultDetails.RegistrationAddressAlreadyIn, again.Details);
+
+                    // Frames tunnelled through the interface's engine and field bus, as the Modbus
+                    // TCP slave's cartographer does: the two registers read, the set point written.
+                    Assert.Equal(new byte[] { 1, 3, 4, 0, 215, 0, 60 }, Tunnel(networkInterface, 1, 3, 0, 100, 0, 2).Take(7));
+                    Assert.NotNull(Tunnel(networkInterface, 1, 6, 0, 200, 0, 42));
+                    Assert.Equal((ushort)42, device.HoldingRegisters[200]);
+
+                    device.Dispose();
+                    Assert.Null(Tunnel(networkInterface, 1, 3, 0, 100, 0, 2));
                 }
                 finally
                 {
                     module.DestroyAllInterfaces();
                 }
             }
+        }
+
+        private static byte[] Tunnel(IDaNetworkInterface networkInterface, params byte[] frame)
+        {
+            byte[] withCrc = new byte[frame.Length + 2];
+            Array.Copy(frame, withCrc, frame.Length);
+            ModbusHelper.AddCRC(withCrc, frame.Length);
+            var used = new ManualResetEvent(false);
+            byte[] response = null;
+            var tunnel = new TunnelModbusTcpHandler(networkInterface, withCrc);
+            tunnel.TunnelUsed += (sender, e) =>
+            {
+                response = e.IsAlive ? e.TunnelResponseBytes : null;
+                used.Set();
+            };
+            tunnel.UseTunnel();
+            Assert.True(used.WaitOne(TimeSpan.FromSeconds(10)));
+            return response;
         }
 
         private class Demand : INewDaDemandDeviceAutoAcquisition

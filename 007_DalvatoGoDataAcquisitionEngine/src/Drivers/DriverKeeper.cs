@@ -139,6 +139,124 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
         /// <summary>
         /// The mask a driver file name starts with ("123_name.bin" gives 123), or null.
         /// </summary>
+        /// <summary>
+        /// The driver of the model; when the model has none, a driver of the same mask, as a
+        /// fallback (isFallback true). Null when there is neither.
+        /// </summary>
+        public (Driver driver, bool isFallback) GetDriver(uint? mask, uint? poly)
+        {
+            if (mask == null || poly == null)
+            {
+                return (null, false);
+            }
+
+            if (TryGetDriverByModel(new ModelID(mask.Value, poly.Value), out Driver driver))
+            {
+                return (driver, false);
+            }
+
+            Driver fallback = DriversList.FirstOrDefault(item => item.Anagraphics?.GetInferredMaskNumber() == mask);
+            return (fallback, fallback != null);
+        }
+
+        /// <summary>
+        /// The instrument name the driver of the model gives it; null when no driver knows it.
+        /// </summary>
+        public (string name, bool isModelDefined) GetModelName(uint mask, uint poly)
+        {
+            if (!TryGetDriverByModel(new ModelID(mask, poly), out Driver driver) || driver.Anagraphics?.AnagraphicLookup == null)
+            {
+                return (null, false);
+            }
+
+            AnagraphicRecord record = driver.Anagraphics.AnagraphicLookup
+                .Where(item => item.Key.AsUInt32 == poly && (item.Key.IdentityCodeClass & Detection.IdentityCodeClass.AsModelCode) == Detection.IdentityCodeClass.AsModelCode)
+                .Select(item => item.Value)
+                .FirstOrDefault() ?? driver.Anagraphics.AnagraphicLookup.Values.FirstOrDefault();
+            return string.IsNullOrEmpty(record?.InstrumentName) ? (null, false) : (record.InstrumentName, true);
+        }
+
+        /// <summary>
+        /// The driver files of the online and offline folders whose name gives the mask.
+        /// </summary>
+        public IEnumerable<string> GetDriverFilesForMask(uint mask)
+        {
+            return new[] { OnlineFolder, OfflineFolder }
+                .Where(folder => !string.IsNullOrEmpty(folder) && Directory.Exists(folder))
+                .SelectMany(folder => Directory.GetFiles(folder, "*" + Consts.DRIVER_BINARY_EXTENSION))
+                .Where(file => TryGetMaskFromFileName(file) == mask)
+                .ToList();
+        }
+
+        /// <summary>
+        /// A zip of the driver file of that name as it stands now (online or offline), to roll
+        /// back to; null when there is none. The paths the file takes online and offline are given
+        /// back, with where it was, and whether the keeper knew it (it didn't when it wasn't in
+        /// either folder).
+        /// </summary>
+        public byte[] GetDriverBackup(string fileName, out string onlinePath, out string offlinePath, out bool wasOnline, out bool isUnknown)
+        {
+            onlinePath = Path.Combine(OnlineFolder ?? string.Empty, fileName);
+            offlinePath = Path.Combine(OfflineFolder ?? string.Empty, fileName);
+            wasOnline = File.Exists(onlinePath);
+            string existing = wasOnline ? onlinePath : File.Exists(offlinePath) ? offlinePath : null;
+            isUnknown = existing == null;
+            if (existing == null)
+            {
+                return null;
+            }
+
+            using (var memory = new MemoryStream())
+            {
+                using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(memory))
+                {
+                    zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry((wasOnline ? ONLINE_ENTRY : OFFLINE_ENTRY) + fileName));
+                    byte[] content = File.ReadAllBytes(existing);
+                    zip.Write(content, 0, content.Length);
+                    zip.CloseEntry();
+                }
+
+                return memory.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Puts the driver file of a backup back in the folder it was taken from; the drivers are
+        /// read again. Gives the path it was put at.
+        /// </summary>
+        public (bool isUnzipSuccess, string uncompressedPath) RollbackDriver(byte[] archive, string fileName, bool isUnknown)
+        {
+            try
+            {
+                using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(new MemoryStream(archive)))
+                {
+                    ICSharpCode.SharpZipLib.Zip.ZipEntry entry = zip.GetNextEntry();
+                    if (entry == null)
+                    {
+                        return (false, null);
+                    }
+
+                    string folder = entry.Name.StartsWith(ONLINE_ENTRY) ? OnlineFolder : OfflineFolder;
+                    string path = Path.Combine(folder, fileName);
+                    using (FileStream file = File.Create(path))
+                    {
+                        zip.CopyTo(file);
+                    }
+
+                    ClearCache(false);
+                    return (true, path);
+                }
+            }
+            catch (Exception ex)
+            {
+                EngineLog.AddMessage(EngineLogClass.Error, new string[] { fileName, ex.Message });
+                return (false, null);
+            }
+        }
+
+        private const string ONLINE_ENTRY = "online/";
+        private const string OFFLINE_ENTRY = "offline/";
+
         public static uint? TryGetMaskFromFileName(string fileName)
         {
             if (string.IsNullOrEmpty(fileName))

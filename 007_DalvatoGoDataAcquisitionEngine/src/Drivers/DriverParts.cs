@@ -17,6 +17,8 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers {
 		ClientDetection = Anagraphics | RVD,
 		NotAnagraphic = ParametersBody | RVD | Auxiliary | RVDImages,
 		TemplateGeneration = ParametersBody | RVD | Auxiliary,
+		// The parts the lean templates of all the driver's models are built from.
+		AllModels = Anagraphics | AutoAcquisitionBody | ParametersBody,
 		All = Anagraphics | AutoAcquisitionBody | ParametersBody | RVD | Auxiliary | RVDImages
 	}
 }
