@@ -498,8 +498,8 @@ namespace Dalvato.Go.DataAcquisition.Engine
         }
 
         /// <summary>
-        /// The field bus the interface settings name; null when this kind of interface can't be
-        /// opened here.
+        /// The field bus the interface settings name (a Modbus TCP connection or a serial port);
+        /// null when this kind of interface can't be opened here.
         /// </summary>
         private static FieldBus CreateFieldBus(InterfaceSettings interfaceSettings)
         {
@@ -509,6 +509,10 @@ namespace Dalvato.Go.DataAcquisition.Engine
                     var bus = new ModbusTCPBus();
                     bus.SetupConnection(modbusTcp.EndPoint);
                     return bus;
+                case SerialInterface serial:
+                    var serialBus = new SerialBus(serial.ComName, interfaceSettings.ListOfSerialSettings);
+                    serialBus.Open();
+                    return serialBus;
                 default:
                     return null;
             }
