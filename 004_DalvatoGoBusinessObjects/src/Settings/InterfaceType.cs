@@ -14,6 +14,15 @@ namespace Dalvato.Go.BusinessObjects.Settings
         {
             get { return GetType().Name; }
         }
+
+        /// <summary>
+        /// The type's name without its "Interface" ending, e.g. "SM" for SMInterface, as a network
+        /// with no name of its own is called.
+        /// </summary>
+        public string ShortName
+        {
+            get { return TypeId.EndsWith("Interface") ? TypeId.Substring(0, TypeId.Length - "Interface".Length) : TypeId; }
+        }
     }
 
     /// <summary>

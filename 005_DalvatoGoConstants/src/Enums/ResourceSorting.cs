@@ -18,6 +18,11 @@ namespace Dalvato.Go.Constants.Enums
         [Obsolete]
         AnalogsFirst = 1,
 
-        ByDeviceThenTypeThenIndex = 2
+        ByDeviceThenTypeThenIndex = 2,
+
+        /// <summary>
+        /// Alarms before the other resources (the historical data export's order).
+        /// </summary>
+        AlarmsFirst = 3
     }
 }
