@@ -18,10 +18,6 @@ namespace Dalvato.Go.Constants.Enums
 
         // The names the descriptors' value type texts (XmlFormatting) give Numeric and Boolean.
         Float = Numeric,
-        Binary = Boolean,
-        // The names the command arguments, the logged values (012) and the value parser give
-        // Numeric and String.
-        Number = Numeric,
-        Alphanumeric = String
+        Binary = Boolean
     }
 }
