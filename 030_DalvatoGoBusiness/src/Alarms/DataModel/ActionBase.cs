@@ -87,4 +87,44 @@ namespace Dalvato.Go.Business.Alarms.DataModel
         [System.Xml.Serialization.XmlAttributeAttribute("relay2")]
         public bool Relay2 { get; set; }
     }
+
+    /// <summary>
+    /// A phone call to the stored number (the sending action's settings).
+    /// </summary>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
+    [System.Xml.Serialization.XmlRootAttribute("action", Namespace = "", IsNullable = false)]
+    public class ActionPhoneCall : ActionBase
+    {
+        [System.Xml.Serialization.XmlAttributeAttribute("phoneNumber")]
+        public string PhoneNumber { get; set; }
+    }
+
+    /// <summary>
+    /// A Twin sending action: its three addresses and ports and its SMS number, one attribute each.
+    /// </summary>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
+    [System.Xml.Serialization.XmlRootAttribute("action", Namespace = "", IsNullable = false)]
+    public class ActionTwin : ActionBase
+    {
+        [System.Xml.Serialization.XmlAttributeAttribute("address1")]
+        public string Address1 { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute("address2")]
+        public string Address2 { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute("address3")]
+        public string Address3 { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute("port1")]
+        public string Port1 { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute("port2")]
+        public string Port2 { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute("port3")]
+        public string Port3 { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute("sms")]
+        public string Sms { get; set; }
+    }
 }
