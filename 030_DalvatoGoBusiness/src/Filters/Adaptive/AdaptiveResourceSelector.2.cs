@@ -62,6 +62,38 @@ namespace Dalvato.Go.Business.Filters.Adaptive
         {
             return device.Resources.Where(r => IsMatch(r, culture)).OrderBy(r => r.Index).ToList();
         }
+        /// <summary>
+        /// The resource types that type keywords stand for: "analog", "digital", "status",
+        /// "alarm", and "all" or "any" for every type; several keywords may be given, separated
+        /// by spaces or commas. An unknown keyword stands for no type.
+        /// </summary>
+        public static Set<ResourceType> ResourceTypeMap(string keywords)
+        {
+            var types = new Set<ResourceType>();
+            foreach (string keyword in (keywords ?? string.Empty).ToLowerInvariant().Split(new[] { ' ', ',' }, System.StringSplitOptions.RemoveEmptyEntries))
+            {
+                switch (keyword)
+                {
+                    case TYPES_ANALOG:
+                        types.AddRange(new[] { ResourceType.Analog, ResourceType.AnalogFloat, ResourceType.AnalogInput, ResourceType.AnalogOutput });
+                        break;
+                    case TYPES_DIGITAL:
+                        types.AddRange(new[] { ResourceType.Digital, ResourceType.DigitalBitmask, ResourceType.DigitalInput, ResourceType.DigitalOutput });
+                        break;
+                    case TYPES_STATUS:
+                        types.Add(ResourceType.Status);
+                        break;
+                    case TYPES_ALARM:
+                        types.Add(ResourceType.Alarm);
+                        break;
+                    case TYPES_ALL:
+                    case TYPES_ANY:
+                        types.AddRange((ResourceType[])System.Enum.GetValues(typeof(ResourceType)));
+                        break;
+                }
+            }
+            return types;
+        }
         public ResourceFilter GetCorresponding(CultureInfo culture)
         {
             return new ResourceFilter(
