@@ -37,8 +37,6 @@ namespace Dalvato.Go.BusinessObjects
 		CorruptedHistorical = 7,
 		// The names the alarm computer (001) gives.
 		Unknown = None,
-		// The state a forcibly slept alarm (030) is given by default: acquisition stopped.
-		Off = AcquisitionStopped,
 		Offline = 8,
 		Recognized = 9,
 		Consolidated = 10,

@@ -1,7 +1,6 @@
 #region
 
 using System;
-using System.Diagnostics;
 using System.Globalization;
 using Dalvato.Go.Business.Network;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
