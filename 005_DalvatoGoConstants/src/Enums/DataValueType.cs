@@ -18,6 +18,22 @@ namespace Dalvato.Go.Constants.Enums
 
         // The names the descriptors' value type texts (XmlFormatting) give Numeric and Boolean.
         Float = Numeric,
-        Binary = Boolean
+        Binary = Boolean,
+
+        // The names the business layer (030, 014) gives the same types.
+        [System.Xml.Serialization.XmlIgnore] Text = String,
+        [System.Xml.Serialization.XmlIgnore] STRING = String,
+        [System.Xml.Serialization.XmlIgnore] Alphanumeric = String,
+        [System.Xml.Serialization.XmlIgnore] Number = Numeric,
+        [System.Xml.Serialization.XmlIgnore] NUMERIC = Numeric,
+        [System.Xml.Serialization.XmlIgnore] Decimal = Numeric,
+        [System.Xml.Serialization.XmlIgnore] Bit = Boolean,
+        [System.Xml.Serialization.XmlIgnore] Bool = Boolean,
+        [System.Xml.Serialization.XmlIgnore] BOOLEAN = Boolean,
+        [System.Xml.Serialization.XmlIgnore] DateTime = Time,
+        [System.Xml.Serialization.XmlIgnore] Datetime = Time,
+        [System.Xml.Serialization.XmlIgnore] TIME = Time,
+        [System.Xml.Serialization.XmlIgnore] DATETIME = Time,
+        [System.Xml.Serialization.XmlIgnore] None = Unknown
     }
 }
