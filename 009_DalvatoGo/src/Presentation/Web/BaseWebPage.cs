@@ -18,10 +18,6 @@ using Dalvato.Go.Backend.Shared.Dto;
 using Dalvato.Go.Backend.Shared.Dto.Auth;
 using Dalvato.Go.Backend.Shared.Dto.Business.Lean;
 using Dalvato.Go.Backend.Shared.Dto.Business.Parameters;
-using Dalvato.Go.Backend.Shared.Enums;
-using Dalvato.Go.Backend.Shared.Services;
-using Dalvato.Go.Backend.Shared.Services.Business;
-using Dalvato.Go.Business.Shared.Helpers;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Trace;
 using Newtonsoft.Json;
@@ -91,7 +87,7 @@ namespace Dalvato.Go.Presentation.Web
             Tracer.Trace(message, ex, SessionHelper.User, callerFilePath, callerMemberName);
         }
 
-        protected override void OnLoad(EventArgs e)
+        protected internal override void OnLoad(EventArgs e)
         {
             if (base.IsPostBack)
             {
