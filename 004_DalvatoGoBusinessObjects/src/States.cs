@@ -14,6 +14,7 @@ namespace Dalvato.Go.BusinessObjects
 		// states of its own machine (waiting for acquisition, awaking from suppression, ...).
 		Inactive = Sleeping,
 		AckReset = Confirmed,
+		Acknowledged = Confirmed,
 		InAlarm = Active,
 		Disabled = Sleeping,
 		PhysicalReset = 5,
@@ -37,6 +38,8 @@ namespace Dalvato.Go.BusinessObjects
 		CorruptedHistorical = 7,
 		// The names the alarm computer (001) gives.
 		Unknown = None,
+		// The alarm values' name for a resource whose acquisition is off.
+		Off = AcquisitionStopped,
 		Offline = 8,
 		Recognized = 9,
 		Consolidated = 10,

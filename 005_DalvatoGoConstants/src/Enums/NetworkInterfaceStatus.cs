@@ -30,6 +30,9 @@ namespace Dalvato.Go.Constants.Enums
         /// <summary>
         /// System correctly connected and initialized FIELD BUS
         /// </summary>
-        SystemOK = 0x00000007
+        SystemOK = 0x00000007,
+
+        // The name the interfaces (030) give it.
+        [System.Xml.Serialization.XmlIgnore] OK = SystemOK
     }
 }

@@ -21,6 +21,12 @@ namespace Dalvato.Go.Constants.Enums
         [Description("Door")]
         Door = 8,
         [Description("All")]
-        All = 15
+        All = 15,
+
+        // The names the appliance state and resources (030) give the same categories.
+        [System.Xml.Serialization.XmlIgnore] Undefined = None,
+        [System.Xml.Serialization.XmlIgnore] ActiveFan = Fan,
+        [System.Xml.Serialization.XmlIgnore] ActiveDefrost = Defrost,
+        [System.Xml.Serialization.XmlIgnore] ActiveCompressor = Compressor
     }
 }

@@ -16,6 +16,9 @@ namespace Dalvato.Go.Business.Filters
         /// <summary>
         /// Starts returning data only when the condition is missed.
         /// </summary>
-        ConditionMissed
+        ConditionMissed,
+
+        // The name the filters give Any: the filter does not filter.
+        Disabled = Any
     }
 }

@@ -12,6 +12,9 @@ namespace Dalvato.Go.Business.Network
         /// <summary>
         /// Defines a virtual device residing on a remote site.
         /// </summary>
-        Logical = 1
+        Logical = 1,
+
+        // The name the resource values give a value from the data acquisition module.
+        DAM = Physical
     }
 }

@@ -41,7 +41,8 @@ namespace Dalvato.Go.Constants.Enums.Legacy
         [System.Xml.Serialization.XmlIgnore] ANALOG_OUTPUT = AnalogOutput,
         [System.Xml.Serialization.XmlIgnore] DIGITAL_OUTPUT = DigitalOutput,
         // The name the Lean resource descriptors (030) give a status resource.
-        [System.Xml.Serialization.XmlIgnore] Parameter = Status
+        [System.Xml.Serialization.XmlIgnore] Parameter = Status,
+        [System.Xml.Serialization.XmlIgnore] ALARM = Alarm
     }
 
     /// <summary>
