@@ -13,5 +13,12 @@ namespace Dalvato.Go.Constants.Enums
         FailedByConcurrency = 1,
         FailedByPermissions = 2,
         FailedByBusinessFunctionDisabled = 4,
+
+        // The names the business functions (030) give the same results.
+        [System.Xml.Serialization.XmlIgnore] Ok = Succeded,
+        [System.Xml.Serialization.XmlIgnore] Success = Succeded,
+        [System.Xml.Serialization.XmlIgnore] Locked = FailedByConcurrency,
+        [System.Xml.Serialization.XmlIgnore] PermissionDenied = FailedByPermissions,
+        [System.Xml.Serialization.XmlIgnore] NotAvailable = FailedByBusinessFunctionDisabled,
     }
 }
