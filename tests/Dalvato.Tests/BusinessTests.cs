@@ -1,7 +1,9 @@
 using System.Collections.Generic;
+using Dalvato.Go.Business.Functions;
 using Dalvato.Go.Business.Permissions;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.Common.DataTypes;
+using Dalvato.Go.Constants.Enums;
 using Xunit;
 
 namespace Dalvato.Tests
@@ -65,6 +67,18 @@ namespace Dalvato.Tests
             group.SetPermission(alarms);
             Assert.True(alarms.IsPermissionBoundActorAllowed(user, 1));
             Assert.Equal(1, group.GetPermissionLevel(alarms));
+        }
+
+        [Fact]
+        public void ABusinessFunctionIsDeniedToAUserWhoseGroupLacksItsPermission()
+        {
+            var group = new UserGroup("Operators");
+            var user = new User("operator");
+            group.AddUser(user);
+
+            Assert.Equal(BusinessFunctionAccessingResult.PermissionDenied, BusinessFunctions.AlarmConfiguration.CanBeAccessedBy(user));
+            group.SetPermission(UserPermissions.Instance.GetPermission(PermissionIds.AlarmConfiguration));
+            Assert.Equal(BusinessFunctionAccessingResult.Ok, BusinessFunctions.AlarmConfiguration.CanBeAccessedBy(user));
         }
     }
 }
