@@ -15,6 +15,8 @@ namespace Dalvato.Go.Constants.Enums
         Boolean = 2,
         Time = 3,
         Unknown = 4,
+        // A boolean as the lean UI shows it.
+        LeanUIBool = 5,
 
         // The names the descriptors' value type texts (XmlFormatting) give Numeric and Boolean.
         Float = Numeric,

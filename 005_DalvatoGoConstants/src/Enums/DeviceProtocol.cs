@@ -10,6 +10,15 @@ namespace Dalvato.Go.Constants.Enums
         /// Modbus is 2.
         /// </summary>
         Modbus,
-        Micronet
+        Micronet,
+        // The transports the Lean devices (030) name: direct serial, TCP, serial, and none.
+        DirectSerial,
+        Tcp,
+        Serial,
+        None,
+        // A device reached whatever its protocol (the universal Micronet driver serves it).
+        DeviceIndependent,
+        // The Televis protocol (NetworkProtocol.Televis).
+        Televis
     }
 }
