@@ -119,16 +119,14 @@ namespace Dalvato.Tests
         [Fact]
         public void ModuleRegistersADeviceAndTunnelsFramesToTheStandIn()
         {
-            string drivers = Path.Combine(_folder, "NewDrivers");
-            Directory.CreateDirectory(drivers);
-            BuildDriver().SaveBinary(Path.Combine(drivers, "1234.bin"));
+            BuildDriver().SaveBinary(Path.Combine(TestDam.Drivers, "1234.bin"));
 
             using (var device = new ModbusStandIn())
             {
                 device.HoldingRegisters[100] = 215;
                 device.HoldingRegisters[101] = 60;
                 device.HoldingRegisters[200] = 5;
-                (IDataAcquisitionModule module, INewDataAcquisition newDam) = TheOneAndOnlyDam.Initialize(new DriverKeeper(drivers, Path.Combine(_folder, "NewDriversOffline")));
+                (IDataAcquisitionModule module, INewDataAcquisition newDam) = TestDam.Get();
                 module.PreLoadDrivers();
                 IDaNetworkInterface networkInterface = module.CreateInterface(1, "TCP", new InterfaceSettings(new ModbusTcpIpInterface(new IPEndPoint(IPAddress.Loopback, device.Port)), NetworkProtocol.Modbus, new ListOfPortSettings()), new FieldbusPolicy(300, 0, 0, 1));
                 networkInterface.Start();

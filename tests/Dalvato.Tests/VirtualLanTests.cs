@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -10,7 +9,6 @@ using Dalvato.Go.DataAcquisition.Common;
 using Dalvato.Go.DataAcquisition.Common.Interfaces;
 using Dalvato.Go.DataAcquisition.Engine;
 using Dalvato.Go.DataAcquisition.Engine.Binarization;
-using Dalvato.Go.DataAcquisition.Engine.Drivers;
 using Dalvato.Go.DataAcquisition.Engine.Remotization;
 using Dalvato.Go.Services.Common;
 using Xunit;
@@ -27,9 +25,7 @@ namespace Dalvato.Tests
         [Fact]
         public void RemoteCommandRunsOnTheModuleAndItsResultComesBack()
         {
-            // The one module of the process: DataAcquisitionTests, which runs first, creates it.
-            IDataAcquisitionModule module = TheOneAndOnlyDam.DataAcquisitionModule
-                ?? TheOneAndOnlyDam.Initialize(new DriverKeeper(Path.GetTempPath(), Path.GetTempPath())).damModule;
+            IDataAcquisitionModule module = TestDam.Get().module;
             module.CreateInterface(7, "Boiler room", new InterfaceSettings(new ModbusTcpIpInterface(new IPEndPoint(IPAddress.Loopback, 1502)), NetworkProtocol.Modbus, new ListOfPortSettings()), new FieldbusPolicy(300, 0, 0, 1));
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
