@@ -197,7 +197,7 @@ namespace Dalvato.Go.Supervisor
                 {
                     var desiredPath = Path.Combine(BackupFolderPath, "Layouts");
                     FileSystemHelper.BrandNewFolder(desiredPath);
-                    FileSystemHelper.CopyOrMoveAll(layoutFolder, desiredPath);
+                    FileSystemHelper.CopyOrMoveAll(layoutFolder, desiredPath, false);
                     Tracer.Trace(TraceLevel.DEVELOPMENT, "[Backup] Backup of layout pages done.");
                 }
                 else
@@ -352,7 +352,7 @@ namespace Dalvato.Go.Supervisor
                     if (Directory.GetFiles(backupPath, "*.xml").Length != 0)
                     {
                         FileSystemHelper.BrandNewFolder(desiredPath);
-                        FileSystemHelper.CopyOrMoveAll(backupPath, desiredPath);
+                        FileSystemHelper.CopyOrMoveAll(backupPath, desiredPath, false);
                     }
                 }
                 // The layout refresh is requested whenever this option is set, even when nothing
