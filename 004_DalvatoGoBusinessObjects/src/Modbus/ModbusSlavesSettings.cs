@@ -12,7 +12,12 @@ namespace Dalvato.Go.BusinessObjects.Modbus
 		Inexistent,
 		Error,
 		InvalidArguments,
-        ReadOnly
+        ReadOnly,
+
+        // The names the Modbus cartographer (020) gives the outcomes above; they add no outcomes.
+        ParameterNotFound = Inexistent, DeviceOffline = Offline, DeviceNoLink = NoLink,
+        AcquisitionStopped = DataAcquisitionStopped, ReadFailed = Error, WriteFailed = Error,
+        WriteValueCheckFailed = Error, CommandNotAllowed = InvalidArguments
 	}
 
     #pragma warning disable 1591
