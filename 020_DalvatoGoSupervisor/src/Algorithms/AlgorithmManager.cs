@@ -23,7 +23,6 @@ using Dalvato.Go.Common;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Delegates;
 using Dalvato.Go.Common.Helpers;
-using Dalvato.Go.DataAcquisition.Common.Exceptions;
 using Dalvato.Go.DataAcquisition.Engine.Drivers;
 using Dalvato.Go.Services.Common;
 using Dalvato.Go.Trace;
