@@ -214,7 +214,7 @@ namespace Dalvato.Go.Supervisor
 		private bool ParseFlag(string value, CultureInfo culture, out bool newValue)
 		{
 			newValue = false;
-			bool parsed = Presentation.Facade.DataValueParser(value, DataValueType.Flag, culture, out object newValue2);
+			bool parsed = Business.Presentation.Presentation.Facade.DataValueParser(value, DataValueType.Flag, culture, out object newValue2);
 			if (parsed)
 			{
 				newValue = (bool)newValue2;
@@ -234,7 +234,7 @@ namespace Dalvato.Go.Supervisor
 				return true;
 			}
 
-			bool parsed = Presentation.Facade.DataValueParser(value, DataValueType.Number, culture, out object newValue2);
+			bool parsed = Business.Presentation.Presentation.Facade.DataValueParser(value, DataValueType.Number, culture, out object newValue2);
 			if (parsed)
 			{
 				newValue = (decimal)newValue2;

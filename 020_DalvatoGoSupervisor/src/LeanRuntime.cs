@@ -318,7 +318,7 @@ namespace Dalvato.Go.Supervisor
                     return null;
                 }
 
-                InterfaceType interfaceType = SMInterfaceDefaultBuilder.CreateDeafultComInterface(firstComPort);
+                BusinessObjects.Settings.InterfaceType interfaceType = SMInterfaceDefaultBuilder.CreateDeafultComInterface(firstComPort);
 
                 LeanNetworkDefinition network = new LeanNetworkDefinition(coordinates, new InterfaceSettings(interfaceType, NetworkProtocol.EwoModbusRtu, ListOfPortSettings.Default))
                 {
@@ -517,7 +517,7 @@ namespace Dalvato.Go.Supervisor
 
             foreach (LeanPeriodicTask task in Tasks)
             {
-                _ = task.Initialize(taskScheduler);
+                task.Initialize(taskScheduler);
             }
 
             return true;
@@ -931,7 +931,7 @@ namespace Dalvato.Go.Supervisor
                             // used only when the computer has no alarm at these coordinates.
                             AlarmInternalState internalState = alarm != null ? alarm.Value.Internal : value.EvaluateAsBoolean() ? AlarmInternalState.On : AlarmInternalState.Off;
 
-                            dm.ApplianceState.Alarm += internalState;
+                            dm.ApplianceState.Alarm += (AlarmCount)internalState;
                         }
                     }
 
@@ -1233,7 +1233,7 @@ namespace Dalvato.Go.Supervisor
                             hd.Resources.Add(r);
                         }
 
-                        _ = n.Devices.Add(hd);
+                        n.Devices.Add(hd);
 
                         return hd;
                     }
@@ -1383,7 +1383,7 @@ namespace Dalvato.Go.Supervisor
             // existing state and the start time of its open instance are carried over.
             if (existing == null || !hasOldAlarm)
             {
-                lvs?.SetLastValue(AlarmInternalState.Unknown);
+                lvs?.SetLastValue(AlarmInternalState.Unknown, null);
                 Dalvato.Go.Alarms.Constants.SplitAlarmCoordinates(fullAlarmCoordinates, out string cpu, out string device, out string resource);
                 // Auxiliary means the resource sits on the system interface; the virtual flag is
                 // set only for the no-link resource.
@@ -1469,7 +1469,7 @@ namespace Dalvato.Go.Supervisor
                 {
                     LeanHierarchyNetwork hierarchyNetwork = new LeanHierarchyNetwork(network, hierarchy, GetDamNetworkInterface);
 
-                    _ = hierarchy.AddNetwork(hierarchyNetwork);
+                    hierarchy.AddNetwork(hierarchyNetwork);
 
                     foreach (LeanDevice device in devices.Where(d => d.Coordinates.InterfaceCoordinates == hierarchyNetwork.Coordinates))
                     {

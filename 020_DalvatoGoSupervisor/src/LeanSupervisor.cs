@@ -34,6 +34,7 @@ using Dalvato.Go.Business.Users;
 using Dalvato.Go.Business.DataAcquisition;
 using Dalvato.Go.Business.UserActivityLogging;
 using Dalvato.Go.Business.UserActivityLogging.Descriptors;
+using AutoDiscoveryInfo = Dalvato.Go.Business.Lean.AutoDiscovery.AutoDiscoveryInfo;
 
 namespace Dalvato.Go.Supervisor
 {
@@ -822,7 +823,7 @@ namespace Dalvato.Go.Supervisor
             }
             else if (targetedModelIdentification.MaskAndPoly.MaskId != ModelID.VirtualDeviceMaskId || targetedModelIdentification.MaskAndPoly.PolyId == ModelID.AutoDiscoveryMicronetPolyId || targetedModelIdentification.MaskAndPoly.PolyId == ModelID.AutoDiscoveryModbusPolyId)
             {
-                var modelName = OldDam.GetModelName(targetedModelIdentification.MaskId, targetedModelIdentification.PolyId).name;
+                var modelName = OldDam.GetModelName(targetedModelIdentification.MaskId, targetedModelIdentification.PolyId).model;
                 var modelNamePart = string.IsNullOrEmpty(modelName) ? targetedModelIdentification.ToString() : modelName;
                 var protocolPart = device.Template.Communication.Protocol == DeviceProtocol.Dalvato ? "Dalvato" : "Modbus";
 

@@ -151,7 +151,7 @@ namespace Dalvato.Go.Supervisor.Algorithms
             if (!driver.LoadBinaryDriverParts(driverFile, DriverParts.DevApplParameter | DriverParts.DevApplMetadata | DriverParts.MenuPage | DriverParts.DesignerCfg))
                 return null;
 
-            var templateData = LeanTemplateInfoExtractor.GetTemplateInfo(driver, new ModelID(mask, poly) { ModelName = modelName });
+            var templateData = LeanTemplateInfoExtractor.GetTemplateInfo(driver, new ModelID((uint)mask, (uint)poly) { ModelName = modelName });
 
             if (templateData == null)
                 return null;

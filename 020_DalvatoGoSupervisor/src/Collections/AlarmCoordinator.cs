@@ -85,7 +85,7 @@ namespace Dalvato.Go.Supervisor.Collections
 
         private static void BiasCategory(AlarmCategory category, IGeneralHierarchy hierarchy)
         {
-            category?.BiasOn(GenericSettings.GenericSettings.SystemLanguage.Culture, hierarchy);
+            category?.BiasOn(BusinessObjects.Settings.GenericSettings.GenericSettings.SystemLanguage.Culture, hierarchy);
         }
 
         private void CoreRemove(AlarmCategory category)
@@ -111,7 +111,7 @@ namespace Dalvato.Go.Supervisor.Collections
         private bool IsUsing(AbstractBusinessAction action)
         {
             // With the universal category setting on, every action counts as used.
-            if (GenericSettings.GenericSettings.UniversalAlarmCategory) return true;
+            if (BusinessObjects.Settings.GenericSettings.GenericSettings.UniversalAlarmCategory) return true;
 
             return this
                 .SelectMany(c => c.Actions, (c, a) => a)
@@ -390,7 +390,7 @@ namespace Dalvato.Go.Supervisor.Collections
         /// </returns>
         public bool CanRemove(AbstractBusinessAction action)
         {
-            if (GenericSettings.GenericSettings.UniversalAlarmCategory) return true;
+            if (BusinessObjects.Settings.GenericSettings.GenericSettings.UniversalAlarmCategory) return true;
 
             return !IsUsing(action);
         }

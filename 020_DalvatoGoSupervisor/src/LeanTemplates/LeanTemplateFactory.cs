@@ -106,8 +106,8 @@ namespace Dalvato.Go.Supervisor.LeanTemplates
             {
                 // These patterns match files produced by earlier generations so a rerun does not
                 // leave stale copies next to new ones.
-                FileSystemHelper.SafeDeleteFiles( destinationFolder, "*_*_template*.json", recursive: false );
-                FileSystemHelper.SafeDeleteFiles( destinationFolder, "*_* (system)*.json", recursive: false );
+                FileSystemHelper.SafeDeleteFiles( destinationFolder, "*_*_template*.json" );
+                FileSystemHelper.SafeDeleteFiles( destinationFolder, "*_* (system)*.json" );
             }
             var result = new LeanResult();
             foreach ( var driverFile in driverFiles )
@@ -174,8 +174,8 @@ namespace Dalvato.Go.Supervisor.LeanTemplates
                 if ( success1 && success2 ) created++;
                 else
                 {
-                    FileSystemHelper.SafeDelete( jsonPath, recursive: false );
-                    FileSystemHelper.SafeDelete( xmlPath, recursive: false );
+                    FileSystemHelper.SafeDelete( jsonPath );
+                    FileSystemHelper.SafeDelete( xmlPath );
                 }
             }
             return created;

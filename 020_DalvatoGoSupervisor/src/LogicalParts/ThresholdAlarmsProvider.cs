@@ -59,7 +59,7 @@ namespace Dalvato.Go.Supervisor.LogicalParts
                     highThresholdAlarmResource.ValueType = DataValueType.OneByte;
                     // Only the settings clone is kept from the old point; all other fields come
                     // from the lines below.
-                    highThresholdAlarmResource.HistoricalMetadata = new(1);
+                    highThresholdAlarmResource.HistoricalMetadata = new(1, null, null);
                     highThresholdAlarmResource.MeasurementUnitCode = "VMU00021";
 
                     if (selfUserDefinedClone != null)
@@ -102,7 +102,7 @@ namespace Dalvato.Go.Supervisor.LogicalParts
                     lowThresholdAlarmResource.Translation = default;
                     lowThresholdAlarmResource.ResourceType = ResourceType.DiscreteAndAnalog;
                     lowThresholdAlarmResource.ValueType = DataValueType.OneByte;
-                    lowThresholdAlarmResource.HistoricalMetadata = new(1);
+                    lowThresholdAlarmResource.HistoricalMetadata = new(1, null, null);
                     lowThresholdAlarmResource.MeasurementUnitCode = "VMU00021";
 
                     if (selfUserDefinedClone != null)
