@@ -70,6 +70,15 @@ namespace Dalvato.Go.Common.Users
         }
 
         /// <summary>
+        /// Brings the session's state up to date: an expired session is closed, its user released.
+        /// </summary>
+        public void CheckState()
+        {
+            if (!IsClosed && IsExpired)
+                Close();
+        }
+
+        /// <summary>
         /// Logs the linked user out and ends the session for good.
         /// </summary>
         public void Close()
