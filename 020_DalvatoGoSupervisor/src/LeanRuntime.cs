@@ -771,12 +771,12 @@ namespace Dalvato.Go.Supervisor
         {
             if (FieldOld == null)
             {
-                return TaskResult.Error;
+                return TaskResult.RetryLater;
             }
 
             if (Equipment == null)
             {
-                return TaskResult.Error;
+                return TaskResult.RetryLater;
             }
 
             IReadOnlyDictionary<uint, IDaNetworkInterface> damInterfaces = FieldOld.GetNetworkInterfaces();
@@ -797,7 +797,7 @@ namespace Dalvato.Go.Supervisor
                 }
             }
 
-            return TaskResult.Ok;
+            return TaskResult.Success;
         }
 
         private bool AttachDevices(bool startAcquisitions, List<LeanDevice> devices = null)
@@ -924,7 +924,7 @@ namespace Dalvato.Go.Supervisor
                         dm.ApplianceState.AddCategories(resourceDescriptor.ResourceCategory, !dm.IdentificationStatus.IsUnknownValue() && value.EvaluateAsBoolean());
 
                         // Compute used (and non-virtual) alarm resources count
-                        if (resourceDescriptor.TheoreticalResourceType == ResourceType.DigitalAlarm)
+                        if (resourceDescriptor.TheoreticalResourceType == ResourceType.Alarm)
                         {
                             Alarm alarm = AlarmComputer[AlarmCoordinatesHelper.ToAlarm(rc)];
                             // The alarm computer's state takes priority; the raw boolean value is
@@ -944,7 +944,7 @@ namespace Dalvato.Go.Supervisor
         {
             if (Equipment == null)
             {
-                return TaskResult.Error;
+                return TaskResult.RetryLater;
             }
 
             // An empty coordinate string is passed here with the Available state on every run.
@@ -970,7 +970,7 @@ namespace Dalvato.Go.Supervisor
                 changedAlarmResource.Descriptor.Mutation.AlarmProfileChanged = false;
             }
 
-            return TaskResult.Ok;
+            return TaskResult.Success;
         }
 
         private void DamInterfaceDestroyAndDetach(uint id)
@@ -1007,7 +1007,7 @@ namespace Dalvato.Go.Supervisor
         {
             if (Field == null || Equipment == null || Blackboard == null)
             {
-                return TaskResult.Error;
+                return TaskResult.RetryLater;
             }
 
             // The alarm resync runs before values are checked, so the alarm counts added in
@@ -1018,7 +1018,7 @@ namespace Dalvato.Go.Supervisor
             UpdateVirtualResourceValues(Hierarchy.Current);
             AddDebutantes();
 
-            return TaskResult.Ok;
+            return TaskResult.Success;
         }
 
         private AcquiredValue GetCurrentValue(DeviceCoordinates dc, LeanResourceDescriptor resourceDescriptor, bool acquisitionStopped)
@@ -1144,7 +1144,7 @@ namespace Dalvato.Go.Supervisor
             LeanDeviceRuntimeInfo deviceInfo = Register[dc];
             // The defrost source is the first acquired HACCP resource that is digital, a timer or
             // a digital alarm.
-            LeanResourceDescriptor defrostResource = device.Template.GetResources().FirstOrDefault(r => r.Haccp && r.Acquired && (r.TheoreticalResourceType.IsDigital() || r.TheoreticalResourceType == ResourceType.Timer || r.TheoreticalResourceType == ResourceType.DigitalAlarm));
+            LeanResourceDescriptor defrostResource = device.Template.GetResources().FirstOrDefault(r => r.Haccp && r.Acquired && (r.TheoreticalResourceType.IsDigital() || r.TheoreticalResourceType == ResourceType.Timer || r.TheoreticalResourceType == ResourceType.Alarm));
 
             bool hasRecentDefrost = defrostResource != null && LastAcquiredValues[dc + defrostResource.Id] is AcquiredValue defrostValue && defrostValue.State == AcquiredValueState.Ok && defrostValue.EvaluateAsBoolean();
 
@@ -1352,8 +1352,8 @@ namespace Dalvato.Go.Supervisor
 
         private void InitializeAlarm(IGeneralResource oldResource, IGeneralResource newResource)
         {
-            bool hasNewAlarm = newResource != null && newResource.IsOnline && newResource.ResourceType == ResourceType.DigitalAlarm;
-            bool hasOldAlarm = oldResource != null && oldResource.IsOnline && oldResource.ResourceType == ResourceType.DigitalAlarm;
+            bool hasNewAlarm = newResource != null && newResource.IsOnline && newResource.ResourceType == ResourceType.Alarm;
+            bool hasOldAlarm = oldResource != null && oldResource.IsOnline && oldResource.ResourceType == ResourceType.Alarm;
             string fullAlarmCoordinates;
 
             if (!hasNewAlarm)

@@ -1082,7 +1082,7 @@ namespace Dalvato.Go.Supervisor
             // Runtime info is saved only for devices still present in the equipment, so entries
             // for removed devices are not written back.
             IEnumerable<LeanDeviceRuntimeInfo> infos = Runtime.Register.GetDevicesRuntimeInfo().Where(info => coordinates.Contains(info.Coordinates));
-            return Persistence.SaveDeviceRuntimeInfo(infos) ? TaskResult.Success : TaskResult.Failure;
+            return Persistence.SaveDeviceRuntimeInfo(infos) ? TaskResult.Success : TaskResult.RetryLater;
         }
 
         /// <summary>
@@ -1103,14 +1103,14 @@ namespace Dalvato.Go.Supervisor
             // reference slot has already moved forward.
             if (measurements == null)
             {
-                return TaskResult.Failure;
+                return TaskResult.RetryLater;
             }
 
             // An empty measurement set counts as saved, so a supervisor with no logged resources
             // does not report a failure on every tick.
             bool valuesHaveBeenSaved = measurements.Count == 0 || Persistence.LogValues(datePoint, measurements.Values.ToList(), context.State.IsShortLived, false, true);
 
-            return valuesHaveBeenSaved ? TaskResult.Success : TaskResult.Failure;
+            return valuesHaveBeenSaved ? TaskResult.Success : TaskResult.RetryLater;
         }
 
         /// <summary>
@@ -1166,7 +1166,7 @@ namespace Dalvato.Go.Supervisor
 
                     if (!success)
                     {
-                        return TaskResult.NeedsHelp;
+                        return TaskResult.RetryLater;
                     }
 
                     // Take a snapshot of the equipment state when a device registration is made.
@@ -1210,7 +1210,7 @@ namespace Dalvato.Go.Supervisor
 
             if (!OldDam.ClearDriverCache())
             {
-                return TaskResult.NeedsHelp;
+                return TaskResult.RetryLater;
             }
 
             return TaskResult.Success;

@@ -52,7 +52,7 @@ namespace Dalvato.Go.Supervisor
             SendingActionType emailSending = BusinessActionTypes.Instance.GetSending(EnumeratedRouteType.Email) as SendingActionType;
 
             if (emailSending != null)
-                emailSending.Router.ActivityOnSendFailure = message => { SetLastFailed(message.Recipient, RecipientValidationType.Email); };
+                emailSending.Router.ActivityOnSendFailure = message => { SetLastFailed(message.Recipient, RecipientValidationType.EmailWithNoAttachment); };
 
             SendingActionType smsSending = BusinessActionTypes.Instance.GetSending(EnumeratedRouteType.Sms) as SendingActionType;
 
@@ -62,7 +62,7 @@ namespace Dalvato.Go.Supervisor
 
         public static ActionResult MakePhoneCall(string number)
         {
-            return Send(EnumeratedRouteType.Phone, number, "", "", null);
+            return Send(EnumeratedRouteType.PhoneCall, number, "", "", null);
         }
 
 
@@ -132,12 +132,12 @@ namespace Dalvato.Go.Supervisor
 
             switch (type)
             {
-                case RecipientValidationType.EmailWithAttachment:
-                case RecipientValidationType.Email:
+                case RecipientValidationType.EmailWith10MbAttachment:
+                case RecipientValidationType.EmailWithNoAttachment:
 
                         // The attachment is 10 MiB (10 * 1024 * 1024 = 10485760 bytes), created
                         // sparse once and reused on later sends.
-                        if (type == RecipientValidationType.EmailWithAttachment && !File.Exists(Paths.TestEmail10MbAttachment))
+                        if (type == RecipientValidationType.EmailWith10MbAttachment && !File.Exists(Paths.TestEmail10MbAttachment))
                         {
                             using (FileStream fs = new FileStream(Paths.TestEmail10MbAttachment, FileMode.Create, FileAccess.Write, FileShare.None))
                             {
@@ -147,7 +147,7 @@ namespace Dalvato.Go.Supervisor
 
                     send = SendEmail(validation.Value, 
                         "TelevisGo" + " - " + GenericSettings.PlantName.ToString(), content,
-                        type == RecipientValidationType.EmailWithAttachment ? new List<string> {Paths.TestEmail10MbAttachment} : null);
+                        type == RecipientValidationType.EmailWith10MbAttachment ? new List<string> {Paths.TestEmail10MbAttachment} : null);
                     break;
                 case RecipientValidationType.Sms:
                     send = SendSms(validation.Value, content);

@@ -440,10 +440,10 @@ namespace Dalvato.Go.Supervisor
         {
             switch (step)
             {
-                case TaskLifecycleStep.ExecutionSucceeded:
+                case TaskLifecycleStep.MasterSucceded:
                     Tracer.Trace(TraceLevel.Information.Scope(TraceScopes.UserScheduler), $"{typeName} ('{task.Name}') succeeded.");
                     break;
-                case TaskLifecycleStep.ExecutionFailed:
+                case TaskLifecycleStep.MasterFailed:
                     Tracer.Trace(TraceLevel.Warning.Scope(TraceScopes.UserScheduler), $"{typeName} ('{task.Name}') failed.");
                     break;
             }

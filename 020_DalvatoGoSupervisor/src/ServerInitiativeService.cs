@@ -168,30 +168,30 @@ namespace Dalvato.Go.Supervisor
         {
             // Attempts count across main and backup server together, so the budget is twice
             // NumberOfAttempts; with 3 attempts, indexes 0 to 5 are tried. A negative count
-            // reports Failed, a count at or past the budget reports Aborted without calling the
+            // reports RetryLater, a count at or past the budget reports Abort without calling the
             // server.
             if (_attempt < 0 || _attempt >= Settings.NumberOfAttempts * 2)
-                return _attempt < Settings.NumberOfAttempts * 2 ? TaskResult.Failed : TaskResult.Aborted;
+                return _attempt < Settings.NumberOfAttempts * 2 ? TaskResult.RetryLater : TaskResult.Abort;
 
             var session = Server.Start(_attempt);
             if (session != null)
             {
                 SetCurrentSession(session);
-                return TaskResult.Completed;
+                return TaskResult.Success;
             }
 
             _attempt++;
-            // Failed lets the retry strategy run the task again after AttemptsDelay; Aborted ends
-            // the task, and its Terminated step then schedules a fresh cycle after the retry
-            // period.
-            return _attempt < Settings.NumberOfAttempts * 2 ? TaskResult.Failed : TaskResult.Aborted;
+            // RetryLater lets the retry strategy run the task again after AttemptsDelay; Abort ends
+            // the task, and its end step (succeeded or failed) then schedules a fresh cycle after
+            // the retry period.
+            return _attempt < Settings.NumberOfAttempts * 2 ? TaskResult.RetryLater : TaskResult.Abort;
         }
 
         private static void StartSessionTaskOnLifecycleChange(object sender, EventArgs<TaskLifecycleEvent> e)
         {
             // Any termination, including after a session was opened, starts a new delayed cycle;
             // the task is rebuilt so the attempt count starts again from zero.
-            if (e.Value.Step == TaskLifecycleStep.Terminated)
+            if (e.Value.Step == TaskLifecycleStep.MasterSucceded || e.Value.Step == TaskLifecycleStep.MasterFailed)
                 ResetSession(false);
         }
     }

@@ -297,9 +297,9 @@ namespace Dalvato.Go.Supervisor {
 		{
 			InitializationMonitor.Instance.Append(I18N.Init.EnsureDefaultRoutersExist);
 
-			var availableService = BusinessActions.OfRouteType(EnumeratedRouteType.Mail);
+			var availableService = BusinessActions.OfRouteType(EnumeratedRouteType.Email);
 			if (availableService.Count == 0) {
-				var subType = BusinessActionTypes.Instance.GetSending(EnumeratedRouteType.Mail);
+				var subType = BusinessActionTypes.Instance.GetSending(EnumeratedRouteType.Email);
 				if (subType == null) {
 					Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Routers), "Mail router is missing.");
 				} else {
@@ -564,7 +564,7 @@ namespace Dalvato.Go.Supervisor {
 		private static void EmailLifeTest() {
 			// Throws if no Mail sending type exists, because GetSending is dereferenced without a
 			// null check. The retry policy for exceptions comes from the task's retry strategy.
-			var action = AbstractBusinessAction.Create(BusinessActionTypes.Instance.GetSending(EnumeratedRouteType.Mail).Id, "Email Life Test", "Email Life Test", Database.EmailLifeTestRecipient, true, false);
+			var action = AbstractBusinessAction.Create(BusinessActionTypes.Instance.GetSending(EnumeratedRouteType.Email).Id, "Email Life Test", "Email Life Test", Database.EmailLifeTestRecipient, true, false);
 			var template = new AlarmMessageTemplate(Database.EmailLifeTestTemplate);
 			var composition = template.Compose(null);
 			action.AppendExecution(composition, false);
