@@ -89,12 +89,12 @@ namespace Dalvato.Go.Main
                 foreach (var c in coords)
                 {
                     object? value = null;
-                    AcquiredValueState state = AcquiredValueState.Valid;
+                    AcquiredValueState state = AcquiredValueState.Ok;
                     if (c.ResourceId.IsAnalogInput)
                     {
                         value = rnd.NextDouble() * 20 - 10;
                         // About 1 analog value in 1000 is marked as a sensor reading error.
-                        if (rnd.Next(0, 1000)==0) state = AcquiredValueState.SensorReadingError;
+                        if (rnd.Next(0, 1000)==0) state = AcquiredValueState.Error;
                     }
 
                     if (c.ResourceId.IsStatus)
