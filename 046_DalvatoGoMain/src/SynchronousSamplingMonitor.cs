@@ -206,7 +206,7 @@ namespace Dalvato.Go.Main
                 historicalData.SetCoordinates(set);
                 historicalData.Start();
 
-                DateTime? lastSyncSample = historicalData.Last(c => c.Type == CoalescenceType.SynchronousSample)?.Timestamp;
+                DateTime? lastSyncSample = historicalData.Last(c => c.Type == CoalescenceType.SynchronousBased)?.Timestamp;
                 if (lastSyncSample == null)
                 {
                     object a = (object)instance.AcquisitionsStartedAt ?? "<null>";

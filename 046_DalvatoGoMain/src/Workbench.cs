@@ -113,7 +113,7 @@ namespace Dalvato.Go.Main
                     values.Introduce(c, x);
                 }
 
-                ((ILeanPersistenceManager)TheSupervisor.Instance.Persistence).LogValues(at, values.Values, isSynchronous: false, synchronousForbidden: false, playAlarms: false);
+                ((ILeanPersistenceManager)TheSupervisor.Instance.Persistence).LogValues(at, values.Values, shortLived: false, isVariation: true, asynchronous: false);
 
                 at = at + step;
             }
