@@ -26,7 +26,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using static Dalvato.Go.DataAcquisition.Common.NewInterfaces.NewDataAcquisitionConstants;
 
 namespace Dalvato.Go.Supervisor
 {
