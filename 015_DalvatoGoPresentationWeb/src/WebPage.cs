@@ -30,6 +30,12 @@ namespace Dalvato.Go.Presentation.Web
 
     #region Methods
 
+    /// <summary>Releases the business function this page holds for the signed-in user.</summary>
+    protected void ReleaseBusinessFunction()
+    {
+      Supervisor.Concurrency.ReleaseBusinessFunction(BusinessFunctionId, Session["WebUser"] as Business.Users.User);
+    }
+
     protected string GetXMLTextFromResources(string baseName, string resourceName, System.Reflection.Assembly assembly)
     {
       ResourceManager resManager = new ResourceManager(baseName, assembly);

@@ -1,6 +1,5 @@
 using System;
 using Dalvato.Go.Business.Users;
-using Dalvato.Go.Business.Users.Activities;
 using Dalvato.Go.Common;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Dictionary;

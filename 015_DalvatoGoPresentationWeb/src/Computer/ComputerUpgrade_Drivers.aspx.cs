@@ -15,7 +15,6 @@ using Dalvato.Go.Dictionary;
 using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Presentation.Web.NetworkFilter;
 using Dalvato.Go.Presentation.Web.UC;
-using Dalvato.Go.Presentation.Web.UC.Locator;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.Trace;

@@ -22,9 +22,7 @@ using System.Text;
 using Dalvato.Go.Presentation.Common;
 using System.Web.UI.HtmlControls;
 using Dalvato.Go.Persistence.Manager;
-using Dalvato.Go.Common.Extensions;
 using Dalvato.Go.Constants.Protocol;
-using Dalvato.Go.Business.Monitoring;
 using Dalvato.Go.Business;
 
 

@@ -4,24 +4,19 @@ using System.Linq;
 using System.Web.UI.WebControls;
 using Dalvato.Go.Business.Profiles;
 using Dalvato.Go.BusinessObjects;
-using Dalvato.Go.BusinessObjects.DataRepresentation;
-using Dalvato.Go.BusinessObjects.Settings.GenericSettings.ParameterTypes;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Presentation.Web.Helpers;
-using Dalvato.Go.Presentation.Web.Helpers.TreeView.Extensions;
 using Dalvato.Go.Supervisor;
 using Ids = Dalvato.Go.BusinessObjects.Ids;
 
 using Dalvato.Go.Trace;
 using Dalvato.Go.Dictionary;
 using Dalvato.Go.Alarms;
-using Dalvato.Go.BusinessObjects.Channels;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
-using Dalvato.Go.Business.Visitors.ResourceLeafVisitor;
 
 
 

@@ -5,12 +5,10 @@ using System.Web;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.Business.Data;
 using Dalvato.Go.Business.Data.Historical;
-using Dalvato.Go.Business.Data.Real;
 using Dalvato.Go.Business.Presentation;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Common.Helpers;
-using Dalvato.Go.BusinessObjects.Settings.Userdependent;
 using Dalvato.Go.Supervisor;
 
 namespace Dalvato.Go.Presentation.Web.Data {

@@ -11,7 +11,6 @@ using Dalvato.Go.Business.Network;
 using Dalvato.Go.Business.Presentation;
 using Dalvato.Go.Business.Profiles;
 using Dalvato.Go.BusinessObjects;
-using Dalvato.Go.BusinessObjects.Diagnostics;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.BusinessObjects.Settings;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;

@@ -8,17 +8,11 @@ using System.Xml.Serialization;
 
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.Data.Historical;
-using Dalvato.Go.Business.Extensions;
 using Dalvato.Go.Business.Filters;
 using Dalvato.Go.Business.Network;
-using Dalvato.Go.Business.Network.Extensions;
 using Dalvato.Go.Business.Profiles;
-using Dalvato.Go.Common.Components;
-using Dalvato.Go.Common.Data;
-using Dalvato.Go.Common.Extensions;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants;
-using Dalvato.Go.Constants.Enums.Domain.V2;
 using Dalvato.Go.Constants.Enums.Legacy;
 
 using Dalvato.Go.Presentation.Web.Helpers;
@@ -26,7 +20,6 @@ using Dalvato.Go.Presentation.Web.Tools;
 using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.BusinessObjects.Ids;
-using Dalvato.Go.BusinessObjects.Persistences;
 
 using System.Globalization;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;

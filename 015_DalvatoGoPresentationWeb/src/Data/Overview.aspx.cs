@@ -7,7 +7,6 @@ using Dalvato.Go.Business.Network.Physical;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Common;
 using Dalvato.Go.Constants;
-using Dalvato.Go.Dictionary.Interfaces;
 using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Supervisor;

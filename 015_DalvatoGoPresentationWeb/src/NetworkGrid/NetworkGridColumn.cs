@@ -6,7 +6,6 @@ using System.Text;
 using Dalvato.Go.Business.Data.Living;
 using Dalvato.Go.Business.Network;
 using Dalvato.Go.BusinessObjects;
-using Dalvato.Go.BusinessObjects.Collections;
 using Dalvato.Go.Common;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants;

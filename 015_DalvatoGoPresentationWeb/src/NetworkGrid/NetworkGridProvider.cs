@@ -19,7 +19,6 @@ using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.BusinessObjects.Settings;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Common;
-using Dalvato.Go.Common.Data;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants;

@@ -4,7 +4,6 @@ using Dalvato.Go.BusinessObjects.Connections;
 using Dalvato.Go.Business.Connections;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Supervisor;
-using Dalvato.Go.Web.Common;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {

@@ -9,7 +9,6 @@ using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants.Helpers;
 using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Supervisor;
-using Dalvato.Go.Web.Common;
 using Newtonsoft.Json;
 
 namespace Dalvato.Go.Presentation.Web.Settings

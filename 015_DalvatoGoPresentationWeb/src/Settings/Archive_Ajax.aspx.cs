@@ -4,13 +4,11 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using System.Web.UI.WebControls.WebParts;
 using System.Web.Script.Serialization;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.Persistence.Manager;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
-using Dalvato.Go.Presentation.Shared;
 using Dalvato.Go.Supervisor;
 
 namespace Dalvato.Go.Presentation.Web.Settings

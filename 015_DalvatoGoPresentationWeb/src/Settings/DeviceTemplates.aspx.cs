@@ -12,8 +12,6 @@ using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Business;
-using Dalvato.Go.Business.Network.Naming;
-using Dalvato.Go.Business.Others;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.Presentation.Common;

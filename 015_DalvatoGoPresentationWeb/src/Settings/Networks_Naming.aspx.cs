@@ -6,7 +6,6 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using System.Web.UI.WebControls.WebParts;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.BusinessObjects;

@@ -15,7 +15,6 @@ using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.DataAcquisition.Common;
 using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Presentation.Web.NetworkGrid;
-using Dalvato.Go.Business.Logging;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.Presentation.Web.UC;

@@ -15,24 +15,15 @@ using Dalvato.Go.Presentation.Common;
 
 using Dalvato.Go.Presentation.Web;
 using Dalvato.Go.BusinessObjects;
-using Dalvato.Go.BusinessObjects.Utility;
 
 using Dalvato.Go.Constants;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using System.Diagnostics;
 using Dalvato.Go.Business.Permissions;
 using System.Security.Principal;
-using Dalvato.Go.Business.GenericValues;
-using Dalvato.Go.Business.RuntimeProperties;
-using Dalvato.Go.Business.Configuration;
-using Dalvato.Go.Utils;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
-using Dalvato.Go.Supervisor.Alarms;
-using Dalvato.Go.Supervisor.DataAcquisition;
-using Dalvato.Go.Supervisor.Scheduler;
-using System.Web.UI.WebControls.WebParts;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {

@@ -1,4 +1,3 @@
-using Dalvato.Go.Business.Network.Naming;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {

@@ -9,7 +9,6 @@ using Dalvato.Go.Business.Parameters;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Presentation.Common;
-using Dalvato.Go.Presentation.Web.DevicesDetails;
 using Dalvato.Go.Presentation.Web.Helpers;
 using Dalvato.Go.Presentation.Web.NetworkGrid;
 using Dalvato.Go.Presentation.Web.UC;

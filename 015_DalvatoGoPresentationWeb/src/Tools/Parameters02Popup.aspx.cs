@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.Script.Serialization;
 using System.Web.UI;
 using Dalvato.Go.Business.Alarms;
-using Dalvato.Go.Business.Configurations;
 using Dalvato.Go.Business.Filters;
 using Dalvato.Go.Business.Network;
 using Dalvato.Go.Business.Parameters;
@@ -22,10 +21,8 @@ using System.IO;
 using Dalvato.Go.Common;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Constants;
-using Dalvato.Go.Business.Communications;
 using Dalvato.Go.Business.Presentation;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
-using Dalvato.Go.Presentation.Web.UC.NetworkGrid;
 
 namespace Dalvato.Go.Presentation.Web.Tools
 {

@@ -1,5 +1,4 @@
 using Dalvato.Go.Constants;
-using Dalvato.Go.Business.Model;
 
 namespace Dalvato.Go.Presentation.Web.UC
 {

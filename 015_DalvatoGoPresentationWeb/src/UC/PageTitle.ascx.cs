@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Dalvato.Go.BusinessObjects.Exceptions;
 
 #endregion
 

@@ -6,7 +6,6 @@ using System.Web.Security;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.Helpers;
 using Dalvato.Go.Business.Users;
-using Dalvato.Go.Business.Users.Activities;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;

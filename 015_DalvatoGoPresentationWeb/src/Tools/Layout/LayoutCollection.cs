@@ -6,7 +6,6 @@ using Dalvato.Go.Common;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants.Enums;
-using Dalvato.Go.Constants.LogMessages;
 using Dalvato.Go.Scheduler;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.Trace;

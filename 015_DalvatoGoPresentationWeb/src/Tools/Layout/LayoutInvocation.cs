@@ -8,21 +8,14 @@ using Dalvato.Go.Business;
 using Dalvato.Go.Business.Data;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Common;
-using Dalvato.Go.Common.Convert;
 using Dalvato.Go.Common.DataTypes;
-using Dalvato.Go.Common.Devices.DataAcquirers;
-using Dalvato.Go.Common.FileFormats.Bl4;
 using Dalvato.Go.Common.Resources;
 using Dalvato.Go.Common.Users;
 using Dalvato.Go.Constants;
-using Dalvato.Go.DataAcquisition.Common.Data;
 using Dalvato.Go.Dictionary;
-using Dalvato.Go.Dictionary.Translations;
-using Dalvato.Go.Persistence.Manager.Dalvato.Go.Persistence.Manager;
 using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.Trace;
-using Dalvato.Go.Presentation.Common.Parameters;
 
 #endregion
 

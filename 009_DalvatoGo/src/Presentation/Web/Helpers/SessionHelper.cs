@@ -75,7 +75,7 @@ namespace Dalvato.Go.Presentation.Web.Helpers
                 var v = Session["CurrentDataSession"] as HistoricalDataSession;
                 if (v == null)
                 {
-                    v = new HistoricalDataSession(HistoricalDataDisplayMode.Table);
+                    v = new HistoricalDataSession(Session, 1, HistoricalDataDisplayMode.Table);
                     Session["CurrentDataSession"] = v;
                 }
                 return v;

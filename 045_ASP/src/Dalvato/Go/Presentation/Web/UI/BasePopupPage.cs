@@ -9,9 +9,7 @@ using System.Web.UI.WebControls;
 
 
 
-using Dalvato.Go.Business.Management;
 using Dalvato.Go.Business.Data;
-using Dalvato.Go.Business.Utils;
 using Dalvato.Go.Presentation.Web.UC;
 
 using System.Net.Mail;
