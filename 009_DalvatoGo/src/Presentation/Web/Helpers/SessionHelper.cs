@@ -161,7 +161,7 @@ namespace Dalvato.Go.Presentation.Web.Helpers
             }
 
             LanguageId = GetLanguageId();
-            CultureCode = DictionaryFacade.GetCultureCodeFromLanguageId(LanguageId.Value);
+            CultureCode = DictionaryFacade.GetCultureCodeFromLanguageID(LanguageId.Value);
 
             return newToken;
         }
@@ -182,7 +182,7 @@ namespace Dalvato.Go.Presentation.Web.Helpers
             }
 
             LanguageId = GetLanguageId();
-            CultureCode = DictionaryFacade.GetCultureCodeFromLanguageId(LanguageId.Value);
+            CultureCode = DictionaryFacade.GetCultureCodeFromLanguageID(LanguageId.Value);
         }
 
         public void SignOut(bool removeAuthenticationCookie = true)
@@ -222,7 +222,7 @@ namespace Dalvato.Go.Presentation.Web.Helpers
         {
             newToken = null;
 
-            if (!request.Cookies.AllKeys.Contains(COOKIE_NAME_TGOTOKEN))
+            if (!request.Cookies.ContainsKey(COOKIE_NAME_TGOTOKEN))
             {
                 // not set
                 return false;
@@ -268,11 +268,11 @@ namespace Dalvato.Go.Presentation.Web.Helpers
             var response = BaseWebPage.GetMe(token.AccessToken);
             if (response.IsSuccessful && !response.Data.IsError)
             {
-                var userName = response.Data.Result.LinkedUser.Name;
+                var userName = response.Data.Data.LinkedUser.Name;
 
                 Dalvato.Go.Trace.Tracer.Trace(Trace.TraceLevel.Info, "Setting authentication cookie for user " + userName);
                 FormsAuthentication.SetAuthCookie(userName, false);
-                return Presentation.Web.User.CreateUser(response.Data.Result);
+                return Presentation.Web.User.CreateUser(response.Data.Data);
             }
 
             // sessione non autenticata
@@ -289,7 +289,7 @@ namespace Dalvato.Go.Presentation.Web.Helpers
                 languageId = DictionaryFacade.GetLanguageIDFromCulture(culture.Value);
             }
 
-            if (!languageId.HasValue && _context.Request.UserLanguages != null && _context.Request.UserLanguages.Length > 0)
+            if (!languageId.HasValue && _context.Request.UserLanguages != null && _context.Request.UserLanguages.Count > 0)
             {
                 var language = _context.Request.UserLanguages[0];
                 if (language != null && language.Trim() != string.Empty)
