@@ -632,6 +632,34 @@ namespace Dalvato.Go.Trace
         }
 
         /// <summary>
+        /// Traces a web page's message at the given level, prefixed with the web user's name and session and
+        /// with the calling file and member.
+        /// </summary>
+        public static void Trace(TraceLevel traceLevel, string text, Presentation.Web.User user,
+            [System.Runtime.CompilerServices.CallerFilePath] string callerFileName = null,
+            [System.Runtime.CompilerServices.CallerMemberName] string memberName = null)
+        {
+            Trace(traceLevel, WebCallerText(text, user, callerFileName, memberName));
+        }
+
+        /// <summary>
+        /// Traces a web page's error with its exception, prefixed as above.
+        /// </summary>
+        public static void Trace(string text, Exception ex, Presentation.Web.User user,
+            [System.Runtime.CompilerServices.CallerFilePath] string callerFileName = null,
+            [System.Runtime.CompilerServices.CallerMemberName] string memberName = null)
+        {
+            Trace(WebCallerText(text, user, callerFileName, memberName), ex);
+        }
+
+        private static string WebCallerText(string text, Presentation.Web.User user, string callerFileName, string memberName)
+        {
+            if (user != null) text = user.Name + " " + user.Session.SessionId + " " + text;
+            if (memberName != null) text = "[" + System.IO.Path.GetFileName(callerFileName ?? "") + " " + memberName + "] " + text;
+            return text;
+        }
+
+        /// <summary>
         /// Traces a message with the tags of <paramref name="scope"/> at the given level.
         /// </summary>
         public static void Trace(TraceScope scope, TraceLevel level, string message)

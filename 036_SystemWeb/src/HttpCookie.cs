@@ -212,6 +212,11 @@ namespace System.Web {
             }
         }
 
+        /// <summary>
+        /// When set, the browser keeps the cookie from the page's scripts.
+        /// </summary>
+        public bool HttpOnly { get; set; }
+
         public DateTime Expires
         {
             get {
@@ -318,6 +323,9 @@ namespace System.Web {
 
             if (this.Port > 0)
                 sb.Append( " Port=" ).Append(this.Port ).Append( "; ");
+
+            if (this.HttpOnly)
+                sb.Append(" HttpOnly; ");
 
             return sb.ToString();
         }

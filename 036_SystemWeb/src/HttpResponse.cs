@@ -57,7 +57,7 @@ namespace System.Web
 
     private System.Collections.Generic.List<string> _customHeaders = null;
 
-    private readonly string _description;
+    private string _description;
 
     private bool _hasSentHeader = false;
 
@@ -215,6 +215,15 @@ namespace System.Web
       }
     }
     public int ResponseNumber { get; set; }
+
+    /// <summary>
+    /// The reason phrase of the status line (after ResponseNumber).
+    /// </summary>
+    public string StatusDescription
+    {
+      get { return _description; }
+      set { _description = value ?? string.Empty; }
+    }
     #endregion Public Properties
 
     #region Instance Constructors

@@ -477,7 +477,7 @@ namespace Dalvato.Go.Presentation.Web
             }
 
             Response.Write(reply.Content);
-            Response.StatusCode = (int)statusCode;
+            Response.ResponseNumber = (int)statusCode;
             Response.StatusDescription = reply.StatusDescription;
             // Response.End stops the page, so nothing written after this call reaches the client.
             Response.End();
