@@ -10,7 +10,6 @@ using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Presentation.Web.Helpers;
 using Dalvato.Go.Presentation.Web.Settings;
 using Dalvato.Go.Supervisor;
-using Dalvato.Go.Supervisor.Concurrency;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.Offline;
 using Dalvato.Go.Business.Users;

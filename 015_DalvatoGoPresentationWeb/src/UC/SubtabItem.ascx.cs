@@ -53,7 +53,7 @@ namespace Dalvato.Go.Presentation.Web.UC
 
 
                 Tracer.Trace(TraceScopeExtender.Scope(
-                        TraceLevel.Verbose, Constants.TraceScopes.Web),
+                        TraceLevel.Verbose, Go.Constants.TraceScopes.Web),
                     "Redirecting to courtesy page from: " + currentPath);
 
                 return courtesyPath;
