@@ -96,7 +96,7 @@ namespace Dalvato.Go.Presentation.Web.UC
 
             // If Automatic login is disabled OR the request is incomplete we
             // have to use the default login approach.
-            if (Settings.GenericSettings.GenericSettings.EnableUserAutoLogin.Value && queryIsValid)
+            if (BusinessObjects.Settings.GenericSettings.GenericSettings.EnableUserAutoLogin.Value && queryIsValid)
             {
                 // All parameters are available and the automatic login is enabled.
                 var autoLoginUser = default(User);
@@ -122,7 +122,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             }
             else
             {
-                if (!Settings.GenericSettings.GenericSettings.EnableUserAutoLogin.Value && queryIsValid)
+                if (!BusinessObjects.Settings.GenericSettings.GenericSettings.EnableUserAutoLogin.Value && queryIsValid)
                 {
                     UserActivityLogging.Instance.Trace(null, UserActivityLoggingType.Auto, UserActivityLoggingMessages.LoginAuto, new LoginInfo("", new[] { requestValues[0], string.Empty, requestValues[2] }));
                 }
@@ -217,7 +217,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             }
             catch(Exception ex)
             {
-                string errorMessage = string.Format(DictionaryConstants.ERROR_WHILE_SETTING_THE_COOKIE[Settings.GenericSettings.GenericSettings.SystemLanguage], ex.Message);
+                string errorMessage = string.Format(DictionaryConstants.ERROR_WHILE_SETTING_THE_COOKIE[BusinessObjects.Settings.GenericSettings.GenericSettings.SystemLanguage], ex.Message);
                 Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Error, TraceScopes.Web), this, "SetCookie(String cookieName, IUser loggedUser, Int32 languageId)", new object[] { cookieName, loggedUser, languageId }, errorMessage, ex);
             }
         }
@@ -276,7 +276,7 @@ namespace Dalvato.Go.Presentation.Web.UC
 
             // Set resource hints.
             loginSiteName.TxtLabel = Translate(DictionaryConstants.SITE);
-            loginSiteName.TxtDesc  = Settings.GenericSettings.GenericSettings.PlantName.Value;
+            loginSiteName.TxtDesc  = BusinessObjects.Settings.GenericSettings.GenericSettings.PlantName.Value;
             loginDataAcquisitionStatus.TxtLabel = Translate((short)958);
             loginDataAcquisitionStatus.TxtDesc  = Translate(SupervisorStatusHelper.DataAcquisitionStatusDictionaryConstant);
             loginAlarmStatus.TxtLabel           = Translate((short)736);
