@@ -892,7 +892,7 @@ namespace Dalvato.Go.Persistence.Sql
         }
 
         public List<AlarmInstance> LoadAlarmInstances(ref DateTime from, DateTime to, HistoricalAlarmQueryType queryType,
-                                                      HistoricalAlarmQueryLevel queryLevel)
+                                                      HistoricalAlarmQueryLevel queryLevel, ICollection<ResourceCoordinates> coordinates = null)
         {
             lock (_using)
             {
