@@ -47,5 +47,20 @@ namespace Dalvato.Tests
             restarted.StartManager(() => null);
             Assert.Equal(7, restarted.GetEquipment(EquipmentRetrievalOption.Current, null).Id);
         }
+
+        [Fact]
+        public void AProviderThatCannotBeLoadedLeavesTheDummyAndARequestedMoveIsWrittenBackAsDone()
+        {
+            var config = Path.Combine(_folder, "Dalvato.Go.Persistence.config");
+            File.WriteAllText(config, "<Persistence><PersistenceSettings><Assembly>Nowhere.Persistence</Assembly>" +
+                                      "<CurrentLocation>Internal</CurrentLocation><NewLocation>SdCard</NewLocation></PersistenceSettings></Persistence>");
+
+            Assert.True(Restart().IsDummy);
+
+            var written = File.ReadAllText(config);
+            Assert.Contains("<Assembly>Nowhere.Persistence</Assembly>", written);
+            Assert.Contains("<CurrentLocation>SdCard</CurrentLocation>", written);
+            Assert.Contains("<NewLocation></NewLocation>", written);
+        }
     }
 }
