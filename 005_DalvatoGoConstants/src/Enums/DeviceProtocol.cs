@@ -15,6 +15,10 @@ namespace Dalvato.Go.Constants.Enums
         DirectSerial,
         Tcp,
         Serial,
-        None
+        None,
+        // A device reached whatever its protocol (the universal Micronet driver serves it).
+        DeviceIndependent,
+        // The Televis protocol (NetworkProtocol.Televis).
+        Televis
     }
 }
