@@ -20,7 +20,13 @@ namespace Dalvato.Go.BusinessObjects
 		PhysicalReset = 5,
 		InAcquisition = 6,
 		Awaking = 7,
-		Reposed = 8
+		Reposed = 8,
+		// The names the living alarm values (030) give: active not yet acknowledged, active and
+		// acknowledged, back to rest.
+		NotConfirmedActive = Active,
+		ConfirmedActive = AckReset,
+		NotConfirmedIdle = Inactive,
+		Normal = Inactive
 	}
 
 	/// <summary>

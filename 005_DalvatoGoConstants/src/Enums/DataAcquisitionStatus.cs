@@ -9,6 +9,19 @@ namespace Dalvato.Go.Constants.Enums
         Running = 1,
         NotRunning = 2,
         Errors = 3,
-        NotComputable = 4        // colori Verde/Rosso/Blu
+        NotComputable = 4,        // colori Verde/Rosso/Blu
+        // The per-interface and per-site acquisition states the hierarchies (030) report.
+        Disabled = 10,
+        PermissionDenied = 11,
+        NoInterfaces = 12,
+        Together = 13,
+        Signin = 14,
+        Standalone = 15,
+        Stopping = 16,
+        DAENGINE_NOT_RUNNING = 17,
+        UPDATED = 18,
+        CONFIGURATION_NOT_COMPLETE = 19,
+        NEW_CONFIGURATION_LOADING = 20,
+        WORK_CHANGE_COMPLETED = 21
     }
 }

@@ -36,6 +36,15 @@ namespace Dalvato.Go.Constants.Enums
         [System.Xml.Serialization.XmlIgnore] Datetime = Time,
         [System.Xml.Serialization.XmlIgnore] TIME = Time,
         [System.Xml.Serialization.XmlIgnore] DATETIME = Time,
-        [System.Xml.Serialization.XmlIgnore] None = Unknown
+        [System.Xml.Serialization.XmlIgnore] None = Unknown,
+        [System.Xml.Serialization.XmlIgnore] Analog = Numeric,
+        [System.Xml.Serialization.XmlIgnore] Real = Numeric,
+        [System.Xml.Serialization.XmlIgnore] NumericThreshold = Numeric,
+        [System.Xml.Serialization.XmlIgnore] Switch = Boolean,
+        [System.Xml.Serialization.XmlIgnore] Digital = Boolean,
+        [System.Xml.Serialization.XmlIgnore] Void = Unknown,
+        [System.Xml.Serialization.XmlIgnore] PerformAutoDetection = Unknown,
+        // A whole number, which the historical functions round by its decimal position.
+        Int = 6
     }
 }

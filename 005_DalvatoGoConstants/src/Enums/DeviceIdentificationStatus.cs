@@ -13,6 +13,21 @@ namespace Dalvato.Go.Constants.Enums
         Match = 2,
         PartialMatch = 3,
         Mismatch = 4,
-        NoLink = 5
+        NoLink = 5,
+        // The names the business layer (030) and the supervisor (020) give the outcomes above:
+        // no device / no identity, never contacted yet, identified, not answering.
+        [System.Xml.Serialization.XmlIgnore] NoIdSet = None,
+        [System.Xml.Serialization.XmlIgnore] Undefined = None,
+        [System.Xml.Serialization.XmlIgnore] NotIdentified = Idle,
+        [System.Xml.Serialization.XmlIgnore] Unknown = Idle,
+        [System.Xml.Serialization.XmlIgnore] Identified = Match,
+        [System.Xml.Serialization.XmlIgnore] Known = Match,
+        [System.Xml.Serialization.XmlIgnore] ValidIdentificationResult = Match,
+        [System.Xml.Serialization.XmlIgnore] NotDetected = NoLink,
+        [System.Xml.Serialization.XmlIgnore] NoValidDeviceDetected = NoLink,
+        // Outcomes the business layer reads that the acquisition does not give.
+        SettingUp = 6,
+        IdentificationFailed = 7,
+        NewOrReplacedDeviceAfterRollback = 8
     }
 }

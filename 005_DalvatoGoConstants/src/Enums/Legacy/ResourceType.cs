@@ -42,7 +42,25 @@ namespace Dalvato.Go.Constants.Enums.Legacy
         [System.Xml.Serialization.XmlIgnore] DIGITAL_OUTPUT = DigitalOutput,
         // The name the Lean resource descriptors (030) give a status resource.
         [System.Xml.Serialization.XmlIgnore] Parameter = Status,
-        [System.Xml.Serialization.XmlIgnore] ALARM = Alarm
+        [System.Xml.Serialization.XmlIgnore] ALARM = Alarm,
+        // The names the lean resources (030) give the input/output kinds.
+        [System.Xml.Serialization.XmlIgnore] ReadOnly = AnalogInput,
+        [System.Xml.Serialization.XmlIgnore] ReadWrite = AnalogOutput,
+        [System.Xml.Serialization.XmlIgnore] OnOffDigitalInput = DigitalInput,
+        [System.Xml.Serialization.XmlIgnore] OnOffDigitalOutput = DigitalOutput,
+        // The names the filters, offline networks and formatters (030, 014) give the kinds above.
+        [System.Xml.Serialization.XmlIgnore] AL = Alarm,
+        [System.Xml.Serialization.XmlIgnore] AlarmState = Alarm,
+        [System.Xml.Serialization.XmlIgnore] UserDefinedAlarm = Alarm,
+        [System.Xml.Serialization.XmlIgnore] AnalogicGrandeur = Analog,
+        [System.Xml.Serialization.XmlIgnore] DigitalGrandeur = Digital,
+        [System.Xml.Serialization.XmlIgnore] AnalogAdjustable = AnalogOutput,
+        [System.Xml.Serialization.XmlIgnore] DigitalAdjustable = DigitalOutput,
+        // Kinds only the business layer names: any value (no type keyword), a hidden resource,
+        // and the HACCP A3 resource the HACCP filtering profile keeps beside a device's first analog.
+        AnyValue = 21,
+        Hidden = 22,
+        A3 = 23
     }
 
     /// <summary>
