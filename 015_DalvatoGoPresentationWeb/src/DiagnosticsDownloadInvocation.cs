@@ -6,7 +6,6 @@ using System.Linq;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Common;
 using Dalvato.Go.Common.Helpers;
-using Dalvato.Go.Common.Security;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Utils.ZipManager;
 
