@@ -297,6 +297,9 @@ namespace System.Web {
             foreach (string key in this.Values) {
                 if (key != null) {
                     sb.Append(key.ToString() + "=" + (this.Values[key] ?? "").ToString() + "&");
+                } else {
+                    // A single-valued cookie keeps its value under the null key.
+                    sb.Append((this.Values[key] ?? "").ToString() + "&");
                 }
             }
 
