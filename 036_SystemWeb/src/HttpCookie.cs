@@ -128,10 +128,13 @@ namespace System.Web {
             }
 
             set {
-                if (_multiValue.Count > 0)
-                    _multiValue.Set(this.Name, value);
-                else
-                    _multiValue.Add(this.Name, value);
+                // The cookie's one value stands under the null key, as the header writes it.
+                if (_multiValue != null) {
+                    _multiValue.Clear();
+                    _multiValue.Add(null, value);
+                } else {
+                    _stringValue = value;
+                }
             }
         }
 
