@@ -53,7 +53,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         /// </summary>
         public string GetDisableScript()
         {
-            return "document.getElements('" + fileUploadContent.ClientID + "')."
+            return "document.getElements('" + fileUploadContent.ClientId + "')."
                    + "each(function(ifs) { if (phase == 'post') ifs.disabled = 1; else ifs.disabled = 0; });";
         }
 
@@ -70,7 +70,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         {
             var timeoutScript = timeout.HasValue ? $"setTimeout(\"location.reload(true);\", {timeout.Value.TotalMilliseconds});" : "";
 
-            var script = "var aa=$('" + btnUpdate.ClientID + "'); "
+            var script = "var aa=$('" + btnUpdate.ClientId + "'); "
                          + "\r\naa.addEvent('click', function() { "
                          + "\r\n    hideMenu(); "
                          + "\r\n    $('fileLoader').setStyle('display', ''); "
@@ -211,7 +211,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             }
             btnUpdate.Attributes.Add("style", "display: none;");
             var btnText = btnUpdate.Text;
-            var btnId = btnUpdate.ClientID + "NoPostbackTwinButtonUpdate";
+            var btnId = btnUpdate.ClientId + "NoPostbackTwinButtonUpdate";
             literalNoPostbackTwinButtonUpdate.Text =
                 "<input type=\"button\" "
               + "value=\"" + btnText + "\" id=\"" + btnId + "\" />";

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Web;
+using System.Web.UI;
 using System.Web.UI.WebControls;
 using Dalvato.Go.Backend.Shared.Dto.Business.Profiles;
 using Dalvato.Go.Constants;
@@ -103,7 +104,7 @@ namespace Dalvato.Go.Presentation.Web.Helpers
 
         public static void FillWithTimeSpanPickerFor(this Literal jsContainer, WebControl targetControl)
         {
-            jsContainer.Text = string.Format(TimeSpanFormat, targetControl.ClientID);
+            jsContainer.Text = string.Format(TimeSpanFormat, targetControl.ClientId);
         }
 
         /// <summary>Gets the date time.</summary>
