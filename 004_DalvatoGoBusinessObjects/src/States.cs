@@ -14,12 +14,19 @@ namespace Dalvato.Go.BusinessObjects
 		// states of its own machine (waiting for acquisition, awaking from suppression, ...).
 		Inactive = Sleeping,
 		AckReset = Confirmed,
+		Acknowledged = Confirmed,
 		InAlarm = Active,
 		Disabled = Sleeping,
 		PhysicalReset = 5,
 		InAcquisition = 6,
 		Awaking = 7,
-		Reposed = 8
+		Reposed = 8,
+		// The names the living alarm values (030) give: active not yet acknowledged, active and
+		// acknowledged, back to rest.
+		NotConfirmedActive = Active,
+		ConfirmedActive = AckReset,
+		NotConfirmedIdle = Inactive,
+		Normal = Inactive
 	}
 
 	/// <summary>
@@ -37,6 +44,8 @@ namespace Dalvato.Go.BusinessObjects
 		CorruptedHistorical = 7,
 		// The names the alarm computer (001) gives.
 		Unknown = None,
+		// The alarm values' name for a resource whose acquisition is off.
+		Off = AcquisitionStopped,
 		Offline = 8,
 		Recognized = 9,
 		Consolidated = 10,

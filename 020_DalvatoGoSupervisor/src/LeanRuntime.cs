@@ -26,7 +26,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using static Dalvato.Go.DataAcquisition.Common.NewInterfaces.NewDataAcquisitionConstants;
 
 namespace Dalvato.Go.Supervisor
 {
@@ -318,7 +317,7 @@ namespace Dalvato.Go.Supervisor
                     return null;
                 }
 
-                InterfaceType interfaceType = SMInterfaceDefaultBuilder.CreateDeafultComInterface(firstComPort);
+                BusinessObjects.Settings.InterfaceType interfaceType = SMInterfaceDefaultBuilder.CreateDeafultComInterface(firstComPort);
 
                 LeanNetworkDefinition network = new LeanNetworkDefinition(coordinates, new InterfaceSettings(interfaceType, NetworkProtocol.EwoModbusRtu, ListOfPortSettings.Default))
                 {
@@ -517,7 +516,7 @@ namespace Dalvato.Go.Supervisor
 
             foreach (LeanPeriodicTask task in Tasks)
             {
-                _ = task.Initialize(taskScheduler);
+                task.Initialize(taskScheduler);
             }
 
             return true;
@@ -771,12 +770,12 @@ namespace Dalvato.Go.Supervisor
         {
             if (FieldOld == null)
             {
-                return TaskResult.Error;
+                return TaskResult.RetryLater;
             }
 
             if (Equipment == null)
             {
-                return TaskResult.Error;
+                return TaskResult.RetryLater;
             }
 
             IReadOnlyDictionary<uint, IDaNetworkInterface> damInterfaces = FieldOld.GetNetworkInterfaces();
@@ -797,7 +796,7 @@ namespace Dalvato.Go.Supervisor
                 }
             }
 
-            return TaskResult.Ok;
+            return TaskResult.Success;
         }
 
         private bool AttachDevices(bool startAcquisitions, List<LeanDevice> devices = null)
@@ -924,14 +923,14 @@ namespace Dalvato.Go.Supervisor
                         dm.ApplianceState.AddCategories(resourceDescriptor.ResourceCategory, !dm.IdentificationStatus.IsUnknownValue() && value.EvaluateAsBoolean());
 
                         // Compute used (and non-virtual) alarm resources count
-                        if (resourceDescriptor.TheoreticalResourceType == ResourceType.DigitalAlarm)
+                        if (resourceDescriptor.TheoreticalResourceType == ResourceType.Alarm)
                         {
                             Alarm alarm = AlarmComputer[AlarmCoordinatesHelper.ToAlarm(rc)];
                             // The alarm computer's state takes priority; the raw boolean value is
                             // used only when the computer has no alarm at these coordinates.
                             AlarmInternalState internalState = alarm != null ? alarm.Value.Internal : value.EvaluateAsBoolean() ? AlarmInternalState.On : AlarmInternalState.Off;
 
-                            dm.ApplianceState.Alarm += internalState;
+                            dm.ApplianceState.Alarm += (AlarmCount)internalState;
                         }
                     }
 
@@ -944,7 +943,7 @@ namespace Dalvato.Go.Supervisor
         {
             if (Equipment == null)
             {
-                return TaskResult.Error;
+                return TaskResult.RetryLater;
             }
 
             // An empty coordinate string is passed here with the Available state on every run.
@@ -970,7 +969,7 @@ namespace Dalvato.Go.Supervisor
                 changedAlarmResource.Descriptor.Mutation.AlarmProfileChanged = false;
             }
 
-            return TaskResult.Ok;
+            return TaskResult.Success;
         }
 
         private void DamInterfaceDestroyAndDetach(uint id)
@@ -1007,7 +1006,7 @@ namespace Dalvato.Go.Supervisor
         {
             if (Field == null || Equipment == null || Blackboard == null)
             {
-                return TaskResult.Error;
+                return TaskResult.RetryLater;
             }
 
             // The alarm resync runs before values are checked, so the alarm counts added in
@@ -1018,7 +1017,7 @@ namespace Dalvato.Go.Supervisor
             UpdateVirtualResourceValues(Hierarchy.Current);
             AddDebutantes();
 
-            return TaskResult.Ok;
+            return TaskResult.Success;
         }
 
         private AcquiredValue GetCurrentValue(DeviceCoordinates dc, LeanResourceDescriptor resourceDescriptor, bool acquisitionStopped)
@@ -1144,7 +1143,7 @@ namespace Dalvato.Go.Supervisor
             LeanDeviceRuntimeInfo deviceInfo = Register[dc];
             // The defrost source is the first acquired HACCP resource that is digital, a timer or
             // a digital alarm.
-            LeanResourceDescriptor defrostResource = device.Template.GetResources().FirstOrDefault(r => r.Haccp && r.Acquired && (r.TheoreticalResourceType.IsDigital() || r.TheoreticalResourceType == ResourceType.Timer || r.TheoreticalResourceType == ResourceType.DigitalAlarm));
+            LeanResourceDescriptor defrostResource = device.Template.GetResources().FirstOrDefault(r => r.Haccp && r.Acquired && (r.TheoreticalResourceType.IsDigital() || r.TheoreticalResourceType == ResourceType.Timer || r.TheoreticalResourceType == ResourceType.Alarm));
 
             bool hasRecentDefrost = defrostResource != null && LastAcquiredValues[dc + defrostResource.Id] is AcquiredValue defrostValue && defrostValue.State == AcquiredValueState.Ok && defrostValue.EvaluateAsBoolean();
 
@@ -1233,7 +1232,7 @@ namespace Dalvato.Go.Supervisor
                             hd.Resources.Add(r);
                         }
 
-                        _ = n.Devices.Add(hd);
+                        n.Devices.Add(hd);
 
                         return hd;
                     }
@@ -1352,8 +1351,8 @@ namespace Dalvato.Go.Supervisor
 
         private void InitializeAlarm(IGeneralResource oldResource, IGeneralResource newResource)
         {
-            bool hasNewAlarm = newResource != null && newResource.IsOnline && newResource.ResourceType == ResourceType.DigitalAlarm;
-            bool hasOldAlarm = oldResource != null && oldResource.IsOnline && oldResource.ResourceType == ResourceType.DigitalAlarm;
+            bool hasNewAlarm = newResource != null && newResource.IsOnline && newResource.ResourceType == ResourceType.Alarm;
+            bool hasOldAlarm = oldResource != null && oldResource.IsOnline && oldResource.ResourceType == ResourceType.Alarm;
             string fullAlarmCoordinates;
 
             if (!hasNewAlarm)
@@ -1383,7 +1382,7 @@ namespace Dalvato.Go.Supervisor
             // existing state and the start time of its open instance are carried over.
             if (existing == null || !hasOldAlarm)
             {
-                lvs?.SetLastValue(AlarmInternalState.Unknown);
+                lvs?.SetLastValue(AlarmInternalState.Unknown, null);
                 Dalvato.Go.Alarms.Constants.SplitAlarmCoordinates(fullAlarmCoordinates, out string cpu, out string device, out string resource);
                 // Auxiliary means the resource sits on the system interface; the virtual flag is
                 // set only for the no-link resource.
@@ -1469,7 +1468,7 @@ namespace Dalvato.Go.Supervisor
                 {
                     LeanHierarchyNetwork hierarchyNetwork = new LeanHierarchyNetwork(network, hierarchy, GetDamNetworkInterface);
 
-                    _ = hierarchy.AddNetwork(hierarchyNetwork);
+                    hierarchy.AddNetwork(hierarchyNetwork);
 
                     foreach (LeanDevice device in devices.Where(d => d.Coordinates.InterfaceCoordinates == hierarchyNetwork.Coordinates))
                     {
