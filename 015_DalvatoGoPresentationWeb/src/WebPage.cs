@@ -21,6 +21,12 @@ namespace Dalvato.Go.Presentation.Web
 
     #region Protected Properties
 
+    /// <summary>The signed-in web user, as the login keeps it in the session.</summary>
+    protected Business.Users.User User
+    {
+      get { return Session["WebUser"] as Business.Users.User; }
+    }
+
     protected virtual bool DoesRefreshSession
     {
       get { return true; }

@@ -51,6 +51,12 @@ namespace Dalvato.Go.Presentation.Web.Helpers
             return $"<script language=\"javascript\" > var wka = window.parent.frames[\"frmWka\"]; if (wka) wka.location = \"{HttpUtility.JavaScriptStringEncode(path)}\"; </script>";
         }
 
+        /// <summary>Reloads the working area frame.</summary>
+        public static string RefreshOperationalFrame()
+        {
+            return "<script language=\"javascript\" > var wka = window.parent.frames[\"frmWka\"]; if (wka) wka.location.reload(); </script>";
+        }
+
         public void PrimalTrace(Exception exception)
         {
             try
