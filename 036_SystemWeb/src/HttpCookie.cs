@@ -128,10 +128,13 @@ namespace System.Web {
             }
 
             set {
-                if (_multiValue.Count > 0)
-                    _multiValue.Set(this.Name, value);
-                else
-                    _multiValue.Add(this.Name, value);
+                // The cookie's one value stands under the null key, as the header writes it.
+                if (_multiValue != null) {
+                    _multiValue.Clear();
+                    _multiValue.Add(null, value);
+                } else {
+                    _stringValue = value;
+                }
             }
         }
 
@@ -297,6 +300,9 @@ namespace System.Web {
             foreach (string key in this.Values) {
                 if (key != null) {
                     sb.Append(key.ToString() + "=" + (this.Values[key] ?? "").ToString() + "&");
+                } else {
+                    // A single-valued cookie keeps its value under the null key.
+                    sb.Append((this.Values[key] ?? "").ToString() + "&");
                 }
             }
 
