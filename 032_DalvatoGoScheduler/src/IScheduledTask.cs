@@ -29,7 +29,18 @@ namespace Dalvato.Go.Scheduler
         /// <summary>
         /// The task should be aborted.
         /// </summary>
-        Abort
+        Abort,
+
+        // The names the business actions and requests (030) give the results above.
+        Completed = Success,
+        CompletedWithSuccess = Success,
+        Retry = RetryLater,
+        Reschedule = RetryLater,
+        Postponed = RetryLater,
+        CompletedWithFailureCanRetry = RetryLater,
+        Invalid = Abort,
+        DeleteMe = Abort,
+        CompletedWithFailureNoRetry = Abort
     }
 
     /// <summary>

@@ -79,6 +79,32 @@ namespace Dalvato.Go.BusinessObjects.Ids
         }
 
         /// <summary>
+        /// The resource type its type code's prefix tells (alarms, analog inputs, statuses), for
+        /// descriptors that carry no type tag; Unknown for any other prefix.
+        /// </summary>
+        public Dalvato.Go.Constants.Enums.Legacy.ResourceType GuessedResourceType
+        {
+            get
+            {
+                if (TypeCode != null && TypeCode.StartsWith("ALM", StringComparison.Ordinal))
+                    return Dalvato.Go.Constants.Enums.Legacy.ResourceType.Alarm;
+                if (IsAnalogInput)
+                    return Dalvato.Go.Constants.Enums.Legacy.ResourceType.AnalogInput;
+                if (IsStatus)
+                    return Dalvato.Go.Constants.Enums.Legacy.ResourceType.Status;
+                return Dalvato.Go.Constants.Enums.Legacy.ResourceType.Unknown;
+            }
+        }
+
+        /// <summary>
+        /// Whether the text form matches a filter pattern with '*' and '?' (the resource filters' id pattern).
+        /// </summary>
+        public bool Matches(string pattern)
+        {
+            return Dalvato.Go.Common.Wildcards.IsMatch(ToString(), pattern);
+        }
+
+        /// <summary>
         /// The key that orders and identifies the resource id: its text form.
         /// </summary>
         public string Unique

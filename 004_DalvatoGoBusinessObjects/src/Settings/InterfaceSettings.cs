@@ -48,6 +48,21 @@ namespace Dalvato.Go.BusinessObjects.Settings
         /// The smart adapter settings read from the 1.2 format.
         /// </summary>
         public SmartAdapterSettings SmartAdapterSettingsLegacy12 { get; set; }
+
+        /// <summary>
+        /// Whether both settings go through the same channel (the same serial port or the same
+        /// network end point), which two networks cannot share.
+        /// </summary>
+        public bool ConcordsWith(InterfaceSettings other)
+        {
+            if (other == null)
+                return false;
+            if (InterfaceType is SerialInterface serial && other.InterfaceType is SerialInterface otherSerial)
+                return serial.ComName != null && string.Equals(serial.ComName, otherSerial.ComName, StringComparison.OrdinalIgnoreCase);
+            var endPoint = (InterfaceType as ModbusTcpIpInterface)?.EndPoint ?? (InterfaceType as VirtualLANAdapterInterface)?.EndPoint;
+            var otherEndPoint = (other.InterfaceType as ModbusTcpIpInterface)?.EndPoint ?? (other.InterfaceType as VirtualLANAdapterInterface)?.EndPoint;
+            return endPoint != null && endPoint.Equals(otherEndPoint);
+        }
     }
 
     /// <summary>

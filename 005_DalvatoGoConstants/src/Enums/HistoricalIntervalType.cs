@@ -18,6 +18,12 @@ namespace Dalvato.Go.Constants.Enums
         Last2Days = 7,
         LastWeek = 8,
         // The whole history, from the base date on (the alarm history profile's default).
-        ALL = 9
+        ALL = 9,
+        // The business profiles' kinds: an absolute interval, the one a request proposes from its
+        // synchronous records, and the profile's own before any choice (030).
+        Absolute = 10,
+        [System.Xml.Serialization.XmlIgnore] ABSOLUTE = Absolute,
+        SynchronousBased = 11,
+        FirstOpening = 12
     }
 }

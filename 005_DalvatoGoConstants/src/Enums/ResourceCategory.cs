@@ -27,6 +27,7 @@ namespace Dalvato.Go.Constants.Enums
         [System.Xml.Serialization.XmlIgnore] Undefined = None,
         [System.Xml.Serialization.XmlIgnore] ActiveFan = Fan,
         [System.Xml.Serialization.XmlIgnore] ActiveDefrost = Defrost,
-        [System.Xml.Serialization.XmlIgnore] ActiveCompressor = Compressor
+        [System.Xml.Serialization.XmlIgnore] ActiveCompressor = Compressor,
+        [System.Xml.Serialization.XmlIgnore] ActiveDoor = Door
     }
 }

@@ -70,6 +70,10 @@ namespace Dalvato.Go.DataAcquisition.Common.NewInterfaces
 		// The names the template extractor gives the same states.
 		KnownExistent = Existent,
 		KnownNonExistent = Hidden,
-		DependsOn = Unknown
+		DependsOn = Unknown,
+		// The business templates' names: always there; put there by hand (nothing in the
+		// acquisition gives it).
+		Always = Existent,
+		Manual = 4
 	}
 }

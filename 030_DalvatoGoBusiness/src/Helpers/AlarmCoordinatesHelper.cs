@@ -14,14 +14,14 @@ namespace Dalvato.Go.Business.Helpers
 			string interfaceId = coordinates.NetworkInterfaceId.ToString();
 			string deviceId = coordinates.DeviceId.ToString();
 			string resourceId = coordinates.ResourceId.ToString();
-			return Constants.BuildAlarmCoordinates(interfaceId, deviceId, resourceId);
+			return Dalvato.Go.Alarms.Constants.BuildAlarmCoordinates(interfaceId, deviceId, resourceId);
 		}
 
 		public static string ToDevice(DeviceCoordinates coordinates)
 		{
             string interfaceId = coordinates.InterfaceCoordinates.ToString();
 			string deviceId = coordinates.DeviceId.ToString();
-			return Constants.BuildDeviceCoordinates(interfaceId, deviceId);
+			return Dalvato.Go.Alarms.Constants.BuildDeviceCoordinates(interfaceId, deviceId);
 		}
 
 		public static ResourceCoordinates ToResource(string alarmCoordinates)
@@ -29,7 +29,7 @@ namespace Dalvato.Go.Business.Helpers
 			string interfaceId;
 			string deviceId;
 			string resourceId;
-			Constants.SplitAlarmCoordinates(alarmCoordinates, out interfaceId, out deviceId, out resourceId);
+			Dalvato.Go.Alarms.Constants.SplitAlarmCoordinates(alarmCoordinates, out interfaceId, out deviceId, out resourceId);
 			// Any part that does not parse makes int.Parse throw a FormatException; no part is
 			// optional.
 			return new ResourceCoordinates(int.Parse(interfaceId), DeviceId.Parse(deviceId), ResourceId.Parse(resourceId));

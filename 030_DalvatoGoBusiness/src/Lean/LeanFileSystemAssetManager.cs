@@ -414,7 +414,7 @@ namespace Dalvato.Go.Business.Lean
                 try
                 {
                     // 3. Deflate the zip file to destination folder
-                    ZipFile.ExtractToDirectory(sourceFilePath, folderPath);
+                    System.IO.Compression.ZipFile.ExtractToDirectory(sourceFilePath, folderPath);
                 }
                 catch (Exception)
                 {
@@ -493,7 +493,7 @@ namespace Dalvato.Go.Business.Lean
                 var targetFilePath = Path.Combine(backupFolderPath, $"Template{DefaultTemplatePackageExtensions[1]}");
                 try
                 {
-                    ZipFile.CreateFromDirectory(backupTemplateFolderPath, targetFilePath);
+                    System.IO.Compression.ZipFile.CreateFromDirectory(backupTemplateFolderPath, targetFilePath);
                 }
                 catch (Exception)
                 {

@@ -404,7 +404,7 @@ namespace Dalvato.Go.Business.Network
                     case ParameterWritingResult.Successful:
                         matchingParameterResult.Result = ParameterWriteResultParameter.Ok;
                         matchingParameterResult.Value = Dalvato.Go.Business.Presentation.Presentation.Facade.Value(parameter.AbstractLastReadValue, device, valuePresentationOptions);
-                        matchingParameterResult.MeasurementUnit = Dalvato.Go.Business.Presentation.Presentation.Facade.MeasurementUnit(culture, parameterMeasurementUnit: parameter.MeasurementUnit);
+                        matchingParameterResult.MeasurementUnit = Dalvato.Go.Business.Presentation.Presentation.Facade.MeasurementUnit(culture, string.Empty, parameter.MeasurementUnit);
                         break;
                     case ParameterWritingResult.IsReadOnly:
                         matchingParameterResult.Result = ParameterWriteResultParameter.ReadOnly;

@@ -20,7 +20,7 @@ public class SiteProjection : Common.Interfaces.IEditable, IGeneralLogicalSpace,
     /// silently ignores assignments while IsEditing is false; EndEdit then clears the caches and
     /// closes the session.
     /// </summary>
-    public SiteProjection(IGeneralHierarchy hierarchy, Predicate<IGeneralNetwork> networkFilter, Predicate<IGeneralDevice> deviceFilter, Predicate<IGeneralResource> resourceFilter)
+    public SiteProjection(IGeneralHierarchy hierarchy, Predicate<IGeneralNetwork> networkFilter = null, Predicate<IGeneralDevice> deviceFilter = null, Predicate<IGeneralResource> resourceFilter = null)
     {
         BeginEdit();
         Hierarchy = hierarchy;

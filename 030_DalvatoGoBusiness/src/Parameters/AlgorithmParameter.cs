@@ -329,7 +329,7 @@ namespace Dalvato.Go.Business.Parameters
         /// </summary>
         public List<string> MeasurementUnitPreview { get { return new List<string>(); } }
         public List<string> ParameterGroups { get { return new List<string>() { "PGR00000" }; } }
-        public ParameterProperties Properties { get { return ParameterProperties.Readable | ParameterProperties.Writable; } }
+        public ParameterProperties Properties { get { return ParameterProperties.IsReadable | ParameterProperties.IsWritable; } }
         public IDictionary<IReadableDataValue, BusinessObjects.TranslatableDescription> ValueLookup { get { return new Dictionary<IReadableDataValue, BusinessObjects.TranslatableDescription>(); } }
         public Constants.Enums.DataValueType ValueType { get { return Constants.Enums.DataValueType.Numeric; } }
         #endregion

@@ -131,7 +131,7 @@ namespace Dalvato.Go.Business.Profiles
 
 			// Membership is tested against the kept list, so a resource outside the list is
 			// filtered out.
-			return new SiteProjection(hierarchy, filter: filter.Contains);
+			return new SiteProjection(hierarchy, resourceFilter: filter.Contains);
 		}
 
 		#region Parametri Pubblici

@@ -348,7 +348,7 @@ namespace Dalvato.Go.Business.Profiles {
             }
 
             var latest = cc.Last();
-            if (latest.Type != HistoricalCoalescenceType.Normal) {
+            if (latest.Type != CoalescenceType.Regular) {
                 return null;
             }
 

@@ -19,9 +19,10 @@ namespace Dalvato.Go.Common.DataTypes
 
         public int Count => _closed.Count;
 
-        public IEnumerable<TKey> Keys => _closed.Keys;
+        // Read-only copies of the ended edit's keys and values, as the hierarchies hand them out.
+        public ReadOnlyList<TKey> Keys { get; private set; } = new ReadOnlyList<TKey>();
 
-        public IEnumerable<TValue> Values => _closed.Values;
+        public ReadOnlyList<TValue> Values { get; private set; } = new ReadOnlyList<TValue>();
 
         public TValue this[TKey key] => _closed[key];
 
@@ -53,6 +54,8 @@ namespace Dalvato.Go.Common.DataTypes
                 return;
             _closed = _editing;
             _editing = null;
+            Keys = new ReadOnlyList<TKey>(_closed.Keys);
+            Values = new ReadOnlyList<TValue>(_closed.Values);
         }
 
         public IEnumerator<KeyValuePair<TKey, TValue>> GetEnumerator() => _closed.ToList().GetEnumerator();

@@ -166,12 +166,13 @@ namespace Dalvato.Go.Common.DataTypes
             return rangeSet;
         }
 
-        public IEnumerator GetEnumerator()
+        IEnumerator IEnumerable.GetEnumerator()
         {
-            return ((IEnumerable<T>)this).GetEnumerator();
+            return GetEnumerator();
         }
 
-        IEnumerator<T> IEnumerable<T>.GetEnumerator()
+        // Typed, so foreach over a range set gives its elements as T.
+        public IEnumerator<T> GetEnumerator()
         {
             return new Enumerator<T>(this);
         }

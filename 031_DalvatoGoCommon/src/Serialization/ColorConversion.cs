@@ -14,7 +14,7 @@ namespace Dalvato.Go.Common.Serialization
 		///     using lowercase hex digits).
 		/// </summary>
 		/// <param name="color">The <see cref="Color" /> to convert.</param>
-		public static string ToHtml(Color color)
+		public static string ToHtml(this Color color)
 		{
 #pragma warning disable RECS0018
 			// Component order is R, G, B, then A last, not ARGB; opaque white gives "#ffffffff".
@@ -32,7 +32,7 @@ namespace Dalvato.Go.Common.Serialization
 		///     An <see cref="Color" /> instance with the converted value on success, otherwise an
 		///     <see cref="Color.Empty" /> instance.
 		/// </returns>
-		public static Color FromHtml(string text)
+		public static Color FromHtml(this string text)
 		{
 #pragma warning disable EXS1003.UseValidationMethods
 			// The regex guarantees the '#' and 6 or 8 hex digits, so the byte.Parse calls below

@@ -186,7 +186,7 @@ public abstract class AbstractHistoricalDataRequest : IHistoricalDataRequest
         {
             // Fast path: no needs to bend the profile
             if (!Options.Samples.HasValue
-                 && Options.RefinementType == RefinementType.None)
+                 && Options.RefinementType == HistoricalDataRequestRefinementType.None)
                 return BaseProfile;
            
             // Cached profile: already bent

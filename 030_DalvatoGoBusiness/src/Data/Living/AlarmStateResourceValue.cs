@@ -130,10 +130,10 @@ namespace Dalvato.Go.Business.Data.Living
       // change and the ValueChanged notification follow the normal path without going through the
       // alarm computer.
       AlarmTransition transition = new AlarmTransition(
-        before: this.Last,
-        afterExternal: externalState,
-        afterInternal: AlarmInternalState.NotConfirmedIdle,
-        currentAlarmExternalState: externalState);
+        internalBefore: this.Last,
+        externalBefore: externalState,
+        internalAfter: AlarmInternalState.NotConfirmedIdle,
+        externalAfter: externalState);
       this.AlarmValueChanged(this, new EventArgs<AlarmTransition>(transition));
     }
 

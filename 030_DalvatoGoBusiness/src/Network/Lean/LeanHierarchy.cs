@@ -116,7 +116,7 @@ namespace Dalvato.Go.Business.Network.Lean
 
                 // Reached only when no network holds any of the four statuses above; the
                 // inconsistency is traced and the site is still reported as updated.
-                string message = DictionaryFacade.WithEntry(GenericSettings.GenericSettings.SystemLanguage, DictionaryConstants.INCONSISTENT_DATA_ACQUISITION_STATUS_COMPUTATION, null);
+                string message = DictionaryFacade.WithEntry(BusinessObjects.Settings.GenericSettings.GenericSettings.SystemLanguage, DictionaryConstants.INCONSISTENT_DATA_ACQUISITION_STATUS_COMPUTATION, null);
                 Tracer.Trace(TraceLevel.ERROR, this, "DataAcquisitionStatus", null, message);
                 return DataAcquisitionStatus.UPDATED;
             }

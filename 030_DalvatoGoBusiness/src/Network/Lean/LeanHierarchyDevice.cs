@@ -457,7 +457,7 @@ namespace Dalvato.Go.Business.Network.Lean
         public void UpdateResources()
         {
             if (DamDevice == null) return;
-            var readResHandler = DamDevice.GetReadResourcesOperationHandler();
+            var readResHandler = DamDevice.GetReadResourcesOperationHandler(0);
 
             // The reply callback can run on another thread, so this event hands back completion to
             // the waiting thread.

@@ -58,7 +58,7 @@ namespace Dalvato.Go.Business.Data.Historical.Reports
                 ParentWholeMatrix = wholeMatrix;
                 // The projection keeps only resources visible in the request profile, and it drops
                 // empty items.
-                Projection = new SiteProjection(site, resource: r => ParentWholeMatrix.Request.ComputedProfile.Visible.Contains(r.Coordinates))
+                Projection = new SiteProjection(site, resourceFilter: r => ParentWholeMatrix.Request.ComputedProfile.Visible.Contains(r.Coordinates))
                 {
                         RemoveEmptyItems = true
                 };
