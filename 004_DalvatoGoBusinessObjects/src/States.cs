@@ -46,6 +46,14 @@ namespace Dalvato.Go.BusinessObjects
 		Unknown = None,
 		// The alarm values' name for a resource whose acquisition is off.
 		Off = AcquisitionStopped,
+		// The names the alarm messages, data transfer and templates (030, 014) give: acquisition
+		// stopped, running (started, operational), the plant's power gone.
+		Stopped = AcquisitionStopped,
+		PowerOff = AcquisitionStopped,
+		PowerOn = Running,
+		Operational = Running,
+		DeviceOn = Running,
+		Failure = PlantPowerOff,
 		Offline = 8,
 		Recognized = 9,
 		Consolidated = 10,

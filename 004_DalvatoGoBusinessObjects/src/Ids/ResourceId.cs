@@ -136,6 +136,15 @@ namespace Dalvato.Go.BusinessObjects.Ids
         }
 
         /// <summary>
+        /// The same, in the form the commands and allow lists call it.
+        /// </summary>
+        public static bool TryParse(string text, out ResourceId result)
+        {
+            result = TryParse(text);
+            return result != null;
+        }
+
+        /// <summary>
         /// Returns null for null text or text that does not match ResourceIdPattern.
         /// </summary>
         public static ResourceId TryParse(string text)

@@ -271,7 +271,7 @@ namespace Dalvato.Go.Business.Alarms
             var rule = AdaptiveFilter.Product(culture.Name, deviceFilter, alarmFilter);
             if (rule == null) return null;
             AdaptiveFilter.Evaluation evaluation = rule.EvaluateOn(hierarchy);
-            var deviceCoordinatesSet = evaluation.DeviceCoordinates.AsSet();
+            var deviceCoordinatesSet = new Set<DeviceCoordinates>(evaluation.DeviceCoordinates);
             var alarmCoordinatesSet = new Set<ResourceCoordinates>(evaluation.Resources.Where(r => r.ResourceType == ResourceType.AlarmState).Select(r => r.Coordinates));
 
             return new Pair<Set<DeviceCoordinates>, Set<ResourceCoordinates>>(deviceCoordinatesSet, alarmCoordinatesSet);

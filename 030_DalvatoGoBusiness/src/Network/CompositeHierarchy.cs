@@ -7,6 +7,7 @@ namespace Dalvato.Go.Business.Network
     using Commands;
     using Common.Helpers;
     using Common.DataTypes;
+    using BusinessObjects;
     using BusinessObjects.Ids;
     using Common;
     using Dalvato.Go.Constants;
