@@ -22,6 +22,12 @@ namespace Dalvato.Go.Constants.Enums
         UPDATED = 18,
         CONFIGURATION_NOT_COMPLETE = 19,
         NEW_CONFIGURATION_LOADING = 20,
-        WORK_CHANGE_COMPLETED = 21
+        WORK_CHANGE_COMPLETED = 21,
+        // The states the composite hierarchy (030) sums its interfaces' into.
+        Failed = 22,
+        Faulty = 23,
+        Slow = 24,
+        Active = 25,
+        Off = 26
     }
 }

@@ -130,7 +130,7 @@ namespace Dalvato.Go.Business.Templates
                 AlarmSnapshot alarmState = new AlarmSnapshot(
                     null, new AlarmTransition(AlarmInternalState.Disabled, stsState, AlarmInternalState.Disabled, acqState));
                 
-                eventData = new AlarmContext(null, null, alarmState);
+                eventData = new AlarmContext(null, null, alarmState, null, null, false);
             }
 
             //Setting substitution variables
