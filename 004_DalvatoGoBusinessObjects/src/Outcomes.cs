@@ -17,7 +17,10 @@ namespace Dalvato.Go.BusinessObjects
 		IgnoredForMaintenance = 9,
 		// The names the alarm action records (001) give.
 		RunScheduled = Scheduled,
-		Success = Succeeded
+		Success = Succeeded,
+		// An aggregated alarm action (030) holding back an alarm's rising edge, or its falling edge.
+		AlarmSuppressedByAction = 10,
+		AlarmIgnoredByAction = 11
 	}
 
 	public enum ActionResultType

@@ -73,7 +73,7 @@ namespace Dalvato.Go.Business.Actions
 
       public static void Initialize()
       {
-        InitializationMonitor.Instance.Append(Init.InitializeAlarmCommandCoupleAllowList);
+        InitializationMonitor.Instance.Append(Dalvato.Go.Constants.I18N.Init.InitializeAlarmCommandCoupleAllowList);
         ReadConfigurationFile(Path.Combine(Paths.BackendFolder, ConfigurationFilename));
       }
 

@@ -74,7 +74,7 @@ namespace Dalvato.Go.Common.DataTypes {
 		/// <param name="items">Items.</param>
 		/// <param name="defaultB">Default B.</param>
 		/// <exception cref="ArgumentException">Thrown when items is not in the form of A-B pairs.</exception>
-		public Map(B defaultB, object[] items) : this(items) {
+		public Map(B defaultB, params object[] items) : this(items) {
 			DefaultB = defaultB;
 		}
 
