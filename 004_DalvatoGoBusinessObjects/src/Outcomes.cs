@@ -20,7 +20,17 @@ namespace Dalvato.Go.BusinessObjects
 		Success = Succeeded,
 		// An aggregated alarm action (030) holding back an alarm's rising edge, or its falling edge.
 		AlarmSuppressedByAction = 10,
-		AlarmIgnoredByAction = 11
+		AlarmIgnoredByAction = 11,
+		// The names the alarm actions and their formatter (030, 014) give the outcomes above,
+		// then the failures that end an action for good.
+		Skipped = IgnoredForMaintenance,
+		Completed = Succeeded,
+		NotExecutedCauseDeviceOff = PlantPowerOff,
+		QueuedPending = Scheduled,
+		ExecutionStarted = Started,
+		PendingMaintenance = ToBeDone,
+		Aborted = 12,
+		Error = 13
 	}
 
 	public enum ActionResultType
