@@ -1,6 +1,8 @@
 using System;
+using Dalvato.Go.Business.ResourceSetTemplate;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.Constants;
+using Dalvato.Go.Supervisor;
 using Xunit;
 
 namespace Dalvato.Tests
@@ -25,6 +27,32 @@ namespace Dalvato.Tests
             }
             Assert.Equal("Register 3 devices in Data Acquisition Module", message);
             Assert.Contains(step, InitializationMonitor.Instance.Steps);
+        }
+    
+        /// <summary>A resource set template written to its file reads back whole, its index taken from the file name.</summary>
+        [Fact]
+        public void AResourceSetTemplateFileReadsBackWithItsIndex()
+        {
+            var template = new ResourceSetTemplate { TemplateIndex = 7, TemplateName = "Rack" };
+            template.ResourceList.Add(new ResourceSetTemplateResource { ResourceId = "ALM00001", ResourceDescription = "High", ResourceAlarmDelay = 30, ResourceColor = "#ff0000", ResourceOnLine = true, ResourceUserDefinedAlarmThresholdHigh = 4.5m });
+            var serializer = new ResourceSetTemplateSerializer();
+            string fileName = ResourceSetTemplateSerializer.CreateFileNameFromIndex(template.TemplateIndex, template.TemplateName);
+
+            ResourceSetTemplate read = serializer.DeserializeSingleTemplate(fileName, serializer.SerializeSingleTemplate(template));
+
+            Assert.Equal(7, read.TemplateIndex);
+            Assert.Equal("Rack", read.TemplateName);
+            ResourceSetTemplateResource resource = Assert.Single(read.ResourceList);
+            Assert.Equal(("ALM00001", 30, true, (decimal?)4.5m, (decimal?)null), (resource.ResourceId, resource.ResourceAlarmDelay, resource.ResourceOnLine, resource.ResourceUserDefinedAlarmThresholdHigh, resource.ResourceUserDefinedAlarmThresholdLow));
+        }
+
+        /// <summary>A template file whose alarm delay is no number is refused, naming the tag.</summary>
+        [Fact]
+        public void AResourceSetTemplateWithAWrongValueIsRefused()
+        {
+            const string content = "<resourceSetTemplate name=\"Rack\"><resource id=\"ALM00001\"><description /><alarmDelay>soon</alarmDelay><color /><onLine>true</onLine></resource></resourceSetTemplate>";
+            var error = Assert.Throws<ResourceSetTemplateFileContentFormatException>(() => new ResourceSetTemplateSerializer().DeserializeSingleTemplate("1_Rack.xml", content));
+            Assert.Equal(("alarmDelay", "soon", ResourceSetTemplateFileContentFormatException.ErrorType.ElementValueIsNotAnInt), (error.TagOrAttributeName, error.TagOrAtttributeValue, error.Type));
         }
     }
 }
