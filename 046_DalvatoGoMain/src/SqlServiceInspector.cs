@@ -98,7 +98,16 @@ namespace Dalvato.Go.Main
 
         private ServiceController GetService()
         {
-            return ServiceController.GetServices().FirstOrDefault(s => s.DisplayName == ServiceName || s.ServiceName == ServiceName);
+            try
+            {
+                return ServiceController.GetServices().FirstOrDefault(s => s.DisplayName == ServiceName || s.ServiceName == ServiceName);
+            }
+            catch (NotImplementedException)
+            {
+                // No service manager to ask (Mono): the service is not found, as where it is not
+                // installed.
+                return null;
+            }
         }
 
         private bool IsRunning(ServiceController controller)
