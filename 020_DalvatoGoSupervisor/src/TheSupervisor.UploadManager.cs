@@ -69,7 +69,7 @@ namespace Dalvato.Go.Supervisor
             {
                 // Once the task finishes, this overwrites whatever result the verification left,
                 // so the detailed outcome is visible only until the completion callback runs.
-                _applicationUploadStatus = PackageUploadStatus.TaskCompleted;
+                _applicationUploadStatus = PackageUploadStatus.None;
             }).Execute();
 
             return true;
@@ -98,7 +98,7 @@ namespace Dalvato.Go.Supervisor
                 true,
                 () =>
                 {
-                    _toolsUploadStatus = PackageUploadStatus.TaskCompleted;
+                    _toolsUploadStatus = PackageUploadStatus.None;
                 }).Execute();
 
             return true;
@@ -114,7 +114,7 @@ namespace Dalvato.Go.Supervisor
         {
             // Set before the long work begins so a poller sees the task has started rather than a
             // stale value.
-            _applicationUploadStatus = PackageUploadStatus.JustBegunWaitingForVerification;
+            _applicationUploadStatus = PackageUploadStatus.VerifyingPackageSignature;
 
             // The status is passed by ref so intermediate steps are visible while the method runs;
             // the returned final result then replaces them.
@@ -126,9 +126,9 @@ namespace Dalvato.Go.Supervisor
             
             // Only a fully successful unpack and copy requests a restart; every failure status
             // leaves RestartNeeded alone.
-            if (_applicationUploadStatus == PackageUploadStatus.DeflateSuccessful)
+            if (_applicationUploadStatus == PackageUploadStatus.Success)
             {
-                _applicationUploadStatus = PackageUploadStatus.QueuedForRestart;
+                _applicationUploadStatus = PackageUploadStatus.SuccessRebootToFinish;
                 TheSupervisor.RestartNeeded = true;
             }
 
@@ -143,7 +143,7 @@ namespace Dalvato.Go.Supervisor
         /// <remarks>This is the actual verification method invoked within the new thread</remarks>
         Object InternalVerifyToolsPackage(String savedFilePath)
         {
-            _toolsUploadStatus = PackageUploadStatus.JustBegunWaitingForVerification;
+            _toolsUploadStatus = PackageUploadStatus.VerifyingPackageSignature;
 
             // Unlike the application path, a successful tools package triggers no restart.
             _toolsUploadStatus = VerifyAndExecuteSelfExtractor(
@@ -184,13 +184,13 @@ namespace Dalvato.Go.Supervisor
                 String sfxFileName = Path.GetFileName(sfxFilePath);
 
                 // verify that the package is correctly signed
-                status = PackageUploadStatus.BeginSignatureVerification;
+                status = PackageUploadStatus.VerifyingPackageSignature;
                 // The package is checked before it is moved or run, so an unsigned file is never
                 // executed and stays at its upload path.
                 if (!DigitalSignatureVerification.VerifyWithX509ZallanexElectricOnly(sfxFilePath, TraceDelegate))
                 {
                     Tracer.Trace(TraceLevel.Warning, sfxFileName + " is not a valid signed file.");
-                    return PackageUploadStatus.SignatureVerificationFailed;
+                    return PackageUploadStatus.InvalidPackageSignature;
                 }
 
                 // move self-extractor to temporary folder
@@ -200,7 +200,7 @@ namespace Dalvato.Go.Supervisor
                 File.Move(sfxFilePath, sfxFileCopyPath);
 
                 // launch command line
-                status = PackageUploadStatus.SelfExtractingPackage;
+                status = PackageUploadStatus.ExtractingPackage;
                 // The extractor runs with the temporary folder as working directory, so its output
                 // lands there; its switch is passed as given.
                 Process process = Process.Start(new ProcessStartInfo(sfxFileCopyPath)
@@ -216,7 +216,7 @@ namespace Dalvato.Go.Supervisor
                 {
                     Tracer.Trace(TraceLevel.Warning, "Error while deflating the " +
                                          sfxFileName + " file. Couldn't start the process.");
-                    return PackageUploadStatus.SelfExtractionFailed;
+                    return PackageUploadStatus.ExtractionFailedProcessDidNotStart;
                 }
 
                 // give 10 minutes to the process to be launched and completed
@@ -230,7 +230,7 @@ namespace Dalvato.Go.Supervisor
                                          "Deflating the {0} took more than {1}.", 
                                          sfxFileName, 
                                          timeout));
-                    return PackageUploadStatus.SelfExtractionTimeout;
+                    return PackageUploadStatus.ExtractionTimeoutExpired;
                 }
 
                 // check exit code
@@ -240,14 +240,14 @@ namespace Dalvato.Go.Supervisor
                                          "Error while deflating the {0} file. Exit code: {1}.",
                                          sfxFileName,
                                          process.ExitCode));
-                    return PackageUploadStatus.SelfExtractionExitCodeNotZero;
+                    return PackageUploadStatus.ExtractionTerminatedWithError;
                 }
 
                 // clean folder from package
                 FileSystemHelper.SafeDelete(sfxFileCopyPath);
 
                 // verify content (package installation right?)
-                status = PackageUploadStatus.BeginContentVerification;
+                status = PackageUploadStatus.ValidatingContent;
                 // The content check runs after the package itself was removed, so it sees only
                 // extracted files.
                 if (!verificationOnContent.Invoke(tUploadFolder))
@@ -256,11 +256,11 @@ namespace Dalvato.Go.Supervisor
                         TraceLevel.Underneath1,
                         "Error while verifying soundness for the given file: " + sfxFileName +
                         ". Wrong file?");
-                    return PackageUploadStatus.ContentVerificationFailed;
+                    return PackageUploadStatus.ContentValidationFailed;
                 }
 
                 // verify that what is contained in the folder is signed
-                status = PackageUploadStatus.BeginCheckContentIntegrityAndAuthenticity;
+                status = PackageUploadStatus.VerifyingContentSignatures;
                 // Every matching executable must carry a valid signature; one bad file aborts the
                 // whole copy, so nothing partial reaches the destination.
                 Set<String> executableFilesInUploadFolder = Paths.GetDalvatoDllAndExe(tUploadFolder);
@@ -289,7 +289,7 @@ namespace Dalvato.Go.Supervisor
                         Tracer.Trace(TraceLevel.Verbose, "\t" + file);
 
                     Tracer.Trace(TraceLevel.Warning, "Upload has been aborted.");
-                    return PackageUploadStatus.ExecutableFilesContentVerificationFailed;
+                    return PackageUploadStatus.InvalidContentSignature;
                 }
 
                 // at this point the whole marchingegno is checked and it can be copied to the
@@ -312,7 +312,7 @@ namespace Dalvato.Go.Supervisor
                 // single status; a copy failing midway may leave files already placed in the
                 // destination.
                 Tracer.Trace(TraceLevel.Warning, this, String.Format("{0} - {1}\n{2}", ex, ex.Message, ex.StackTrace));
-                return PackageUploadStatus.VerificationException;
+                return PackageUploadStatus.UnknownError;
             }
             finally
             {
@@ -322,7 +322,7 @@ namespace Dalvato.Go.Supervisor
             }
 
             // we're all done
-            return PackageUploadStatus.DeflateSuccessful;
+            return PackageUploadStatus.Success;
         }
 
         /// <summary>
