@@ -78,7 +78,7 @@ namespace Dalvato.Go.Supervisor
 
         public NetworkAndDevicesRuntimeRegister Register => _lastNetworkAndDeviceValues ??= new NetworkAndDevicesRuntimeRegister();
 
-        public DataAcquisitionStatus LeanDataAcquisitionStatus => GenericSettings.AcquisitionsRunning ? DataAcquisitionStatus.Running : DataAcquisitionStatus.Stopped;
+        public DataAcquisitionStatus LeanDataAcquisitionStatus => GenericSettings.AcquisitionsRunning ? DataAcquisitionStatus.Running : DataAcquisitionStatus.NotRunning;
 
         public ILogicalProducerProvider ProducerProvider { get; set; }
 
@@ -928,7 +928,7 @@ namespace Dalvato.Go.Supervisor
                             Alarm alarm = AlarmComputer[AlarmCoordinatesHelper.ToAlarm(rc)];
                             // The alarm computer's state takes priority; the raw boolean value is
                             // used only when the computer has no alarm at these coordinates.
-                            AlarmInternalState internalState = alarm != null ? alarm.Value.Internal : value.EvaluateAsBoolean() ? AlarmInternalState.On : AlarmInternalState.Off;
+                            AlarmInternalState internalState = alarm != null ? alarm.Value.Internal : value.EvaluateAsBoolean() ? AlarmInternalState.Active : AlarmInternalState.Inactive;
 
                             dm.ApplianceState.Alarm += (AlarmCount)internalState;
                         }

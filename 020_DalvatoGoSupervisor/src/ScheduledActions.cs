@@ -317,7 +317,7 @@ namespace Dalvato.Go.Supervisor
             var result = ExecuteDataExportAction.Execute(context.State, new DataExportSuite(RealTimeMetadataUpdater));
             // After a successful periodic export, the state is saved so the updated export
             // information persists. On-demand exports are not saved here.
-            if (result == TaskResult.Success && context.State.ExportPeriod != ExportPeriodType.OnDemand)
+            if (result == TaskResult.Success && context.State.ExportPeriod != ExportPeriodType.Flash)
                 Save(context.State);
 
             return result;

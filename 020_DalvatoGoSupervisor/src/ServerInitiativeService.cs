@@ -58,7 +58,7 @@ namespace Dalvato.Go.Supervisor
                 if (_settings != null)
                     return _settings;
 
-                var connection = ConnectionFactory.GetConnection(MediumCompatibility.Ethernet);
+                var connection = ConnectionFactory.GetConnection(MediumCompatibility.NativeEthernet);
                 _settings = new ServerInitiativeSettings
                     {
                         Connection = connection,

@@ -246,12 +246,12 @@ namespace Dalvato.Go.Supervisor {
 					continue;
 				}
 
-				(resource.CurrentValue as AlarmStateResourceValue)?.SetLastValue(AlarmInternalState.NotActive);
+				(resource.CurrentValue as AlarmStateResourceValue)?.SetLastValue(AlarmInternalState.Inactive);
 				string categoryCoordinates, deviceCoordinates, alarmCoordinates;
 				Alarms.Constants.SplitAlarmCoordinates(coordinates, out categoryCoordinates, out deviceCoordinates, out alarmCoordinates);
 				
 				bool isSystemResource = resource.Coordinates.NetworkInterfaceId == (int) InterfaceCoordinates.SystemInterfaceCoordinates;
-				AlarmComputer.InitializeAlarmStatus(alarmCoordinates, deviceCoordinates, categoryCoordinates, AlarmInternalState.NotActive, ResourceExternalState.Disconnected, resource.ComputedAlarmDelay, isSystemResource, resource.Id == CompactResource.NoLinkResourceId, TimeSpan.Zero);
+				AlarmComputer.InitializeAlarmStatus(alarmCoordinates, deviceCoordinates, categoryCoordinates, AlarmInternalState.Inactive, ResourceExternalState.Disconnected, resource.ComputedAlarmDelay, isSystemResource, resource.Id == CompactResource.NoLinkResourceId, TimeSpan.Zero);
 			}
 		}
 

@@ -76,7 +76,7 @@ namespace Dalvato.Go.Supervisor.Collections
                 AdaptiveFilter source = filtering;
                 var projection = source.Project(TheSupervisor.Instance.GetCurrentHierarchy());
 
-                HistoricalDataProfile projected = HistoricalDataProfile.CreateRelative(projection.ResourceCoordinates, HistoricalIntervalType.Day);
+                HistoricalDataProfile projected = HistoricalDataProfile.CreateRelative(projection.ResourceCoordinates, HistoricalIntervalType.LastDay);
                 {
                     projected.IsHaccp = filtering.IsHaccp;
                     projected.IsReadOnly = filtering.IsReadOnly;
@@ -91,7 +91,7 @@ namespace Dalvato.Go.Supervisor.Collections
             HistoricalDataProfile historical = profile as HistoricalDataProfile;
             // A historical profile is deep-cloned so edits to the draft do not touch the stored
             // one; any other input gives an empty relative day profile.
-            return historical != null ? historical.DeepClone() : HistoricalDataProfile.CreateRelative(null, HistoricalIntervalType.Day);
+            return historical != null ? historical.DeepClone() : HistoricalDataProfile.CreateRelative(null, HistoricalIntervalType.LastDay);
         }
 
         /// <summary>
