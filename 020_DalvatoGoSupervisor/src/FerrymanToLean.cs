@@ -179,7 +179,7 @@ namespace Dalvato.Go.Supervisor
 				// Remove registrations from old data acquisition engine
 				foreach (var device in devices)
 				{
-					device.DataAcquisition?.ParentNetworkInterface?.UnregisterDevices(new List<uint> { device.Id.Address });
+					device.DataAcquisition?.ParentNetworkInterface?.UnregisterDevices(new List<uint> { (uint)device.Id.Address });
 				}
 
 				Supervisor.Lean.Runtime.Equipment.AddDevices(leanDevices);

@@ -246,7 +246,7 @@ namespace Dalvato.Go.Supervisor {
 					continue;
 				}
 
-				(resource.CurrentValue as AlarmStateResourceValue)?.SetLastValue(AlarmInternalState.Inactive);
+				(resource.CurrentValue as AlarmStateResourceValue)?.SetLastValue(AlarmInternalState.Inactive, null);
 				string categoryCoordinates, deviceCoordinates, alarmCoordinates;
 				Alarms.Constants.SplitAlarmCoordinates(coordinates, out categoryCoordinates, out deviceCoordinates, out alarmCoordinates);
 				
