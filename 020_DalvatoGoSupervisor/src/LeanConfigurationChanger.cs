@@ -22,7 +22,7 @@ namespace Dalvato.Go.Supervisor
 	public sealed class LeanConfigurationChanger
 	{
 		private readonly LeanRuntime _runtime;
-		public ConfigurationChangeResponse.OverallResult Result { get; private set; } = ConfigurationChangeResponse.OverallResult.NoChange;
+		public ConfigurationChangeResponse.OverallResult Result { get; private set; } = ConfigurationChangeResponse.OverallResult.NothingChanged;
 
 		public LeanConfigurationChanger(LeanRuntime runtime)
 		{
@@ -40,7 +40,7 @@ namespace Dalvato.Go.Supervisor
 		{
 			TrivialChanges = 0;
 			HeavyChanges = 0;
-			Result = ConfigurationChangeResponse.OverallResult.NoChange;
+			Result = ConfigurationChangeResponse.OverallResult.NothingChanged;
 
 			// Filters are evaluated against a freshly rebuilt hierarchy so they see the current
 			// resources.
@@ -66,7 +66,7 @@ namespace Dalvato.Go.Supervisor
 				try
 				{
 					_runtime.InvalidateHierarchy();
-					Result = ConfigurationChangeResponse.OverallResult.Success;
+					Result = ConfigurationChangeResponse.OverallResult.Succeeded;
 				}
 				catch (Exception e)
 				{
@@ -74,7 +74,7 @@ namespace Dalvato.Go.Supervisor
 					Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Services), typeof(ConfigurationChangeResponse), nameof(DoChange), new object[] { request }, "Error while saving the new site configuration.", e);
 					TrivialChanges = 0;
 					HeavyChanges = 0;
-					Result = ConfigurationChangeResponse.OverallResult.NotAchieved;
+					Result = ConfigurationChangeResponse.OverallResult.Error;
 				}
 			}
 		}
@@ -86,7 +86,7 @@ namespace Dalvato.Go.Supervisor
 
 			switch (action.Change)
 			{
-				case ConfigurationChangeRequest.ChangeType.AcquisitionState:
+				case ConfigurationChangeRequest.ChangeType.ResourceOnline:
 					var oldAcquired = resource.Acquired;
 					// On a failed parse acquired stays false, so an unparsable value compares as
 					// "not acquired" against the old state.
@@ -106,7 +106,7 @@ namespace Dalvato.Go.Supervisor
 					}
 					break;
 
-				case ConfigurationChangeRequest.ChangeType.Max:
+				case ConfigurationChangeRequest.ChangeType.HighThresholdAlarm:
 					if (!resource.TheoreticalResourceType.IsAnalog())
 					{
 						return;
@@ -137,7 +137,7 @@ namespace Dalvato.Go.Supervisor
 					}
 					break;
 
-				case ConfigurationChangeRequest.ChangeType.Min:
+				case ConfigurationChangeRequest.ChangeType.LowThresholdAlarm:
 					if (!resource.TheoreticalResourceType.IsAnalog())
 					{
 						return;
