@@ -200,17 +200,17 @@ namespace Dalvato.Go.Supervisor
             // Only the first detail code sets the summary message; all detail codes still go into
             // the blocking errors below.
             var detailMessage = "unknown";
-            if (registerDetails.Count > 0 && registerDetails[0] == NewDaAPIResultDetails.ERR_COMMUNICATION_PROTOCOL_INCOMPATIBLE_WITH_INTERFACE)
+            if (registerDetails.Count > 0 && registerDetails[0] == NewDaAPIResultDetails.IncompatibleProtocol)
             {
                 detailMessage = "incompatible protocol";
             }
 
-            if (registerDetails.Count > 0 && registerDetails[0] == NewDaAPIResultDetails.ERR_DEVICE_ADDRESS_ALREADY_ASSIGNED)
+            if (registerDetails.Count > 0 && registerDetails[0] == NewDaAPIResultDetails.DeviceAlreadyInUse)
             {
                 detailMessage = "there is already a device registered at that address";
             }
 
-            if (registerDetails.Count > 0 && registerDetails[0] == NewDaAPIResultDetails.ERR_FIRM_NOT_FOUND)
+            if (registerDetails.Count > 0 && registerDetails[0] == NewDaAPIResultDetails.DriverNotFoundForThisModel)
             {
                 // A missing driver also raises IsDriverMissing on the whole result, not just on
                 // this device's problem entry.

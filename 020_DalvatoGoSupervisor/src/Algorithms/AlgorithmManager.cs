@@ -918,7 +918,7 @@ namespace Dalvato.Go.Supervisor.Algorithms
             // The interface points at the gateway on localhost at the Modbus TCP port set for
             // algorithms.
             var mode = new InterfaceSettings(new ModbusTcpIpInterface(new IPEndPoint(new IPAddress(UDPSettings.DefaultLocalhostAddress), (int)GenericSettings.ModbusTcpPortForAlgorithms)), NetworkProtocol.ModbusTcp, ListOfPortSettings.Default);
-            _supervisor.AddNewNetwork(mode, FieldBusCommunicationSettings.ModbusTcp, out _, InterfaceCoordinates.AlgorithmsInterfaceCoordinates);
+            _supervisor.AddNewNetwork(mode, FieldBusCommunicationSettings.ModbusTcpAdapter, out _, InterfaceCoordinates.AlgorithmsInterfaceCoordinates);
         }
 
         private string FolderByPoly(int poly)
@@ -959,7 +959,7 @@ namespace Dalvato.Go.Supervisor.Algorithms
         private PhysicalInterface GetPhysicalInterface()
         {
             var mode = new InterfaceSettings(new ModbusTcpIpInterface(new IPEndPoint(new IPAddress(UDPSettings.DefaultLocalhostAddress), (int)GenericSettings.ModbusTcpPortForAlgorithms)), NetworkProtocol.ModbusTcp, ListOfPortSettings.Default);
-            var networkInterface = new PhysicalInterface(InterfaceCoordinates.AlgorithmsInterfaceCoordinates, mode, FieldBusCommunicationSettings.Ethernet);
+            var networkInterface = new PhysicalInterface(InterfaceCoordinates.AlgorithmsInterfaceCoordinates, mode, FieldBusCommunicationSettings.EthernetAdapter);
 
             // Also makes sure the supervisor has the real interface, so reading AllInstances can
             // create it as a side effect.
