@@ -247,7 +247,7 @@ namespace Dalvato.Go.Supervisor
                              let t = c.Timestamp
                              let v = c[coordinates]
                              where window.Contains(t) && v.Internal == ValueStatus.Valid &&
-                                   v.Historical == HistoricalStatus.Good
+                                   v.Historical == HistoricalStatus.Present
                              select new Pair<DateTime, HistoricalResourceValue>(t, v);
 
                 HistoricalResourceValue previousValue = firstAvailableCoalescence != null ? firstAvailableCoalescence[coordinates] : null;

@@ -1323,7 +1323,7 @@ namespace Dalvato.Go.Supervisor {
 
 							var value = coalescence[coordinates];
 
-							if ((value.Historical == HistoricalStatus.Actual) && (value.Internal == ValueStatus.Valid)) {
+							if ((value.Historical == HistoricalStatus.Present) && (value.Internal == ValueStatus.Valid)) {
 								fallback = value;
 							}
 						}
