@@ -7,6 +7,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Common
     public enum P0435Version
     {
         NotEvaluated,
+        Default = NotEvaluated,
         Unrecognized,
         V3_16,
         V4_1

@@ -186,7 +186,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Conditions
     /// </summary>
     public class RpnBuilderTreeNodeSyntaxErrorDetected : RpnBuilderTreeNode
     {
-        public RpnBuilderTreeNodeSyntaxErrorDetected(int numberOfSons)
+        public RpnBuilderTreeNodeSyntaxErrorDetected(int numberOfSons = 0)
             : base(null)
         {
             Descriptor = "";

@@ -225,15 +225,15 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
             List<Pair<object, P0435Functions>> objectList = new List<Pair<object, P0435Functions>>();
             foreach (ParameterSpecification parameterSpecification in driver.Parameters.Values)
                 objectList.Add(new Pair<object, P0435Functions>(parameterSpecification, P0435Functions.SHEET_4_MAIN_PARAMETERS));
-            foreach (KeyValuePair<uint, ResourceSpecification> kvp in driver.Resources)
+            foreach (KeyValuePair<uint, ResourceSpecification> kvp in driver.AutoAcquisitionBody.Resources)
             {
                 ResourceSpecification resourceSpecification = kvp.Value;
                 objectList.Add(new Pair<object, P0435Functions>(resourceSpecification, P0435Functions.SHEET_4_RESOURCES));
             }
             // Net commands are reported against the resources sheet.
-            foreach (NetCommandSpecification netCommandSpecification in driver.NetCommands.Values)
+            foreach (NetCommandSpecification netCommandSpecification in driver.AutoAcquisitionBody.NetCommands.Values)
                 objectList.Add(new Pair<object, P0435Functions>(netCommandSpecification, P0435Functions.SHEET_4_RESOURCES));
-            foreach (RVDItemSpecification rvdItemSpecification in driver.RVDItems)
+            foreach (RVDItemSpecification rvdItemSpecification in driver.RVDBody.Items)
                 objectList.Add(new Pair<object, P0435Functions>(rvdItemSpecification, P0435Functions.SHEET_4_RVD));
             // Both bodies are reported against the data acquisition init sheet.
             objectList.Add(new Pair<object, P0435Functions>(driver.AutoAcquisitionBody, P0435Functions.SHEET_4_DATA_ACQUISITION_INIT));
@@ -332,7 +332,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
 
         private static IValueAccessCoordinatesProperty SearchResourceByLabel(String label, Driver driver)
         {
-            foreach (var resourceSpecKVP in driver.Resources)
+            foreach (var resourceSpecKVP in driver.AutoAcquisitionBody.Resources)
             {
                 if (resourceSpecKVP.Value.Label == label)
                     return resourceSpecKVP.Value;
@@ -341,9 +341,9 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
         }
         private static IValueAccessCoordinatesProperty SearchWriteByLabel(String label, Driver driver)
         {
-            if (driver.WriteOperations.ContainsKey(label))
+            if (driver.AutoAcquisitionBody.WriteOperations.ContainsKey(label))
             {
-                WriteSpecification writeSpecification = driver.WriteOperations[label];
+                WriteSpecification writeSpecification = driver.AutoAcquisitionBody.WriteOperations[label];
                 return writeSpecification;
             }
             return null;
@@ -352,9 +352,9 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
         private static String SearchCoordinateInWrite(RpnValueWriteReference writeRef, Driver driver)
         {
             String labelReference = writeRef.Reference;
-            if (driver.WriteOperations.ContainsKey(labelReference))
+            if (driver.AutoAcquisitionBody.WriteOperations.ContainsKey(labelReference))
             {
-                WriteSpecification writeSpecification = driver.WriteOperations[labelReference];
+                WriteSpecification writeSpecification = driver.AutoAcquisitionBody.WriteOperations[labelReference];
                 // A write whose data value is null is reported by its label, just like a missing
                 // write.
                 var dv = writeSpecification.GetDataValue(null, null);

@@ -532,7 +532,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
             Error error = new Error(ErrorMessage.INVALID_HIGH_LIMIT_VALUE_S4);
             // The same high limit message is reused, but it points at the filter column, where
             // v4.1 reads the length.
-            error.ColumnName = P0435Translator.GetColumns(P0435Functions.COLUMN_4_FILTER);
+            error.ColumnName = P0435Translator.GetColumns(P0435Functions.COLUMN_4_FILTER, P0435Version.V4_1);
             return error;
         }
 

@@ -95,8 +95,16 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
         private bool RunTree(CompilerConfiguration configuration)
         {
             // The tree starts with no driver and no sheets: the initializer hands in the new
-            // driver and the loader the workbook's sheets.
-            var newDriver = new Driver();
+            // driver, with the empty parts the processors fill, and the loader the workbook's
+            // sheets. The RVD images body is made by its own processor.
+            var newDriver = new Driver
+            {
+                Anagraphics = new Anagraphics(),
+                AutoAcquisitionBody = new AutoAcquisitionBody(),
+                ParametersBody = new ParametersBody(),
+                RVDBody = new RVDBody(),
+                AuxiliaryBody = new AuxiliaryBody(),
+            };
             Driver driver = null;
             Dictionary<string, ExcelSheet> sheetCollection = null;
 
@@ -115,8 +123,8 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
                 new LegacyWriteProcessor(),
                 new EnhancedWriteProcessor(),
                 new RTCProcessor(),
-                new LegacyNetCommandsProcessor(newDriver.WriteOperations),
-                new EnhancedNetCommandsProcessor(newDriver.WriteOperations),
+                new LegacyNetCommandsProcessor(newDriver.AutoAcquisitionBody.WriteOperations),
+                new EnhancedNetCommandsProcessor(newDriver.AutoAcquisitionBody.WriteOperations),
                 new MapProcessor(),
                 new ParamPermissionProcessor(),
                 new AccessClassBySheetProcessor(),

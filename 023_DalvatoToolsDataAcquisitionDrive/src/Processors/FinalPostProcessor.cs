@@ -126,7 +126,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
 			// Combines the language flags of all resources; every language must be present unless
 			// missing groups are ignored.
 			Go.Constants.Enums.ResourceCategory totalLanguagesProvided = 0;
-			foreach (var resource in driver.Resources)
+			foreach (var resource in driver.AutoAcquisitionBody.Resources)
 			{
 				totalLanguagesProvided |= resource.Value.Category;
 			}

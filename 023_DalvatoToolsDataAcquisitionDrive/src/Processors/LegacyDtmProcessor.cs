@@ -182,7 +182,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
             var collisionCheck = new Dictionary<string, object>();
             // Every resource is checked here, including ones the model tool does not use;
             // Code_Fields skips those, but this check does not.
-            foreach(var resource in driver.Resources)
+            foreach(var resource in driver.AutoAcquisitionBody.Resources)
             {
                 GetClashCheckElements(resource.Value, out _, out var prependedType);
                 ret &= ClashCheckElement(resource.Value, prependedType, collisionCheck);
@@ -192,7 +192,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
 
             // Make sure there's no two commands with the same name as well
             collisionCheck = new Dictionary<string, object>();
-            foreach(var resource in driver.NetCommands)
+            foreach(var resource in driver.AutoAcquisitionBody.NetCommands)
             {
                 // Every command name gets the same "CTLDT_" prefix, matching the name used when
                 // its behaviour object is written.
@@ -356,7 +356,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
             //Loop over resources
             Dictionary<string, object> clashCheck = new Dictionary<string, object>();
             FastStringBuilder sb = new FastStringBuilder();
-            foreach(var resource in driver.Resources)
+            foreach(var resource in driver.AutoAcquisitionBody.Resources)
             {
                 // Resources the model tool does not use produce no field at all; a resource
                 // excluded here also adds nothing to clashCheck.
@@ -392,7 +392,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
                 sb.Append(SS.EOL);
             }
 
-            foreach(var resource in driver.NetCommands)
+            foreach(var resource in driver.AutoAcquisitionBody.NetCommands)
             {
                 // Commands whose result type code is "VOID" get no field.
                 if(resource.Value.ResourceId.TypeCode == "VOID")
@@ -533,7 +533,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
 
             // Only resources whose type equals the requested one add their addresses to this
             // buffer.
-            foreach(KeyValuePair<uint, ResourceSpecification> resource in driver.Resources)
+            foreach(KeyValuePair<uint, ResourceSpecification> resource in driver.AutoAcquisitionBody.Resources)
             {
                 if(resource.Value.ResourceType == resourceType)
                 {
@@ -777,9 +777,9 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
 
                 counter++;
 
-                if(driver.WriteOperations.ContainsKey(resource))
+                if(driver.AutoAcquisitionBody.WriteOperations.ContainsKey(resource))
                 {
-                    WriteSpecification item = driver.WriteOperations[resource];
+                    WriteSpecification item = driver.AutoAcquisitionBody.WriteOperations[resource];
                     // Write operations with an access condition cannot be expressed here, so the
                     // whole sequence is rejected.
                     if(item.AccessCondition != null)

@@ -89,7 +89,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
         protected override bool CrossReferencesVerification(Driver driver)
         {
             // Cross-reference checking here is limited to the resource ids of the net commands.
-            return FixResourceId(driver.NetCommands);
+            return FixResourceId(driver.AutoAcquisitionBody.NetCommands);
         }
 
         protected override string MainColumnIndex

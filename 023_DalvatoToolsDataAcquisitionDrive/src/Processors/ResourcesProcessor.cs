@@ -143,7 +143,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
         {
             bool success = true;
 
-            SerializableDictionary<uint, ResourceSpecification> resources = driver.Resources;
+            SerializableDictionary<uint, ResourceSpecification> resources = driver.AutoAcquisitionBody.Resources;
             foreach (uint id in resources.Keys)
             {
                 ResourceSpecification resource = resources[id];
@@ -157,7 +157,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
             }
 
             // Ids are fixed before labels are indexed, so the label map stores final Ids.
-            success &= FixResourceId(driver.Resources);
+            success &= FixResourceId(driver.AutoAcquisitionBody.Resources);
 
             // Construit le dictionnaire du nom de ressources
             Dictionary<string, uint> forwardResourcesLabels = new Dictionary<string, uint>();
