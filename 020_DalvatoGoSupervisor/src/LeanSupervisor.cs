@@ -34,6 +34,7 @@ using Dalvato.Go.Business.Users;
 using Dalvato.Go.Business.DataAcquisition;
 using Dalvato.Go.Business.UserActivityLogging;
 using Dalvato.Go.Business.UserActivityLogging.Descriptors;
+using AutoDiscoveryInfo = Dalvato.Go.Business.Lean.AutoDiscovery.AutoDiscoveryInfo;
 
 namespace Dalvato.Go.Supervisor
 {
@@ -822,7 +823,7 @@ namespace Dalvato.Go.Supervisor
             }
             else if (targetedModelIdentification.MaskAndPoly.MaskId != ModelID.VirtualDeviceMaskId || targetedModelIdentification.MaskAndPoly.PolyId == ModelID.AutoDiscoveryMicronetPolyId || targetedModelIdentification.MaskAndPoly.PolyId == ModelID.AutoDiscoveryModbusPolyId)
             {
-                var modelName = OldDam.GetModelName(targetedModelIdentification.MaskId, targetedModelIdentification.PolyId).name;
+                var modelName = OldDam.GetModelName(targetedModelIdentification.MaskId, targetedModelIdentification.PolyId).model;
                 var modelNamePart = string.IsNullOrEmpty(modelName) ? targetedModelIdentification.ToString() : modelName;
                 var protocolPart = device.Template.Communication.Protocol == DeviceProtocol.Dalvato ? "Dalvato" : "Modbus";
 
@@ -1081,7 +1082,7 @@ namespace Dalvato.Go.Supervisor
             // Runtime info is saved only for devices still present in the equipment, so entries
             // for removed devices are not written back.
             IEnumerable<LeanDeviceRuntimeInfo> infos = Runtime.Register.GetDevicesRuntimeInfo().Where(info => coordinates.Contains(info.Coordinates));
-            return Persistence.SaveDeviceRuntimeInfo(infos) ? TaskResult.Success : TaskResult.Failure;
+            return Persistence.SaveDeviceRuntimeInfo(infos) ? TaskResult.Success : TaskResult.RetryLater;
         }
 
         /// <summary>
@@ -1102,14 +1103,14 @@ namespace Dalvato.Go.Supervisor
             // reference slot has already moved forward.
             if (measurements == null)
             {
-                return TaskResult.Failure;
+                return TaskResult.RetryLater;
             }
 
             // An empty measurement set counts as saved, so a supervisor with no logged resources
             // does not report a failure on every tick.
             bool valuesHaveBeenSaved = measurements.Count == 0 || Persistence.LogValues(datePoint, measurements.Values.ToList(), context.State.IsShortLived, false, true);
 
-            return valuesHaveBeenSaved ? TaskResult.Success : TaskResult.Failure;
+            return valuesHaveBeenSaved ? TaskResult.Success : TaskResult.RetryLater;
         }
 
         /// <summary>
@@ -1165,7 +1166,7 @@ namespace Dalvato.Go.Supervisor
 
                     if (!success)
                     {
-                        return TaskResult.NeedsHelp;
+                        return TaskResult.RetryLater;
                     }
 
                     // Take a snapshot of the equipment state when a device registration is made.
@@ -1209,7 +1210,7 @@ namespace Dalvato.Go.Supervisor
 
             if (!OldDam.ClearDriverCache())
             {
-                return TaskResult.NeedsHelp;
+                return TaskResult.RetryLater;
             }
 
             return TaskResult.Success;
