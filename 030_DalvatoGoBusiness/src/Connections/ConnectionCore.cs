@@ -24,29 +24,8 @@ namespace Dalvato.Go.Business.Connections
         /// A medium counts as radio when its compatibility flags contain every bit of any one of
         /// these entries.
         /// </summary>
-        static readonly MediumCompatibility[] CompatibilitiesWithRadio = {MediumCompatibility.Random,
-                                                                                         MediumCompatibility.GprsFastSendSms,
-                                                                                         MediumCompatibility.GprsFastPingSms,
-                                                                                         MediumCompatibility.GprsFastRingBack,
-                                                                                         MediumCompatibility.GprsDialInSeqrDialOutSeqr,
-                                                                                         MediumCompatibility.GprsDialInCsdRingDialOutCsd,
-                                                                                         MediumCompatibility.GprsOpenChannelCloseChannel,
-                                                                                         MediumCompatibility.UMTSFastSendSms,
-                                                                                         MediumCompatibility.UMTSFastPingSms,
-                                                                                         MediumCompatibility.UMTSFastRingBack,
-                                                                                         MediumCompatibility.UMTSDialInSeqrDialOutSeqr,
-                                                                                         MediumCompatibility.UMTSDialInCsdRingDialOutCsd,
-                                                                                         MediumCompatibility.UMTSOpenChannelCloseChannel,
-                                                                                         MediumCompatibility.GSMFastSendSms,
-                                                                                         MediumCompatibility.GSMFastPingSms,
-                                                                                         MediumCompatibility.GSMFastRingBack,
-                                                                                         MediumCompatibility.GSMDialInSeqrDialOutSeqr,
-                                                                                         MediumCompatibility.GSMDialInCsdRingDialOutCsd,
-                                                                                         MediumCompatibility.GSMOpenChannelCloseChannel,
-                                                                                         MediumCompatibility.TonarSmsPingSms,
-                                                                                         MediumCompatibility.HC2000SmsPingSms,
-                                                                                         MediumCompatibility.TVSHee,
-                                                                                         MediumCompatibility.ANSGF};
+        static readonly MediumCompatibility[] CompatibilitiesWithRadio = {MediumCompatibility.DialUpGSM, MediumCompatibility.GPRS,
+                                                                          MediumCompatibility.SMS, MediumCompatibility.PhoneGSM};
 
         /// <summary>
         /// Maps each routed device address to the coordinates the hardware layer returned, which

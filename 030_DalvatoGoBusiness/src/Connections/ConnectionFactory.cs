@@ -42,13 +42,13 @@ namespace Dalvato.Go.Business.Connections
         static readonly Pair<MediumCompatibility, DefaultConnectionAdder>[] DefaultConnectionDelegates =
             new[]
         {
-            new Pair<MediumCompatibility, DefaultConnectionAdder>(MediumCompatibility.Ethernet, AddDefaultEthernetConnection),
+            new Pair<MediumCompatibility, DefaultConnectionAdder>(MediumCompatibility.NativeEthernet, AddDefaultEthernetConnection),
             new Pair<MediumCompatibility, DefaultConnectionAdder>(MediumCompatibility.SMS, AddDefaultModemConnection),
-            new Pair<MediumCompatibility, DefaultConnectionAdder>(MediumCompatibility.GsmDataCall, AddDefaultModemConnection),
-            new Pair<MediumCompatibility, DefaultConnectionAdder>(MediumCompatibility.Fax, AddDefaultModemConnection),
-            new Pair<MediumCompatibility, DefaultConnectionAdder>(MediumCompatibility.GsmDialUp, AddGsmDialUpConnection),
-            new Pair<MediumCompatibility, DefaultConnectionAdder>(MediumCompatibility.PstnDialUp, AddPstnDialUpConnection),
-            new Pair<MediumCompatibility, DefaultConnectionAdder>(MediumCompatibility.GprsDialUp, AddGprsDialUpConnection)
+            new Pair<MediumCompatibility, DefaultConnectionAdder>(MediumCompatibility.PhoneGSM, AddDefaultModemConnection),
+            new Pair<MediumCompatibility, DefaultConnectionAdder>(MediumCompatibility.PhonePSTN, AddDefaultModemConnection),
+            new Pair<MediumCompatibility, DefaultConnectionAdder>(MediumCompatibility.DialUpGSM, AddGsmDialUpConnection),
+            new Pair<MediumCompatibility, DefaultConnectionAdder>(MediumCompatibility.DialUpPSTN, AddPstnDialUpConnection),
+            new Pair<MediumCompatibility, DefaultConnectionAdder>(MediumCompatibility.GPRS, AddGprsDialUpConnection)
         };
 
         /// <summary>
@@ -119,17 +119,17 @@ namespace Dalvato.Go.Business.Connections
 
             switch (medium.Compatibility)
             {
-                case MediumCompatibility.Ethernet:
+                case MediumCompatibility.NativeEthernet:
                     connection = GetEthernetConnection(medium);
                     break;
-                case MediumCompatibility.PstnDialUp:
-                case MediumCompatibility.GsmDialUp:
-                case MediumCompatibility.GprsDialUp:
+                case MediumCompatibility.DialUpPSTN:
+                case MediumCompatibility.DialUpGSM:
+                case MediumCompatibility.GPRS:
                     connection = GetModemPppOverEthernetConnection(name, user, password, phoneOrApn, medium);
                     break;
                 case MediumCompatibility.SMS:
-                case MediumCompatibility.Fax:
-                case MediumCompatibility.GsmDataCall:
+                case MediumCompatibility.PhonePSTN:
+                case MediumCompatibility.PhoneGSM:
                     connection = GetSimpleAtConnection(medium);
                     break;
                 default:
@@ -648,7 +648,7 @@ namespace Dalvato.Go.Business.Connections
             }
 
             // NOTA For GPRS dial-up, the phone number is set to the default dialing number.
-            string phone = (int)(medium.Compatibility & MediumCompatibility.GprsDialUp) == (int)MediumCompatibility.GprsDialUp
+            string phone = (int)(medium.Compatibility & MediumCompatibility.GPRS) == (int)MediumCompatibility.GPRS
               ? GprsDefaultDialingNumber
               : phoneOrApn;
 

@@ -85,9 +85,9 @@ namespace Dalvato.Go.Business.Connections
                     // connected.
                     modem.SendInitString("ATE0V1&C1&D2\r\n");
 
-                    if ((Medium.Compatibility & MediumCompatibility.GSM) == MediumCompatibility.GSM)
+                    if ((Medium.Compatibility & MediumCompatibility.GPRS) == MediumCompatibility.GPRS)
                     {
-                        // On GSM modems PhoneOrAPN is used as the packet context's APN.
+                        // On GPRS media PhoneOrAPN is used as the packet context's APN.
                         modem.SendInitString("AT+CGDCONT=1,\"IP\",\"" + PhoneOrAPN + "\"\r\n");
                     }
 
