@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
+using Dalvato.Go.Business.Actions;
 using Dalvato.Go.BusinessObjects.Connections;
 using Dalvato.Go.BusinessObjects.Recipients;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
@@ -28,9 +29,8 @@ namespace Dalvato.Tests
         [Fact]
         public void LoaderFindsTheTwinAndEmailRouters()
         {
-            var routeTypes = LoadedRouters().Select(r => r.RouteType).ToArray();
-            Assert.Contains(EnumeratedRouteType.Twin, routeTypes);
-            Assert.Contains(EnumeratedRouteType.Email, routeTypes);
+            Assert.NotNull(BusinessActionTypes.Instance.GetSending(EnumeratedRouteType.Twin));
+            Assert.NotNull(BusinessActionTypes.Instance.GetSending(EnumeratedRouteType.Email));
         }
 
         [Fact]
