@@ -95,6 +95,28 @@ namespace Dalvato.Go.Backend.Shared
         }
 
         /// <summary>
+        /// Posts the request as it is built, with the files added to it (multipart form data).
+        /// </summary>
+        public static RestResponse<T> Upload<T>(RestRequest request, int timeout = 0)
+        {
+            request.Method = Method.Post;
+            SetTimeout(request, timeout);
+            return Client.Execute<T>(request);
+        }
+
+        /// <summary>
+        /// Posts the data as JSON to a remote invocation and gives the raw reply (its content goes
+        /// back to the browser as it is).
+        /// </summary>
+        public static RestResponse PostRemoteInvocation<TRequest>(TRequest data, RestRequest request, int timeout = 0)
+        {
+            request.Method = Method.Post;
+            request.AddJsonBody<object>(data);
+            SetTimeout(request, timeout);
+            return Client.Execute(request);
+        }
+
+        /// <summary>
         /// Sends the request as it is built, with the POST verb when isPost is set, and gives the raw reply.
         /// </summary>
         public static RestResponse RawRequest(RestRequest request, bool isPost = false, int timeout = 0)
