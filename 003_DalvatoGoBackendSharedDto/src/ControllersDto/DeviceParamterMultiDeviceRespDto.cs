@@ -4,7 +4,7 @@ namespace Dalvato.Go.Backend.Shared.Dto.ControllersDto
   /// <summary>
   /// Response for a multi-device parameter read, returned as a site shape.
   /// </summary>
-  public class DeviceParamterMultiDeviceRespDto
+  public class DeviceParameterMultiDeviceRespDto
   {
     public NetworkGridSiteDto Site { get; set; }
   }

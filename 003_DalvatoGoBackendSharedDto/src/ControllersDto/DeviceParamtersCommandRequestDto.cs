@@ -2,7 +2,7 @@ using Dalvato.Go.Backend.Shared.Dto.Business.Parameters;
 
 namespace Dalvato.Go.Backend.Shared.Dto.ControllersDto
 {
-    public class DeviceParamtersCommandRequestDto
+    public class DeviceParametersCommandRequestDto
     {
         public DeviceParametersSessionCoordinatesDto SessionCoordinates { get; set; }
         /// <summary>

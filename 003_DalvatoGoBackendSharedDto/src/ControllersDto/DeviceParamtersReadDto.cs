@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Dalvato.Go.Backend.Shared.Dto.ControllersDto
 {
-    public class DeviceParamtersReadDto
+    public class DeviceParametersReadDto
     {
         public DeviceParametersSessionCoordinatesDto SessionCoordinates { get; set; }
         /// <summary>
