@@ -155,6 +155,15 @@ namespace Dalvato.Go.Backend.Shared
             {
                 return;
             }
+            // A list goes as the same name repeated, as Web API binds an array from the query string.
+            if (value is System.Collections.IEnumerable values && !(value is string))
+            {
+                foreach (var item in values)
+                {
+                    AddQueryParameter(request, name, item);
+                }
+                return;
+            }
             var text = value is DateTime time
                 ? time.ToString("o", CultureInfo.InvariantCulture)
                 : Convert.ToString(value, CultureInfo.InvariantCulture);
