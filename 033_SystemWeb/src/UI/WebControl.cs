@@ -58,6 +58,12 @@ namespace System.Web.UI
             set => SetViewState("Text", value);
         }
 
+        public virtual String ToolTip
+        {
+            get => (String)GetViewState("ToolTip");
+            set => SetViewState("ToolTip", value);
+        }
+
         public virtual Boolean AutoPostBack
         {
             get => GetViewStateBoolean("AutoPostBack").GetValueOrDefault();

@@ -110,6 +110,11 @@ namespace System.Web.UI {
             }
         }
 
+        /// <summary>
+        /// The name the control's form field posts back under: its ClientId.
+        /// </summary>
+        public string UniqueID => ClientId;
+
         public virtual string HierarchicalSeparator {
             get; set;
         }
@@ -379,6 +384,25 @@ namespace System.Web.UI {
 
         protected internal virtual void OnError(EventArgs e) {
             if (Error != null) Error(this, e);
+        }
+
+        /// <summary>
+        /// Composite controls build their children here; a plain control has none to build.
+        /// </summary>
+        protected virtual void CreateChildControls() {
+        }
+
+        /// <summary>
+        /// Drops the view state of the child controls: every value kept under a child's ClientId.
+        /// A child not yet placed under a template has no ClientId, so no state of its own.
+        /// </summary>
+        protected void ClearChildViewState() {
+            foreach (Control child in Controls.Values) {
+                if (child.ParentTemplate == null) continue;
+                foreach (string key in new List<string>(ViewState.Keys)) {
+                    if (key.StartsWith(child.ClientId)) ViewState.Remove(key);
+                }
+            }
         }
 
         /// <summary>

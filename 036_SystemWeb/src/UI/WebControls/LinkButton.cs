@@ -7,9 +7,19 @@ namespace System.Web.UI.WebControls
     {
         public LinkButton() : base("a") { }
 
+        /// <summary>
+        /// When set, the click posts the form to this URL instead of back to the page.
+        /// </summary>
+        public string PostBackUrl
+        {
+            get => (string)GetViewState("PostBackUrl");
+            set => SetViewState("PostBackUrl", value);
+        }
+
         protected override void AddAttributesToRender(HtmlTextWriter stream)
         {
-            if (Enabled) stream.AddAttribute("href", "javascript:__doPostBack('" + ClientId + "', '')");
+            var action = string.IsNullOrEmpty(PostBackUrl) ? "" : "theForm.action='" + PostBackUrl + "';";
+            if (Enabled) stream.AddAttribute("href", "javascript:" + action + "__doPostBack('" + ClientId + "', '')");
             base.AddAttributesToRender(stream);
         }
 
