@@ -25,6 +25,19 @@ namespace Dalvato.Go.Backend.Shared.Dto
         public bool SupervisorNotReady { get; set; }
 
         public SupervisorBootInfoDto SupervisorBootInfo { get; set; }
+
+        /// <summary>
+        /// Whether the licence allows the algorithms, added by the algorithm status filter.
+        /// </summary>
+        public AlgorithmStatusDto AlgorithmStatus { get; set; }
+    }
+
+    /// <summary>
+    /// The algorithms' state for the upgrade and network pages.
+    /// </summary>
+    public class AlgorithmStatusDto
+    {
+        public bool IsAlgorithmEnabledByLicence { get; set; }
     }
 
     /// <summary>
@@ -42,6 +55,12 @@ namespace Dalvato.Go.Backend.Shared.Dto
         }
 
         public T Data { get; set; }
+
+        /// <summary>
+        /// Data under the name the controllers and pages also use; it travels only as Data.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public T Result { get => Data; set => Data = value; }
     }
 
     /// <summary>
