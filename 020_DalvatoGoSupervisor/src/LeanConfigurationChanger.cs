@@ -214,7 +214,7 @@ namespace Dalvato.Go.Supervisor
 		private bool ParseFlag(string value, CultureInfo culture, out bool newValue)
 		{
 			newValue = false;
-			bool parsed = Business.Presentation.Presentation.Facade.DataValueParser(value, DataValueType.Flag, culture, out object newValue2);
+			bool parsed = Business.Presentation.Presentation.Facade.DataValueParser(value, DataValueType.Boolean, culture, out object newValue2);
 			if (parsed)
 			{
 				newValue = (bool)newValue2;

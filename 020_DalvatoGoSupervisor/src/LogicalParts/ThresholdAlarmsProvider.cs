@@ -56,7 +56,7 @@ namespace Dalvato.Go.Supervisor.LogicalParts
                     highThresholdAlarmResource.IsOnline = physicalResource.IsOnline;
                     highThresholdAlarmResource.Translation = default;
                     highThresholdAlarmResource.ResourceType = ResourceType.DiscreteAndAnalog;
-                    highThresholdAlarmResource.ValueType = DataValueType.OneByte;
+                    highThresholdAlarmResource.ValueType = DataValueType.Boolean;
                     // Only the settings clone is kept from the old point; all other fields come
                     // from the lines below.
                     highThresholdAlarmResource.HistoricalMetadata = new(1, null, null);
@@ -101,7 +101,7 @@ namespace Dalvato.Go.Supervisor.LogicalParts
                     lowThresholdAlarmResource.IsOnline = physicalResource.IsOnline;
                     lowThresholdAlarmResource.Translation = default;
                     lowThresholdAlarmResource.ResourceType = ResourceType.DiscreteAndAnalog;
-                    lowThresholdAlarmResource.ValueType = DataValueType.OneByte;
+                    lowThresholdAlarmResource.ValueType = DataValueType.Boolean;
                     lowThresholdAlarmResource.HistoricalMetadata = new(1, null, null);
                     lowThresholdAlarmResource.MeasurementUnitCode = "VMU00021";
 

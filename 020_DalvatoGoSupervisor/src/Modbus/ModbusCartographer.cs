@@ -125,7 +125,7 @@ namespace Dalvato.Go.Supervisor.Modbus
                         // invariant culture, whatever the machine's locale.
                         var arguments = descriptor.Arguments.Select(a =>
                             {
-                                return a.Type == DataValueType.Int || a.Type == DataValueType.Fixed
+                                return a.Type == DataValueType.Int || a.Type == DataValueType.Numeric
                                     ? value.ToString(CultureInfo.InvariantCulture) : "";
                             }).ToList();
                         instance.SetArguments(arguments, CultureInfo.InvariantCulture);
