@@ -310,7 +310,7 @@ namespace Dalvato.Go.Supervisor
 
                 // Ports are sorted by name and the first one is taken; when no serial port exists,
                 // no network is introduced.
-                string firstComPort = SerialPortSet.Get(ComSet.All).OrderBy(comName => comName).FirstOrDefault();
+                string firstComPort = SerialPortSet.Get(ComSet.DataAcquisition).OrderBy(comName => comName).FirstOrDefault();
 
                 if (firstComPort == null)
                 {
