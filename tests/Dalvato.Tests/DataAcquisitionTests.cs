@@ -42,7 +42,7 @@ namespace Dalvato.Tests
 
         // A driver as 023 builds it: two numeric resources on holding registers 100 and 101, a
         // writable numeric parameter on register 200, for model 1234/56 over Modbus.
-        private static Driver BuildDriver()
+        internal static Driver BuildDriver()
         {
             var driver = new Driver
             {

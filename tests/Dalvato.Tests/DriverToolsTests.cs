@@ -10,7 +10,7 @@ namespace Dalvato.Tests
     public class DriverToolsTests
     {
         // Runs a tool of the test's folder under the mono that runs the tests, as the launcher starts it.
-        static (int code, string output) RunTool(string exe, string args = "", string dir = null)
+        internal static (int code, string output) RunTool(string exe, string args = "", string dir = null)
         {
             string path = Path.Combine(Path.GetDirectoryName(typeof(DriverToolsTests).Assembly.Location), exe);
             var info = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName, "\"" + path + "\" " + args)
