@@ -68,6 +68,11 @@ namespace Dalvato.Go.Persistence.Sql
 
         public static object AsDbParameter(string value, bool allowNull) => DataHelper.ToDbValue(value, allowNull);
 
+        /// <summary>
+        /// The date as a literal for the SQL text.
+        /// </summary>
+        public static string ToSqlDate(this DateTime value) => DataHelper.ToSqlDateLiteral(value);
+
         #endregion Parameters
 
         #region Reader values
@@ -78,11 +83,15 @@ namespace Dalvato.Go.Persistence.Sql
 
         public static DateTime ToDbDateTime(this object value) => DataHelper.ToDateTime(value);
 
+        public static DateTime ToDbDateTime(this object value, DateTime defaultValue) => DataHelper.ToDateTime(value, defaultValue);
+
         public static DateTime? ToDbDateTimeNullable(this object value) => DataHelper.ToNullableDateTime(value);
 
         public static Guid ToDbGuid(this object value) => DataHelper.ToGuid(value);
 
         public static int ToDbInt32(this object value) => DataHelper.ToInt32(value);
+
+        public static int ToDbInt32(this object value, int defaultValue) => DataHelper.ToInt32(value, defaultValue);
 
         public static int? ToDbInt32Nullable(this object value) => DataHelper.ToNullableInt32(value);
 

@@ -5,6 +5,7 @@ using Dalvato.Go.Constants;
 using Dalvato.Go.Persistence.Manager;
 using Dalvato.Go.Trace;
 using Dalvato.Utils.Persistence.Sql;
+using ExecuteSql = Dalvato.Utils.Persistence.Sql.ExecuteSql;
 
 namespace Dalvato.Go.Persistence.Sql.Updates.History
 {
