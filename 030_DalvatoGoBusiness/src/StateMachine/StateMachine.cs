@@ -786,7 +786,7 @@ namespace Dalvato.Go.Business.StateMachine
             return new Activity<S>(
                 string.Format("{0}: State Machine - Autoroute task of {1}{2}", _instanceNumber, onState, (fromState != null ? string.Format(" (from {0})", fromState.Tag) : "")),
                 () => (onState.AutorouteTask(fromState == null ? default(S) : fromState.Tag)),
-                onState.AutorouteTaskTimeout, false);
+                onState.AutorouteTaskTimeout ?? System.Threading.Timeout.InfiniteTimeSpan, false);
         }
 
 

@@ -17,6 +17,7 @@ namespace Dalvato.Go.Common.Helpers
 
         private readonly Action _work;
         private readonly Action _onTerminated;
+        private Thread _thread;
 
         public Activity(string name, Action work) : this(name, work, DefaultTimeout, true) { }
 
@@ -46,8 +47,15 @@ namespace Dalvato.Go.Common.Helpers
         /// <summary>Starts the work on its own thread and returns at once.</summary>
         public void Execute()
         {
-            var thread = new Thread(Run) { IsBackground = IsBackground, Name = Name };
-            thread.Start();
+            _thread = new Thread(Run) { IsBackground = IsBackground, Name = Name };
+            _thread.Start();
+        }
+
+        /// <summary>Stops the activity's thread if it is running (an activity aborting itself just returns to its work).</summary>
+        public void Abort()
+        {
+            var thread = _thread;
+            if (thread != null && thread.IsAlive && thread != Thread.CurrentThread) thread.Abort();
         }
 
         /// <summary>Runs the work on the calling thread.</summary>
