@@ -24,7 +24,7 @@ namespace Dalvato.Go.Business.Helpers
 			return Dalvato.Go.Alarms.Constants.BuildDeviceCoordinates(interfaceId, deviceId);
 		}
 
-		public static ResourceCoordinates ToResource(string alarmCoordinates)
+		public static ResourceCoordinates ToResource(this string alarmCoordinates)
 		{
 			string interfaceId;
 			string deviceId;

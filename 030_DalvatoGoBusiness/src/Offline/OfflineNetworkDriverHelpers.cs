@@ -25,7 +25,7 @@ namespace Dalvato.Go.Business.Offline
             var deviceListAll = new List<DeviceModel>();
 
             // Read all available drivers
-            var drivers = DataAcquisitionModuleOfflineUtils.GetDrivers(readOnlyDriverHeaders: true);
+            var drivers = DataAcquisitionModuleOfflineUtils.GetDrivers(excludeAlgorithms: false);
 
             foreach (var driver in drivers)
             {
@@ -135,7 +135,7 @@ namespace Dalvato.Go.Business.Offline
         public static string GetDriverNameFromModelName(string modelName)
         {
             // Read all available drivers
-            var drivers = DataAcquisitionModuleOfflineUtils.GetDrivers(readOnlyDriverHeaders: true);
+            var drivers = DataAcquisitionModuleOfflineUtils.GetDrivers(excludeAlgorithms: false);
 
             foreach (var driver in drivers)
             {
@@ -161,7 +161,7 @@ namespace Dalvato.Go.Business.Offline
             var commandList = new List<NetCommandSpecification>();
 
             // Read all available drivers
-            var drivers = DataAcquisitionModuleOfflineUtils.GetDrivers(readOnlyDriverHeaders: true);
+            var drivers = DataAcquisitionModuleOfflineUtils.GetDrivers(excludeAlgorithms: false);
             foreach (var driver in drivers)
             {
                 // Additionally load needed parts
@@ -195,7 +195,7 @@ namespace Dalvato.Go.Business.Offline
             var commandList = new List<NetCommandSpecification>();
 
             // Read all available drivers
-            var drivers = DataAcquisitionModuleOfflineUtils.GetDrivers(readOnlyDriverHeaders: true);
+            var drivers = DataAcquisitionModuleOfflineUtils.GetDrivers(excludeAlgorithms: false);
             foreach (var driver in drivers)
             {
                 // Additionally load needed parts

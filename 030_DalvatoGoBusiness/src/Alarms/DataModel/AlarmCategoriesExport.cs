@@ -351,7 +351,7 @@ namespace Dalvato.Go.Business.Alarms.DataModel
                     string.Empty,
                     AlarmCommandCoupleSettings.Serialize(alarmCommandCoupleSettings),
                     actionCommandCouple.IsEnabled,
-                    show: false);
+                    isCondemned: false);
                 framework.Add(actionCommandCouple.Id, businessAction);
             }
 
@@ -367,7 +367,7 @@ namespace Dalvato.Go.Business.Alarms.DataModel
                     string.Empty,
                     sendingSettings.Recipients,
                     actionEmail.IsEnabled,
-                    show: false);
+                    isCondemned: false);
                 framework.Add(actionEmail.Id, businessAction);
             }
 
@@ -381,7 +381,7 @@ namespace Dalvato.Go.Business.Alarms.DataModel
                     string.Empty,
                     sendingSettings.Recipients,
                     actionPhoneCall.IsEnabled,
-                    show: false);
+                    isCondemned: false);
 
                 framework.Add(actionPhoneCall.Id, businessAction);
             }
@@ -396,7 +396,7 @@ namespace Dalvato.Go.Business.Alarms.DataModel
                     string.Empty,
                     sendingSettings.Recipients,
                     actionSmsViaModem.IsEnabled,
-                    show: false);
+                    isCondemned: false);
                 framework.Add(actionSmsViaModem.Id, businessAction);
             }
 
@@ -421,7 +421,7 @@ namespace Dalvato.Go.Business.Alarms.DataModel
                     string.Empty,
                     sendingSettings.Recipients,
                     actionTwin.IsEnabled,
-                    show: false);
+                    isCondemned: false);
                 framework.Add(actionTwin.Id, businessAction);
             }
         }
