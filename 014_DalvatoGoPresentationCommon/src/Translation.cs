@@ -22,6 +22,7 @@ using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Scheduler.Schedules;
 using Dalvato.Go.Dictionary;
 using Dalvato.Go.Trace;
+using InterfaceType = Dalvato.Go.BusinessObjects.Settings.InterfaceType;
 
 namespace Dalvato.Go.Presentation.Common
 {
