@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
+using Dalvato.Go.Business.Presentation;
 using Dalvato.Go.Business.Services;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Constants.Enums.Legacy;
@@ -26,6 +29,66 @@ namespace Dalvato.Go.Business.Network.Descriptors
         {
             get { return _interfaces ?? (_interfaces = new List<InterfaceDescriptor>()); }
             set { _interfaces = value; }
+        }
+
+        /// <summary>
+        /// Describes the hierarchy's networks, devices and resources, names put in the given culture;
+        /// each device's commands and parameters only when asked for.
+        /// </summary>
+        public static SiteDescriptor Generate(Network.IGeneralHierarchy hierarchy, CultureInfo culture, bool withCommands, bool withParameters)
+        {
+            var facade = Presentation.Presentation.Facade;
+            var site = new SiteDescriptor();
+            foreach (var network in hierarchy.Networks)
+            {
+                var interfaceDescriptor = new InterfaceDescriptor { Id = network.Coordinates, Name = network.Name };
+                foreach (var device in network.Devices)
+                {
+                    var deviceDescriptor = new DeviceDescriptor
+                    {
+                        Address = device.Coordinates.DeviceId,
+                        Name = facade.DeviceName(device, NamingPriority.LongName),
+                        ModelName = device.ModelName,
+                        Alias = device.LongAlias,
+                        ShortAlias = device.ShortAlias,
+                        IsOnline = device.IsOnline,
+                    };
+                    foreach (var resource in device.Resources)
+                    {
+                        deviceDescriptor.Resources.Add(new ResourceDescriptor
+                        {
+                            Id = resource.Id,
+                            Name = facade.ResourceName(culture, resource, NamingPriority.LongName),
+                            Alias = resource.LongAlias,
+                            ShortAlias = resource.ShortAlias,
+                            TypeAsText = XmlFormatting.ResourceTypeMap.TryGetValue(resource.ResourceType, out var typeText) ? typeText : null,
+                            MeasurementUnit = facade.ResourceMeasurementUnit(culture, resource),
+                            IsOnline = resource.IsOnline,
+                            Color = resource.Color,
+                            AlarmDelay = resource.ComputedAlarmDelay.HasValue ? (int)resource.ComputedAlarmDelay.Value.TotalMinutes : (int?)null,
+                            HighThreshold = resource.ThresholdHigh,
+                            LowThreshold = resource.ThresholdLow,
+                        });
+                    }
+                    if (withCommands && device.HasCommands)
+                    {
+                        foreach (var command in device.GetCommandDescriptors())
+                        {
+                            var commandDescriptor = new CommandDescriptor { Id = command.Id, Name = facade.CommandName(culture, command) };
+                            commandDescriptor.Arguments.AddRange(command.Arguments.Select(a => new ArgumentDescriptor { Id = a.Id, ValueType = a.Type }));
+                            deviceDescriptor.Commands.Add(commandDescriptor);
+                        }
+                    }
+                    if (withParameters && device.HasParameters && device.ParameterSession != null)
+                    {
+                        deviceDescriptor.Parameters.AddRange(device.ParameterSession.GetAllParameters()
+                            .Select(p => new ParameterDescriptor { Label = p.Label, Name = facade.ParameterName(culture, p) }));
+                    }
+                    interfaceDescriptor.Devices.Add(deviceDescriptor);
+                }
+                site.Interfaces.Add(interfaceDescriptor);
+            }
+            return site;
         }
 
         /// <summary>
