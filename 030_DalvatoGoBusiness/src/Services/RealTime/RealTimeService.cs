@@ -12,6 +12,7 @@ namespace Dalvato.Go.Business.Services.RealTime
     using Filters.Adaptive;
     using Network;
     using Presentation;
+    using Dalvato.Go.Services.DataTransfer;
     using Services.DataTransfer;
 
     /// <summary>
