@@ -20,7 +20,6 @@ using Dalvato.Go.Business.Lean;
 using Dalvato.Go.Business.Network;
 using Dalvato.Go.Business.Network.Lean;
 using Dalvato.Go.Business.Network.Logical;
-using Dalvato.Go.Business.Network.Naming;
 using Dalvato.Go.Business.Parameters;
 using Dalvato.Go.Business.Profiles;
 using Dalvato.Go.Business.Services;

@@ -7,7 +7,6 @@ using Dalvato.Go.Business.Alarms;
 using Dalvato.Go.Business.Filters;
 using Dalvato.Go.Business.Helpers;
 using Dalvato.Go.Business.Network;
-using Dalvato.Go.Business.Network.Geographical;
 using Dalvato.Go.Business.Network.Lean;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.BusinessObjects.Settings;
