@@ -946,8 +946,8 @@ namespace Dalvato.Go.Supervisor
                 return TaskResult.RetryLater;
             }
 
-            // An empty coordinate string is passed here with the Available state on every run.
-            AlarmComputer?.ExternalStateChanged("", ResourceExternalState.Available);
+            // An empty coordinate string is passed here with the Running state on every run.
+            AlarmComputer?.ExternalStateChanged("", ResourceExternalState.Running);
 
             List<LeanDevice> changedDevices = Equipment.GetDevices().Where(d => d.Mutation.AcquisitionProfileChanged).ToList();
 
@@ -1393,7 +1393,7 @@ namespace Dalvato.Go.Supervisor
                     card: device,
                     cpu: cpu,
                     value: AlarmInternalState.Unknown,
-                    dataLinkState: LeanDataAcquisitionStatus == DataAcquisitionStatus.Running ? ResourceExternalState.Available : ResourceExternalState.Unavailable,
+                    dataLinkState: LeanDataAcquisitionStatus == DataAcquisitionStatus.Running ? ResourceExternalState.Running : ResourceExternalState.AcquisitionStopped,
                     delay: newResource.ComputedAlarmDelay,
                     isAuxiliary: isAux,
                     isVirtual: newResource.Id == CompactResource.NoLinkResourceId,

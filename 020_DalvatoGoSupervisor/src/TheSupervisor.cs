@@ -162,7 +162,7 @@ namespace Dalvato.Go.Supervisor {
 			// from the hierarchy the alarms were built against.
 			Lean.Runtime.AlarmComputerLastKnownHierarchy = hierarchy;
 			AlarmComputer.SetInitializationState(false);
-			AlarmComputer.ExternalStateChanged(string.Empty, ResourceExternalState.Connected);
+			AlarmComputer.ExternalStateChanged(string.Empty, ResourceExternalState.Running);
 		}
 
 		/// <summary>
@@ -250,7 +250,7 @@ namespace Dalvato.Go.Supervisor {
 				Alarms.Constants.SplitAlarmCoordinates(coordinates, out categoryCoordinates, out deviceCoordinates, out alarmCoordinates);
 				
 				bool isSystemResource = resource.Coordinates.NetworkInterfaceId == (int) InterfaceCoordinates.SystemInterfaceCoordinates;
-				AlarmComputer.InitializeAlarmStatus(alarmCoordinates, deviceCoordinates, categoryCoordinates, AlarmInternalState.Inactive, ResourceExternalState.Disconnected, resource.ComputedAlarmDelay, isSystemResource, resource.Id == CompactResource.NoLinkResourceId, TimeSpan.Zero);
+				AlarmComputer.InitializeAlarmStatus(alarmCoordinates, deviceCoordinates, categoryCoordinates, AlarmInternalState.Inactive, ResourceExternalState.NoLink, resource.ComputedAlarmDelay, isSystemResource, resource.Id == CompactResource.NoLinkResourceId, TimeSpan.Zero);
 			}
 		}
 

@@ -162,7 +162,7 @@ namespace Dalvato.Go.Supervisor.Collections
             // unless the snapshot itself concerns leaving the network.
             if (alarmResource != null && !alarmResource.IsOnline && !snapshot.GoesOutOfNetwork)
             {
-                alarm.SetExternal(ResourceExternalState.LeanDeviceIsNotReachable, nameof(AlarmCoordinator) + "." + nameof(Process));
+                alarm.SetExternal(ResourceExternalState.NoLink, nameof(AlarmCoordinator) + "." + nameof(Process));
                 return;
             }
             
