@@ -589,7 +589,7 @@ namespace Dalvato.Go.Supervisor {
 				}
 
 				action.ActionDuration = TimeSpan.FromDays(365);
-				action.RetryType = RetryType.Infinite;
+				action.RetryType = RetryType.Linear;
 				action.Name = "Emergency Database error alarm (" + routing.Recipient + ")";
 				action.IsEnabled = true;
 				action.AppendExecution(string.Format(DictionaryConstants.EMERGENCY_ALARM_MESSAGE_FORMAT_X_Y[Database.SystemLanguage.Culture], "TelevisGo", Database.PlantName.Value), false);
