@@ -1220,7 +1220,7 @@ namespace Dalvato.Go.Supervisor {
 
 					object value;
 					if (!Dalvato.Go.Business.Presentation.Presentation.Facade.TryParse(culture, instance, argument.TextValue, out value)) {
-						argument.WritingResult = ParameterWritingResult.TypeMismatch;
+						argument.WritingResult = ParameterWritingResult.SyntaxError;
 						continue;
 					}
 

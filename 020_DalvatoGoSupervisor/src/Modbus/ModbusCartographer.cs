@@ -436,15 +436,15 @@ namespace Dalvato.Go.Supervisor.Modbus
                 {
                     switch (parameter.Key.LastWriteResult)
                     {
-                        case Dalvato.Go.Business.Parameters.ParameterWritingResult.Ok:
+                        case Dalvato.Go.Business.Parameters.ParameterWritingResult.Successful:
                             outcomes.Add(parameter.Key.Coordinates, ValueAccessOutcome.Ok);
                             break;
-                        case Dalvato.Go.Business.Parameters.ParameterWritingResult.OutOfRangeOrNotAllowedValue:
+                        case Dalvato.Go.Business.Parameters.ParameterWritingResult.OutOfLimits:
                             outcomes.Add(parameter.Key.Coordinates, ValueAccessOutcome.WriteValueCheckFailed);
                             break;
-                        case Dalvato.Go.Business.Parameters.ParameterWritingResult.InternalError:
-                        case Dalvato.Go.Business.Parameters.ParameterWritingResult.ParameterCommunicationError:
-                        case Dalvato.Go.Business.Parameters.ParameterWritingResult.DeviceOrLinkNotAvailableError:
+                        case Dalvato.Go.Business.Parameters.ParameterWritingResult.Error:
+                        case Dalvato.Go.Business.Parameters.ParameterWritingResult.VerificationError:
+                        case Dalvato.Go.Business.Parameters.ParameterWritingResult.None:
                             outcomes.Add(parameter.Key.Coordinates, ValueAccessOutcome.WriteFailed);
                             break;
                         // Any writing result not listed here throws. The exception leaves Write
