@@ -92,13 +92,13 @@ namespace Dalvato.Go.Presentation.Web
 
       protected void Session_End(object sender, EventArgs<System.Web.HttpSession> e)
       {
-         User webUser = null;
+         Business.Users.User webUser = null;
 
          System.Web.HttpSession SessioneWebCorrente = e.Value;
 
          if (SessioneWebCorrente != null)
          {
-            webUser = SessioneWebCorrente["WebUser"] as User;
+            webUser = SessioneWebCorrente["WebUser"] as Business.Users.User;
          }
 
          if (webUser != null)

@@ -11,7 +11,6 @@ using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Common.Users;
 using Dalvato.Go.Dictionary;
 using Dalvato.Go.Presentation.Common;
-using Dalvato.Go.Presentation.Web.Settings.Accounts;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.Business.Helpers;
@@ -34,7 +33,7 @@ namespace Dalvato.Go.Presentation.Web
          // probably was changed and we can accept the login from new users.
          if (!IsPostBack)
          {
-            User webUser = Session["WebUser"] as User;
+            Business.Users.User webUser = Session["WebUser"] as Business.Users.User;
             if (webUser != null)
             {
                // preserve session id before force logout call because force logout also ends the session.

@@ -43,7 +43,7 @@ namespace Dalvato.Go.Presentation.Web.Alarms
             // Any state other than Running hides the grid and the filter area and shows the
             // restart command; the timer is not started, so a stopped page does not post back by
             // itself.
-            if (TheSupervisor.Instance.DataAcquisitionStatus != DataAcquisitionStatus.Running)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus != DataAcquisitionStatus.Running)
             {
                 this.GeneralMessage1.Text = this.Translate((short)432);
 

@@ -76,7 +76,7 @@ namespace Dalvato.Go.Presentation.Web.Data {
         /// </summary>
         private static int _instanceCount;
 
-        private HistoricalDataRequest _request;
+        private IHistoricalDataRequest _request;
         private int _step = 1;
 
         /// <summary>
@@ -150,10 +150,10 @@ namespace Dalvato.Go.Presentation.Web.Data {
         /// <summary>
         /// Restituisce l'instanza della richiesta di dati.
         /// </summary>
-        public HistoricalDataRequest Request {
+        public IHistoricalDataRequest Request {
             get {
                 // The request is created lazily, on first access, from the supervisor.
-                return _request ?? (_request = TheSupervisor.Instance.GetHistoricalDataRequest());
+                return _request ?? (_request = TheSupervisor.Instance.GetNewHistoricalDataRequest());
             }
         }
 

@@ -6,6 +6,8 @@ using System.Web.Security;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.Helpers;
 using Dalvato.Go.Business.Users;
+using Dalvato.Go.Business.UserActivityLogging;
+using Dalvato.Go.Business.UserActivityLogging.Descriptors;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
@@ -23,6 +25,9 @@ using SessionHelper = Dalvato.Go.Presentation.Web.Helpers.SessionHelper;
 
 namespace Dalvato.Go.Presentation.Web.UC
 {
+    // The signed-in user the login keeps in the session (009's Presentation.Web.User is the Web API session's).
+    using User = Dalvato.Go.Business.Users.User;
+
     public partial class UC_Login : WebUserControl
     {
         #region események, metódusok
@@ -36,8 +41,8 @@ namespace Dalvato.Go.Presentation.Web.UC
             User user;
             if (ValidateUser(out user))
             {
-                UserActivityLogging.Instance.Trace(user, UserActivityLoggingType.User, UserActivityLoggingMessages.Login, new LoginInfo(SessionHelper.CultureCode));
-                user.LogActivity(new WebLoginUserActivity(SessionHelper.CultureInfo));
+                UserAction.Instance.Trace(user, UserActivityLoggingType.User, UserActivityLoggingMessages.Login, new LoginInfo(SessionHelper.CultureCode, null));
+                UserAction.Instance.Trace(user, new WebLoginUserActivity(SessionHelper.CultureInfo));
 
                 Response.Redirect((bool)Session["IsMobileApplication"] ? "/Mobile/IndexMobile.aspx" : "/Index.aspx");
             }
@@ -104,7 +109,7 @@ namespace Dalvato.Go.Presentation.Web.UC
                 // If user validation success... try to run the index page.
                 if (ValidateUserFromAutoLogin(requestValues, out autoLoginUser))
                 {
-                    UserActivityLogging.Instance.Trace(autoLoginUser, UserActivityLoggingType.Auto, UserActivityLoggingMessages.Login, new LoginInfo(SessionHelper.CultureCode, new string[]{}));
+                    UserAction.Instance.Trace(autoLoginUser, UserActivityLoggingType.Auto, UserActivityLoggingMessages.Login, new LoginInfo(SessionHelper.CultureCode, new string[]{}));
                     if ((bool)Session["IsMobileApplication"])
                         Response.Redirect("/Mobile/IndexMobile.aspx");
                     else 
@@ -124,7 +129,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             {
                 if (!BusinessObjects.Settings.GenericSettings.GenericSettings.EnableUserAutoLogin.Value && queryIsValid)
                 {
-                    UserActivityLogging.Instance.Trace(null, UserActivityLoggingType.Auto, UserActivityLoggingMessages.LoginAuto, new LoginInfo("", new[] { requestValues[0], string.Empty, requestValues[2] }));
+                    UserAction.Instance.Trace(null, UserActivityLoggingType.Auto, UserActivityLoggingMessages.LoginAuto, new LoginInfo("", new[] { requestValues[0], string.Empty, requestValues[2] }));
                 }
                 // Perform a manual login using the dedicated page: set the labels,
                 // restore username (if any) and other thinks.
@@ -149,7 +154,7 @@ namespace Dalvato.Go.Presentation.Web.UC
                 SetImages();
 
                 // if the server is not yet communicating it is forbidden to login
-                if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.NotStarted)
+                if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.None)
                 {
                     string translatedError = this.Translate((short)1028);
                     loginError.Text      = "<strong>" + translatedError + "</strong>";
