@@ -72,6 +72,16 @@ using System;
         /// <summary>
         /// Means all registered tools independently from they belongs to the sw serie or to the future.
         /// </summary>
-        All = -1
+        All = -1,
+
+        /// <summary>
+        /// The driver editor (lean template generation).
+        /// </summary>
+        GoDE = 0x80,
+
+        /// <summary>
+        /// The device application (algorithm) builder and manager.
+        /// </summary>
+        DBM = 0x100
     }
 }

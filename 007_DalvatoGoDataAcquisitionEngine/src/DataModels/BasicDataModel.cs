@@ -82,7 +82,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
 
         private static TranslatableDescription ToTranslatableDescription(DictionaryEntry entry)
         {
-            return entry?.Entry == null ? null : new TranslatableDescription(entry.Entry, null, default(TypeCodeIndexType));
+            return entry?.ToTranslatableDescription();
         }
     }
 }

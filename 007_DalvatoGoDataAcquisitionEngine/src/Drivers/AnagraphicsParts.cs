@@ -192,5 +192,13 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
         }
 
         public override string ToString() => Entry;
+
+        /// <summary>
+        /// The text as a translatable description; null when the entry holds no text.
+        /// </summary>
+        public Dalvato.Go.BusinessObjects.TranslatableDescription ToTranslatableDescription()
+        {
+            return Entry == null ? null : new Dalvato.Go.BusinessObjects.TranslatableDescription(Entry, null, default(Dalvato.Go.Constants.Enums.TypeCodeIndexType));
+        }
     }
 }

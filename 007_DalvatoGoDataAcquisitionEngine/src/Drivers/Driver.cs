@@ -181,6 +181,42 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
         }
 
         /// <summary>
+        /// Loads the given parts from the given driver file, which becomes RunTimeFilename.
+        /// </summary>
+        public bool LoadBinaryDriverParts(string filename, DriverParts parts)
+        {
+            RunTimeFilename = filename;
+            return LoadBinaryDriverParts(parts);
+        }
+
+        /// <summary>
+        /// Writes the mask into the driver file's anagraphics when they carry none, so the mask no
+        /// longer has to be inferred from the file name. previousMask is the mask the file carried
+        /// (null when none); previousDelta is true when it carried a different one.
+        /// </summary>
+        public static void InjectMaskIfNotPresent(string filename, uint mask, out uint? previousMask, out bool previousDelta)
+        {
+            previousMask = null;
+            previousDelta = false;
+            Driver driver = new Driver(filename);
+            driver.LoadBinaryDriverParts(DriverParts.All);
+            if (driver.Anagraphics == null)
+            {
+                return;
+            }
+
+            previousMask = driver.Anagraphics.MaskNumber;
+            if (previousMask.HasValue)
+            {
+                previousDelta = previousMask.Value != mask;
+                return;
+            }
+
+            driver.Anagraphics.MaskNumber = mask;
+            driver.SaveBinary(filename);
+        }
+
+        /// <summary>
         /// Drops the given parts from memory; they are loaded again on demand.
         /// </summary>
         public void UnloadBinaryDriverParts(DriverParts parts)

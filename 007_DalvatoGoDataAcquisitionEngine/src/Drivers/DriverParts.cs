@@ -19,6 +19,14 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers {
 		TemplateGeneration = ParametersBody | RVD | Auxiliary,
 		// The parts the lean templates of all the driver's models are built from.
 		AllModels = Anagraphics | AutoAcquisitionBody | ParametersBody,
-		All = Anagraphics | AutoAcquisitionBody | ParametersBody | RVD | Auxiliary | RVDImages
+		All = Anagraphics | AutoAcquisitionBody | ParametersBody | RVD | Auxiliary | RVDImages,
+		// The parts of a device application (algorithm) driver; the files of this engine hold no
+		// records for them, so asking for them loads nothing.
+		DevApplParameter = 64,
+		DevApplMetadata = 128,
+		MenuPage = 256,
+		DesignerCfg = 512,
+		// The network commands live in the auto acquisition body; the anagraphics name the driver.
+		Commands = Anagraphics | AutoAcquisitionBody
 	}
 }

@@ -255,6 +255,21 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
         public abstract DataValue GetEmptyDataValue(sbyte? formatFixer);
 
         /// <summary>
+        /// True when the existence condition is the constant false: the resource exists on no
+        /// device, whatever its memory holds.
+        /// </summary>
+        public bool NeverExists()
+        {
+            var expression = ExistenceCondition?.Expression;
+            if (expression == null || expression.Count != 1)
+            {
+                return false;
+            }
+
+            return (expression[0] as Expressions.RpnValue)?.DataValue?.AsBoolean == false;
+        }
+
+        /// <summary>
         /// Converts a value to the domain of this resource; null when it can't.
         /// </summary>
         protected abstract DataValue ValueConditionCast(DataValue value);
