@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Dalvato.Go.Business.Lean;
 using Dalvato.Go.DataAcquisition.Common;
+using Dalvato.Go.DataAcquisition.Engine.DataModels;
 using Dalvato.Go.DataAcquisition.Engine.Drivers;
 using Dalvato.Go.DataAcquisition.Engine.Drivers.Detection;
 using Dalvato.Go.Supervisor.LeanTemplates;
@@ -35,8 +36,10 @@ namespace Dalvato.Tests
             {
                 { driver.Anagraphics.Models[0], new AnagraphicRecord { InstrumentName = "EV1234" } }
             };
-            // Without its parameter, whose default values (a DataValue[]) the driver file can't hold yet.
-            driver.ParametersBody.Parameters.Clear();
+            // The parameter's default value for the model, from which the template's initial memory is made.
+            var setPoint = new NumericDataValue(true, 0, NumericDataValueBinarySize.Default);
+            setPoint.SetValue(21);
+            driver.ParametersBody.Parameters[1].DefaultValues = new DataValue[] { setPoint };
             driver.SaveBinary(driverFile);
             string templates = Path.Combine(_folder, "templates");
 

@@ -12,6 +12,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
     /// </summary>
     [Serializable]
     [ArchiveType(9000u)]
+    [ArchiveType(9100u, typeof(DataValue[]))]
     [XmlInclude(typeof(BooleanDataValue))]
     [XmlInclude(typeof(NumericDataValue))]
     [XmlInclude(typeof(StringDataValue))]

@@ -13,6 +13,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
     /// </summary>
     [Serializable]
     [ArchiveType(9002)]
+    [ArchiveType(9102, typeof(NumericDataValue[]))]
     public class NumericDataValue : DataValue, IEquatable<NumericDataValue>
     {
         #region Private fields
