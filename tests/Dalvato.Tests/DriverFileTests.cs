@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
+using Dalvato.Go.DataAcquisition.Engine.DataModels;
 using Dalvato.Go.DataAcquisition.Engine.Drivers;
+using Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions;
 using Xunit;
 
 namespace Dalvato.Tests
@@ -39,6 +42,31 @@ namespace Dalvato.Tests
             Assert.Equal(77u, previousMask);
             Assert.True(previousDelta);
             Assert.Equal(77u, Driver.TryCreateFromFile(new FileInfo(file)).driver.Anagraphics.MaskNumber);
+        }
+
+        static RpnValue Number(int value)
+        {
+            var item = new RpnValue();
+            item.ConfigureFromString(value.ToString());
+            return item;
+        }
+
+        [Fact]
+        public void ComparisonAndLogicOperatorsOfAConditionSolveAfterTheDriverFileRoundTrip()
+        {
+            string file = Path.Combine(_folder, "cond.bin");
+            Driver driver = DataAcquisitionTests.BuildDriver();
+            // "(3 > 2) AND (3 < 2)" and "3 == 3", in the postfix order the conditions are stored in
+            driver.AutoAcquisitionBody.Resources[1].ExistenceCondition = new ECondition { Expression = new RpnItemList { Number(3), Number(2), new RpnOperatorGreaterThan(), Number(3), Number(2), new RpnOperatorLessThan(), new RpnOperatorAnd() } };
+            driver.AutoAcquisitionBody.Resources[2].ExistenceCondition = new ECondition { Expression = new RpnItemList { Number(3), Number(3), new RpnOperatorEquals() } };
+            driver.SaveBinary(file);
+
+            var loaded = new Driver();
+            Assert.True(loaded.LoadBinaryDriverParts(file, DriverParts.AutoAcquisitionBody));
+            var workspace = new EWorkspace(null);
+            Assert.False(loaded.AutoAcquisitionBody.Resources[1].ExistenceCondition.Solve(workspace));
+            Assert.True(loaded.AutoAcquisitionBody.Resources[2].ExistenceCondition.Solve(workspace));
+            Assert.IsType<RpnOperatorAnd>(loaded.AutoAcquisitionBody.Resources[1].ExistenceCondition.Expression.Last());
         }
     }
 }
