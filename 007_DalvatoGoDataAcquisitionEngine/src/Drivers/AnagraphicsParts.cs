@@ -170,6 +170,15 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
             Entry = entry;
         }
 
+        /// <summary>
+        /// A text with its dictionary index as the specification writes it (no index when blank).
+        /// </summary>
+        public DictionaryEntry(string entry, string index)
+        {
+            Entry = entry;
+            Index = Dalvato.Go.BusinessObjects.Ids.TypeCodeIndex.Parse(index);
+        }
+
         [ArchiveProperty(ENTRY_PID)]
         public string Entry { get; set; }
 
@@ -189,6 +198,16 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
                     IndexProxy = new TypeCodeIndexProxy(new Dalvato.Go.BusinessObjects.Ids.TypeCodeIndex(value.Value));
                 }
             }
+        }
+
+        /// <summary>
+        /// The index in the localization dictionary, held by IndexProxy.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Dalvato.Go.BusinessObjects.Ids.TypeCodeIndex Index
+        {
+            get { return IndexProxy?.Index; }
+            set { IndexProxy = value == null ? null : new TypeCodeIndexProxy(value); }
         }
 
         public override string ToString() => Entry;

@@ -217,6 +217,41 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
         }
 
         /// <summary>
+        /// Adds a compiled specification to the body that holds its kind: resources, network
+        /// commands and parameters under their id, writes and write arguments under their storage
+        /// key. False when the key is taken or the kind has no place here.
+        /// </summary>
+        public bool AddSpecification<T>(uint id, T specification) where T : ICompilable
+        {
+            switch (specification)
+            {
+                case ResourceSpecification resource:
+                    return TryAdd(AutoAcquisitionBody.Resources, id, resource);
+                case NetCommandSpecification command:
+                    return TryAdd(AutoAcquisitionBody.NetCommands, id, command);
+                case ParameterSpecification parameter:
+                    return TryAdd(ParametersBody.Parameters, id, parameter);
+                case WriteSpecification write:
+                    return TryAdd(AutoAcquisitionBody.WriteOperations, write.KeyForStorage, write);
+                case WriteArgumentSpecification argument:
+                    return TryAdd(AutoAcquisitionBody.WriteArguments, argument.KeyForStorage, argument);
+                default:
+                    return false;
+            }
+        }
+
+        private static bool TryAdd<TKey, TValue>(IDictionary<TKey, TValue> items, TKey key, TValue value)
+        {
+            if (items.ContainsKey(key))
+            {
+                return false;
+            }
+
+            items.Add(key, value);
+            return true;
+        }
+
+        /// <summary>
         /// Drops the given parts from memory; they are loaded again on demand.
         /// </summary>
         public void UnloadBinaryDriverParts(DriverParts parts)

@@ -242,6 +242,14 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
         public string[] Labels { get; set; }
 
         /// <summary>
+        /// Appends an item to the expression.
+        /// </summary>
+        public void AddRpnItem(RpnItem item)
+        {
+            Expression.Add(item);
+        }
+
+        /// <summary>
         /// True when the expression writes to device memory.
         /// </summary>
         [XmlIgnore]
