@@ -4,6 +4,7 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using Dalvato.Go.Business.Actions;
+using Dalvato.Go.Business.Templates;
 using Dalvato.Go.BusinessObjects.Connections;
 using Dalvato.Go.BusinessObjects.Recipients;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
@@ -61,6 +62,32 @@ namespace Dalvato.Tests
                 Assert.False(sent);
                 Assert.Empty(sink.Mails);
                 Assert.Contains("Failure code: " + RoutingReport.RcptToError, router.Tracer.ToString());
+            }
+        }
+
+        /// <summary>An e-mail sending action, as the supervisor creates and fires one (its e-mail life test), on the
+        /// router the generic e-mail settings configure, run by the task scheduler.</summary>
+        [Fact]
+        public void EmailActionSendsItsMessageToItsRecipient()
+        {
+            using (var sink = new SmtpSink.SmtpSink())
+            {
+                GenericSettings.UseSystemMailWrapper.Value = false;
+                GenericSettings.QueueMergeTimeoutEmail.Value = TimeSpan.Zero;
+                GenericSettings.EmailServerAddress.Value = "127.0.0.1";
+                GenericSettings.EmailServerPort.Value = sink.Port;
+                GenericSettings.EmailSenderName.Value = "plant@plant.example";
+                Dalvato.Go.Scheduler.TaskScheduler.Instance.Start();
+                AbstractBusinessAction action = AbstractBusinessAction.Create(BusinessActionTypes.Instance.GetSending(EnumeratedRouteType.Email).Id,
+                    "Mail ops", "", "ops@plant.example", true, false);
+
+                action.AppendExecution(new SubjectAndMessage("Alarm", "Pump 3 stopped"));
+
+                for (int i = 0; i < 200 && sink.Mails.Count == 0; i++) System.Threading.Thread.Sleep(100);
+                SmtpSink.ReceivedMail mail = Assert.Single(sink.Mails);
+                Assert.Equal(new[] { "ops@plant.example" }, mail.Recipients);
+                Assert.Contains("Subject: Alarm", mail.Data);
+                Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("Pump 3 stopped")), mail.Data);
             }
         }
 
