@@ -321,7 +321,7 @@ namespace Dalvato.Go.Supervisor
 
                 LeanNetworkDefinition network = new LeanNetworkDefinition(coordinates, new InterfaceSettings(interfaceType, NetworkProtocol.EwoModbusRtu, ListOfPortSettings.Default))
                 {
-                    FieldBusSettings = FieldBusCommunicationSettings.EcLine
+                    FieldBusSettings = FieldBusCommunicationSettings.BusAdapter
                 };
 
                 AddOrReplaceNetwork(network);
@@ -1389,15 +1389,15 @@ namespace Dalvato.Go.Supervisor
                 bool isAux = newResource.Coordinates.NetworkInterfaceId == (int)InterfaceCoordinates.SystemInterfaceCoordinates;
 
                 AlarmComputer.InitializeAlarmStatus(
-                    channel: resource,
-                    card: device,
-                    cpu: cpu,
-                    value: AlarmInternalState.Unknown,
-                    dataLinkState: LeanDataAcquisitionStatus == DataAcquisitionStatus.Running ? ResourceExternalState.Running : ResourceExternalState.AcquisitionStopped,
-                    delay: newResource.ComputedAlarmDelay,
-                    isAuxiliary: isAux,
-                    isVirtual: newResource.Id == CompactResource.NoLinkResourceId,
-                    maintained: null);
+                    alarmKey: resource,
+                    deviceKey: device,
+                    interfaceKey: cpu,
+                    internalState: AlarmInternalState.Unknown,
+                    externalState: LeanDataAcquisitionStatus == DataAcquisitionStatus.Running ? ResourceExternalState.Running : ResourceExternalState.AcquisitionStopped,
+                    suppressionTime: newResource.ComputedAlarmDelay,
+                    acquisitionStateRefractory: isAux,
+                    noLinkStateRefractory: newResource.Id == CompactResource.NoLinkResourceId,
+                    spikePreventionTime: null);
             }
             else
             {

@@ -825,7 +825,7 @@ namespace Dalvato.Go.Supervisor
             {
                 var modelName = OldDam.GetModelName(targetedModelIdentification.MaskId, targetedModelIdentification.PolyId).model;
                 var modelNamePart = string.IsNullOrEmpty(modelName) ? targetedModelIdentification.ToString() : modelName;
-                var protocolPart = device.Template.Communication.Protocol == DeviceProtocol.Dalvato ? "Dalvato" : "Modbus";
+                var protocolPart = device.Template.Communication.Protocol == DeviceProtocol.Micronet ? "Dalvato" : "Modbus";
 
                 device.Template.Alias = "No template: " + modelNamePart + " (" + protocolPart + ")";
                 device.AutoDiscoveryInfo = AutoDiscoveryHelper.SetToCompleted(device.AutoDiscoveryInfo);

@@ -25,5 +25,24 @@ namespace Dalvato.Go.Business.Lean
 
         public List<(DeviceCoordinates coords, string problem)> CoordinatesWithErrors { get; } =
             new List<(DeviceCoordinates coords, string problem)>();
+
+        /// <summary>
+        /// A device the driver for whose model could not be found.
+        /// </summary>
+        public bool IsDriverMissing { get; set; }
+
+        /// <summary>
+        /// Records a device that could not be added: its coordinates with the problem, as a
+        /// non-blocking problem, with the further non-blocking and blocking problems given.
+        /// </summary>
+        public void AddProblem(DeviceCoordinates coordinates, string problem, IEnumerable<string> nonBlockingProblems = null, IEnumerable<string> blockingProblems = null)
+        {
+            CoordinatesWithErrors.Add((coordinates, problem));
+            NonBlockingProblems.Add(problem);
+            if (nonBlockingProblems != null)
+                NonBlockingProblems.AddRange(nonBlockingProblems);
+            if (blockingProblems != null)
+                BlockingProblems.AddRange(blockingProblems);
+        }
     }
 }

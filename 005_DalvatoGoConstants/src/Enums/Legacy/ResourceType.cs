@@ -60,7 +60,9 @@ namespace Dalvato.Go.Constants.Enums.Legacy
         // and the HACCP A3 resource the HACCP filtering profile keeps beside a device's first analog.
         AnyValue = 21,
         Hidden = 22,
-        A3 = 23
+        A3 = 23,
+        Timer = 24,
+        DiscreteAndAnalog = 25
     }
 
     /// <summary>

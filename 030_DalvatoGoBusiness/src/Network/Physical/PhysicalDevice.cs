@@ -1,3 +1,4 @@
+using System.Linq;
 using Dalvato.Go.Business.Commands;
 using Dalvato.Go.Business.Parameters;
 using Dalvato.Go.BusinessObjects;
@@ -41,6 +42,12 @@ namespace Dalvato.Go.Business.Network.Physical
         }
 
         public bool HasNoDriver => DriverStatus != DriverInfo.DriverFound;
+
+        /// <summary>
+        /// The acquisition device registered at this device's address on its interface's
+        /// acquisition interface, if the interface is attached.
+        /// </summary>
+        public IDaDevice DataAcquisition => (ParentInterface as PhysicalInterface)?.DataAcquisition?.RegisteredDevices?.FirstOrDefault(d => d.Id == Id);
 
         public override DeviceIdentificationInformation IdentificationInformation => _identification;
 

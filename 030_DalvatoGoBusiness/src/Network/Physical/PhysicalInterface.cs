@@ -53,6 +53,11 @@ namespace Dalvato.Go.Business.Network.Physical
         /// </summary>
         public bool IsAttached => _dataAcquisition != null;
 
+        /// <summary>
+        /// The acquisition interface linked to this interface, if any.
+        /// </summary>
+        internal Dalvato.Go.DataAcquisition.Common.Interfaces.IDaNetworkInterface DataAcquisition => _dataAcquisition;
+
         public override PhysicalInterfaceInfo AcquisitionLoopInfo => _dataAcquisition != null ? new PhysicalInterfaceInfo(_dataAcquisition) : null;
 
         /// <summary>
