@@ -15,7 +15,7 @@ namespace Dalvato.Go.Business.Users
     /// <see cref="Hash"/>); <see cref="PasswordEncryption"/> is the password's encrypted form that
     /// log-in links and clients send instead of the password itself.
     /// </summary>
-    public partial class User : UserCore, IPermissionBoundActor
+    public partial class User : UserCore, IPermissionBoundActor, Dalvato.Go.Common.Interfaces.IPersisted<int>
     {
         private const int SaltLength = 64;
         private const int HashLength = 32;
@@ -37,6 +37,8 @@ namespace Dalvato.Go.Business.Users
         }
 
         public Integer1BasedPersistenceState PersistenceState { get; } = new Integer1BasedPersistenceState();
+
+        PersistenceState<int> Dalvato.Go.Common.Interfaces.IPersisted<int>.PersistenceState => PersistenceState;
 
         /// <summary>
         /// The group the user belongs to; set by <see cref="UserGroup.AddUser"/>.

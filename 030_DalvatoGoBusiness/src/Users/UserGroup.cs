@@ -7,7 +7,7 @@ namespace Dalvato.Go.Business.Users
     /// <summary>
     /// A group of users; its permission settings bind every user in it.
     /// </summary>
-    public class UserGroup : IPermissionSettingProvider
+    public class UserGroup : IPermissionSettingProvider, Dalvato.Go.Common.Interfaces.IPersisted<int>
     {
         private string _name;
         private string _description;
@@ -21,6 +21,8 @@ namespace Dalvato.Go.Business.Users
         }
 
         public Integer1BasedPersistenceState PersistenceState { get; } = new Integer1BasedPersistenceState();
+
+        PersistenceState<int> Dalvato.Go.Common.Interfaces.IPersisted<int>.PersistenceState => PersistenceState;
 
         public string Name
         {

@@ -90,6 +90,7 @@ namespace Dalvato.Go.Persistence.Sql
         /// <summary>
         /// Perform consistency checks on alarm actions.
         /// </summary>
-        ConsinstencyCheck
+        ConsinstencyCheck,
+        DeleteAlarmSpikes
     }
 }

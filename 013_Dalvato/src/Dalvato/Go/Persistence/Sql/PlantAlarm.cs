@@ -66,7 +66,7 @@ namespace Dalvato.Go.Persistence.Sql
 
         #region [» Constants - AlarmInstances «]
         /// <summary>
-        /// OnlyActiveInPeriod applies the same two windows to InstanceBegin instead of
+        /// ActiveOnly applies the same two windows to InstanceBegin instead of
         /// InstanceCreated. Rows whose InstanceBegin is NULL are never returned.
         /// </summary>
         private const string AlarmInstancesActiveOnlySqlSelectByDates = @"SELECT [ID], [ResourceCoordinates], [InstanceBegin], [InstanceEnd], [InstanceCreated], [Note]
@@ -156,13 +156,13 @@ namespace Dalvato.Go.Persistence.Sql
             // Gli stati prevedono close e ack come uniche variabili interne;
 
             var alarmStatus = instance.CreateStatus(
-                new AlarmValue(AlarmInternalState.AcknowledgedState, ResourceExternalState.NoState),
+                new AlarmValue(AlarmInternalState.Acknowledged, ResourceExternalState.None),
                 DateTime.Now);
 
             // This only appends an Acknowledged/NoState status stamped with local time. The
             // instance row and its InstanceEnd are left as they are. The status is written through
             // the internal path, so a SqlException is traced, not thrown.
-            InternalSaveAlarmStatus(new AlarmStatusPersistenceItem(alarmStatus));
+            InternalSaveAlarmStatus(new AlarmStatusPersistenceItem(AlarmComputer, alarmStatus));
         }
 
         /// <summary>
@@ -176,9 +176,9 @@ namespace Dalvato.Go.Persistence.Sql
             // If one throws, the earlier ones stay applied and the exception reaches the caller.
             lock (ConnectionSynch)
             {
-                InternalCloseOpenedAlarmActions(closingState, ActionOutcome.DeliveryWaiting);
-                InternalCloseOpenedAlarmActions(closingState, ActionOutcome.RetryWaiting);
-                InternalCloseOpenedAlarmActions(closingState, ActionOutcome.RetryRunning);
+                InternalCloseOpenedAlarmActions(closingState, ActionOutcome.Scheduled);
+                InternalCloseOpenedAlarmActions(closingState, ActionOutcome.Retrying);
+                InternalCloseOpenedAlarmActions(closingState, ActionOutcome.Started);
             }
         }
 
@@ -449,10 +449,10 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                         // throws InvalidOperationException.
                         switch (queryType)
                         {
-                            case HistoricalAlarmQueryType.AllOpenedInPeriod:
+                            case HistoricalAlarmQueryType.All:
                                 command.CommandText = AlarmInstancesSqlSelectByDates;
                                 break;
-                            case HistoricalAlarmQueryType.OnlyActiveInPeriod:
+                            case HistoricalAlarmQueryType.ActiveOnly:
                                 command.CommandText = AlarmInstancesActiveOnlySqlSelectByDates;
                                 break;
                         }
@@ -470,7 +470,7 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                                 {
                                     // Create a new instance. We need coordinates to make it.
                                     var instanceCoordinates = ResourceCoordinates.Parse(SqlHelper.ToDbString(reader["ResourceCoordinates"]));
-                                    var instance = new AlarmInstance(AlarmCoordinatesHelper.ToAlarm(instanceCoordinates));
+                                    var instance = new AlarmInstance(AlarmComputer, AlarmCoordinatesHelper.ToAlarm(instanceCoordinates));
 
                                     // Map database row into alarm instance.
                                     instance.PersistenceState.Consolidate(SqlHelper.ToDbInt32(reader["ID"]));
@@ -480,7 +480,7 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                                     instance.Note = SqlHelper.ToDbString(reader["Note"]);
 
                                     // If needed: Load statuses.
-                                    if (queryLevel == HistoricalAlarmQueryLevel.InstancesWithStatuses)
+                                    if (queryLevel == HistoricalAlarmQueryLevel.InstanceAndStatuses)
                                         InternalLoadAlarmInstanceStatus(instance);
 
                                     // Add instance to collection to be returned.
@@ -500,7 +500,7 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                     // Statuses are read only at this query level, so the filter runs only here.
                     // Instances with no stored status are dropped from the result, but their rows
                     // stay in the table.
-                    if (queryLevel == HistoricalAlarmQueryLevel.InstancesWithStatuses)
+                    if (queryLevel == HistoricalAlarmQueryLevel.InstanceAndStatuses)
                         instances.RemoveAll((AlarmInstance i) => i.LastStatus == null);
 
                     return instances;
@@ -586,7 +586,7 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                                 while (reader.Read())
                                 {
                                     var instanceCoordinates = ResourceCoordinates.Parse(SqlHelper.ToDbString(reader["ResourceCoordinates"]));
-                                    var instance = new AlarmInstance(AlarmCoordinatesHelper.ToAlarm(instanceCoordinates));
+                                    var instance = new AlarmInstance(AlarmComputer, AlarmCoordinatesHelper.ToAlarm(instanceCoordinates));
                                     // Only ID and coordinates are mapped here. Created, Begin, End
                                     // and Note stay at their defaults on the returned instances.
                                     instance.PersistenceState.Consolidate(SqlHelper.ToDbInt32(reader["ID"]));
@@ -941,7 +941,7 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                         {
                             while (reader.Read())
                             {
-                                var item = new AlarmActionPersistenceItem
+                                var item = new AlarmActionPersistenceItem(AlarmComputer)
                                 {
                                     AlarmInstanceId = alarmInstanceId,
                                     AlarmCategoryId = SqlHelper.ToDbInt32Nullable(reader["IDAlarmCategory"]),
@@ -991,7 +991,7 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                                 var resourceId = SqlHelper.ToDbString(reader["ResourceCoordinates"]);
                                 // Unlike the bulk loaders, the instance is built straight from the
                                 // stored coordinates string, without parsing it first.
-                                instance = new AlarmInstance(resourceId);
+                                instance = new AlarmInstance(AlarmComputer, resourceId);
                                 instance.PersistenceState.Consolidate(instanceId);
                                 instance.Created = SqlHelper.ToDbDateTime(reader["InstanceCreated"]);
                                 instance.End = SqlHelper.ToDbDateTimeNullable(reader["InstanceEnd"]);

@@ -46,10 +46,10 @@ namespace Dalvato.Go.Persistence.Sql
 
         public override void ConsistencyCheck()
         {
-            // All sites over the whole time range are loaded, including those LoadEmpty lets
-            // through, so validity intervals are sorted and repaired against the complete set and
+            // All sites over the whole time range are loaded (their headers only), so validity
+            // intervals are sorted and repaired against the complete set and
             // not a partial window.
-            var sites = ConfigurationLayerNetwork.LoadSites(TimeInterval.Always, LoadSiteOptions.LoadEmpty);
+            var sites = ConfigurationLayerNetwork.LoadSites(TimeInterval.Always, LoadSiteOptions.HeaderOnly);
             SiteValidityIntervalsSortAndRepair(sites);
         }
 
@@ -159,7 +159,7 @@ namespace Dalvato.Go.Persistence.Sql
             // A null id goes to the same full loader as LoadSite, with the same options and flag,
             // and selects the last site.
             lock (ConnectionSynch)
-                return ConfigurationLayerNetwork.LoadFullSite(null, LoadSiteOptions.Full, true);
+                return ConfigurationLayerNetwork.LoadFullSite(null, LoadSiteOptions.Resources, true);
         }
 
         public List<PermissionSetting> LoadPermissionSettings(UserGroup group)
@@ -183,7 +183,7 @@ namespace Dalvato.Go.Persistence.Sql
         public CompactSite LoadSite(int id)
         {
             lock (ConnectionSynch)
-                return ConfigurationLayerNetwork.LoadFullSite(id, LoadSiteOptions.Full, true);
+                return ConfigurationLayerNetwork.LoadFullSite(id, LoadSiteOptions.Resources, true);
         }
 
         /// <summary>

@@ -176,12 +176,12 @@ namespace Dalvato.Go.Persistence.Sql
         // only when it was not, so an outer session is left open.
         var editSession = site.BeginEdit();
 
-        if (level == LoadSiteOptions.SkipDependencyLoading) return site;
+        if (level == LoadSiteOptions.HeaderOnly) return site;
 
-        // Each level adds to the ones below it. LoadDependentInhibited loads interfaces,
-        // LoadDependentDevices adds devices, and LoadDependentResources adds resources. The
+        // Each level adds to the ones below it. Interfaces loads interfaces,
+        // Devices adds devices, and Resources adds resources. The
         // comparisons rely on the numeric order of LoadSiteOptions.
-        if (level >= LoadSiteOptions.LoadDependentInhibited) LoadInterfacesBySite(site, level);
+        if (level >= LoadSiteOptions.Interfaces) LoadInterfacesBySite(site, level);
 
         if (!editSession) site.EndEdit();
 
@@ -548,7 +548,7 @@ namespace Dalvato.Go.Persistence.Sql
         // The settings text is read back with InterfaceSettingsSerializer.Deserialize. Logical
         // interfaces store NULL in both columns.
         _interfaceInsertCommand.Parameters["@Settings"].Value = (pi != null) ? (Object) InterfaceSettingsSerializer.Serialize(pi.Settings) : DBNull.Value;
-        _interfaceInsertCommand.Parameters["@FieldbusSettings"].Value = (pi != null) ? (Object) pi.FieldbusSettings : DBNull.Value;
+        _interfaceInsertCommand.Parameters["@FieldbusSettings"].Value = (pi != null) ? (Object) pi.FieldBusSettings : DBNull.Value;
 
         _interfaceInsertCommand.ExecuteNonQuery();
 
@@ -728,7 +728,7 @@ namespace Dalvato.Go.Persistence.Sql
           site.Add(device);
         }
 
-      if (level >= LoadSiteOptions.LoadDependentResources) LoadResourcesBySite(site);
+      if (level >= LoadSiteOptions.Resources) LoadResourcesBySite(site);
     }
 
     private void LoadInterfacesBySite(CompactSite site, LoadSiteOptions level)
@@ -786,7 +786,7 @@ namespace Dalvato.Go.Persistence.Sql
 
       // Devices, and through them resources, are loaded only after the interfaces, chained by the
       // level check.
-      if (level >= LoadSiteOptions.LoadDependentDevices) LoadDevicesBySite(site, level);
+      if (level >= LoadSiteOptions.Devices) LoadDevicesBySite(site, level);
     }
 
     private CompactSite LoadLastSite()
@@ -858,7 +858,7 @@ namespace Dalvato.Go.Persistence.Sql
           // This is reached even when coordinates is null; the value goes to
           // CompactResource.Create as it is.
           CompactResource resource = CompactResource.Create(origin,
-                                                            coordinates);
+                                                            coordinates, AlarmComputer);
 
           resource.BeginEdit();
 

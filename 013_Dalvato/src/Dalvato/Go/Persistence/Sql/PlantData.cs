@@ -491,7 +491,7 @@ namespace Dalvato.Go.Persistence.Sql
 
 					this._insertRecordCommand.ExecuteNonQuery();
 
-					if (record.Type == HistoricalRecordType.UnknownState)
+					if (record.Type == HistoricalRecordType.AllResources)
 						this._lastAllResourcesRecordId = GetLastIdentity(this._insertRecordCommand);
 				}
 				catch (Exception exception)
@@ -602,10 +602,10 @@ namespace Dalvato.Go.Persistence.Sql
 				return null;
 			}
 
-			// A non-UnknownState start record is rebuilt from the base record named by its
+			// A non-AllResources start record is rebuilt from the base record named by its
 			// LastAllId. If that base cannot be loaded, the start record itself becomes the base.
 			var allResourcesBase =
-				startPoint.Value.Type == HistoricalRecordType.UnknownState ? startPoint : GetRecordAt(startPoint.Value.LastAllId);
+				startPoint.Value.Type == HistoricalRecordType.AllResources ? startPoint : GetRecordAt(startPoint.Value.LastAllId);
 
 			if (allResourcesBase == null)
 			{
@@ -613,7 +613,7 @@ namespace Dalvato.Go.Persistence.Sql
 			}
 			var coalescence = HistoricalCoalescence.CreateSynchronousBased(Label, siteData, allResourcesBase.Value);
 
-			if (startPoint.Value.Type != HistoricalRecordType.UnknownState)
+			if (startPoint.Value.Type != HistoricalRecordType.AllResources)
 			{
 				// Variations between the base and the start are replayed in ascending ID order,
 				// then the start record is added last so its values win.
@@ -922,7 +922,7 @@ namespace Dalvato.Go.Persistence.Sql
 				if (string.IsNullOrEmpty(this._firstSiteStateAfter))
 					this._firstSiteStateAfter = string.Format(
 						"SELECT TOP 1 * FROM {0} WHERE [Timestamp]>=@dateTime AND ([Type]={1}) ORDER BY [Timestamp] ASC", this.TableName,
-						(int) HistoricalRecordType.SiteChange);
+						(int) HistoricalRecordType.SiteState);
 
 				return this._firstSiteStateAfter;
 			}
@@ -1010,13 +1010,13 @@ namespace Dalvato.Go.Persistence.Sql
 
 		#region METODI PUBBLICI (INTERNAL)
 
-		internal IEnumerable<HistoricalCoalescence> LoadData(CompactSite site, HistoricalDataRequest request)
+		internal IEnumerable<IHistoricalCoalescence> LoadData(CompactSite site, HistoricalDataRequest request)
 		{
 			var minimumTimestamp = DateTime.MaxValue;
 			var maximumTimestamp = DateTime.MinValue;
 			var incongruencyFound = false;
 
-			IEnumerable<HistoricalCoalescence> source;
+			IEnumerable<IHistoricalCoalescence> source;
 
 			// A HACCP profile overrides the refinement type and always uses the sliding-window
 			// check with DefrostLatency.
@@ -1193,8 +1193,8 @@ namespace Dalvato.Go.Persistence.Sql
 					}
 
 					// Un record non asincrono chiude l'aggregazione delle variazioni in corso.
-					if (record.BelongsTo(HistoricalRecordType.SiteChange, HistoricalRecordType.SynchronousOnly,
-						HistoricalRecordType.UnknownState))
+					if (record.BelongsTo(HistoricalRecordType.SiteState, HistoricalRecordType.SynchronousOnly,
+						HistoricalRecordType.AllResources))
 					{
 						if (variationAggregation != null && variationAggregation.HasData)
 						{
@@ -1208,8 +1208,8 @@ namespace Dalvato.Go.Persistence.Sql
 
 					switch (record.Type)
 					{
-						case HistoricalRecordType.SiteChange:
-						case HistoricalRecordType.Snapshot:
+						case HistoricalRecordType.SiteState:
+						case HistoricalRecordType.SystemTimeChange:
 
 							// Records whose RefId is not this site, device or resource are counted
 							// and the first one is kept. They are reported once, in the finally
@@ -1228,7 +1228,7 @@ namespace Dalvato.Go.Persistence.Sql
 
 							break;
 
-						case HistoricalRecordType.UnknownState:
+						case HistoricalRecordType.AllResources:
 
 							if (record.RefId != site.PersistenceState.Id)
 							{
@@ -1361,7 +1361,7 @@ namespace Dalvato.Go.Persistence.Sql
 			}
 		}
 
-		private IEnumerable<HistoricalCoalescence> LoadRefinedDataDifferential(CompactSite site, HistoricalDataRequest request)
+		private IEnumerable<IHistoricalCoalescence> LoadRefinedDataDifferential(CompactSite site, HistoricalDataRequest request)
 		{
 			// Without a refinement span, the differential mode yields nothing.
 			if (request.Options.RefinementSpan == null)
@@ -1375,7 +1375,7 @@ namespace Dalvato.Go.Persistence.Sql
 			var refinementDelta = request.Options.RefinementDelta;
 
 			var started = false;
-			HistoricalCoalescence localState = null;
+			IHistoricalCoalescence localState = null;
 
 			foreach (var localInterval in LoadRawData(site, request) ?? null)
 			{
@@ -1419,10 +1419,10 @@ namespace Dalvato.Go.Persistence.Sql
 			}
 		}
 
-		private IEnumerable<HistoricalCoalescence> LoadSlidingWindowDataOperation(CompactSite site, HistoricalDataRequest request,
-			TimeSpan slidingWindow, Func<IEnumerable<HistoricalCoalescence>, HistoricalCoalescence> operation)
+		private IEnumerable<IHistoricalCoalescence> LoadSlidingWindowDataOperation(CompactSite site, HistoricalDataRequest request,
+			TimeSpan slidingWindow, Func<IEnumerable<IHistoricalCoalescence>, IHistoricalCoalescence> operation)
 		{
-			var queue = new Queue<HistoricalCoalescence>();
+			var queue = new Queue<IHistoricalCoalescence>();
 
 			foreach (var r in LoadRawData(site, request) ?? null)
 			{
@@ -1450,21 +1450,21 @@ namespace Dalvato.Go.Persistence.Sql
 			}
 		}
 
-		private IEnumerable<HistoricalCoalescence> LoadRefinedDataOperation(CompactSite site, HistoricalDataRequest request)
+		private IEnumerable<IHistoricalCoalescence> LoadRefinedDataOperation(CompactSite site, HistoricalDataRequest request)
 		{
 			// With no refinement span, all coalescences of type None are combined into a single
 			// result.
 			if (request.Options.RefinementSpan == null)
 			{
 				yield return HistoricalCoalescence.CreateSynchronousBased(
-					LoadRawData(site, request).Where(coalescence => coalescence.Type == CoalescenceType.None).ToList(),
+					LoadRawData(site, request).Where(coalescence => coalescence.Type == CoalescenceType.None).ToList<IHistoricalCoalescence>(),
 					request.Options.Operation);
 
 				yield break;
 			}
 
-			var synchronousStates = new List<HistoricalCoalescence>();
-			var accumulatedStates = new List<HistoricalCoalescence>();
+			var synchronousStates = new List<IHistoricalCoalescence>();
+			var accumulatedStates = new List<IHistoricalCoalescence>();
 
 			var refinementSpan = (TimeSpan) request.Options.RefinementSpan;
 			var refinementDelta = request.Options.RefinementDelta;

@@ -30,6 +30,14 @@ namespace Dalvato.Go.Persistence.Sql
         protected internal const int KeepConnectionOpenIndex = 0;
 
         /// <summary>
+        /// Gives the alarm computer that owns the alarm objects and logical resources read back;
+        /// set by SqlPersistenceManager.StartManager.
+        /// </summary>
+        internal Func<Dalvato.Go.Alarms.IAlarmComputer> AlarmComputerFactory { private get; set; }
+
+        internal Dalvato.Go.Alarms.IAlarmComputer AlarmComputer => AlarmComputerFactory?.Invoke();
+
+        /// <summary>
         /// Guards the activity flags, the shared connection and command disposal so that opening
         /// and closing never interleave.
         /// </summary>

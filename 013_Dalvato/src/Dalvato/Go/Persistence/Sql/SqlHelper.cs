@@ -105,6 +105,11 @@ namespace Dalvato.Go.Persistence.Sql
 
         public static short ToInt16(object value) => DataHelper.ToInt16(value);
 
+        /// <summary>
+        /// A byte count in megabytes (1 MB = 1024 * 1024 bytes), for the size traces.
+        /// </summary>
+        public static double MegaBytes(this long bytes) => bytes / (1024.0 * 1024.0);
+
         #endregion Reader values
     }
 }

@@ -162,7 +162,7 @@ namespace Dalvato.Go.Persistence.Sql
                 currentStep = updateSteps.Find(s => (currentVersion >= s.FromVersion && currentVersion < s.ToVersion));
                 if (currentStep == null)
                     break;
-                InitializationMonitor.Instance.Append(TraceScopes.Persistence, DictionaryConstants.UPGRADING_DATABASE, new object[] { currentVersion ,currentStep.ToVersion});
+                InitializationMonitor.Instance.Append(TraceScopes.Persistence, I18N.Init.DatabaseUpgradeFromVersionToVersion, currentVersion, currentStep.ToVersion);
                 updateResult = currentStep.Apply(this);
                 if (!updateResult)
                     break;
@@ -647,7 +647,7 @@ namespace Dalvato.Go.Persistence.Sql
         /// result or an exception is only traced. The script runs with the database password and no
         /// variables.
         /// </summary>
-        public void ExecuteScript(string filePath)
+        public void ExecuteScript(string filePath, bool synchronous = true)
         {
             lock (_using)
                 try
@@ -985,14 +985,16 @@ namespace Dalvato.Go.Persistence.Sql
                     var alarmInstance = LoadAlarmInstance(instanceId);
                     if (alarmInstance == null)
                         return null;
-                    var sites = this.LoadSites(new TimeInterval(alarmInstance.Created, TimeSpan.FromMilliseconds(1)), LoadSiteOptions.FullSite);
+                    var sites = this.LoadSites(new TimeInterval(alarmInstance.Created, TimeSpan.FromMilliseconds(1)), LoadSiteOptions.Resources);
                     if (sites.Count != 1)
                         DebugHelper.Break();
 
                     var resourceCoordinates = alarmInstance.AlarmCoordinates.ToResource();
                     var resource = sites.Count >= 1 ? sites[0][resourceCoordinates] : null;
 
-                    var historicalAlarmInstance = new HistoricalAlarmInstance(alarmInstance, resource);
+                    var device = sites.Count >= 1 ? sites[0][resourceCoordinates.DeviceCoordinates] : null;
+
+                    var historicalAlarmInstance = new HistoricalAlarmInstance(alarmInstance, resource, device);
                     T("LoadHistoricalAlarm({0}) completed({1})", instanceId, historicalAlarmInstance);
                     return historicalAlarmInstance;
                 }
@@ -1012,8 +1014,10 @@ namespace Dalvato.Go.Persistence.Sql
         /// listed. The body takes no _using lock, so LoadData runs alongside other calls; only the
         /// helpers it calls take the lock themselves.
         /// </summary>
-        public IEnumerable<HistoricalCoalescence> LoadHistoricalData(HistoricalDataRequest historicalDataRequest)
+        public IEnumerable<IHistoricalCoalescence> LoadHistoricalData(IHistoricalDataRequest request)
         {
+            // The legacy retriever of a CompositeDataRequest is handed its HistoricalDataRequest.
+            var historicalDataRequest = (HistoricalDataRequest)request;
             lock (_requestSynch)
                 _pendingRequests.Add(historicalDataRequest);
 
@@ -1068,7 +1072,7 @@ namespace Dalvato.Go.Persistence.Sql
            
         }
 
-        public HistoricalCoalescence LoadLastData(CompactSite site)
+        public IHistoricalCoalescence LoadLastData(CompactSite site)
         {
             lock (_using)
             {
@@ -1414,7 +1418,7 @@ namespace Dalvato.Go.Persistence.Sql
                     // synchronous projection for this label and is not listed as safe.
                     var sites = PlantConfiguration.LoadSites(
                         new TimeInterval(null, safeTimestamp),
-                        LoadSiteOptions.FullSite);
+                        LoadSiteOptions.Resources);
 
                     var deleteId = new List<int>();
                     foreach (var site in sites)
@@ -1765,8 +1769,9 @@ namespace Dalvato.Go.Persistence.Sql
             }
         }
 
-        public void StartManager()
+        public void StartManager(Func<IAlarmComputer> alarmComputerFactory)
         {
+            PlantAlarm.AlarmComputerFactory = PlantConfiguration.AlarmComputerFactory = alarmComputerFactory;
             SqlBootstrap.CreateBatchFiles();
             
             T("StartManager()");
@@ -1904,6 +1909,50 @@ namespace Dalvato.Go.Persistence.Sql
 
         public bool IsDummy => false;
 
+        /// <summary>
+        /// Kept in DbProperties under the key 'MigrationToLeanDate' (UTC, round-trip format), as
+        /// the version is; no row means no migration has been recorded.
+        /// </summary>
+        public DateTime? MigrationToLeanDate
+        {
+            get
+            {
+                lock (_using)
+                {
+                    var value = SqlHelper.ExecuteScalar<string>("SELECT [Value] FROM [DbProperties] WHERE [Key] LIKE 'MigrationToLeanDate';", null);
+                    return string.IsNullOrEmpty(value) ? (DateTime?)null : DateTime.Parse(value, null, System.Globalization.DateTimeStyles.RoundtripKind);
+                }
+            }
+            set
+            {
+                lock (_using)
+                    using (var connection = new SqlConnection(SqlHelper.ConnectionString))
+                    using (var command = new SqlCommand("DELETE FROM [DbProperties] WHERE [Key] LIKE 'MigrationToLeanDate'; " +
+                                                        "IF @value IS NOT NULL INSERT INTO [DbProperties]([Key], [Value]) VALUES ('MigrationToLeanDate', @value);", connection))
+                    {
+                        command.Parameters.Add("@value", SqlDbType.NText).Value = (object)value?.ToString("o") ?? DBNull.Value;
+                        connection.Open();
+                        command.ExecuteNonQuery();
+                    }
+            }
+        }
+
+        /// <summary>
+        /// Forgets the cached oldest datum, so the next read scans the sections again (after the
+        /// database maintenance has shrunk them).
+        /// </summary>
+        public void InvalidateCachedInfo()
+        {
+            lock (_using)
+                _oldestDatum = null;
+        }
+
+        public List<CompactInterface> LoadLastInterfaces()
+        {
+            var site = LoadLastSite();
+            return site == null ? new List<CompactInterface>() : site.Interfaces.ToList();
+        }
+
         #endregion
 
         /// <summary>
@@ -1976,23 +2025,24 @@ namespace Dalvato.Go.Persistence.Sql
         }
 
         /// <summary>
-        /// For Snapshot, Update, Delete and Upgrade, the id is the record's own RefId. For
-        /// Asynchronous and All, it comes from the record at LastAllId, and .Value throws
+        /// For site state, time change, all-resources and synchronous records, the id is the
+        /// record's own RefId. For device and resource variations (whose RefId is the device or
+        /// resource), it comes from the record at LastAllId, and .Value throws
         /// InvalidOperationException when there is none there.
         /// </summary>
         private int GetSiteId(ResourceLabel label, HistoricalRecord record)
         {
             switch (record.Type)
             {
-                case HistoricalRecordType.Snapshot:
-                case HistoricalRecordType.Update:
-                case HistoricalRecordType.Delete:
-                case HistoricalRecordType.Upgrade:
+                case HistoricalRecordType.SiteState:
+                case HistoricalRecordType.SystemTimeChange:
+                case HistoricalRecordType.AllResources:
+                case HistoricalRecordType.SynchronousOnly:
 #pragma warning disable 612,618
                     return record.RefId;
                    
-                case HistoricalRecordType.Asynchronous:
-                case HistoricalRecordType.All:
+                case HistoricalRecordType.DeviceVariation:
+                case HistoricalRecordType.ResourceVariation:
                     return PlantData(label).GetRecordAt(record.LastAllId).Value.RefId;
                 default:
                     // Any other record type is rejected.

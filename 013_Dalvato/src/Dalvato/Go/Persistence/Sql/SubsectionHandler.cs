@@ -135,6 +135,8 @@ namespace Dalvato.Go.Persistence.Sql
             get { return Parent.Connection; }
         }
 
+        protected Dalvato.Go.Alarms.IAlarmComputer AlarmComputer => Parent.AlarmComputer;
+
         /// <summary>
         /// Set once in the constructor.
         /// </summary>

@@ -27,7 +27,7 @@ namespace Dalvato.Go.Persistence.Sql.Properties
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=dbhost.example\\sqlexpress;Initial Catalog=Televis5;Integrated Security=True")]
+        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=127.0.0.1\\sqlexpress;Initial Catalog=Televis5;Integrated Security=True")]
         [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.ConnectionString)]
         public string Televis5ConnectionString
         {
