@@ -15,7 +15,7 @@ namespace Dalvato.Go.Backend.Api.Controllers
     /// </summary>
     public partial class BaseApiController : ApiController
     {
-        protected CultureInfo Culture => CultureAttribute.GetOrSetCultureFromRequestProperties(ActionContext);
+        protected virtual CultureInfo Culture => CultureAttribute.GetOrSetCultureFromRequestProperties(ActionContext);
 
         protected string CultureCode => Culture.Name;
 

@@ -10,7 +10,6 @@ using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.BusinessObjects.Settings.ArchiveSettings;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Common.Helpers;
-using Dalvato.Go.Backend.Shared.Extensions;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.Backend.Shared.Dto.ControllersDto;
 using Dalvato.Go.Backend.Api.Filters;

@@ -4,7 +4,6 @@ using Dalvato.Go.Backend.Api.Filters;
 using Dalvato.Go.Backend.Shared.Dto;
 using Dalvato.Go.Backend.Shared.Dto.ControllersDto;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
-using Dalvato.Go.BusinessObjects.Settings.SchedulerSettings;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.UserActivityLogging;
 using Dalvato.Go.Supervisor;

@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using System.Web.Http;
 using System.IO.Ports;
 
-using Dalvato.Go.Backend.Api.Security;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Business.Functions;
 using Dalvato.Go.Business.Lean;
@@ -17,7 +16,6 @@ using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Backend.Shared.Dto.Business.Lean;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
-using I18NApi = Dalvato.Go.Constants.I18N.Api;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.Common.Interfaces;
 
@@ -212,7 +210,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
             LeanDevice device = TheSupervisor.Instance.Lean.Runtime.Equipment[coordinates];
             // badResult is null exactly when a device is returned, so callers can test either one.
-            badResult = device == null ? NotFoundMessage(12, Translate(I18NApi.NoDeviceFoundAtSpecificSingleCoordinates, coordinates)) : null;
+            badResult = device == null ? NotFoundMessage(12, Translate(I18N.Api.NoDeviceFoundAtSpecificSingleCoordinates, coordinates)) : null;
             return device;
         }
 
