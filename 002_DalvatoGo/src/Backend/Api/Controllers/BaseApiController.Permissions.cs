@@ -1,12 +1,13 @@
 using System.Collections.Generic;
 using System.Net.Http;
 using Dalvato.Go.Backend.Api.Filters;
+using Dalvato.Go.Business.Users;
 using Dalvato.Go.Common.DataTypes;
 
 namespace Dalvato.Go.Backend.Api.Controllers
 {
     /// <summary>
-    /// The permission part of the base controller: the user permissions the clients are told about,
+    /// The user and permission part of the base controller: the request's user, the user permissions the clients are told about,
     /// by id and name, and the check of one of them on the request's user, as UserPermission does.
     /// </summary>
     public partial class BaseApiController
@@ -44,11 +45,17 @@ namespace Dalvato.Go.Backend.Api.Controllers
             public const int LayoutEditingCanExecuteActions = PermissionIds.LayoutWriteAccess;
         }
 
+        /// <summary>The user of the request's session (null without a valid session).</summary>
+        protected User BusinessUser => AuthorizeSessionAttribute.GetOrSetSessionInfoFromRequestProperties(ActionContext).User;
+
+        /// <summary>The persistence id of the request's user, as the editing states record it.</summary>
+        protected string BusinessUserId => BusinessUser?.PersistenceState.Id.ToString();
+
         /// <summary>
         /// Whether the request's user lacks the permission (401 without a user, 403 or invalid data
         /// otherwise, in the response); without an id only a user is needed.
         /// </summary>
         protected bool IsPermissionDenied(out HttpResponseMessage response, int? permissionId = null)
-            => UserPermissionAttribute.IsPermissionDenied(AuthorizeSessionAttribute.GetOrSetSessionInfoFromRequestProperties(ActionContext).User, Culture, out response, permissionId);
+            => UserPermissionAttribute.IsPermissionDenied(BusinessUser, Culture, out response, permissionId);
     }
 }

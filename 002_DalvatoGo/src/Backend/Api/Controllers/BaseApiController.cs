@@ -1,11 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Net;
+using System.Text;
 using System.Net.Http;
 using System.Web.Http;
 using Dalvato.Go.Backend.Api.Filters;
 using Dalvato.Go.Backend.Api.Mappers;
+using Dalvato.Go.Backend.Shared.Dto.Business.Lean;
 using Dalvato.Go.Constants;
+using Dalvato.Go.Dictionary;
+using Newtonsoft.Json;
 
 namespace Dalvato.Go.Backend.Api.Controllers
 {
@@ -15,6 +20,9 @@ namespace Dalvato.Go.Backend.Api.Controllers
     /// </summary>
     public partial class BaseApiController : ApiController
     {
+        /// <summary>The code of a failure of no particular kind (an unexpected error).</summary>
+        protected const int UndefinedFailureErrorCode = (int)LeanErrors.UnexpectedError;
+
         protected virtual CultureInfo Culture => CultureAttribute.GetOrSetCultureFromRequestProperties(ActionContext);
 
         protected string CultureCode => Culture.Name;
@@ -24,6 +32,11 @@ namespace Dalvato.Go.Backend.Api.Controllers
         protected string Translate(TranslationInfo info) => info.Translate(Culture);
 
         protected string Translate(TranslationInfo info, params object[] argumentValues) => info.Translate(Culture, argumentValues);
+
+        protected string Translate(TranslationEntry entry) => entry.Translate(Culture);
+
+        /// <summary>A dictionary label by its code, in module 1 unless given, as the web pages translate it.</summary>
+        protected string Translate(short labelCode, int groupCode = 1) => DictionaryFacade.WithModuleAndKey(CultureCode, groupCode, labelCode, null);
 
         protected HttpResponseMessage Success() => ResponseMessageComposer.Success();
 
@@ -48,5 +61,15 @@ namespace Dalvato.Go.Backend.Api.Controllers
         protected HttpResponseMessage NotFoundMessage() => ResponseMessageComposer.NotFoundMessage();
 
         protected HttpResponseMessage NotFoundMessage(int code, string message) => ResponseMessageComposer.NotFoundMessage(code, message);
+
+        /// <summary>
+        /// The answer to a page's remote invocation, which passes the content on to the browser as it
+        /// is: a text (often JSON already) as it stands, anything else as JSON.
+        /// </summary>
+        protected HttpResponseMessage SimpleRixResponse(object content)
+            => new HttpResponseMessage(HttpStatusCode.OK)
+            {
+                Content = new StringContent(content as string ?? JsonConvert.SerializeObject(content), Encoding.UTF8)
+            };
     }
 }

@@ -49,7 +49,7 @@ namespace Dalvato.Go.Backend.Api.Controllers
 
         [HttpGet]
         [Route("all")]
-        [BusinessFunction((int)BusinessFunctionType.UsersView, false)]
+        [BusinessFunction(BusinessFunctionConstants.USER_MANAGEMENT, false)]
         public IHttpActionResult Users()
         {
             MapperSettings.Add(new UserGroupMapperSettings() { MapUsers = true, MapPermissionSettings = false });
@@ -68,7 +68,7 @@ namespace Dalvato.Go.Backend.Api.Controllers
 
         [HttpPost]
         [Route("save")]
-        [BusinessFunction((int)BusinessFunctionType.UsersView, true)]
+        [BusinessFunction(BusinessFunctionConstants.USER_MANAGEMENT, true)]
         public IHttpActionResult UserSave(DtoReq<UserDto> userReq)
         {
             var result = SaveUser(userReq.Data, Culture.ToString());
@@ -84,7 +84,7 @@ namespace Dalvato.Go.Backend.Api.Controllers
 
         [HttpPost]
         [Route("delete")]
-        [BusinessFunction((int)BusinessFunctionType.UsersView, true)]
+        [BusinessFunction(BusinessFunctionConstants.USER_MANAGEMENT, true)]
         public IHttpActionResult UserDelete(DtoReq<UserDto> userDtoReq)
         {
             var result = DeleteUser(userDtoReq.Data);

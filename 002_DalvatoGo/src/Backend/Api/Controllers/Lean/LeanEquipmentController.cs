@@ -33,7 +33,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 	{
 		[HttpPut]
 		[Route("{deviceId}/alarms/{resourceId}")]
-		[BusinessFunction(BusinessFunctions.Empty)]
+		[BusinessFunction(BusinessFunctionConstants.NO_BUSINESS_FUNCTION)]
 		[Culture]
 		[SupervisorStatusOutputFilter]
 		[GenericSettingsOutputFilter]
@@ -225,7 +225,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
 		[HttpGet]
 		[Route("{deviceId}")]
-		[BusinessFunction(BusinessFunctions.Empty)]
+		[BusinessFunction(BusinessFunctionConstants.NO_BUSINESS_FUNCTION)]
 		[Culture]
 		[SupervisorStatusOutputFilter]
 		[GenericSettingsOutputFilter]
@@ -246,7 +246,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
 		[HttpGet]
 		[Route("{deviceId}/template")]
-		[BusinessFunction(BusinessFunctions.Empty)]
+		[BusinessFunction(BusinessFunctionConstants.NO_BUSINESS_FUNCTION)]
 		[Culture]
 		[SupervisorStatusOutputFilter]
 		[GenericSettingsOutputFilter]
@@ -369,7 +369,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
 		[HttpPut]
 		[Route("{deviceId}/points/order")]
-		[BusinessFunction(BusinessFunctions.Empty)]
+		[BusinessFunction(BusinessFunctionConstants.NO_BUSINESS_FUNCTION)]
 		[Culture]
 		[SupervisorStatusOutputFilter]
 		[GenericSettingsOutputFilter]
@@ -396,7 +396,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
 		[HttpPut]
 		[Route("{deviceId}/resources/{resourceId}")]
-		[BusinessFunction(BusinessFunctions.Empty)]
+		[BusinessFunction(BusinessFunctionConstants.NO_BUSINESS_FUNCTION)]
 		[Culture]
 		[SupervisorStatusOutputFilter]
 		[GenericSettingsOutputFilter]
@@ -447,7 +447,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
 		[HttpPost]
 		[Route("devices/add")]
-		[BusinessFunction(BusinessFunctions.Empty)]
+		[BusinessFunction(BusinessFunctionConstants.NO_BUSINESS_FUNCTION)]
 		[Culture]
 		[SupervisorStatusOutputFilter]
 		[GenericSettingsOutputFilter]
@@ -539,7 +539,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
 		[HttpDelete]
 		[Route("devices/delete")]
-		[BusinessFunction(BusinessFunctions.Empty)]
+		[BusinessFunction(BusinessFunctionConstants.NO_BUSINESS_FUNCTION)]
 		[Culture]
 		[SupervisorStatusOutputFilter]
 		[GenericSettingsOutputFilter]
@@ -593,7 +593,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
 		[HttpPut]
 		[Route("devices/maintenance")]
-		[BusinessFunction(BusinessFunctions.Empty)]
+		[BusinessFunction(BusinessFunctionConstants.NO_BUSINESS_FUNCTION)]
 		[Culture]
 		[SupervisorStatusOutputFilter]
 		[GenericSettingsOutputFilter]
@@ -625,7 +625,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
 		[HttpPost]
 		[Route("devices/template")]
-		[BusinessFunction(BusinessFunctions.Empty)]
+		[BusinessFunction(BusinessFunctionConstants.NO_BUSINESS_FUNCTION)]
 		[Culture]
 		[SupervisorStatusOutputFilter]
 		[GenericSettingsOutputFilter]
@@ -688,7 +688,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
 		[HttpPut]
 		[Route("{deviceId}")]
-		[BusinessFunction(BusinessFunctions.Empty)]
+		[BusinessFunction(BusinessFunctionConstants.NO_BUSINESS_FUNCTION)]
 		[Culture]
 		[SupervisorStatusOutputFilter]
 		[GenericSettingsOutputFilter]
@@ -751,7 +751,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
 		[HttpGet]
 		[Route("")]
-		[BusinessFunction(BusinessFunctions.Empty)]
+		[BusinessFunction(BusinessFunctionConstants.NO_BUSINESS_FUNCTION)]
 		[Culture]
 		[SupervisorStatusOutputFilter]
 		[GenericSettingsOutputFilter]
@@ -767,7 +767,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
 		[HttpGet]
 		[Route("points")]
-		[BusinessFunction(BusinessFunctions.Empty)]
+		[BusinessFunction(BusinessFunctionConstants.NO_BUSINESS_FUNCTION)]
 		[Culture]
 		[SupervisorStatusOutputFilter]
 		[GenericSettingsOutputFilter]
@@ -850,7 +850,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
 		[HttpGet]
 		[Route("points/groups")]
-		[BusinessFunction(BusinessFunctions.Empty)]
+		[BusinessFunction(BusinessFunctionConstants.NO_BUSINESS_FUNCTION)]
 		[Culture]
 		[SupervisorStatusOutputFilter]
 		[GenericSettingsOutputFilter]

@@ -39,8 +39,8 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
                 return FailureInvalidParameter("ranges");
 
             // Any protocol text other than "Micronet" (compared case-insensitively by invariant
-            // culture) falls back to Canopen, so misspelled values are not rejected.
-            var protocol = data.Protocol.EqualsInvariant("Micronet") ? DeviceProtocol.Micronet : DeviceProtocol.Canopen;
+            // culture) falls back to Modbus, so misspelled values are not rejected.
+            var protocol = data.Protocol.EqualsInvariant("Micronet") ? DeviceProtocol.Micronet : DeviceProtocol.Modbus;
             // Filters on the interface coordinate cast to int, so interfaceId must match that
             // numeric value, not the string Id listed by GetLeanInterfaces.
             var devices = TheSupervisor.Instance.Lean.Runtime.Equipment.GetDevices().Where(x => (int)x.Coordinates.InterfaceCoordinates == interfaceId);

@@ -118,7 +118,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
             var d = dto.Data;
             var result = user.ChangePassword(d.oldPassword, d.newPassword, d.confirmPassword, d.PasswordExpirationUtcDateTime);
 
-            if (result == PasswordChangeResult.Success)
+            if (result == PasswordChangeResult.Succeeded)
             {
                 try
                 {
@@ -140,7 +140,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
                 {
                     return Failure(UndefinedFailureErrorCode, "New Password Mistyping");
                 }
-                else if (result == PasswordChangeResult.NewPasswordEqualsOLD)
+                else if (result == PasswordChangeResult.NewPasswordOldPasswordAreEquals)
                 {
                     return Failure(UndefinedFailureErrorCode, "New Password Equals Old Password");
                 }

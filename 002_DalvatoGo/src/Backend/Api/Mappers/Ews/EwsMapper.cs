@@ -53,7 +53,7 @@ namespace Dalvato.Go.Backend.Api.Mappers.Ews
             HistoricalAlarmInstance historicalInstance,
             AlarmStatus status,
             LeanResourceDescriptor resourceDescriptor,
-            BusinessObjects.Ids.DeviceCoordinates deviceCoordinates)
+            Go.BusinessObjects.Ids.DeviceCoordinates deviceCoordinates)
         {
             // A disabled external state wins over the internal state and always gives Reaction.
             EwsAlarmStatusEnum state = Map(status.Value);
@@ -91,7 +91,7 @@ namespace Dalvato.Go.Backend.Api.Mappers.Ews
 
             return new EwsAlarmEventsTypeDto
             {
-                Acknowledgeable = status.Value.Internal == BusinessObjects.AlarmInternalState.OnAndClear ? "1" : "0",
+                Acknowledgeable = status.Value.Internal == Go.BusinessObjects.AlarmInternalState.OnAndClear ? "1" : "0",
                 Id = status.PersistenceState.Id.ToString(),
                 Message = message + " " + meta,
                 Priority = historicalInstance.Instance.Priority?.ToString() ?? "",
@@ -125,7 +125,7 @@ namespace Dalvato.Go.Backend.Api.Mappers.Ews
 
         public EwsPointDto Map(
             LeanResourceDescriptor r,
-            BusinessObjects.Ids.DeviceCoordinates dc,
+            Go.BusinessObjects.Ids.DeviceCoordinates dc,
             CultureInfo culture)
         {
             if (r == null)
@@ -217,7 +217,7 @@ namespace Dalvato.Go.Backend.Api.Mappers.Ews
 
         private static readonly CultureInfo DefaultCulture = new CultureInfo("en-GB");
 
-        private string AlarmEventType(LeanResourceDescriptor descriptor, BusinessObjects.Ids.DeviceCoordinates coordinates)
+        private string AlarmEventType(LeanResourceDescriptor descriptor, Go.BusinessObjects.Ids.DeviceCoordinates coordinates)
         {
             // The special resource ids are checked before the interface coordinates, so they are
             // classed the same on any interface.
@@ -253,14 +253,14 @@ namespace Dalvato.Go.Backend.Api.Mappers.Ews
 
             switch (alarmValue.Internal)
             {
-                case BusinessObjects.AlarmInternalState.Off:
-                case BusinessObjects.AlarmInternalState.OffAndSuppressed:
+                case Go.BusinessObjects.AlarmInternalState.Off:
+                case Go.BusinessObjects.AlarmInternalState.OffAndSuppressed:
                 // Undefined is reported as Reset, not as an error.
-                case BusinessObjects.AlarmInternalState.Undefined:
+                case Go.BusinessObjects.AlarmInternalState.Undefined:
                     return EwsAlarmStatusEnum.Reset;
-                case BusinessObjects.AlarmInternalState.OnAndClear:
+                case Go.BusinessObjects.AlarmInternalState.OnAndClear:
                     return EwsAlarmStatusEnum.Start;
-                case BusinessObjects.AlarmInternalState.OnAndAcknowledged:
+                case Go.BusinessObjects.AlarmInternalState.OnAndAcknowledged:
                     return EwsAlarmStatusEnum.ACK;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(alarmValue.Internal));

@@ -5,7 +5,6 @@ using System.Linq;
 using Dalvato.Go.Backend.Shared.Dto.Business.Lean;
 using Dalvato.Go.Business.Data.Living;
 using Dalvato.Go.Business.Lean;
-using Dalvato.Go.Business.Base;
 using Dalvato.Go.Common.Serialization;
 using Dalvato.Go.Constants.Enums.Legacy;
 using Dalvato.Go.Supervisor;
@@ -18,7 +17,7 @@ namespace Dalvato.Go.Backend.Api.Mappers.Lean
     /// </summary>
     class LeanResourceMapper
     {
-        public LeanPointDto Map(LeanResourceDescriptor r, BusinessObjects.Ids.DeviceCoordinates dc, bool isExtended, System.Globalization.CultureInfo culture)
+        public LeanPointDto Map(LeanResourceDescriptor r, Go.BusinessObjects.Ids.DeviceCoordinates dc, bool isExtended, System.Globalization.CultureInfo culture)
         {
             if (r == null)
             {
@@ -200,7 +199,7 @@ namespace Dalvato.Go.Backend.Api.Mappers.Lean
         /// Public and static so other code can share the alarm state labels; null and Undefined
         /// both give "unknown", and any state not listed throws.
         /// </summary>
-        public static string Map(BusinessObjects.AlarmInternalState? state)
+        public static string Map(Go.BusinessObjects.AlarmInternalState? state)
         {
             if (state == null)
             {
@@ -209,15 +208,15 @@ namespace Dalvato.Go.Backend.Api.Mappers.Lean
 
             switch (state)
             {
-                case BusinessObjects.AlarmInternalState.Undefined:
+                case Go.BusinessObjects.AlarmInternalState.Undefined:
                     return "unknown";
-                case BusinessObjects.AlarmInternalState.Off:
+                case Go.BusinessObjects.AlarmInternalState.Off:
                     return "sleeping";
-                case BusinessObjects.AlarmInternalState.OffAndSuppressed:
+                case Go.BusinessObjects.AlarmInternalState.OffAndSuppressed:
                     return "suppressed";
-                case BusinessObjects.AlarmInternalState.OnAndClear:
+                case Go.BusinessObjects.AlarmInternalState.OnAndClear:
                     return "active";
-                case BusinessObjects.AlarmInternalState.OnAndAcknowledged:
+                case Go.BusinessObjects.AlarmInternalState.OnAndAcknowledged:
                     return "confirmed";
                 default:
                     throw new ArgumentOutOfRangeException(nameof(state), state, null);

@@ -4,6 +4,7 @@ using Dalvato.Go.Backend.Shared.Dto;
 using Dalvato.Go.Business.Permissions;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.Common.Users;
+using Dalvato.Go.Constants.Enums;
 
 namespace Dalvato.Go.Backend.Api.Mappers.Common.Users
 {
