@@ -28,6 +28,7 @@ namespace Dalvato.Go.Constants.Enums
         // Outcomes the business layer reads that the acquisition does not give.
         SettingUp = 6,
         IdentificationFailed = 7,
-        NewOrReplacedDeviceAfterRollback = 8
+        NewOrReplacedDeviceAfterRollback = 8,
+        DriverNotFound = 9
     }
 }

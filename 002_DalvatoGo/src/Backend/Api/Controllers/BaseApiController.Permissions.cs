@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Net.Http;
 using Dalvato.Go.Backend.Api.Filters;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.Common.DataTypes;
@@ -7,8 +6,8 @@ using Dalvato.Go.Common.DataTypes;
 namespace Dalvato.Go.Backend.Api.Controllers
 {
     /// <summary>
-    /// The user and permission part of the base controller: the request's user, the user permissions the clients are told about,
-    /// by id and name, and the check of one of them on the request's user, as UserPermission does.
+    /// The user and permission part of the base controller: the request's user and the user
+    /// permissions the clients are told about, by id and name.
     /// </summary>
     public partial class BaseApiController
     {
@@ -50,12 +49,5 @@ namespace Dalvato.Go.Backend.Api.Controllers
 
         /// <summary>The persistence id of the request's user, as the editing states record it.</summary>
         protected string BusinessUserId => BusinessUser?.PersistenceState.Id.ToString();
-
-        /// <summary>
-        /// Whether the request's user lacks the permission (401 without a user, 403 or invalid data
-        /// otherwise, in the response); without an id only a user is needed.
-        /// </summary>
-        protected bool IsPermissionDenied(out HttpResponseMessage response, int? permissionId = null)
-            => UserPermissionAttribute.IsPermissionDenied(BusinessUser, Culture, out response, permissionId);
     }
 }

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Net;
 using System.Text;
 using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Web.Http;
 using Dalvato.Go.Backend.Api.Filters;
 using Dalvato.Go.Backend.Api.Mappers;
@@ -61,6 +62,19 @@ namespace Dalvato.Go.Backend.Api.Controllers
         protected HttpResponseMessage NotFoundMessage() => ResponseMessageComposer.NotFoundMessage();
 
         protected HttpResponseMessage NotFoundMessage(int code, string message) => ResponseMessageComposer.NotFoundMessage(code, message);
+
+        protected HttpResponseMessage UnauthorizedMessage(string message) => ResponseMessageComposer.UnauthorizedMessage(message);
+
+        protected const string FILE_RESPONSE_CONTENT_TYPE_APPLICATION_ZIP = "application/zip";
+
+        /// <summary>A file to download: its bytes, of the given type, as an attachment by the given name.</summary>
+        protected HttpResponseMessage FileResponse(byte[] buffer, string contentType, string fileName)
+        {
+            var response = new HttpResponseMessage(HttpStatusCode.OK) { Content = new ByteArrayContent(buffer) };
+            response.Content.Headers.ContentType = new MediaTypeHeaderValue(contentType);
+            response.Content.Headers.ContentDisposition = new ContentDispositionHeaderValue("attachment") { FileName = fileName };
+            return response;
+        }
 
         /// <summary>
         /// The answer to a page's remote invocation, which passes the content on to the browser as it

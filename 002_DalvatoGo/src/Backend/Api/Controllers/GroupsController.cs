@@ -19,6 +19,7 @@ using Dalvato.Go.Business.Users;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Common.Users;
+using Dalvato.Go.Common.Web;
 
 namespace Dalvato.Go.Backend.Api.Controllers
 {
@@ -314,7 +315,7 @@ namespace Dalvato.Go.Backend.Api.Controllers
         /// </summary>
         private static UserGroup Transform(UserGroupDto groupDto)
         {
-            var group = new UserGroup
+            var group = new UserGroup(groupDto.Name)
             {
                 Description = groupDto.Description,
                 IsDefaultAdministratorsGroup = groupDto.IsAdministrator,
@@ -327,7 +328,7 @@ namespace Dalvato.Go.Backend.Api.Controllers
                 var permission = UserPermissions.Instance.GetPermission(permissionSettingDto.Permission.Id);
                 if (permission != null)
                 {
-                    permission.Set(group, permissionSettingDto.Settings);
+                    PermissionSettingCollection.Instance.Set(permission, group, permissionSettingDto.Settings);
                 }
             }
 

@@ -20,8 +20,10 @@ using Dalvato.Go.Common;
 using Dalvato.Go.Common.Delegates;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Common.Users;
+using Dalvato.Go.Common.Web;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Supervisor;
+using Dalvato.Go.Supervisor.Collections;
 using Dalvato.Go.Trace;
 using Newtonsoft.Json;
 using Actionresult = Dalvato.Go.BusinessObjects.ActionResult;
@@ -266,7 +268,7 @@ namespace Dalvato.Go.Backend.Api.Controllers
                 group.AddUser(user);
             }
 
-            Collections.Accounts.Persist(user);
+            Accounts.Persist(user);
 
             return Actionresult.Success();
         }
@@ -344,7 +346,7 @@ namespace Dalvato.Go.Backend.Api.Controllers
 
             if (updatedFields.Count > 0)
             {
-                Collections.Accounts.Persist(user);
+                Accounts.Persist(user);
             }
 
             return protectedFields.Count == 0
@@ -375,7 +377,7 @@ namespace Dalvato.Go.Backend.Api.Controllers
 
             var user = Transform(userDto);
             group.AddUser(user);
-            Collections.Accounts.Persist(user);
+            Accounts.Persist(user);
 
             // Writes the new persisted id back into the DTO so the caller can see it after the
             // save.
@@ -399,7 +401,7 @@ namespace Dalvato.Go.Backend.Api.Controllers
                 return Actionresult.Error(DictionaryConstants.CannotAlterAdministratorUser);
             }
 
-            return Collections.Accounts.Delete(user)
+            return Accounts.Delete(user)
                 ? Actionresult.Success()
                 : Actionresult.Warning((CultureInfo c) => string.Format(DictionaryConstants.UserGroupCantBeRemoved[c], user.Name));
         }

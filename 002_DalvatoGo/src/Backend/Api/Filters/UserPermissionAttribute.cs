@@ -61,10 +61,6 @@ namespace Dalvato.Go.Backend.Api.Filters
         }
 
         protected bool IsPermissionDenied(out HttpResponseMessage response, int? permissionId = null)
-            => IsPermissionDenied(_user, _culture, out response, permissionId);
-
-        /// <summary>The same check for a controller, on the request's user and culture.</summary>
-        internal static bool IsPermissionDenied(User _user, CultureInfo _culture, out HttpResponseMessage response, int? permissionId)
         {
             if (_user == null)
             {

@@ -221,13 +221,13 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
         /// <returns>LeanDeviceTemplateDto.</returns>
         protected LeanDeviceTemplateDto GetLeanTemplateDto(LeanDeviceTemplate t)
         {
-            // A template without communication settings is described with defaults: Dalvato
+            // A template without communication settings is described with defaults: Micronet
             // protocol, 9600 baud and "8E1".
             return new LeanDeviceTemplateDto
             {
                 Id = t.Id,
                 Name = t.ComputedName,
-                Protocol = t.Communication == null ? $"{DeviceProtocol.Dalvato}" : $"{t.Communication.Protocol}",
+                Protocol = t.Communication == null ? $"{DeviceProtocol.Micronet}" : $"{t.Communication.Protocol}",
                 BaudRate = t.Communication?.BaudRate ?? 9600,
                 Transmission = t.Communication == null ? GetTransmission(8, Parity.Even, StopBits.One) : GetTransmission(t.Communication.DataBits, t.Communication.Parity, t.Communication.StopBits),
             };
@@ -270,11 +270,11 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
             switch (function.CanBeAccessedBy(BusinessUser))
             {
                 case BusinessFunctionAccessingResult.Success:
-                case BusinessFunctionAccessingResult.ReadOnly:
+                case BusinessFunctionAccessingResult.Locked:
                     response = null;
                     return false;
 
-                case BusinessFunctionAccessingResult.NoPermission:
+                case BusinessFunctionAccessingResult.PermissionDenied:
                     response = ForbiddenMessage(16, function.Name.Translate(Culture) + ". " + DictionaryConstants.YOU_DONT_POSSESS_PERMISSION_TO_ACCESS_THIS_PAGE[Culture]);
                     return true;
             }

@@ -153,10 +153,10 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
 				// A locked asset is reported as an error with the retry result, distinct from
 				// other upload failures.
-				if (result == LeanFileSystemAssetManager.UploadFileResult.AssetInUseThenRetry)
+				if (result == LeanFileSystemAssetManager.UploadFileResult.FileIsInUse)
 					return Error(Failures.ERROR_RESOURCE_LOCKED, Translate(result), result);
 
-				if (result != LeanFileSystemAssetManager.UploadFileResult.OK)
+				if (result != LeanFileSystemAssetManager.UploadFileResult.Ok)
 					return Failure(Failures.ERROR_ERROR_WHILE_DELETING_THE_FILE, Translate(result), result);
 
 				UserActivityEquipmentModified(device);
@@ -205,12 +205,12 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
 				var result = TheSupervisor.Instance.Lean.AssetManager.PutDocument(theDevice.Template.Id.ToString(), filePath);
 
-				if (result == LeanFileSystemAssetManager.UploadFileResult.AssetInUseThenRetry)
+				if (result == LeanFileSystemAssetManager.UploadFileResult.FileIsInUse)
 					return Error(Failures.ERROR_RESOURCE_LOCKED, Translate(result), result);
 
 				var url = TheSupervisor.Instance.Lean.AssetManager.GetDeviceDocumentUrl(theDevice.Template.Id.ToString());
 
-				if (result != LeanFileSystemAssetManager.UploadFileResult.OK)
+				if (result != LeanFileSystemAssetManager.UploadFileResult.Ok)
 					return Failure(badRequest, Translate(result), result);
 
 				UserActivityEquipmentModified(theDevice);
@@ -296,10 +296,10 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 				// Putting a null path removes the stored image for this template.
 				var result = TheSupervisor.Instance.Lean.AssetManager.PutImage(device.Template.Id.ToString(), null);
 
-				if (result == LeanFileSystemAssetManager.UploadFileResult.AssetInUseThenRetry)
+				if (result == LeanFileSystemAssetManager.UploadFileResult.FileIsInUse)
 					return Error(Failures.ERROR_RESOURCE_LOCKED, Translate(result), result);
 
-				if (result != LeanFileSystemAssetManager.UploadFileResult.OK)
+				if (result != LeanFileSystemAssetManager.UploadFileResult.Ok)
 					return Failure(Failures.ERROR_ERROR_WHILE_DELETING_THE_FILE, Translate(result), result);
 
 				UserActivityEquipmentModified(device);
@@ -348,13 +348,13 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
 				var result = TheSupervisor.Instance.Lean.AssetManager.PutImage(theDevice.Template.Id.ToString(), filePath);
 
-				if (result == LeanFileSystemAssetManager.UploadFileResult.AssetInUseThenRetry)
+				if (result == LeanFileSystemAssetManager.UploadFileResult.FileIsInUse)
 					return Error(Failures.ERROR_RESOURCE_LOCKED, Translate(result), result);
 
 				var url = theDevice.Template == null ? null
 					: TheSupervisor.Instance.Lean.AssetManager.GetDeviceImageUrl(theDevice.Template.Id.ToString());
 
-				if (result != LeanFileSystemAssetManager.UploadFileResult.OK)
+				if (result != LeanFileSystemAssetManager.UploadFileResult.Ok)
 					return Failure(badRequest, Translate(result), result);
 
 				UserActivityEquipmentModified(theDevice);
@@ -1099,9 +1099,9 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 			// stages must be added here.
 			return d.AutoDiscoveryInfo.Stage switch
 			{
-				AutoDiscoveryStage.NotStarted => modelName,
-				AutoDiscoveryStage.Identifying1 => modelName + " ⚪",
-				AutoDiscoveryStage.Identifying2 => modelName + " 🔴",
+				AutoDiscoveryStage.None => modelName,
+				AutoDiscoveryStage.Newborn => modelName + " ⚪",
+				AutoDiscoveryStage.Ongoing => modelName + " 🔴",
 				AutoDiscoveryStage.Transforming => modelName + " ✅: " + d.AutoDiscoveryInfo.IdentifiedTemporaryName,
 				AutoDiscoveryStage.Completed => modelName,
 				_ => throw new ArgumentOutOfRangeException()
@@ -1116,10 +1116,10 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		{
 			var result = TheSupervisor.Instance.Lean.AssetManager.PutTemplatePackage(filePath, out template, out documentPath, out imagePath);
 
-			if (result == LeanFileSystemAssetManager.UploadFileResult.AssetInUseThenRetry)
+			if (result == LeanFileSystemAssetManager.UploadFileResult.FileIsInUse)
 				return Error(Failures.ERROR_RESOURCE_LOCKED, Translate(result), result);
 
-			if (result != LeanFileSystemAssetManager.UploadFileResult.OK)
+			if (result != LeanFileSystemAssetManager.UploadFileResult.Ok)
 				return Failure(Failures.ERROR_ERROR_WHILE_SAVING_THE_FILE, Translate(result), result);
 
 			return null;
@@ -1274,7 +1274,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
 			switch (result)
 			{
-				case LeanFileSystemAssetManager.UploadFileResult.OK:
+				case LeanFileSystemAssetManager.UploadFileResult.Ok:
 					return DictionaryConstants.OK[ci];
 
 				case LeanFileSystemAssetManager.UploadFileResult.UnexpectedError:
@@ -1283,32 +1283,32 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 				case LeanFileSystemAssetManager.UploadFileResult.NoFileSelected:
 					return DictionaryConstants.SELECT_A_FILE[ci];
 
-				case LeanFileSystemAssetManager.UploadFileResult.UnsupportedFileExtensionInTemplatePackage:
+				case LeanFileSystemAssetManager.UploadFileResult.InvalidPackageExtension:
 					return string.Format(TranslationEntry.Invariant("Extension not supported. Supported file types: {0}")[ci],
 						StringHelper.Listing(TheSupervisor.Instance.Lean.AssetManager.TemplatePackageExtensions));
 
-				case LeanFileSystemAssetManager.UploadFileResult.FileTooLargeInTemplatePackage:
+				case LeanFileSystemAssetManager.UploadFileResult.PackageFileTooLarge:
 					return string.Format(TranslationEntry.Invariant("Template package file is too large: maximum allowed size: {0}.")[ci], Translation.Bytes(ci, TheSupervisor.Instance.Lean.AssetManager.MaximumTemplatePackageFileSize, digits: 2));
 
-				case LeanFileSystemAssetManager.UploadFileResult.TemplatePackageFormatError:
+				case LeanFileSystemAssetManager.UploadFileResult.InvalidPackageFile:
 					return TranslationEntry.Invariant("Template package file is not valid.")[ci];
 
-				case LeanFileSystemAssetManager.UploadFileResult.TemplateFormatError:
+				case LeanFileSystemAssetManager.UploadFileResult.InvalidTemplateFile:
 					return TranslationEntry.Invariant("Template file is not valid.")[ci];
 
-				case LeanFileSystemAssetManager.UploadFileResult.UnsupportedFileExtensionForImageFile:
+				case LeanFileSystemAssetManager.UploadFileResult.InvalidImageExtension:
 					return string.Format(TranslationEntry.Invariant("Extension not supported. Supported file types: {0}")[ci], StringHelper.Listing(TheSupervisor.Instance.Lean.AssetManager.ImageExtensions));
 
-				case LeanFileSystemAssetManager.UploadFileResult.FileTooLargeOfImageFile:
+				case LeanFileSystemAssetManager.UploadFileResult.ImageFileTooLarge:
 					return string.Format(TranslationEntry.Invariant("Image file is too large: maximum allowed size: {0}.")[ci], Translation.Bytes(ci, TheSupervisor.Instance.Lean.AssetManager.MaximumImageFileSize, digits: 2));
 
-				case LeanFileSystemAssetManager.UploadFileResult.UnsupportedFileExtensionForDocumentFile:
+				case LeanFileSystemAssetManager.UploadFileResult.InvalidDocumentExtension:
 					return string.Format(TranslationEntry.Invariant("Extension not supported. Supported file types: {0}")[ci], StringHelper.Listing(TheSupervisor.Instance.Lean.AssetManager.DocumentExtensions));
 
-				case LeanFileSystemAssetManager.UploadFileResult.FileTooLargeOfDocumentFile:
+				case LeanFileSystemAssetManager.UploadFileResult.DocumentFileTooLarge:
 					return string.Format(TranslationEntry.Invariant("Document file is too large: maximum allowed size: {0}.")[ci], Translation.Bytes(ci, TheSupervisor.Instance.Lean.AssetManager.MaximumDocumentFileSize, digits: 2));
 
-				case LeanFileSystemAssetManager.UploadFileResult.AssetInUseThenRetry:
+				case LeanFileSystemAssetManager.UploadFileResult.FileIsInUse:
 					return TranslationEntry.Invariant("The given resource is currently in use; please retry later.")[ci];
 
 				default:
