@@ -5,26 +5,19 @@ using System.Net.Http;
 using System.Runtime.Remoting.Contexts;
 using System.Web.Http;
 using Dalvato.Go.Backend.Api.Controllers.Users;
-using Dalvato.Go.Backend.Api.Exceptions;
 using Dalvato.Go.Backend.Api.Filters;
 using Dalvato.Go.Backend.Api.Mappers.Business.Helpers;
 using Dalvato.Go.Backend.Api.Mappers.Business.Users;
-using Dalvato.Go.Backend.Api.Mappers.Common.Resources;
 using Dalvato.Go.Backend.Api.Mappers.Common.Users;
 using Dalvato.Go.Backend.Api.Mappers.Dictionary;
 using Dalvato.Go.Backend.Shared.Dto;
 using Dalvato.Go.Backend.Shared.Dto.Business.Lean;
 using Dalvato.Go.Backend.Shared.Dto.Business.Users;
-using Dalvato.Go.Backend.Shared.Dto.Common.Resources;
-using Dalvato.Go.Backend.Shared.Dto.Common.Users;
 using Dalvato.Go.BusinessObjects;
-using Dalvato.Go.BusinessObjects.Permission;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.Persistence.Manager;
-using Dalvato.Go.Backend.Api.Filters.Helpers;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Supervisor.Collections;
-using Dalvato.Go.Supervisor.Persistence;
 using Dalvato.Go.Business.Network;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Supervisor;
@@ -125,7 +118,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
             var d = dto.Data;
             var result = user.ChangePassword(d.oldPassword, d.newPassword, d.confirmPassword, d.PasswordExpirationUtcDateTime);
 
-            if (result == PasswordChangeResult.Success)
+            if (result == PasswordChangeResult.Succeeded)
             {
                 try
                 {
@@ -147,7 +140,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
                 {
                     return Failure(UndefinedFailureErrorCode, "New Password Mistyping");
                 }
-                else if (result == PasswordChangeResult.NewPasswordEqualsOLD)
+                else if (result == PasswordChangeResult.NewPasswordOldPasswordAreEquals)
                 {
                     return Failure(UndefinedFailureErrorCode, "New Password Equals Old Password");
                 }
