@@ -47,7 +47,7 @@ namespace Dalvato.Go.Presentation.Web
         internal static readonly JavaScriptSerializer JsSerializer = new JavaScriptSerializer();
 
 
-        protected void Page_Init()
+        protected void Page_Init(object sender, EventArgs e)
         {
             ClearSession();
         }
