@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Dalvato.Go.Common.Helpers;
+using Dalvato.Go.Persistence.Manager;
+using Xunit;
+
+namespace Dalvato.Tests
+{
+    public class SqlPersistenceTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "dalvato-sqlpersistence-" + Guid.NewGuid().ToString("N"));
+
+        public SqlPersistenceTests()
+        {
+            // The configuration file goes to the application folder: a temporary one here.
+            Directory.CreateDirectory(_folder);
+            typeof(FileSystemHelper).GetField("applicationFolder", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, _folder);
+        }
+
+        public void Dispose()
+        {
+            typeof(FileSystemHelper).GetField("applicationFolder", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Directory.Delete(_folder, true);
+        }
+
+        [Fact]
+        public void TheSqlProviderIsLoadedFromTheDefaultConfigurationAndGivesWayToTheDummyWhenNoServerAnswers()
+        {
+            var persistence = (IGlobalPersistence)Activator.CreateInstance(typeof(PersistenceManager), true);
+
+            // The default configuration names Dalvato.Go, where the SQL provider is found.
+            Assert.False(persistence.IsDummy);
+
+            persistence.StartManager(() => null);
+            Assert.True(persistence.IsDummy);
+        }
+    }
+}
