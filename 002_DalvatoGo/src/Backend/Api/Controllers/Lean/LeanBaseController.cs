@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using System.Web.Http;
 using System.IO.Ports;
 
-using Dalvato.Go.Backend.Api.Security;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Business.Functions;
 using Dalvato.Go.Business.Lean;
@@ -17,7 +16,6 @@ using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Backend.Shared.Dto.Business.Lean;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
-using I18NApi = Dalvato.Go.Constants.I18N.Api;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.Common.Interfaces;
 
@@ -212,7 +210,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
             LeanDevice device = TheSupervisor.Instance.Lean.Runtime.Equipment[coordinates];
             // badResult is null exactly when a device is returned, so callers can test either one.
-            badResult = device == null ? NotFoundMessage(12, Translate(I18NApi.NoDeviceFoundAtSpecificSingleCoordinates, coordinates)) : null;
+            badResult = device == null ? NotFoundMessage(12, Translate(I18N.Api.NoDeviceFoundAtSpecificSingleCoordinates, coordinates)) : null;
             return device;
         }
 
@@ -223,13 +221,13 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
         /// <returns>LeanDeviceTemplateDto.</returns>
         protected LeanDeviceTemplateDto GetLeanTemplateDto(LeanDeviceTemplate t)
         {
-            // A template without communication settings is described with defaults: Dalvato
+            // A template without communication settings is described with defaults: Micronet
             // protocol, 9600 baud and "8E1".
             return new LeanDeviceTemplateDto
             {
                 Id = t.Id,
                 Name = t.ComputedName,
-                Protocol = t.Communication == null ? $"{DeviceProtocol.Dalvato}" : $"{t.Communication.Protocol}",
+                Protocol = t.Communication == null ? $"{DeviceProtocol.Micronet}" : $"{t.Communication.Protocol}",
                 BaudRate = t.Communication?.BaudRate ?? 9600,
                 Transmission = t.Communication == null ? GetTransmission(8, Parity.Even, StopBits.One) : GetTransmission(t.Communication.DataBits, t.Communication.Parity, t.Communication.StopBits),
             };
@@ -272,11 +270,11 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
             switch (function.CanBeAccessedBy(BusinessUser))
             {
                 case BusinessFunctionAccessingResult.Success:
-                case BusinessFunctionAccessingResult.ReadOnly:
+                case BusinessFunctionAccessingResult.Locked:
                     response = null;
                     return false;
 
-                case BusinessFunctionAccessingResult.NoPermission:
+                case BusinessFunctionAccessingResult.PermissionDenied:
                     response = ForbiddenMessage(16, function.Name.Translate(Culture) + ". " + DictionaryConstants.YOU_DONT_POSSESS_PERMISSION_TO_ACCESS_THIS_PAGE[Culture]);
                     return true;
             }
