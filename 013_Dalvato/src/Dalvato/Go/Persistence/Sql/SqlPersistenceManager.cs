@@ -1926,13 +1926,20 @@ namespace Dalvato.Go.Persistence.Sql
             set
             {
                 lock (_using)
-                    using (var connection = new SqlConnection(SqlHelper.ConnectionString))
-                    using (var command = new SqlCommand("DELETE FROM [DbProperties] WHERE [Key] LIKE 'MigrationToLeanDate'; " +
-                                                        "IF @value IS NOT NULL INSERT INTO [DbProperties]([Key], [Value]) VALUES ('MigrationToLeanDate', @value);", connection))
+                    try
                     {
-                        command.Parameters.Add("@value", SqlDbType.NText).Value = (object)value?.ToString("o") ?? DBNull.Value;
-                        connection.Open();
-                        command.ExecuteNonQuery();
+                        using (var connection = new SqlConnection(SqlHelper.ConnectionString))
+                        using (var command = new SqlCommand("DELETE FROM [DbProperties] WHERE [Key] LIKE 'MigrationToLeanDate'; " +
+                                                            "IF @value IS NOT NULL INSERT INTO [DbProperties]([Key], [Value]) VALUES ('MigrationToLeanDate', @value);", connection))
+                        {
+                            command.Parameters.Add("@value", SqlDbType.NText).Value = (object)value?.ToString("o") ?? DBNull.Value;
+                            connection.Open();
+                            command.ExecuteNonQuery();
+                        }
+                    }
+                    catch (Exception exception)
+                    {
+                        HandleException(exception);
                     }
             }
         }
