@@ -8,6 +8,8 @@ namespace Dalvato.Go.Persistence.Manager
         HeaderOnly,
         Interfaces,
         Devices,
-        Resources
+        Resources,
+        None = HeaderOnly,
+        MyPlantCompanion = Resources
     }
 }
