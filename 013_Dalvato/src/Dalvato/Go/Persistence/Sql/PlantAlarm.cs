@@ -432,7 +432,7 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
         /// <param name="queryType">Tipologia di periodo temporale.</param>
         /// <param name="queryLevel">Dettaglio delle istanze richieste.</param>
         /// <returns>Collezione di istanze di allarme inerenti un certo periodo.</returns>
-        public List<AlarmInstance> LoadAlarmInstances(ref DateTime from, DateTime to, HistoricalAlarmQueryType queryType, HistoricalAlarmQueryLevel queryLevel)
+        public List<AlarmInstance> LoadAlarmInstances(ref DateTime from, DateTime to, HistoricalAlarmQueryType queryType, HistoricalAlarmQueryLevel queryLevel, ICollection<ResourceCoordinates> coordinates = null)
         {
             lock (ConnectionSynch)
             {
@@ -470,6 +470,9 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                                 {
                                     // Create a new instance. We need coordinates to make it.
                                     var instanceCoordinates = ResourceCoordinates.Parse(SqlHelper.ToDbString(reader["ResourceCoordinates"]));
+                                    // A null filter takes every resource; rows filtered out do not move from.
+                                    if (coordinates != null && !coordinates.Contains(instanceCoordinates))
+                                        continue;
                                     var instance = new AlarmInstance(AlarmComputer, AlarmCoordinatesHelper.ToAlarm(instanceCoordinates));
 
                                     // Map database row into alarm instance.

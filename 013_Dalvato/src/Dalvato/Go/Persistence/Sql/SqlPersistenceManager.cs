@@ -901,7 +901,7 @@ namespace Dalvato.Go.Persistence.Sql
                     T("LoadAlarmInstances({0}, {1}, {2}, {3})", from, to, queryType, queryLevel);
                     // PlantAlarm may move from. The completion trace shows the adjusted value,
                     // which also reaches the caller through ref.
-                    var alarmInstances = PlantAlarm.LoadAlarmInstances(ref from, to, queryType, queryLevel);
+                    var alarmInstances = PlantAlarm.LoadAlarmInstances(ref from, to, queryType, queryLevel, coordinates);
                     T("LoadAlarmInstances({0}, {1}, {2}, {3}) completed({4})", from, to, queryType, queryLevel, (alarmInstances != null ? alarmInstances.Count.ToString() : "NULL"));
                     return alarmInstances;
                 }
