@@ -8,8 +8,6 @@ namespace Dalvato.Go.Persistence.Manager
         HeaderOnly,
         Interfaces,
         Devices,
-        Resources,
-        None = HeaderOnly,
-        MyPlantCompanion = Resources
+        Resources
     }
 }
