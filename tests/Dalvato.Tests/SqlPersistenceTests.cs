@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using Dalvato.Go.Business.Data.Historical;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Persistence.Manager;
 using Xunit;
@@ -34,6 +35,18 @@ namespace Dalvato.Tests
 
             persistence.StartManager(() => null);
             Assert.True(persistence.IsDummy);
+        }
+
+        [Fact]
+        public void RecordsAreStoredUnderTheTypeNumbersTheHistoricalQueriesSelect()
+        {
+            // The data section writes (short)record.Type and selects by these numbers.
+            var plantData = typeof(PersistenceManager).Assembly.GetType("Dalvato.Go.Persistence.Sql.PlantData");
+            int Query(string name) => (int)plantData.GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Assert.Equal((short)HistoricalRecordType.AllResources, Query("RecordTypeAllResources"));
+            Assert.Equal((short)HistoricalRecordType.SynchronousOnly, Query("RecordTypeSynchronousOnly"));
+            Assert.Equal((short)HistoricalRecordType.DeviceVariation, Query("RecordTypeDeviceVariation"));
+            Assert.Equal((short)HistoricalRecordType.ResourceVariation, Query("RecordTypeResourceVariation"));
         }
     }
 }
