@@ -10,7 +10,6 @@ using Dalvato.Utils.ZipManager;
 using Dalvato.Go.Business;
 using Dalvato.Go.Services.DataTransfer;
 using Dalvato.Go.Business.Network;
-using Dalvato.Go.Business.Network.Naming;
 
 namespace Dalvato.Go.Supervisor
 {

@@ -230,7 +230,7 @@ namespace Dalvato.Go.Supervisor
             historicalDataRequest.SetCoordinates(from r in result.Resources
                                                  select r.Coordinates);
             historicalDataRequest.Start();
-            List<IHistoricalCoalescence> coalescences = (from c in historicalDataRequest.Pull()
+            List<IHistoricalCoalescence> coalescences = (from c in historicalDataRequest.Pull(int.MaxValue)
                                                   orderby c.Timestamp
                                                   select c).ToList();
 
@@ -280,16 +280,16 @@ namespace Dalvato.Go.Supervisor
             Tracer.Trace(I, "\tFilter is realtime (applied to resources and parameters).");
 
             var textualValues1 = from r in result.Resources
-                                 select new { r, Coordinates = r.Coordinates } into a
-                                 select new { a, Value = a.r.CurrentValue.Value(options) } into a
+                                 select new { r, Coordinates = (ElementCoordinates)r.Coordinates } into a
+                                 select new { a, Value = Facade.Value(a.r.CurrentValue, options) } into a
                                  select new { Coordinates = a.a.Coordinates, Value = a.Value };
 
             
             DeviceParameterSession.ReadFromMoreSessions(result.Parameters);
 
             var textualValues2 = from p in result.Parameters
-                                 select new { p, Coordinates = p.Coordinates } into a
-                                 select new { a, Value = a.p.AbstractLastReadValue.Value(a.p.Device, options) } into a
+                                 select new { p, Coordinates = (ElementCoordinates)p.Coordinates } into a
+                                 select new { a, Value = Facade.Value(a.p.AbstractLastReadValue, a.p.Device, options) } into a
                                  select new { Coordinates = a.a.Coordinates, Value = a.Value };
 
             List<Pair<ElementCoordinates, string>> answer = (from couple in textualValues1.Union(textualValues2)

@@ -1089,7 +1089,7 @@ namespace Dalvato.Go.Supervisor {
 		}
 
 		public List<CompactSite> GetSites(TimeInterval interval) {
-			var sites = Persistence.LoadSites(interval, LoadSiteOptions.None, 0);
+			var sites = Persistence.LoadSites(interval, LoadSiteOptions.HeaderOnly, 0);
 			return sites;
 		}
 
@@ -1099,7 +1099,7 @@ namespace Dalvato.Go.Supervisor {
 			// is then used for the aggregated site.
 			var instances = Persistence.LoadAlarmInstances(ref since, interval.Until, queryType, queryLevel, coordinates);
 			var collection = new HistoricalAlarmCollection(
-				Lean.CreateHistoricalHierarchy(EquipmentRetrievalOption.Default, null),
+				Lean.CreateHistoricalHierarchy(EquipmentRetrievalOption.All, null),
 				() => GetAggregatedHistoricalSite(new TimeInterval(since, interval.Until)));
 			return collection.Add(instances);
 		}
@@ -1246,14 +1246,14 @@ namespace Dalvato.Go.Supervisor {
 		#region MyPlant companion
 
 		internal List<CompactSite> GetDetailedSites(TimeInterval interval) {
-			var sites = Persistence.LoadSites(interval, LoadSiteOptions.MyPlantCompanion, 0);
+			var sites = Persistence.LoadSites(interval, LoadSiteOptions.Resources, 0);
 			return sites;
 		}
 
 		#endregion
 
 		private CompactSite GetAggregatedHistoricalSite(TimeInterval interval) {
-			var sites = Persistence.LoadSites(interval, LoadSiteOptions.MyPlantCompanion, 0);
+			var sites = Persistence.LoadSites(interval, LoadSiteOptions.Resources, 0);
 
 			foreach (var site in sites) {
 				LogicalPartProvider.AttachLogicalPart(site, false, AlarmComputer);
@@ -1267,7 +1267,7 @@ namespace Dalvato.Go.Supervisor {
 			// migration date, or at DateTime.MinValue when no migration date exists.
 			bool IsValidSite(CompactSite s) => s.HasData || s.IsOpenEnded;
 
-			var sites = Persistence.LoadSites(interval, LoadSiteOptions.MyPlantCompanion, 0)
+			var sites = Persistence.LoadSites(interval, LoadSiteOptions.Resources, 0)
 				.Where(IsValidSite)
 				.ToList();
 
@@ -1369,7 +1369,7 @@ namespace Dalvato.Go.Supervisor {
 
 			public IGeneralHierarchy GetHierarchy(TimeInterval interval)
 			{
-				return this._leanSupervisor.CreateHistoricalHierarchy(EquipmentRetrievalOption.Preferred, interval);
+				return this._leanSupervisor.CreateHistoricalHierarchy(EquipmentRetrievalOption.DataOnInterval, interval);
 			}
 		}
 		#endregion

@@ -91,6 +91,15 @@ namespace Dalvato.Go.BusinessObjects.Ids
         }
 
         /// <summary>
+        /// The same, in the form the naming snapshot calls it.
+        /// </summary>
+        public static bool TryParse(string text, out DeviceId result)
+        {
+            result = TryParse(text);
+            return result != null;
+        }
+
+        /// <summary>
         /// Whether the address may be a client on a network of the given protocol. A network with
         /// no protocol bit set only excludes addresses beyond 255 and the supervisor's own.
         /// </summary>

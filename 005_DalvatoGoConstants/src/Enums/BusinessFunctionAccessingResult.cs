@@ -20,5 +20,8 @@ namespace Dalvato.Go.Constants.Enums
         [System.Xml.Serialization.XmlIgnore] Locked = FailedByConcurrency,
         [System.Xml.Serialization.XmlIgnore] PermissionDenied = FailedByPermissions,
         [System.Xml.Serialization.XmlIgnore] NotAvailable = FailedByBusinessFunctionDisabled,
+        [System.Xml.Serialization.XmlIgnore] Allowed = Succeded,
+        [System.Xml.Serialization.XmlIgnore] FunctionIsLockedByOtherActors = FailedByConcurrency,
+        UserIsLockedByOtherFunctions = 8,
     }
 }

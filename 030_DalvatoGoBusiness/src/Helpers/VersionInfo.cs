@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
@@ -72,6 +73,13 @@ namespace Dalvato.Go.Business.Helpers
         public static string DatabaseVersion => _databaseVersionRetriever?.Invoke() ?? string.Empty;
 
         public static string OsVersion => Environment.OSVersion.ToString();
+
+        /// <summary>
+        /// The boot loader version the product is built for, as its assembly metadata
+        /// "CompatibleUBootVersion" gives it; empty when the build names none.
+        /// </summary>
+        public static string CompatibleUBootVersion
+            => Product.GetCustomAttributes<AssemblyMetadataAttribute>().FirstOrDefault(a => a.Key == "CompatibleUBootVersion")?.Value ?? string.Empty;
 
         public static void SetDatabaseVersionRetriever(Func<string> retriever)
         {

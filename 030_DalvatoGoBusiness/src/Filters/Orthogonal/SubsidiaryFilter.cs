@@ -1,6 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Xml.Serialization;
+using Dalvato.Go.Business.Commands;
+using Dalvato.Go.Business.Network;
+using Dalvato.Go.Common;
+using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
 
 namespace Dalvato.Go.Business.Filters.Orthogonal
@@ -10,8 +16,8 @@ namespace Dalvato.Go.Business.Filters.Orthogonal
     /// it fills, how many values the group takes (min..max), the temporal function and span over
     /// which they are taken (a zero span takes the real-time values), the culture its value is
     /// written in and the value to write.
-    /// The page that edits it (and with it the selection of resources it applies) is not among the
-    /// sources, so only the settings are here; the attribute names are the ones this class writes.
+    /// The page that edits it is not among the sources; the attribute names are the ones this class
+    /// writes, and its group selects the values it takes (see Apply).
     /// </summary>
     [XmlRoot("subsidiaryFilter")]
     public class SubsidiaryFilter
@@ -54,6 +60,26 @@ namespace Dalvato.Go.Business.Filters.Orthogonal
             if (string.IsNullOrWhiteSpace(xml))
                 return null;
             return GenericSerializerXml.Deserialize<SubsidiaryFilter>(xml, "subsidiaryFilter");
+        }
+
+        /// <summary>
+        /// What the filter takes on the given devices: the parameters whose label, and (with
+        /// resources) the resources and commands whose id, match the group as an id pattern ('*', '?').
+        /// </summary>
+        public SubsidiaryFilterResult Apply(bool withResources, IEnumerable<IGeneralDevice> devices)
+        {
+            var result = new SubsidiaryFilterResult();
+            foreach (var device in devices)
+            {
+                if (device.HasParameters)
+                    result.Parameters.AddRange(device.GetParameterSession().AllParameters.Where(p => Wildcards.IsMatch(p.Label, Group)));
+                if (!withResources)
+                    continue;
+                result.Resources.AddRange(device.Resources.Where(r => r.Id != null && r.Id.Matches(Group)));
+                if (device.HasCommands)
+                    result.Commands.AddRange(device.GetCommandDescriptors().Where(c => c.Id != null && c.Id.Matches(Group)).Select(c => new Pair<IGeneralDevice, DeviceCommandDescriptor>(device, c)));
+            }
+            return result;
         }
 
         public override string ToString()

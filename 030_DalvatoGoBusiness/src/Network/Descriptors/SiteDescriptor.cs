@@ -114,6 +114,28 @@ namespace Dalvato.Go.Business.Network.Descriptors
                 return null;
             }
         }
+
+        /// <summary>
+        /// The descriptor as XML text.
+        /// </summary>
+        public string Serialize()
+        {
+            using (var writer = new StringWriter(CultureInfo.InvariantCulture))
+            {
+                new XmlSerializer(typeof(SiteDescriptor)).Serialize(writer, this);
+                return writer.ToString();
+            }
+        }
+
+        /// <summary>
+        /// Writes the descriptor to the file and gives the text written.
+        /// </summary>
+        public string SaveToFile(string filePath)
+        {
+            var text = Serialize();
+            File.WriteAllText(filePath, text);
+            return text;
+        }
     }
 
     [XmlType(AnonymousType = true)]
