@@ -149,6 +149,7 @@ namespace Dalvato.Go.Main
             // The version is fetched lazily on each call, so it reflects the persistence manager
             // at call time rather than at startup.
             VersionInfo.SetDatabaseVersionRetriever(() => { return PersistenceManager.Instance.DatabaseVersion; });
+            Dalvato.Go.Business.UserActivityLogging.UserAction.Instance.Store = e => PersistenceManager.Instance.SaveUserActivityEvent(e);
 
             SerialPortSetInitializationProxy.Initialize();
 
