@@ -128,6 +128,18 @@ namespace Dalvato.Go.Business.Network.Descriptors
                 return null;
             }
         }
+
+        /// <summary>
+        /// The descriptor as XML text.
+        /// </summary>
+        public string Serialize()
+        {
+            using (var writer = new StringWriter(CultureInfo.InvariantCulture))
+            {
+                new XmlSerializer(typeof(SiteDescriptor)).Serialize(writer, this);
+                return writer.ToString();
+            }
+        }
     }
 
     [XmlType(AnonymousType = true)]
