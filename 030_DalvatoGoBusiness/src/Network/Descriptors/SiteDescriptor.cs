@@ -92,6 +92,20 @@ namespace Dalvato.Go.Business.Network.Descriptors
         }
 
         /// <summary>
+        /// Writes the descriptor to the file, as LoadFromFile reads it, and gives back the XML written.
+        /// </summary>
+        public string SaveToFile(string filePath)
+        {
+            using (var stream = new MemoryStream())
+            {
+                using (var writer = XmlWriter.Create(stream, new XmlWriterSettings { Indent = true, Encoding = new System.Text.UTF8Encoding(false) }))
+                    new XmlSerializer(typeof(SiteDescriptor)).Serialize(writer, this);
+                File.WriteAllBytes(filePath, stream.ToArray());
+                return System.Text.Encoding.UTF8.GetString(stream.ToArray());
+            }
+        }
+
+        /// <summary>
         /// Reads a site descriptor. A file that can't be read, or whose root is none of the
         /// descriptor's, gives null.
         /// </summary>
