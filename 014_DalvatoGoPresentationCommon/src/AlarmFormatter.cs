@@ -51,7 +51,7 @@ namespace Dalvato.Go.Presentation.Common
         {
             var resource = instance.Resource;
             if (resource != null)
-                return ResourceFormatter.Name(culture, resource, NamingPriority.FullLabel);
+                return ResourceFormatter.Name(culture, resource, NamingPriority.LongAliasThenLongName);
 
             var coordinates = instance.Instance.AlarmCoordinates.ToResource();
             resource = LogicalPartProvider.GetLogical(coordinates, alarmComputer);
@@ -60,7 +60,7 @@ namespace Dalvato.Go.Presentation.Common
             // Runs only on a part resolved here; the cast throws InvalidCastException if
             // GetLogical returns something other than a LogicalResource.
             LogicalPartProvider.SetLogicalInfo((LogicalResource)resource);
-            return ResourceFormatter.Name(culture, resource, NamingPriority.FullLabel);
+            return ResourceFormatter.Name(culture, resource, NamingPriority.LongAliasThenLongName);
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Dalvato.Go.Presentation.Common
         {
             return instance.Device == null
                        ? instance.Instance.AlarmCoordinates.ToResource().DeviceCoordinates.ToString()
-                       : DeviceFormatter.Name(instance.Device, NamingPriority.FullLabel, false);
+                       : DeviceFormatter.Name(instance.Device, NamingPriority.LongAliasThenLongName, false);
         }
 
         public static string GetResourceExternalState(CultureInfo cultureCode, ResourceExternalState state)

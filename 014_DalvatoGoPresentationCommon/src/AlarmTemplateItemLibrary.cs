@@ -63,7 +63,7 @@ namespace Dalvato.Go.Presentation.Common
             // Sized for all of the device's resources, but only online ones are added, sorted by
             // index. Each becomes one "name: value" line, and the lines are joined with CRLF.
             var list = new List<string>(device.Resources.Count());
-            var resources = ResourceFormatter.Sorted(device.Resources, ResourceSorting.Index)
+            var resources = ResourceFormatter.Sorted(device.Resources, ResourceSorting.ByDeviceThenTypeThenIndex)
                                              .Where(resource => resource.IsOnline)
                                              .Select(resource => ResourceNameAndValue(culture, resource));
 
@@ -75,7 +75,7 @@ namespace Dalvato.Go.Presentation.Common
         /// Expects a non-null format. "short", trimmed and in any case, picks the label; any other
         /// text picks the full label.
         /// </summary>
-        private static readonly AlarmMessageComposer DeviceName = (data, format, _) => DeviceFormatter.Name(data.Resource.Device, format.Trim().ToLower() == "short" ? NamingPriority.Label : NamingPriority.FullLabel, false);
+        private static readonly AlarmMessageComposer DeviceName = (data, format, _) => DeviceFormatter.Name(data.Resource.Device, format.Trim().ToLower() == "short" ? NamingPriority.ShortAliasThenShortName : NamingPriority.LongAliasThenLongName, false);
 
         private static readonly AlarmMessageComposer Front01 = (data, _, _) => data.Snapshot.Transition.IsRising ? "1" : "0";
 
@@ -121,7 +121,7 @@ namespace Dalvato.Go.Presentation.Common
 
         private static readonly AlarmMessageComposer ResourceId = (data, _, _) => data.Resource.Id.ToString();
 
-        private static readonly AlarmMessageComposer ResourceName = (data, format, culture) => ResourceFormatter.Name(culture, data.Resource, format.Trim().ToLower() == "short" ? NamingPriority.Label : NamingPriority.FullLabel);
+        private static readonly AlarmMessageComposer ResourceName = (data, format, culture) => ResourceFormatter.Name(culture, data.Resource, format.Trim().ToLower() == "short" ? NamingPriority.ShortAliasThenShortName : NamingPriority.LongAliasThenLongName);
 
         private static readonly AlarmMessageComposer Timestamp = (data, format, culture) =>
         {
@@ -210,7 +210,7 @@ namespace Dalvato.Go.Presentation.Common
                 Pattern = "{0} {1}"
             };
 
-            var resourceName = ResourceFormatter.Name(culture, resource, NamingPriority.FullLabel);
+            var resourceName = ResourceFormatter.Name(culture, resource, NamingPriority.LongAliasThenLongName);
             var resourceValue = ResourceFormatter.Value(resource.CurrentValue, options);
 
             return resourceName + ": " + resourceValue;

@@ -59,21 +59,21 @@ namespace Dalvato.Go.Presentation.Common
 
             switch (priority)
             {
-                case NamingPriority.CodeName:
+                case NamingPriority.LongName:
                     return longName;
 
                 case NamingPriority.ShortName:
                     return shortName;
 
-                case NamingPriority.LongUserFriendlyName:
+                case NamingPriority.LongAlias:
                     return longAlias;
 
-                case NamingPriority.ShortUserFriendlyName:
+                case NamingPriority.ShortAlias:
                     return shortAlias;
 
-                // Despite the case name, the short alias is tried first, then the long alias, and
+                // The short alias is tried first, then the long alias, and
                 // the short name only when both are empty.
-                case NamingPriority.LongNameThenShortUserFriendlyName:
+                case NamingPriority.ShortAliasThenAliasThenShortName:
                     if (hasShortAlias)
                     {
                         return shortAlias;
@@ -82,7 +82,7 @@ namespace Dalvato.Go.Presentation.Common
                     return hasLongAlias ? longAlias : shortName;
 
                 // Order is short alias, then long alias, then long name.
-                case NamingPriority.CodeNameThenLongUserFriendlyNameThenUserFriendlyName:
+                case NamingPriority.ShortAliasThenAliasThenLongName:
                     if (hasShortAlias)
                     {
                         return shortAlias;
@@ -95,7 +95,7 @@ namespace Dalvato.Go.Presentation.Common
 
                     return longName;
 
-                case NamingPriority.ShortNameThenShortUserFriendlyName:
+                case NamingPriority.ShortAliasThenShortName:
                     if (hasShortAlias)
                     {
                         return shortAlias;
@@ -103,7 +103,7 @@ namespace Dalvato.Go.Presentation.Common
 
                     return shortName;
 
-                case NamingPriority.LongNameThenLongUserFriendlyName:
+                case NamingPriority.LongAliasThenLongName:
                     if (hasLongAlias)
                     {
                         return longAlias;
@@ -153,11 +153,11 @@ namespace Dalvato.Go.Presentation.Common
                         // other setting breaks out and ends as "Undefined".
                         switch (network.FieldBusSettings)
                         {
-                            case FieldBusCommunicationSettings.CANOpen:
-                            case FieldBusCommunicationSettings.ModBusTcpServer:
+                            case FieldBusCommunicationSettings.LanAdapter:
+                            case FieldBusCommunicationSettings.LanAdapterWithRadio:
                                 return "LAN Adapter";
 
-                            case FieldBusCommunicationSettings.CANOpenWifi:
+                            case FieldBusCommunicationSettings.LanAdapterWiFi:
                                 return "LAN Adapter WiFi";
 
                             default:

@@ -73,7 +73,7 @@ namespace Dalvato.Go.Presentation.Common
             // added above. It is formatted with a device state that is active and has no external
             // status, so the device part of the historical glyph checks never blocks it.
             if (options.Fallback && resourceValue.Metadata.FallbackValue != null)
-                textRep = Value(resourceValue.Metadata.FallbackValue, new HistoricalDeviceValue { External = DeviceStatus.None, Historical = HistoricalStatus.Active }, resourceValue.Resource, options);
+                textRep = Value(resourceValue.Metadata.FallbackValue, new HistoricalDeviceValue { External = DeviceStatus.None, Historical = HistoricalStatus.Present }, resourceValue.Resource, options);
 
             if (options.UseMetadataGlyphs)
                 textRep += MetadataStatuses(resourceValue.Metadata);
@@ -189,7 +189,7 @@ namespace Dalvato.Go.Presentation.Common
         {
             // A resource that is not historically active shows empty text whatever the options
             // are. A null resourceValue passes this check and gets "???" below when glyphs are on.
-            if (resourceValue != null && resourceValue.Historical != HistoricalStatus.Active)
+            if (resourceValue != null && resourceValue.Historical != HistoricalStatus.Present)
             {
                 return string.Empty;
             }
@@ -211,7 +211,7 @@ namespace Dalvato.Go.Presentation.Common
             // active device state that has no external status.
             if (options.Fallback && resourceValue.Metadata.FallbackValue != null)
             {
-                formattedValue = Value(resourceValue.Metadata.FallbackValue, new HistoricalDeviceValue { External = DeviceStatus.None, Historical = HistoricalStatus.Active }, resource, options);
+                formattedValue = Value(resourceValue.Metadata.FallbackValue, new HistoricalDeviceValue { External = DeviceStatus.None, Historical = HistoricalStatus.Present }, resource, options);
             }
             else
             {
@@ -274,7 +274,7 @@ namespace Dalvato.Go.Presentation.Common
 
             switch (sorting)
             {
-                case ResourceSorting.Default:
+                case ResourceSorting.ByDeviceThenTypeThenIndex:
                 {
                     var coords = xpath.CompareTo(ypath);
 
@@ -299,7 +299,7 @@ namespace Dalvato.Go.Presentation.Common
 
                     break;
                 }
-                case ResourceSorting.ByType:
+                case ResourceSorting.ByDeviceThenType:
                 {
                     var coords = xpath.CompareTo(ypath);
 
@@ -317,7 +317,7 @@ namespace Dalvato.Go.Presentation.Common
 
                     break;
                 }
-                case ResourceSorting.AnalogFirst:
+                case ResourceSorting.AnalogsFirst:
                 {
                     // Comparer<bool> puts false before true, so negating the result puts analog
                     // resources first. A resource with a null ResourceType source still goes
@@ -520,24 +520,24 @@ namespace Dalvato.Go.Presentation.Common
         // Returning naming result based on priority
         switch (priority)
         {
-            case NamingPriority.Text:
+            case NamingPriority.LongName:
             {
                 return text;
             }
-            case NamingPriority.Short:
+            case NamingPriority.ShortName:
             {
                 return sd;
             }
-            case NamingPriority.Long:
+            case NamingPriority.LongAlias:
             {
                 return ld;
             }
-            case NamingPriority.Alias:
+            case NamingPriority.ShortAlias:
             {
                 return alias;
             }
             // The short alias comes first, then the long alias, then the short name.
-            case NamingPriority.ShortThenLongThenAlias:
+            case NamingPriority.ShortAliasThenAliasThenShortName:
             {
                 if (hasAlias)
                 {
@@ -552,7 +552,7 @@ namespace Dalvato.Go.Presentation.Common
                 return sd;
             }
 
-            case NamingPriority.ShortThenLongThenText:
+            case NamingPriority.ShortAliasThenAliasThenLongName:
             {
                 if (hasAlias)
                 {
@@ -567,7 +567,7 @@ namespace Dalvato.Go.Presentation.Common
                 return text;
             }
 
-            case NamingPriority.ShortThenAliasElse:
+            case NamingPriority.ShortAliasThenShortName:
             {
                 if (hasAlias)
                 {
@@ -577,7 +577,7 @@ namespace Dalvato.Go.Presentation.Common
                 return sd;
             }
 
-            case NamingPriority.LongThenTextElse:
+            case NamingPriority.LongAliasThenLongName:
             {
                 if (hasLong)
                 {
@@ -629,7 +629,7 @@ namespace Dalvato.Go.Presentation.Common
                 if (value is AlarmInternalState)
                     alarmState = (AlarmInternalState)value;
                 else
-                    alarmState = ((bool)value) ? AlarmInternalState.Cycling : AlarmInternalState.Inactive;
+                    alarmState = ((bool)value) ? AlarmInternalState.Active : AlarmInternalState.Inactive;
 
                 return !options.AsNumber ? AlarmFormatter.GetAlarmInternalState(options.Culture, alarmState) : AlarmFormatter.GetAlarmInternalStateAsNumber(options.Culture, alarmState);
             }
@@ -746,7 +746,7 @@ namespace Dalvato.Go.Presentation.Common
 
             var translated = entry.Translate(cultureCode);
             // The pending mark is shown only in verbose mode.
-            var ackNotice = GenericSettings.VerboseResourceValueRepresentation && value.Last == AlarmInternalState.Pending ? " §" : string.Empty;
+            var ackNotice = GenericSettings.VerboseResourceValueRepresentation && value.Last == AlarmInternalState.NotConfirmedActive ? " §" : string.Empty;
             return translated + ackNotice;
         }
 
@@ -934,12 +934,12 @@ namespace Dalvato.Go.Presentation.Common
             // Device state is checked before resource state. An inactive status gives a symbol
             // from MapVerboseHistoricalStatus in verbose mode, and otherwise an empty glyph that
             // hides the value.
-            if (device.Historical != HistoricalStatus.Active)
+            if (device.Historical != HistoricalStatus.Present)
             {
                 return verbose ? MapVerboseHistoricalStatus[device.Historical] : string.Empty;
             }
 
-            if (resource.Historical != HistoricalStatus.Active)
+            if (resource.Historical != HistoricalStatus.Present)
             {
                 return verbose ? MapVerboseHistoricalStatus[resource.Historical] : string.Empty;
             }
@@ -985,9 +985,9 @@ namespace Dalvato.Go.Presentation.Common
         }
 
         private static readonly Map<HistoricalStatus, string> MapVerboseHistoricalStatus = new Map<HistoricalStatus, string>("_X",
-            HistoricalStatus.None, "_niC",
-            HistoricalStatus.Stored, "_ntBS",
-            HistoricalStatus.Unable, "_V");
+            HistoricalStatus.NotInConfiguration, "_niC",
+            HistoricalStatus.NotToBeSaved, "_ntBS",
+            HistoricalStatus.Void, "_V");
 
         /// <summary>Represents a predicate testing whether a resource is of analog type or not.</summary>
         public static readonly Predicate<IGeneralResource> IsOfAnalogType = r => r.ResourceType.IsAnalog();

@@ -30,10 +30,10 @@ namespace Dalvato.Go.Presentation.Common
             new Dictionary<AlarmsStatus, String>
             {
                 {AlarmsStatus.NotComputable, CssEmpty},
-                {AlarmsStatus.NotYetSet, CssEmpty},
+                {AlarmsStatus.None, CssEmpty},
                 {AlarmsStatus.Active, CssNotice},
-                {AlarmsStatus.AtLeastOneAlarmHasNotBeenConfirmedYet, CssNotice},
-                {AlarmsStatus.AllTheAlarmsHaveBeenConfirmed, CssEmpty}
+                {AlarmsStatus.Confirmed, CssNotice},
+                {AlarmsStatus.Ended, CssEmpty}
             };
         #endregion // CSS
 
@@ -44,10 +44,10 @@ namespace Dalvato.Go.Presentation.Common
             new Dictionary<AlarmsStatus, String>
             {
                 {AlarmsStatus.NotComputable, "AlarmSleeping.gif"},
-                {AlarmsStatus.NotYetSet, "AlarmSleeping.gif"},
+                {AlarmsStatus.None, "AlarmSleeping.gif"},
                 {AlarmsStatus.Active, "AlarmActive.gif"},
-                {AlarmsStatus.AtLeastOneAlarmHasNotBeenConfirmedYet, "AlarmConfirmed.gif"},
-                {AlarmsStatus.AllTheAlarmsHaveBeenConfirmed, "AlarmEnded.gif"}
+                {AlarmsStatus.Confirmed, "AlarmConfirmed.gif"},
+                {AlarmsStatus.Ended, "AlarmEnded.gif"}
             };
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace Dalvato.Go.Presentation.Common
         private static readonly Dictionary<DataAcquisitionStatus, String> DataAcquisitionCssClassMap =
             new Dictionary<DataAcquisitionStatus, String>
             {
-                {DataAcquisitionStatus.Stopped, CssEmpty},
+                {DataAcquisitionStatus.None, CssEmpty},
                 {DataAcquisitionStatus.Running, CssEmpty},
                 {DataAcquisitionStatus.NotRunning, CssNotice},
                 {DataAcquisitionStatus.NotComputable, CssNotice},
@@ -69,7 +69,7 @@ namespace Dalvato.Go.Presentation.Common
         private static readonly Dictionary<DataAcquisitionStatus, String> DataAcquisitionWebImageFilenameMap =
             new Dictionary<DataAcquisitionStatus, String>
             {
-                {DataAcquisitionStatus.Stopped, "DataAcquisitionNone.gif"},
+                {DataAcquisitionStatus.None, "DataAcquisitionNone.gif"},
                 {DataAcquisitionStatus.Running, "DataAcquisitionRunning.gif"},
                 {DataAcquisitionStatus.NotRunning, "DataAcquisitionNotRunning.gif"},
                 {DataAcquisitionStatus.NotComputable, "DataAcquisitionNotComputable.gif"},

@@ -35,14 +35,14 @@ namespace Dalvato.Go.Presentation.Common
 
         public static readonly Map<FieldBusCommunicationSettings, Int32> MAP_FIELDBUS = new Map<FieldBusCommunicationSettings, Int32>(
                 -1,
-                FieldBusCommunicationSettings.AdapterBus, 0,
+                FieldBusCommunicationSettings.BusAdapter, 0,
                 FieldBusCommunicationSettings.LanAdapter, 1,
-                FieldBusCommunicationSettings.LanAdapter_Wifi, 2,
-                FieldBusCommunicationSettings.LanAdapter_RadioAdapter, 3,
+                FieldBusCommunicationSettings.LanAdapterWiFi, 2,
+                FieldBusCommunicationSettings.LanAdapterWithRadio, 3,
                 FieldBusCommunicationSettings.RadioAdapter, 4,
                 FieldBusCommunicationSettings.SmartAdapter, 5,
-                FieldBusCommunicationSettings.ModbusTcpIp, 6,
-                FieldBusCommunicationSettings.EthernetAdapterModbus, 7);
+                FieldBusCommunicationSettings.ModbusTcpAdapter, 6,
+                FieldBusCommunicationSettings.EthernetAdapter, 7);
 
         public static readonly Map<Type, Int32> MAP_INTERFACE_TYPE = new Map<Type, Int32>(new Object[]
             {
@@ -60,10 +60,10 @@ namespace Dalvato.Go.Presentation.Common
         internal static readonly Dictionary<AlarmsStatus, TranslationEntry> ALARM_STATUS_TRANSLATION_MAP = new Dictionary<AlarmsStatus, TranslationEntry>
             {
                 { AlarmsStatus.None, DictionaryConstants.NONE },
-                { AlarmsStatus.NoAlarms, DictionaryConstants.NO_ALARMS },
-                { AlarmsStatus.ActiveList, DictionaryConstants.ACTIVE_ALARMS },
-                { AlarmsStatus.HistoryList, DictionaryConstants.CONFIRMED_ALARMS },
-                { AlarmsStatus.NotActiveList, DictionaryConstants.NO_ALARMS }
+                { AlarmsStatus.Sleeping, DictionaryConstants.NO_ALARMS },
+                { AlarmsStatus.Active, DictionaryConstants.ACTIVE_ALARMS },
+                { AlarmsStatus.Confirmed, DictionaryConstants.CONFIRMED_ALARMS },
+                { AlarmsStatus.Ended, DictionaryConstants.NO_ALARMS }
             };
 
         internal static readonly Map<DataAcquisitionStatus, TranslationEntry> DATA_ACQUISITION_TRANSLATION_MAP = new Map<DataAcquisitionStatus, TranslationEntry>(new Object[]
@@ -77,8 +77,8 @@ namespace Dalvato.Go.Presentation.Common
 
         private static readonly Map<ArchiveLocation, Int16> ARCHIVE_TYPE_TRANSLATION_MAP = new Map<ArchiveLocation, Int16>(new Object[]
             {
-                ArchiveLocation.OnDevice, (Int16) 30099,
-                ArchiveLocation.FileSystem, (Int16) 30111
+                ArchiveLocation.Internal, (Int16) 30099,
+                ArchiveLocation.SdCard, (Int16) 30111
             });
 
         private const Char DEFAULT_SCAN_RANGE_SEPARATOR = '/';
@@ -99,43 +99,43 @@ namespace Dalvato.Go.Presentation.Common
         private static readonly Map<ResourceExternalState, TranslationEntry> EXTERNAL_RESOURCE_STATE_TRANSLATION_MAP = new Map<ResourceExternalState, TranslationEntry>(new Object[]
             {
                 ResourceExternalState.None, DictionaryConstants.NONE_EXTERNAL_STATE,
-                ResourceExternalState.DataAcquisitionStopped, DictionaryConstants.DATA_ACQUISITION_STOPPED_EXTERNAL_STATE,
-                ResourceExternalState.DataAcquisitionStarted, DictionaryConstants.DATA_ACQUISITION_RUNNING_EXTERNAL_STATE,
+                ResourceExternalState.AcquisitionStopped, DictionaryConstants.DATA_ACQUISITION_STOPPED_EXTERNAL_STATE,
+                ResourceExternalState.Running, DictionaryConstants.DATA_ACQUISITION_RUNNING_EXTERNAL_STATE,
                 ResourceExternalState.Maintenance, DictionaryConstants.MAINTENANCE_EXTERNAL_STATE,
-                ResourceExternalState.DisconnectedOffline, DictionaryConstants.NO_LINK_EXTERNAL_STATE,
-                ResourceExternalState.PlantOff, DictionaryConstants.PLANT_POWER_OFF_EXTERNAL_STATE,
+                ResourceExternalState.NoLink, DictionaryConstants.NO_LINK_EXTERNAL_STATE,
+                ResourceExternalState.PlantPowerOff, DictionaryConstants.PLANT_POWER_OFF_EXTERNAL_STATE,
                 ResourceExternalState.OutOfNetwork, DictionaryConstants.OUT_OF_NETWORK,
                 ResourceExternalState.CorruptedHistorical, DictionaryConstants.CORRUPTED_HISTORICAL_EXTERNAL_STATE
             });
 
         private static readonly Map<FieldBusCommunicationSettings, String> FIELDBUS_TRANSLATION_MAP = new Map<FieldBusCommunicationSettings, String>(new Object[]
             {
-                FieldBusCommunicationSettings.AdapterBus, "BusAdapter / Wired RS-485",
+                FieldBusCommunicationSettings.BusAdapter, "BusAdapter / Wired RS-485",
                 FieldBusCommunicationSettings.LanAdapter, "LanAdapter",
-                FieldBusCommunicationSettings.LanAdapter_Wifi, "LanAdapter WiFi",
-                FieldBusCommunicationSettings.LanAdapter_RadioAdapter, "LanAdapter (RadioAdapter)",
+                FieldBusCommunicationSettings.LanAdapterWiFi, "LanAdapter WiFi",
+                FieldBusCommunicationSettings.LanAdapterWithRadio, "LanAdapter (RadioAdapter)",
                 FieldBusCommunicationSettings.RadioAdapter, "RadioAdapter",
                 FieldBusCommunicationSettings.SmartAdapter, "SmartAdapter",
-                FieldBusCommunicationSettings.ModbusTcpIp, "ModbusTCP",
-                FieldBusCommunicationSettings.EthernetAdapterModbus, "EthernetAdapter / RS-485"
+                FieldBusCommunicationSettings.ModbusTcpAdapter, "ModbusTCP",
+                FieldBusCommunicationSettings.EthernetAdapter, "EthernetAdapter / RS-485"
             });
 
         private static readonly Map<NetworkInterfaceHardwareType, TranslationEntry> HARDWARE_TYPES_TRANSLATION_MAP = new Map<NetworkInterfaceHardwareType, TranslationEntry>(
-                NetworkInterfaceHardwareType.Error, DictionaryConstants.ERRORS,
-                NetworkInterfaceHardwareType.LANAdapter, DictionaryConstants.LAN_ADAPTER,
-                NetworkInterfaceHardwareType.ModemQcomm, DictionaryConstants.COM_INTERFACE,
-                NetworkInterfaceHardwareType.SMInterface, DictionaryConstants.SMART_MODULE_INTERFACE,
+                NetworkInterfaceHardwareType.None, DictionaryConstants.ERRORS,
+                NetworkInterfaceHardwareType.LanAdapter, DictionaryConstants.LAN_ADAPTER,
+                NetworkInterfaceHardwareType.Native, DictionaryConstants.COM_INTERFACE,
+                NetworkInterfaceHardwareType.SmInterface, DictionaryConstants.SMART_MODULE_INTERFACE,
                 NetworkInterfaceHardwareType.ModbusTcpIp, DictionaryConstants.ETHERNET_ADAPTER_MODBUS_TCP_INTERFACE);
 
         private static readonly Map<HistoricalIntervalType, TranslationEntry> IntervalTranslationMap = new Map<HistoricalIntervalType, TranslationEntry>(
-                Dalvato.Go.Constants.Enums.HistoricalIntervalType.NotSpecified, DictionaryConstants.NONE,
+                Dalvato.Go.Constants.Enums.HistoricalIntervalType.None, DictionaryConstants.NONE,
                 Dalvato.Go.Constants.Enums.HistoricalIntervalType.LastHour, DictionaryConstants.LAST_HOUR,
-                Dalvato.Go.Constants.Enums.HistoricalIntervalType.LastTwoHours, DictionaryConstants.LAST_TWO_HOURS,
-                Dalvato.Go.Constants.Enums.HistoricalIntervalType.LastThreeHours, DictionaryConstants.LAST_THREE_HOURS,
-                Dalvato.Go.Constants.Enums.HistoricalIntervalType.LastSixHours, DictionaryConstants.LAST_SIX_HOURS,
-                Dalvato.Go.Constants.Enums.HistoricalIntervalType.LastTwelveHours, DictionaryConstants.LAST_TWELVE_HOURS,
+                Dalvato.Go.Constants.Enums.HistoricalIntervalType.Last2Hours, DictionaryConstants.LAST_TWO_HOURS,
+                Dalvato.Go.Constants.Enums.HistoricalIntervalType.Last3Hours, DictionaryConstants.LAST_THREE_HOURS,
+                Dalvato.Go.Constants.Enums.HistoricalIntervalType.Last6Hours, DictionaryConstants.LAST_SIX_HOURS,
+                Dalvato.Go.Constants.Enums.HistoricalIntervalType.Last12Hours, DictionaryConstants.LAST_TWELVE_HOURS,
                 Dalvato.Go.Constants.Enums.HistoricalIntervalType.LastDay, DictionaryConstants.LAST_DAY,
-                Dalvato.Go.Constants.Enums.HistoricalIntervalType.LastTwoDays, DictionaryConstants.LAST_TWO_DAYS,
+                Dalvato.Go.Constants.Enums.HistoricalIntervalType.Last2Days, DictionaryConstants.LAST_TWO_DAYS,
                 Dalvato.Go.Constants.Enums.HistoricalIntervalType.LastWeek, DictionaryConstants.LAST_WEEK);
 
         private static readonly Dictionary<TimeSpanElement, String> MapTimespanElementTranslationIs = new Dictionary<TimeSpanElement, String>
@@ -396,19 +396,19 @@ namespace Dalvato.Go.Presentation.Common
             {
                 return new Map<FieldBusCommunicationSettings, Int32>(-1,
                                                                      FieldBusCommunicationSettings.LanAdapter, 0,
-                                                                     FieldBusCommunicationSettings.LanAdapter_Wifi, 1,
-                                                                     FieldBusCommunicationSettings.LanAdapter_RadioAdapter, 2);
+                                                                     FieldBusCommunicationSettings.LanAdapterWiFi, 1,
+                                                                     FieldBusCommunicationSettings.LanAdapterWithRadio, 2);
             }
             
             if (interfaceType is ModbusTcpIpInterface)
             {
                 return new Map<FieldBusCommunicationSettings, Int32>(-1,
-                                                                     FieldBusCommunicationSettings.ModbusTcpIp, 0,
-                                                                     FieldBusCommunicationSettings.EthernetAdapterModbus, 1);
+                                                                     FieldBusCommunicationSettings.ModbusTcpAdapter, 0,
+                                                                     FieldBusCommunicationSettings.EthernetAdapter, 1);
             }
 
             return new Map<FieldBusCommunicationSettings, Int32>(-1, 
-                                                                 FieldBusCommunicationSettings.AdapterBus, 0,
+                                                                 FieldBusCommunicationSettings.BusAdapter, 0,
                                                                  FieldBusCommunicationSettings.RadioAdapter, 1,
                                                                  FieldBusCommunicationSettings.SmartAdapter, 2);
         }
@@ -546,11 +546,11 @@ namespace Dalvato.Go.Presentation.Common
             {
                 switch (result)
                 {
-                    case ParameterWriteResultDevice.Success:
+                    case ParameterWriteResultDevice.AllOk:
                         return "✅";
-                    case ParameterWriteResultDevice.Warning:
+                    case ParameterWriteResultDevice.NoLink:
                         return "⛔";
-                    case ParameterWriteResultDevice.Error:
+                    case ParameterWriteResultDevice.SomeErrors:
                         return "❌";
                 }
             }
@@ -753,6 +753,12 @@ namespace Dalvato.Go.Presentation.Common
             return dateTime.ToString("HH:mm", culture);
         }
 
+        /// <summary>As <see cref="TimeToMinutes(CultureInfo, DateTime)"/>, for a time of day (the schedules' daily times).</summary>
+        public static String TimeToMinutes(CultureInfo culture, Time time)
+        {
+            return TimeToMinutes(culture, DateTime.MinValue + time.AsTimeSpan);
+        }
+
         /// <summary>
         /// Returns a translated <see cref="AbstractTimeframe"/> description based on the provided <see cref="CultureInfo"/>, <see cref="AbstractTimeframe"/> and shortDescription flag.
         /// </summary>
@@ -771,9 +777,9 @@ namespace Dalvato.Go.Presentation.Common
             }
 
             // calculates the from time, using today date, in order to apply local time format
-            String fromTime = (DateTime.Now.Date + timeframe.FromTime).ToString(culture.DateTimeFormat.ShortTimePattern, culture);
+            String fromTime = (DateTime.Now.Date + (TimeSpan)timeframe.FromTime).ToString(culture.DateTimeFormat.ShortTimePattern, culture);
             // calculates the to time, using today date, in order to apply local time format
-            String toTime = (DateTime.Now.Date + timeframe.ToTime).ToString(culture.DateTimeFormat.ShortTimePattern, culture);
+            String toTime = (DateTime.Now.Date + (TimeSpan)timeframe.ToTime).ToString(culture.DateTimeFormat.ShortTimePattern, culture);
 
             String viewDay = DictionaryConstants.UNDEFINED.Translate(language);
             String day = viewDay;
@@ -1016,18 +1022,18 @@ namespace Dalvato.Go.Presentation.Common
         {
             ENUM_REPOSITORY = new EnumTranslationRepository();
             ENUM_REPOSITORY.Add(MediumCompatibility.None, DictionaryConstants.NONE);
-            ENUM_REPOSITORY.Add(MediumCompatibility.Ethernet, DictionaryConstants.MEDIUM_NATIVE_ETHERNET);
-            ENUM_REPOSITORY.Add(MediumCompatibility.Gsm, DictionaryConstants.MEDIUM_DIAL_UP_GSM);
-            ENUM_REPOSITORY.Add(MediumCompatibility.Gprs, DictionaryConstants.MEDIUM_DIAL_UP_GPRS);
-            ENUM_REPOSITORY.Add(MediumCompatibility.Pstn, DictionaryConstants.MEDIUM_DIAL_UP_PSTN);
-            ENUM_REPOSITORY.Add(MediumCompatibility.PhoneCall, DictionaryConstants.MEDIUM_PHONE_CALL);
-            ENUM_REPOSITORY.Add(MediumCompatibility.GsmCall, DictionaryConstants.MEDIUM_GSM_CALL);
-            ENUM_REPOSITORY.Add(MediumCompatibility.Text, DictionaryConstants.MEDIUM_SMS);
+            ENUM_REPOSITORY.Add(MediumCompatibility.NativeEthernet, DictionaryConstants.MEDIUM_NATIVE_ETHERNET);
+            ENUM_REPOSITORY.Add(MediumCompatibility.DialUpGSM, DictionaryConstants.MEDIUM_DIAL_UP_GSM);
+            ENUM_REPOSITORY.Add(MediumCompatibility.GPRS, DictionaryConstants.MEDIUM_DIAL_UP_GPRS);
+            ENUM_REPOSITORY.Add(MediumCompatibility.DialUpPSTN, DictionaryConstants.MEDIUM_DIAL_UP_PSTN);
+            ENUM_REPOSITORY.Add(MediumCompatibility.PhonePSTN, DictionaryConstants.MEDIUM_PHONE_CALL);
+            ENUM_REPOSITORY.Add(MediumCompatibility.PhoneGSM, DictionaryConstants.MEDIUM_GSM_CALL);
+            ENUM_REPOSITORY.Add(MediumCompatibility.SMS, DictionaryConstants.MEDIUM_SMS);
             ENUM_REPOSITORY.Add(ESocksType.Socks4, DictionaryConstants.SOCKS_4);
-            ENUM_REPOSITORY.Add(ESocksType.Socks4A, DictionaryConstants.SOCKS_4A);
+            ENUM_REPOSITORY.Add(ESocksType.Socks4a, DictionaryConstants.SOCKS_4A);
             ENUM_REPOSITORY.Add(ESocksType.Socks5, DictionaryConstants.SOCKS_5);
-            ENUM_REPOSITORY.Add(ESocksType.HTTPProxy, DictionaryConstants.HTTP_PROXY);
-            ENUM_REPOSITORY.Add(DomainResolutionPolicy.ViaDns, DictionaryConstants.DRP_VIA_DNS);
+            ENUM_REPOSITORY.Add(ESocksType.HTTP, DictionaryConstants.HTTP_PROXY);
+            ENUM_REPOSITORY.Add(DomainResolutionPolicy.ViaDNS, DictionaryConstants.DRP_VIA_DNS);
             ENUM_REPOSITORY.Add(DomainResolutionPolicy.ViaProxy, DictionaryConstants.DRP_VIA_PROXY);
             ENUM_REPOSITORY.Add(SmsAlphabet.Standard7Bit, DictionaryConstants.STANDARD_7_BIT);
             ENUM_REPOSITORY.Add(SmsAlphabet.Ucs2, DictionaryConstants.UCS2);

@@ -205,7 +205,7 @@ namespace Dalvato.Go.Dictionary
         /// <param name="entry"></param>
         /// <param name="fallback"></param>
         /// <returns></returns>
-        public static string WithEntry(string cultureCode, TranslationEntry entry, string fallback = null)
+        public static string WithEntry(this string cultureCode, TranslationEntry entry, string fallback = null)
         {
             // A non-empty untranslated text replaces the caller's fallback.
             if (!string.IsNullOrEmpty(entry.Untranslated))

@@ -10,7 +10,7 @@ namespace Dalvato.Go.Business.Data
     {
         public bool Defrost { get; set; }
 
-        public object FallbackValue { get; set; }
+        public Historical.HistoricalResourceValue FallbackValue { get; set; }
 
         public ResourceValueMetadata DeepClone() => (ResourceValueMetadata)MemberwiseClone();
     }

@@ -23,6 +23,9 @@ namespace Dalvato.Go.Business.Presentation
 
         public string Pattern { get; set; } = "{0}";
 
+        /// <summary>Lets the verbose value representation (generic setting) append its state marks.</summary>
+        public bool AllowVerbose { get; set; } = true;
+
         /// <summary>Text as shown on the pages: glyphs and fallback values, no unit.</summary>
         public static ValuePresentationOptions Usual(CultureInfo culture) => new ValuePresentationOptions
         {

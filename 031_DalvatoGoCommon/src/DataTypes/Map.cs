@@ -66,7 +66,7 @@ namespace Dalvato.Go.Common.DataTypes {
 		/// <param name="items">Items.</param>
 		/// <param name="defaultA">Default A.</param>
 		/// <exception cref="ArgumentException">Thrown when items is not in the form of A-B pairs.</exception>
-		public Map(A defaultA, object[] items) : this(items) {
+		public Map(A defaultA, params object[] items) : this(items) {
 			DefaultA = defaultA;
 		}
 
