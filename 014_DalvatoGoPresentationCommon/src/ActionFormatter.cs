@@ -89,7 +89,7 @@ namespace Dalvato.Go.Presentation.Common
                   // Three lines: the device, the command on activation with the conjunction, and
                   // the command on deactivation.
                   lines = 3;
-                  return string.Format(@"{0}{4}{1} {2}{4}{3}", (device != null) ? DeviceFormatter.Name(device, NamingPriority.DatabaseCodes) : couple.Coordinates.ToString(), CommandFormatter.GetCommandDescription(culture, couple.CommandIdOnActive), DictionaryConstants.AND[culture], CommandFormatter.GetCommandDescription(culture, couple.CommandIdOnInactive), separator);
+                  return string.Format(@"{0}{4}{1} {2}{4}{3}", (device != null) ? DeviceFormatter.Name(device, NamingPriority.LongName) : couple.Coordinates.ToString(), CommandFormatter.GetCommandDescription(culture, couple.CommandIdOnActive), DictionaryConstants.AND[culture], CommandFormatter.GetCommandDescription(culture, couple.CommandIdOnInactive), separator);
                }
             default:
                // Other action types show their serialized settings unchanged.
@@ -160,7 +160,7 @@ namespace Dalvato.Go.Presentation.Common
                   IGeneralDevice device = TheSupervisor.Instance.GetCurrentHierarchy()[couple.Coordinates];
                   // The long form puts the whole pair on one line and names the device by user
                   // name, where the short form uses database codes.
-                  return string.Format(@"{0}: {1} {2} {3}", (device != null) ? DeviceFormatter.Name(device, NamingPriority.DatabaseUserElice) : couple.Coordinates.ToString(),
+                  return string.Format(@"{0}: {1} {2} {3}", (device != null) ? DeviceFormatter.Name(device, NamingPriority.LongAliasThenLongName) : couple.Coordinates.ToString(),
                     CommandFormatter.GetCommandDescription(culture, couple.CommandIdOnActive),
                      DictionaryConstants.AND[culture],
                      CommandFormatter.GetCommandDescription(culture, couple.CommandIdOnInactive));

@@ -101,8 +101,8 @@ namespace Dalvato.Go.Presentation.Common
          IGeneralDevice device = alarmInstance.Device;
          // Without a device, the device and code columns are left empty rather than failing on a
          // null device.
-         string field1 = Prepare((device != null) ? DeviceFormatter.Name(device, NamingPriority.DatabaseUserElice) : string.Empty, fieldSeparator);
-         string field2 = Prepare((device != null) ? ResourceFormatter.Name(cultureCode, alarmInstance.Resource, NamingPriority.DatabaseCodes) : string.Empty, fieldSeparator);
+         string field1 = Prepare((device != null) ? DeviceFormatter.Name(device, NamingPriority.LongAliasThenLongName) : string.Empty, fieldSeparator);
+         string field2 = Prepare((device != null) ? ResourceFormatter.Name(cultureCode, alarmInstance.Resource, NamingPriority.LongName) : string.Empty, fieldSeparator);
          string field3 = Prepare(AlarmFormatter.GetAlarmName(cultureCode, alarmInstance, alarmComputer), fieldSeparator);
          string field4 = Prepare(alarmInstance.Instance.Created.ToString(cultureCode), fieldSeparator);
          // A zero suppressed time leaves the column empty rather than showing a zero duration.
