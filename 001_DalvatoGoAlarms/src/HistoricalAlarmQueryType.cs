@@ -18,6 +18,12 @@ namespace Dalvato.Go.Alarms
         /// <summary>
         /// Scarica sia quelle attive che quelle chiuse
         /// </summary>
-        All
+        All,
+
+        /// <summary>
+        /// Only the alarm instances that were not suppressed (the historical alarm export's query
+        /// when the profile does not show the suppressed ones too).
+        /// </summary>
+        External
     }
 }
