@@ -32,7 +32,9 @@ namespace Dalvato.Go.Presentation.Common
          // returns the external alarms alone.
          HistoricalAlarmCollection alarms = TheSupervisor.Instance.LoadHistoricalAlarms(
             profile.Interval, 
-            profile.ShowSuppressedToo ? Alarms.HistoricalAlarmQueryType.All : Alarms.HistoricalAlarmQueryType.External);
+            profile.ShowSuppressedToo ? Alarms.HistoricalAlarmQueryType.All : Alarms.HistoricalAlarmQueryType.External,
+            // The statuses too: the suppressed time of each row is summed from them.
+            Alarms.HistoricalAlarmQueryLevel.InstanceAndStatuses);
          // The header is written even when no alarm is loaded, so an empty interval still gives a
          // one-line file.
          RenderTableHeader(writer, culture);
