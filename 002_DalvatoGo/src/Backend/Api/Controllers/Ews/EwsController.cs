@@ -21,7 +21,7 @@ using Dalvato.Go.Business.Lean;
 using Dalvato.Go.Business.Network;
 using Dalvato.Go.Business.Network.Lean;
 using Dalvato.Go.Business.Parameters;
-using Dalvato.Go.Business.Presentation.Presentation;
+using static Dalvato.Go.Business.Presentation.Presentation;
 using Dalvato.Go.Business.Services;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.BusinessObjects.Ids;
