@@ -58,10 +58,10 @@ namespace Dalvato.Go.Backend.Api.Controllers
                     {
                         // The endpoint toggles: a running acquisition is stopped and a stopped one
                         // is started.
-                        case DataAcquisitionStatus.Started:
+                        case DataAcquisitionStatus.Running:
                             TheSupervisor.Instance.StopAcquisitions();
                             break;
-                        case DataAcquisitionStatus.Stopped:
+                        case DataAcquisitionStatus.NotRunning:
                             TheSupervisor.Instance.StartAcquisitions();
                             break;
                         // Any other status, such as a transition still in progress, goes to the

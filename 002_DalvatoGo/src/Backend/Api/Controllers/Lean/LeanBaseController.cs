@@ -246,7 +246,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
                 MaskId = mask,
                 PolyId = poly
             };
-            List<LeanDeviceTemplate> templates = TheSupervisor.Instance.Lean.TemplateLibrary.GetTemplatesFor(network);
+            IEnumerable<LeanDeviceTemplate> templates = TheSupervisor.Instance.Lean.TemplateLibrary.GetTemplatesFor(network);
 
             return templates.Select(GetLeanTemplateDto).ToList();
         }
