@@ -3,8 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Dalvato.Go.BusinessObjects.Modbus;
-using Dalvato.Go.BusinessObjects.ModbusTcpConfigurator;
-using Dalvato.Go.Common.Helpers;
+using Dalvato.Go.Supervisor.Modbus;
 using Xunit;
 
 namespace Dalvato.Tests
@@ -60,12 +59,8 @@ namespace Dalvato.Tests
             Assert.Contains("Modbus TCP map exported.", Run(network, mapFile));
 
             Assert.Equal(4, File.ReadAllLines(Path.Combine(_folder, "ModbusTcpMap.csv")).Length);
-            // Read as ModbusCartographer.LoadFromFile reads it: a project, else a bare network.
-            var project = GenericSerializerXml.Read<Project>(mapFile);
-            var devices = (project?.ModbusTcpNetwork ?? GenericSerializerXml.Read<TelevisGoModbusTcpNetwork>(mapFile)).ModbusDevices;
-            var map = new ModbusMap();
-            foreach (var device in devices)
-                map.AddRange(device.Resources.Select(r => new SlaveResource { RegisterAddress = (ushort)r.ModbusRegistry, RegisterContentFormat = r.Format, RegisterContentType = r.ContentType, Coordinates = r.Coordinates.ToArray(), SlaveAddress = (byte)device.Address }));
+            // The service's Modbus slave loads it.
+            ModbusMap map = ModbusCartographer.LoadFromFile(mapFile);
             Assert.True(map.IsOk);
             Assert.Equal(new[] { "1:1:1.00:01.INP40000", "1:2:1.00:01.ALM40001", "2:1:1.00:02.INP40000" },
                 map.Select(r => $"{r.SlaveAddress}:{r.RegisterAddress}:{r.Coordinates.Single()}").ToArray());

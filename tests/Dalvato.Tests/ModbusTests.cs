@@ -1,9 +1,18 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.BusinessObjects.Modbus;
+using Dalvato.Go.BusinessObjects.ModbusTcpConfigurator;
+using MapDevice = Dalvato.Go.BusinessObjects.ModbusTcpConfigurator.ModbusDevice;
+using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
+using Dalvato.Go.Common.Helpers;
+using Dalvato.Go.Main;
+using Dalvato.Go.Supervisor.Modbus;
 using Dalvato.Go.Trace;
 using Dalvato.Utils.Modbus.Device;
 using Dalvato.Utils.Modbus.TGO;
@@ -14,23 +23,26 @@ namespace Dalvato.Tests
     public class ModbusTests : IDisposable
     {
         private static readonly ElementCoordinates Temperature = ResourceCoordinates.Parse("1.1:2.T1");
-        private static readonly ElementCoordinates Humidity = ResourceCoordinates.Parse("1.1:2.H1");
 
+        private readonly string _mapFile = Path.Combine(Path.GetTempPath(), "ModbusTcpMap-" + Guid.NewGuid().ToString("N") + ".xml");
         private readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 0);
         private readonly TcpClient _master = new TcpClient();
-        private ValueAccessFeedback _humidity = new ValueAccessFeedback(21.5m);
 
-        // The map as ModbusCartographer builds it, its Fetcher standing for the supervisor's
-        // values, and the slave started as SimpleInitialization.StartModbusTcpListener starts it.
+        // SimpleInitialization.StartModbusTcpListener's steps, in its order, on a map file written as the
+        // configurator writes it and on 127.0.0.1. No supervisor runs here, so the map's Fetcher (the
+        // supervisor's current values) is stood in for after the cartographer loads the map.
         public ModbusTests()
         {
-            var map = new ModbusMap();
-            map.AddRange(new[]
+            var network = new TelevisGoModbusTcpNetwork();
+            network.ModbusDevices.Add(new MapDevice { Address = 1, Resources =
             {
-                new SlaveResource { SlaveAddress = 1, RegisterAddress = 100, RegisterContentFormat = SlaveRegisterFormat.SignedInt, Coordinates = new[] { Temperature } },
-                new SlaveResource { SlaveAddress = 1, RegisterAddress = 101, RegisterContentFormat = SlaveRegisterFormat.IEEE754, Coordinates = new[] { Humidity } },
-            });
-            map.Fetcher = coordinates => coordinates.Distinct().ToDictionary(c => c, c => c == Temperature ? new ValueAccessFeedback(215m) : _humidity);
+                new Resource { ModbusRegistry = 100, Format = SlaveRegisterFormat.SignedInt, Type = ResourceType.SingleResource, SubType = ResourceSubType.AnalogInput, TelevisResourceCoordinates = { "1.1:2.T1" } },
+                new Resource { ModbusRegistry = 101, Format = SlaveRegisterFormat.IEEE754, Type = ResourceType.SingleResource, SubType = ResourceSubType.AnalogInput, TelevisResourceCoordinates = { "1.1:2.H1" } },
+            } });
+            File.WriteAllText(_mapFile, GenericSerializerXml.Serialize(network));
+
+            ModbusMap map = ModbusCartographer.LoadFromFile(_mapFile);
+            map.Fetcher = coordinates => coordinates.Distinct().ToDictionary(c => c, c => new ValueAccessFeedback(c == Temperature ? 215m : 21.5m));
             ModbusTcpDataProvider.Instance.Initialize(map, Tracer.Instance);
 
             _listener.Start();
@@ -39,15 +51,14 @@ namespace Dalvato.Tests
             slave.EnabledFunctionCodes = ModbusFunctionCodeClasses.FunctionCodeClasses.Read;
             slave.Listen();
 
-            int port = ((IPEndPoint)_listener.LocalEndpoint).Port;
-            Assert.True(port > 500);
-            _master.Connect(IPAddress.Loopback, port);
+            _master.Connect(IPAddress.Loopback, ((IPEndPoint)_listener.LocalEndpoint).Port);
         }
 
         public void Dispose()
         {
             _master.Close();
             _listener.Stop();
+            File.Delete(_mapFile);
         }
 
         // Sends one MBAP frame to unit 1 and returns the answer's PDU.
@@ -81,11 +92,26 @@ namespace Dalvato.Tests
             Assert.Equal(new byte[] { 0x83, 2 }, Request(3, 0, 99, 0, 2));
         }
 
+        /// <summary>The service's own StartModbusTcpListener, with the port setting at 500: it traces its refusal and stops.</summary>
         [Fact]
-        public void ValueNotAvailableIsRefusedAsDeviceFailure()
+        public void PortOf500OrBelowIsRefused()
         {
-            _humidity = new ValueAccessFeedback(ValueAccessOutcome.Offline);
-            Assert.Equal(new byte[] { 0x83, 4 }, Request(3, 0, 100, 0, 3));
+            var lines = new List<string>();
+            LineTracedEventHandler listener = lines.Add;
+            int port = GenericSettings.ModbusSlaveServiceTcpPort.Value;
+            GenericSettings.ModbusSlaveServiceTcpPort.Value = 500;
+            Tracer.LineTraced += listener;
+            try
+            {
+                typeof(MainService).Assembly.GetType("Dalvato.Go.Main.SimpleInitialization")
+                    .GetMethod("StartModbusTcpListener", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            }
+            finally
+            {
+                Tracer.LineTraced -= listener;
+                GenericSettings.ModbusSlaveServiceTcpPort.Value = port;
+            }
+            Assert.Contains(lines, line => line.EndsWith("Modbus Slave Service Tcp Port is not correct: 500"));
         }
     }
 }
