@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Specialized;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Web;
+using Dalvato.Go.Business.Users;
+using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
+using Dalvato.Go.Common;
+using Dalvato.Go.Constants;
+using Dalvato.Go.Dictionary;
+using Dalvato.Go.DictionaryProvider.Text;
+using Dalvato.Go.Supervisor;
+using Dalvato.Go.Supervisor.Collections;
+using Xunit;
+
+namespace Dalvato.Tests
+{
+    /// <summary>A browser: names itself, keeps the cookies the pages set (by name and value) and follows redirects.</summary>
+    internal class BrowserClient : WebClient
+    {
+        private readonly CookieContainer _cookies = new CookieContainer();
+
+        protected override WebRequest GetWebRequest(Uri address)
+        {
+            var request = (HttpWebRequest)base.GetWebRequest(address);
+            request.CookieContainer = _cookies;
+            request.AllowAutoRedirect = false;
+            request.UserAgent = "Mozilla/5.0 (X11; Linux x86_64)";
+            return request;
+        }
+
+        protected override WebResponse GetWebResponse(WebRequest request)
+        {
+            WebResponse response = base.GetWebResponse(request);
+            foreach (string cookie in response.Headers.GetValues("Set-Cookie") ?? new string[0])
+            {
+                string pair = cookie.Split(';')[0];
+                int equals = pair.IndexOf('=');
+                _cookies.Add(new Cookie(pair.Substring(0, equals).Trim(), pair.Substring(equals + 1).Trim(), "/", request.RequestUri.Host));
+            }
+            return response;
+        }
+
+        /// <summary>The page, with the redirects it answers with followed; the path of the last one in Redirected.</summary>
+        public string Open(string url, NameValueCollection form = null)
+        {
+            Redirected = null;
+            for (int i = 0; i < 5; i++)
+            {
+                string page = form == null ? DownloadString(url) : Encoding.UTF8.GetString(UploadValues(url, "POST", form));
+                string location = ResponseHeaders[HttpResponseHeader.Location];
+                if (location == null)
+                    return page;
+                url = new Uri(new Uri(url), location).ToString();
+                Redirected = new Uri(url).AbsolutePath;
+                form = null;
+            }
+            throw new InvalidOperationException("too many redirects");
+        }
+
+        public string Redirected { get; private set; }
+
+        /// <summary>The hidden fields of a page's form (view state, anti-forgery field), to post it back.</summary>
+        public static NameValueCollection FormOf(string page)
+        {
+            var form = new NameValueCollection();
+            foreach (Match input in Regex.Matches(page, "<input[^>]*type=\"hidden\"[^>]*>"))
+                form[Regex.Match(input.Value, "name=\"([^\"]*)\"").Groups[1].Value] = WebUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value);
+            return form;
+        }
+    }
+
+    /// <summary>The product's pages (015/009) from the web root the program ships, served by its web server.</summary>
+    public class WebPagesTests : IDisposable
+    {
+        private static readonly object Started = new object();
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "dalvato-pages-" + Guid.NewGuid().ToString("N"));
+        private readonly HttpServerUtility _server;
+        private readonly string _url;
+
+        public WebPagesTests()
+        {
+            lock (Started)
+            {
+                if (TheSupervisor.Instance == null)
+                {
+                    // The dictionary and the supervisor as the service starts them; the plant's settings give the refresh period.
+                    TextFileDictionaryProvider.DictionaryPath = Paths.DictionaryFolder;
+                    TranslationEntry.SetKeyOnlyTranslator(DictionaryFacade.WithKeyOnly);
+                    TranslationEntry.SetModuleKeyTranslator(DictionaryFacade.WithModuleAndKey);
+                    TranslationEntry.SetStringCodeTranslator(DictionaryFacade.WithStringCode);
+                    TranslationEntry.SetNamespaceAndKeyTranslator(DictionaryFacade.WithNamespaceAndKey);
+                    TestDam.Get();
+                    GenericSettings.AlarmCommandCouplesRefreshPeriod.Value = TimeSpan.FromHours(1);
+                    TheSupervisor.InitializeInstance();
+                }
+            }
+
+            string root = Path.Combine(_folder, "www");
+            Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "www"), root);
+            Directory.CreateDirectory(Path.Combine(root, "bin"));
+            File.Copy(typeof(HttpServerUtility).Assembly.Location, Path.Combine(root, "bin", "Dalvato.Go.dll"));
+
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            // As HttpServerInitializationProxy starts it.
+            _server = new HttpServerUtility(IPAddress.Loopback, port);
+            _server.CreateApplication("/", new DirectoryInfo(root));
+            var started = new ManualResetEvent(false);
+            _server.ServerStart += (s, e) => started.Set();
+            _server.Start(() => { });
+            Assert.True(started.WaitOne(10000));
+            _url = "http://127.0.0.1:" + port + "/";
+        }
+
+        private static void Copy(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from))
+                File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+            foreach (string folder in Directory.GetDirectories(from))
+                Copy(folder, Path.Combine(to, Path.GetFileName(folder)));
+        }
+
+        public void Dispose()
+        {
+            _server.Dispose();
+            Directory.Delete(_folder, true);
+        }
+
+        private static NameValueCollection LoginForm(string page, string userName, string password)
+        {
+            NameValueCollection form = BrowserClient.FormOf(page);
+            form["__EVENTTARGET"] = "LgnSubContent$btnLogin";
+            form["LgnSubContent$tbUserName"] = userName;
+            form["LgnSubContent$tbPassword"] = password;
+            form["LgnSubContent$lstLanguages"] = "44";
+            return form;
+        }
+
+        [Fact]
+        public void TheLoginPageRefusesAWrongPasswordWithItsMessage()
+        {
+            using (var client = new BrowserClient())
+            {
+                string page = client.Open(_url + "Login.aspx");
+                Assert.Contains("LgnSubContent$tbUserName", page);
+
+                string refused = client.Open(_url + "Login.aspx", LoginForm(page, "nobody", "wrong"));
+                Assert.Null(client.Redirected);
+                Assert.Contains(DictionaryConstants.USERNAME_AND_OR_PASSWORD_ARE_WRONG["en-GB"], refused);
+            }
+        }
+
+        [Fact]
+        public void APersistedUserLogsInAndOpensAPage()
+        {
+            var group = new UserGroup("Operators " + Guid.NewGuid().ToString("N")) { IsEnabled = true };
+            TheSupervisor.Instance.Accounts.Introduce(group);
+            var user = new User("op" + Guid.NewGuid().ToString("N").Substring(0, 8)) { IsEnabled = true };
+            user.SetPassword("secret", "secret");
+            group.AddUser(user);
+            Accounts.Persist(user);
+
+            using (var client = new BrowserClient())
+            {
+                string page = client.Open(_url + "Login.aspx");
+                client.Open(_url + "Login.aspx", LoginForm(page, user.Name, "secret"));
+                Assert.Equal("/Index.aspx", client.Redirected);
+                Assert.True(user.IsLoggedIn);
+
+                string reboot = client.Open(_url + "Computer/ComputerReboot.aspx");
+                Assert.Contains("id=\"reboot\" value=\"" + DictionaryConstants.REBOOT["en-GB"] + "\"", reboot);
+            }
+        }
+    }
+}
