@@ -531,7 +531,7 @@ namespace Dalvato.Go.Business.Offline
             // FIRST_INTERFACE_OF_SITE_INDEX.
             foreach (PhysicalInterface physicalInterface in physicalSite.Interfaces.Where(x => !(x.Id == (int)GenericSettings.AlgorithmsInterfaceIdentifier)).OfType<PhysicalInterface>())
             {
-                OfflineInterface currentOfflineInterface = OfflineInterface.Deflate(physicalInterface.Settings, physicalInterface.FieldbusSettings);
+                OfflineInterface currentOfflineInterface = OfflineInterface.Deflate(physicalInterface.Settings, physicalInterface.FieldBusSettings ?? default(FieldBusCommunicationSettings));
                 currentOfflineInterface.OfflineInterfaceId = offlineInterfaceIndex;
                 offlineSiteOfPhysicalNetwork.Interfaces.Add(currentOfflineInterface);
                 offlineInterfaceIndex++;
@@ -697,7 +697,7 @@ namespace Dalvato.Go.Business.Offline
                 UdpSettingsIpAddress4 = defaultIp[3],
                 TelevisPort = (int)televisPort,
                 TransparentPort = (int)transparentPort,
-                ScanAdapterProfile = FieldBusCommunicationSettings.ECN16,
+                ScanAdapterProfile = FieldBusCommunicationSettings.BusAdapter,
             };
 
             AddOrUpdateInterface(offlineSiteToSave.OfflineSiteIndex, offlineInterface);
