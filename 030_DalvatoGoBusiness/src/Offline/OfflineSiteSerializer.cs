@@ -75,10 +75,11 @@ namespace Dalvato.Go.Business.Offline
 
         private static string Write<T>(T contract)
         {
-            var text = new StringBuilder();
-            using (XmlWriter writer = XmlWriter.Create(text, new XmlWriterSettings { Indent = true }))
+            // Written as UTF-8 bytes, so the declaration says utf-8, as the files are written.
+            var bytes = new MemoryStream();
+            using (XmlWriter writer = XmlWriter.Create(bytes, new XmlWriterSettings { Indent = true, Encoding = new UTF8Encoding(false) }))
                 new DataContractSerializer(typeof(T)).WriteObject(writer, contract);
-            return text.ToString();
+            return Encoding.UTF8.GetString(bytes.ToArray());
         }
 
         private static T Read<T>(string content)

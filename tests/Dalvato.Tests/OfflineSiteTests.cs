@@ -1,0 +1,35 @@
+using System.IO;
+using System.Linq;
+using Dalvato.Go.Business.Offline;
+using Dalvato.Go.Business.ScheduledActions;
+using Dalvato.Go.Business.ScheduledActions.Actions;
+using Dalvato.Go.Common;
+using Xunit;
+
+namespace Dalvato.Tests
+{
+    public class OfflineSiteTests
+    {
+        [Fact]
+        public void OfflineSitesAreSavedInTheirFolderAndReadBackByTheNextManager()
+        {
+            if (Directory.Exists(Paths.OfflineSiteFolder))
+                Directory.Delete(Paths.OfflineSiteFolder, true);
+
+            // With no site file the manager writes its default site, with one serial interface.
+            var manager = new OfflineNetworksManager();
+            int index = manager.AddOfflineSite("Plant B");
+            manager.AddOrReplaceAlarmCategory(index, new OfflineAlarmCategory { Name = "Night", DeviceIdList = { "0.1.5" }, OfflineActionNameList = { "Mail" } });
+            manager.AddOrReplaceScheduledAction(index, new ScheduledCommand { ActionName = "Defrost", IdAsString = "CMD1", Schedule = new ConfigurationSchedule() });
+
+            var site = new OfflineNetworksManager().OfflineSiteList.Single(s => s.OfflineSiteIndex == index);
+
+            Assert.Equal(index + "_Plant B.xml", site.FileName);
+            Assert.True(File.Exists(Path.Combine(Paths.OfflineSiteFolder, site.FileName)));
+            Assert.Equal("COM1", Assert.Single(site.Interfaces).ComName);
+            Assert.Equal(new[] { "0.1.5" }, Assert.Single(site.AlarmCategories).DeviceIdList);
+            var command = Assert.IsType<ScheduledCommand>(Assert.Single(site.ScheduledActions).ScheduledAction);
+            Assert.Equal("CMD1", command.IdAsString);
+        }
+    }
+}
