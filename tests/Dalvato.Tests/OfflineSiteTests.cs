@@ -31,5 +31,21 @@ namespace Dalvato.Tests
             var command = Assert.IsType<ScheduledCommand>(Assert.Single(site.ScheduledActions).ScheduledAction);
             Assert.Equal("CMD1", command.IdAsString);
         }
+
+        [Fact]
+        public void DeletingAnInterfaceRenumbersTheOthersAndTheDevicesOfAlarmCategories()
+        {
+            var manager = new OfflineNetworksManager();
+            int index = manager.AddOfflineSite("Renumbered");
+            manager.AddOrUpdateInterface(index, new OfflineInterface { OfflineInterfaceId = OfflineInterface.NEWLY_CREATED_INTERFACE_ID_NOT_PERSISTED, ComName = "COM2" });
+            manager.AddOrReplaceAlarmCategory(index, new OfflineAlarmCategory { Name = "Day", DeviceIdList = { "1.1.5" } });
+
+            manager.DeleteInterface(index, 0);
+
+            var site = new OfflineNetworksManager().OfflineSiteList.Single(s => s.OfflineSiteIndex == index);
+            var remaining = Assert.Single(site.Interfaces);
+            Assert.Equal(("COM2", 0), (remaining.ComName, remaining.OfflineInterfaceId));
+            Assert.Equal(new[] { "0.1.5" }, Assert.Single(site.AlarmCategories).DeviceIdList);
+        }
     }
 }
