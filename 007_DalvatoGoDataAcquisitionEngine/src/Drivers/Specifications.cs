@@ -255,18 +255,12 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers
         public abstract DataValue GetEmptyDataValue(sbyte? formatFixer);
 
         /// <summary>
-        /// True when the existence condition is the constant false: the resource exists on no
-        /// device, whatever its memory holds.
+        /// True when the existence condition is the constant boolean false: the resource exists on
+        /// no device, whatever its memory holds (as the lean template extractor reads it).
         /// </summary>
         public bool NeverExists()
         {
-            var expression = ExistenceCondition?.Expression;
-            if (expression == null || expression.Count != 1)
-            {
-                return false;
-            }
-
-            return (expression[0] as Expressions.RpnValue)?.DataValue?.AsBoolean == false;
+            return ParadigmChange.LeanTemplateInfoExtractor.IsNeverExistentCondition(ExistenceCondition);
         }
 
         /// <summary>

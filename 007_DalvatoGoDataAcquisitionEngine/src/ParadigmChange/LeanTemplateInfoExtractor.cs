@@ -529,7 +529,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.ParadigmChange
         /// whose value is false. A null condition, a literal true, or anything longer counts as
         /// possibly existent.
         /// </summary>
-        private static bool IsNeverExistentCondition(Drivers.Expressions.ECondition cond)
+        internal static bool IsNeverExistentCondition(Drivers.Expressions.ECondition cond)
         {
             // assumes that a condition with no RPN elements is equivalent to $true$ and therefore resource existence is certain
             if (cond == null)
