@@ -4,7 +4,7 @@ namespace Dalvato.Go.Presentation.Web
 {
     public partial class ChangePassword : WebPage
     {
-        public override string RouteId => "no-route";
+        public string RouteId => "no-route";
 
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -5,7 +5,7 @@ namespace Dalvato.Go.Presentation.Web
 {
     public partial class Error : WebPage
     {
-        public override string RouteId => "no-route";
+        public string RouteId => "no-route";
 
         /// <summary>
         /// Error page: label, image and title setters are deliberately empty, so loading does
