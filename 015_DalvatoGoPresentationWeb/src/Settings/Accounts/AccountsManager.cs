@@ -331,7 +331,7 @@ namespace Dalvato.Go.Presentation.Web.Settings.Accounts
 
         private static GroupPermissionDTO Transform(Permission permission)
         {
-            var dto = new GroupPermissionDTO { Category = DefaultPermissionCategory, Translation = permission.Translator, Id = permission.Id };
+            var dto = new GroupPermissionDTO { Category = DefaultPermissionCategory, Translation = new Translator(permission.Translator), Id = permission.Id };
             return dto;
         }
 
@@ -382,14 +382,14 @@ namespace Dalvato.Go.Presentation.Web.Settings.Accounts
 
         private static UserGroup Transform(GroupDTO groupDto)
         {
-            var group = new UserGroup { Description = groupDto.Description, IsDefaultAdministratorsGroup = groupDto.IsAdministrator, IsEnabled = groupDto.IsActive, Name = groupDto.Name };
+            var group = new UserGroup(groupDto.Name) { Description = groupDto.Description, IsDefaultAdministratorsGroup = groupDto.IsAdministrator, IsEnabled = groupDto.IsActive };
             // Permission ids unknown to UserPermissions are skipped silently rather than rejected.
             foreach (GroupPermissionSettingsDTO settingsDto in groupDto.PermissionsSettings)
             {
                 var permission = UserPermissions.Instance.GetPermission(settingsDto.Permission.Id);
                 if (permission != null)
                 {
-                    permission.Set(group, settingsDto.Settings);
+                    PermissionSettingCollection.Instance.Set(permission, group, settingsDto.Settings);
                 }
             }
             return group;
