@@ -28,6 +28,7 @@ using Dalvato.Go.Supervisor;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Trace;
+using Dalvato.Go.Business.UserActivityLogging;
 
 #endregion
 
@@ -111,7 +112,7 @@ namespace Dalvato.Go.Presentation.Web
          if (user != null)
          {
              user.Logout();
-             UserActivityLogging.Instance.Trace(user,
+             UserAction.Instance.Trace(user,
                                                 UserActivityLoggingType.ClientDiagnostic,
                                                 UserActivityLoggingMessages.Login,
                                                 new LoginInfo(SessionHelper.CultureCode));

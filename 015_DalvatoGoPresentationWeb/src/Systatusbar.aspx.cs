@@ -16,6 +16,7 @@ using Dalvato.Go.Business.Users;
 using Dalvato.Go.Presentation.Web.UC;
 using System.Web;
 using System.Security.Cryptography;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web
 {
@@ -166,7 +167,7 @@ namespace Dalvato.Go.Presentation.Web
                ExpectedForRedirect = NextToken();
 
                bool redirectToTopMenu = false;
-               if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Running)
+               if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
                {
                   if ((bool)GenericSettings.ShowStartStopPopup)
                   {
@@ -192,10 +193,10 @@ namespace Dalvato.Go.Presentation.Web
                if (redirectToTopMenu)
                {
                   User user = Page.Session["WebUser"] as User;
-                  UserActivityLogging.Instance.Trace(user,
+                  UserAction.Instance.Trace(user,
                                                      UserActivityLoggingType.StateChangeNotification,
                                                      UserActivityLoggingMessages.AcquisitionStartStop,
-                                                     new StartStopInfo(TheSupervisor.Instance.DataAcquisitionStatus.ToString(), ""));
+                                                     new StartStopInfo(TheSupervisor.Instance.LeanDataAcquisitionStatus.ToString(), ""));
 
                   ClientScript.RegisterClientScriptBlock(
                      typeof(string),
@@ -272,7 +273,7 @@ namespace Dalvato.Go.Presentation.Web
          statusbarSiteName.TxtDesc = GenericSettings.PlantName.Value;
 
          string startAcqStr = Translate((short)958);
-         if (TheSupervisor.Instance.DataAcquisitionStatus != DataAcquisitionStatus.Running)
+         if (TheSupervisor.Instance.LeanDataAcquisitionStatus != DataAcquisitionStatus.Running)
          {
             DateTime? toBeStartedAt = TheSupervisor.Instance.GetRestartAcquisitionTime();
             if (toBeStartedAt.HasValue)

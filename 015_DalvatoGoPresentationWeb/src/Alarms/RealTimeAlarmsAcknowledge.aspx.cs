@@ -54,7 +54,7 @@ namespace Dalvato.Go.Presentation.Web.Alarms
         {
             // Any state other than Running is handled as stopped: the grid, filter area and alarm
             // confirmation are hidden and only the restart command is offered.
-            if (TheSupervisor.Instance.DataAcquisitionStatus != DataAcquisitionStatus.Running)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus != DataAcquisitionStatus.Running)
             {
                 this.GeneralMessage1.Text = this.Translate((short)432);
 

@@ -17,6 +17,7 @@ using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Trace;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.Users;
+using Dalvato.Go.Business.UserActivityLogging;
 
 
 namespace Dalvato.Go.Presentation.Web.Computer
@@ -151,7 +152,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
             generalMessage.Text = DictionaryConstants.SETTINGS_HAVE_BEEN_RESTORED[CultureCode];
 
             // The log entry records the restore path and which groups were selected.
-            UserActivityLogging.Instance.Trace(Session["WebUser"] as User,
+            UserAction.Instance.Trace(Session["WebUser"] as User,
                                                 UserActivityLoggingType.FileManager,
                                                 UserActivityLoggingMessages.BackupRestoreApplyFile,
                                                 new BackupRestoreInfo(BackupAndRestore.RestoreFilePath, settings.PrintAll));
@@ -297,7 +298,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
 
             Request.QueryString[queryString] = null;
 
-            UserActivityLogging.Instance.Trace(Session["WebUser"] as User,
+            UserAction.Instance.Trace(Session["WebUser"] as User,
                                                 UserActivityLoggingType.FileManager,
                                                 UserActivityLoggingMessages.BackupRestoreApplyFile,
                                                 new BackupRestoreInfo(BackupAndRestore.RestoreFilePath, string.Empty));
@@ -337,7 +338,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
             panelRestore.Visible = false;
 
             // disabling controls when DAQ is running
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Running)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 ToolBar1.EditPageWhenAcquisitionRunningVisible = true;
                 DisableControlsWhenAcquisitionRunning();
@@ -468,7 +469,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
 
                         Tracer.Trace(TraceLevel.Debug.Scope(TraceScopes.Web), String.Format("Backup Created 3-Send with downloadCounter: {0}", downloadCounter));
                         // tracing
-                        UserActivityLogging.Instance.Trace(Session["WebUser"] as User,
+                        UserAction.Instance.Trace(Session["WebUser"] as User,
                                                            UserActivityLoggingType.FileManager,
                                                            UserActivityLoggingMessages.BackupRestoreDownload,
                                                            new BackupRestoreInfo(backupFilePath, string.Empty));
@@ -546,7 +547,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
                                                             ? DictionaryConstants.FILE_HAS_BEEN_UPLOADED[CultureCode]
                                                             : DictionaryConstants.UPLOADED_FILE_IS_CORRUPTED_OR_CONTAINS_NO_SETTING[CultureCode];
 
-            UserActivityLogging.Instance.Trace(Session["WebUser"] as User,
+            UserAction.Instance.Trace(Session["WebUser"] as User,
                     UserActivityLoggingType.FileManager,
                     UserActivityLoggingMessages.BackupRestoreUploadExecute,
                     new BackupRestoreInfo(BackupAndRestore.RestoreFilePath, string.Empty));

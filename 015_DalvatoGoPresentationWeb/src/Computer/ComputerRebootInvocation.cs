@@ -1,6 +1,7 @@
 using Dalvato.Go.Business;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.Business.Users;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Computer
 {
@@ -17,7 +18,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
             User user = Session["WebUser"] as User;
 
             // Logging
-            UserActivityLogging.Instance.Trace(user, UserActivityLoggingType.Reboot, UserActivityLoggingMessages.Reboot);
+            UserAction.Instance.Trace(user, UserActivityLoggingType.Reboot, UserActivityLoggingMessages.Reboot);
 
             if (string.CompareOrdinal(this.Request["mode"] as string, "poll") == 0)
             {

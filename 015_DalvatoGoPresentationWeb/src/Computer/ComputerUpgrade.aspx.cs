@@ -19,6 +19,7 @@ using Dalvato.Go.Persistence.Manager;
 using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.Trace;
+using Dalvato.Go.Business.UserActivityLogging;
 using TraceLevel = Dalvato.Go.Trace.TraceLevel;
 
 namespace Dalvato.Go.Presentation.Web.Computer
@@ -303,7 +304,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
             {
                 // The user activity is logged before the delete itself. So a failed delete still
                 // leaves a RemoveFile entry, and the exception is only traced by the catch below.
-                UserActivityLogging.Instance.Trace(Session["WebUser"] as User, UserActivityLoggingType.Delete,
+                UserAction.Instance.Trace(Session["WebUser"] as User, UserActivityLoggingType.Delete,
                                                    UserActivityLoggingMessages.RemoveFile,
                                                    new UploadFileInfo(queryString, toDelete.Name, toDelete.Name));
                 toDelete.Delete();
@@ -397,7 +398,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Running)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
                 ToolBar1.EditPageWhenAcquisitionRunningVisible = true;
 
             UC.PopupStartStop.IncludeModalPopupCss(modalPopupCSSLink, this);

@@ -20,6 +20,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
     using Dalvato.Go.Common.Helpers;
     using System.IO;
     using Dalvato.Go.DataAcquisition.Common.Interfaces;
+    using Dalvato.Go.Business.UserActivityLogging;
 
     public partial class ComputerUpgrade_Algorithms : WebPage
     {
@@ -246,7 +247,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
             {
                 // The user activity is logged before the delete, so a removal attempt is recorded
                 // even if the delete then throws.
-                UserActivityLogging.Instance.Trace(Session["WebUser"] as User, UserActivityLoggingType.Upgrade, UserActivityLoggingMessages.RemoveFile, new UploadFileInfo(queryString, chosenPackage.Name, chosenPackage.Name));
+                UserAction.Instance.Trace(Session["WebUser"] as User, UserActivityLoggingType.Upgrade, UserActivityLoggingMessages.RemoveFile, new UploadFileInfo(queryString, chosenPackage.Name, chosenPackage.Name));
                 chosenPackage.Delete();
                 Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.MoreDetailed, TraceScopes.Web), "Upgrade page. Delete file at: " + chosenPackage.FullName);
                 if (onFileDeleted != null)
@@ -297,7 +298,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
                 return;
             }
 
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Running)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 ToolBar1.EditPageWhenAcquisitionRunningVisible = true;
             }

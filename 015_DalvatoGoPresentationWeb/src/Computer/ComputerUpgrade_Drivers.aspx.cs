@@ -24,6 +24,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
     using System.Web.UI.WebControls;
 
     using Dalvato.Go.DataAcquisition.Common.Interfaces;
+    using Dalvato.Go.Business.UserActivityLogging;
 
     /// <summary>
     /// Computer Upgrade page.
@@ -322,7 +323,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
             try
             {
                 var user = Session["WebUser"] as User;
-                UserActivityLogging.Instance.Trace(
+                UserAction.Instance.Trace(
                     user,
                     UserActivityLoggingType.FileRemoved,
                     UserActivityLoggingMessages.RemoveFile,
@@ -375,7 +376,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
             object sender,
             EventArgs e)
         {
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Running)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 this.ToolBar1.EditPageWhenAcquisitionRunningVisible = true;
             }

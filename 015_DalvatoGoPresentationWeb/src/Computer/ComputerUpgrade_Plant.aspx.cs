@@ -24,6 +24,7 @@ using System.Web.UI.HtmlControls;
 using Dalvato.Go.Persistence.Manager;
 using Dalvato.Go.Constants.Protocol;
 using Dalvato.Go.Business;
+using Dalvato.Go.Business.UserActivityLogging;
 
 
 namespace Dalvato.Go.Presentation.Web.Computer
@@ -343,7 +344,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
 			try
 			{
 				//UserActivityLogging here takes place.
-				UserActivityLogging.Instance.Trace(Session["WebUser"] as User, UserActivityLoggingType.OEMAction, UserActivityLoggingMessages.RemoveFile, new UploadFileInfo(queryString, fileToDelete.Name, fileToDelete.Name));
+				UserAction.Instance.Trace(Session["WebUser"] as User, UserActivityLoggingType.OEMAction, UserActivityLoggingMessages.RemoveFile, new UploadFileInfo(queryString, fileToDelete.Name, fileToDelete.Name));
 
 				fileToDelete.Delete();
 
@@ -404,7 +405,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
 					RefreshRestartNeededMessageAndToolbarButton();
 
 					//Here UserActivityLogging takes place
-					UserActivityLogging.Instance.Trace(Session["WebUser"] as User, UserActivityLoggingType.OEMAction, UserActivityLoggingMessages.RemoveFile, new UploadFileInfo("ParametersMapFile", fiInfo.Name, fiInfo.Name));
+					UserAction.Instance.Trace(Session["WebUser"] as User, UserActivityLoggingType.OEMAction, UserActivityLoggingMessages.RemoveFile, new UploadFileInfo("ParametersMapFile", fiInfo.Name, fiInfo.Name));
 				}
 			}
 
@@ -578,7 +579,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
 		/// </summary>
 		protected void Page_Load(object sender, EventArgs e)
 		{
-			if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Running)
+			if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
 			{
 				ToolBar1.EditPageWhenAcquisitionRunningVisible = true;
 			}

@@ -7,6 +7,7 @@ using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Supervisor;
 using System;
 using System.Web.UI.WebControls;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Computer
 {
@@ -56,7 +57,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
 
             // The session user may be missing, in which case null is passed; the attempted code is
             // logged whether or not it was accepted.
-            UserActivityLogging.Instance.Trace(this.Session[WebUserSessionKey] as User, UserActivityLoggingType.LICENSE_UPDATE, UserActivityLoggingMessages.LicenseUpdate,
+            UserAction.Instance.Trace(this.Session[WebUserSessionKey] as User, UserActivityLoggingType.LICENSE_UPDATE, UserActivityLoggingMessages.LicenseUpdate,
                                                new LicenseUpdateInfo(this.textBoxNewLicense.Text, updatedOk));
         }
 
@@ -69,7 +70,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
         {
             // While acquisition runs the page stays read-only: the code can be viewed but not
             // submitted.
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.RUNNING)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.RUNNING)
             {
                 this.btnUpgradeLicense.Enabled = false;
                 this.textBoxNewLicense.Enabled = false;

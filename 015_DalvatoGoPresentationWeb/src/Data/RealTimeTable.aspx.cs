@@ -49,7 +49,7 @@ namespace Dalvato.Go.Presentation.Web.Data
 
             // Without active acquisition the page offers a restart, hides exploration and print,
             // and never starts the refresh timer.
-            if (TheSupervisor.Instance.DataAcquisitionStatus != DataAcquisitionStatus.Enabled)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus != DataAcquisitionStatus.Enabled)
             {
                 this.GeneralMessage1.Text = this.Translate(DictionaryConstants.NOT_DATA_ACQUISITION_MESSAGE);
                 this.toolBar.RestartAcquisitionVisible = true;
@@ -80,7 +80,7 @@ namespace Dalvato.Go.Presentation.Web.Data
         {
             // Guards against rendering when acquisition was stopped between the load check and the
             // filter event.
-            if (!(TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Enabled))
+            if (!(TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Enabled))
                 return;
 
             // Get the current projection and if it is conceived for charting

@@ -22,6 +22,7 @@ using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.Trace;
+using Dalvato.Go.Business.UserActivityLogging;
 
 using UOM = Dalvato.Go.Business.UserActivityLoggingMessages;
 using NamingPriority = Dalvato.Go.Business.Presentation.NamingPriority;
@@ -38,7 +39,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         {
             // While data acquisition runs, the page and record edit commands are hidden and only
             // the notice that the page can be edited when acquisition stops is shown.
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Running)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 ToolBar1.PageEditCommandsVisible = false;
                 ToolBar1.RecordEditCommandsVisible = false;
@@ -313,7 +314,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 // logged too.
                 var user = Session["WebUser"] as User;
                 var actionInfo = new AlarmsActionInfo(toDelete.Name, toDelete.IsEnabled, toDelete.SerializeSettings());
-                UserActivityLogging.Instance.Trace(user, UserActivityLoggingType.Delete, UOM.AlarmsActionCreateAndModify, actionInfo);
+                UserAction.Instance.Trace(user, UserActivityLoggingType.Delete, UOM.AlarmsActionCreateAndModify, actionInfo);
             }
             else
                 saveResult = CantDeleteEntry;
@@ -586,7 +587,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
                 var user = Session["WebUser"] as User;
                 var actionInfo = new AlarmsActionInfo(toSave.Name, toSave.IsEnabled, toSave.SerializeSettings());
-                UserActivityLogging.Instance.Trace(user, UserActivityLoggingType.Action, UOM.AlarmsActionCreateAndModify, actionInfo);
+                UserAction.Instance.Trace(user, UserActivityLoggingType.Action, UOM.AlarmsActionCreateAndModify, actionInfo);
             }
             else
                 saveResult = ActionResult.Error(DictionaryConstants.THERE_IS_ANOTHER_ACTION_WITH_THE_SAME_OR_CONFILICTING_SETTINGS);

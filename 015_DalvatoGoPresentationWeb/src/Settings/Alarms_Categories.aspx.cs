@@ -24,6 +24,7 @@ using Dalvato.Go.Presentation.Web.NetworkGrid;
 using Dalvato.Go.Presentation.Web.NetworkFilter;
 using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Supervisor;
+using Dalvato.Go.Business.UserActivityLogging;
 
 #endregion
 
@@ -174,7 +175,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // The activity log entry is written before timeframes and actions are replaced, so it
             // records name, flags and filters but not the new action and timeframe lists.
             User user = webPage.Session["WebUser"] as User;
-            UserActivityLogging.Instance.Trace(user, UserActivityLoggingType.AlarmsCategoryCreateAndModify, UserActivityLoggingMessages.AlarmsCategoryCreateAndModify, new AlarmsCategoryInfo(alarmCategory.ToString(), alarmCategory.IsEnabled, alarmCategory.Escalate, alarmCategory.DeviceFilter, alarmCategory.AlarmFilter));
+            UserAction.Instance.Trace(user, UserActivityLoggingType.AlarmsCategoryCreateAndModify, UserActivityLoggingMessages.AlarmsCategoryCreateAndModify, new AlarmsCategoryInfo(alarmCategory.ToString(), alarmCategory.IsEnabled, alarmCategory.Escalate, alarmCategory.DeviceFilter, alarmCategory.AlarmFilter));
             // Timeframes and actions are cleared one by one and then re-added from the posted
             // lists. This makes the category's lists exactly match what was posted, including
             // removing entries the user unchecked.
@@ -273,7 +274,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         {
             // While data acquisition is running, the page and record edit commands are hidden. The
             // toolbar then shows the command for editing while acquisition is running instead.
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Started)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Started)
             {
                 ToolBar1.PageEditCommandsVisible = false;
                 ToolBar1.RecordEditCommandsVisible = false;
@@ -406,7 +407,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // The category is removed before the log entry is written. The log then reads the
             // fields of the removed object, which are still in memory.
             TheSupervisor.Instance.AlarmCategories.Remove(alarmCategory);
-            UserActivityLogging.Instance.Trace(Session["WebUser"] as User, UserActivityLoggingType.DeleteAlarmsCategory, UserActivityLoggingMessages.AlarmsCategoryCreateAndModify, new AlarmsCategoryInfo(alarmCategory.ToString(), alarmCategory.IsEnabled, alarmCategory.Escalate, alarmCategory.DeviceFilter, alarmCategory.AlarmFilter));
+            UserAction.Instance.Trace(Session["WebUser"] as User, UserActivityLoggingType.DeleteAlarmsCategory, UserActivityLoggingMessages.AlarmsCategoryCreateAndModify, new AlarmsCategoryInfo(alarmCategory.ToString(), alarmCategory.IsEnabled, alarmCategory.Escalate, alarmCategory.DeviceFilter, alarmCategory.AlarmFilter));
             return ActionResult.Success();
         }
 

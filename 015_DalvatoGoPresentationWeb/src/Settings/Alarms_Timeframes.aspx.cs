@@ -21,6 +21,7 @@ using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.Trace;
+using Dalvato.Go.Business.UserActivityLogging;
 
 #endregion
 
@@ -275,7 +276,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         {
             // While data acquisition is running, the edit commands are hidden and only the command
             // to edit during acquisition is shown.
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Running)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 ToolBar1.PageEditCommandsVisible = false;
                 ToolBar1.RecordEditCommandsVisible = false;
@@ -447,7 +448,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             TheSupervisor.Instance.Timeframes.Remove(interval);
 
             User u = Session["WebUser"] as User;
-            UserActivityLogging.Instance.Trace(
+            UserAction.Instance.Trace(
                 u,
                 UserActivityLoggingType.AlarmIntervalDeleted,
                 UserActivityLoggingMessages.AlarmsIntervalsCreateAndModify,
@@ -499,7 +500,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 toSave.Id = newTiemFrame.PersistenceState.Id;
 
                 User u = Session["WebUser"] as User;
-                UserActivityLogging.Instance.Trace(
+                UserAction.Instance.Trace(
                     u,
                     UserActivityLoggingType.AlarmIntervalCreated,
                     UserActivityLoggingMessages.AlarmsIntervalsCreateAndModify,
@@ -555,7 +556,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 }
 
                 User u = Session["WebUser"] as User;
-                UserActivityLogging.Instance.Trace(
+                UserAction.Instance.Trace(
                     u,
                     UserActivityLoggingType.AlarmIntervalCreated,
                     UserActivityLoggingMessages.AlarmsIntervalsCreateAndModify,

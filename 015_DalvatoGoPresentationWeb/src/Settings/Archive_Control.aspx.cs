@@ -20,6 +20,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
     using Dalvato.Go.Presentation.Web.Helpers;
     using Dalvato.Go.Supervisor;
     using Dalvato.Go.Common.Helpers;
+    using Dalvato.Go.Business.UserActivityLogging;
 
     public class Archive_Control : WebPage
     {
@@ -196,7 +197,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // which was loaded before this change.
             var loggedUser = Session["WebUser"] as User;
 
-            UserActivityLogging.Instance.Trace(
+            UserAction.Instance.Trace(
                                                 loggedUser,
                                                 UserActivityLoggingType.I,
                                                 UserActivityLoggingMessages.DataArchiveControlModifyAndSave,
@@ -253,7 +254,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         protected void Page_Load(object sender, EventArgs e)
         {
             // Disable Edit button when data acquisition is running
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Running)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 ToolBar1.PageEditCommandsVisible = false;
                 ToolBar1.EditPageWhenAcquisitionRunningVisible = true;

@@ -126,7 +126,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             // While acquisition is running, selection and upload are disabled; templates are still
             // loaded below, but apply and the selector stay hidden.
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Started)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Started)
             {
                 ToolBar1.EditPageWhenAcquisitionRunningVisible = true;
                 ToolBar1.SelectionCommandsVisible = false;

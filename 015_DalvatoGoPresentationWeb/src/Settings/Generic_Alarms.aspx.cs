@@ -9,6 +9,7 @@ using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Supervisor;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
@@ -129,7 +130,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     if (values.Count == 0)
                     {
                         // verify if need log
-                        UserActivityLogging.Instance.Trace(
+                        UserAction.Instance.Trace(
                             Session["WebUser"] as Business.Users.User, // user authentication
                             UserActivityLoggingType.GeneralSettingsAlarms, // log type
                             UserActivityLoggingMessages.GeneralSettingsAlarmsModifyAndSave, // message
@@ -170,7 +171,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         protected void Page_Load(object sender, EventArgs e)
         {
             // refresh pop up value
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Started)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Started)
             {
                 // While data acquisition is running, the normal edit commands are hidden and the
                 // toolbar shows the option meant for that state instead.

@@ -12,6 +12,7 @@ using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Supervisor;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
@@ -40,7 +41,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         {
             // While data acquisition is running, the normal edit commands are replaced by the
             // toolbar's running-acquisition variant.
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Started)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Started)
             {
                 ToolBar1.PageEditCommandsVisible = false;
                 ToolBar1.EditPageWhenAcquisitionRunningVisible = true;
@@ -213,7 +214,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                         User u = Session["WebUser"] as User;
                         // The log records which setting each control is bound to. The two password
                         // positions get a fixed placeholder instead.
-                        UserActivityLogging.Instance.Trace(
+                        UserAction.Instance.Trace(
                                                 u,
                                                 UserActivityLoggingType.GENERIC_SETTINGS,
                                                 UserActivityLoggingMessages.GeneralSettingsMediaModifyAndSave,

@@ -10,6 +10,7 @@ using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Dictionary;
 using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Supervisor;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
@@ -85,7 +86,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     if (values.Count == 0)
                     {
                         // verify if need log
-                        UserActivityLogging.Instance.Trace(
+                        UserAction.Instance.Trace(
                                     this.User, // user authentication
                                     UserActivityLoggingType.GeneralSettingsSystem, // log type
                                     UserActivityLoggingMessages.GeneralSettingsSystemsModifyAndSave,  // message
@@ -118,7 +119,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         protected void Page_Load(Object sender, EventArgs e)
         {
             // refresh pop up value
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Started)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Started)
             {
                 this.ToolBar1.PageEditCommandsVisible = false;
                 this.ToolBar1.EditPageWhenAcquisitionRunningVisible = true;

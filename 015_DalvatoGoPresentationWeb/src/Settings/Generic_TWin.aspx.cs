@@ -20,6 +20,7 @@ using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Presentation.Web.NetworkGrid;
 using Dalvato.Go.Presentation.Common.Helpers;
 using Dalvato.Go.Presentation.Web.Dictionary;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
@@ -74,7 +75,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         protected void Page_Load(object sender, EventArgs e)
         {
             // Controllo se il sistema è in stato di Acquisizione
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Started)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Started)
             {
                 ToolBar1.PageEditCommandsVisible = false; // Disattivo i controlli di modifica dati tabella
                 ToolBar1.EditPageWhenAcquisitionRunningVisible = true;     // Attivo l'avviso del blocco di modifica durante l'acquisizione
@@ -139,7 +140,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                         // to the logger as it is.
                         User currentUser = Session["WebUser"] as User;
 
-                        UserActivityLogging.Instance.Trace(
+                        UserAction.Instance.Trace(
                             currentUser,
                             UserActivityLoggingType.Change,
                             UserActivityLoggingMessages.GeneralSettingsTwinModifyAndSave,

@@ -19,6 +19,7 @@ using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.BusinessObjects.Ids;
 using System.Globalization;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
@@ -58,7 +59,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             {
                 // While acquisition is running the grid is shown read-only. The selection and
                 // period columns are hidden further down through GetValueIfRunning.
-                if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.StartFinalized)
+                if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.StartFinalized)
                 {
                     ToolBar1.Visible = false;
                     Control leftArea = Master.FindControl("WkaToolbarArea");
@@ -189,7 +190,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 case ToolbarButtonType.GridSave:
                     // Response.Redirect ends the response here by default, so while acquisition is
                     // running a save never reaches the code below.
-                    if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.StartFinalized) { Response.Redirect("/Settings/Networks_Algorithms.aspx"); }
+                    if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.StartFinalized) { Response.Redirect("/Settings/Networks_Algorithms.aspx"); }
                     IList<NetworkGridNetworkDto> networks = NetworksGrid1.Networks;
                     // A null result means the posted grid could not be read. Nothing is saved.
                     NetworkGridPostedSiteInfo info = NetworkGridControl.LoadPostedItems(Request, networks, 2);
@@ -257,7 +258,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                                     // A false result is turned into an exception, so it takes the
                                     // same error path as a parse failure.
                                     if (!isPeriodChanged) { throw new Exception("Error applying changes"); }
-                                    UserActivityLogging.Instance.Trace(Session["WebUser"] as User, UserActivityLoggingType.AlgorithmComparing4PeriodChanged, UserActivityLoggingMessages.AlgorithmsComparing4Period,
+                                    UserAction.Instance.Trace(Session["WebUser"] as User, UserActivityLoggingType.AlgorithmComparing4PeriodChanged, UserActivityLoggingMessages.AlgorithmsComparing4Period,
                                         new AlgorithmComparing4PeriodInfo(algorithmInstancePoli, deviceId.DeviceId.ToString(), algorithmInstancePort, oldPeriod.ToString(CultureInfo.InvariantCulture), period.ToString(CultureInfo.InvariantCulture)));
                                 }
                             }
@@ -280,7 +281,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     // check and applied its period. Any error above returns before this line.
                     AlgorithmManager.SetActiveInstances(instancesSelected);
                     user = Session["WebUser"] as User;
-                    UserActivityLogging.Instance.Trace(user, UserActivityLoggingType.AlgorithmsDiscovered, UserActivityLoggingMessages.AlgorithmsDiscovery, new AlgorithmNetworkCoordinates(instancesSelectedCoordinates));
+                    UserAction.Instance.Trace(user, UserActivityLoggingType.AlgorithmsDiscovered, UserActivityLoggingMessages.AlgorithmsDiscovery, new AlgorithmNetworkCoordinates(instancesSelectedCoordinates));
                     // Only a fully successful save leaves the page.
                     Response.Redirect("/Settings/Networks_View.aspx?justSaved=true");
                     break;

@@ -18,6 +18,7 @@ using Dalvato.Go.Presentation.Web.NetworkGrid;
 using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.Trace;
+using Dalvato.Go.Business.UserActivityLogging;
 using DeviceId = Dalvato.Go.BusinessObjects.Ids.DeviceId;
 using InterfaceSettings = Dalvato.Go.BusinessObjects.Settings.InterfaceSettings;
 using SMInterfaceDefaultBuilder = Dalvato.Go.BusinessObjects.Settings.SMInterfaceDefaultBuilder;
@@ -152,7 +153,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             GeneralMessage1.Text = "";
 
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Running)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 //Discovery cannot be executed if we are monitoring
                 Response.Redirect("/Settings/Networks_Discover.aspx");
@@ -228,7 +229,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                                 // passed to the logger as it is.
                                 User user = Session["WebUser"] as User;
 
-                                UserActivityLogging.Instance.Trace(
+                                UserAction.Instance.Trace(
                                     user, 
                                     UserActivityLoggingType.NetworkScan, UserActivityLoggingMessages.NetworkScan,
                                     new NetworkScanInfo(

@@ -41,7 +41,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             };
             Header.Controls.Add(refreshMessage);
 
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Running)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             { 
                 // Discovery cannot be executed if we are monitoring
                 Response.Redirect("/Settings/Networks_Discover.aspx");

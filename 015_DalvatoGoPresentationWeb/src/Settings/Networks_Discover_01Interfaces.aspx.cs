@@ -403,7 +403,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // While network acquisition is running, interfaces cannot be edited here, so the user
             // is sent back to the discovery page and postback actions are skipped. The page still
             // renders below, because Response.Redirect ends the response afterwards.
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.NetworkOnRunning)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.NetworkOnRunning)
             {
                 Response.Redirect("/Settings/Networks_Discover.aspx");
             }

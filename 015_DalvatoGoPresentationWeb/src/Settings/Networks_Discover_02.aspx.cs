@@ -7,6 +7,7 @@ using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Presentation.Web.NetworkGrid;
 using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Supervisor;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
@@ -29,7 +30,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Running)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 Response.Redirect("/Settings/Networks_Discover.aspx");
             }
@@ -103,7 +104,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     NetworkGridProvider.SaveScannedSite(postedSite);
 
                     var webUser = Session["WebUser"] as Dalvato.Go.Business.Users.User;
-                    UserActivityLogging.Instance.Trace(webUser, UserActivityLoggingType.NetworkSetup, UserActivityLoggingMessages.NetworkNewConfigurationSave);
+                    UserAction.Instance.Trace(webUser, UserActivityLoggingType.NetworkSetup, UserActivityLoggingMessages.NetworkNewConfigurationSave);
 
                     TheSupervisor.Instance.ReCreateAutomaticProfiles();
 

@@ -29,7 +29,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
         protected void Page_Load(Object sender, EventArgs e)
         {
-            if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.StartFinalized)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.StartFinalized)
             {
                 ToolBar1.EditPageWhenAcquisitionRunningVisible = true;
                 ToolBar1.SelectionCommandsVisible = false;
@@ -69,7 +69,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             // The time span picker is only wired while acquisition is stopped. Otherwise the box
             // is disabled.
-            if (TheSupervisor.Instance.DataAcquisitionStatus != DataAcquisitionStatus.StartFinalized)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus != DataAcquisitionStatus.StartFinalized)
             {
                 JsDateTimePickerHelper.FillWithTimeSpanPickerDictionaries(jsDateTimePickerDictionaries, CultureInfo);
                 JsDateTimePickerHelper.FillWithTimeSpanPickerFor(jsTimeSpanPicker, textBoxRegistrationInterval);

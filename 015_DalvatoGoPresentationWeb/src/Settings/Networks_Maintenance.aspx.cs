@@ -8,6 +8,7 @@ using Dalvato.Go.Presentation.Web.NetworkFilter;
 using Dalvato.Go.Presentation.Web.NetworkGrid;
 using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Supervisor;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
@@ -27,7 +28,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             ToolBar1.ButtonClick += new ButtonClickEventHandler(PageToolbar1_ButtonClick);
 
             // not really sure why, but we haven't to click on the edit button when acquisition is running!
-            var dataAcquisitionRunning = TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Running;
+            var dataAcquisitionRunning = TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running;
             // While acquisition runs the toolbar is hidden but still set up, and the grid still
             // loads read-only.
             if (dataAcquisitionRunning)
@@ -114,7 +115,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 case ToolbarButtonType.GridSave:
                     // Acquisition may have started after the page loaded. The redirect stops the
                     // request before the posted changes are saved.
-                    if (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Running)
+                    if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
                     {
                         Response.Redirect("/Settings/Networks_Maintenance.aspx");
                     }
@@ -131,7 +132,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     TheSupervisor.Instance.ReCreateAutomaticProfiles();
 
                     var webUser = Session["WebUser"] as Dalvato.Go.Business.Users.User;
-                    UserActivityLogging.Instance.Trace(webUser, UserActivityLoggingType.OosDevicesManagementsSave, UserActivityLoggingMessages.DevicesOutOfConfigurationModifyAndSave);
+                    UserAction.Instance.Trace(webUser, UserActivityLoggingType.OosDevicesManagementsSave, UserActivityLoggingMessages.DevicesOutOfConfigurationModifyAndSave);
 
                     // The grid is reloaded after the save, so the page shows the stored state and
                     // not the posted form.

@@ -19,6 +19,7 @@ using Dalvato.Go.Common;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Business.Network;
 using Dalvato.Go.Common.Helpers;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
@@ -64,7 +65,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             GeneralMessage1.Text = (Session["UploadedNetNamingTemplates"] == null) ? DictionaryConstants.UPLOAD_A_NETWORK_NAMING_RULES_FILE[CultureCode] : (String)Session["UploadedNetNamingTemplates"];
 
             // Occultamento dei service non usati con acquisizioni in esecuzione.
-            if (TheSupervisor.Instance.DataAcquisitionStatus == Dalvato.Go.Constants.Enums.DataAcquisitionStatus.Running)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == Dalvato.Go.Constants.Enums.DataAcquisitionStatus.Running)
             {
                 // While acquisition runs, the page is read-only. The upload prompt is cleared and
                 // snapshot and grid editing commands are hidden, keeping the toolbar in line with
@@ -285,7 +286,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     if (SaveNaming())
                     {
                         User user = Session["WebUser"] as User;
-                        UserActivityLogging.Instance.Trace(user, UserActivityLoggingType.VisualizationModify, UserActivityLoggingMessages.DevicesNamingModifyAndSave);
+                        UserAction.Instance.Trace(user, UserActivityLoggingType.VisualizationModify, UserActivityLoggingMessages.DevicesNamingModifyAndSave);
 
                         TheSupervisor.Instance.ReCreateAutomaticProfiles();
                         // The grid is reloaded after saving so it shows the stored values and not

@@ -75,7 +75,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             
 
-            bool acquisitionRunning = (Supervisor.TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Started);
+            bool acquisitionRunning = (Supervisor.TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Started);
 
             ToolBar1.SetButtonVisibility(Networks_Offline_UcToolbar.ToolbarButtonType.EditPageWhenDataAcquisitionRunning, acquisitionRunning);
 
@@ -112,7 +112,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         {
             // Acquisition status is read again here because bindData is also called from event
             // handlers after the load.
-            bool acquisitionRunning = (Supervisor.TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Started);
+            bool acquisitionRunning = (Supervisor.TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Started);
             OfflineSite siteToLoad = GetCurrentOfflineSiteFromSession(SessionHelper);
             this.bindOfflineSiteDropdownList(siteToLoad.OfflineSiteIndex);
 

@@ -18,6 +18,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
     using Dalvato.Go.BusinessObjects;
     using Dalvato.Go.Business.Users;
     using Dalvato.Go.Business;
+    using Dalvato.Go.Business.UserActivityLogging;
 
     public partial class Networks_Offline_PopupEditDevice : Business.WebPage
     {
@@ -393,7 +394,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             // Log the action taken
             var userFromSession = Session["WebUser"] as User;
-            UserActivityLogging.Instance.Trace(userFromSession, UserActivityLoggingType.ModifiedSomeConfigurationValues, UserActivityLoggingMessages.DevicesOutOfConfigurationModifyAndSave);
+            UserAction.Instance.Trace(userFromSession, UserActivityLoggingType.ModifiedSomeConfigurationValues, UserActivityLoggingMessages.DevicesOutOfConfigurationModifyAndSave);
 
             // reload template collections to show new template
             TextboxTemplateName.Text = null;
@@ -426,7 +427,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             // Log the action taken
             var userFromSession = Session["WebUser"] as User;
-            UserActivityLogging.Instance.Trace(userFromSession, UserActivityLoggingType.ModifiedSomeConfigurationValues, UserActivityLoggingMessages.DevicesOutOfConfigurationModifyAndSave);
+            UserAction.Instance.Trace(userFromSession, UserActivityLoggingType.ModifiedSomeConfigurationValues, UserActivityLoggingMessages.DevicesOutOfConfigurationModifyAndSave);
 
             // reload template collections to show new template
             TextboxTemplateName.Text = null;
@@ -499,7 +500,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         /// </summary>
         private bool operationForbiddenWhileAcquistionRunning_closePopup()
         {
-            if (TheSupervisor.Instance.DataAcquisitionStatus == Constants.Enums.DataAcquisitionStatus.RUNNING)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == Constants.Enums.DataAcquisitionStatus.RUNNING)
             {
                 // Requesting the refresh AND close the popup, by redirecting to the orignial page (in read-only mode)
                 var urlOriginalOfflinePage = "/Settings/Networks_Physical.aspx";

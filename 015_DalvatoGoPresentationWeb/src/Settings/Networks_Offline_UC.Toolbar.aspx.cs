@@ -13,6 +13,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
     using Dalvato.Go.Presentation.Common;
 
     using Dalvato.Go.Supervisor;
+    using Dalvato.Go.Business.UserActivityLogging;
 
     /// <summary>
     /// Class for web standard toolbar.
@@ -364,7 +365,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     var user = Session["WebUser"] as User;
                     // The status is read after the start or stop call, so the log records the
                     // state that call produced rather than the state before the click.
-                    Business.UserActivityLogging.Instance.Trace(user, Business.UserActivityLoggingType.AdvancedSpecific, UserActivityLoggingMessages.AcquisitionStartStop, new StartStopInfo(TheSupervisor.Instance.DataAcquisitionStatus.ToString(), string.Empty));
+                    Business.UserAction.Instance.Trace(user, Business.UserActivityLoggingType.AdvancedSpecific, UserActivityLoggingMessages.AcquisitionStartStop, new StartStopInfo(TheSupervisor.Instance.LeanDataAcquisitionStatus.ToString(), string.Empty));
                 }
 
                 // Response.Redirect(string) ends the response by default, so nothing after it in

@@ -20,6 +20,7 @@ using System.Globalization;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
@@ -74,7 +75,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // While data acquisition runs, the edit and copy device columns are hidden and the
             // filter uses other column positions. The grid, the filter and the script data must
             // all get this same flag.
-            bool AcquisitionRunning = (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Running);
+            bool AcquisitionRunning = (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running);
 
             ToolBar1.SetButtonVisibility(Networks_Physical_UcToolbar.ToolbarButtonType.EditPageWhenDataAcquisitionRunning, AcquisitionRunning);
             ToolBar1.ButtonClickEvent += ToolBar1_ButtonClickEvent;
@@ -255,7 +256,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         /// </summary>
         private void ToolBar1_ButtonClickEvent(Networks_Physical_UcToolbar.ToolbarButtonType buttonType)
         {
-            bool onliner = (TheSupervisor.Instance.DataAcquisitionStatus == DataAcquisitionStatus.Running);
+            bool onliner = (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running);
 
             switch (buttonType)
             {
@@ -273,7 +274,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                             NetworkGridProvider.SaveSite(postedSiteInfo, LogicalDataChange.Update); 
 
                             User webUser = Session["WebUser"] as User;
-                            UserActivityLogging.Instance.Trace(webUser, UserActivityLoggingType.Action, UserActivityLoggingMessages.DevicesNamingModifyAndSave);
+                            UserAction.Instance.Trace(webUser, UserActivityLoggingType.Action, UserActivityLoggingMessages.DevicesNamingModifyAndSave);
 
                             TheSupervisor.Instance.ReCreateAutomaticProfiles();                    
                         }

@@ -20,6 +20,7 @@ using Dalvato.Go.Business.Users;
 using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Business.ResourceSetTemplate;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
@@ -147,7 +148,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
                 NetworkGridProvider.SaveSite(postedSiteInfo);
                 var currentUser = Session["WebUser"] as User;
-                UserActivityLogging.Instance.Trace(currentUser, UserActivityLoggingType.SettingModify, UserActivityLoggingMessages.DevicesNamingModifyAndSave);
+                UserAction.Instance.Trace(currentUser, UserActivityLoggingType.SettingModify, UserActivityLoggingMessages.DevicesNamingModifyAndSave);
 
 
                 TheSupervisor.Instance.ReCreateAutomaticProfiles();
@@ -203,7 +204,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             _templateManager.SaveTemplate(newTemplate, false);
 
             var currentUser = Session["WebUser"] as User;
-            UserActivityLogging.Instance.Trace(currentUser, UserActivityLoggingType.DeviceSettingsModifyAndSave, UserActivityLoggingMessages.DevicesOutOfConfigurationModifyAndSave);
+            UserAction.Instance.Trace(currentUser, UserActivityLoggingType.DeviceSettingsModifyAndSave, UserActivityLoggingMessages.DevicesOutOfConfigurationModifyAndSave);
 
 
             // Clear
@@ -238,7 +239,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             _templateManager.SaveTemplate(newTemplate, false);
 
             var currentUser = Session["WebUser"] as User;
-            UserActivityLogging.Instance.Trace(currentUser, UserActivityLoggingType.DeviceSettingsModifyAndSave, UserActivityLoggingMessages.DevicesOutOfConfigurationModifyAndSave);
+            UserAction.Instance.Trace(currentUser, UserActivityLoggingType.DeviceSettingsModifyAndSave, UserActivityLoggingMessages.DevicesOutOfConfigurationModifyAndSave);
 
             // Clear
             TextboxTemplateName.Text = null;
@@ -310,7 +311,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         private bool OperationForbiddenWhileAcquisitionRunning_closePopup()
         {
             
-            if (TheSupervisor.Instance.DataAcquisitionStatus != DataAcquisitionStatus.Running)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus != DataAcquisitionStatus.Running)
                 return false;
 
             const string refreshPageUrl = "/Settings/Networks_Physical.aspx";

@@ -24,6 +24,7 @@ using System.Security.Principal;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
@@ -340,8 +341,8 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 }
 
                 User webUser = Page.Session["WebUser"] as User;
-                UserActivityLogging.Instance.Trace(webUser, UserActivityLoggingType.Action, UserActivityLoggingMessages.AcquisitionStartStop,
-                    new StartStopInfo(TheSupervisor.Instance.DataAcquisitionStatus.ToString(), ""));
+                UserAction.Instance.Trace(webUser, UserActivityLoggingType.Action, UserActivityLoggingMessages.AcquisitionStartStop,
+                    new StartStopInfo(TheSupervisor.Instance.LeanDataAcquisitionStatus.ToString(), ""));
 
                 Response.Redirect(Request.Url.ToString());
             }

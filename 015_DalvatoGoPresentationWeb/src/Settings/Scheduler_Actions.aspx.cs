@@ -33,6 +33,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
     using Presentation.Common;
     using Supervisor;
     using UC;
+    using Dalvato.Go.Business.UserActivityLogging;
     using WebHelpers = Helpers;
 
     /// <summary>
@@ -430,7 +431,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             // Log the user activity
             var user = Session["WebUser"] as User;
-            UserActivityLogging.Instance.Trace(
+            UserAction.Instance.Trace(
                 user,
                 UserActivityLoggingType.SchedulerDelete,
                 UserActivityLoggingMessages.SchedulerDelete,
@@ -1096,7 +1097,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             }
 
             // Log the user activity
-            UserActivityLogging.Instance.Trace(
+            UserAction.Instance.Trace(
                 this.User,
                 UserActivityLoggingType.SchedulerCreateAndModify,
                 UserActivityLoggingMessages.SchedulerCreateAndModify,

@@ -19,6 +19,7 @@ using Dalvato.Go.Supervisor.ScheduledActions;
 using Dalvato.Go.Business.Network;
 using Dalvato.Go.Business;
 using System.Web.Script.Serialization;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Tools
 {
@@ -474,7 +475,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
                                             // "WebUser"; the trace call still receives it.
                                             User user = Session["WebUser"] as User;
 
-                                            UserActivityLogging.Instance.Trace(
+                                            UserAction.Instance.Trace(
                                                 user,
                                                 UserActivityLoggingType.UserActivity,
                                                 UserActivityLoggingMessages.CommandsExecutions,

@@ -23,6 +23,7 @@ using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Business.Presentation;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Tools
 {
@@ -284,7 +285,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
             User user = Session["WebUser"] as User;
             // The trace text is built as a side effect of RenderReport, so it must run before this
             // call.
-            UserActivityLogging.Instance.Trace(user, UserActivityLoggingType.ParametersWriting, UserActivityLoggingMessages.ParametersMultiWriting, tracing.ToString());
+            UserAction.Instance.Trace(user, UserActivityLoggingType.ParametersWriting, UserActivityLoggingMessages.ParametersMultiWriting, tracing.ToString());
 
             // _siteDto was assigned by SetCompatibilities, so LoadNetworksGrid reuses it along
             // with the results set above instead of fetching a new site.

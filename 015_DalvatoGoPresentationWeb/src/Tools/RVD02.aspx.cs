@@ -12,6 +12,7 @@ using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.Trace;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Tools
 {
@@ -45,7 +46,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
                 // RvdInvocation reads this session key to find the device it talks to.
                 Session["SelectedDevice"] = Device;
                 // Inserimento log operazioni utente
-                UserActivityLogging.Instance.Trace(
+                UserAction.Instance.Trace(
                     User,
                     UserActivityLoggingType.RvdAccess,
                     UserActivityLoggingMessages.RvdAccess,

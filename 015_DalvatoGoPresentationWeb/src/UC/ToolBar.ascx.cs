@@ -13,6 +13,7 @@ using Dalvato.Go.Constants;
 using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Presentation.Web.Computer;
 using Dalvato.Go.Supervisor;
+using Dalvato.Go.Business.UserActivityLogging;
 using EventArgs = System.EventArgs;
 
 namespace Dalvato.Go.Presentation.Web.UC
@@ -468,7 +469,7 @@ namespace Dalvato.Go.Presentation.Web.UC
                 var user = Page.Session["WebUser"] as User;
                 // The status is read after the start or stop call, so the log records the state
                 // the call produced.
-                UserActivityLogging.Instance.Trace(user, UserActivityLoggingType.Acquisitions, UserActivityLoggingMessages.AcquisitionStartStop, new StartStopInfo(TheSupervisor.Instance.DataAcquisitionStatus.ToString(), ""));
+                UserAction.Instance.Trace(user, UserActivityLoggingType.Acquisitions, UserActivityLoggingMessages.AcquisitionStartStop, new StartStopInfo(TheSupervisor.Instance.LeanDataAcquisitionStatus.ToString(), ""));
                 // Reloading the same URL rebuilds the page, so buttons and data reflect the new
                 // acquisition state.
                 Response.Redirect(Request.Url.ToString());

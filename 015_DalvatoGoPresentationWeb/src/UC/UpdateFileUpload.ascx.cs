@@ -8,6 +8,7 @@ using Dalvato.Go.Business.Users;
 using Dalvato.Go.Constants;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.UC
 {
@@ -302,7 +303,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             fileUploadContent.SaveAs(serverFilePath, checkResult.ValidFileWarningMessage);
 
             var user = Session["WebUser"] as User;
-            UserActivityLogging.Instance.Trace(user, UserActivityLoggingType.Upgrade, UserActivityLoggingMessages.UploadFile, new UploadFileInfo(Title, Type.ToString(), Request.FilePath));
+            UserAction.Instance.Trace(user, UserActivityLoggingType.Upgrade, UserActivityLoggingMessages.UploadFile, new UploadFileInfo(Title, Type.ToString(), Request.FilePath));
             // The saved path is kept in session for pages shown after the upload.
             Session["LastSentFile"] = serverFilePath;
 
