@@ -9,5 +9,7 @@ namespace Dalvato.Go.Business
         public const string Login = "Login";
 
         public const string LoginAuto = "Automatic login";
+
+        public const string AcquisitionStartStop = "Acquisition start/stop";
     }
 }

@@ -41,7 +41,7 @@ namespace Dalvato.Go.Presentation.Web.UC
 
             // Only the two error results carry a JSON payload; every other result type, or a
             // missing payload, falls back to the enum name as plain text.
-            if (UserActionResultType != UserActionResultType.Nothing)
+            if (UserActionResultType != UserActionResultType.None)
             {
                 if (UserActionResultSubmittedData != null)
                 {

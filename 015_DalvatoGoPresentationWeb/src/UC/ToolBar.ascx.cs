@@ -18,6 +18,9 @@ using EventArgs = System.EventArgs;
 
 namespace Dalvato.Go.Presentation.Web.UC
 {
+    // The signed-in user the login keeps in the session (009's Presentation.Web.User is the Web API session's).
+    using User = Dalvato.Go.Business.Users.User;
+
     /// <summary>
     /// Toolbar user control shared by many pages. Each page turns on only the buttons it needs
     /// through the *Visible properties. Those properties are applied in Page_Load, so a page must
@@ -367,7 +370,7 @@ namespace Dalvato.Go.Presentation.Web.UC
                 {
                     // The caption uses the nickname first and includes the address. It is
                     // Unicode-normalized so equal names look and compare the same.
-                    var txt = DeviceFormatter.Name(d, NamingPriority.NickName, withAddr: true).Normalize();
+                    var txt = DeviceFormatter.Name(d, NamingPriority.LongAliasThenLongName, addCoordinatesIfNeeded: true).Normalize();
                     // The item value is the coordinates in text form. SelectDevice and
                     // deviceList_SelectedIndexChanged rely on this exact form.
                     return new ListItem(txt, d.Coordinates.ToString());
@@ -385,7 +388,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         {
             // Same guard as in DeviceListAddSection.
             isFilling = true;
-            var txt = DeviceFormatter.Name(disabled, NamingPriority.NickName, withAddr: true).Normalize();
+            var txt = DeviceFormatter.Name(disabled, NamingPriority.LongAliasThenLongName, addCoordinatesIfNeeded: true).Normalize();
             // The suffix is appended straight after the formatted name, so it should carry its own
             // leading space. The item is disabled, so it shows but cannot be chosen.
             ddlSelectedDevice.Items.Add(new ListItem(txt + suffix, disabled.Coordinates.ToString()) { Enabled = false });
@@ -679,7 +682,7 @@ namespace Dalvato.Go.Presentation.Web.UC
                 User user = (User)Session["WebUser"];
                 // The result depends both on this user's rights and on what other users currently
                 // hold.
-                var concurrentPermissionResult = Concurrency.VerifyPermissionAndIfOtherUsersAreLockingFunction(user, ConfigurationFunctions.Panels);
+                var concurrentPermissionResult = Concurrency.VerifyPermissionAndIfOtherUsersAreLockingFunction(user, 5);
                 return concurrentPermissionResult.IsSuccessful;
             }
             return false;
@@ -839,12 +842,12 @@ namespace Dalvato.Go.Presentation.Web.UC
             {
                 // When the setting is on, captions are turned off for all buttons. Otherwise they
                 // are shown.
-                b.Display = EnableTooltipDisableText ? LinkButton.CaptionDisplay.Disabled : LinkButton.CaptionDisplay.Show;
+                b.Display = EnableTooltipDisableText ? LinkButton.CaptionDisplay.Tooltip : LinkButton.CaptionDisplay.Default;
             }
 
             // Back and Next never show captions, whatever the setting is.
-            ilbBack.Display = LinkButton.CaptionDisplay.Disabled;
-            ilbNext.Display = LinkButton.CaptionDisplay.Disabled;
+            ilbBack.Display = LinkButton.CaptionDisplay.Tooltip;
+            ilbNext.Display = LinkButton.CaptionDisplay.Tooltip;
         }
 
         #endregion Protected methods
