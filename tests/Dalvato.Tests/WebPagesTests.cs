@@ -160,7 +160,7 @@ namespace Dalvato.Tests
         }
 
         [Fact]
-        public void APersistedUserLogsInAndOpensAPage()
+        public void APersistedUserLogsInAndSeesItselfInTheUsersPage()
         {
             var group = new UserGroup("Operators " + Guid.NewGuid().ToString("N")) { IsEnabled = true };
             TheSupervisor.Instance.Accounts.Introduce(group);
@@ -176,8 +176,10 @@ namespace Dalvato.Tests
                 Assert.Equal("/Index.aspx", client.Redirected);
                 Assert.True(user.IsLoggedIn);
 
-                string reboot = client.Open(_url + "Computer/ComputerReboot.aspx");
-                Assert.Contains("id=\"reboot\" value=\"" + DictionaryConstants.REBOOT["en-GB"] + "\"", reboot);
+                string users = client.Open(_url + "Settings/Accounts_Users.aspx");
+                Assert.Null(client.Redirected);
+                Assert.Contains("<a href=\"#\">" + user.Name + "</a>", users);
+                Assert.Contains("__doPostBack('ToolBar1$ilbAdd', '')", users);
             }
         }
     }

@@ -177,6 +177,33 @@ namespace Dalvato.Go.Presentation.Web.UC
             _lb.Attributes.Add("postbackid", _lb?.UniqueID);
         }
 
+        /// <summary>
+        /// The product's web server builds no child controls (CreateChildControls is not called) and renders each
+        /// control from the markup itself: the link is written here as CreateControlHierarchy's inner link renders.
+        /// </summary>
+        protected override void Render(HtmlTextWriter stream)
+        {
+            if (!Visible) return;
+            var action = string.IsNullOrEmpty(PostBackUrl) ? "" : "theForm.action='" + PostBackUrl + "';";
+            if (Enabled) stream.AddAttribute("href", "javascript:" + action + "__doPostBack('" + ClientId + "', '')");
+            stream.AddAttribute("title", SanitizationHelper.Sanitize(ToolTip));
+            if (!string.IsNullOrEmpty(Message)) stream.AddAttribute("message", SanitizationHelper.Sanitize(Message));
+            if (!string.IsNullOrEmpty(CssClass)) stream.AddAttribute("class", CssClass);
+            stream.AddAttribute("id", ClientId);
+            stream.RenderBeginTag("a");
+            stream.Write(Text);
+            stream.RenderEndTag();
+        }
+
+        /// <summary>
+        /// A post-back the server addresses to this link: the markup's OnClick handler, then Click.
+        /// </summary>
+        internal override void OnInvokeEvent(OnInvokeEventArgs e)
+        {
+            OnClick(e);
+            Click?.Invoke(this, EventArgs.Empty);
+        }
+
         private void Lb_Click(object sender, EventArgs e)
         {
             // The sender is the wrapper rather than the inner link, so handlers see the control
