@@ -1,12 +1,15 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using Dalvato.Go.Backend.Api;
+using Dalvato.Go.Business.Permissions;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.Constants;
+using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Users;
 using Microsoft.Owin.Hosting;
 using Newtonsoft.Json.Linq;
@@ -24,6 +27,9 @@ namespace Dalvato.Tests
         {
             var user = new User("api-operator") { IsEnabled = true };
             user.SetPassword("secret", "secret");
+            var group = new UserGroup("Operators") { IsEnabled = true };
+            group.AddUser(user);
+            PermissionSettingCollection.Instance.Set(UserPermissions.Instance.GetPermission(PermissionIds.AlarmAcknowledgement), group, 1);
             Sessioneer.Instance.UserFinder = name => name == user.Name ? user : null;
 
             var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -100,6 +106,38 @@ namespace Dalvato.Tests
                 var (status, body) = Send("GET", "/api/test/values", token: token);
                 Assert.Equal(HttpStatusCode.ServiceUnavailable, status);
                 Assert.Equal("Supervisor instantiation - Begin", (string)JObject.Parse(body).SelectToken("SupervisorBootInfo.Steps[0].Name"));
+            }
+            finally
+            {
+                WebApiManager.SetReadyStatus(true);
+            }
+        }
+
+        [Fact]
+        public void TheSessionNamesItsUserAndWhichPermissionsItsGroupGrants()
+        {
+            var (status, body) = Send("GET", "/api/session/me", token: Token());
+            Assert.Equal(HttpStatusCode.OK, status);
+            JToken user = JObject.Parse(body)["result"]["LinkedUser"];
+            Assert.Equal("api-operator", (string)user["Name"]);
+            Assert.True((bool)user["Permissions"]["119"]);
+            Assert.False((bool)user["Permissions"]["105"]);
+        }
+
+        [Fact]
+        public void TheLeanSystemStatusGivesTheBootStepsAndTheUsersPermissionsWhileTheServiceStarts()
+        {
+            string token = Token();
+            WebApiManager.SetReadyStatus(false);
+            try
+            {
+                InitializationMonitor.Instance.Append(I18N.Init.SupervisorInstantiationBegin);
+                var (status, body) = Send("GET", "/api/lean/sys-status", token: token);
+                Assert.Equal(HttpStatusCode.OK, status);
+                JToken result = JObject.Parse(body)["result"];
+                Assert.True((bool)result.SelectToken("supervisorStatus.NotReady"));
+                Assert.Contains("Supervisor instantiation - Begin", result.SelectTokens("supervisorStatus.BootInfo.Steps[*].Name").Select(t => (string)t));
+                Assert.Equal(new[] { "AlarmAcknowledgement" }, result["userPermissions"].Values<string>());
             }
             finally
             {
