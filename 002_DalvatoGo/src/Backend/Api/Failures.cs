@@ -21,4 +21,11 @@ namespace Dalvato.Go.Backend.Api
         public const int ERROR_TOO_MANY_RESOURCE_IDENTIFIERS = (int)LeanErrors.TooManyObjects;
         public const int ERROR_DEVICE_MODEL_CANNOT_BE_CHANGED = (int)LeanErrors.DeviceModelCannotBeChanged;
     }
+
+    /// <summary>The failure codes the EWS controller answers with, by the LeanErrors codes.</summary>
+    public static class ResFailure
+    {
+        public const int InvalidParameter = (int)LeanErrors.InvalidParameter;
+        public const int DeviceLeanNotFound = (int)LeanErrors.RequestedDeviceDoesNotExist;
+    }
 }

@@ -192,7 +192,7 @@ namespace Dalvato.Go.Backend.Api.Controllers
             return  new List<IdNameDto<int, string>>
             {
                 new IdNameDto<int, string>((int) ArchiveLocation.SdCard,Translation.ArchiveType(culture, ArchiveLocation.SdCard)),
-                new IdNameDto<int, string>((int) ArchiveLocation.InternalFlash, Translation.ArchiveType(culture, ArchiveLocation.InternalFlash))
+                new IdNameDto<int, string>((int) ArchiveLocation.Internal, Translation.ArchiveType(culture, ArchiveLocation.Internal))
             };
         }
 

@@ -1288,7 +1288,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 						StringHelper.Listing(TheSupervisor.Instance.Lean.AssetManager.TemplatePackageExtensions));
 
 				case LeanFileSystemAssetManager.UploadFileResult.PackageFileTooLarge:
-					return string.Format(TranslationEntry.Invariant("Template package file is too large: maximum allowed size: {0}.")[ci], Translation.Bytes(ci, TheSupervisor.Instance.Lean.AssetManager.MaximumTemplatePackageFileSize, digits: 2));
+					return string.Format(TranslationEntry.Invariant("Template package file is too large: maximum allowed size: {0}.")[ci], Translation.Bytes(ci, TheSupervisor.Instance.Lean.AssetManager.MaximumTemplatePackageFileSize, bytesPrecision: 2));
 
 				case LeanFileSystemAssetManager.UploadFileResult.InvalidPackageFile:
 					return TranslationEntry.Invariant("Template package file is not valid.")[ci];
@@ -1300,13 +1300,13 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 					return string.Format(TranslationEntry.Invariant("Extension not supported. Supported file types: {0}")[ci], StringHelper.Listing(TheSupervisor.Instance.Lean.AssetManager.ImageExtensions));
 
 				case LeanFileSystemAssetManager.UploadFileResult.ImageFileTooLarge:
-					return string.Format(TranslationEntry.Invariant("Image file is too large: maximum allowed size: {0}.")[ci], Translation.Bytes(ci, TheSupervisor.Instance.Lean.AssetManager.MaximumImageFileSize, digits: 2));
+					return string.Format(TranslationEntry.Invariant("Image file is too large: maximum allowed size: {0}.")[ci], Translation.Bytes(ci, TheSupervisor.Instance.Lean.AssetManager.MaximumImageFileSize, bytesPrecision: 2));
 
 				case LeanFileSystemAssetManager.UploadFileResult.InvalidDocumentExtension:
 					return string.Format(TranslationEntry.Invariant("Extension not supported. Supported file types: {0}")[ci], StringHelper.Listing(TheSupervisor.Instance.Lean.AssetManager.DocumentExtensions));
 
 				case LeanFileSystemAssetManager.UploadFileResult.DocumentFileTooLarge:
-					return string.Format(TranslationEntry.Invariant("Document file is too large: maximum allowed size: {0}.")[ci], Translation.Bytes(ci, TheSupervisor.Instance.Lean.AssetManager.MaximumDocumentFileSize, digits: 2));
+					return string.Format(TranslationEntry.Invariant("Document file is too large: maximum allowed size: {0}.")[ci], Translation.Bytes(ci, TheSupervisor.Instance.Lean.AssetManager.MaximumDocumentFileSize, bytesPrecision: 2));
 
 				case LeanFileSystemAssetManager.UploadFileResult.FileIsInUse:
 					return TranslationEntry.Invariant("The given resource is currently in use; please retry later.")[ci];

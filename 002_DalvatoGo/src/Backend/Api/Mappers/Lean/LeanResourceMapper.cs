@@ -196,7 +196,7 @@ namespace Dalvato.Go.Backend.Api.Mappers.Lean
         }
 
         /// <summary>
-        /// Public and static so other code can share the alarm state labels; null and Undefined
+        /// Public and static so other code can share the alarm state labels; null and Unknown
         /// both give "unknown", and any state not listed throws.
         /// </summary>
         public static string Map(Go.BusinessObjects.AlarmInternalState? state)
@@ -208,15 +208,15 @@ namespace Dalvato.Go.Backend.Api.Mappers.Lean
 
             switch (state)
             {
-                case Go.BusinessObjects.AlarmInternalState.Undefined:
+                case Go.BusinessObjects.AlarmInternalState.Unknown:
                     return "unknown";
-                case Go.BusinessObjects.AlarmInternalState.Off:
+                case Go.BusinessObjects.AlarmInternalState.Sleeping:
                     return "sleeping";
-                case Go.BusinessObjects.AlarmInternalState.OffAndSuppressed:
+                case Go.BusinessObjects.AlarmInternalState.Suppressed:
                     return "suppressed";
-                case Go.BusinessObjects.AlarmInternalState.OnAndClear:
+                case Go.BusinessObjects.AlarmInternalState.Active:
                     return "active";
-                case Go.BusinessObjects.AlarmInternalState.OnAndAcknowledged:
+                case Go.BusinessObjects.AlarmInternalState.Confirmed:
                     return "confirmed";
                 default:
                     throw new ArgumentOutOfRangeException(nameof(state), state, null);
@@ -226,8 +226,8 @@ namespace Dalvato.Go.Backend.Api.Mappers.Lean
         {
             switch (type)
             {
-                case ResourceType.Undefined:
-                    // Undefined maps to an empty string, so clients see no kind rather than an
+                case ResourceType.None:
+                    // None maps to an empty string, so clients see no kind rather than an
                     // error.
                     return "";
                 case ResourceType.Analog:
