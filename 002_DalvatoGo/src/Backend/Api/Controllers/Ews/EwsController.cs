@@ -483,7 +483,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Ews
                 return result;
             }
 
-            var requestResult = TheSupervisor.Instance.AcknowledgeAlarmState(value);
+            var requestResult = TheSupervisor.Instance.AcknowledgeAlarmState(value, null);
 
             result.Success = requestResult;
 

@@ -51,7 +51,7 @@ namespace Dalvato.Go.Backend.Api.Mappers.Business.Network
 
     public class CompactDeviceMapperSettings : MapperSettings
     {
-        public NamingPriority Name_NamingPriority { get; set; } = NamingPriority.Full;
+        public NamingPriority Name_NamingPriority { get; set; } = NamingPriority.LongAliasThenLongName;
 
         public bool Name_addCordinatesIfNeeded { get; set; } = true;
 

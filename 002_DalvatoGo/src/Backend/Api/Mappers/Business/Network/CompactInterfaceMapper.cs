@@ -65,7 +65,7 @@ namespace Dalvato.Go.Backend.Api.Mappers.Business.Network
                 var estimatedLoopTimeFormatted = Translation.TimeSpan(
                         culture,
 						loop.EstimatedLoopTime,
-						new TimeSpanFormat(TimeSpanElement.ToMinute, TimeSpanElement.ToMillisecond, true, true)
+						new TimeSpanFormat(TimeSpanElement.Minutes, TimeSpanElement.Milliseconds, true, true)
 							{
 								UseIsUnits = true,
 								FractionalLastElement = false

@@ -28,8 +28,8 @@ namespace Dalvato.Go.Backend.Api.Mappers.Business.Network
             {
                 Index = x.Index,
 
-                Name_LongAliasThenLongName = ResourceFormatter.Name(culture, x, NamingPriority.Full),
-                Name_ShortAlias = ResourceFormatter.Name(culture, x, NamingPriority.NoneAliasThenLongName),
+                Name_LongAliasThenLongName = ResourceFormatter.Name(culture, x, NamingPriority.LongAliasThenLongName),
+                Name_ShortAlias = ResourceFormatter.Name(culture, x, NamingPriority.ShortAlias),
 
                 Coordinates = resourceCoordinatesMapper?.MapToDto(x.Coordinates),
 
