@@ -54,7 +54,9 @@ namespace Dalvato.Go.Main
             }
 
             new SqlServiceInspector().WaitForServiceRunning();
-            var persistence = PersistenceManager.Instance;
+            // The persistence provider starts here (its prerequisites are checked first: where they
+            // fail, the dummy provider serves); the alarm computer is the supervisor's, once it is up.
+            PersistenceManager.Instance.StartManager(() => Supervisor.TheSupervisor.Instance.AlarmComputer);
 
             DictionaryInitializationProxy.Initialize();
             WebApiManager.StartWebApiListener();

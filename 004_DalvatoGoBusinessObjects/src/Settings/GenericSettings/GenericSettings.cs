@@ -218,7 +218,7 @@ namespace Dalvato.Go.BusinessObjects.Settings.GenericSettings
         ///     Gets the alarm command couples refresh period.
         /// </summary>
         /// <value>The alarm command couples refresh period.</value>
-        public static readonly GenericSetting<TimeSpan> AlarmCommandCouplesRefreshPeriod = new GenericSetting<TimeSpan>("AlarmCommandCouplesRefreshPeriod", TimeSpan.Zero, FromString.TimeSpan) { IsPublic = true, NeedsReboot = true };
+        public static readonly GenericSetting<TimeSpan> AlarmCommandCouplesRefreshPeriod = new GenericSetting<TimeSpan>("AlarmCommandCouplesRefreshPeriod", TimeSpan.FromHours(1), FromString.TimeSpan) { IsPublic = true, NeedsReboot = true };
         /// <summary>
         ///     Maximum time after which a parameter action times out
         /// </summary>
