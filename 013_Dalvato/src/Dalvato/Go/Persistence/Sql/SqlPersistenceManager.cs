@@ -901,7 +901,7 @@ namespace Dalvato.Go.Persistence.Sql
                     T("LoadAlarmInstances({0}, {1}, {2}, {3})", from, to, queryType, queryLevel);
                     // PlantAlarm may move from. The completion trace shows the adjusted value,
                     // which also reaches the caller through ref.
-                    var alarmInstances = PlantAlarm.LoadAlarmInstances(ref from, to, queryType, queryLevel);
+                    var alarmInstances = PlantAlarm.LoadAlarmInstances(ref from, to, queryType, queryLevel, coordinates);
                     T("LoadAlarmInstances({0}, {1}, {2}, {3}) completed({4})", from, to, queryType, queryLevel, (alarmInstances != null ? alarmInstances.Count.ToString() : "NULL"));
                     return alarmInstances;
                 }
@@ -1926,13 +1926,20 @@ namespace Dalvato.Go.Persistence.Sql
             set
             {
                 lock (_using)
-                    using (var connection = new SqlConnection(SqlHelper.ConnectionString))
-                    using (var command = new SqlCommand("DELETE FROM [DbProperties] WHERE [Key] LIKE 'MigrationToLeanDate'; " +
-                                                        "IF @value IS NOT NULL INSERT INTO [DbProperties]([Key], [Value]) VALUES ('MigrationToLeanDate', @value);", connection))
+                    try
                     {
-                        command.Parameters.Add("@value", SqlDbType.NText).Value = (object)value?.ToString("o") ?? DBNull.Value;
-                        connection.Open();
-                        command.ExecuteNonQuery();
+                        using (var connection = new SqlConnection(SqlHelper.ConnectionString))
+                        using (var command = new SqlCommand("DELETE FROM [DbProperties] WHERE [Key] LIKE 'MigrationToLeanDate'; " +
+                                                            "IF @value IS NOT NULL INSERT INTO [DbProperties]([Key], [Value]) VALUES ('MigrationToLeanDate', @value);", connection))
+                        {
+                            command.Parameters.Add("@value", SqlDbType.NText).Value = (object)value?.ToString("o") ?? DBNull.Value;
+                            connection.Open();
+                            command.ExecuteNonQuery();
+                        }
+                    }
+                    catch (Exception exception)
+                    {
+                        HandleException(exception);
                     }
             }
         }
