@@ -1,3 +1,4 @@
+using System;
 using System.Reflection;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.Constants;
@@ -8,20 +9,40 @@ namespace Dalvato.Tests
 {
     public class MainServiceTests
     {
-        /// <summary>Runs the service's start as the service host does, then its stop.</summary>
+        /// <summary>
+        /// Runs the service's start as the service host does, then its stop, in an application
+        /// domain of its own, so the singletons the start sets up stay out of the other tests.
+        /// </summary>
         [Fact]
         public void StartSequenceReportsTheSupervisorReady()
         {
-            var service = new MainService();
-            const BindingFlags Hook = BindingFlags.Instance | BindingFlags.NonPublic;
-            typeof(MainService).GetMethod("OnStart", Hook).Invoke(service, new object[] { new string[0] });
+            var domain = AppDomain.CreateDomain("MainService", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
-                Assert.Contains(I18N.Init.SupervisorIsReady, InitializationMonitor.Instance.Steps);
+                var host = (ServiceHost)domain.CreateInstanceAndUnwrap(typeof(ServiceHost).Assembly.FullName, typeof(ServiceHost).FullName);
+                Assert.True(host.StartReportsReadyThenStop());
             }
             finally
             {
-                typeof(MainService).GetMethod("OnStop", Hook).Invoke(service, null);
+                AppDomain.Unload(domain);
+            }
+        }
+
+        public sealed class ServiceHost : MarshalByRefObject
+        {
+            public bool StartReportsReadyThenStop()
+            {
+                var service = new MainService();
+                const BindingFlags Hook = BindingFlags.Instance | BindingFlags.NonPublic;
+                typeof(MainService).GetMethod("OnStart", Hook).Invoke(service, new object[] { new string[0] });
+                try
+                {
+                    return InitializationMonitor.Instance.Steps.Contains(I18N.Init.SupervisorIsReady);
+                }
+                finally
+                {
+                    typeof(MainService).GetMethod("OnStop", Hook).Invoke(service, null);
+                }
             }
         }
     }
