@@ -16,16 +16,11 @@ namespace Dalvato.Tests
         [Fact]
         public void StartSequenceReportsTheSupervisorReady()
         {
+            // The domain is not unloaded: Mono's unload leaves the generic types the start used broken
+            // for the tests that follow.
             var domain = AppDomain.CreateDomain("MainService", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                var host = (ServiceHost)domain.CreateInstanceAndUnwrap(typeof(ServiceHost).Assembly.FullName, typeof(ServiceHost).FullName);
-                Assert.True(host.StartReportsReadyThenStop());
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            var host = (ServiceHost)domain.CreateInstanceAndUnwrap(typeof(ServiceHost).Assembly.FullName, typeof(ServiceHost).FullName);
+            Assert.True(host.StartReportsReadyThenStop());
         }
 
         public sealed class ServiceHost : MarshalByRefObject
