@@ -1,6 +1,7 @@
 namespace Dalvato.Go.Presentation.Web.NetworkFilter {
     #region USING DIRECTIVES
 
+    using System;
     using System.Text;
 
     using Dalvato.Go.Constants;
