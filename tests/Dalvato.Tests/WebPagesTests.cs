@@ -3,10 +3,12 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
+using Dalvato.Go.Business.Data.Living;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Common;
@@ -77,62 +79,114 @@ namespace Dalvato.Tests
     /// <summary>The product's pages (015/009) from the web root the program ships, served by its web server.</summary>
     public class WebPagesTests : IDisposable
     {
-        private static readonly object Started = new object();
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), "dalvato-pages-" + Guid.NewGuid().ToString("N"));
-        private readonly HttpServerUtility _server;
+        // The supervisor and the web server run in an application domain of their own (as MainServiceTests runs the
+        // service), so the singletons they set up stay out of the other tests. The domain is not unloaded.
+        private static readonly Lazy<PagesHost> Host = new Lazy<PagesHost>(() =>
+        {
+            var domain = AppDomain.CreateDomain("WebPages", null, AppDomain.CurrentDomain.SetupInformation);
+            return (PagesHost)domain.CreateInstanceAndUnwrap(typeof(PagesHost).Assembly.FullName, typeof(PagesHost).FullName);
+        });
+
         private readonly string _url;
 
         public WebPagesTests()
         {
-            lock (Started)
+            _url = Host.Value.Start();
+        }
+
+        public void Dispose()
+        {
+            Host.Value.Stop();
+        }
+
+        public sealed class PagesHost : MarshalByRefObject
+        {
+            private string _folder;
+            private HttpServerUtility _server;
+
+            public override object InitializeLifetimeService() => null;
+
+            /// <summary>The supervisor as the service starts it (once), then the web server over a copy of the web root.</summary>
+            public string Start()
             {
                 if (TheSupervisor.Instance == null)
                 {
-                    // The dictionary and the supervisor as the service starts them; the plant's settings give the refresh period.
                     TextFileDictionaryProvider.DictionaryPath = Paths.DictionaryFolder;
                     TranslationEntry.SetKeyOnlyTranslator(DictionaryFacade.WithKeyOnly);
                     TranslationEntry.SetModuleKeyTranslator(DictionaryFacade.WithModuleAndKey);
                     TranslationEntry.SetStringCodeTranslator(DictionaryFacade.WithStringCode);
                     TranslationEntry.SetNamespaceAndKeyTranslator(DictionaryFacade.WithNamespaceAndKey);
                     TestDam.Get();
+                    // The plant's settings give the refresh period.
                     GenericSettings.AlarmCommandCouplesRefreshPeriod.Value = TimeSpan.FromHours(1);
                     TheSupervisor.InitializeInstance();
                 }
+
+                _folder = Path.Combine(Path.GetTempPath(), "dalvato-pages-" + Guid.NewGuid().ToString("N"));
+                string root = Path.Combine(_folder, "www");
+                Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "www"), root);
+                Directory.CreateDirectory(Path.Combine(root, "bin"));
+                File.Copy(typeof(HttpServerUtility).Assembly.Location, Path.Combine(root, "bin", "Dalvato.Go.dll"), true);
+
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                listener.Stop();
+
+                // As HttpServerInitializationProxy starts it.
+                _server = new HttpServerUtility(IPAddress.Loopback, port);
+                _server.CreateApplication("/", new DirectoryInfo(root));
+                var started = new ManualResetEvent(false);
+                _server.ServerStart += (s, e) => started.Set();
+                _server.Start(() => { });
+                Assert.True(started.WaitOne(10000));
+                return "http://127.0.0.1:" + port + "/";
             }
 
-            string root = Path.Combine(_folder, "www");
-            Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "www"), root);
-            Directory.CreateDirectory(Path.Combine(root, "bin"));
-            File.Copy(typeof(HttpServerUtility).Assembly.Location, Path.Combine(root, "bin", "Dalvato.Go.dll"));
+            public void Stop()
+            {
+                _server.Dispose();
+                Directory.Delete(_folder, true);
 
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+                // The supervisor's logical producers poll on timers; the disk-space ones read drive C:, which is not
+                // here, and that timer's exception would end the test process a minute after the start: their timers
+                // stop with the server.
+                Type library = typeof(TheSupervisor).Assembly.GetType("Dalvato.Go.Supervisor.LogicalParts.LogicalProducersLibrary");
+                foreach (FieldInfo field in library.GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+                {
+                    if (field.GetValue(null) is LogicalValueProducer producer)
+                        producer.AutoUpdate = null;
+                }
+            }
 
-            // As HttpServerInitializationProxy starts it.
-            _server = new HttpServerUtility(IPAddress.Loopback, port);
-            _server.CreateApplication("/", new DirectoryInfo(root));
-            var started = new ManualResetEvent(false);
-            _server.ServerStart += (s, e) => started.Set();
-            _server.Start(() => { });
-            Assert.True(started.WaitOne(10000));
-            _url = "http://127.0.0.1:" + port + "/";
-        }
+            /// <summary>A user of a new, enabled group, persisted as the accounts pages save them.</summary>
+            public string AddUser(string password)
+            {
+                var group = new UserGroup("Operators " + Guid.NewGuid().ToString("N")) { IsEnabled = true };
+                TheSupervisor.Instance.Accounts.Introduce(group);
+                var user = new User("op" + Guid.NewGuid().ToString("N").Substring(0, 8)) { IsEnabled = true };
+                user.SetPassword(password, password);
+                group.AddUser(user);
+                Accounts.Persist(user);
+                return user.Name;
+            }
 
-        private static void Copy(string from, string to)
-        {
-            Directory.CreateDirectory(to);
-            foreach (string file in Directory.GetFiles(from))
-                File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-            foreach (string folder in Directory.GetDirectories(from))
-                Copy(folder, Path.Combine(to, Path.GetFileName(folder)));
-        }
+            /// <summary>The login page's message for wrong credentials, from the dictionary the host started.</summary>
+            public string WrongCredentialsMessage() => DictionaryConstants.USERNAME_AND_OR_PASSWORD_ARE_WRONG["en-GB"];
 
-        public void Dispose()
-        {
-            _server.Dispose();
-            Directory.Delete(_folder, true);
+            public bool IsLoggedIn(string userName)
+            {
+                return TheSupervisor.Instance.Accounts.GetUser(userName, true).IsLoggedIn;
+            }
+
+            private static void Copy(string from, string to)
+            {
+                Directory.CreateDirectory(to);
+                foreach (string file in Directory.GetFiles(from))
+                    File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+                foreach (string folder in Directory.GetDirectories(from))
+                    Copy(folder, Path.Combine(to, Path.GetFileName(folder)));
+            }
         }
 
         private static NameValueCollection LoginForm(string page, string userName, string password)
@@ -155,30 +209,25 @@ namespace Dalvato.Tests
 
                 string refused = client.Open(_url + "Login.aspx", LoginForm(page, "nobody", "wrong"));
                 Assert.Null(client.Redirected);
-                Assert.Contains(DictionaryConstants.USERNAME_AND_OR_PASSWORD_ARE_WRONG["en-GB"], refused);
+                Assert.Contains(Host.Value.WrongCredentialsMessage(), refused);
             }
         }
 
         [Fact]
         public void APersistedUserLogsInAndSeesItselfInTheUsersPage()
         {
-            var group = new UserGroup("Operators " + Guid.NewGuid().ToString("N")) { IsEnabled = true };
-            TheSupervisor.Instance.Accounts.Introduce(group);
-            var user = new User("op" + Guid.NewGuid().ToString("N").Substring(0, 8)) { IsEnabled = true };
-            user.SetPassword("secret", "secret");
-            group.AddUser(user);
-            Accounts.Persist(user);
+            string userName = Host.Value.AddUser("secret");
 
             using (var client = new BrowserClient())
             {
                 string page = client.Open(_url + "Login.aspx");
-                client.Open(_url + "Login.aspx", LoginForm(page, user.Name, "secret"));
+                client.Open(_url + "Login.aspx", LoginForm(page, userName, "secret"));
                 Assert.Equal("/Index.aspx", client.Redirected);
-                Assert.True(user.IsLoggedIn);
+                Assert.True(Host.Value.IsLoggedIn(userName));
 
                 string users = client.Open(_url + "Settings/Accounts_Users.aspx");
                 Assert.Null(client.Redirected);
-                Assert.Contains("<a href=\"#\">" + user.Name + "</a>", users);
+                Assert.Contains("<a href=\"#\">" + userName + "</a>", users);
                 Assert.Contains("__doPostBack('ToolBar1$ilbAdd', '')", users);
             }
         }
