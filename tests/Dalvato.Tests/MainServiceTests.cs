@@ -37,6 +37,8 @@ namespace Dalvato.Tests
                 finally
                 {
                     typeof(MainService).GetMethod("OnStop", Hook).Invoke(service, null);
+                    // The service's process ends here; the domain stays, so its scheduler is stopped.
+                    Dalvato.Go.Scheduler.TaskScheduler.Instance.Stop();
                 }
             }
         }
