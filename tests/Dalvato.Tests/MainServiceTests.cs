@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.Constants;
@@ -16,11 +17,22 @@ namespace Dalvato.Tests
         [Fact]
         public void StartSequenceReportsTheSupervisorReady()
         {
-            // The domain is not unloaded: Mono's unload leaves the generic types the start used broken
-            // for the tests that follow.
-            var domain = AppDomain.CreateDomain("MainService", null, AppDomain.CurrentDomain.SetupInformation);
-            var host = (ServiceHost)domain.CreateInstanceAndUnwrap(typeof(ServiceHost).Assembly.FullName, typeof(ServiceHost).FullName);
-            Assert.True(host.StartReportsReadyThenStop());
+            // The web root's bin folder, where the web server finds the site, as the service's build lays it out.
+            string webBin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "www", "bin");
+            Directory.CreateDirectory(webBin);
+            File.Copy(typeof(System.Web.HttpServerUtility).Assembly.Location, Path.Combine(webBin, "Dalvato.Go.dll"), true);
+            try
+            {
+                // The domain is not unloaded: Mono's unload leaves the generic types the start used
+                // broken for the tests that follow.
+                var domain = AppDomain.CreateDomain("MainService", null, AppDomain.CurrentDomain.SetupInformation);
+                var host = (ServiceHost)domain.CreateInstanceAndUnwrap(typeof(ServiceHost).Assembly.FullName, typeof(ServiceHost).FullName);
+                Assert.True(host.StartReportsReadyThenStop());
+            }
+            finally
+            {
+                Directory.Delete(webBin, true);
+            }
         }
 
         public sealed class ServiceHost : MarshalByRefObject

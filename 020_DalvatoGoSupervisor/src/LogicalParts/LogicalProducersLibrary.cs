@@ -60,7 +60,7 @@ namespace Dalvato.Go.Supervisor.LogicalParts
                         new LogicalValueProducer(TimeSpan.FromMinutes(1),
                                                  () =>
                                                  {
-                                                     var spaceData = SystemHelper.FreeSpace("C:\\");
+                                                     var spaceData = SystemHelper.FreeSpace(System.IO.Path.GetPathRoot(Dalvato.Go.Common.Paths.BinFolder));
                                                      return
                                                         ValueAndMetadata.Initialized(
                                                              Math.Round((decimal)spaceData.TotalNumberOfFreeBytes/1073741824,
@@ -79,7 +79,7 @@ namespace Dalvato.Go.Supervisor.LogicalParts
                         new LogicalValueProducer(TimeSpan.FromMinutes(1),
                                                  () =>
                                                  ValueAndMetadata.Initialized(
-                                                     Convert.ToUInt64(SystemHelper.FreeSpace("C:\\").TotalNumberOfFreeBytes) <
+                                                     Convert.ToUInt64(SystemHelper.FreeSpace(System.IO.Path.GetPathRoot(Dalvato.Go.Common.Paths.BinFolder)).TotalNumberOfFreeBytes) <
                                                      GenericSettings.DiskOutOfSpaceThreshold)));
             }
         }
