@@ -22,6 +22,7 @@ namespace Dalvato.Tests
     {
         private readonly string _address;
         private readonly IDisposable _host;
+        private WebHeaderCollection _lastHeaders;
 
         public WebApiTests()
         {
@@ -64,6 +65,7 @@ namespace Dalvato.Tests
             {
                 response = (HttpWebResponse)e.Response;
             }
+            _lastHeaders = response.Headers;
             using (response)
             using (var reader = new StreamReader(response.GetResponseStream()))
                 return (response.StatusCode, reader.ReadToEnd());
@@ -143,6 +145,15 @@ namespace Dalvato.Tests
             {
                 WebApiManager.SetReadyStatus(true);
             }
+        }
+
+        [Fact]
+        public void AnActionOutsideAnyBusinessFunctionReleasesTheUsersFunctionsAndSaysSo()
+        {
+            var (status, body) = Send("PATCH", "/api/lean/workbench", token: Token());
+            Assert.Equal(HttpStatusCode.OK, status);
+            Assert.Equal("ok", (string)JObject.Parse(body)["result"]);
+            Assert.Equal(("-1", "granted"), (_lastHeaders["business-function-id"], _lastHeaders["business-function-status"]));
         }
     }
 }
