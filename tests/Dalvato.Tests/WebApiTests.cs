@@ -9,6 +9,7 @@ using Dalvato.Go.Business.Permissions;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.Constants;
+using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Users;
 using Microsoft.Owin.Hosting;
@@ -154,6 +155,14 @@ namespace Dalvato.Tests
             Assert.Equal(HttpStatusCode.OK, status);
             Assert.Equal("ok", (string)JObject.Parse(body)["result"]);
             Assert.Equal(("-1", "granted"), (_lastHeaders["business-function-id"], _lastHeaders["business-function-status"]));
+        }
+
+        [Fact]
+        public void AUserWhoseGroupLacksArchiveManagementIsRefusedTheArchiveSettings()
+        {
+            var (status, body) = Send("GET", "/api/settings-archive/manage", token: Token());
+            Assert.Equal(HttpStatusCode.Forbidden, status);
+            Assert.Equal(ApiNotAllowedReasonType.FeaturePermission, (int)JObject.Parse(body)["error"]["code"]);
         }
     }
 }
