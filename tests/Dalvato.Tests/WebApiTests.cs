@@ -9,6 +9,7 @@ using Dalvato.Go.Business.Permissions;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.Constants;
+using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Users;
 using Microsoft.Owin.Hosting;
@@ -22,6 +23,7 @@ namespace Dalvato.Tests
     {
         private readonly string _address;
         private readonly IDisposable _host;
+        private WebHeaderCollection _lastHeaders;
 
         public WebApiTests()
         {
@@ -64,6 +66,7 @@ namespace Dalvato.Tests
             {
                 response = (HttpWebResponse)e.Response;
             }
+            _lastHeaders = response.Headers;
             using (response)
             using (var reader = new StreamReader(response.GetResponseStream()))
                 return (response.StatusCode, reader.ReadToEnd());
@@ -143,6 +146,23 @@ namespace Dalvato.Tests
             {
                 WebApiManager.SetReadyStatus(true);
             }
+        }
+
+        [Fact]
+        public void AnActionOutsideAnyBusinessFunctionReleasesTheUsersFunctionsAndSaysSo()
+        {
+            var (status, body) = Send("PATCH", "/api/lean/workbench", token: Token());
+            Assert.Equal(HttpStatusCode.OK, status);
+            Assert.Equal("ok", (string)JObject.Parse(body)["result"]);
+            Assert.Equal(("-1", "granted"), (_lastHeaders["business-function-id"], _lastHeaders["business-function-status"]));
+        }
+
+        [Fact]
+        public void AUserWhoseGroupLacksArchiveManagementIsRefusedTheArchiveSettings()
+        {
+            var (status, body) = Send("GET", "/api/settings-archive/manage", token: Token());
+            Assert.Equal(HttpStatusCode.Forbidden, status);
+            Assert.Equal(ApiNotAllowedReasonType.FeaturePermission, (int)JObject.Parse(body)["error"]["code"]);
         }
     }
 }
