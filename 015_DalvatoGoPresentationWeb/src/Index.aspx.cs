@@ -88,7 +88,7 @@ namespace Dalvato.Go.Presentation.Web
 
       private string GetStartPage()
       {
-         var user = (User)Session["WebUser"];
+         var user = (Business.Users.User)Session["WebUser"];
          if (user == null)
          {
             return "/Login.aspx";
@@ -108,14 +108,14 @@ namespace Dalvato.Go.Presentation.Web
       {
          var errorList = errors.ToList();
 
-         var user = Session["WebUser"] as User;
+         var user = Session["WebUser"] as Business.Users.User;
          if (user != null)
          {
              user.Logout();
              UserAction.Instance.Trace(user,
                                                 UserActivityLoggingType.ClientDiagnostic,
                                                 UserActivityLoggingMessages.Login,
-                                                new LoginInfo(SessionHelper.CultureCode));
+                                                new LoginInfo(SessionHelper.CultureCode, null));
          }
 
          FormsAuthentication.SignOut();
@@ -203,7 +203,7 @@ namespace Dalvato.Go.Presentation.Web
 
       private void User_ForcedToLogout(object sender, EventArgs<IActor> e)
       {
-         var user = sender as User;
+         var user = sender as Business.Users.User;
          if (user == null) return;
 
          user.Logout();
@@ -213,7 +213,7 @@ namespace Dalvato.Go.Presentation.Web
       private AuthenticationResults ValidateUserFromAutoLogin(
          string userName,
          string password,
-         out User user)
+         out Business.Users.User user)
       {
          AuthenticationResults result;
 
@@ -250,7 +250,7 @@ namespace Dalvato.Go.Presentation.Web
             Session["WebUser"] = userCore;
             if (userCore != null) userCore.ForcedToLogout += User_ForcedToLogout;
 
-            user = userCore as User;
+            user = userCore as Business.Users.User;
 
             return result;
          }
