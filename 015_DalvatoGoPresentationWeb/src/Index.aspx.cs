@@ -186,7 +186,7 @@ namespace Dalvato.Go.Presentation.Web
                DeviceCoordinates cntxtDevice = DeviceCoordinates.TryParse(device);
                if (cntxtDevice == null) return null;
 
-               CompactDevice saisisonDevice = TheSupervisor.Instance.CurrentSite[cntxtDevice];
+               IGeneralDevice saisisonDevice = TheSupervisor.Instance.CurrentSite[cntxtDevice];
                if (saisisonDevice == null) return null;
 
                return string.Format("{0}?device={1}&timeWindow={2}&profile={3}",

@@ -74,6 +74,9 @@ namespace Dalvato.Go.Supervisor {
 			return Lean.Runtime.GetCurrentHierarchy();
 		}
 
+		/// <summary>The current site (the pages' name for the current hierarchy).</summary>
+		public LeanHierarchy CurrentSite => GetCurrentHierarchy();
+
 		public LeanHierarchy GetCurrentHierarchySynchronized() {
 			return Lean.Runtime.GetCurrentHierarchySynchronized();
 		}

@@ -221,8 +221,9 @@ namespace Dalvato.Tests
             using (var client = new BrowserClient())
             {
                 string page = client.Open(_url + "Login.aspx");
-                client.Open(_url + "Login.aspx", LoginForm(page, userName, "secret"));
+                string index = client.Open(_url + "Login.aspx", LoginForm(page, userName, "secret"));
                 Assert.Equal("/Index.aspx", client.Redirected);
+                Assert.Contains("<frame name=\"frmWka\" id=\"frmWka\" src=\"/Data/Overview.aspx\" />", index);
                 Assert.True(Host.Value.IsLoggedIn(userName));
 
                 string users = client.Open(_url + "Settings/Accounts_Users.aspx");
