@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -174,6 +175,9 @@ namespace Dalvato.Tests
             /// <summary>The login page's message for wrong credentials, from the dictionary the host started.</summary>
             public string WrongCredentialsMessage() => DictionaryConstants.USERNAME_AND_OR_PASSWORD_ARE_WRONG["en-GB"];
 
+            /// <summary>The physical devices of the supervisor's current site.</summary>
+            public int PhysicalDevices() => TheSupervisor.Instance.CurrentSite.Devices.OfType<Dalvato.Go.Business.Network.Physical.PhysicalDevice>().Count();
+
             public bool IsLoggedIn(string userName)
             {
                 return TheSupervisor.Instance.Accounts.GetUser(userName, true).IsLoggedIn;
@@ -230,6 +234,20 @@ namespace Dalvato.Tests
                 Assert.Null(client.Redirected);
                 Assert.Contains("<a href=\"#\">" + userName + "</a>", users);
                 Assert.Contains("__doPostBack('ToolBar1$ilbAdd', '')", users);
+            }
+        }
+
+        [Fact]
+        public void TheOverviewShowsTheCurrentSitesDeviceCount()
+        {
+            string userName = Host.Value.AddUser("secret");
+
+            using (var client = new BrowserClient())
+            {
+                client.Open(_url + "Login.aspx", LoginForm(client.Open(_url + "Login.aspx"), userName, "secret"));
+                string overview = client.Open(_url + "Data/Overview.aspx");
+                Assert.Null(client.Redirected);
+                Assert.Contains(": <strong><em>" + Host.Value.PhysicalDevices() + "</em></strong>", overview);
             }
         }
     }

@@ -60,7 +60,7 @@ namespace Dalvato.Go.Presentation.Web.Data
         protected override void SetLabels()
         {
             // Dati Impianto, soft , rete
-            plantIdentification.TextUnsanitized = SanitizationHelper.Sanitize(this.Translate((short)DictionaryConstants.PLANT_IDENTIFICATION));
+            plantIdentification.TextUnsanitized = SanitizationHelper.Sanitize(this.Translate((short)DictionaryConstants.PLANT_IDENTIFICATION_1));
 
             // Plant name and notes go to Label controls through Text, so they are not wrapped with
             // SanitizationHelper here.
@@ -71,7 +71,7 @@ namespace Dalvato.Go.Presentation.Web.Data
 
             this.softVersion.TextUnsanitized = SanitizationHelper.Sanitize(this.Translate(DictionaryConstants.ABOUT));
             
-            this.productVersion.TextUnsanitized = SanitizationHelper.Sanitize(this.Translate(DictionaryConstants.PRODUCT));
+            this.productVersion.TextUnsanitized = SanitizationHelper.Sanitize(this.Translate(DictionaryConstants.SOFTWARE_VERSION_1));
             // Appended after the translated caption, so the product line reads as "caption:
             // <strong>version</strong>".
             this.productVersion.TextUnsanitized += ": <strong>" + SanitizationHelper.Sanitize(VersionInfo.ApplicationVersion) + "</strong>";
@@ -93,7 +93,7 @@ namespace Dalvato.Go.Presentation.Web.Data
                 + ": <strong>" + SanitizationHelper.Sanitize(softLogicEnabled) + "</strong>";
 
             // report rete
-            connNetworks.TextUnsanitized = SanitizationHelper.Sanitize(this.Translate(DictionaryConstants.CONNECTED_NETWORKS));
+            connNetworks.TextUnsanitized = SanitizationHelper.Sanitize(this.Translate(DictionaryConstants.CONNECTED_NETWORKS_1));
             string networksInformationText = String.Empty;
 
             // Only physical interfaces are listed; other interface kinds of the site are left out
@@ -109,20 +109,20 @@ namespace Dalvato.Go.Presentation.Web.Data
                                            + string.Format("<p>{0} {1} ",
                                                SanitizationHelper.Sanitize(this.Translate(DictionaryConstants.DEVICES)),
                                                iface.Devices.Count)
-                                           + "<span>" + SanitizationHelper.Sanitize(this.Translate(DictionaryConstants.ID_INTERFACE)) + ": "
+                                           + "<span>" + SanitizationHelper.Sanitize(this.Translate(DictionaryConstants.INTERFACE_IDENTIFIER_1)) + ": "
                                            + string.Format("<em>{0}</em></span></p>", iface.Id)
                                            + "</li>";
             }
 
             // The connected count includes only physical devices of the current site.
-            numDevices.TextUnsanitized = SanitizationHelper.Sanitize(this.Translate(DictionaryConstants.CONNECTED_DEVICES)) + ": "
+            numDevices.TextUnsanitized = SanitizationHelper.Sanitize(this.Translate(DictionaryConstants.CONNECTED_CONTROLLERS_1)) + ": "
                                          + string.Format("<strong><em>{0}</em></strong>",
                                              TheSupervisor.Instance.CurrentSite.Devices.OfType<PhysicalDevice>().Count());
 
             // The available device count is the licensed level of the DevicesInNetwork permission,
             // read through the full license wrapper rather than LicenseOnly.
             this.maxDevices.TextUnsanitized =
-                SanitizationHelper.Sanitize(this.Translate(DictionaryConstants.AVAILABLE_DEVICES)) + ": "
+                SanitizationHelper.Sanitize(this.Translate(DictionaryConstants.MAXIMUM_NUMBER_OF_INSTRUMENTS_1)) + ": "
                 + string.Format("<strong><em>{0}</em></strong>",
                     Business.Permissions.PermissionSettingCollection.Instance
                         [(int) Business.Permissions.Permissions.DevicesInNetwork, Business.Permissions.LicenseWrapper.Instance]
@@ -132,7 +132,7 @@ namespace Dalvato.Go.Presentation.Web.Data
             // network" message is shown instead.
             this.networksInformation.TextUnsanitized =
                 string.IsNullOrEmpty(networksInformationText)
-                ? SanitizationHelper.Sanitize(this.Translate(DictionaryConstants.NO_AVAILABLE_NETWORK))
+                ? SanitizationHelper.Sanitize(this.Translate(DictionaryConstants.THERE_ARE_NO_NETWORK_INTERFACES_AVAILABLE_1))
                 : networksInformationText;
 
             #endregion
