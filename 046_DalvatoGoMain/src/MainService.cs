@@ -72,6 +72,8 @@ namespace Dalvato.Go.Main
             HttpServerInitializationProxy.Close();
             WebApiManager.StopWebApiListener();
             DataAcquisitionInitializationProxy.Close();
+            // The connections' request thread (a foreground thread) ends with the service.
+            Dalvato.Go.Business.Connections.ConnectionFactory.Stop();
             if (_boxWatchdogStarted)
                 BoxWatchDogManager.Stop();
             Tracer.Trace(TraceLevel.Standard, "Service stopped.");
