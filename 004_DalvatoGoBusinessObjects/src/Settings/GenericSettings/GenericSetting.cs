@@ -62,6 +62,10 @@ namespace Dalvato.Go.BusinessObjects.Settings.GenericSettings
             }
         }
 
+        public bool MinDefined => _hasMinimum;
+
+        public bool MaxDefined => _hasMaximum;
+
         /// <summary>
         /// When not empty, the only values accepted.
         /// </summary>
