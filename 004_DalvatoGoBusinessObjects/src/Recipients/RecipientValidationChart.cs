@@ -17,6 +17,7 @@ namespace Dalvato.Go.BusinessObjects.Recipients
 		/// </summary>
 		EmailWith10MbAttachment = 0,
 		EmailWithNoAttachment = 1,
-		Sms = 2
+		Sms = 2,
+		None
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.Connections;
-using Dalvato.Go.Business.Utilities;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
@@ -171,7 +170,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         protected void Page_Load(object sender, EventArgs e)
         {
             // refresh pop up value
-            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Started)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 // While data acquisition is running, the normal edit commands are hidden and the
                 // toolbar shows the option meant for that state instead.

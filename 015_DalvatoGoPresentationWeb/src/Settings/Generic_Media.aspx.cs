@@ -41,7 +41,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         {
             // While data acquisition is running, the normal edit commands are replaced by the
             // toolbar's running-acquisition variant.
-            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Started)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 ToolBar1.PageEditCommandsVisible = false;
                 ToolBar1.EditPageWhenAcquisitionRunningVisible = true;

@@ -75,7 +75,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                         // On any error, a stop message points the user to the per-field messages
                         // below.
                         GeneralMessage1.Type = GeneralMessageType.Stop;
-                        GeneralMessage1.Text = Translate(Constants.DictionaryConstants.SOME_VALUES_ARE_NOT_VALID_PLEASE_SEE_BELOW);
+                        GeneralMessage1.Text = Translate(Go.Constants.DictionaryConstants.SOME_VALUES_ARE_NOT_VALID_PLEASE_SEE_BELOW);
                     }
                     break;
             }
@@ -132,14 +132,14 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             // Passes the toolbar and the reboot warning text to the restart message control.
             GeneralMessageSystemNeedRestart.Initialize(ToolBar1,
-                Translate(Constants.DictionaryConstants.THIS_SETTING_NEEDS_SYSTEM_REBOOT));
+                Translate(Go.Constants.DictionaryConstants.THIS_SETTING_NEEDS_SYSTEM_REBOOT));
         }
 
         protected override void SetLabels()
         {
             // The translated text is sanitized here because it is assigned to the unsanitized text
             // property.
-            literalSendingLifeTestNotificationsGroupTitle.TextUnsanitized = SanitizationHelper.Sanitize(Translate(Constants.DictionaryConstants.SENDING_LIFE_TEST_NOTIFICATIONS));
+            literalSendingLifeTestNotificationsGroupTitle.TextUnsanitized = SanitizationHelper.Sanitize(Translate(Go.Constants.DictionaryConstants.SENDING_LIFE_TEST_NOTIFICATIONS));
         }
 
         /// <summary>
@@ -152,8 +152,8 @@ namespace Dalvato.Go.Presentation.Web.Settings
         protected override void SetTitle()
         {
             // The page title is built as two levels, the generic settings section first.
-            PageTitle1.AddLevel(Translate(Constants.DictionaryConstants.GENERIC_SETTINGS));
-            PageTitle1.AddLevel(Translate(Constants.DictionaryConstants.TELEVIS_TWIN));
+            PageTitle1.AddLevel(Translate(Go.Constants.DictionaryConstants.GENERIC_SETTINGS));
+            PageTitle1.AddLevel(Translate(Go.Constants.DictionaryConstants.TELEVIS_TWIN));
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI.WebControls;
 using Dalvato.Go.Business;
-using Dalvato.Go.Business.Utilities;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
@@ -119,7 +118,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         protected void Page_Load(Object sender, EventArgs e)
         {
             // refresh pop up value
-            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Started)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 this.ToolBar1.PageEditCommandsVisible = false;
                 this.ToolBar1.EditPageWhenAcquisitionRunningVisible = true;

@@ -66,7 +66,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
         protected internal override void OnInit(EventArgs e)
         {
-            ((SettingsMaster) this.Master).Controls[@"MenuGeneralArea"].Visible = false;
+            ((WorkingArea)this.Master).MenuVisible(false);
             
             base.OnInit(e);
         }

@@ -41,9 +41,9 @@ namespace Dalvato.Go.Presentation.Web.Settings
             String stateDesciption;
             switch (v.State)
             {
-                case ValidationState.Validated:             stateDesciption = Constants.DictionaryConstants.RecipientsValidationMessageValidated[CultureCode]; break;
-                case ValidationState.ValidatedThenFailed:   stateDesciption = Constants.DictionaryConstants.RecipientsValidationMessageValidatedThenFailed[CultureCode]; break;
-                default:                                    stateDesciption = Constants.DictionaryConstants.RecipientsValidationMessageNeverValidated[CultureCode]; break;
+                case ValidationState.Validated:             stateDesciption = Go.Constants.DictionaryConstants.RecipientsValidationMessageValidated[CultureCode]; break;
+                case ValidationState.ValidatedThenFailed:   stateDesciption = Go.Constants.DictionaryConstants.RecipientsValidationMessageValidatedThenFailed[CultureCode]; break;
+                default:                                    stateDesciption = Go.Constants.DictionaryConstants.RecipientsValidationMessageNeverValidated[CultureCode]; break;
             }   
             labelRecipientValidationStatus.Text = stateDesciption;
         }
@@ -106,8 +106,8 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
         protected override void SetLabels()
         {
-            buttonGenerateAndSendNewValidationCode.Text = Constants.DictionaryConstants.RecipientsValidationSendNewCode[CultureCode];
-            buttonSubmitValidationCode.Text = Constants.DictionaryConstants.RecipientsValidationSubmitCode[CultureCode];
+            buttonGenerateAndSendNewValidationCode.Text = Go.Constants.DictionaryConstants.RecipientsValidationSendNewCode[CultureCode];
+            buttonSubmitValidationCode.Text = Go.Constants.DictionaryConstants.RecipientsValidationSubmitCode[CultureCode];
         }
 
         #endregion

@@ -18,12 +18,12 @@ namespace Dalvato.Go.Presentation.Web.UC
 
         private void SetBusinessFunctions()
         {
-            // All five generic settings tabs use the same Settings business function.
-            sbtTab0.BusinessFunctionId = (int)Constants.Enums.BusinessFunctions.Settings;
-            sbtTab1.BusinessFunctionId = (int)Constants.Enums.BusinessFunctions.Settings;
-            sbtTab2.BusinessFunctionId = (int)Constants.Enums.BusinessFunctions.Settings;
-            sbtTab3.BusinessFunctionId = (int)Constants.Enums.BusinessFunctions.Settings;
-            sbtTab4.BusinessFunctionId = (int)Constants.Enums.BusinessFunctions.Settings;
+            // All five generic settings tabs use the same Settings business function (6, as the pages behind them).
+            sbtTab0.BusinessFunctionId = 6;
+            sbtTab1.BusinessFunctionId = 6;
+            sbtTab2.BusinessFunctionId = 6;
+            sbtTab3.BusinessFunctionId = 6;
+            sbtTab4.BusinessFunctionId = 6;
         }
 
         protected override void SetImages()

@@ -16,6 +16,12 @@ namespace Dalvato.Go.Presentation.Web.UC
             Text = string.Empty;
         }
 
+        /// <summary>The 015 pages' form: whether a restart is needed is the supervisor's own flag.</summary>
+        public void Initialize(ToolBar toolbarRef, string text)
+        {
+            Initialize(toolbarRef, text, Dalvato.Go.Supervisor.TheSupervisor.RestartNeeded);
+        }
+
         public void Initialize(ToolBar toolbarRef, string text, bool restartNeeded)
         {
             _toolbarRef = toolbarRef;
