@@ -175,6 +175,9 @@ namespace Dalvato.Tests
             /// <summary>The login page's message for wrong credentials, from the dictionary the host started.</summary>
             public string WrongCredentialsMessage() => DictionaryConstants.USERNAME_AND_OR_PASSWORD_ARE_WRONG["en-GB"];
 
+            /// <summary>The settings pages' message for values they refuse.</summary>
+            public string InvalidValuesMessage() => DictionaryConstants.SOME_VALUES_ARE_NOT_VALID_PLEASE_SEE_BELOW["en-GB"];
+
             /// <summary>The physical devices of the supervisor's current site.</summary>
             public int PhysicalDevices() => TheSupervisor.Instance.CurrentSite.Devices.OfType<Dalvato.Go.Business.Network.Physical.PhysicalDevice>().Count();
 
@@ -248,6 +251,29 @@ namespace Dalvato.Tests
                 string overview = client.Open(_url + "Data/Overview.aspx");
                 Assert.Null(client.Redirected);
                 Assert.Contains(": <strong><em>" + Host.Value.PhysicalDevices() + "</em></strong>", overview);
+            }
+        }
+
+        [Fact]
+        public void AGenericSettingSavedThroughTheSystemPageIsShownAgainAndAnEmptyOneIsRefused()
+        {
+            string userName = Host.Value.AddUser("secret");
+
+            using (var client = new BrowserClient())
+            {
+                client.Open(_url + "Login.aspx", LoginForm(client.Open(_url + "Login.aspx"), userName, "secret"));
+                string page = client.Open(_url + "Settings/Generic_System.aspx");
+                Assert.Null(client.Redirected);
+
+                string port = new Random().Next(20000, 30000).ToString();
+                NameValueCollection form = BrowserClient.FormOf(page);
+                form["__EVENTTARGET"] = "ToolBar1$ilbSave";
+                form["settingsNumberPullModeDataTransferPort$textBox"] = port;
+                client.Open(_url + "Settings/Generic_System.aspx", form);
+                Assert.Contains("value=\"" + port + "\"", client.Open(_url + "Settings/Generic_System.aspx"));
+
+                form["settingsNumberPullModeDataTransferPort$textBox"] = "";
+                Assert.Contains(Host.Value.InvalidValuesMessage(), client.Open(_url + "Settings/Generic_System.aspx", form));
             }
         }
     }
