@@ -6,7 +6,6 @@ using Dalvato.Go.Business.Alarms;
 using Dalvato.Go.Business.Alarms.Timeframes;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
-using Dalvato.Go.Constants.Helpers;
 using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Supervisor;
 using Newtonsoft.Json;
