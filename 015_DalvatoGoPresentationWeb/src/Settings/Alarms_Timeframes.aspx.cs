@@ -56,10 +56,10 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
                 switch (Type)
                 {
-                    case (TimeframeType.DailyTimeframe):
+                    case (TimeframeType.Daily):
                         break;
 
-                    case (TimeframeType.WeeklyTimeframe):
+                    case (TimeframeType.Weekly):
                         // If the object does not match its declared type, the constructor returns
                         // early and Description is left unset.
                         WeeklyTimeframe weeklyTimeFrame = interval as WeeklyTimeframe;
@@ -74,7 +74,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                         ToDayWeek = Convert.ToInt16(weeklyTimeFrame.ToDay);
                         break;
 
-                    case (TimeframeType.MonthlyTimeframe):
+                    case (TimeframeType.Monthly):
                         MonthlyTimeframe monthlyTimeFrame = interval as MonthlyTimeframe;
                         if (monthlyTimeFrame == null)
                             return;
@@ -447,7 +447,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             AbstractTimeframe interval = TheSupervisor.Instance.Timeframes.GetByPersistenceId(toDelete.Id);
             TheSupervisor.Instance.Timeframes.Remove(interval);
 
-            User u = Session["WebUser"] as User;
+            var u = this.User;
             UserAction.Instance.Trace(
                 u,
                 UserActivityLoggingType.AlarmIntervalDeleted,
@@ -476,30 +476,30 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 AbstractTimeframe newTiemFrame;
                 switch (toSave.Type)
                 {
-                    case TimeframeType.DailyTimeframe:
-                        newTiemFrame = new DailyTimeframe(toSave.Name, fromTime, toTime);
+                    case TimeframeType.Daily:
+                        newTiemFrame = new DailyTimeframe(toSave.Name, fromTime, toTime, true);
                         break;
 
-                    case TimeframeType.WeeklyTimeframe:
+                    case TimeframeType.Weekly:
                         // A posted IsContinuous of 0 becomes a continuous interval. The posted day
                         // values are cast straight to DayOfWeek, so week option 0 is Sunday and 6
                         // is Saturday.
-                        newTiemFrame = new WeeklyTimeframe(toSave.Name, (DayOfWeek)toSave.FromDayWeek, (DayOfWeek)toSave.ToDayWeek, fromTime, toTime, toSave.IsContinuous == 0);
+                        newTiemFrame = new WeeklyTimeframe(toSave.Name, (DayOfWeek)toSave.FromDayWeek, (DayOfWeek)toSave.ToDayWeek, fromTime, toTime, toSave.IsContinuous == 0, true);
                         break;
 
-                    case TimeframeType.MonthlyTimeframe:
-                        newTiemFrame = new MonthlyTimeframe(toSave.Name, toSave.FromDayMonth, toSave.ToDayMonth, fromTime, toTime, toSave.IsContinuous == 0);
+                    case TimeframeType.Monthly:
+                        newTiemFrame = new MonthlyTimeframe(toSave.Name, toSave.FromDayMonth, toSave.ToDayMonth, fromTime, toTime, toSave.IsContinuous == 0, true);
                         break;
 
                     default:
-                        return ActionResult.Error(DictionaryItems.INVALID_ALARM_INTERVAL_TYPE);
+                        return ActionResult.Error((msg) => Translate(DictionaryConstants.INVALID_OR_MISSING_DATA_1));
                 }
                 TheSupervisor.Instance.Timeframes.Introduce(newTiemFrame);
                 // The id is read back after Introduce so that ActionProcess returns the persisted
                 // id to the client as RecordId.
                 toSave.Id = newTiemFrame.PersistenceState.Id;
 
-                User u = Session["WebUser"] as User;
+                var u = this.User;
                 UserAction.Instance.Trace(
                     u,
                     UserActivityLoggingType.AlarmIntervalCreated,
@@ -519,17 +519,17 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 // interval's type. Only the fields of the existing kind are updated.
                 switch (timeFrame.Type)
                 {
-                    case TimeframeType.DailyTimeframe:
+                    case TimeframeType.Daily:
                         break;
 
-                    case TimeframeType.WeeklyTimeframe:
+                    case TimeframeType.Weekly:
                         var weeklyTimeFrame = (WeeklyTimeframe)timeFrame;
                         weeklyTimeFrame.IsContinuous = toSave.IsContinuous == 0;
                         weeklyTimeFrame.FromDay = (DayOfWeek)toSave.FromDayWeek;
                         weeklyTimeFrame.ToDay = (DayOfWeek)toSave.ToDayWeek;
                         break;
 
-                    case TimeframeType.MonthlyTimeframe:
+                    case TimeframeType.Monthly:
                         var monthlyTimeFrame = (MonthlyTimeframe)timeFrame;
                         monthlyTimeFrame.IsContinuous = toSave.IsContinuous == 0;
                         monthlyTimeFrame.FromDay = toSave.FromDayMonth;
@@ -555,7 +555,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     Tracer.Trace(TraceLevel.Error, ambit + exc.Message);                     //<--The show must go on.
                 }
 
-                User u = Session["WebUser"] as User;
+                var u = this.User;
                 UserAction.Instance.Trace(
                     u,
                     UserActivityLoggingType.AlarmIntervalCreated,
@@ -589,16 +589,16 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 AbstractTimeframe newTiemFrame;
                 switch (toSave.Type)
                 {
-                    case TimeframeType.DailyTimeframe:
-                        newTiemFrame = new DailyTimeframe(toSave.Name, fromTime, toTime);
+                    case TimeframeType.Daily:
+                        newTiemFrame = new DailyTimeframe(toSave.Name, fromTime, toTime, true);
                         break;
 
-                    case TimeframeType.WeeklyTimeframe:
-                        newTiemFrame = new WeeklyTimeframe(toSave.Name, (DayOfWeek)toSave.FromDayWeek, (DayOfWeek)toSave.ToDayWeek, fromTime, toTime, toSave.IsContinuous == 0);
+                    case TimeframeType.Weekly:
+                        newTiemFrame = new WeeklyTimeframe(toSave.Name, (DayOfWeek)toSave.FromDayWeek, (DayOfWeek)toSave.ToDayWeek, fromTime, toTime, toSave.IsContinuous == 0, true);
                         break;
 
-                    case TimeframeType.MonthlyTimeframe:
-                        newTiemFrame = new MonthlyTimeframe(toSave.Name, toSave.FromDayMonth, toSave.ToDayMonth, fromTime, toTime, toSave.IsContinuous == 0);
+                    case TimeframeType.Monthly:
+                        newTiemFrame = new MonthlyTimeframe(toSave.Name, toSave.FromDayMonth, toSave.ToDayMonth, fromTime, toTime, toSave.IsContinuous == 0, true);
                         break;
 
                     default:
@@ -619,17 +619,17 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 // Type is used only when creating a new interval.
                 switch (timeFrame.Type)
                 {
-                    case TimeframeType.DailyTimeframe:
+                    case TimeframeType.Daily:
                         break;
 
-                    case TimeframeType.WeeklyTimeframe:
+                    case TimeframeType.Weekly:
                         var weeklyTimeFrame = (WeeklyTimeframe)timeFrame;
                         weeklyTimeFrame.IsContinuous = toSave.IsContinuous == 0;
                         weeklyTimeFrame.FromDay = (DayOfWeek)toSave.FromDayWeek;
                         weeklyTimeFrame.ToDay = (DayOfWeek)toSave.ToDayWeek;
                         break;
 
-                    case TimeframeType.MonthlyTimeframe:
+                    case TimeframeType.Monthly:
                         var monthlyTimeFrame = (MonthlyTimeframe)timeFrame;
                         monthlyTimeFrame.IsContinuous = toSave.IsContinuous == 0;
                         monthlyTimeFrame.FromDay = toSave.FromDayMonth;

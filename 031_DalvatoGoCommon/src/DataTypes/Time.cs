@@ -26,6 +26,10 @@ namespace Dalvato.Go.Common.DataTypes
         {
         }
 
+        public Time(int hour, int minute) : this(hour, minute, 0, 0)
+        {
+        }
+
         public Time(int hour, int minute, int second, int millisecond)
             : this(new TimeSpan(0, hour, minute, second, millisecond))
         {
