@@ -9,7 +9,6 @@ using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Persistence.Manager;
-using Dalvato.Go.Persistence.Manager.Queries.Device;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
@@ -18,8 +17,6 @@ using Dalvato.Go.Presentation.Web;
 using Dalvato.Go.Business.Filters;
 using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Presentation.Web.NetworkGrid;
-using Dalvato.Go.Presentation.Common.Helpers;
-using Dalvato.Go.Presentation.Web.Dictionary;
 using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
@@ -75,7 +72,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         protected void Page_Load(object sender, EventArgs e)
         {
             // Controllo se il sistema è in stato di Acquisizione
-            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Started)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 ToolBar1.PageEditCommandsVisible = false; // Disattivo i controlli di modifica dati tabella
                 ToolBar1.EditPageWhenAcquisitionRunningVisible = true;     // Attivo l'avviso del blocco di modifica durante l'acquisizione
@@ -138,7 +135,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     {
                         // The user can be null if the session has no "WebUser" entry; it is passed
                         // to the logger as it is.
-                        User currentUser = Session["WebUser"] as User;
+                        var currentUser = this.User;
 
                         UserAction.Instance.Trace(
                             currentUser,
