@@ -470,4 +470,48 @@ namespace Dalvato.Go.Business
 
         public string Sms_ModemThreshold { get; set; }
     }
+
+    /// <summary>
+    /// The media settings as Generic_Media logs them, in its order: e-mail and phone media, then
+    /// the PSTN, GSM and GPRS dial-up settings.
+    /// </summary>
+    public struct SettingsMediaInfo
+    {
+        public SettingsMediaInfo(string emailPrimaryMedium, string emailSecondaryMedium, string phonePrimaryMedium, string phoneSecondaryMedium,
+            string pstnDialUpEnabled, string pstnDialUpNumber, string pstnDialUpUser, string pstnDialUpPassword,
+            string gsmDialUpEnabled, string gsmDialUpNumber, string gsmDialUpUser, string gsmDialUpPassword,
+            string gprsDialUpEnabled, string gprsDialUpApn)
+            : this()
+        {
+            this.EmailPrimaryMedium = emailPrimaryMedium;
+            this.EmailSecondaryMedium = emailSecondaryMedium;
+            this.PhonePrimaryMedium = phonePrimaryMedium;
+            this.PhoneSecondaryMedium = phoneSecondaryMedium;
+            this.PstnDialUpEnabled = pstnDialUpEnabled;
+            this.PstnDialUpNumber = pstnDialUpNumber;
+            this.PstnDialUpUser = pstnDialUpUser;
+            this.PstnDialUpPassword = pstnDialUpPassword;
+            this.GsmDialUpEnabled = gsmDialUpEnabled;
+            this.GsmDialUpNumber = gsmDialUpNumber;
+            this.GsmDialUpUser = gsmDialUpUser;
+            this.GsmDialUpPassword = gsmDialUpPassword;
+            this.GprsDialUpEnabled = gprsDialUpEnabled;
+            this.GprsDialUpApn = gprsDialUpApn;
+        }
+
+        public string EmailPrimaryMedium { get; set; }
+        public string EmailSecondaryMedium { get; set; }
+        public string PhonePrimaryMedium { get; set; }
+        public string PhoneSecondaryMedium { get; set; }
+        public string PstnDialUpEnabled { get; set; }
+        public string PstnDialUpNumber { get; set; }
+        public string PstnDialUpUser { get; set; }
+        public string PstnDialUpPassword { get; set; }
+        public string GsmDialUpEnabled { get; set; }
+        public string GsmDialUpNumber { get; set; }
+        public string GsmDialUpUser { get; set; }
+        public string GsmDialUpPassword { get; set; }
+        public string GprsDialUpEnabled { get; set; }
+        public string GprsDialUpApn { get; set; }
+    }
 }

@@ -211,7 +211,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     {
                         // This is an "as" cast, so the user passed to the logger is null when the
                         // session holds no User.
-                        User u = Session["WebUser"] as User;
+                        var u = this.User;
                         // The log records which setting each control is bound to. The two password
                         // positions get a fixed placeholder instead.
                         UserAction.Instance.Trace(
@@ -266,13 +266,13 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // changes only the order in which they are processed.
             MediaStatusHelper[] msh = 
             { 
-                new MediaStatusHelper(msEthernet, MediumCompatibility.Ethernet),
-                new MediaStatusHelper(msGPRSDialUp, MediumCompatibility.GprsDialUp),
-                new MediaStatusHelper(msGSMDialUp, MediumCompatibility.GsmDialUp),
-                new MediaStatusHelper(msPhoneGSM, MediumCompatibility.GsmSms),
-                new MediaStatusHelper(msPhonePSTN, MediumCompatibility.PstnSms),
-                new MediaStatusHelper(msPSTNDialUp, MediumCompatibility.Pstn),
-                new MediaStatusHelper(msSMS, MediumCompatibility.Sms)
+                new MediaStatusHelper(msEthernet, MediumCompatibility.NativeEthernet),
+                new MediaStatusHelper(msGPRSDialUp, MediumCompatibility.GPRS),
+                new MediaStatusHelper(msGSMDialUp, MediumCompatibility.DialUpGSM),
+                new MediaStatusHelper(msPhoneGSM, MediumCompatibility.PhoneGSM),
+                new MediaStatusHelper(msPhonePSTN, MediumCompatibility.PhonePSTN),
+                new MediaStatusHelper(msPSTNDialUp, MediumCompatibility.DialUpPSTN),
+                new MediaStatusHelper(msSMS, MediumCompatibility.SMS)
             };
 
             foreach (MediaStatusHelper helper in msh)

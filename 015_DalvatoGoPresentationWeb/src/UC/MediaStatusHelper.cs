@@ -3,7 +3,7 @@ using Dalvato.Go.Business.Connections;
 using Dalvato.Go.BusinessObjects.Connections;
 using Dalvato.Go.Common.DataTypes;
 
-using SanitizationHelper = Dalvato.Go.Common.Helpers.SanitizationHelper;
+using SanitizationHelper = System.SanitizationHelper;
 using Translation = Dalvato.Go.Presentation.Common.Translation;
 
 namespace Dalvato.Go.Presentation.Web.UC
@@ -32,13 +32,13 @@ namespace Dalvato.Go.Presentation.Web.UC
         /// </summary>
         private static readonly Map<MediumCompatibility, string> IMAGE_MAP = new Map<MediumCompatibility, string>(new object[]
         {
-            MediumCompatibility.Ethernet, ETHERNET_IMG,
-            MediumCompatibility.GprsDial, GPRS_DIAL_IMG,
-            MediumCompatibility.GsmCall, GSM_CALL_IMG,
-            MediumCompatibility.GsmDial, GSM_DIAL_IMG,
-            MediumCompatibility.PstnCall, PSTN_CALL_IMG,
-            MediumCompatibility.PstnDial, PSTN_DIAL_IMG,
-            MediumCompatibility.Sms, SMS_IMG
+            MediumCompatibility.NativeEthernet, ETHERNET_IMG,
+            MediumCompatibility.GPRS, GPRS_DIAL_IMG,
+            MediumCompatibility.PhoneGSM, GSM_CALL_IMG,
+            MediumCompatibility.DialUpGSM, GSM_DIAL_IMG,
+            MediumCompatibility.PhonePSTN, PSTN_CALL_IMG,
+            MediumCompatibility.DialUpPSTN, PSTN_DIAL_IMG,
+            MediumCompatibility.SMS, SMS_IMG
         });
 
         #endregion Image fields
