@@ -17,6 +17,9 @@ namespace Dalvato.Go.Supervisor
         public bool NetworkNamingSnapshot { get; set; }
         public bool ScheduledActions { get; set; }
 
+        public bool AtLeastOne => AlarmConfiguration || DeviceDrivers || DeviceTemplates || GenericSettings
+            || LayoutPages || NetworkNamingRules || NetworkNamingSnapshot || ScheduledActions;
+
         /// <summary>The chosen parts by name, comma separated (e.g. "DeviceDrivers, LayoutPages").</summary>
         public string PrintAll
         {

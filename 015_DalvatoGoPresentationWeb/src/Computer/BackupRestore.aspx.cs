@@ -22,6 +22,7 @@ using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Computer
 {
+    using User = Dalvato.Go.Business.Users.User;
     /// <summary>
     /// Admin page that downloads the current settings as a zip and restores an uploaded zip, group
     /// by group. Upload and apply are disabled while data acquisition runs, and a successful

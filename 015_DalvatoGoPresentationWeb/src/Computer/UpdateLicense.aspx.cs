@@ -11,6 +11,7 @@ using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Computer
 {
+    using User = Dalvato.Go.Business.Users.User;
     /// <summary>
     ///     Update license page for the website.
     /// </summary>
@@ -70,7 +71,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
         {
             // While acquisition runs the page stays read-only: the code can be viewed but not
             // submitted.
-            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.RUNNING)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 this.btnUpgradeLicense.Enabled = false;
                 this.textBoxNewLicense.Enabled = false;

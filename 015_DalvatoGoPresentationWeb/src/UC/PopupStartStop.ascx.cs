@@ -12,6 +12,7 @@ using Dalvato.Go.DataAcquisition.Common;
 using Dalvato.Go.Presentation.Web;
 using Dalvato.Go.Presentation.Web.Settings;
 using Dalvato.Go.Presentation.Web.Tools;
+using Dalvato.Go.Presentation.Web.Helpers;
 using Dalvato.Go.Supervisor;
 
 #endregion

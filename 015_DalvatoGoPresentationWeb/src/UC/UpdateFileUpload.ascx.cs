@@ -12,6 +12,7 @@ using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.UC
 {
+    using User = Dalvato.Go.Business.Users.User;
     public partial class UpdateFileUpload : WebUserControl
     {
         /// <summary>

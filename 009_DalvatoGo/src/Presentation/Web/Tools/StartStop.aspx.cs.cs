@@ -6,17 +6,17 @@ using Dalvato.Go.Backend.Shared.Dto.ControllersDto;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Trace;
-using Constants = Dalvato.Go.Constants;
 
 namespace Dalvato.Go.Presentation.Web.Tools
 {
+    using Constants = Dalvato.Go.Constants;
     /// <summary>
     /// Shows the state of data acquisition and the scheduler and starts or stops each, with a
     /// restart delay in minutes when acquisition is stopped.
     /// </summary>
-    public class StartStop : WebPage
+    public partial class StartStop : WebPage
     {
-        public override string RouteId => "start-stop";
+        public string RouteId => "start-stop";
 
         #region Private (non synthetized) Declarations and Setting Specific for Derived Page
 
@@ -114,8 +114,8 @@ namespace Dalvato.Go.Presentation.Web.Tools
         /// </summary>
         public static void SetLabelsForAcquisitionsStatus(StartStopOperationArguments args)
         {
-            args.Controls.TitleLabel.Text = args.Controls.Page.Translate((short)Constants.Enums.DictionaryPages.DataAcquisittionStatus);
-            args.Controls.StatusLabel.Text = args.Controls.Page.Translate((short)Constants.Enums.DictionaryPages.CurrentDataAcquisittionStatus);
+            args.Controls.TitleLabel.Text = args.Controls.Page.Translate(Constants.DictionaryConstants.DATA_ACQUISITION_1);
+            args.Controls.StatusLabel.Text = args.Controls.Page.Translate(Constants.DictionaryConstants.CURRENT_ACQUISITION_STATUS_1);
 
             // "t" is the culture's short time pattern, e.g. 14:30 in an en-GB culture or 2:30 PM
             // in en-US; with no restart time the text stays empty and the label is hidden.
@@ -182,9 +182,9 @@ namespace Dalvato.Go.Presentation.Web.Tools
             }
             catch (Exception ex)
             {
-                var errorMessage = args.Controls.Page.Translate((short)Constants.Enums.DictionaryPages.Management);
+                var errorMessage = args.Controls.Page.Translate(Constants.DictionaryConstants.AN_ERROR_HAS_OCCURRED);
                 var applicationException = new ApplicationException(errorMessage, ex);
-                Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Web), args.Controls.Page, "(...)", null, errorMessage, applicationException);
+                Tracer.Trace(TraceLevel.Error.Scope(Constants.TraceScopes.Web), args.Controls.Page, "(...)", null, errorMessage, applicationException);
                 args.Controls.Page.WebHelper.RedirectToErrorPage(applicationException);
             }
         }

@@ -1,0 +1,54 @@
+using System;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using Dalvato.Go.Constants.Enums;
+
+namespace Dalvato.Go.Presentation.Web.Tools
+{
+    /// <summary>
+    /// The start/stop helpers in the form 015's PopupStartStop calls them: its controls one by one, the status read from
+    /// the page's last Web API reply as 009's PopupStartStop reads it. The popup has no "restart at" label.
+    /// </summary>
+    public partial class StartStop
+    {
+        public static Dalvato.Go.Backend.Shared.Dto.BaseDto DataAcquisitionStartStopClick(object sender, EventArgs e, WebPage page, TextBox textMinutes, Button button)
+        {
+            return DataAcquisitionStartStopClick(PopupArguments(page, null, null, null, textMinutes, null, button, null, null));
+        }
+
+        public static void SetLabelsForAcquisitionsStatus(WebPage page, Label title, Label statusLabel, Label restartAfterLabel, TextBox textMinutes,
+            Label minutesLabel, Button button, Literal statusText, HtmlGenericControl container)
+        {
+            SetLabelsForAcquisitionsStatus(PopupArguments(page, title, statusLabel, restartAfterLabel, textMinutes, minutesLabel, button, statusText, container));
+        }
+
+        private static StartStopOperationArguments PopupArguments(WebPage page, Label title, Label statusLabel, Label restartAfterLabel, TextBox textMinutes,
+            Label minutesLabel, Button button, Literal statusText, HtmlGenericControl container)
+        {
+            var dto = page.LastDto;
+            return new StartStopOperationArguments
+            {
+                Variables = new StartStopOperationVariablesArguments
+                {
+                    DataAcquisitionStatus = (DataAcquisitionStatus)(dto?.SupervisorStatus?.DataAcquisitionStatus ?? 0),
+                    AllowStopAcquisitions = dto?.GenericSettings?.AllowStopAcquisitions ?? false,
+                    AutomaticRestartAtTime = dto?.SupervisorStatus?.RestartAcquisitionTime,
+                    RestartAfterMinutes = dto?.GenericSettings?.AcquisitionRestartAfterTimeTotalMinutes ?? 300.0
+                },
+                Controls = new StartStopOperationPageControlsArguments
+                {
+                    Page = page,
+                    Container = container,
+                    TitleLabel = title,
+                    Button = button,
+                    StatusLabel = statusLabel,
+                    StatusTextLiteral = statusText,
+                    WhenStoppedRestartAtTimeLabel = new Label(),
+                    WhenStartedRestartAfterLabel = restartAfterLabel,
+                    WhenStartedMinutesTextBox = textMinutes,
+                    WhenStartedMinutesLabel = minutesLabel
+                }
+            };
+        }
+    }
+}
