@@ -178,6 +178,16 @@ namespace Dalvato.Tests
             /// <summary>The physical devices of the supervisor's current site.</summary>
             public int PhysicalDevices() => TheSupervisor.Instance.CurrentSite.Devices.OfType<Dalvato.Go.Business.Network.Physical.PhysicalDevice>().Count();
 
+            /// <summary>The licence page's message for a code it refuses (LicenseWrapper.Set refuses an empty one; the licence
+            /// starter checks the others at the next start).</summary>
+            public string LicenceRefusedMessage() => DictionaryConstants.INCORRECT_CODE_LICENSE_HAS_NOT_BEEN_UPDATED["en-GB"];
+
+            /// <summary>Acquisition stopped (the licence page takes a code only then) or started again.</summary>
+            public void Acquisitions(bool run)
+            {
+                if (run) TheSupervisor.Instance.StartAcquisitions(); else TheSupervisor.Instance.StopAcquisitions();
+            }
+
             public bool IsLoggedIn(string userName)
             {
                 return TheSupervisor.Instance.Accounts.GetUser(userName, true).IsLoggedIn;
@@ -248,6 +258,30 @@ namespace Dalvato.Tests
                 string overview = client.Open(_url + "Data/Overview.aspx");
                 Assert.Null(client.Redirected);
                 Assert.Contains(": <strong><em>" + Host.Value.PhysicalDevices() + "</em></strong>", overview);
+            }
+        }
+
+        [Fact]
+        public void TheLicencePageRefusesAnEmptyCode()
+        {
+            string userName = Host.Value.AddUser("secret");
+            Host.Value.Acquisitions(false);
+            try
+            {
+                using (var client = new BrowserClient())
+                {
+                    client.Open(_url + "Login.aspx", LoginForm(client.Open(_url + "Login.aspx"), userName, "secret"));
+                    NameValueCollection form = BrowserClient.FormOf(client.Open(_url + "Computer/UpdateLicense.aspx"));
+                    Assert.Null(client.Redirected);
+                    form["__EVENTTARGET"] = "btnUpgradeLicense";
+                    form["textBoxNewLicense"] = " ";
+                    string refused = client.Open(_url + "Computer/UpdateLicense.aspx", form);
+                    Assert.Contains(Host.Value.LicenceRefusedMessage(), refused);
+                }
+            }
+            finally
+            {
+                Host.Value.Acquisitions(true);
             }
         }
     }

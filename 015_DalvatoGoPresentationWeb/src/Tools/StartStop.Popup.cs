@@ -8,6 +8,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
     /// <summary>
     /// The start/stop helpers in the form 015's PopupStartStop calls them: its controls one by one, the status read from
     /// the page's last Web API reply as 009's PopupStartStop reads it. The popup has no "restart at" label.
+    /// (a label of no page stands for it, with no view state).
     /// </summary>
     public partial class StartStop
     {
@@ -43,7 +44,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
                     Button = button,
                     StatusLabel = statusLabel,
                     StatusTextLiteral = statusText,
-                    WhenStoppedRestartAtTimeLabel = new Label(),
+                    WhenStoppedRestartAtTimeLabel = new Label { EnableViewState = false },
                     WhenStartedRestartAfterLabel = restartAfterLabel,
                     WhenStartedMinutesTextBox = textMinutes,
                     WhenStartedMinutesLabel = minutesLabel
