@@ -5,6 +5,7 @@ using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Computer
 {
+    using User = Dalvato.Go.Business.Users.User;
     public class ComputerRebootInvocation : WebRemoteInvocation
     {
         public override string Key
