@@ -37,7 +37,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
         #endregion UC_PageElements
 
         #region WebPage definition
-        public override string RouteId
+        public string RouteId
         {
             get { return "computer-info"; }
         }
@@ -119,7 +119,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
                     var restResult = Post<
                         ComputerControllerInformationGeneralRequestDto,
                         ComputerControllerInformationGeneralResponseDto>(
-                        content: request,
+                        data: request,
                         controller: "computer",
                         action: "information-general");
                     var responseDto = restResult.Data;
