@@ -43,7 +43,7 @@ namespace Dalvato.Go.Constants.Enums
         [System.Xml.Serialization.XmlIgnore] Switch = Boolean,
         [System.Xml.Serialization.XmlIgnore] Digital = Boolean,
         [System.Xml.Serialization.XmlIgnore] Void = Unknown,
-        [System.Xml.Serialization.XmlIgnore] PerformAutoDetection = Unknown,
+        [System.Xml.Serialization.XmlIgnore] PerformAutoDetection = Numeric,
         // A whole number, which the historical functions round by its decimal position.
         Int = 6
     }
