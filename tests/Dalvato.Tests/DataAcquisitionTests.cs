@@ -127,6 +127,8 @@ namespace Dalvato.Tests
                 device.HoldingRegisters[101] = 60;
                 device.HoldingRegisters[200] = 5;
                 (IDataAcquisitionModule module, INewDataAcquisition newDam) = TestDam.Get();
+                // The drivers folder changed (the module may have read it already), as the supervisor tells it.
+                module.MarkDriverChange();
                 module.PreLoadDrivers();
                 IDaNetworkInterface networkInterface = module.CreateInterface(1, "TCP", new InterfaceSettings(new ModbusTcpIpInterface(new IPEndPoint(IPAddress.Loopback, device.Port)), NetworkProtocol.Modbus, new ListOfPortSettings()), new FieldbusPolicy(300, 0, 0, 1));
                 networkInterface.Start();

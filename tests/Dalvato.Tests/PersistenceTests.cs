@@ -4,6 +4,7 @@ using System.Reflection;
 using Dalvato.Go.Business.Lean;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Persistence.Manager;
+using Dalvato.Go.Trace;
 using Dalvato.Go.Persistence.Manager.Lean;
 using Xunit;
 
@@ -18,6 +19,9 @@ namespace Dalvato.Tests
             // The manager keeps its configuration file and the Data folder in the application
             // folder; here that is a temporary folder.
             Directory.CreateDirectory(_folder);
+            // The tracer is loaded first from the program's folder, as the service starts it; it keeps
+            // what it loaded, so it must not read its configuration from the temporary folder.
+            _ = Tracer.Instance;
             typeof(FileSystemHelper).GetField("applicationFolder", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, _folder);
         }
 

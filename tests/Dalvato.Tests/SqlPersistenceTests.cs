@@ -4,6 +4,7 @@ using System.Reflection;
 using Dalvato.Go.Business.Data.Historical;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Persistence.Manager;
+using Dalvato.Go.Trace;
 using Xunit;
 
 namespace Dalvato.Tests
@@ -16,6 +17,9 @@ namespace Dalvato.Tests
         {
             // The configuration file goes to the application folder: a temporary one here.
             Directory.CreateDirectory(_folder);
+            // The tracer is loaded first from the program's folder, as the service starts it; it keeps
+            // what it loaded, so it must not read its configuration from the temporary folder.
+            _ = Tracer.Instance;
             typeof(FileSystemHelper).GetField("applicationFolder", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, _folder);
         }
 

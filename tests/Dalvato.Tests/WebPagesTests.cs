@@ -103,7 +103,7 @@ namespace Dalvato.Tests
             string root = Path.Combine(_folder, "www");
             Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "www"), root);
             Directory.CreateDirectory(Path.Combine(root, "bin"));
-            File.Copy(typeof(HttpServerUtility).Assembly.Location, Path.Combine(root, "bin", "Dalvato.Go.dll"));
+            File.Copy(typeof(HttpServerUtility).Assembly.Location, Path.Combine(root, "bin", "Dalvato.Go.dll"), true);
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

@@ -56,7 +56,7 @@ namespace Dalvato.Go.Common.Helpers
 
         public static DiskSpace FreeSpace(string path)
         {
-            DriveInfo drive = new DriveInfo(path);
+            DriveInfo drive = new DriveInfo(Path.GetPathRoot(Path.GetFullPath(path)));
             return new DiskSpace
             {
                 FreeBytesAvailable = (ulong)drive.AvailableFreeSpace,
