@@ -16,7 +16,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
         #region WebPage implementation
 
-        public override string RouteId => "archive-settings";
+        public string RouteId => "archive-settings";
 
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -1,7 +1,7 @@
 namespace Dalvato.Go.Presentation.Web.Settings
 {
     using System;
-    using Constants;
+    using Dalvato.Go.Constants;
     using Backend.Shared.Dto;
     using Backend.Shared.Dto.ControllersDto;
 
@@ -11,7 +11,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
         #region WebPage implementation
 
-        public override string RouteId => "archive-settings";
+        public string RouteId => "archive-settings";
 
         protected void Page_Load(object sender, EventArgs e)
         {
