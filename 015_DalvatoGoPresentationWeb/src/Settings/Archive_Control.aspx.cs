@@ -12,6 +12,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
     using Dalvato.Go.Business;
     using Dalvato.Go.Business.ScheduledActions.Actions;
     using Dalvato.Go.Business.Users;
+    using Dalvato.Go.Backend.Api.Controllers;
     using Dalvato.Go.BusinessObjects;
     using Dalvato.Go.BusinessObjects.Settings.ArchiveSettings;
     using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
@@ -29,12 +30,12 @@ namespace Dalvato.Go.Presentation.Web.Settings
         /// <summary>
         /// Time Span format to use to humanize durations:
         /// </summary>
-        private static readonly TimeSpanFormat DurationLeftFormat = new TimeSpanFormat(TimeSpanElement.Year, TimeSpanElement.Hour, true, true) { UpperLimit = TimeSpan.FromDays(730) };
+        private static readonly TimeSpanFormat DurationLeftFormat = new TimeSpanFormat(TimeSpanElement.Years, TimeSpanElement.Hours, true, true) { UpperLimit = TimeSpan.FromDays(730) };
 
         /// <summary>
         /// Time Span format to use to humanize registration intervals:
         /// </summary>
-        private static readonly TimeSpanFormat RegistrationIntervalFormat = new TimeSpanFormat(TimeSpanElement.Day, TimeSpanElement.Second, false, true);
+        private static readonly TimeSpanFormat RegistrationIntervalFormat = new TimeSpanFormat(TimeSpanElement.Days, TimeSpanElement.Seconds, false, true);
 
         private ArchiveCurrentInfo _currentArchiveInfo;
         private ArchiveInfoProjection _currentProjection;
@@ -67,6 +68,23 @@ namespace Dalvato.Go.Presentation.Web.Settings
         #endregion
 
         #region Methods...
+
+        /// <summary>
+        /// A select with one option per item (as 009's Archive_Control writes it); Archive_Manage builds its type list with it.
+        /// </summary>
+        public static string GetHtmlSelect(string selectHtmlName, IEnumerable<KeyValuePair<int, string>> items, string classes)
+        {
+            string cmb = "";
+            cmb += $"<select id=\"{selectHtmlName}\" name=\"{selectHtmlName}\" class=\"{classes}\">";
+            foreach (KeyValuePair<int, string> item in items)
+            {
+                cmb += $"<option value=\"{item.Key}\">{item.Value}</option> ";
+            }
+
+            cmb += "</select>";
+
+            return cmb;
+        }
 
         /// <summary>
         /// Builds a select with one option per integer from min to max inclusive, with min
@@ -195,7 +213,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // The activity log is written on every post that carries a record id, even when
             // parsing failed and nothing changed. The logged values come from _currentArchiveInfo,
             // which was loaded before this change.
-            var loggedUser = Session["WebUser"] as User;
+            var loggedUser = this.User;
 
             UserAction.Instance.Trace(
                                                 loggedUser,
@@ -414,7 +432,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         private string RenderTimeFrameQuickDetails(DateTime baseDate)
         {
             var quickHeader = SanitizationHelper.Sanitize(Translate(DictionaryConstants.QUICK));
-            var selectPeriod = HtmlGenerator.GetHtmlSelect("decQuickSel", this.GetOldestDataComboItems(baseDate), "firestarter selectsQuick");
+            var selectPeriod = GetHtmlSelect("decQuickSel", this.GetOldestDataComboItems(baseDate), "firestarter selectsQuick");
 
             return "<table class=\"timefromto\"><tbody><tr><td><label>" + quickHeader + ":</label>" + selectPeriod + "</td></tr></tbody></table>";
         }

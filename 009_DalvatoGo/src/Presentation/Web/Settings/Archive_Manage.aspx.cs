@@ -53,15 +53,15 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
         protected override void SetLabels()
         {
-            listTitle.InnerText = Translate(Constants.DictionaryConstants.MANAGE);
-            detailTitle.InnerText = Translate(Constants.DictionaryConstants.DETAILS);
+            listTitle.InnerText = Translate(Go.Constants.DictionaryConstants.MANAGE);
+            detailTitle.InnerText = Translate(Go.Constants.DictionaryConstants.DETAILS);
         }
 
         protected override void SetTitle()
         {
-            PageTitle1.AddLevel(Translate(Constants.DictionaryConstants.SETTINGS));
+            PageTitle1.AddLevel(Translate(Go.Constants.DictionaryConstants.SETTINGS));
             PageTitle1.AddLevel(Translate(30065)); // Archive
-            PageTitle1.AddLevel(Translate(Constants.DictionaryConstants.MANAGE));
+            PageTitle1.AddLevel(Translate(Go.Constants.DictionaryConstants.MANAGE));
         }
         #endregion
 
@@ -135,7 +135,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         {
             var archiveTypes = archiveTypesDto.Select(x => new KeyValuePair<int, string>(x.Id, x.Name));
 
-            _htmlStringBuilderDetail.Append($"<table class=\"tblSuggestText\"><tbody>\r\n   <tr class=\"inputtext\">\r\n       <th></th>\r\n       <td><label id=\"idLblSuggest\">{Translate(30227)}</label></td>\r\n   </tr>\r\n</tbody></table>\r\n\r\n<table class=\"tblDetailsText\" style=\"display: none\"><tbody>\r\n   <tr class=\"inputtext\">\r\n       <th><label id=\"idLblValue\">{Translate(Constants.DictionaryConstants.VALUE)}</label></th>\r\n       <td class=\"aligntext\"><input id=\"decValue\" type=\"text\" name=\"decValue\"/></td>\r\n   </tr>\r\n</tbody></table>\r\n\r\n\r\n<table class=\"tblDetailsAction\" style=\"display: none\"><tbody>\r\n   <tr>\r\n       <th><label></label></th>\r\n       <td>\r\n           <table class=\"optsgroup\"><tbody>\r\n               <tr>\r\n                   <td><input id=\"radioCopyTo\" type=\"radio\" value=\"copyto\" name=\"radioAction\" disabled=\"\" /></td>\r\n                   <td><label>{Translate(Constants.DictionaryConstants.COPY_TO)}<label/></td>\r\n               </tr>\r\n           </tbody></table>\r\n       </td>\r\n       <td class=\"aligntext\">\r\n           <table class=\"timefromto\"><tbody>\r\n               <tr>\r\n                   <td>{Archive_Control.GetHtmlSelect("decQuickSel", archiveTypes, "")}</td>\r\n               </tr>\r\n           </tbody></table>\r\n       </td>\r\n   </tr>\r\n   <tr>\r\n       <th><label></label></th>\r\n       <td>\r\n           <table class=\"optsgroup\"><tbody>\r\n               <tr>\r\n                   <td><input id=\"radioClearAll\" type=\"radio\" value=\"clearall\" name=\"radioAction\" disabled=\"\" /></td>\r\n                   <td><label>{Translate(30225)}<label/></td>\r\n               </tr>\r\n           </tbody></table>\r\n       </td>\r\n   </tr>\r\n</tbody></table>");
+            _htmlStringBuilderDetail.Append($"<table class=\"tblSuggestText\"><tbody>\r\n   <tr class=\"inputtext\">\r\n       <th></th>\r\n       <td><label id=\"idLblSuggest\">{Translate(30227)}</label></td>\r\n   </tr>\r\n</tbody></table>\r\n\r\n<table class=\"tblDetailsText\" style=\"display: none\"><tbody>\r\n   <tr class=\"inputtext\">\r\n       <th><label id=\"idLblValue\">{Translate(Go.Constants.DictionaryConstants.VALUE)}</label></th>\r\n       <td class=\"aligntext\"><input id=\"decValue\" type=\"text\" name=\"decValue\"/></td>\r\n   </tr>\r\n</tbody></table>\r\n\r\n\r\n<table class=\"tblDetailsAction\" style=\"display: none\"><tbody>\r\n   <tr>\r\n       <th><label></label></th>\r\n       <td>\r\n           <table class=\"optsgroup\"><tbody>\r\n               <tr>\r\n                   <td><input id=\"radioCopyTo\" type=\"radio\" value=\"copyto\" name=\"radioAction\" disabled=\"\" /></td>\r\n                   <td><label>{Translate(Go.Constants.DictionaryConstants.COPY_TO)}<label/></td>\r\n               </tr>\r\n           </tbody></table>\r\n       </td>\r\n       <td class=\"aligntext\">\r\n           <table class=\"timefromto\"><tbody>\r\n               <tr>\r\n                   <td>{Archive_Control.GetHtmlSelect("decQuickSel", archiveTypes, "")}</td>\r\n               </tr>\r\n           </tbody></table>\r\n       </td>\r\n   </tr>\r\n   <tr>\r\n       <th><label></label></th>\r\n       <td>\r\n           <table class=\"optsgroup\"><tbody>\r\n               <tr>\r\n                   <td><input id=\"radioClearAll\" type=\"radio\" value=\"clearall\" name=\"radioAction\" disabled=\"\" /></td>\r\n                   <td><label>{Translate(30225)}<label/></td>\r\n               </tr>\r\n           </tbody></table>\r\n       </td>\r\n   </tr>\r\n</tbody></table>");
             return _htmlStringBuilderDetail.ToString();
         }
 
@@ -151,7 +151,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // ParameterList array standard
             var htmlStringBuilder = new StringBuilder();
 
-            htmlStringBuilder.Append($"<table id=\"{tableName}\">\r\n   <thead>\r\n       <tr>\r\n           <th scope=\"col\"/><th scope=\"col\">{Translate(Constants.DictionaryConstants.NAME)}</th>\r\n           <th scope=\"col\">{Translate(Constants.DictionaryConstants.VALUE)}</th>\r\n       </tr>\r\n   </thead>\r\n   <tbody>");
+            htmlStringBuilder.Append($"<table id=\"{tableName}\">\r\n   <thead>\r\n       <tr>\r\n           <th scope=\"col\"/><th scope=\"col\">{Translate(Go.Constants.DictionaryConstants.NAME)}</th>\r\n           <th scope=\"col\">{Translate(Go.Constants.DictionaryConstants.VALUE)}</th>\r\n       </tr>\r\n   </thead>\r\n   <tbody>");
 
             var js = new System.Web.Script.Serialization.JavaScriptSerializer();
             foreach (var p in pList)
