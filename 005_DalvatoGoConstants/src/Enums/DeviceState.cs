@@ -32,7 +32,8 @@ namespace Dalvato.Go.Constants.Enums
         /// <summary>
         /// The device identity can not be established
         /// </summary>
-        Unknown = 6
+        Unknown = 6,
+        Masked = 7
     }
 
     /// <summary>

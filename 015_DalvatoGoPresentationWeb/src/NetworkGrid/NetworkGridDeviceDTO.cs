@@ -33,9 +33,9 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 
         public bool Enabled
         {
-            // Devices that are NOT_FOUND or MASKED are disabled; every other state, including
-            // NOT_COMPATIBLE, counts as enabled.
-            get { return this.DeviceState != DeviceState.NOT_FOUND && this.DeviceState != DeviceState.MASKED; }
+            // Devices that are NotDetected or Masked are disabled; every other state, including
+            // NotSupported, counts as enabled.
+            get { return this.DeviceState != DeviceState.NotDetected && this.DeviceState != DeviceState.Masked; }
         }
 
         public bool HasParameters { get; set; }

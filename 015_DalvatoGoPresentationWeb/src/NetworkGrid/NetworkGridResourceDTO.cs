@@ -31,11 +31,11 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
             get
             { 
                 // Stricter than the device's Enabled: it also needs the device online and not
-                // NOT_COMPATIBLE.
+                // NotSupported.
                 return Device.IsOnLine
                     && IsOnLine
-                    && Device.DeviceState != DeviceState.NOT_COMPATIBLE
-                    && Device.DeviceState != DeviceState.NOT_FOUND && Device.DeviceState != DeviceState.MASKED; 
+                    && Device.DeviceState != DeviceState.NotSupported
+                    && Device.DeviceState != DeviceState.NotDetected && Device.DeviceState != DeviceState.Masked; 
             }
         }
 
