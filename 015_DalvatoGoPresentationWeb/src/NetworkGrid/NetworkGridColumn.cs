@@ -13,7 +13,6 @@ using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Constants.Enums.Legacy;
 using Dalvato.Go.DataAcquisition.Common;
 using Dalvato.Go.Presentation.Common;
-using Dalvato.Go.Presentation.Common.FormHandlers.Device;
 using Dalvato.Go.Supervisor;
 using Newtonsoft.Json;
 

@@ -10,14 +10,13 @@ using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Common;
 using Dalvato.Go.Common.DataTypes;
-using Dalvato.Go.Common.Helpers.TryParseExtension;
+using static Dalvato.Go.Common.Helpers.TryParseExtension;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Constants.Enums.Legacy;
 using Dalvato.Go.Dictionary;
 using Dalvato.Go.Presentation.Web.Helpers;
 using Dalvato.Go.Presentation.Web.NetworkGrid;
-using Dalvato.Go.Presentation.Web.Utilities;
 
 namespace Dalvato.Go.Presentation.Web.UC
 {
