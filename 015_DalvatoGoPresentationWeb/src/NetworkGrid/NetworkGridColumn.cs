@@ -418,10 +418,10 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
                     {
                         switch (network.ScanAdapterProfile)
                         {
-                            case FieldBusCommunicationSettings.LAN_ADAPTER:
+                            case FieldBusCommunicationSettings.LanAdapter:
                                 networkInterfaceType = "LAN Adapter";
                                 break;
-                            case FieldBusCommunicationSettings.LAN_ADAPTER_WIRELESS:
+                            case FieldBusCommunicationSettings.LanAdapterWiFi:
                                 networkInterfaceType = "LAN Adapter WiFi";
                                 break;
                         }
@@ -612,16 +612,16 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
                 case ColumnType.Level2DeviceStateAfterOfflineScan:
                     switch (device.DeviceStateAfterOfflineScan)
                     {
-                        case DeviceStateAfterOfflineScan.NotFound:
+                        case DeviceStateAfterOfflineScan.DeviceNotFound:
                             html = "<td class='offline-scan offline-scan-not-found'><div></div>" + SanitizationHelper.Sanitize(DictionaryConstants.NOT_FOUND[cultureInfo]) + "</td>";
                             break;
-                        case DeviceStateAfterOfflineScan.NoneFound:
+                        case DeviceStateAfterOfflineScan.DeviceFoundAndNoneOfEnabledResourcesMatched:
                             html = "<td class='offline-scan offline-scan-none-found'><div></div>" + SanitizationHelper.Sanitize(DictionaryConstants.NO_RESOURCES_MATCHED[cultureInfo]) + "</td>";
                             break;
-                        case DeviceStateAfterOfflineScan.SomeFound:
+                        case DeviceStateAfterOfflineScan.DeviceFoundAndSomeOfEnabledResourceMatched:
                             html = "<td class='offline-scan offline-scan-some-found'><div></div>" + SanitizationHelper.Sanitize(DictionaryConstants.SOME_RESOURTCES_MATCHED[cultureInfo]) + "</td>";
                             break;
-                        case DeviceStateAfterOfflineScan.AllFound:
+                        case DeviceStateAfterOfflineScan.DeviceFoundAndAllOfEnabledResourcesMatched:
                             html = "<td class='offline-scan offline-scan-all-found'><div></div>" + SanitizationHelper.Sanitize(DictionaryConstants.ALL_RESOURCES_MATCHED[cultureInfo]) + "</td>";
                             break;
                         default:
