@@ -9,6 +9,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
+using Dalvato.Go.Backend.Api;
 using Dalvato.Go.Business.Data.Living;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
@@ -78,7 +79,7 @@ namespace Dalvato.Tests
     }
 
     /// <summary>The product's pages (015/009) from the web root the program ships, served by its web server.</summary>
-    public class WebPagesTests : IDisposable
+    public class WebPagesTests : IDisposable, IClassFixture<WebPagesTests.WebApiTeardown>
     {
         // The supervisor and the web server run in an application domain of their own (as MainServiceTests runs the
         // service), so the singletons they set up stay out of the other tests. The domain is not unloaded.
@@ -98,6 +99,16 @@ namespace Dalvato.Tests
         public void Dispose()
         {
             Host.Value.Stop();
+        }
+
+        /// <summary>Stops the Web API the host started once (its listener thread would keep the process) after the last page test.</summary>
+        public sealed class WebApiTeardown : IDisposable
+        {
+            public void Dispose()
+            {
+                if (Host.IsValueCreated)
+                    Host.Value.StopWebApi();
+            }
         }
 
         public sealed class PagesHost : MarshalByRefObject
@@ -121,6 +132,9 @@ namespace Dalvato.Tests
                     // The plant's settings give the refresh period.
                     GenericSettings.AlarmCommandCouplesRefreshPeriod.Value = TimeSpan.FromHours(1);
                     TheSupervisor.InitializeInstance();
+                    // As MainService starts it, before the web server: the 009 pages read their data from it.
+                    WebApiManager.StartWebApiListener();
+                    WebApiManager.SetReadyStatus(true);
                 }
 
                 _folder = Path.Combine(Path.GetTempPath(), "dalvato-pages-" + Guid.NewGuid().ToString("N"));
@@ -159,6 +173,8 @@ namespace Dalvato.Tests
                         producer.AutoUpdate = null;
                 }
             }
+
+            public void StopWebApi() => WebApiManager.StopWebApiListener();
 
             /// <summary>A user of a new, enabled group, persisted as the accounts pages save them.</summary>
             public string AddUser(string password)
