@@ -57,10 +57,13 @@ namespace Dalvato.Go.Backend.Shared.Dto
         public T Data { get; set; }
 
         /// <summary>
-        /// Data under the name the controllers and pages also use; it travels only as Data.
+        /// Data under the name the controllers and pages also use; it is written only as Data, and a reply
+        /// the API writes as "result" (LeanResponseSuccess) is read into Data.
         /// </summary>
-        [Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonProperty("result")]
         public T Result { get => Data; set => Data = value; }
+
+        public bool ShouldSerializeResult() => false;
     }
 
     /// <summary>

@@ -68,6 +68,16 @@ namespace Dalvato.Tests
 
         public string Redirected { get; private set; }
 
+        /// <summary>Signs in to the Web API as the client app does and hands the pages its access token in the
+        /// "tgo-token" cookie (the token alone: a cookie value takes no commas).</summary>
+        public void TakeApiToken(string apiUrl, string userName, string password, string host)
+        {
+            string reply;
+            using (var api = new WebClient())
+                reply = Encoding.UTF8.GetString(api.UploadValues(apiUrl + "token", new NameValueCollection { ["grant_type"] = "password", ["username"] = userName, ["password"] = password }));
+            _cookies.Add(new Cookie("tgo-token", "{\"access_token\":\"" + Regex.Match(reply, "\"access_token\":\"([^\"]*)").Groups[1].Value + "\"}", "/", host));
+        }
+
         /// <summary>The hidden fields of a page's form (view state, anti-forgery field), to post it back.</summary>
         public static NameValueCollection FormOf(string page)
         {
@@ -176,11 +186,15 @@ namespace Dalvato.Tests
 
             public void StopWebApi() => WebApiManager.StopWebApiListener();
 
+            public string ApiUrl() => Dalvato.Go.Backend.Shared.ApiClient.ServerUrl;
+
             /// <summary>A user of a new, enabled group, persisted as the accounts pages save them.</summary>
-            public string AddUser(string password)
+            public string AddUser(string password, int permission = 0)
             {
                 var group = new UserGroup("Operators " + Guid.NewGuid().ToString("N")) { IsEnabled = true };
                 TheSupervisor.Instance.Accounts.Introduce(group);
+                if (permission != 0)
+                    Dalvato.Go.Business.Permissions.PermissionSettingCollection.Instance.Set(Dalvato.Go.Business.Permissions.UserPermissions.Instance.GetPermission(permission), group, 1);
                 var user = new User("op" + Guid.NewGuid().ToString("N").Substring(0, 8)) { IsEnabled = true };
                 user.SetPassword(password, password);
                 group.AddUser(user);
@@ -300,6 +314,21 @@ namespace Dalvato.Tests
 
                 form["settingsNumberPullModeDataTransferPort$textBox"] = "";
                 Assert.Contains(Host.Value.InvalidValuesMessage(), client.Open(_url + "Settings/Generic_System.aspx", form));
+            }
+        }
+
+        [Fact]
+        public void TheStartStopPageShowsTheAcquisitionStatusTheWebApiGives()
+        {
+            string userName = Host.Value.AddUser("secret", 103);
+
+            using (var client = new BrowserClient())
+            {
+                client.Open(_url + "Login.aspx", LoginForm(client.Open(_url + "Login.aspx"), userName, "secret"));
+                client.TakeApiToken(Host.Value.ApiUrl(), userName, "secret", new Uri(_url).Host);
+                string page = client.Open(_url + "Tools/StartStop.aspx");
+                Assert.Null(client.Redirected);
+                Assert.Contains("<blockquote  class=\"running\"><h5><span  name=\"dataAcquisitionTitleLabel\"", page);
             }
         }
 
