@@ -9,6 +9,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
+using Dalvato.Go.Backend.Api;
 using Dalvato.Go.Business.Data.Living;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
@@ -67,6 +68,16 @@ namespace Dalvato.Tests
 
         public string Redirected { get; private set; }
 
+        /// <summary>Signs in to the Web API as the client app does and hands the pages its access token in the
+        /// "tgo-token" cookie (the token alone: a cookie value takes no commas).</summary>
+        public void TakeApiToken(string apiUrl, string userName, string password, string host)
+        {
+            string reply;
+            using (var api = new WebClient())
+                reply = Encoding.UTF8.GetString(api.UploadValues(apiUrl + "token", new NameValueCollection { ["grant_type"] = "password", ["username"] = userName, ["password"] = password }));
+            _cookies.Add(new Cookie("tgo-token", "{\"access_token\":\"" + Regex.Match(reply, "\"access_token\":\"([^\"]*)").Groups[1].Value + "\"}", "/", host));
+        }
+
         /// <summary>The hidden fields of a page's form (view state, anti-forgery field), to post it back.</summary>
         public static NameValueCollection FormOf(string page)
         {
@@ -78,7 +89,7 @@ namespace Dalvato.Tests
     }
 
     /// <summary>The product's pages (015/009) from the web root the program ships, served by its web server.</summary>
-    public class WebPagesTests : IDisposable
+    public class WebPagesTests : IDisposable, IClassFixture<WebPagesTests.WebApiTeardown>
     {
         // The supervisor and the web server run in an application domain of their own (as MainServiceTests runs the
         // service), so the singletons they set up stay out of the other tests. The domain is not unloaded.
@@ -98,6 +109,16 @@ namespace Dalvato.Tests
         public void Dispose()
         {
             Host.Value.Stop();
+        }
+
+        /// <summary>Stops the Web API the host started once (its listener thread would keep the process) after the last page test.</summary>
+        public sealed class WebApiTeardown : IDisposable
+        {
+            public void Dispose()
+            {
+                if (Host.IsValueCreated)
+                    Host.Value.StopWebApi();
+            }
         }
 
         public sealed class PagesHost : MarshalByRefObject
@@ -121,6 +142,9 @@ namespace Dalvato.Tests
                     // The plant's settings give the refresh period.
                     GenericSettings.AlarmCommandCouplesRefreshPeriod.Value = TimeSpan.FromHours(1);
                     TheSupervisor.InitializeInstance();
+                    // As MainService starts it, before the web server: the 009 pages read their data from it.
+                    WebApiManager.StartWebApiListener();
+                    WebApiManager.SetReadyStatus(true);
                 }
 
                 _folder = Path.Combine(Path.GetTempPath(), "dalvato-pages-" + Guid.NewGuid().ToString("N"));
@@ -160,11 +184,17 @@ namespace Dalvato.Tests
                 }
             }
 
+            public void StopWebApi() => WebApiManager.StopWebApiListener();
+
+            public string ApiUrl() => Dalvato.Go.Backend.Shared.ApiClient.ServerUrl;
+
             /// <summary>A user of a new, enabled group, persisted as the accounts pages save them.</summary>
-            public string AddUser(string password)
+            public string AddUser(string password, int permission = 0)
             {
                 var group = new UserGroup("Operators " + Guid.NewGuid().ToString("N")) { IsEnabled = true };
                 TheSupervisor.Instance.Accounts.Introduce(group);
+                if (permission != 0)
+                    Dalvato.Go.Business.Permissions.PermissionSettingCollection.Instance.Set(Dalvato.Go.Business.Permissions.UserPermissions.Instance.GetPermission(permission), group, 1);
                 var user = new User("op" + Guid.NewGuid().ToString("N").Substring(0, 8)) { IsEnabled = true };
                 user.SetPassword(password, password);
                 group.AddUser(user);
@@ -284,6 +314,21 @@ namespace Dalvato.Tests
 
                 form["settingsNumberPullModeDataTransferPort$textBox"] = "";
                 Assert.Contains(Host.Value.InvalidValuesMessage(), client.Open(_url + "Settings/Generic_System.aspx", form));
+            }
+        }
+
+        [Fact]
+        public void TheStartStopPageShowsTheAcquisitionStatusTheWebApiGives()
+        {
+            string userName = Host.Value.AddUser("secret", 103);
+
+            using (var client = new BrowserClient())
+            {
+                client.Open(_url + "Login.aspx", LoginForm(client.Open(_url + "Login.aspx"), userName, "secret"));
+                client.TakeApiToken(Host.Value.ApiUrl(), userName, "secret", new Uri(_url).Host);
+                string page = client.Open(_url + "Tools/StartStop.aspx");
+                Assert.Null(client.Redirected);
+                Assert.Contains("<blockquote  class=\"running\"><h5><span  name=\"dataAcquisitionTitleLabel\"", page);
             }
         }
 
