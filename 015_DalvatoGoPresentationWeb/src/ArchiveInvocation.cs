@@ -44,7 +44,7 @@ namespace Dalvato.Go.Presentation.Web
 			        var dateOfExportChecksum = new DateTime(yearInt, monthInt, dayInt);
                     var estimatedReductionArchive = ArchiveManager.EstimatedReductionArchive(dateOfExportChecksum);
 
-                    var estimatedReductionArchiveFormatted = Translation.Bytes(sessionHelper.CultureInfo, estimatedReductionArchive, precisionDecimal: 0);
+                    var estimatedReductionArchiveFormatted = Translation.Bytes(sessionHelper.CultureInfo, estimatedReductionArchive, bytesPrecision: 0);
 
                     var totalFullSpace = ArchiveManager.CurrentInfo.FilledBytes;
 			        // The ratio of estimated reduction to filled bytes is clamped to 0..1. With 0

@@ -61,11 +61,11 @@ namespace Dalvato.Go.Presentation.Web
             CultureInfo culture,
             bool fluentLayout = false)
         {
-            ReadOnlyList<CompactInterface> interfaces = settings.Projection.Interfaces;
+            ReadOnlyList<IGeneralNetwork> interfaces = settings.Projection.Interfaces;
             // With no interfaces nothing is written, not even the wrapper div.
             if (interfaces.Count <= 0) return;
             builder.Append("<div class=\"wrpLiteGridNetTable\">");
-            foreach (CompactInterface @interface in interfaces)
+            foreach (IGeneralNetwork @interface in interfaces)
             {
                 // Interfaces without resources are skipped entirely, header included.
                 if (settings.Projection.ResourceCodomain(@interface.Coordinates).Count == 0) continue;
@@ -112,12 +112,12 @@ namespace Dalvato.Go.Presentation.Web
         /// = 8 rows per bucket; each device adds 6, so the second device reaches 12, moves to
         /// bucket 1 and carries over 4.
         /// </summary>
-        private static void CreateBuckets(List<CompactDevice>[] buckets, CompactInterface @interface, LiteGridSettings settings)
+        private static void CreateBuckets(List<IGeneralDevice>[] buckets, IGeneralNetwork @interface, LiteGridSettings settings)
         {
             int buckedsCount = settings.Columns;
             SiteProjection site = settings.Projection;
 
-            ReadOnlyList<CompactDevice> devices = site.DeviceCodomain(@interface.Coordinates);
+            ReadOnlyList<IGeneralDevice> devices = site.DeviceCodomain(@interface.Coordinates);
             decimal resourceCount = 1.0m * site.ResourceCodomain(@interface.Coordinates).Count;
             decimal deviceCount = 1.0m * site.DeviceCodomain(@interface.Coordinates).Count;
 
@@ -150,7 +150,7 @@ namespace Dalvato.Go.Presentation.Web
         /// Round-robin placement: device n goes to column n mod Columns, ignoring resource counts.
         /// Columns must be at least 1, or the modulo throws.
         /// </summary>
-        private static void CreateBucketsSimple(List<CompactDevice>[] buckets, CompactInterface @interface, LiteGridSettings settings)
+        private static void CreateBucketsSimple(List<IGeneralDevice>[] buckets, IGeneralNetwork @interface, LiteGridSettings settings)
         {
             int buckedsCount = settings.Columns;
             SiteProjection site = settings.Projection;
@@ -164,23 +164,23 @@ namespace Dalvato.Go.Presentation.Web
             }
         }
 
-        private static string CurrentDeviceCategoryImage(CompactDevice device, ResourceCategory category)
+        private static string CurrentDeviceCategoryImage(IGeneralDevice device, ResourceCategory category)
         {
-            return Helpers.Images.ResourceCategory(category, device.ActiveResourcesOfCategory(category) > 0, device.IsNoLink,
-                device.ResourcesOfCategory(category).Count > 0);
+            return Helpers.Images.ResourceCategory(category, device.ResourcesOfCategory(category).Count(r => r.CurrentValue != null && r.CurrentValue.IsActive) > 0, device.IsNoLink,
+                device.ResourcesOfCategory(category).Count() > 0);
         }
 
-        private static string GetDeviceTooltip(CompactDevice device, CultureInfo c)
+        private static string GetDeviceTooltip(IGeneralDevice device, CultureInfo c)
         {
-            return "<span>" + SanitizationHelper.Sanitize(DictionaryConstants.ADDRESS[c]) + ":</span> " + SanitizationHelper.Sanitize(device.Id.ToString()) + "</br><span>" + SanitizationHelper.Sanitize(DictionaryConstants.MODEL[c]) + ":</span> " + SanitizationHelper.Sanitize(device.ModelName);
+            return "<span>" + SanitizationHelper.Sanitize(DictionaryConstants.ADDRESS[c]) + ":</span> " + SanitizationHelper.Sanitize(device.Coordinates.DeviceId.ToString()) + "</br><span>" + SanitizationHelper.Sanitize(DictionaryConstants.MODEL[c]) + ":</span> " + SanitizationHelper.Sanitize(device.ModelName);
         }
 
-        private static void RenderDevice(StringBuilder builder, CompactDevice device, LiteGridSettings settings, CultureInfo culture)
+        private static void RenderDevice(StringBuilder builder, IGeneralDevice device, LiteGridSettings settings, CultureInfo culture)
         {
             SiteProjection site = settings.Projection;
             BusinessObjects.Ids.DeviceCoordinates devCoords = device.Coordinates;
             List<BusinessObjects.Ids.ResourceCoordinates> selectedResources = settings.SelectedResources.ToList();
-            ReadOnlyList<CompactResource> resources = ResourceFormatter.Sorted(site.ResourceCodomain(devCoords), ResourceSorting.DeclarationOrder);
+            ReadOnlyList<IGeneralResource> resources = ResourceFormatter.Sorted(site.ResourceCodomain(devCoords), ResourceSorting.ByDeviceThenTypeThenIndex);
 
             // Despite the name, the device checkbox is checked when any of its resources is
             // selected.
@@ -205,7 +205,7 @@ namespace Dalvato.Go.Presentation.Web
             // The child row id is the device row id plus "_child", the pairing toggleRow uses to
             // show or hide resources. "suppressed" starts it hidden when StartCollapsed is set.
             builder.Append(string.Format("<tr id=\"ifc{0}_child\" class=\"hdwDeviceChild{1}\">", devCoords, childSuppressed) + "<td class=\"grdSpan\" colspan=\"8\"><div><table class=\"grdResourcesTable\" id=\"gridRealTimeDetails\" style=\"border-collapse: collapse;\" cellspacing=\"0\" ><tbody>");
-            foreach (CompactResource resource in resources)
+            foreach (IGeneralResource resource in resources)
             {
                 bool resourceChecked = selectedResources.Contains(resource.Coordinates);
                 RenderResource(builder, resource, settings, resourceChecked, culture);
@@ -213,7 +213,7 @@ namespace Dalvato.Go.Presentation.Web
             builder.Append("</tbody></table></div></td></tr></tbody></table>");
         }
 
-        private static void RenderDeviceFatherAndChild(StringBuilder builder, CompactDevice device, LiteGridSettings settings, string checkBoxMarkup, CultureInfo culture)
+        private static void RenderDeviceFatherAndChild(StringBuilder builder, IGeneralDevice device, LiteGridSettings settings, string checkBoxMarkup, CultureInfo culture)
         {
             // With a historical coalescence the link state comes from the recorded device status
             // instead of the live device.
@@ -225,22 +225,22 @@ namespace Dalvato.Go.Presentation.Web
             builder.Append(checkBoxMarkup);
             builder.Append("<th class=\"" + (deviceIsNoLink ? "nolink" : "normal") + "\"></th>");
 
-            string deviceNickname = DeviceFormatter.Name(device, NamingPriority.Nickname);
+            string deviceNickname = DeviceFormatter.Name(device, NamingPriority.LongAliasThenLongName);
 
             builder.Append("</td><td class=\"grdInstrumentName\"><nobr>" + SanitizationHelper.Sanitize(deviceNickname) + "</nobr></td>");
 
             if (settings.ShowRealTimeValues)
             {
-                builder.AppendFormat("<td class=\"grdIconsStatus\"><img src=\"{0}\" style=\"border-width: 0px;\"></td>", CurrentDeviceCategoryImage(device, ResourceCategory.Alarm));
-                builder.AppendFormat("<td class=\"grdIconsStatus\"><img src=\"{0}\" style=\"border-width: 0px;\"></td>", CurrentDeviceCategoryImage(device, ResourceCategory.Command));
-                builder.AppendFormat("<td class=\"grdIconsStatus\"><img src=\"{0}\" style=\"border-width: 0px;\"></td>", CurrentDeviceCategoryImage(device, ResourceCategory.Measure));
-                builder.AppendFormat("<td class=\"grdIconsStatus\"><img src=\"{0}\" style=\"border-width: 0px;\"></td>", CurrentDeviceCategoryImage(device, ResourceCategory.Setting));
+                builder.AppendFormat("<td class=\"grdIconsStatus\"><img src=\"{0}\" style=\"border-width: 0px;\"></td>", CurrentDeviceCategoryImage(device, ResourceCategory.Door));
+                builder.AppendFormat("<td class=\"grdIconsStatus\"><img src=\"{0}\" style=\"border-width: 0px;\"></td>", CurrentDeviceCategoryImage(device, ResourceCategory.Defrost));
+                builder.AppendFormat("<td class=\"grdIconsStatus\"><img src=\"{0}\" style=\"border-width: 0px;\"></td>", CurrentDeviceCategoryImage(device, ResourceCategory.Fan));
+                builder.AppendFormat("<td class=\"grdIconsStatus\"><img src=\"{0}\" style=\"border-width: 0px;\"></td>", CurrentDeviceCategoryImage(device, ResourceCategory.Compressor));
             }
 
             if (settings.ShowChildrenCount)
             {
                 // Falls back to the device's own resource list only when there is no projection.
-                builder.Append("</td><td class=\"grdInstrumentName\"><nobr>" + string.Format("{0}", site?.ResourceCodomain(device.Coordinates).Count ?? device.Resources.Count) + "</nobr></td>");
+                builder.Append("</td><td class=\"grdInstrumentName\"><nobr>" + string.Format("{0}", site?.ResourceCodomain(device.Coordinates).Count ?? device.Resources.Count()) + "</nobr></td>");
             }
 
             // The button class and glyph must match the initial visibility of the child row set in
@@ -250,7 +250,7 @@ namespace Dalvato.Go.Presentation.Web
             builder.Append("<td class=\"grdCmds\" style=\"width: 16px;\"><a href=\"javascript: void(0);\" onclick=\"toggleRow(this); return false;\" class=\"" + expandOrCollapse + "</a><input name=\"e0\" id=\"e0\" value=\"Exp\" type=\"hidden\"/></td></tr>");
         }
 
-        private static void RenderDevicesForInterface(StringBuilder builder, CompactInterface @interface, LiteGridSettings settings, CultureInfo culture, bool fluentLayout = false)
+        private static void RenderDevicesForInterface(StringBuilder builder, IGeneralNetwork @interface, LiteGridSettings settings, CultureInfo culture, bool fluentLayout = false)
         {
             int columns = settings.Columns;
             SiteProjection site = settings.Projection;
@@ -268,14 +268,14 @@ namespace Dalvato.Go.Presentation.Web
             {
                 // Buckets are allocated here, one per column, before filling; Columns of 0 yields
                 // an empty row.
-                List<CompactDevice>[] buckets = new List<CompactDevice>[columns];
-                for (int i = 0; i < columns; i++) buckets[i] = new List<CompactDevice>();
+                List<IGeneralDevice>[] buckets = new List<IGeneralDevice>[columns];
+                for (int i = 0; i < columns; i++) buckets[i] = new List<IGeneralDevice>();
                 CreateBucketsSimple(buckets, @interface, settings);
                 builder.Append("<tr>");
                 for (int i = 0; i < columns; i++)
                 {
                     builder.Append("<td width=1px style=\"vertical-align:top;\"><table>");
-                    foreach (CompactDevice device in buckets[i])
+                    foreach (IGeneralDevice device in buckets[i])
                     {
                         builder.Append("<tr><td width=1px>");
                         RenderDevice(builder, device, settings, culture);
@@ -289,7 +289,7 @@ namespace Dalvato.Go.Presentation.Web
             }
         }
 
-        private static void RenderInterfaceHeader(StringBuilder builder, CompactInterface @interface, LiteGridSettings settings, CultureInfo culture)
+        private static void RenderInterfaceHeader(StringBuilder builder, IGeneralNetwork @interface, LiteGridSettings settings, CultureInfo culture)
         {
             SiteProjection site = settings.Projection;
             string fieldbus = TranslationHelper.Inject(DeviceFormatter.InterfaceHardwareType(@interface));
@@ -300,15 +300,15 @@ namespace Dalvato.Go.Presentation.Web
 
             // The id is padded to three characters with dots. Example: 7 becomes ".7.", 12 becomes
             // ".12".
-            string address = settings.ShowInterfaceId ? @interface.Id.ToString(CultureInfo.InvariantCulture).PadRight(2).PadLeft(3).Replace(" ", ".") : "";
+            string address = settings.ShowInterfaceId ? @interface.Coordinates.Id.ToString(CultureInfo.InvariantCulture).PadRight(2).PadLeft(3).Replace(" ", ".") : "";
 
             // Counts come from the projection when present, otherwise from the interface's full
             // lists.
-            int deviceCount = site?.DeviceCodomain(@interface.Coordinates).Count ?? @interface.Devices.Count;
+            int deviceCount = site?.DeviceCodomain(@interface.Coordinates).Count ?? @interface.Devices.Count();
             string devices = deviceCount == 1 ? DictionaryConstants.DEVICE[culture] : DictionaryConstants.DEVICES[culture];
             devices = devices.ToLower(culture);
 
-            int resourceCount = site?.ResourceCodomain(@interface.Coordinates).Count ?? @interface.Resources.Count;
+            int resourceCount = site?.ResourceCodomain(@interface.Coordinates).Count ?? @interface.Resources().Count();
             string resources = resourceCount == 1 ? DictionaryConstants.RESOURCE[culture] : DictionaryConstants.RESOURCES[culture];
             resources = resources.ToLower(culture);
 
@@ -318,9 +318,9 @@ namespace Dalvato.Go.Presentation.Web
             // requested.
             if (physicalInterface != null && settings.ShowRealTimeValues)
             {
-                PhysicalInterfaceInfo i = physicalInterface.Info;
+                PhysicalInterfaceInfo i = physicalInterface.AcquisitionLoopInfo;
                 string duration = Translation.TimeSpan(culture, i.EstimatedLoopTime, new TimeSpanFormat(TimeSpanElement.Seconds, TimeSpanElement.Minutes, true, true) { UseIsUnits = true, FractionalLastElement = false });
-                estimatedLoopTime = "- <span><img src=\"" + WebImagesConstants.Count8(physicalInterface.LoopCount) + "\" class=\"sunken\"/> " + SanitizationHelper.Sanitize(duration) + "</span>";
+                estimatedLoopTime = "- <span><img src=\"" + WebImagesConstants.Count8(physicalInterface.LoopCount.GetValueOrDefault()) + "\" class=\"sunken\"/> " + SanitizationHelper.Sanitize(duration) + "</span>";
             }
 
             builder.Append("<div class=\"liteGridInterface\">" +
@@ -337,16 +337,16 @@ namespace Dalvato.Go.Presentation.Web
         /// </summary>
         private static readonly Dictionary<ResourceType, string> MapResourceTypeCss = new Dictionary<ResourceType, string>
         {
-            {ResourceType.ColAlarms, "hdwResAlarm"},
-            {ResourceType.IntAnalogInputs, "hdwResAnalog"},
-            {ResourceType.IntAnalogOutputs, "hdwResAnalog"},
-            {ResourceType.IntDigitalInputs, "hdwResDigital"},
-            {ResourceType.IntDigitalOutputs, "hdwResDigital"},
-            {ResourceType.IntStates, "hdwResState"},
+            {ResourceType.Alarm, "hdwResAlarm"},
+            {ResourceType.AnalogInput, "hdwResAnalog"},
+            {ResourceType.AnalogOutput, "hdwResAnalog"},
+            {ResourceType.DigitalInput, "hdwResDigital"},
+            {ResourceType.DigitalOutput, "hdwResDigital"},
+            {ResourceType.Status, "hdwResState"},
             {ResourceType.Unknown, "hdwResource"}
         };
 
-        private static void RenderResource(StringBuilder builder, CompactResource resource, LiteGridSettings settings, bool @checked, CultureInfo culture)
+        private static void RenderResource(StringBuilder builder, IGeneralResource resource, LiteGridSettings settings, bool @checked, CultureInfo culture)
         {
             string coords = SanitizationHelper.Sanitize(resource.Coordinates.ToString());
             builder.Append("<tr id=\"ifc" + coords + "\" class=\"hdwResource " + MapResourceTypeCss[resource.ResourceType] + "\">");
@@ -359,12 +359,12 @@ namespace Dalvato.Go.Presentation.Web
             
             // Nickname
             builder.Append("<td class=\"liteGridRowName\">" +
-                           SanitizationHelper.Sanitize(ResourceFormatter.Name(culture, resource, NamingPriority.Nickname)) + "&nbsp;</td>");
+                           SanitizationHelper.Sanitize(ResourceFormatter.Name(culture, resource, NamingPriority.LongAliasThenLongName)) + "&nbsp;</td>");
 
             if (settings.ShowShortAlias)
             {
                 // Short
-                builder.Append("<td class=\"liteGridRowName\">" + SanitizationHelper.Sanitize(ResourceFormatter.Name(culture, resource, NamingPriority.Short)) + "</td>");
+                builder.Append("<td class=\"liteGridRowName\">" + SanitizationHelper.Sanitize(ResourceFormatter.Name(culture, resource, NamingPriority.ShortAlias)) + "</td>");
             }
 
             if (settings.ShowRealTimeValues)

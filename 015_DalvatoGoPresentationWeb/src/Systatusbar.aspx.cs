@@ -13,6 +13,7 @@ using Dalvato.Go.Supervisor;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.Offline;
 using Dalvato.Go.Business.Users;
+using Dalvato.Go.Business.Functions;
 using Dalvato.Go.Presentation.Web.UC;
 using System.Web;
 using System.Security.Cryptography;
@@ -42,7 +43,7 @@ namespace Dalvato.Go.Presentation.Web
       #region Fields
 
       private bool _justSet;
-      private User _webUser;
+      private Business.Users.User _webUser;
 
       private static readonly Random Alea = new Random(0);
 
@@ -192,7 +193,7 @@ namespace Dalvato.Go.Presentation.Web
                // Log
                if (redirectToTopMenu)
                {
-                  User user = Page.Session["WebUser"] as User;
+                  Business.Users.User user = Page.Session["WebUser"] as Business.Users.User;
                   UserAction.Instance.Trace(user,
                                                      UserActivityLoggingType.StateChangeNotification,
                                                      UserActivityLoggingMessages.AcquisitionStartStop,
@@ -209,7 +210,7 @@ namespace Dalvato.Go.Presentation.Web
          #endregion
 
          SetCssLink();
-         _webUser = (User)Session["WebUser"];
+         _webUser = (Business.Users.User)Session["WebUser"];
 
          SetLabels();
          SetImages();
@@ -298,7 +299,7 @@ namespace Dalvato.Go.Presentation.Web
          syStatusbarProfileUser.TxtLabel = Translate(DictionaryConstants.USER) + " (" +
                                            Translate(DictionaryConstants.GROUP) + ")";
          syStatusbarProfileUser.TxtDesc = _webUser != null ?
-            _webUser.Name + " (" + _webUser.UserGroupName + ")"
+            _webUser.Name + " (" + _webUser.Group.Name + ")"
                : Translate(DictionaryConstants.UNKNOWN);
 
          if ((bool)Session["IsMobileApplication"])
@@ -317,7 +318,7 @@ namespace Dalvato.Go.Presentation.Web
                   String.Format("Systatusbar.aspx?redirect=index&random={0}", alea);
 
                // WEB-436, WEB-186 overview -- security fix for login from URL
-               var fcResult = Concurrency.VerifyPermissionAndIfOtherUsersAreLockingFunction(User, (Int32)DefinedFunctions.StartStopAcquisitions);
+               var fcResult = Concurrency.VerifyPermissionAndIfOtherUsersAreLockingFunction(User, BusinessFunctions.StartStopAcquisitions.Id);
                if (fcResult.IsSuccessful)
                {
                   statusbarDataAcquisitionStatus.LinkUrl = String.Format("Systatusbar.aspx?startstop=1&random={0}", alea);

@@ -9,6 +9,7 @@ using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Presentation.Web.Helpers;
+using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Supervisor;
 using Ids = Dalvato.Go.BusinessObjects.Ids;
 
@@ -323,9 +324,11 @@ namespace Dalvato.Go.Presentation.Web.Data
       {
         switch (action)
           {
+#if PDF_REPORTS // 030's PDF reports are left out (QuestPDF is not to be had): see UC/ExportHelper
           case "PRINT_TABLE":
             ExportHelper.RenderExportHistoricalDataPdf(Response, CultureInfo, SessionHelper.DataSession.Request);
           return;
+#endif
 
           case "EXPORT_DATA":
             ExportHelper.RenderExportHistoricalDataCsv(Response, CultureInfo, SessionHelper.DataSession.Request);
@@ -485,7 +488,7 @@ namespace Dalvato.Go.Presentation.Web.Data
 
       // Ci garantiamo di avere sempre un profilo vuoto di default: la parte dell'indice selezionato di default è gestita
       // sul client da JS.
-      var newProfile = HistoricalDataProfile.CreateRelative(new Ids.ResourceCoordinates[0], HistoricalIntervalType.QUICK);
+      var newProfile = HistoricalDataProfile.CreateRelative(new Ids.ResourceCoordinates[0], HistoricalIntervalType.FirstOpening);
       newProfile.Name = TheSupervisor.Instance.ResourceProfiles.NextAvailableName(DictionaryConstants.NEW_PROFILE[CultureInfo]);
 
       // Aggiungi in cima la entry speciale per la creazione di un nuovo profilo
@@ -537,14 +540,14 @@ namespace Dalvato.Go.Presentation.Web.Data
       dropDownListIntervalTypes.Items.Clear();
 
       // Add custom entry to HistoricalInterval list
-      dropDownListIntervalTypes.Items.Add(new ListItem(Translate(DictionaryConstants.CUSTOM), HistoricalIntervalType.CUSTOM));
+      dropDownListIntervalTypes.Items.Add(new ListItem(Translate(DictionaryConstants.CUSTOM), HistoricalIntervalType.Absolute));
       // Add all HistoricalIntervalType entry
       var values = Dalvato.Go.Common.Helpers.EnumHelper.GetValues<HistoricalIntervalType>()
-                                                           .Where(value => value != HistoricalIntervalType.CUSTOM);
+                                                           .Where(value => value != HistoricalIntervalType.Absolute);
       foreach (var value in values)
         dropDownListIntervalTypes.Items.Add(new ListItem(Translation.HistoricalIntervalType(CultureInfo, value), value));
       // Set selection on loaded interval
-      if (HistoricalProfileInSession.HistoricalIntervalType != HistoricalIntervalType.CUSTOM)
+      if (HistoricalProfileInSession.HistoricalIntervalType != HistoricalIntervalType.Absolute)
         dropDownListIntervalTypes.SelectedValue = HistoricalProfileInSession.HistoricalIntervalType.ToString();
 
       // Shows the length of the profile's original span in compact form next to the selector.
@@ -556,12 +559,12 @@ namespace Dalvato.Go.Presentation.Web.Data
       // If either hidden interval field is missing, the method returns here, and the visible date
       // text boxes are left unset as well.
       if (hiddenFrom == null) return;
-      // ForthConversion turns the interval bounds into the representation the client date picker
+      // ConversionForth turns the interval bounds into the representation the client date picker
       // reads.
-      hiddenFrom.Attributes.Add("value", JsDateTimePickerHelper.ForthConversion(HistoricalProfileInSession.Interval.Since));
+      hiddenFrom.Attributes.Add("value", JsDateTimePickerHelper.ConversionForth(HistoricalProfileInSession.Interval.Since));
       var hiddenTo = FindControl("hiddenTimeIntervalTo");
       if (hiddenTo == null) return;
-      hiddenTo.Attributes.Add("value", JsDateTimePickerHelper.ForthConversion(HistoricalProfileInSession.Interval.Until));
+      hiddenTo.Attributes.Add("value", JsDateTimePickerHelper.ConversionForth(HistoricalProfileInSession.Interval.Until));
 
       JsDateTimePickerHelper.SetDateTime(textBoxFromDate, HistoricalProfileInSession.Interval.Since);
       JsDateTimePickerHelper.SetDateTime(textBoxToDate, HistoricalProfileInSession.Interval.Until);

@@ -49,9 +49,9 @@ namespace Dalvato.Go.Presentation.Web.Data
 
             // Without active acquisition the page offers a restart, hides exploration and print,
             // and never starts the refresh timer.
-            if (TheSupervisor.Instance.LeanDataAcquisitionStatus != DataAcquisitionStatus.Enabled)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus != DataAcquisitionStatus.Running)
             {
-                this.GeneralMessage1.Text = this.Translate(DictionaryConstants.NOT_DATA_ACQUISITION_MESSAGE);
+                this.GeneralMessage1.Text = this.Translate(DictionaryConstants.IT_IS_NECESSARY_TO_START_DATA_ACQUISITION_1);
                 this.toolBar.RestartAcquisitionVisible = true;
                 this.toolBar.GridExplorationVisible = false;
                 this.toolBar.PrintVisible = false;
@@ -80,7 +80,7 @@ namespace Dalvato.Go.Presentation.Web.Data
         {
             // Guards against rendering when acquisition was stopped between the load check and the
             // filter event.
-            if (!(TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Enabled))
+            if (!(TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running))
                 return;
 
             // Get the current projection and if it is conceived for charting
@@ -164,12 +164,14 @@ namespace Dalvato.Go.Presentation.Web.Data
         {
             switch (ea.ToolbarButtonType)
             {
+#if PDF_REPORTS // 030's PDF reports are left out (QuestPDF is not to be had): see UC/ExportHelper
                 case ToolbarButtonType.Print:
                     // When no profile is selected, the PDF falls back to the NonAlarm filtering
                     // profile.
                     IResourceProfile currentProfile = toolBarFilter.ProfileSelector.Profile ?? FilteringProfile.NonAlarm;
                     ExportHelper.RenderExportRealTimePdf(Response, CultureInfo, currentProfile, TheSupervisor.Instance.CurrentSite, fallBack: true);
                     break;
+#endif
             }
         }
 

@@ -31,7 +31,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // If the supervisor is paused we should prevent the page to be displayed. We do
             // this by releasing the BF and then throwing an exception which is caught by
             // WebHelper and the user is redirected to the Message page.
-            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Paused)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 ReleaseBusinessFunction();
                 WebHelper.RedirectToMessagePage(new Exception(Translate((short)431)));

@@ -20,7 +20,7 @@ namespace Dalvato.Go.Presentation.Web.UC
     {
         #region CSV
 
-        public static void RenderExportHistoricalDataCsv(HttpResponse response, CultureInfo culture, HistoricalDataRequest request)
+        public static void RenderExportHistoricalDataCsv(HttpResponse response, CultureInfo culture, IHistoricalDataRequest request)
         {
             string fileName = FileNameFormatter.GetHistoricalDataCsv(culture);
 
@@ -59,8 +59,12 @@ namespace Dalvato.Go.Presentation.Web.UC
         #endregion
 
         #region Pdf
+        // PDF_REPORTS is not defined: 030's PDF reports (DataExportPdfFile, ReportTemplates) are left out of the build,
+        // as their engine, QuestPDF, is not to be had (see parts/030.props); so are these PDF exports and their callers'
+        // PDF actions. The CSV export above is built.
+#if PDF_REPORTS
 
-        public static void RenderExportHistoricalDataPdf(HttpResponse response, CultureInfo culture, HistoricalDataRequest request)
+        public static void RenderExportHistoricalDataPdf(HttpResponse response, CultureInfo culture, IHistoricalDataRequest request)
         {
             string fileName = String.Format("DataExport_{0}_Historical_{1}.pdf", GenericSettings.PlantName.Value, StringHelper.LexicographicTimestampFormat(DateTime.Now));
             // Removes characters the plant name may bring that are not valid in a file name before
@@ -84,7 +88,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             response.End();
         }
 
-        public static void RenderExportRealTimePdf(HttpResponse response, CultureInfo culture, IResourceProfile profile, CompactSite site, bool fallBack)
+        public static void RenderExportRealTimePdf(HttpResponse response, CultureInfo culture, IResourceProfile profile, IGeneralHierarchy site, bool fallBack)
         {
             string fileName = String.Format("DataExport_{0}_Flash_{1}.pdf", GenericSettings.PlantName.Value, StringHelper.LexicographicTimestampFormat(DateTime.Now));
             fileName = FileSystemHelper.EpurateCharacters(fileName, true);
@@ -105,6 +109,7 @@ namespace Dalvato.Go.Presentation.Web.UC
 
         }
 
+#endif
         #endregion
 
     }

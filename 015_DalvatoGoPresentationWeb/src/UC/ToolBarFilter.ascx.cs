@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Web.UI.WebControls;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
+using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Presentation.Web.Constants;
@@ -96,7 +97,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             // Unless settings ask for alarm resources, digital counters are dropped from real-time
             // data.
             if (!GenericSettings.ShowAlarmResourcesInRealTimeData)
-                resourceFilter &= !ResourceFilter.ByResourceType(Dalvato.Go.Constants.Enums.Legacy.ResourceType.digitalCounter);
+                resourceFilter &= !ResourceFilter.ByResourceType(Dalvato.Go.Constants.Enums.Legacy.ResourceType.Counter);
             DeviceFilter deviceFilter = DeviceFilter.ONLINE;
             projection = projection.Refinement(null, deviceFilter.Condition, resourceFilter.Condition);
             // Devices left with no resources after filtering are hidden.
@@ -144,7 +145,7 @@ namespace Dalvato.Go.Presentation.Web.UC
 
         protected override void SetLabels()
         {
-            lblColumnsCount.Text = Translate(221, ConvertTo.UpperFirst);
+            lblColumnsCount.Text = Translate(221).Capitalize();
             labelProfile.Text = Translate(DictionaryConstants.PROFILE);
         }
 
