@@ -541,9 +541,10 @@ namespace Dalvato.Go.Presentation.Web.Data
 
       // Add custom entry to HistoricalInterval list
       dropDownListIntervalTypes.Items.Add(new ListItem(Translate(DictionaryConstants.CUSTOM), HistoricalIntervalType.Absolute));
-      // Add all HistoricalIntervalType entry
+      // Add all HistoricalIntervalType entry up to LastWeek: the later members are the business profiles' own kinds
+      // (Absolute is the custom entry above), with no entry of their own
       var values = Dalvato.Go.Common.Helpers.EnumHelper.GetValues<HistoricalIntervalType>()
-                                                           .Where(value => value != HistoricalIntervalType.Absolute);
+                                                           .Where(value => value <= HistoricalIntervalType.LastWeek);
       foreach (var value in values)
         dropDownListIntervalTypes.Items.Add(new ListItem(Translation.HistoricalIntervalType(CultureInfo, value), value));
       // Set selection on loaded interval

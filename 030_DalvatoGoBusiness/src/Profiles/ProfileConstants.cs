@@ -22,7 +22,11 @@ namespace Dalvato.Go.Business.Profiles
             { HistoricalIntervalType.LastDay, TimeSpan.FromDays(1) },
             { HistoricalIntervalType.Last2Days, TimeSpan.FromDays(2) },
             { HistoricalIntervalType.LastWeek, TimeSpan.FromDays(7) },
-            { HistoricalIntervalType.ALL, DateTime.Now - BaseDate }
+            { HistoricalIntervalType.ALL, DateTime.Now - BaseDate },
+            // A request's proposed profile and a profile's own kind before any choice: no file gives their length; the
+            // historical list starts on the last 24 hours (015 HybridProfilesSelectorHelper)
+            { HistoricalIntervalType.SynchronousBased, TimeSpan.FromDays(1) },
+            { HistoricalIntervalType.FirstOpening, TimeSpan.FromDays(1) }
         };
     }
 }

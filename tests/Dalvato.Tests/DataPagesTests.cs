@@ -1,0 +1,76 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Dalvato.Go.BusinessObjects.Ids;
+using Dalvato.Go.Supervisor;
+using Xunit;
+
+namespace Dalvato.Tests
+{
+    /// <summary>The data screens (015 Data) served by the product's web server over the pages' host.</summary>
+    public class DataPagesTests : IDisposable, IClassFixture<WebPagesTests.WebApiTeardown>
+    {
+        private readonly string _url;
+
+        public DataPagesTests()
+        {
+            _url = WebPagesTests.Host.Value.Start();
+        }
+
+        public void Dispose() => WebPagesTests.Host.Value.Stop();
+
+        private BrowserClient SignedIn()
+        {
+            string userName = WebPagesTests.Host.Value.AddUser("secret");
+            var client = new BrowserClient();
+            client.Open(_url + "Login.aspx", WebPagesTests.LoginForm(client.Open(_url + "Login.aspx"), userName, "secret"));
+            return client;
+        }
+
+        // The engine's own polling stops at its absent string table, so the devices it would identify never come in; the
+        // supervisor's own device does, with the values of the supervisor's producers, once its periodic operations run on
+        // the task scheduler the service starts (SimpleInitialization).
+        [Fact]
+        public void TheRealTimeTableListsTheSupervisorsResourcesWithTheirValues()
+        {
+            string[] resources = WebPagesTests.Host.Value.Run(() =>
+            {
+                Dalvato.Go.Scheduler.TaskScheduler.Instance.Start();
+                for (int i = 0; i < 100 && !TheSupervisor.Instance.CurrentSite.Devices.Any(); i++) Thread.Sleep(200);
+                return TheSupervisor.Instance.CurrentSite.Devices.SelectMany(d => d.Resources).Where(r => r.IsOnline).Select(r => r.Coordinates.ToString()).ToArray();
+            });
+            Assert.Contains(DeviceCoordinates.SystemDeviceCoordinates + "." + "INP99999", resources);
+
+            using (BrowserClient client = SignedIn())
+            {
+                string page = client.Open(_url + "Data/RealTimeTable.aspx");
+                Assert.Null(client.Redirected);
+                foreach (string resource in resources)
+                    Assert.Contains("<tr id=\"ifc" + resource + "\"", page);
+
+                // The disk's free space (GB, two decimals) as the supervisor holds it.
+                string shown = Regex.Match(page, "id=\"ifc0.02:00.INP99999\".*?liteGridRowValue\">([^ <]*)").Groups[1].Value;
+                decimal? held = WebPagesTests.Host.Value.Run(() => TheSupervisor.Instance.CurrentSite.GetResource(DeviceCoordinates.SystemDeviceCoordinates + new ResourceId("INP99999")).CurrentValue.AsNumber);
+                Assert.Equal(held, decimal.Parse(shown, CultureInfo.InvariantCulture));
+            }
+        }
+
+        // A fresh session's request proposes its own profile; the page lists the custom interval, the relative ones and the
+        // new profile.
+        [Fact]
+        public void TheHistoricalPageOpensWithItsIntervalsAndTheNewProfile()
+        {
+            using (BrowserClient client = SignedIn())
+            {
+                string page = client.Open(_url + "Data/Historical.aspx");
+                Assert.Null(client.Redirected);
+                Assert.Contains("<option  value=\"Absolute\">", page);
+                Assert.Contains("<option  value=\"LastWeek\">", page);
+                Assert.DoesNotContain("value=\"SynchronousBased\"", page);
+                Assert.Contains("<select  name=\"dropDownListProfiles\" id=\"dropDownListProfiles\"><option  value=\"new\">", page);
+            }
+        }
+    }
+}
