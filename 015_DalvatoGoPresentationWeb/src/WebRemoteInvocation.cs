@@ -25,6 +25,14 @@ namespace Dalvato.Go.Presentation.Web
             get { return Context.Session; }
         }
 
+        /// <summary>
+        /// The signed-in user's culture, as the pages keep it in the session.
+        /// </summary>
+        protected string CultureCode
+        {
+            get { return (string)Session["UserCultureCode"]; }
+        }
+
         public override void RequestProcessingTask(HttpContext context)
         {
             Context = context;

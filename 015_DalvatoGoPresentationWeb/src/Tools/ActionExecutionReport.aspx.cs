@@ -6,7 +6,7 @@ using Dalvato.Go.Business.Parameters;
 using Dalvato.Go.Business.Presentation;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Presentation.Common;
-using Dalvato.Go.Presentation.Web.Commands;
+using static Dalvato.Go.Presentation.Web.Tools.Commands;
 
 namespace Dalvato.Go.Presentation.Web.Tools
 {

@@ -15,7 +15,7 @@ using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Presentation.Web.NetworkGrid;
 using Dalvato.Go.Presentation.Web.UC;
 using Dalvato.Go.Supervisor;
-using Dalvato.Go.Supervisor.ScheduledActions;
+using static Dalvato.Go.Supervisor.ScheduledActions;
 using Dalvato.Go.Business.Network;
 using Dalvato.Go.Business;
 using System.Web.Script.Serialization;

@@ -6,7 +6,7 @@ using Dalvato.Go.Business.Network;
 using Dalvato.Go.Business.ScheduledActions.Actions;
 using Dalvato.Go.Presentation.Web.NetworkFilter;
 using Dalvato.Go.Supervisor;
-using Dalvato.Go.Supervisor.ScheduledActions;
+using static Dalvato.Go.Supervisor.ScheduledActions;
 using System.Web.Script.Serialization;
 using Newtonsoft.Json;
 

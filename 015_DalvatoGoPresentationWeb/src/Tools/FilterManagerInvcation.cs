@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Presentation.Web.Tools;
-using Dalvato.Go.Presentation.Web.Session;
 
 namespace Dalvato.Go.Presentation.Web.Tools
 {

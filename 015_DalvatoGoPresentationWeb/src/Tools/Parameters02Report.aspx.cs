@@ -80,7 +80,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
             {
                 address = HttpUtility.HtmlEncode(ParameterSession.Device.Coordinates.ToString());
                 modelName = HttpUtility.HtmlEncode(ParameterSession.Device.ModelName);
-                longName = HttpUtility.HtmlEncode(ParameterSession.Device.UserDefined.LongName);
+                longName = HttpUtility.HtmlEncode(ParameterSession.Device.LongAlias);
             }
 
             // The Literal emits this string as markup, which is why the device fields are

@@ -3,7 +3,6 @@ using System.IO;
 using Dalvato.Go.Common;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Presentation.Common;
-using Dalvato.Go.Presentation.Web.Commands;
 
 
 namespace Dalvato.Go.Presentation.Web.Tools

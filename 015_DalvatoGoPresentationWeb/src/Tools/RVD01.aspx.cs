@@ -17,7 +17,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
         /// </summary>
         protected override int BusinessFunctionId
         {
-            get { return (int)BusinessFunctionType.Gest_RemoteViewDisplay; }
+            get { return BusinessFunctionConstants.RVD; }
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
 
         protected override int BusinessFunctionId
         {
-            get { return (int)BusinessFunctionType.Gest_RemoteViewDisplay; }
+            get { return BusinessFunctionConstants.RVD; }
         }
 
         protected void Page_Load(object sender, EventArgs e)
@@ -78,7 +78,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
                     this.Translate(DictionaryConstants.MODEL),
                     Device.ModelName,
                     this.Translate(DictionaryConstants.DESCRIPTION),
-                    DeviceFormatter.Name(Device, NamingPriority.NaName));
+                    DeviceFormatter.Name(Device, NamingPriority.LongAliasThenLongName));
             }
 
             this.litLoadingInProgress.Text = this.Translate((short)1177);

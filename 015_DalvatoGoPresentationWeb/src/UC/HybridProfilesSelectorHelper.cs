@@ -63,16 +63,16 @@ namespace Dalvato.Go.Presentation.Web.UC
             if (_realTime)
             {
                 _profiles.Add("select", null);
-                _dropDownList.Items.Add(new ListItem("--- " + Constants.DictionaryConstants.SELECT_A_PROFILE[_culture] + " ---", "select"));
+                _dropDownList.Items.Add(new ListItem("--- " + Go.Constants.DictionaryConstants.SELECT_A_PROFILE[_culture] + " ---", "select"));
             }
             else
             {
                 // The historical list starts with an unsaved profile over the last 24 hours and no
                 // resources, named with the next free "new profile" name.
-                var customProfile = HistoricalDataProfile.CreateRelative(new ResourceCoordinates[0], Constants.Enums.HistoricalIntervalType.Last24Hours);
-                customProfile.Name = TheSupervisor.Instance.ResourceProfiles.NextAvailableName(Constants.DictionaryConstants.NEW_PROFILE[_culture]);
+                var customProfile = HistoricalDataProfile.CreateRelative(new ResourceCoordinates[0], Go.Constants.Enums.HistoricalIntervalType.LastDay);
+                customProfile.Name = TheSupervisor.Instance.ResourceProfiles.NextAvailableName(Go.Constants.DictionaryConstants.NEW_PROFILE[_culture]);
                 _profiles.Add("new", customProfile);
-                _dropDownList.Items.Add(new ListItem("--- " + Constants.DictionaryConstants.NEW_PROFILE[_culture] + " ---", "new"));
+                _dropDownList.Items.Add(new ListItem("--- " + Go.Constants.DictionaryConstants.NEW_PROFILE[_culture] + " ---", "new"));
             }
 
 

@@ -101,7 +101,7 @@ namespace Dalvato.Go.Presentation.Web.UC
 		/// </summary>
 		protected override void SetLabels()
 		{
-			this.btnDeleteFileMap.Text = this.Translate( Constants.DictionaryConstants.REMOVE );
+			this.btnDeleteFileMap.Text = this.Translate( Go.Constants.DictionaryConstants.REMOVE );
 		}
 
 		/// <summary>

@@ -54,8 +54,17 @@ namespace Dalvato.Go.Backend.Api.Controllers
     /// <summary>A command sent to a device: the command, the device's names and the outcome.</summary>
     public sealed class CommandsInfo : UserActivityInfo
     {
-        public CommandsInfo(string command, string deviceName, string logicalName, string result)
-            : base(("Command", command), ("Device", deviceName), ("LogicalName", logicalName), ("Result", result))
+        public CommandsInfo(string command, string deviceName, string logicalName, bool result)
+            : base(("Command", command), ("Device", deviceName), ("LogicalName", logicalName), ("Result", result.ToString()))
+        {
+        }
+    }
+
+    /// <summary>An access to a device's remote display: the device, its model and the access time (days, hours, minutes, seconds).</summary>
+    public sealed class RvdAccessInfo : UserActivityInfo
+    {
+        public RvdAccessInfo(string deviceCoordinates, string modelName, string days, string hours, string minutes, string seconds)
+            : base(("DeviceCoordinates", deviceCoordinates), ("ModelName", modelName), ("Days", days), ("Hours", hours), ("Minutes", minutes), ("Seconds", seconds))
         {
         }
     }

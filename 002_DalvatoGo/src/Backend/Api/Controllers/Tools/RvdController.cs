@@ -81,7 +81,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Tools
 
 
 
-            string selectedDeviceDescription = DeviceFormatter.Name(selectedIDevice, NamingPriority.DescriptionFirst, false);
+            string selectedDeviceDescription = DeviceFormatter.Name(selectedIDevice, NamingPriority.LongAliasThenLongName, false);
             UserAction.Instance.Trace(BusinessUser, UserActivityLoggingType.RvdAccessed, "{{{0}}} {1} {{{2}}} {3} {{{4}}} {5}", new RvdAccessInfo(selectedIDevice.Coordinates.ToString(), selectedIDevice.ModelName, "0", "0", "0", "0"));
             var compactSelectedDeviceDto = _compactDeviceMapper.Map(selectedIDevice, MapperSettings);
             rvdDeviceDto.SelectedDevice = compactSelectedDeviceDto;
