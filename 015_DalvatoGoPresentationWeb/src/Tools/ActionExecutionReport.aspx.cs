@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Web.UI;
@@ -49,7 +50,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
         /// <summary>
         /// A null device still yields a heading, with empty address, model and name values.
         /// </summary>
-        private string GetDeviceInfo(CompactDevice device)
+        private string GetDeviceInfo(IGeneralDevice device)
         {
             string address = string.Empty;
             string model = string.Empty;
@@ -63,7 +64,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
             {
                 address = device.Coordinates.ToString();
                 model = device.ModelName;
-                userDefined = device.UserDefined.LongName;
+                userDefined = device.LongAlias;
             }
 
             return "<h3>" + SanitizationHelper.Sanitize(addressTranslated)+ ": " + SanitizationHelper.Sanitize(address) + " - " + SanitizationHelper.Sanitize(descriptionTranslated) + ": " + SanitizationHelper.Sanitize(model) + " - "+ SanitizationHelper.Sanitize(nameTranslated) +": " + SanitizationHelper.Sanitize(userDefined) + "</h3>";

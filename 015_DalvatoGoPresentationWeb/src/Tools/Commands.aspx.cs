@@ -20,9 +20,12 @@ using Dalvato.Go.Business.Network;
 using Dalvato.Go.Business;
 using System.Web.Script.Serialization;
 using Dalvato.Go.Business.UserActivityLogging;
+using WriteReport = Dalvato.Go.Business.Parameters.WriteReport;
 
 namespace Dalvato.Go.Presentation.Web.Tools
 {
+    using User = Dalvato.Go.Business.Users.User;
+
     public partial class Commands : WebPage
     {
         #region Constants
@@ -48,7 +51,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
                 ExecutionReportParams = new List<ExecutionReportParam>();
             }
 
-            public CompactDevice Device { get; set; } = null;
+            public IGeneralDevice Device { get; set; } = null;
             public List<ExecutionReportParam> ExecutionReportParams { get; set; } = null;
         }
 
@@ -77,7 +80,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
                 switch (result)
                 {
                     case WriteReport.ParameterWriteResultParameter.Ok:
-                        ParameterWritingResult = ParameterWritingResult.Ok;
+                        ParameterWritingResult = ParameterWritingResult.Successful;
                         break;
                     case WriteReport.ParameterWriteResultParameter.ValueOutOfRange:
                         ParameterWritingResult = ParameterWritingResult.Orange;
@@ -168,7 +171,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
                         int erreurList = 0; // Needed to control the tooltip error numbers
                         var sb = new System.Text.StringBuilder();
                         ExecutionReportRow executionReportRow = new ExecutionReportRow();
-                        CompactDevice device = TheSupervisor.Instance.CurrentSite[
+                        IGeneralDevice device = TheSupervisor.Instance.CurrentSite[
                             NetworkGridProvider.ConvertToDeviceCoordinates(dummyDto.Id)];
 
                         executionReportRow.Device = device; // Save device
@@ -196,7 +199,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
 
                             // Parameters that wrote Ok are skipped, so the report and tooltip list
                             // failures only.
-                            foreach (KeyValuePair<int, WriteParameterMapAction.MapWritingResult> writingResult in result.ParameterResults.Where(r => r.Value.Result != ParameterWritingResult.Ok))
+                            foreach (KeyValuePair<int, WriteParameterMapAction.MapWritingResult> writingResult in result.ParameterResults.Where(r => r.Value.Result != ParameterWritingResult.Successful))
                             {
                                 // When a map entry has no label, its integer key is shown,
                                 // formatted invariantly so the id does not vary with the user's
@@ -398,7 +401,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
                     // posted.
                     _siteDto = NetworkGridProvider.GetSite(CultureInfo, true, GridLevel.Three);
 
-                    List<CompactDevice> lst = new List<CompactDevice>();
+                    List<IGeneralDevice> lst = new List<IGeneralDevice>();
 
                     foreach (NetworkGridNetworkDto networkGridNetworkDto in _siteDto.Networks)
                     {
@@ -413,7 +416,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
                             // from an earlier execution on the selected devices.
                             dummyDto.CommandResult = null;
 
-                            CompactDevice device = TheSupervisor.Instance.CurrentSite[
+                            IGeneralDevice device = TheSupervisor.Instance.CurrentSite[
                                 NetworkGridProvider.ConvertToDeviceCoordinates(dummyDto.Id)];
                             lst.Add(device);
                         }
@@ -421,7 +424,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
 
                     // An empty selection is stored as null rather than as an empty list, so the
                     // filter falls back to showing all commands.
-                    NetworkFilter1.CommandsSection.SelectedDevices = lst.Count > 0 ? new ReadOnlyList<CompactDevice>(lst) : null;
+                    NetworkFilter1.CommandsSection.SelectedDevices = lst.Count > 0 ? new ReadOnlyList<IGeneralDevice>(lst) : null;
 
                     LoadNetworksGrid();
 
@@ -457,7 +460,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
                                             continue;
                                         }
 
-                                        CompactDevice device = TheSupervisor.Instance.CurrentSite[
+                                        IGeneralDevice device = TheSupervisor.Instance.CurrentSite[
                                             NetworkGridProvider.ConvertToDeviceCoordinates(dummyDto.Id)];
                                         DeviceCommandInstance deviceCommandInstance =
                                             device.GetCommandInstance(deviceCommandDescriptor);

@@ -27,6 +27,8 @@ using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Tools
 {
+  using User = Dalvato.Go.Business.Users.User;
+
   public partial class Parameters02Popup : WebPage
   {
     private const int MAX_TOOLTIP_ERRORS = 5;
@@ -69,9 +71,9 @@ namespace Dalvato.Go.Presentation.Web.Tools
           case Business.Parameters.WriteReport.ParameterWriteResultParameter.OKBeforeWrite: ParameterWritingResult = ParameterWritingResult.OKBeforeWrite; break;
           case Business.Parameters.WriteReport.ParameterWriteResultParameter.TimeoutResult: ParameterWritingResult = ParameterWritingResult.TimeoutResult; break;
           case Business.Parameters.WriteReport.ParameterWriteResultParameter.ThresholdMessage: ParameterWritingResult = ParameterWritingResult.ThresholdMessage; break;
-          case Business.Parameters.WriteReport.ParameterWriteResultParameter.CommandNotSupported: ParameterWritingResult = ParameterWritingResult.CommandNotSupported; break;
+          case Business.Parameters.WriteReport.ParameterWriteResultParameter.CommandNotSupported: ParameterWritingResult = ParameterWritingResult.NotSupported; break;
           case Business.Parameters.WriteReport.ParameterWriteResultParameter.OkReadOnlyParameter: ParameterWritingResult = ParameterWritingResult.OKReadOnlyParameter; break;
-          case Business.Parameters.WriteReport.ParameterWriteResultParameter.ReadOnlyParameter: ParameterWritingResult = ParameterWritingResult.ReadOnlyParameter; break;
+          case Business.Parameters.WriteReport.ParameterWriteResultParameter.ReadOnlyParameter: ParameterWritingResult = ParameterWritingResult.IsReadOnly; break;
           default: throw new ArgumentOutOfRangeException("result");
         }
       }
@@ -87,7 +89,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
         ExecutionReportParams = new List<ExecutionReportParam>();
       }
 
-      public CompactDevice Device { get; set; }
+      public IGeneralDevice Device { get; set; }
 
       public List<ExecutionReportParam> ExecutionReportParams { get; set; }
     }
@@ -104,7 +106,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
     /// <summary>
     /// Builds the device heading for the report. A null device gives empty address, model and name.
     /// </summary>
-    private string GetDeviceInfo(CompactDevice device)
+    private string GetDeviceInfo(IGeneralDevice device)
     {
       string devAddress = string.Empty;
       string devDescription = string.Empty;
@@ -117,7 +119,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
       {
         devAddress = device.Coordinates.ToString();
         devDescription = device.ModelName;
-        devName = device.UserDefined.LongName;
+        devName = device.LongAlias;
       }
 
       string deviceInfo = "<h3>"
@@ -181,7 +183,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
             // The site is reloaded at level three here, while the initial load and
             // SetCompatibilities use level two.
             _siteDto = NetworkGridProvider.GetSite(CultureInfo, true, GridLevel.Three);
-            List<CompactDevice> selectedDevices = new List<CompactDevice>();     // device selezionati in base ai check
+            List<IGeneralDevice> selectedDevices = new List<IGeneralDevice>();     // device selezionati in base ai check
             foreach(NetworkGridNetworkDto networkDto in _siteDto.Networks)       // determina elenco device selezionati: non posso usare Coordinates
             {
               foreach(NetworkGridDeviceDTO devDTO in networkDto.Devices)
@@ -191,7 +193,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
                 // cleared so a stale outcome is not shown.
                 if (Request["chkdev_" + devDTO.Id] == null) continue;
                 devDTO.CommandResult = null;
-                CompactDevice dev = TheSupervisor.Instance.CurrentSite[NetworkGridProvider.ConvertToDeviceCoordinates(devDTO.Id)];
+                IGeneralDevice dev = TheSupervisor.Instance.CurrentSite[NetworkGridProvider.ConvertToDeviceCoordinates(devDTO.Id)];
                 selectedDevices.Add(dev);
               }
             }
@@ -214,7 +216,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
                 parametersDictionary.Add(lab.label, lab.userInput);
               }
             }
-            ParameterMultipleDevicesWriteResult multipleResult = CompactDevice.WriteBatchParameters(selectedDevices, parametersDictionary, CultureInfo);
+            ParameterMultipleDevicesWriteResult multipleResult = GeneralHierarchyHelper.WriteBatchParameters(selectedDevices, parametersDictionary, CultureInfo);
 
             // Crea elenco finale dei device scritti prendendo il risultato da multipleResult
             // HACK non uso TheBrowser.Devices.Network[xxx].Commands.LastWriteResult che è fragile
@@ -236,17 +238,17 @@ namespace Dalvato.Go.Presentation.Web.Tools
 
                 // Every grid device is walked, not just the selected ones; the Where filter below
                 // is what restricts the rows to written devices.
-                CompactDevice selectedDevice = TheSupervisor.Instance.CurrentSite[NetworkGridProvider.ConvertToDeviceCoordinates(gridDevice.Id)];
+                IGeneralDevice selectedDevice = TheSupervisor.Instance.CurrentSite[NetworkGridProvider.ConvertToDeviceCoordinates(gridDevice.Id)];
                 executionReportRow.Device = selectedDevice;
 
                 // trovo il deviceResult relativo al device in esame:
                 foreach (ParameterDeviceResult deviceResult in multipleResult.DeviceResults.Where(d => d.DeviceCoordinates.ToString() == gridDevice.Coordinates.ToString()))
                 {
-                  gridDevice.CommandResult = deviceResult.DeviceResult == ParameterWriteResultDevice.OKScrittura ? true : false;  // imposta attributo nel Web network grid
+                  gridDevice.CommandResult = deviceResult.DeviceResult == ParameterWriteResultDevice.AllOk ? true : false;  // imposta attributo nel Web network grid
                   // OKAfterWrite is the only result counted as clean, so it is neither shown nor
                   // reported. Any other result must be one that SetParameterWritingResult maps, or
                   // that call throws.
-                  foreach (ParameterResult paramResult in deviceResult.ParameterResults.Where(e => e.Result != Business.Parameters.WriteReport.ParameterWriteResultParameter.OKAfterWrite))
+                  foreach (ParameterResult paramResult in deviceResult.ParameterResults.Where(e => e.Result != Business.Parameters.WriteReport.ParameterWriteResultParameter.Ok))
                   {
                     warningsCount++;
                     if (warningsCount <= MAX_TOOLTIP_ERRORS)
@@ -296,7 +298,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
       }
     }
 
-    private string RenderReport(Dictionary<string, string> dictionary, List<CompactDevice> selectedDevices, List<ExecutionReportRow> report)
+    private string RenderReport(Dictionary<string, string> dictionary, List<IGeneralDevice> selectedDevices, List<ExecutionReportRow> report)
     {
       StringBuilder sb = new StringBuilder();
       sb.Append("<h1>" + this.Translate(DictionaryConstants.ACTION_DETAILS) + "<br></h1>");
@@ -328,13 +330,13 @@ namespace Dalvato.Go.Presentation.Web.Tools
       sb.Append("<h5>");
       sb.Append("<table class=\"reportDev\">");
       i = 0;
-      foreach (CompactDevice selectedDevice in selectedDevices)
+      foreach (IGeneralDevice selectedDevice in selectedDevices)
       {
         // Four devices per table row, with the same closing rule as the parameter table.
         if (i % 4 == 0) sb.Append("<tr>");
         sb.Append("<td width=\"240px\">");
-        sb.Append(DeviceFormatter.Name(selectedDevice, NamingPriority.Coordinates_LongDescription_FirmwareName_ModelName));
-        tracing.Append("\t" + DeviceFormatter.Name(selectedDevice, NamingPriority.Coordinates_LongDescription_FirmwareName_ModelName) + ",");
+        sb.Append(DeviceFormatter.Name(selectedDevice, NamingPriority.LongAliasThenLongName, true));
+        tracing.Append("\t" + DeviceFormatter.Name(selectedDevice, NamingPriority.LongAliasThenLongName, true) + ",");
         sb.Append("</td>");
         if ((i + 1) % 4 == 0) sb.Append("</tr>");
         i++;
@@ -437,8 +439,8 @@ namespace Dalvato.Go.Presentation.Web.Tools
 
     protected void SetCompatibilities()
     {
-      List<CompactDevice> fullyCompatible;
-      List<CompactDevice> partiallyCompatible;
+      List<IGeneralDevice> fullyCompatible;
+      List<IGeneralDevice> partiallyCompatible;
 
       // The JSON comes from the request and is kept in session as a fallback.
       _labelsUserValuesJson = Request["data"] as string;
@@ -460,11 +462,11 @@ namespace Dalvato.Go.Presentation.Web.Tools
       List<string> labelUserValues = labelUserValuesList
                                      .Select(u => u.label.Trim())
                                      .ToList();
-      ReadOnlyList<CompactDevice> selectedDevices = TheSupervisor.Instance.CurrentSite.Devices;
-      DeviceParameterSession.GetCompatibilities(selectedDevices, labelUserValues, out fullyCompatible, out partiallyCompatible);
+      ReadOnlyList<IGeneralDevice> selectedDevices = TheSupervisor.Instance.CurrentSite.Devices;
+      (fullyCompatible, partiallyCompatible) = DeviceParameterSession.GetCompatibilities(selectedDevices, labelUserValues);
 
       // Unisce i devices completamente e parzialmente compatibili
-      List<CompactDevice> compatible = fullyCompatible.ToList();
+      List<IGeneralDevice> compatible = fullyCompatible.ToList();
       compatible.AddRange(partiallyCompatible);
 
       var onlineFilter = DeviceFilter.ONLINE;
@@ -473,7 +475,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
       var compatibleFilter = new DeviceFilter(d => compatible.Contains(d));
       // The grid shows only devices that are both online and fully or partially compatible; empty
       // networks are hidden.
-      var settings = new NetworkGridSettings(filters: new ConfigurationFilter[] { onlineFilter, compatibleFilter });
+      var settings = new NetworkGridSettings(false, filters: new ConfigurationFilter[] { onlineFilter, compatibleFilter });
       settings.HideEmptyItems = true;
 
       _siteDto = NetworkGridProvider.GetSite(CultureInfo, settings, GridLevel.Two);
@@ -482,7 +484,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
         foreach(NetworkGridDeviceDTO gridDevice in networkDto.Devices)
         {
           // Evidenzio i device parzialmente compatibili
-          foreach(CompactDevice selectedDevice in partiallyCompatible)
+          foreach(IGeneralDevice selectedDevice in partiallyCompatible)
           {
             // Coordinates are compared as strings, as in the write handler, to flag partial
             // matches.

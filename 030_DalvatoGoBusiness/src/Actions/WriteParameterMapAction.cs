@@ -21,7 +21,7 @@ namespace Dalvato.Go.Business.Actions
     /// filter's culture. A parameter map file (.dat, with its CRC) is a format no source here reads,
     /// so a writing that names a map is refused.
     /// </summary>
-    public sealed class WriteParameterMapAction : BusinessAction<WriteParameterMapSettings, IGeneralHierarchy>
+    public sealed partial class WriteParameterMapAction : BusinessAction<WriteParameterMapSettings, IGeneralHierarchy>
     {
         public WriteParameterMapAction(WriteParameterMapActionType type) : base(type) { }
 

@@ -254,6 +254,21 @@ namespace Dalvato.Go.Business.Network
 
 
         /// <summary>
+        /// Writes a parameter map file on the device. As WriteParameterMapAction does, a map file
+        /// can't be read here, so it fits no device: nothing is written.
+        /// </summary>
+        public static Dalvato.Go.Business.Actions.WriteParameterMapAction.MapWritingFeedback WriteParameterMap(
+            this IGeneralDevice device,
+            string mapFileName,
+            System.Globalization.CultureInfo culture)
+        {
+            return new Dalvato.Go.Business.Actions.WriteParameterMapAction.MapWritingFeedback
+            {
+                Overall = Dalvato.Go.Business.Actions.WriteParameterMapAction.MapWritingFeedback.MapWritingOverallState.MapIncompatible
+            };
+        }
+
+        /// <summary>
         /// Write the parameter into the device.
         /// If no session device is create add function will create it,
         /// if it already exist use it to write the parameter values.

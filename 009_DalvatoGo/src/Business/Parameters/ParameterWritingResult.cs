@@ -14,6 +14,13 @@ namespace Dalvato.Go.Business.Parameters
         SyntaxError = 5,
         DuplicateLabel = 6,
         NotSupported = 7,
-        VerificationError = 8
+        VerificationError = 8,
+        Orange,
+        Red,
+        Rejected,
+        OKBeforeWrite,
+        TimeoutResult,
+        ThresholdMessage,
+        OKReadOnlyParameter
     }
 }
