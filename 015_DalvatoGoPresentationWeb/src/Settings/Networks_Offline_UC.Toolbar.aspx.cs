@@ -14,6 +14,10 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
     using Dalvato.Go.Supervisor;
     using Dalvato.Go.Business.UserActivityLogging;
+    // The toolbar's buttons are the product's link buttons (caption display, confirmation message).
+    using LinkButton = Dalvato.Go.Presentation.Web.UC.LinkButton;
+    // The signed-in user the login keeps in the session (009's Presentation.Web.User is the Web API session's).
+    using User = Dalvato.Go.Business.Users.User;
 
     /// <summary>
     /// Class for web standard toolbar.
@@ -365,7 +369,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     var user = Session["WebUser"] as User;
                     // The status is read after the start or stop call, so the log records the
                     // state that call produced rather than the state before the click.
-                    Business.UserAction.Instance.Trace(user, Business.UserActivityLoggingType.AdvancedSpecific, UserActivityLoggingMessages.AcquisitionStartStop, new StartStopInfo(TheSupervisor.Instance.LeanDataAcquisitionStatus.ToString(), string.Empty));
+                    UserAction.Instance.Trace(user, UserActivityLoggingType.AdvancedSpecific, UserActivityLoggingMessages.AcquisitionStartStop, new StartStopInfo(TheSupervisor.Instance.LeanDataAcquisitionStatus.ToString(), string.Empty));
                 }
 
                 // Response.Redirect(string) ends the response by default, so nothing after it in
@@ -607,7 +611,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 // only the icon.
                 link.Display = EnableTooltipDisableText
                                         ? LinkButton.CaptionDisplay.Both
-                                        : LinkButton.CaptionDisplay.Icon;
+                                        : LinkButton.CaptionDisplay.Tooltip;
             }
         }
         #endregion

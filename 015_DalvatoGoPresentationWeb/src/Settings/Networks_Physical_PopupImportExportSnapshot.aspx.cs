@@ -24,10 +24,10 @@ namespace Dalvato.Go.Presentation.Web.Settings
 	public partial class Networks_Physical_PopupImportExportSnapshot : WebPage
 	{
 		/// <summary>
-		/// Set only by the existing-file branch of Page_Load; stays null on any request that does
+		/// Set only by the existing-file branch of Page_Load; stays empty on any request that does
 		/// not take that branch, including a Cancel request.
 		/// </summary>
-		private ActionResult _lastUploadResult = null;
+		private ActionResult _lastUploadResult;
 
 		#region webpage override
 
@@ -37,7 +37,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 		/// </summary>
 		protected internal override void OnInit(System.EventArgs e)
 		{
-			((Dalvato.Go.Presentation.Web.UC.LevelMaster)Master).Controls["MenuGeneralArea"].Visible = false;
+			((WorkingArea)Master).MenuVisible(false);
 			base.OnInit(e);
 		}
 
@@ -97,7 +97,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 				if (File.Exists(Request.FilePath))
 				{
 					// Jump step 2 and 3; use file without asking for anything
-					_lastUploadResult = TheSupervisor.Instance.ApplyUserDataFromFile(Request.FilePath, GenericSettings.NetworkNamingApplyConfigurationChanges);
+					_lastUploadResult = TheSupervisor.Instance.ApplyUserDataFromFile(Request.FilePath, (bool)GenericSettings.NetworkNamingApplyConfigurationChanges);
 				}
 			}
 		}
@@ -265,7 +265,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 				GeneralMessage1.Text = _lastUploadResult.GetMessage(CultureInfo);
 				// A successful apply shows as a confirmation and anything else as an error, using
 				// the same message text.
-				GeneralMessage1.Type = _lastUploadResult.IsSuccessful ? GeneralMessageType.Confirmation : GeneralMessageType.Error;
+				GeneralMessage1.Type = _lastUploadResult.IsSuccessful ? GeneralMessageType.Info : GeneralMessageType.Stop;
 			}
 		}
 
@@ -278,7 +278,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 		protected void LinkButtonDownloadSnapshotFile_Click(object sender, System.EventArgs e)
 		{
 			// Retrieve data from supervisor
-			CompactSite compactSite = TheSupervisor.Instance.CurrentSite;
+			var compactSite = TheSupervisor.Instance.CurrentSite;
 			// Serialize data sent by users as string
 			var temp = XmlUserDataApplier.GetDescriptor(compactSite, CultureInfo);
 			// The snapshot reflects the live current site at the moment of the click, described

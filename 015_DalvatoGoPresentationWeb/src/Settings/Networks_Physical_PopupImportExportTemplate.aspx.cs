@@ -37,7 +37,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
       _templateManager = ResourceSetTemplateManager.Instance;
 
       //// Hides the menu general, this is not needed in the popup
-      ((GeneralArea)Master).Controls["MenuGeneralArea"].Visible = false;
+      ((WorkingArea)Master).MenuVisible(false);
 
       // The template manager is taken before base initialization so it is already available to the
       // load and event handlers.
@@ -111,7 +111,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
     /// </summary>
     protected override void SetLabels()
     {
-      this.LabelWaitMessage.Text = Translate(DictionaryConstants.ResourceSetTemplate_LabelPleaseWaitForSomeSeconds);
+      this.LabelWaitMessage.Text = Translate(1177);
 
       literalBoxSelectTemplate.TextUnsanitized = SanitizationHelper.Sanitize(Translate(DictionaryConstants.SELECT_A_DEVICE_TEMPLATE));
 
@@ -119,7 +119,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
       LinkButtonUploadTemplateFile.Text = Translate(DictionaryConstants.EXPORT_TEMPLATES);
 
-      LinkButtonDeleteTemplate.Text = Translate(i_dictionaryIndexes.eunet_r_Tab_u_delete);
+      LinkButtonDeleteTemplate.Text = Translate(66);
 
       LinkButtonCancel.Text = Translate(DictionaryConstants.CANCEL);
 
@@ -131,7 +131,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
       litLoadingInProgress.TextUnsanitized = SanitizationHelper.Sanitize(Translate(DictionaryConstants.SENDING_FILE_TO_SERVER_PLEASE_WAIT));
 
-      uploadTemplate.Title = Translate(i_dictionaryIndexes.eunet_p_Pag_Title_NetworkTree, i_dictionaryIndexes.eunet_info_r_Window_Title_ImportExport_View);
+      uploadTemplate.Title = Translate(347, 10);
 
       TableHeaderLabelId.TextUnsanitized = SanitizationHelper.Sanitize(Translate(DictionaryConstants.ID));
 
@@ -230,13 +230,13 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
       // This reads the result set during Page_Load, so it depends on the import above running
       // before the upload control raises OnUploaded.
-      this.GeneralMessage1.Type = _lastUploadResult.IsSuccessful ? GeneralMessageType.Information : GeneralMessageType.Error;
+      this.GeneralMessage1.Type = _lastUploadResult.IsSuccessful ? GeneralMessageType.Info : GeneralMessageType.Stop;
 
       // Set the message text
       if (_lastUploadResult.IsSuccessful)
       {
         //// File successfully uploaded.
-        this.GeneralMessage1.Text = Translate(i_dictionaryIndexes.eunet_ugrd_r_File_Upload_Collected);
+        this.GeneralMessage1.Text = Translate(841);
       }
       else
       {
@@ -254,7 +254,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
     /// <param name="e">event data</param>
     private void UploadTemplate_OnNoFileSelected(object sender, EventArgs e)
     {
-        this.GeneralMessage1.Text = Translate(i_dictionaryIndexes.NO_FILE_SELECTED_FOR_EXPORT);
+        this.GeneralMessage1.Text = Translate(30046);
     }
     #endregion 
 
@@ -430,7 +430,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
     {
       List<int> returnValue = new List<int>();
 
-      string eventArgument = PageRequest["__EVENTARGUMENT"];
+      string eventArgument = PageRequest["__EVENTARGUMENT"] as string;
       if (eventArgument != null && eventArgument.Contains(keyToDetectAndRemove))
       {
         // Every occurrence of the key is removed, not only a leading prefix. For example

@@ -28,6 +28,11 @@ using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
+    // The toolbar's buttons are the product's link buttons (caption display, confirmation message).
+    using LinkButton = Dalvato.Go.Presentation.Web.UC.LinkButton;
+    // The signed-in user the login keeps in the session (009's Presentation.Web.User is the Web API session's).
+    using User = Dalvato.Go.Business.Users.User;
+
     /// <summary>
     /// Used to apply different action on specific function of GSW
     /// </summary>
@@ -484,7 +489,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             if (Session["WebUser"] != null)
             {
                 User webUser = (User)Session["WebUser"];
-                PermissionCheckResult permissionResult = Concurrency.VerifyPermissionAndIfOtherUsersAreLockingFunction(
+                ActionResult permissionResult = Concurrency.VerifyPermissionAndIfOtherUsersAreLockingFunction(
                     webUser,
                     5);
                 return permissionResult.IsSuccessful;
@@ -550,7 +555,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             foreach (LinkButton button in _typeButtonDictionary.Keys)
             {
-                button.Display = (EnableTooltipDisableText == true ? LinkButton.CaptionDisplay.None : LinkButton.CaptionDisplay.Tooltip);
+                button.Display = (EnableTooltipDisableText == true ? LinkButton.CaptionDisplay.Tooltip : LinkButton.CaptionDisplay.Default);
             }
         }
 

@@ -39,7 +39,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // always have it.
             _offlineNetworkManager = OfflineNetworksManager.Instance;
 
-            (Master.Controls["MenuGeneralArea"] as Control).Visible = false;
+            ((WorkingArea)Master).MenuVisible(false);
 
             base.OnInit(e);
         }
@@ -97,7 +97,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                         // Both lists are filled by the manager from the file; an action or time
                         // frame with the same name as an existing one is overwritten, not
                         // duplicated.
-                        _offlineNetworkManager.ImportFileAnGetItemsToSaveInCurrentSite(Request.FilePath, ref offlineActionListImported, ref offlineTimeFrameListImported);
+                        _offlineNetworkManager.ImportFileAnGetItemsToSaveInCurrentSite(Request.FilePath, out offlineActionListImported, out offlineTimeFrameListImported);
 
                         foreach (var offlineActionImported in offlineActionListImported)
                         {
@@ -161,7 +161,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // _lastUploadResult is set only in Page_Load when the file exists, so this handler
             // depends on Page_Load having taken the import branch first in the same request;
             // otherwise it is still null here.
-            this.GeneralMessage1.Type = _lastUploadResult.IsSuccessful ? GeneralMessageType.Information : GeneralMessageType.Error;
+            this.GeneralMessage1.Type = _lastUploadResult.IsSuccessful ? GeneralMessageType.Info : GeneralMessageType.Stop;
             if(_lastUploadResult.IsSuccessful) 
                 this.GeneralMessage1.Text = Translate((short)841);
             else
@@ -451,7 +451,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         {
             var result = new Dictionary<int, string>();
 
-            var rawEventArgument = PageRequest["__EVENTARGUMENT"];
+            var rawEventArgument = PageRequest["__EVENTARGUMENT"] as string;
             if (rawEventArgument != null && rawEventArgument.Contains(keyToDetectAndRemove))
             {
                 // Every occurrence of the key is removed, not just a leading one, and a key found

@@ -337,7 +337,7 @@ namespace Dalvato.Go.Business.Network
     /// <returns>
     /// The descriptor.
     /// </returns>
-    private static SiteDescriptor GetDescriptor(IGeneralHierarchy hierarchy, CultureInfo culture)
+    public static SiteDescriptor GetDescriptor(IGeneralHierarchy hierarchy, CultureInfo culture)
     {
       return SiteDescriptor.Generate(hierarchy, culture, true, GenericSettings.NamingSnapshotExportParameters);
     }
