@@ -447,7 +447,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // "templateId:7" gives 7. Returns -1 when the argument is absent, lacks the key or the
             // rest is not an integer; callers then find no template with that index and return
             // without acting.
-            string eventArgument = PageRequest["__EVENTARGUMENT"];
+            string eventArgument = PageRequest["__EVENTARGUMENT"] as string;
             if (eventArgument != null && eventArgument.Contains(keyToDetectAndRemove))
             {
                 // Replace removes every occurrence of the key, not only a leading prefix, so the
@@ -472,7 +472,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // Same argument format as the integer parser, with a serialized device coordinate
             // after the key. Returns null only when the key is absent; the result of the
             // conversion is returned as is.
-            string eventArgument = PageRequest["__EVENTARGUMENT"];
+            string eventArgument = PageRequest["__EVENTARGUMENT"] as string;
             if (eventArgument != null && eventArgument.Contains(keyToDetectAndRemove))
             {
                 string serializedDeviceCoordinates = eventArgument.Replace(keyToDetectAndRemove, "");

@@ -29,7 +29,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 			_templateManager = ResourceSetTemplateManager.Instance;
 			_offlineNetworkManager = OfflineNetworksManager.Instance;
 
-			((Dalvato.Go.Presentation.Web.UC.LevelMaster)Master).Controls["MenuGeneralArea"].Visible = false;
+			((WorkingArea)Master).MenuVisible(false);
 			base.OnInit(e);
 		}
 
@@ -149,7 +149,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 		private static List<int> parseIntListFromSingleParameterEventArgument(System.Web.HttpRequest PageRequest, string keyToDetectAndRemove)
 		{
 			var retList = new List<int>();
-			var data = PageRequest["__EVENTARGUMENT"];
+			var data = PageRequest["__EVENTARGUMENT"] as string;
 			if (data != null && data.Contains(keyToDetectAndRemove))
 			{
 				var convert = data.Replace(keyToDetectAndRemove, "");

@@ -103,7 +103,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 				// Types not listed here leave alreadyPresent false, so they are never blocked.
 				switch (offlineInterfaceToAdd.OfflineInterfaceType)
 				{
-					case OfflineInterfaceTypeEnum.LANAdapter:
+					case OfflineInterfaceTypeEnum.LANAdapterInterface:
 						// LAN adapters match on the four IP bytes alone; the UDP ports are not
 						// compared.
 						alreadyPresent = currentOfflineSite.Interfaces.Exists(x =>
@@ -113,7 +113,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 							&& x.UdpSettingsIpAddress3 == offlineInterfaceToAdd.UdpSettingsIpAddress3
 							&& x.UdpSettingsIpAddress4 == offlineInterfaceToAdd.UdpSettingsIpAddress4);
 						break;
-					case OfflineInterfaceTypeEnum.ModbusTcpIP:
+					case OfflineInterfaceTypeEnum.ModbusTcpIpInterface:
 						// Modbus endpoints match on the four IP bytes alone; the TCP port is not
 						// compared.
 						alreadyPresent = currentOfflineSite.Interfaces.Exists(x =>
@@ -123,7 +123,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 							&& x.ModbusTcpIpAddress3 == offlineInterfaceToAdd.ModbusTcpIpAddress3
 							&& x.ModbusTcpIpAddress4 == offlineInterfaceToAdd.ModbusTcpIpAddress4);
 						break;
-					case OfflineInterfaceTypeEnum.Serial:
+					case OfflineInterfaceTypeEnum.SerialInterface:
 						alreadyPresent = currentOfflineSite.Interfaces.Exists(x =>
 							x.OfflineInterfaceType == offlineInterfaceToAdd.OfflineInterfaceType
 							&& x.ComName == offlineInterfaceToAdd.ComName);
@@ -149,8 +149,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 		protected internal override void OnInit(EventArgs e)
 		{
 			// It is necessary to prevent the right zone of the click once
-			var rightPanel = this.Master.Controls["MenuGeneralArea"];
-			rightPanel.Visible = false;
+			((WorkingArea)this.Master).MenuVisible(false);
 
 			base.OnInit(e);
 		}
@@ -236,7 +235,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 		{
 			var startupData = new
 			{
-				MessageConfirmDelete = this.SanitizationHelper.Sanitize(Translate(DictionaryConstants.OFFLINE_NETWORKS_POPUP_EDIT_INTERFACE_MESSAGE_CONFIRM_DELETE))
+				MessageConfirmDelete = SanitizationHelper.Sanitize(Translate(DictionaryConstants.OFFLINE_NETWORKS_POPUP_EDIT_INTERFACE_MESSAGE_CONFIRM_DELETE))
 			};
             // The JSON goes straight into a script block; the message is passed through Sanitize
             // before serialization.
@@ -246,7 +245,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
 		private void BindData(OfflineInterface offlineInterface)
 		{
-            if (offlineInterface.OfflineInterfaceType == OfflineInterfaceTypeEnum.Serial)
+            if (offlineInterface.OfflineInterfaceType == OfflineInterfaceTypeEnum.SerialInterface)
 			{
 				this.RadioButtonHardwareType1.Checked = true;
 				this.DropDownListSerialPort.SelectedValue = offlineInterface.ComName;
@@ -263,7 +262,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 				// the form ConvertPostedInfoToInterfaceSettings splits on '/'.
 				this.TextBoxUDPPort.Text = GenericSettings.LanAdapterTelevisPort + "/" + GenericSettings.LanAdapterTransparentPort;
 			}
-			else if (offlineInterface.OfflineInterfaceType == OfflineInterfaceTypeEnum.LANAdapter)
+			else if (offlineInterface.OfflineInterfaceType == OfflineInterfaceTypeEnum.LANAdapterInterface)
 			{
 				this.RadioButtonHardwareType2.Checked = true;
 
@@ -275,7 +274,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 				this.TextBoxUDPPort.Text = offlineInterface.TelevisPort.ToString() + "/" + offlineInterface.TransparentPort.ToString();
 				this.DropDownListProtocolLan.SelectedValue = Translation.MAP_PROTOCOL.GetB(offlineInterface.NetworkProtocol).ToString();
             }
-            else if (offlineInterface.OfflineInterfaceType == OfflineInterfaceTypeEnum.ModbusTcpIP)
+            else if (offlineInterface.OfflineInterfaceType == OfflineInterfaceTypeEnum.ModbusTcpIpInterface)
             {
                 this.RadioButtonHardwareType3.Checked = true;
 
@@ -478,12 +477,12 @@ namespace Dalvato.Go.Presentation.Web.Settings
 				// if some ports, left the first to be ComInterace filled, else use LanAdapter as Selected interface
 				if (comList.Any())
 				{
-					toReturn.OfflineInterfaceType = OfflineInterfaceTypeEnum.Serial;
+					toReturn.OfflineInterfaceType = OfflineInterfaceTypeEnum.SerialInterface;
 					toReturn.ComName = comList.FirstOrDefault();
 				}
 				else
 				{
-					toReturn.OfflineInterfaceType = OfflineInterfaceTypeEnum.LANAdapter;
+					toReturn.OfflineInterfaceType = OfflineInterfaceTypeEnum.LANAdapterInterface;
 				}
 
 				return toReturn;

@@ -20,7 +20,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
     using Dalvato.Go.Business;
     using Dalvato.Go.Business.UserActivityLogging;
 
-    public partial class Networks_Offline_PopupEditDevice : Business.WebPage
+    public partial class Networks_Offline_PopupEditDevice : WebPage
     {
         /// <summary>
         /// Key shared by the request parameter and the session slot, so the device id posted by the
@@ -45,7 +45,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         protected internal override void OnInit(EventArgs e)
         {
             _templateManager = ResourceSetTemplateManager.Instance;
-            ((Common)Master).Controls["MenuGeneralArea"].Visible = false;
+            ((WorkingArea)Master).MenuVisible(false);
             base.OnInit(e);
         }
 

@@ -9,7 +9,6 @@ using System.Globalization;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Supervisor;
-using Dalvato.Go.Business.Settings.GenericSettings;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.DataAcquisition.Common;
@@ -24,6 +23,9 @@ using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
+    // The popup's buttons are the product's link buttons (045's control tree builds UC.LinkButton).
+    using LinkButton = Dalvato.Go.Presentation.Web.UC.LinkButton;
+
     public class Networks_Physical_PopupEditDevice : WebPage
     {
         #region private fields
@@ -304,7 +306,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         protected internal override void OnInit(EventArgs e)
         {
             _templateManager = ResourceSetTemplateManager.Instance;
-            ((Control)Master).Controls["MenuGeneralArea"].Visible = false;
+            ((WorkingArea)Master).MenuVisible(false);
             base.OnInit(e);
         }
 

@@ -9,6 +9,7 @@ namespace Dalvato.Go.Business.Helpers
         /// First group of the set.
         /// </summary>
         DataAcquisition,
-        MediaFactory
+        MediaFactory,
+        All
     }
 }
