@@ -24,6 +24,9 @@ using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
+    // The page's template button is the framework's link button, as its markup places it.
+    using LinkButton = System.Web.UI.WebControls.LinkButton;
+
     /// <summary>
     /// Settings page for the site's physical networks, devices and resources. Every successful save
     /// logs the user action or pushes the edited site back through the supervisor.
