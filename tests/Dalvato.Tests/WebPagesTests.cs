@@ -89,7 +89,7 @@ namespace Dalvato.Tests
     }
 
     /// <summary>The product's pages (015/009) from the web root the program ships, served by its web server.</summary>
-    public class WebPagesTests : IDisposable, IClassFixture<WebPagesTests.WebApiTeardown>
+    public partial class WebPagesTests : IDisposable, IClassFixture<WebPagesTests.WebApiTeardown>
     {
         // The supervisor and the web server run in an application domain of their own (as MainServiceTests runs the
         // service), so the singletons they set up stay out of the other tests. The domain is not unloaded.
@@ -121,7 +121,7 @@ namespace Dalvato.Tests
             }
         }
 
-        public sealed class PagesHost : MarshalByRefObject
+        public sealed partial class PagesHost : MarshalByRefObject
         {
             private string _folder;
             private HttpServerUtility _server;

@@ -10,7 +10,6 @@ using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
-using Dalvato.Go.Constants.Helpers;
 using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Supervisor;
 using System.Collections.Generic;

@@ -22,11 +22,8 @@ namespace Dalvato.Go.Presentation.Web.Settings
     using BusinessObjects.Ids;
     using BusinessObjects.Settings.GenericSettings;
     using Common;
-    using Common.DataTypes;
-    using Common.Enumerables.Web;
-    using Common.Enumerables.Web.Styles;
-    using Common.Enumerables.Web.Styles.ControlDisplay;
-    using Common.Helpers;
+    using Dalvato.Go.Common.DataTypes;
+    using Dalvato.Go.Common.Helpers;
     using Constants;
     using NetworkFilter;
     using NetworkGrid;

@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Specialized;
+using System.Net;
+using System.Text;
+using Dalvato.Go.Dictionary;
+using Xunit;
+
+namespace Dalvato.Tests
+{
+    /// <summary>The Settings screens (015) through the page tests' host.</summary>
+    public partial class WebPagesTests
+    {
+        public sealed partial class PagesHost
+        {
+            /// <summary>A numeric label of the dictionary's group 1, as the pages' Translate(short) gives it.</summary>
+            public string Label(short code) => DictionaryFacade.GetDictionaryItem("en-GB", 1, code);
+        }
+
+        private BrowserClient LoggedIn(string userName, string password)
+        {
+            var client = new BrowserClient();
+            client.Open(_url + "Login.aspx", LoginForm(client.Open(_url + "Login.aspx"), userName, password));
+            return client;
+        }
+
+        /// <summary>The users page's form saving a new record (the client posts -1 as a new record's id).</summary>
+        private static NameValueCollection NewUserForm(string page, string name, string password)
+        {
+            NameValueCollection form = BrowserClient.FormOf(page);
+            form["__EVENTTARGET"] = "ToolBar1$ilbSave";
+            form["wdeUserAction"] = "saving";
+            form["wdeRecordId"] = "-1";
+            form["decGroup"] = "0";
+            form["decName"] = name;
+            form["decPassword"] = password;
+            form["decEnabled"] = "on";
+            form["decDescription"] = "";
+            form["decLink"] = "";
+            return form;
+        }
+
+        [Fact]
+        public void AUserAddedThroughTheUsersPageIsShownAgainLogsInAndGetsAToken()
+        {
+            string newUser = "new" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                client.Open(_url + "Settings/Accounts_Users.aspx", NewUserForm(client.Open(_url + "Settings/Accounts_Users.aspx"), newUser, "pw1"));
+                Assert.Contains("<a href=\"#\">" + newUser + "</a>", client.Open(_url + "Settings/Accounts_Users.aspx"));
+            }
+
+            using (BrowserClient client = LoggedIn(newUser, "pw1"))
+                Assert.Equal("/Index.aspx", client.Redirected);
+            Assert.Contains("\"access_token\":\"", Token(newUser, "pw1"));
+        }
+
+        /// <summary>The Web API's reply to a password grant; the API the host starts listens a moment after the start.</summary>
+        private static string Token(string userName, string password)
+        {
+            for (int attempt = 0; ; attempt++)
+            {
+                try
+                {
+                    using (var api = new WebClient())
+                        return Encoding.UTF8.GetString(api.UploadValues(Host.Value.ApiUrl() + "token", new NameValueCollection { ["grant_type"] = "password", ["username"] = userName, ["password"] = password }));
+                }
+                catch (WebException e) when (e.Status == WebExceptionStatus.ConnectFailure && attempt < 20)
+                {
+                    System.Threading.Thread.Sleep(500);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheUsersPageRefusesAUserWithoutName()
+        {
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                string refused = client.Open(_url + "Settings/Accounts_Users.aspx", NewUserForm(client.Open(_url + "Settings/Accounts_Users.aspx"), "", "pw1"));
+                Assert.Contains(Host.Value.Label(1146), refused);
+            }
+        }
+    }
+}
