@@ -1112,6 +1112,16 @@ namespace Dalvato.Go.Presentation.Common
             return res + sinceStart;
         }
 
+        /// <summary>
+        /// A scheduled command of an offline site, named by the command its drivers give (the command
+        /// list of the online site is not the offline site's); with no such command, by its id.
+        /// </summary>
+        public static String OfflineScheduledActionCommand(CultureInfo culture, ScheduledCommand action, Dalvato.Go.Business.Offline.CommandModel command)
+        {
+            var label = command != null ? TranslatableDescription(culture, command.Description) : ResourceId(culture, action.CommandId);
+            return String.Format(DictionaryConstants.SEND_COMMAND_FORMAT.Translate(culture), label);
+        }
+
         public static String ScheduledAction(CultureInfo culture, ScheduledAction action)
         {
             if (action is ScheduledParameterWriting epw)

@@ -12,6 +12,7 @@ namespace Dalvato.Go.Business
 
         public const string AcquisitionStartStop = "Acquisition start/stop";
 
+        public const string AlarmsActionCreateAndModify = "Alarms action create and modify";
         public const string AlarmsCategoryCreateAndModify = "Alarms category create and modify";
         public const string AlarmsIntervalsCreateAndModify = "Alarms intervals create and modify";
         public const string AlgorithmsComparing4Period = "Algorithms comparing for period";

@@ -174,15 +174,15 @@ public class ActionCommandInvocation : WebRemoteInvocation
                 .Where(d => AlarmCommandCoupleAction.WhiteLists.IsAvailable(d.Id)).Select(d => d.Id + ITEM_SEPARATOR + Translation.TranslatableDescription(CultureInfo, d.Description))
                 .ToList();
 
-            var commandsInfo =
+            var offlineCommandsInfo =
                 StringHelper.Listing(commandsAvailableForWhitelist, ITEM_SEPARATOR);
 
-            return commandsInfo; //html
+            return offlineCommandsInfo; //html
         }
 
 
 
-        CompactDevice device = TheSupervisor.Instance.CurrentSite[deviceCoordinates];
+        IGeneralDevice device = TheSupervisor.Instance.CurrentSite[deviceCoordinates];
         if (device == null)
         {
             DebugHelper.Break();
@@ -191,7 +191,7 @@ public class ActionCommandInvocation : WebRemoteInvocation
 
 
 		IEnumerable<String> commandsAvailforWhitelist = 
-            device.CommandDescriptors
+            device.GetCommandDescriptors()
                   .Where(d => AlarmCommandCoupleAction.WhiteLists.IsAvailable(d.Id))
                   .Select(d => d.Id + ITEM_SEPARATOR + Translation.TranslatableDescription(CultureInfo, d.Description))
                   .ToList();

@@ -62,13 +62,13 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     break;
 
                 case "PstnTest":
-                    result = TestConnection(MediumCompatibility.ModemPstn);
+                    result = TestConnection(MediumCompatibility.DialUpPSTN);
                     break;
                 case "GsmTest":
-                    result = TestConnection(MediumCompatibility.ModemGsm);
+                    result = TestConnection(MediumCompatibility.DialUpGSM);
                     break;
                 case "GprsTest":
-                    result = TestConnection(MediumCompatibility.ModemGprs);
+                    result = TestConnection(MediumCompatibility.GPRS);
                     break;
 
                 default:

@@ -31,6 +31,8 @@ using NamingPriority = Dalvato.Go.Business.Presentation.NamingPriority;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
+    using User = Dalvato.Go.Business.Users.User;
+
     public partial class Alarms_Actions : WebPage
     {
         #region Protected Methods
@@ -167,11 +169,11 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 // fields null.
                 switch (BusinessActionTypes.Instance.GetById(sendingAction.Type.Id))
                 {
-                    case EnumeratedActionType.SmsTransmitter:
-                    case EnumeratedActionType.MobilePhoneOutput:
+                    case EnumeratedActionType.SmsViaModem:
+                    case EnumeratedActionType.PhoneCall:
                         sendingActionDto.PhoneNumber = sendingAction.SerializeSettings();
                         break;
-                    case EnumeratedActionType.MailTransmitter:
+                    case EnumeratedActionType.Email:
                         sendingActionDto.Email = sendingAction.SerializeSettings();
                         break;
                     case EnumeratedActionType.Twin:
@@ -184,9 +186,9 @@ namespace Dalvato.Go.Presentation.Web.Settings
                         sendingActionDto.Port3 = address.Port3;
                         sendingActionDto.TwinSms = address.Sms;
                         break;
-                    case EnumeratedActionType.Relays:
+                    case EnumeratedActionType.Relay:
                         break;
-                    case EnumeratedActionType.DeviceCommand:
+                    case EnumeratedActionType.Command:
                         AlarmCommandCoupleSettings commandCouple = AlarmCommandCoupleSettings.Deserialize(sendingAction.SerializeSettings());
 
                         // A command couple that does not deserialize leaves the device and command
@@ -242,7 +244,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                         // Only a failed delete sets a message; on success the connector stays
                         // untouched and the reload shows the list without the record.
                         ActionResult deleteResult = Delete(sendingAction);
-                        if (deleteResult.Type != ActionResultType.Valid)
+                        if (deleteResult.Type != ActionResultType.Success)
                         {
                             GeneralMessage1.Text = deleteResult.GetMessage(CultureInfo);
                             GenericClientServerConnector1.RecordId = recordId;
@@ -258,7 +260,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     case "saving":
                         ActionResult validationResult = CheckData(postedData);
 
-                        if (validationResult.Type == ActionResultType.Valid)
+                        if (validationResult.Type == ActionResultType.Success)
                         {
                             string oldName = sendingAction.Name;
                             ApplyPostedDataToBusinessObject(postedData, sendingAction);
@@ -268,7 +270,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                             // The id is read after saving so a newly created action reports the id
                             // it was given.
                             GenericClientServerConnector1.RecordId = sendingAction.PersistenceState.Id.ToString();
-                            if (result.Type != ActionResultType.Valid)
+                            if (result.Type != ActionResultType.Success)
                             {
                                 GeneralMessage1.Text = result.GetMessage(CultureInfo);
                                 GenericClientServerConnector1.UserAction = "saving";
@@ -458,7 +460,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 foreach (CompactDevice device in AlarmCommandCoupleAction.WhiteLists.AvailableDevices(TheSupervisor.Instance.CurrentSite))
                 {
                     coupleCommandDevices.Add(new GenericObject(device.Coordinates,
-                                                               DeviceFormatter.Name(device, NamingPriority.UserShortestDescription)));
+                                                               DeviceFormatter.Name(device, NamingPriority.ShortAliasThenShortName)));
                 }
             }
 
@@ -470,7 +472,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             IEnumerable<GenericObject> firstList =
                 from EnumeratedActionType t in
                     BusinessActionTypes.Instance.ExistingTypes
-                where t != EnumeratedActionType.None && t != EnumeratedActionType.Relays
+                where t != EnumeratedActionType.Undefined && t != EnumeratedActionType.Relay
                 orderby ActionTypeDropDownListOrder[t]
                 select new GenericObject(BusinessActionTypes.Instance.GetByType(t).ToString(),
                                          Translation.EnumeratedActionType(CultureInfo, t));
@@ -922,12 +924,12 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             private static readonly Map<EnumeratedActionType, string> ActionImages =
                 new Map<EnumeratedActionType, string>(string.Empty,
-                                                      EnumeratedActionType.SmsTransmitter, "RecipientRouteSms.gif",
-                                                      EnumeratedActionType.MailTransmitter, "RecipientRouteEmail.gif",
+                                                      EnumeratedActionType.SmsViaModem, "RecipientRouteSms.gif",
+                                                      EnumeratedActionType.Email, "RecipientRouteEmail.gif",
                                                       EnumeratedActionType.Twin, "RecipientRouteTwin.gif",
-                                                      EnumeratedActionType.Relays, "Relays.gif",
-                                                      EnumeratedActionType.DeviceCommand, "DeviceCommand.gif",
-                                                      EnumeratedActionType.MobilePhoneOutput, "RecipientRoutePhone.gif");
+                                                      EnumeratedActionType.Relay, "Relays.gif",
+                                                      EnumeratedActionType.Command, "DeviceCommand.gif",
+                                                      EnumeratedActionType.PhoneCall, "RecipientRoutePhone.gif");
 
             /// <summary>
             /// Rebuilds the settings string for the formatter from the DTO fields, in the same form
@@ -939,10 +941,10 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 {
                     switch (Type)
                     {
-                        case EnumeratedActionType.SmsTransmitter:
-                        case EnumeratedActionType.MobilePhoneOutput:
+                        case EnumeratedActionType.SmsViaModem:
+                        case EnumeratedActionType.PhoneCall:
                             return PhoneNumber;
-                        case EnumeratedActionType.MailTransmitter:
+                        case EnumeratedActionType.Email:
                             return Email;
                         case EnumeratedActionType.Twin:
                             return TwinAddress.Serialize(new TwinAddress(Address1,
@@ -952,9 +954,9 @@ namespace Dalvato.Go.Presentation.Web.Settings
                                                                          Address3,
                                                                          Port3,
                                                                          TwinSms));
-                        case EnumeratedActionType.Relays:
+                        case EnumeratedActionType.Relay:
                             return string.Empty;
-                        case EnumeratedActionType.DeviceCommand:
+                        case EnumeratedActionType.Command:
                             var commandCouple = new AlarmCommandCoupleSettings();
 
                             // Parsing the stored strings back gives the couple the same form as
@@ -1033,15 +1035,15 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 {
                     switch (BusinessActionTypes.Instance.GetById(SendingAction.decTypeID))
                     {
-                        case EnumeratedActionType.SmsTransmitter:
+                        case EnumeratedActionType.SmsViaModem:
                             return SendingAction.decPhone;
-                        case EnumeratedActionType.MailTransmitter:
+                        case EnumeratedActionType.Email:
                             return SendingAction.decEmail;
                         case EnumeratedActionType.Twin:
                             return SerializedTwin;
-                        case EnumeratedActionType.DeviceCommand:
+                        case EnumeratedActionType.Command:
                             return SerializedCommand;
-                        case EnumeratedActionType.MobilePhoneOutput:
+                        case EnumeratedActionType.PhoneCall:
                             return SendingAction.decPhone;
                         default:
                             return string.Empty;
@@ -1065,10 +1067,10 @@ namespace Dalvato.Go.Presentation.Web.Settings
         private static readonly Map<EnumeratedActionType, int> ActionTypeDropDownListOrder =
     new Map<EnumeratedActionType, int>(
             EnumeratedActionType.Twin, 0,
-            EnumeratedActionType.SmsTransmitter, 1,
-            EnumeratedActionType.MailTransmitter, 2,
-            EnumeratedActionType.MobilePhoneOutput, 3,
-            EnumeratedActionType.DeviceCommand, 4,
-            EnumeratedActionType.Relays, 5);
+            EnumeratedActionType.SmsViaModem, 1,
+            EnumeratedActionType.Email, 2,
+            EnumeratedActionType.PhoneCall, 3,
+            EnumeratedActionType.Command, 4,
+            EnumeratedActionType.Relay, 5);
     }
 }

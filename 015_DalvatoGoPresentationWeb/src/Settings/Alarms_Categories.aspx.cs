@@ -30,6 +30,8 @@ using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
+    using User = Dalvato.Go.Business.Users.User;
+
     public partial class Alarms_Categories : WebPage
     {
         #region Constants
@@ -274,7 +276,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         {
             // While data acquisition is running, the page and record edit commands are hidden. The
             // toolbar then shows the command for editing while acquisition is running instead.
-            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Started)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 ToolBar1.PageEditCommandsVisible = false;
                 ToolBar1.RecordEditCommandsVisible = false;
@@ -300,7 +302,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             gGridCategories.Transformer = gaCategory;
 
             NetworkGridSiteDTO siteDto = NetworkGridProvider.GetSite(CultureInfo, false, GridLevel.Three);
-            CompactSite site = TheSupervisor.Instance.CurrentSite;
+            var site = TheSupervisor.Instance.CurrentSite;
 
             // Data is loaded before ActionProcess so the grids have their structure when the
             // posted values are read. It is loaded again after the action so the grid shows the
@@ -434,26 +436,26 @@ namespace Dalvato.Go.Presentation.Web.Settings
         private void LoadAlarmsGrid()
         {
             // load all alarms
-            List<CompactResource> allDistinctAlarmsList = TheSupervisor.Instance.CurrentSite.Resources.Where(r => r.ResourceType == ResourceType.ExternalAlarm && r.IsOnline).Distinct(ResourceExemplarRetrieverDistinctByDescription.Instance).ToList();
+            List<IGeneralResource> allDistinctAlarmsList = TheSupervisor.Instance.CurrentSite.Resources.Where(r => r.ResourceType == ResourceType.Alarm && r.IsOnline).Distinct(ResourceExemplarRetrieverDistinctByDescription.Instance).ToList();
 
             var sb = new StringBuilder();
             sb.Append("<table width=\"100%\" cellpadding=\"0\" cellspacing=\"0\" id=\"alarmListPick\">");
             string captionText = SanitizationHelper.Sanitize(Translate((short)1209));
             sb.Append("<caption id=\"alarmsGridCaption\" style=\"display:none;\">" + captionText + "</caption>");
             sb.Append("<thead><tr><th></th><th>" + SanitizationHelper.Sanitize(Translate(DictionaryConstants.DESCRIPTION)) + "</th></tr></thead><tbody>");
-            List<CompactDevice> allDevices = TheSupervisor.Instance.CurrentSite.Devices.ToList();
+            List<IGeneralDevice> allDevices = TheSupervisor.Instance.CurrentSite.Devices.ToList();
             foreach (var alarm in allDistinctAlarmsList.OrderBy(r => r.Id))
             {
                 // Each alarm row lists the coordinates of every device that has that resource. The
                 // client uses these to link alarm and device selections.
-                List<CompactDevice> alarmDevices = allDevices.Where(x => x.Resources.Any(y => y.Id == alarm.Id)).ToList();
+                List<IGeneralDevice> alarmDevices = allDevices.Where(x => x.Resources.Any(y => y.Id == alarm.Id)).ToList();
                 string[] alarmDevicesCoordinates = alarmDevices.Select(x => x.Coordinates.ToString()).ToArray();
                 string coordinatesString = string.Join(",", alarmDevicesCoordinates);
                 string id = alarm.Id.ToString();
                 // Every alarm checkbox is rendered checked. The stored selection is carried
                 // separately in the record's pre-selected alarm Ids.
                 string checkbox = "<input class=\"alaSelector\" type=\"checkbox\" id=\"chkala_" + id + "\" data-device-ids=\"" + coordinatesString + "\" value=\"on\" checked=\"checked\" />";
-                string name = SanitizationHelper.Sanitize(ResourceFormatter.Name(SessionHelper.CultureInfo, alarm, NamingPriority.UserDefined | NamingPriority.GeographyOnly));
+                string name = SanitizationHelper.Sanitize(ResourceFormatter.Name(SessionHelper.CultureInfo, alarm, NamingPriority.LongAliasThenLongName));
                 string truncatedName = TruncateWithEllipsis(name);
                 sb.Append("<tr>");
                 sb.Append("<td class=\"first-cell\">" + checkbox + "</td>");
@@ -474,7 +476,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             // Exemplars gives the distinct online external alarms. The DTOs use this list to
             // decide which of a category's alarms are shown as pre-selected.
-            List<CompactResource> allDistinctAlarmsList = TheSupervisor.Instance.CurrentSite.Exemplars(r => r.ResourceType == ResourceType.ExternalAlarm && r.IsOnline);
+            List<IGeneralResource> allDistinctAlarmsList = TheSupervisor.Instance.CurrentSite.Exemplars(r => r.ResourceType == ResourceType.Alarm && r.IsOnline).ToList();
 
             this.gGridCategories.ObjectList = (from c in TheSupervisor.Instance.AlarmCategories.Sorted
                                                select new AlarmCategoryDTO(c, allDistinctAlarmsList)).Cast<object>().ToList();
@@ -670,7 +672,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 this.PostSelectedAlarmIds = "";
             }
 
-            public AlarmCategoryDTO(AlarmCategory category, List<CompactResource> allDistinctAlarmsList)
+            public AlarmCategoryDTO(AlarmCategory category, List<IGeneralResource> allDistinctAlarmsList)
                 : this()
             {
                 this.Name = category.Name;
@@ -704,7 +706,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 Set<ResourceCoordinates> alarmCoordinates = category.AlarmCoordinates;
                 // Pre-selected alarms are limited to those present in the supplied list of online
                 // alarm exemplars, so a stored alarm not in that list is not shown as selected.
-                foreach (CompactResource alarmResource in allDistinctAlarmsList)
+                foreach (IGeneralResource alarmResource in allDistinctAlarmsList)
                 {
                     if (alarmCoordinates.Any(x => alarmResource.Id == x.ResourceId))
                     {
@@ -772,22 +774,22 @@ namespace Dalvato.Go.Presentation.Web.Settings
         /// This compares alarm resources by Id, and also by user-defined long name when both have
         /// one. The hash uses only the Id, so objects that are equal always share a hash.
         /// </summary>
-        private sealed class ResourceExemplarRetrieverDistinctByDescription : IEqualityComparer<CompactResource>
+        private sealed class ResourceExemplarRetrieverDistinctByDescription : IEqualityComparer<IGeneralResource>
         {
-            public bool Equals(CompactResource x, CompactResource y)
+            public bool Equals(IGeneralResource x, IGeneralResource y)
             {
                 if (x == null && y == null)
                     return true;
                 if (x == null || y == null)
                     return false;
-                if (!String.IsNullOrEmpty(x.UserDefined?.LongName) && !String.IsNullOrEmpty(y.UserDefined?.LongName))
+                if (!String.IsNullOrEmpty(x.LongAlias) && !String.IsNullOrEmpty(y.LongAlias))
                 {
-                    return x.Id.Equals(y.Id) && x.UserDefined?.LongName == y.UserDefined?.LongName;
+                    return x.Id.Equals(y.Id) && x.LongAlias == y.LongAlias;
                 }
                 return x.Id.Equals(y.Id);
             }
 
-            public int GetHashCode(CompactResource obj)
+            public int GetHashCode(IGeneralResource obj)
             {
                 return obj.Id.GetHashCode();
             }

@@ -48,23 +48,23 @@ namespace Dalvato.Go.Presentation.Web.Settings
         private static readonly Dictionary<EnumeratedActionType, string> ActionTypeDisabled = new Dictionary
             <EnumeratedActionType, string>
         {
-            {EnumeratedActionType.DeviceCommand, "DeviceCommandDisabled.gif"},
-            {EnumeratedActionType.RecipientRouteSms, "RecipientRouteSmsDisabled.gif"},
-            {EnumeratedActionType.RecipientRouteEmail, "RecipientRouteEmailDisabled.gif"},
-            {EnumeratedActionType.RecipientRouteTwin, "RecipientRouteTwinDisabled.gif"},
-            {EnumeratedActionType.Relays, "RelaysDisabled.gif"},
-            {EnumeratedActionType.RecipientRoutePhone, "RecipientRoutePhoneDisabled.gif"},
+            {EnumeratedActionType.Command, "DeviceCommandDisabled.gif"},
+            {EnumeratedActionType.SmsViaModem, "RecipientRouteSmsDisabled.gif"},
+            {EnumeratedActionType.Email, "RecipientRouteEmailDisabled.gif"},
+            {EnumeratedActionType.Twin, "RecipientRouteTwinDisabled.gif"},
+            {EnumeratedActionType.Relay, "RelaysDisabled.gif"},
+            {EnumeratedActionType.PhoneCall, "RecipientRoutePhoneDisabled.gif"},
         };
 
         private static readonly Dictionary<EnumeratedActionType, string> ActionTypeEnabled = new Dictionary
             <EnumeratedActionType, string>
         {
-            {EnumeratedActionType.DeviceCommand, "DeviceCommand.gif"},
-            {EnumeratedActionType.RecipientRouteSms, "RecipientRouteSms.gif"},
-            {EnumeratedActionType.RecipientRouteEmail, "RecipientRouteEmail.gif"},
-            {EnumeratedActionType.RecipientRouteTwin, "RecipientRouteTwin.gif"},
-            {EnumeratedActionType.Relays, "Relays.gif"},
-            {EnumeratedActionType.RecipientRoutePhone, "RecipientRoutePhone.gif"},
+            {EnumeratedActionType.Command, "DeviceCommand.gif"},
+            {EnumeratedActionType.SmsViaModem, "RecipientRouteSms.gif"},
+            {EnumeratedActionType.Email, "RecipientRouteEmail.gif"},
+            {EnumeratedActionType.Twin, "RecipientRouteTwin.gif"},
+            {EnumeratedActionType.Relay, "Relays.gif"},
+            {EnumeratedActionType.PhoneCall, "RecipientRoutePhone.gif"},
         };
 
         #endregion
@@ -121,7 +121,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                         var timeFrameA = new AlarmTimeFrameForView
                         {
                             IsEnabled = timeFrame.IsEnabled,
-                            IsTimeFrameOfTypeAlways = timeFrame.Type == TimeframeType.AlwaysActive,
+                            IsTimeFrameOfTypeAlways = timeFrame.Type == TimeframeType.Always,
                             TimeFrameDescription = Translation.TimeframeDescription(CultureInfo, timeFrame, true),
                             TimeFrameName = Translation.TimeframeName(CultureInfo, timeFrame)
                         };
@@ -181,7 +181,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                         var timeFrameA = new AlarmTimeFrameForView
                         {
                             IsEnabled = timeFrame.IsEnabled,
-                            IsTimeFrameOfTypeAlways = timeFrame.Type == TimeframeType.AlwaysActive,
+                            IsTimeFrameOfTypeAlways = timeFrame.Type == TimeframeType.Always,
                             TimeFrameDescription = Translation.TimeframeDescription(CultureInfo, timeFrame, true),
                             TimeFrameName = Translation.TimeframeName(CultureInfo, timeFrame)
                         };

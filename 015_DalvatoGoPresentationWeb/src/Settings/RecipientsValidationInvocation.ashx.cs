@@ -65,11 +65,11 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 RecipientValidation validation = null;
                 switch (sr.RouteType)
                 {
-                    case EnumeratedRouteType.Mail:
+                    case EnumeratedRouteType.Email:
                         validation = RoutingFacade.GetRecipientValidation(sr.Recipient,
-                                                                          RecipientValidationType.Email);
+                                                                          RecipientValidationType.EmailWith10MbAttachment);
                         break;
-                    case EnumeratedRouteType.PhoneNumber:
+                    case EnumeratedRouteType.Sms:
                         validation = RoutingFacade.GetRecipientValidation(sr.Recipient,
                                                                           RecipientValidationType.Sms);
                         break;
@@ -86,7 +86,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             switch (input)
             {
                 case RecipientsValidationInputType.Mail:
-                    return RecipientValidationType.Email;
+                    return RecipientValidationType.EmailWith10MbAttachment;
 
                 case RecipientsValidationInputType.Sms:
                     return RecipientValidationType.Sms;
@@ -114,12 +114,12 @@ namespace Dalvato.Go.Presentation.Web.Settings
             switch (recipientType)
             {
                 case RecipientsValidationInputType.Mail:
-                    var invalidMails = routingList.Where(x => x.RouteType != EnumeratedRouteType.Mail).ToList();
+                    var invalidMails = routingList.Where(x => x.RouteType != EnumeratedRouteType.Email).ToList();
                     if (invalidMails.Count > 0)
                         return string.Format(DictionaryConstants.BAD_EMAIL_FORMAT[CultureCode], invalidMails.Select(x => x.Text).Listing());
                     break;
                 case RecipientsValidationInputType.Sms:
-                    var invalidTel = routingList.Where(x => x.RouteType != EnumeratedRouteType.PhoneNumber).ToList();
+                    var invalidTel = routingList.Where(x => x.RouteType != EnumeratedRouteType.Sms).ToList();
                     if (invalidTel.Count > 0)
                         return string.Format(DictionaryConstants.BAD_TELEPHONE_NUMBER_FORMAT[CultureCode], invalidTel.Select(x => x.Text).Listing());
                     break;

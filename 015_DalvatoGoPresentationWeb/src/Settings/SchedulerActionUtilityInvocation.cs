@@ -126,7 +126,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                                     item = device.ModelName;
                                     break;
                                 default:
-                                    item = DeviceFormatter.Name(device, NamingPriority.DetailedDescription);
+                                    item = DeviceFormatter.Name(device, NamingPriority.LongAliasThenLongName);
                                     break;
                             }
 
@@ -150,7 +150,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                             switch (filter)
                             {
                                 case "id":
-                                    item = iface.Id.ToString();
+                                    item = iface.Coordinates.Id.ToString();
                                     break;
                                 default:
                                     item = iface.Name;

@@ -24,7 +24,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
     using Common;
     using Dalvato.Go.Common.DataTypes;
     using Dalvato.Go.Common.Helpers;
-    using Constants;
+    using Dalvato.Go.Constants;
     using NetworkFilter;
     using NetworkGrid;
     using Presentation.Common;
@@ -1282,7 +1282,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             /// </param>
             public ScheduledActionDto(
                 ScheduledAction scheduledAction,
-                CompactSite compactSite,
+                IGeneralHierarchy compactSite,
                 OfflineSite offlineSite,
                 WebPage page)
                 : this()
@@ -1459,7 +1459,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     if (!EndDate.HasValue)
                         return "";
                     // DateTime.MinValue is treated like a missing end date and shown as empty.
-                    return EndDate.Value == DateTime.MinValue ? "" : WebHelpers.JsDateTimePickerHelper.ForthConversion(EndDate.Value);
+                    return EndDate.Value == DateTime.MinValue ? "" : WebHelpers.JsDateTimePickerHelper.ConversionForth(EndDate.Value);
                 }
             }
 
@@ -1618,7 +1618,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             /// <value>La start date string.</value>
             public string StartDateString
             {
-                get { return WebHelpers.JsDateTimePickerHelper.ForthConversion(this.StartDate); }
+                get { return WebHelpers.JsDateTimePickerHelper.ConversionForth(this.StartDate); }
             }
 
             /// <summary>Gets or sets the warning message list.</summary>

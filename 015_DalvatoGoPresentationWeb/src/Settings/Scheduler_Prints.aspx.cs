@@ -37,7 +37,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         /// </summary>
         protected override int BusinessFunctionId
         {
-            get { return (Int32)BusinessConstants.FunctionId.NoAuthorizationRequired; }
+            get { return BusinessFunctionConstants.NO_BUSINESS_FUNCTION; }
         }
 
         #endregion
