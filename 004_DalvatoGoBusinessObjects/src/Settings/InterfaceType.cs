@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using System.Net;
+using Dalvato.Go.Constants.Enums;
 
 namespace Dalvato.Go.BusinessObjects.Settings
 {
@@ -23,6 +25,26 @@ namespace Dalvato.Go.BusinessObjects.Settings
         {
             get { return TypeId.EndsWith("Interface") ? TypeId.Substring(0, TypeId.Length - "Interface".Length) : TypeId; }
         }
+
+        /// <summary>
+        /// The kind of hardware this interface type names; None for the kinds the enum has no member for.
+        /// </summary>
+        public NetworkInterfaceHardwareType HardwareType
+        {
+            get
+            {
+                switch (this)
+                {
+                    case NativeInterface _: return NetworkInterfaceHardwareType.Native;
+                    case PCInterface _: return NetworkInterfaceHardwareType.PcInterface;
+                    case SMInterface _: return NetworkInterfaceHardwareType.SmInterface;
+                    case LANAdapterInterface _: return NetworkInterfaceHardwareType.LanAdapter;
+                    case VirtualLANAdapterInterface _: return NetworkInterfaceHardwareType.VirtualLANAdapter;
+                    case ModbusTcpIpInterface _: return NetworkInterfaceHardwareType.ModbusTcp;
+                    default: return NetworkInterfaceHardwareType.None;
+                }
+            }
+        }
     }
 
     /// <summary>
@@ -32,6 +54,18 @@ namespace Dalvato.Go.BusinessObjects.Settings
     public abstract class SerialInterface : InterfaceType
     {
         public string ComName { get; set; }
+
+        /// <summary>
+        /// The port number in ComName ("COM3" gives 3); 0 when ComName holds no number.
+        /// </summary>
+        public ushort ComNumber
+        {
+            get
+            {
+                string digits = ComName == null ? string.Empty : ComName.Substring(ComName.Length - ComName.Reverse().TakeWhile(char.IsDigit).Count());
+                return ushort.TryParse(digits, out ushort number) ? number : (ushort)0;
+            }
+        }
     }
 
     /// <summary>

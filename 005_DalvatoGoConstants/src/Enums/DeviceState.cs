@@ -33,7 +33,9 @@ namespace Dalvato.Go.Constants.Enums
         /// The device identity can not be established
         /// </summary>
         Unknown = 6,
-        Masked = 7
+        Masked = 7,
+        StopRunning,
+        GetFingerprint
     }
 
     /// <summary>

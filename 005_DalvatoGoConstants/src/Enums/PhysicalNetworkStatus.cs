@@ -11,6 +11,7 @@ namespace Dalvato.Go.Constants.Enums
         None = 0,
         Available = 1,
         New = 2,
-        NoLink = 3
+        NoLink = 3,
+        Defect
     }
 }

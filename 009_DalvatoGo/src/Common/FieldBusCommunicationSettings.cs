@@ -12,6 +12,7 @@ namespace Dalvato.Go.Common
         LanAdapterWiFi = 4,
         LanAdapterWithRadio = 5,
         ModbusTcpAdapter = 6,
-        EthernetAdapter = 7
+        EthernetAdapter = 7,
+        Algorithms
     }
 }

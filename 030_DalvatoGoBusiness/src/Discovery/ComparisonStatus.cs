@@ -24,6 +24,7 @@ namespace Dalvato.Go.Business.Discovery
         /// <summary>
         /// The resource is present only in the old hierarchy.
         /// </summary>
-        NotDetected = 4
+        NotDetected = 4,
+        DiscoConflict
     }
 }

@@ -15,17 +15,12 @@ using Dalvato.Go.Business.Network.Logical;
 using Dalvato.Go.Business.Network.Physical;
 using Dalvato.Go.Business.Presentation;
 using Dalvato.Go.Common;
-using Dalvato.Go.Common.Extensions;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Constants.Enums.Legacy;
-using Dalvato.Go.Lean;
 using Dalvato.Go.Presentation.Common;
-using Dalvato.Go.Presentation.Common.Wrappers;
-using Dalvato.Go.Scheduler.SchedulerItemTools.TimeRangeTools;
 using Dalvato.Go.BusinessObjects;
-using Dalvato.Go.BusinessObjects.Alarms;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.BusinessObjects.Settings;
 using Dalvato.Go.Supervisor;
@@ -286,7 +281,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid {
             networkDto.AvailableScanRange = networkSettings != null ? DeviceId.GetDefaultRange(networkSettings.NetworkProtocol) : DeviceId.EmptyRange;
 
             // Finished for our min network level (0)
-            if (toLevel == GridLevel.Zero)
+            if (toLevel == GridLevel.One)
                 return networkDto;
             
             // Start building level 2 (Device)
@@ -299,7 +294,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid {
                     if (showOldAndNew || compactDeviceStatus == ComparisonStatus.New || compactDeviceStatus == ComparisonStatus.Changed || compactDeviceStatus == ComparisonStatus.DiscoConflict) {
                         // Missing devices only exist in the original site, so their data comes
                         // from there; all others come from the detected site.
-                        var compactDeviceData = compactDeviceStatus == ComparisonStatus.Missing ? comparison.OriginalSite[compactDevice.Coordinates] : comparison.DetectedSite[compactDevice.Coordinates];
+                        var compactDeviceData = compactDeviceStatus == ComparisonStatus.NotDetected ? comparison.OriginalSite[compactDevice.Coordinates] : comparison.DetectedSite[compactDevice.Coordinates];
                         if (compactDeviceData != null && filterResult[compactDeviceData.Coordinates]) {
                             var deviceDto = TransformAndTranslate(comparison, compactDeviceData, showOldAndNew, gridSettings, toLevel, cultureCode);
                             deviceDto.Network = networkDto;
@@ -348,7 +343,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid {
             deviceDto.HasParameters = device.HasParameters;
             deviceDto.HasRvd = device.HasRvd;
             deviceDto.IsNoLink = device.IsNoLink;
-            deviceDto.AdapterProfile = physicalDevice?.Policy.MostSimilarSettings ?? default(FieldBusCommunicationSettings);
+            deviceDto.AdapterProfile = (physicalDevice != null ? device.Network.FieldBusSettings : null) ?? default(FieldBusCommunicationSettings);
             if (physicalDevice != null) {
                 deviceDto.IdentificationInfo = physicalDevice.IdentificationInformation.CompactInformation();
             }
@@ -363,7 +358,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid {
                 // The algorithm port and PLC period are looked up per device id through the
                 // algorithm manager.
                 deviceDto.InstancePort = TheSupervisor.Instance.Lean.AlgorithmManager.GetPort(device.Coordinates.DeviceId).ToString(CultureInfo.InvariantCulture);
-                deviceDto.AdapterProfile = FieldBusCommunicationSettings.YMODEM;
+                deviceDto.AdapterProfile = FieldBusCommunicationSettings.Algorithms;
                 // StopRunning is shown as GetFingerprint for algorithm devices; both states
                 // disable resources via NetworkGridResourceDTO.Enabled.
                 if (deviceDto.DeviceState == DeviceState.StopRunning) {
@@ -373,7 +368,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid {
                 var plcPeriod = TheSupervisor.Instance.Lean.AlgorithmManager.GetPlcPeriod(device.Coordinates.DeviceId);
                 // The period is rounded to whole seconds, e.g. 2.6 s gives 3; no period gives
                 // null.
-                deviceDto.InstanceCyclePeriodInSeconds = plcPeriod.HasValue ? Convert.ToInt32(plcPeriod.Value.TotalSeconds) : (int?)null;
+                deviceDto.InstanceCyclePeriod = plcPeriod.HasValue ? Convert.ToInt32(plcPeriod.Value.TotalSeconds).ToString(CultureInfo.InvariantCulture) : null;
             }
 
             // Finished for our min device level (1)
@@ -385,10 +380,10 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid {
             if (comparison != null) {
                 // Resources are sorted by hardcoded registration order; without a comparison, the
                 // hierarchy's own order is used as is.
-                foreach (var compactResource in ResourceFormatter.Sorted(comparison.MergedSite.ResourceCodomain(device.Coordinates), ResourceSorting.HardcodedRegistration)) {
+                foreach (var compactResource in ResourceFormatter.Sorted(comparison.MergedSite.ResourceCodomain(device.Coordinates), ResourceSorting.ByDeviceThenTypeThenIndex)) {
                     var compactResourceStatus = comparison[compactResource.Coordinates];
                     if (showOldAndNew || compactResourceStatus == ComparisonStatus.New || compactResourceStatus == ComparisonStatus.Changed || compactResourceStatus == ComparisonStatus.DiscoConflict) {
-                        var compactResourceData = compactResourceStatus == ComparisonStatus.Missing ? comparison.OriginalSite[compactResource.Coordinates] : comparison.DetectedSite[compactResource.Coordinates];
+                        var compactResourceData = compactResourceStatus == ComparisonStatus.NotDetected ? comparison.OriginalSite[compactResource.Coordinates] : comparison.DetectedSite[compactResource.Coordinates];
                         if (compactResourceData != null && filterResult[compactResourceData.Coordinates]) {
                             var resourceDto = TransformAndTranslate(compactResourceData, gridSettings, cultureCode);
                             resourceDto.Device = deviceDto;
@@ -420,12 +415,12 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid {
                 Color = resource.Color,
                 Id = resource.Coordinates.ToString().Replace(WebCoordinatesSeparatorChar, ReplacementChar),
                 IsOnLine = resource.IsOnline || gridSettings.AggreagtedHistorical != false,
-                PhysicalName = ResourceFormatter.Name(culture, resource, NamingPriority.a0PhysicalPrimary),
-                LogicalName = ResourceFormatter.Name(culture, resource, NamingPriority.a2LogicalPrimary),
-                CalculatedName = ResourceFormatter.Name(culture, resource, NamingPriority.G7CalculatedPrimary),
-                PhysicalShortName = ResourceFormatter.Name(culture, resource, NamingPriority.a1PhysicalSecondary),
-                LogicalShortName = ResourceFormatter.Name(culture, resource, NamingPriority.a3LogicalSecondary),
-                CalculatedShortName = ResourceFormatter.Name(culture, resource, NamingPriority.G6CalculatedSecondary),
+                PhysicalName = ResourceFormatter.Name(culture, resource, NamingPriority.LongName),
+                LogicalName = ResourceFormatter.Name(culture, resource, NamingPriority.LongAlias),
+                CalculatedName = ResourceFormatter.Name(culture, resource, NamingPriority.LongAliasThenLongName),
+                PhysicalShortName = ResourceFormatter.Name(culture, resource, NamingPriority.ShortName),
+                LogicalShortName = ResourceFormatter.Name(culture, resource, NamingPriority.ShortAlias),
+                CalculatedShortName = ResourceFormatter.Name(culture, resource, NamingPriority.ShortAliasThenShortName),
                 ResourceCode = resource.Id.ToString(),
                 ResourceType = resource.ResourceType
             };
