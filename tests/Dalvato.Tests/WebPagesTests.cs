@@ -93,7 +93,7 @@ namespace Dalvato.Tests
     {
         // The supervisor and the web server run in an application domain of their own (as MainServiceTests runs the
         // service), so the singletons they set up stay out of the other tests. The domain is not unloaded.
-        private static readonly Lazy<PagesHost> Host = new Lazy<PagesHost>(() =>
+        internal static readonly Lazy<PagesHost> Host = new Lazy<PagesHost>(() =>
         {
             var domain = AppDomain.CreateDomain("WebPages", null, AppDomain.CurrentDomain.SetupInformation);
             return (PagesHost)domain.CreateInstanceAndUnwrap(typeof(PagesHost).Assembly.FullName, typeof(PagesHost).FullName);
@@ -185,6 +185,9 @@ namespace Dalvato.Tests
             }
 
             public void StopWebApi() => WebApiManager.StopWebApiListener();
+
+            /// <summary>Runs a call in the host's domain, beside its supervisor.</summary>
+            public T Run<T>(Func<T> call) => call();
 
             public string ApiUrl() => Dalvato.Go.Backend.Shared.ApiClient.ServerUrl;
 

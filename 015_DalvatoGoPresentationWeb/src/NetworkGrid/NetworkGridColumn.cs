@@ -102,7 +102,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
                             Debug.Assert(interfaceDto != null, "interfaceDto != null");
                             // An online network's selector is disabled and, being checked first,
                             // is never shown checked even when selected.
-                            if (interfaceDto.Status == PhysicalNetworkStatus.Online)
+                            if (interfaceDto.Status == PhysicalNetworkStatus.Available)
                             {
                                 checkboxAttributes = " disabled=\"disabled\"";
                             }
@@ -396,7 +396,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
                 case ColumnType.Level1Port:
                     // IP-based interfaces show their network address; all other hardware types
                     // show the serial port name.
-                    var port = network.HardwareType == NetworkInterfaceHardwareType.ETH_IP || network.HardwareType == NetworkInterfaceHardwareType.TCP_IP ? network.Address : network.ComName;
+                    var port = network.HardwareType == NetworkInterfaceHardwareType.LanAdapter || network.HardwareType == NetworkInterfaceHardwareType.ModbusTcp ? network.Address : network.ComName;
                     return "<td>" + port + "</td>";
                 case ColumnType.Level1Protocol:
                     // Protocol is stored as text and parsed here; a non-numeric value throws
@@ -481,19 +481,19 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
                     string alarmStatusImageFilename;
                     switch (device.AlarmsStatus)
                     {
-                        case InterfaceAlarmsStatus.DeviceOutOfNetwork:
+                        case AlarmsStatus.Sleeping:
                             alarmStatusImageFilename = "AlarmSleeping.gif";
                             break;
-                        case InterfaceAlarmsStatus.UnconfirmedResourceAlarm:
+                        case AlarmsStatus.Confirmed:
                             alarmStatusImageFilename = "AlarmConfirmed.gif";
                             break;
-                        case InterfaceAlarmsStatus.ConfirmedResourceAlarm:
+                        case AlarmsStatus.Active:
                             alarmStatusImageFilename = "AlarmActiveAnimated.gif";
                             break;
-                        case InterfaceAlarmsStatus.DeviceNotResponding:
+                        case AlarmsStatus.None:
                             alarmStatusImageFilename = "AlarmSleeping.gif";
                             break;
-                        case InterfaceAlarmsStatus.Ok:
+                        case AlarmsStatus.Ended:
                             alarmStatusImageFilename = "AlarmEnded.gif";
                             break;
                         default:
@@ -585,7 +585,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
                         case DeviceState.New:
                             html = "<td>" + SanitizationHelper.Sanitize(DictionaryConstants.NEW[cultureInfo]) + "</td>";
                             break;
-                        case DeviceState.Error:
+                        case DeviceState.None:
                             html = "<td>" + SanitizationHelper.Sanitize(DictionaryConstants.ERROR[cultureInfo]) + "</td>";
                             break;
                         case DeviceState.NotDetected:
@@ -597,7 +597,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
                         case DeviceState.Replaced:
                             html = "<td>" + SanitizationHelper.Sanitize(DictionaryConstants.REPLACED[cultureInfo]) + "</td>";
                             break;
-                        case DeviceState.Ok:
+                        case DeviceState.Unchanged:
                             html = "<td> </td>";
                             break;
                         case DeviceState.Unknown:
@@ -721,7 +721,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
                     switch (resource.AlarmState)
                     {
                         case AlarmInternalState.Active: alarmStatusImageFilename = "AlarmActiveAnimated.gif"; break;
-                        case AlarmInternalState.Resolved:
+                        case AlarmInternalState.Suppressed:
                         case AlarmInternalState.Inactive: alarmStatusImageFilename = "AlarmSleeping.gif"; break;
                         case AlarmInternalState.Acknowledged: alarmStatusImageFilename = "AlarmConfirmed.gif"; break;
                         // Any alarm state not listed falls back to the "not computable" icon

@@ -281,19 +281,19 @@ namespace Dalvato.Go.Presentation.Web.UC
             // here makes rendering throw.
             switch (device.DeviceState)
             {
-                case DeviceState.Configuring:
-                case DeviceState.WaitingConfiguration:
+                case DeviceState.Replaced:
+                case DeviceState.New:
                     cssClass = " green";
                     break;
-                case DeviceState.PreProgramming:
-                case DeviceState.ProgrammingDone:
+                case DeviceState.NotSupported:
                     cssClass = " red";
                     break;
-                case DeviceState.Offline:
+                case DeviceState.NotDetected:
                     cssClass = " gray";
                     break;
                 case DeviceState.Unknown:
-                case DeviceState.NotConfigured:
+                case DeviceState.None:
+                case DeviceState.Unchanged:
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -504,8 +504,8 @@ namespace Dalvato.Go.Presentation.Web.UC
             Level2Compressed = true;
             // All seven flags are set, 1+2+4+8+16+32+64 = 127, so every resource type is shown by
             // default.
-            VisibleResourceTypes = ResourceTypeFlag.Analog | ResourceTypeFlag.Digital | ResourceTypeFlag.State | ResourceTypeFlag.Alarm | ResourceTypeFlag.RegisterDecimal |
-                                   ResourceTypeFlag.RegisterHex | ResourceTypeFlag.RegisterFloat;   // 1 + 2 + 4 + 8 + 16 + 32 + 64
+            VisibleResourceTypes = ResourceTypeFlag.None | ResourceTypeFlag.AnalogInput | ResourceTypeFlag.DigitalInput | ResourceTypeFlag.Status | ResourceTypeFlag.Alarm |
+                                   ResourceTypeFlag.AnalogOutput | ResourceTypeFlag.DigitalOutput;   // 1 + 2 + 4 + 8 + 16 + 32 + 64
 
         }
         #endregion
@@ -910,7 +910,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             // oppure legata a lcini errori di sistema (ex IoError), oppure a decisione del progettista
             // abbiamo bisogno di una variabile di appoggio rispetto alla funzione IsDeviceSelected
 
-            bool disabled = ((!device.IsOnLine) && (device.DeviceState != DeviceState.Configuring && device.DeviceState != DeviceState.ProgrammingDone) && (device.DeviceState != DeviceState.PreProgramming));
+            bool disabled = ((!device.IsOnLine) && (device.DeviceState != DeviceState.Replaced && device.DeviceState != DeviceState.NotSupported));
 
             if (DisableDevicesWithoutParameters && (!device.HasParameters))
             {
@@ -945,22 +945,22 @@ namespace Dalvato.Go.Presentation.Web.UC
                 _html.Append(" disabled");
             }
 
-            // Inhibited and no-management statuses add no class. An AlarmsStatus value without a
+            // None and Ended add no class. An AlarmsStatus value without a
             // case throws.
             if (ShowAlarmStatus)
                 switch (device.AlarmsStatus)
                 {
                     // Gli switch case sono qui in questa forma per aver presente i valori della libreria del [Go]
-                    case Constants.Enums.AlarmsStatus.AlarmsInhibited:
-                    case Constants.Enums.AlarmsStatus.NoAlarmsManagement:
+                    case AlarmsStatus.None:
+                    case AlarmsStatus.Ended:
                         break;
-                    case Constants.Enums.AlarmsStatus.NoActiveAlarms:
+                    case AlarmsStatus.Sleeping:
                         _html.Append(" deviceWithAlrSleeping");
                         break;
-                    case Constants.Enums.AlarmsStatus.ActiveAlarmsConfirmed:
+                    case AlarmsStatus.Confirmed:
                         _html.Append(" deviceWithAlrConfirmed");
                         break;
-                    case Constants.Enums.AlarmsStatus.ActiveAlarmsToConfirm:
+                    case AlarmsStatus.Active:
                         _html.Append(" deviceWithAlrActive");
                         break;
                     default:
@@ -1021,7 +1021,7 @@ namespace Dalvato.Go.Presentation.Web.UC
                     case AlarmInternalState.Active:
                         _html.Append(" alrActive");
                         break;
-                    case AlarmInternalState.Slept:
+                    case AlarmInternalState.Sleeping:
                     case AlarmInternalState.Unknown:
                         _html.Append(" alrSleeping");
                         break;
@@ -1043,8 +1043,8 @@ namespace Dalvato.Go.Presentation.Web.UC
             // With no networks, a localized message is written instead of an empty table.
             if (Networks == null || Networks.Count == 0)
             {
-                _html.Append(SanitizationHelper.Sanitize(DictionaryFacade.GetDictionaryItem(CultureCode,DictionaryList.CommonContainer,
-                    Convert.ToInt32(CommonContainerDictionaryItems.NetworkNoCommunicationInterface))));
+                _html.Append(SanitizationHelper.Sanitize(DictionaryFacade.GetDictionaryItem(CultureCode,(int)DictionaryModuleEnum.Web,
+                    Convert.ToInt32(DictionaryConstants.THERE_ARE_NO_NETWORK_INTERFACES_AVAILABLE_1))));
             }
             else
             {
@@ -1084,8 +1084,8 @@ namespace Dalvato.Go.Presentation.Web.UC
             // TwoThree only on Level2.
             if (ShowLevel == VisibleLevel.All || ShowLevel == VisibleLevel.OneOnly || (ShowLevel == VisibleLevel.OneTwo && level == GridLevel.One) || (ShowLevel == VisibleLevel.TwoThree && level == GridLevel.Two))
             {
-                string cancelFilters = DictionaryFacade.GetDictionaryItem(CultureCode, DictionaryList.CommonContainer, Convert.ToInt32(CommonContainerDictionaryItems.FilterSuppress));
-                string showOnScreen = DictionaryFacade.GetDictionaryItem(CultureCode, DictionaryList.CommonContainer, Convert.ToInt32(CommonContainerDictionaryItems.SuppressionActive));
+                string cancelFilters = DictionaryFacade.GetDictionaryItem(CultureCode, (int)DictionaryModuleEnum.Web, Convert.ToInt32(DictionaryConstants.RESET_FILTERS_1));
+                string showOnScreen = DictionaryFacade.GetDictionaryItem(CultureCode, (int)DictionaryModuleEnum.Web, Convert.ToInt32(DictionaryConstants.SOME_INFORMATION_ARE_HIDDEN_BECAUSE_OF_THE_FILTERS_WHICH_ARE_ACTUALLY_ACTIVE_1));
 
 
                 _html.Append("<caption id=\"sgnVisualShow_Suppression\" style=\"display:none;\">" +
@@ -1150,14 +1150,14 @@ namespace Dalvato.Go.Presentation.Web.UC
             switch (resourceType)
             {
                 case ResourceType.Analog:
-                case ResourceType.RegisterFloat:
+                case ResourceType.AnalogFloat:
                     cssClass = "hdwResAnalog";
                     break;
                 case ResourceType.Digital:
-                case ResourceType.RegisterHex:
+                case ResourceType.DigitalBitmask:
                     cssClass = "hdwResDigital";
                     break;
-                case ResourceType.State:
+                case ResourceType.Status:
                     cssClass = "hdwResState";
                     break;
                 case ResourceType.Alarm:
@@ -1189,8 +1189,8 @@ namespace Dalvato.Go.Presentation.Web.UC
             // A hidden control writes nothing, including the testimony field, so LoadPostedItems
             // on the next post returns null.
             if (!this.Visible) return string.Empty;
-            string loaderMessage = DictionaryFacade.GetDictionaryItem(SessionHelper.CultureCode, DictionaryList.CommonContainer,
-                        Convert.ToInt32(CommonContainerDictionaryItems.Loading));
+            string loaderMessage = DictionaryFacade.GetDictionaryItem(SessionHelper.CultureCode, (int)DictionaryModuleEnum.Web,
+                        Convert.ToInt32(DictionaryConstants.LOADING_IN_PROGRESS_1));
             _html = new System.Text.StringBuilder();
             _html.Append("<div class=\"wrpSuperGridNetworkTable sgnWaitLoading\"><div id=\"sgnLoader\" class=\"generalmessage updateprogress\"><p>" +
                         "<img src=\"/media/img/Common/Ajax/Progress.gif\" alt=\"\"/>" + SanitizationHelper.Sanitize(loaderMessage) + "</p></div>");

@@ -62,7 +62,8 @@ namespace Dalvato.Go.Constants.Enums.Legacy
         Hidden = 22,
         A3 = 23,
         Timer = 24,
-        DiscreteAndAnalog = 25
+        DiscreteAndAnalog = 25,
+        ScanVariable
     }
 
     /// <summary>
