@@ -2,6 +2,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkFilter {
     #region USING DIRECTIVES
 
     using System;
+    using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;
     using System.Text;
@@ -101,13 +102,13 @@ namespace Dalvato.Go.Presentation.Web.NetworkFilter {
 
             // Priority: the SelectedDevices list wins, then the single SelectedDevice, then every
             // command of the site.
-            Set<DeviceCommandDescriptor> commands;
+            IEnumerable<DeviceCommandDescriptor> commands;
             if (SelectedDevices != null) {
                 // The filter icon appears only when the commands of the chosen devices differ in
                 // count from all site commands; comparing counts alone means a subset of equal
                 // size shows no icon.
-                commands = TheSupervisor.Instance.CurrentSite.SynchGetCommandsFromDevices(SelectedDevices);
-                if (commands.Count != TheSupervisor.Instance.CurrentSite.Commands.Count) {
+                commands = GeneralHierarchyHelper.GetCommandsFromDevices(SelectedDevices).ToList();
+                if (commands.Count() != TheSupervisor.Instance.CurrentSite.Commands.Count()) {
                     customFilterIcon = imgSrc;
                 }
             } else {

@@ -53,7 +53,7 @@ namespace Dalvato.Go.Backend.Api.Mappers.NetworkGrid
             dto.PreCheck = device.PreCheck;
             dto.InstancePoli = device.InstancePoli;
             dto.InstancePort = device.InstancePort;
-            dto.InstanceCyclePeriodInSeconds = device.InstanceCyclePeriodInSeconds;
+            dto.InstanceCyclePeriodInSeconds = int.TryParse(device.InstanceCyclePeriod, out int cyclePeriodInSeconds) ? cyclePeriodInSeconds : (int?)null;
             dto.Coordinates = _deviceCoordinatesMapper.MapToDto(device.Coordinates);
 
             // When the device has no resource list, Resources is left unset rather than set to an

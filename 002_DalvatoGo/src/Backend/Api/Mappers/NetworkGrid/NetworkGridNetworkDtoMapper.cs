@@ -46,7 +46,7 @@ namespace Dalvato.Go.Backend.Api.Mappers.NetworkGrid
             // value throws.
             dto.ProtocolTranslation = Translation.NetworkProtocol(culture, int.Parse(input.Protocol));
             dto.ScanAdapterProfile = (int)input.ScanAdapterProfile;
-            dto.ScanAdapterProfileTranslation = Common.EnglishDictionaryConstants.FieldBusCommunicationDictionary[(int)input.ScanAdapterProfile];
+            dto.ScanAdapterProfileTranslation = EnglishDictionaryConstants.FieldBusCommunicationDictionary[(int)input.ScanAdapterProfile];
             dto.PhysicalNetworkStatus = (int)input.Status;
             dto.UdpPort = input.UdpPort;
             dto.UdpPortTransparent = input.UdpPortTransparent;

@@ -27,8 +27,8 @@ namespace Dalvato.Go.Backend.Api.Mappers.NetworkGrid
             // A null site gives an empty site object; a site whose network list is null throws.
             if (input != null)
             {
-                input.Networks.ForEach(network =>
-                    dto.Networks.Add(_networkMapper.Map(network, settingsList)));
+                foreach (var network in input.Networks)
+                    dto.Networks.Add(_networkMapper.Map(network, settingsList));
             }
 
             return dto;
