@@ -23,7 +23,7 @@ namespace Dalvato.Go.Backend.Api.Mappers.Business.Alarms
 
             foreach (var action in alarmInstance.Instance.ActionsTaken)
             {
-                var risingEdge = action.TransitionEdge == AlarmTransitionEdge.Rising;
+                var risingEdge = action.TransitionEdge == (short)TransitionEdge.Rising;
 
                 // Actions whose business action is no longer known to the ActionProvider are
                 // skipped, so the list may be shorter than ActionsTaken.

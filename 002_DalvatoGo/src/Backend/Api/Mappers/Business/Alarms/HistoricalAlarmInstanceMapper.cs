@@ -42,7 +42,7 @@ namespace Dalvato.Go.Backend.Api.Mappers.Business.Alarms
             var dto = new HistoricalAlarmInstanceDto
             {
                 Id = alarmInstance.Instance.PersistenceState.Id,
-                DeviceName = device != null ? device.Name(NamingPriority.CustomNameOnly, false) : alarmCoords.DeviceCoordinates.ToString(),
+                DeviceName = device != null ? DeviceFormatter.Name(device, NamingPriority.LongAlias, false) : alarmCoords.DeviceCoordinates.ToString(),
                 AlarmCode = alarmCoords.ResourceId.ToString(),
                 HasNote = !string.IsNullOrEmpty(alarmInstance.Instance.Note),
                 AlarmName = AlarmFormatter.GetAlarmName(culture, alarmInstance, _alarmComputer),
@@ -64,30 +64,30 @@ namespace Dalvato.Go.Backend.Api.Mappers.Business.Alarms
         }
 
         /// <summary>
-        /// Checks run in order: no profile gives Normal, no begin gives ToBeAcknowledged, and an
-        /// end that is missing or after the profile interval's Until gives InProgress; everything
-        /// else is Archived.
+        /// Checks run in order: no profile gives None, no begin (still suppressed) gives Suppressed, and an
+        /// end that is missing or after the profile interval's Until gives Active; everything
+        /// else is Ended.
         /// </summary>
         private static AlarmIconState ComputeAlarmIconState(DateTime? begin, DateTime? end, HistoricalAlarmProfile profile)
         {
             if (profile == null)
             {
-                return AlarmIconState.Normal;
+                return AlarmIconState.None;
             }
 
             if (!begin.HasValue)
             {
-                return AlarmIconState.ToBeAcknowledged;
+                return AlarmIconState.Suppressed;
             }
 
             // An alarm that ended after the queried interval still counts as in progress for that
             // interval.
             if (!end.HasValue || end > profile.Interval.Until)
             {
-                return AlarmIconState.InProgress;
+                return AlarmIconState.Active;
             }
 
-            return AlarmIconState.Archived;
+            return AlarmIconState.Ended;
         }
     }
 
