@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
@@ -26,7 +27,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         {
             historicalAlarmInstance.Instance.Note = note;
 
-            var liveAlarmInstance = AlarmComputer.Instance.Alarms.FirstOrDefault(a => a.CurrentInstance != null && a.CurrentInstance.PersistenceState.Id == historicalAlarmInstance.Instance.PersistenceState.Id);
+            var liveAlarmInstance = TheSupervisor.Instance.AlarmComputer.Alarms.FirstOrDefault(a => a.CurrentInstance != null && a.CurrentInstance.PersistenceState.Id == historicalAlarmInstance.Instance.PersistenceState.Id);
             if (liveAlarmInstance?.CurrentInstance != null)
                 liveAlarmInstance.CurrentInstance.Note = note;
 
@@ -38,7 +39,7 @@ namespace Dalvato.Go.Presentation.Web.UC
 
         protected override void Render(HtmlTextWriter stream)
         {
-            int ai = int.Parse(Request["ai"]);
+            int ai = int.Parse(Request["ai"] as string);
             stream.Write($"<input type=\"hidden\" name=\"ai\" value=\"{ai}\"><div id=\"pnlWrapperAlarmHistoryPopup\">");
 
             historicalAlarmInstance = TheSupervisor.Instance.GetAlarmInstance(ai);
@@ -54,7 +55,7 @@ namespace Dalvato.Go.Presentation.Web.UC
 
                 historicalAlarmInstance.Instance.ActionsTaken.ForEach(subject =>
                 {
-                    if (subject.TransitionEdge == TransitionEdge.Rising)
+                    if (subject.TransitionEdge == (short)TransitionEdge.Rising)
                     {
                         rising.Add(subject);
                     }
@@ -66,7 +67,7 @@ namespace Dalvato.Go.Presentation.Web.UC
 
                 ResourceCoordinates resourceId = historicalAlarmInstance.Instance.AlarmCoordinates.ToResource();
                 string deviceName = AlarmFormatter.GetDeviceName(historicalAlarmInstance);
-                string alarmName = AlarmFormatter.GetAlarmName(CultureInfo, historicalAlarmInstance);
+                string alarmName = AlarmFormatter.GetAlarmName(CultureInfo, historicalAlarmInstance, TheSupervisor.Instance.AlarmComputer);
                 string alarmIndex = resourceId.ResourceId.ToString();
 
                 WriteHeader(stream, deviceName, alarmIndex, alarmName);
@@ -116,7 +117,7 @@ namespace Dalvato.Go.Presentation.Web.UC
                 stream.Write("<tr>" +
                                  "<td>" + actionClosure.Timestamp.ToString(CultureInfo) + "</td>" +
                                  "<td>" + SanitizationHelper.Sanitize(actionName) + "</td>" +
-                                 "<td>" + SanitizationHelper.Sanitize(action.Long("<br/>", CultureInfo)) + "</td>" +
+                                 "<td>" + SanitizationHelper.Sanitize(ActionFormatter.Long(action, "<br/>", CultureInfo)) + "</td>" +
                                  "<td>" + SanitizationHelper.Sanitize(AlarmFormatter.TranslateActionOutcome(CultureInfo, actionClosure.Outcome)) + "</td>" +
                                  $"<td>{actionClosure.RetryCount}</td>" +
                              "</tr>");

@@ -35,7 +35,8 @@ namespace Dalvato.Go.Presentation.Web.UC
                 var profile = SessionHelper.CurrentAlarmProfile;
                 var queryResult = TheSupervisor.Instance.LoadHistoricalAlarms(
                     profile.Interval,
-                    profile.ShowSuppressedToo ? HistoricalAlarmQueryType.SuppressedAndNonSuppressed : HistoricalAlarmQueryType.NonSuppressed
+                    profile.ShowSuppressedToo ? HistoricalAlarmQueryType.All : HistoricalAlarmQueryType.External,
+                    Dalvato.Go.Alarms.HistoricalAlarmQueryLevel.InstanceAndStatuses
                     );
                 // The results are sorted in place by their default ordering before rendering.
                 queryResult.Sort();
@@ -109,9 +110,9 @@ namespace Dalvato.Go.Presentation.Web.UC
             var coordinates = alarmInstance.Instance.AlarmCoordinates.ToResource();
             // When the resource's device is unknown, the raw coordinates from the alarm stand in
             // for the device and resource names.
-            var deviceName = device != null ? DeviceFormatter.Name( device, NamingPriority.DeviceDescriptionOrDeviceId ) : coordinates.DeviceCoordinates.ToString();
-            var resourceName = device != null && alarmInstance.Resource != null ? ResourceFormatter.Name( CultureInfo, alarmInstance.Resource, NamingPriority.ResourceDescriptionOrDeviceId) : coordinates.ResourceId.ToString();
-            var alarmName = AlarmFormatter.GetAlarmName( CultureInfo, alarmInstance );
+            var deviceName = device != null ? DeviceFormatter.Name( device, NamingPriority.LongAliasThenLongName ) : coordinates.DeviceCoordinates.ToString();
+            var resourceName = device != null && alarmInstance.Resource != null ? ResourceFormatter.Name( CultureInfo, alarmInstance.Resource, NamingPriority.LongAliasThenLongName) : coordinates.ResourceId.ToString();
+            var alarmName = AlarmFormatter.GetAlarmName( CultureInfo, alarmInstance, TheSupervisor.Instance.AlarmComputer );
             // The suppressed column stays empty unless the suppressed time is greater than zero.
             var alarmSuppressedTimeFormatted = alarmInstance.Suppressed > TimeSpan.Zero ? AlarmFormatter.TranslateAlarmElapsedTime( SessionHelper.CultureInfo, alarmInstance.Suppressed ) : String.Empty;
             // The begin column shows the Created timestamp rather than Begin, so it is filled even

@@ -29,6 +29,15 @@ namespace Dalvato.Go.Business.Alarms
             return this;
         }
 
+        /// <summary>
+        /// Sorts the instances in place by their own ordering (creation time).
+        /// </summary>
+        public void Sort()
+        {
+            lock (_listSynchronization)
+                InternalList.Sort();
+        }
+
         Business.Network.Lean.LeanHierarchy Lean { get; }
         /// <summary>
         /// The finder runs only on first use; a null result is not cached, so it is called again

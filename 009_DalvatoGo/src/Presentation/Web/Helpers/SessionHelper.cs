@@ -52,9 +52,9 @@ namespace Dalvato.Go.Presentation.Web.Helpers
 
         public CultureInfo CultureInfo => _cultureInfo ?? (_cultureInfo = System.Globalization.CultureInfo.CreateSpecificCulture(CultureCode));
 
-        public HistoricalAlarmProfileDto CurrentAlarmProfile
+        public Dalvato.Go.Business.Profiles.HistoricalAlarmProfile CurrentAlarmProfile
         {
-            get { return Session["CurrentAlarmProfile"] as HistoricalAlarmProfileDto; }
+            get { return Session["CurrentAlarmProfile"] as Dalvato.Go.Business.Profiles.HistoricalAlarmProfile; }
             set { Session["CurrentAlarmProfile"] = value; }
         }
 
