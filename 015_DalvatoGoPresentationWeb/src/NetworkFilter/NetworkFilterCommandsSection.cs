@@ -107,7 +107,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkFilter {
                 // The filter icon appears only when the commands of the chosen devices differ in
                 // count from all site commands; comparing counts alone means a subset of equal
                 // size shows no icon.
-                commands = GeneralHierarchyHelper.GetCommandsFromDevices(SelectedDevices);
+                commands = GeneralHierarchyHelper.GetCommandsFromDevices(SelectedDevices).ToList();
                 if (commands.Count() != TheSupervisor.Instance.CurrentSite.Commands.Count()) {
                     customFilterIcon = imgSrc;
                 }
