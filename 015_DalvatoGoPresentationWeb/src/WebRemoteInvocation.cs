@@ -25,6 +25,14 @@ namespace Dalvato.Go.Presentation.Web
             get { return Context.Session; }
         }
 
+        /// <summary>
+        /// The signed-in user's culture, as the pages keep it in the session.
+        /// </summary>
+        protected string CultureCode
+        {
+            get { return (string)Session["UserCultureCode"]; }
+        }
+
         public override void RequestProcessingTask(HttpContext context)
         {
             Context = context;
@@ -32,5 +40,13 @@ namespace Dalvato.Go.Presentation.Web
         }
 
         protected abstract void Process();
+
+        /// <summary>
+        /// The same culture as a CultureInfo, as the pages' CultureInfo gives it.
+        /// </summary>
+        protected System.Globalization.CultureInfo CultureInfo
+        {
+            get { return System.Globalization.CultureInfo.CreateSpecificCulture(CultureCode); }
+        }
     }
 }

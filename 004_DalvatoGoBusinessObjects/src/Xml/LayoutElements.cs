@@ -223,6 +223,7 @@ namespace Dalvato.Go.BusinessObjects.Xml
         {
             DefaultIcon = new ImageToExport();
             Icons = new List<ImageToExport>();
+            ImageFormat = new ImageFormat();
         }
 
         [XmlElement(Order = 0)]
@@ -231,6 +232,12 @@ namespace Dalvato.Go.BusinessObjects.Xml
         [XmlArray(Order = 1)]
         [XmlArrayItem("Icon")]
         public List<ImageToExport> Icons { get; set; }
+
+        /// <summary>
+        /// The icon's border and opacity, as the web layout draws it (Command's ImageFormat).
+        /// </summary>
+        [XmlElement(Order = 2)]
+        public ImageFormat ImageFormat { get; set; }
 
         [XmlAttribute]
         public string Pattern { get; set; }

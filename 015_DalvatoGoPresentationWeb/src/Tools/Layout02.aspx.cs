@@ -142,7 +142,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
                     out var compatibleDevices,
                     out var partiallyCompatibleDevices);
                 this.ToolBar1.DeviceListClear();
-                var currentDevice = default(CompactDevice);
+                var currentDevice = default(IGeneralDevice);
                 // The current device is looked up only when coordinates were given. A device that
                 // is found but scores 0 or less is listed as disabled, so the selection still
                 // shows it.
@@ -159,7 +159,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
                     // marked as not found or the "undefined" text when no address was given.
                     this.ToolBar1.DeviceListAddSection(layout.DeviceCoordinates != null ? 
                             string.Format("{0} ({1})", layout.DeviceCoordinates, DictionaryConstants.NOT_FOUND[this.CultureCode].ToLowerInvariant()) : 
-                            DictionaryConstants.UNDEFINED[this.CultureCode]);
+                            DictionaryConstants.UNDEFINED[this.CultureCode], null);
                 }
 
                 // Suffix such as " (none)" appended to a section heading when its device list is

@@ -354,7 +354,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         /// <summary>
         ///     Aggiunge una intestazione e una lista di dispositivi alla dropdownlist corrente.
         /// </summary>
-        public void DeviceListAddSection(string sectionTitle, IEnumerable<CompactDevice> list)
+        public void DeviceListAddSection(string sectionTitle, IEnumerable<IGeneralDevice> list)
         {
             // Marks the dropdown as being filled, so the handler raises no event meanwhile.
             isFilling = true;
@@ -384,7 +384,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         /// <summary>
         ///     Aggiunge dispositivo disabilitato a indirizzo indicato con il suffisso indicato
         /// </summary>
-        public void DeviceListAddDisabled(CompactDevice disabled, string suffix)
+        public void DeviceListAddDisabled(IGeneralDevice disabled, string suffix)
         {
             // Same guard as in DeviceListAddSection.
             isFilling = true;
@@ -414,7 +414,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         /// Replaces the whole list with the given devices and no header. A null list leaves the
         /// dropdown empty.
         /// </summary>
-        public void DeviceListFill(IEnumerable<CompactDevice> list)
+        public void DeviceListFill(IEnumerable<IGeneralDevice> list)
         {
             DeviceListClear();
             DeviceListAddSection(null, list);

@@ -98,6 +98,8 @@ namespace Dalvato.Go.Presentation.Web.UC
         EditPageWhenDataAcquisitionRunning,
         RestartAcquisition,
         RestartService,
-        Close
+        Close,
+        LayoutReplay,
+        LayoutPause
     }
 }

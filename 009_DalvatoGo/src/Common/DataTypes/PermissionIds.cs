@@ -27,5 +27,14 @@ namespace Dalvato.Go.Common.DataTypes
         public const int LayoutWriteAccess = 117;
         public const int MaintenanceManagement = 118;
         public const int AlarmAcknowledgement = 119;
+
+        /// <summary>
+        /// A layout's access level (its Permission attribute) to the permission that grants it, as
+        /// the layout handler looks it up. The user groups' permissions (UserPermissions) hold no
+        /// layout level yet, so no key is listed: a layout is then open to every user, as for a
+        /// level the handler does not know.
+        /// </summary>
+        public static readonly Map<string, int> LayoutBase = new Map<string, int>();
+        public static readonly Map<string, int> LayoutAlternative = new Map<string, int>();
     }
 }

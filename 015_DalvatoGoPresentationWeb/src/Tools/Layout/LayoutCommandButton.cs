@@ -22,10 +22,10 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
     /// </summary>
     public class LayoutCommandButton : LayoutWidget
     {
-        public override bool DoesSupportDevice(Business.Network.CompactDevice device)
+        public override bool DoesSupportDevice(Business.Network.IGeneralDevice device)
         {
             // Ids are compared as strings because the layout stores the command id as text.
-            return device.CommandDescriptors.Any(
+            return device.GetCommandDescriptors().Any(
                 d => d.Id.ToString().Equals(Specific.Id));
         }
 
@@ -91,7 +91,7 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
                     return null;
 
                 var id = Specific.Id;
-                var found = Device.CommandDescriptors.FirstOrDefault(
+                var found = Device.GetCommandDescriptors().FirstOrDefault(
                     d => d.Id.ToString() == id);
 
                 return found;

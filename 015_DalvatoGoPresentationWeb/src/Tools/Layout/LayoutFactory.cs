@@ -43,9 +43,9 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
 			var labelLayout1Caption = new Caption
 			{
 				BackgroundColor = "#FF0000",
-				Content = CaptionContent.Value,
+				Content = CaptionContent.ResourceValue,
 				Font = new Font { Color = "#FFFFFF" },
-				Position = CaptionPosition.Above,
+				Position = CaptionPosition.Top,
 				Size = "40;20",
 				Text = "not relevant"
 			};
@@ -53,9 +53,9 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
 			var imageLayout1Caption = new Caption
 			{
 				BackgroundColor = "#FF33DD",
-				Content = CaptionContent.Tooltip,
+				Content = CaptionContent.PlainText,
 				Font = new Font { Color = "#FFFFFF" },
-				Position = CaptionPosition.Above,
+				Position = CaptionPosition.Top,
 				Size = "80;20",
 				Text = "not relevant"
 			};
@@ -259,12 +259,12 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
 			IsParameterReadingRequired = false;
 		}
 
-		public bool DoesFullySupportDevice(CompactDevice device)
+		public bool DoesFullySupportDevice(IGeneralDevice device)
 		{
 			return WidgetMap.All(widget => widget.DoesSupportDevice(device));
 		}
 
-		public bool DoesPartiallySupportDevice(CompactDevice device)
+		public bool DoesPartiallySupportDevice(IGeneralDevice device)
 		{
 			return WidgetMap.Any(widget => widget.DoesSupportDevice(device));
 		}
@@ -278,7 +278,7 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
 
 		public string FileSystemImagePath(string fileName) => FileSystemHelper.Combine(ImagesFolder, fileName);
 
-		public float GetCompatibility(CompactDevice device)
+		public float GetCompatibility(IGeneralDevice device)
 		{
 			var widgets = WidgetMap.Where(w => !w.IsTrivial).ToList();
 			int numWidgets = widgets.Count;
@@ -291,11 +291,11 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
 			return 1.0f * numSupportedWidgets / numWidgets;
 		}
 
-		public void PartitionDevices(IEnumerable<CompactDevice> devices, out List<CompactDevice> fullyCompatible, out List<CompactDevice> partiallyCompatible)
+		public void PartitionDevices(IEnumerable<IGeneralDevice> devices, out List<IGeneralDevice> fullyCompatible, out List<IGeneralDevice> partiallyCompatible)
 		{
-			fullyCompatible = new List<CompactDevice>();
-			partiallyCompatible = new List<CompactDevice>();
-			foreach (CompactDevice device in devices)
+			fullyCompatible = new List<IGeneralDevice>();
+			partiallyCompatible = new List<IGeneralDevice>();
+			foreach (IGeneralDevice device in devices)
 			{
 				float compatibility = GetCompatibility(device);
 				if (compatibility >= 1) { fullyCompatible.Add(device); }
@@ -329,8 +329,8 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
 		}
 
 		private static readonly Map<ImageSizeMode, string> BackgroundClass
-			= new Map<ImageSizeMode, string>(ImageSizeMode.Default, "center",
-				ImageSizeMode.Default, "center",
+			= new Map<ImageSizeMode, string>(ImageSizeMode.Center, "center",
+				ImageSizeMode.Center, "center",
 				ImageSizeMode.Stretch, "stretch",
 				ImageSizeMode.Zoom, "zoom");
 
@@ -341,7 +341,7 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
 			var b = new StringBuilder();
 			RenderLayoutProperties(b);
 			string bgClass = BackgroundClass[Layout.BackgroundSizeMode];
-			if (Layout.HasBackground && Layout.BackgroundSizeMode == ImageSizeMode.Default)
+			if (Layout.HasBackground && Layout.BackgroundSizeMode == ImageSizeMode.Center)
 			{
 				try
 				{
@@ -423,11 +423,11 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
 
 		private string Height => $"{Size.Height}px";
 
-		private string ImagesFolder => FileSystemHelper.Combine(Paths.LayoutFolder, Name);
+		public string ImagesFolder => FileSystemHelper.Combine(Paths.LayoutFolder, Name);
 
 		private BusinessObjects.Xml.Layout Layout { get; set; }
 
-		private Permission Permission
+		public Permission Permission
 		{
 			get
 			{
@@ -453,9 +453,9 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
 			{
 				switch (Layout.Title.Position)
 				{
-					case TitlePosition.Default:
-					case TitlePosition.Above:
-					case TitlePosition.Below:
+					case TitlePosition.None:
+					case TitlePosition.Top:
+					case TitlePosition.Bottom:
 						return "center";
 					case TitlePosition.Left:
 						return "left";
@@ -473,10 +473,10 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
 			{
 				switch (Layout.Title.Position)
 				{
-					case TitlePosition.Default:
-					case TitlePosition.Above:
+					case TitlePosition.None:
+					case TitlePosition.Top:
 						return "top";
-					case TitlePosition.Below:
+					case TitlePosition.Bottom:
 						return "bottom";
 					case TitlePosition.Left:
 					case TitlePosition.Right:

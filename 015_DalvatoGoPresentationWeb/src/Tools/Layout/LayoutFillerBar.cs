@@ -155,7 +155,7 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
                     if (Specific.Max - Specific.Min == 0)
                         return 0;
 
-                    if (Resource.Device.Status != DeviceConnectionStatus.Connected)
+                    if (Resource.Device.Status != Business.DeviceStatus.Online)
                         return 0;
 
                     // The value is clamped into Min..Max first, so out-of-range readings pin the

@@ -6,10 +6,10 @@ using System.Linq;
 using System.Web.UI.WebControls;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.Data;
+using Dalvato.Go.Business.Network;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Common;
 using Dalvato.Go.Common.DataTypes;
-using Dalvato.Go.Common.Resources;
 using Dalvato.Go.Common.Users;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Dictionary;
@@ -332,8 +332,8 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
                             // leaves the value as it is.
                             if (!string.IsNullOrEmpty(mu)) value = value.Replace(mu, string.Empty);
 
-                            var result = widget.Device.WriteParameter(parameter.Label, value, SessionHelper.CultureInfo, true);
-                            var done = result.Result == Business.Parameters.WriteReport.ParameterWriteResultParameter.Success;
+                            var result = widget.Device.WriteParameter(parameter.Label, value, CultureInfo, true);
+                            var done = result.Result == Business.Parameters.WriteReport.ParameterWriteResultParameter.Ok;
 
                             // The value read back is only reported while the device is online and
                             // linked. Otherwise "---" is shown, whatever the write result.

@@ -118,7 +118,7 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
                             int iconState;
                             if (!Device.IsOnline)
                                 iconState = 4;
-                            else if (TheSupervisor.Instance.CurrentSite.DataAcquisitionStatus != DataAcquisitionStatus.Connected)
+                            else if (TheSupervisor.Instance.CurrentSite.DataAcquisitionStatus != DataAcquisitionStatus.UPDATED)
                                 iconState = 3;
                             else if (Device.IsNoLink)
                                 iconState = 2;

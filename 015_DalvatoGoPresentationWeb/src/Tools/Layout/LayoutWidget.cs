@@ -34,7 +34,7 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
       Dispose(true);
       GC.SuppressFinalize(this);
     }
-    public virtual bool DoesSupportDevice(CompactDevice device){
+    public virtual bool DoesSupportDevice(IGeneralDevice device){
       // A device fits only if it has every resource and parameter this widget expects. A device
       // with no resources fails whenever a resource is expected.
       if(IsSupposedToHaveResource && device.Resources.All(r => r.Id != ResourceId)) return false;
@@ -54,7 +54,7 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
     /// <summary>
     /// Null when no coordinates resolve or the current site returns no device for them.
     /// </summary>
-    public CompactDevice Device{
+    public IGeneralDevice Device{
       get{
         var coords = DeviceCoordinates;
         return coords == null ? null : TheSupervisor.Instance.CurrentSite[coords];
@@ -162,7 +162,7 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
           DictionaryConstants.MODEL[Culture].Sanitize() + ":</span> " +
           Device.Coordinates + ", " + Device.ModelName.Sanitize() + "<br/>" +
           "<span>" + DictionaryConstants.DEVICE[Culture].Sanitize() + ":</span> " +
-          DeviceFormatter.Name(Device, NamingPriority.ModifiedOrBestSelection).Sanitize() + offline + "<br/>";
+          DeviceFormatter.Name(Device, NamingPriority.LongAliasThenLongName).Sanitize() + offline + "<br/>";
       }else if(DeviceCoordinates == null){
         return "<span>" + DictionaryConstants.DEVICE[Culture].Sanitize() + ":</span> ??? (" +
           DictionaryConstants.NOT_ASSIGNED[Culture].Sanitize() + ")<br/>";
@@ -194,7 +194,7 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
         var offline = Resource.IsOnline ? string.Empty :
           " (" + (DictionaryConstants.OFFLINE[Culture]).ToLower(Culture).Sanitize() + ")";
         return "<span>" + DictionaryConstants.RESOURCE[Culture].Sanitize() + ":</span> " +
-          ResourceFormatter.Name(Culture, Resource, NamingPriority.ModifiedOrBestSelection).Sanitize() + offline + "<br/>";
+          ResourceFormatter.Name(Culture, Resource, NamingPriority.LongAliasThenLongName).Sanitize() + offline + "<br/>";
       }else if(ResourceId == null){
         return "<span>" + DictionaryConstants.RESOURCE[Culture].Sanitize() + ":</span> ??? (" +
           DictionaryConstants.NOT_ASSIGNED[Culture].Sanitize() + ")<br/>";
@@ -316,7 +316,7 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
     string CaptionMargin{
       get{
         switch(Widget.Caption.Position){
-          case CaptionPosition.Below:  return "margin-bottom";
+          case CaptionPosition.Bottom:  return "margin-bottom";
           case CaptionPosition.Right:  return "margin-right";
           case CaptionPosition.Left:   return "margin-left";
           case CaptionPosition.Top:    return "margin-top";
@@ -332,22 +332,22 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
       get{
         Caption caption = Widget.Caption;
         switch(caption.Content){
-          case CaptionContent.Text:
+          case CaptionContent.PlainText:
             return caption.Text;
 
-          case CaptionContent.Id:
+          case CaptionContent.ResourceId:
             return Resource != null ? Resource.Id.ToString() :
                    Parameter != null ? Parameter.Label : "RSC ERR";
 
-          case CaptionContent.Name:
-            return Resource != null ? ResourceFormatter.Name(Culture, Resource, NamingPriority.ModifiedOrBestSelection) :
+          case CaptionContent.ResourceName:
+            return Resource != null ? ResourceFormatter.Name(Culture, Resource, NamingPriority.LongAliasThenLongName) :
                    Parameter != null ? Translation.TranslatableDescription(Culture, Parameter.Description) :  "RSC ERR";
 
-          case CaptionContent.ResourceId:
-            return Resource != null ? ResourceFormatter.Name(Culture, Resource, NamingPriority.ResourceId) :
+          case CaptionContent.ResourceShortName:
+            return Resource != null ? ResourceFormatter.Name(Culture, Resource, NamingPriority.ShortAliasThenShortName) :
                    Parameter != null ? Parameter.Label : "RSC ERR";
 
-          case CaptionContent.Value:
+          case CaptionContent.ResourceValue:
             if(Resource != null){
               var options = new ValuePresentationOptions{
                 Culture = Culture,
@@ -370,7 +370,7 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
               return Device.IsOnline && !Device.IsNoLink ? LastParameterValue : "---";
             }else return "RSC ERR";
 
-          case CaptionContent.ValueWithMeasurementUnit:
+          case CaptionContent.ResourceValueAndMu:
             if(Resource != null){
               var options = new ValuePresentationOptions{
                 Culture = Culture,
@@ -392,10 +392,10 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
             }else return "RSC ERR";
 
           case CaptionContent.DeviceName:
-            return Device != null ? DeviceFormatter.Name(Device, NamingPriority.ModifiedOrBestSelection) : "DEV ERR";
+            return Device != null ? DeviceFormatter.Name(Device, NamingPriority.LongAliasThenLongName) : "DEV ERR";
 
-          case CaptionContent.DeviceId:
-            return Device != null ? DeviceFormatter.Name(Device, NamingPriority.DeviceId) : "DEV ERR";
+          case CaptionContent.DeviceShortName:
+            return Device != null ? DeviceFormatter.Name(Device, NamingPriority.ShortAliasThenShortName) : "DEV ERR";
         }
         throw new ArgumentOutOfRangeException();
       }
@@ -409,15 +409,15 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
     virtual protected bool HasLink{ get{ return false; } }
     bool HasTooltip{ get{ return !string.IsNullOrEmpty(Widget.Tooltip); } }
 
-    virtual protected bool IsSupposedToHaveDevice{ get{ return Widget.Caption.Content != CaptionContent.Text; } }
+    virtual protected bool IsSupposedToHaveDevice{ get{ return Widget.Caption.Content != CaptionContent.PlainText; } }
     virtual protected bool IsSupposedToHaveParameter{
       get{
         switch(Widget.Caption.Content){
-          case CaptionContent.Id:
-          case CaptionContent.Name:
           case CaptionContent.ResourceId:
-          case CaptionContent.Value:
-          case CaptionContent.ValueWithMeasurementUnit:
+          case CaptionContent.ResourceName:
+          case CaptionContent.ResourceShortName:
+          case CaptionContent.ResourceValue:
+          case CaptionContent.ResourceValueAndMu:
             return !string.IsNullOrEmpty(ParameterLabel);
           default:
             return false;
@@ -427,11 +427,11 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
     virtual protected bool IsSupposedToHaveResource{
       get{
         switch(Widget.Caption.Content){
-          case CaptionContent.Id:
-          case CaptionContent.Name:
           case CaptionContent.ResourceId:
-          case CaptionContent.Value:
-          case CaptionContent.ValueWithMeasurementUnit:
+          case CaptionContent.ResourceName:
+          case CaptionContent.ResourceShortName:
+          case CaptionContent.ResourceValue:
+          case CaptionContent.ResourceValueAndMu:
             return ResourceId != null;
           default:
             return false;
@@ -472,7 +472,7 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
       }
     }
     protected int ReBiasedZIndex{ get; private set; }
-    protected CompactResource Resource{
+    protected IGeneralResource Resource{
       get{
         var coords = ResourceCoordinates;
         return coords == null ? null : TheSupervisor.Instance.CurrentSite[coords];
@@ -491,8 +491,8 @@ namespace Dalvato.Go.Presentation.Web.Tools.Layout
     /// </summary>
     bool ToBePolled{
       get{
-        var toBePolled = Widget.Caption.Content == CaptionContent.ValueWithMeasurementUnit ||
-                         Widget.Caption.Content == CaptionContent.Value;
+        var toBePolled = Widget.Caption.Content == CaptionContent.ResourceValueAndMu ||
+                         Widget.Caption.Content == CaptionContent.ResourceValue;
         if(!toBePolled) return false;
         if(Resource != null) return true;
         if(Parameter != null) return true;

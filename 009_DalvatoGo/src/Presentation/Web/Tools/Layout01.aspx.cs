@@ -14,7 +14,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
 {
     public partial class Layout01 : WebPage
     {
-        public override string RouteId
+        public string RouteId
         {
             get { return "layout"; }
         }

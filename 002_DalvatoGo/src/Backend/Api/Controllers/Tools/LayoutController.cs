@@ -147,7 +147,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Tools
 
                     if (isDeviceScopedAndDeviceExists)
                     {
-                        bool deviceIsCompatible = handler.GetCompatibilityPercent(device) > 0;
+                        bool deviceIsCompatible = handler.GetCompatibility(device) > 0;
                         if (!deviceIsCompatible)
                         {
                             isDeviceScopedAndDeviceIsNotCompatible = true;
@@ -242,7 +242,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Tools
                 ". " +
                 YOU_DONT_POSSESS_PERMISSION_TO_ACCESS_THIS_PAGE[Culture];
             permissionDeniedMessage = ResponseMessageComposer.ForbiddenMessage(
-                ResponseMessageCode.NotAuthorized_InvalidPermission, message);
+                Constants.Enums.ApiNotAllowedReasonType.FeaturePermission, message);
             return true;
         }
 
@@ -523,7 +523,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Tools
 
                 var result = GeneralHierarchyHelper.WriteParameter(widget.Device, parameter.Label, text, Culture, true);
 
-                bool writeSuccess = result.Result == Business.Parameters.WriteReport.ParameterWriteResultParameter.Success;
+                bool writeSuccess = result.Result == Business.Parameters.WriteReport.ParameterWriteResultParameter.Ok;
 
                 response.Value = widget.Device.IsOnline && !widget.Device.IsNoLink ? result.Value : "---";
                 if (writeSuccess)
