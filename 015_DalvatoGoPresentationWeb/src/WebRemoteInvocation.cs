@@ -46,7 +46,7 @@ namespace Dalvato.Go.Presentation.Web
         /// </summary>
         protected System.Globalization.CultureInfo CultureInfo
         {
-            get { return System.Globalization.CultureInfo.CreateSpecificCulture(CultureCode); }
+            get { return System.Globalization.CultureInfo.GetCultureInfo(CultureCode); }
         }
     }
 }

@@ -93,7 +93,7 @@ namespace Dalvato.Tests
     {
         // The supervisor and the web server run in an application domain of their own (as MainServiceTests runs the
         // service), so the singletons they set up stay out of the other tests. The domain is not unloaded.
-        private static readonly Lazy<PagesHost> Host = new Lazy<PagesHost>(() =>
+        internal static readonly Lazy<PagesHost> Host = new Lazy<PagesHost>(() =>
         {
             var domain = AppDomain.CreateDomain("WebPages", null, AppDomain.CurrentDomain.SetupInformation);
             return (PagesHost)domain.CreateInstanceAndUnwrap(typeof(PagesHost).Assembly.FullName, typeof(PagesHost).FullName);
@@ -236,7 +236,7 @@ namespace Dalvato.Tests
             }
         }
 
-        private static NameValueCollection LoginForm(string page, string userName, string password)
+        internal static NameValueCollection LoginForm(string page, string userName, string password)
         {
             NameValueCollection form = BrowserClient.FormOf(page);
             form["__EVENTTARGET"] = "LgnSubContent$btnLogin";

@@ -28,6 +28,15 @@ namespace Dalvato.Go.BusinessObjects.Xml
     [XmlType(Namespace = "http://schemas.example/Televis/GraphicalDataViewer")]
     public class Font
     {
+        /// <summary>
+        /// A font the file gives no size (the designer writes no title font) has an empty one,
+        /// which the web layout turns into its CSS size as it does any number.
+        /// </summary>
+        public Font()
+        {
+            Size = string.Empty;
+        }
+
         [XmlAttribute]
         public string Family { get; set; }
 

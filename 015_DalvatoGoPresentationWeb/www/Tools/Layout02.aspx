@@ -10,7 +10,7 @@
     <tb:ToolBar ID="ToolBar1" BackVisible="true" RvdVisible="true" LayoutVisible="true" DeviceListVisible="true" runat="server" />
 </asp:Content>
 <asp:Content ID="Content3" ContentPlaceHolderID="ContentArea" runat="server">
-    <gm:GeneralMessage ID="GeneralMessage" Type="Success" runat="server" />
+    <gm:GeneralMessage ID="GeneralMessage" Type="Info" runat="server" />
     <div id="boxToolsWidgetLayout">
         <asp:Literal ID="layoutCanvasPlacement" runat="server" />
     </div>
