@@ -16,8 +16,9 @@ using Xunit;
 
 namespace Dalvato.Tests
 {
-    /// <summary>A web layout the designer exports, read by the service's layout page (015 Layout02) on the pages' host.</summary>
-    public class LayoutWebTests : IClassFixture<WebPagesTests.WebApiTeardown>
+    /// <summary>A web layout the designer exports, read by the service's layout page (015 Layout02) on the pages' host.
+    /// The host's Web API is left to WebPagesTests' teardown: it can't start again once stopped, and those tests may run after these.</summary>
+    public class LayoutWebTests
     {
         /// <summary>The designer's export of a text widget and an image-text widget, as ImportExportManager converts them.</summary>
         private static Layout Export()
@@ -62,6 +63,11 @@ namespace Dalvato.Tests
                     Assert.Contains(">Boiler room</label>", page);
                     Assert.Contains(">Pump 1</label>", page);
                     Assert.Contains("src=\"/bin/Layouts/" + name + "/", page);
+
+                    // The page's poller (LayoutInvocation.rix) answers for the layout's widgets; plain captions poll nothing.
+                    string polled = client.Open(url + "LayoutInvocation.rix?id=" + id + "&req=chevron&keys=0-1");
+                    Assert.Contains("\"AcceleratePolling\":false", polled);
+                    Assert.Contains("\"Text\":{}", polled);
 
                 }
             }

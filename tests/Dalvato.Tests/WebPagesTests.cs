@@ -186,6 +186,9 @@ namespace Dalvato.Tests
 
             public void StopWebApi() => WebApiManager.StopWebApiListener();
 
+            /// <summary>Runs a call in the host's domain, beside its supervisor.</summary>
+            public T Run<T>(Func<T> call) => call();
+
             public string ApiUrl() => Dalvato.Go.Backend.Shared.ApiClient.ServerUrl;
 
             /// <summary>A user of a new, enabled group, persisted as the accounts pages save them.</summary>
