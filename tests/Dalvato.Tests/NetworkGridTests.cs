@@ -13,7 +13,8 @@ using Xunit;
 namespace Dalvato.Tests
 {
     /// <summary>The network grid's provider, as the pages and the Web API call it, over the supervisor's site.</summary>
-    public class NetworkGridTests : IDisposable, IClassFixture<WebPagesTests.WebApiTeardown>
+    [Collection("Pages")]
+    public class NetworkGridTests : IDisposable
     {
         public NetworkGridTests() => WebPagesTests.Host.Value.Start();
 

@@ -384,7 +384,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         /// <summary>
         ///     Aggiunge dispositivo disabilitato a indirizzo indicato con il suffisso indicato
         /// </summary>
-        public void DeviceListAddDisabled(CompactDevice disabled, string suffix)
+        public void DeviceListAddDisabled(IGeneralDevice disabled, string suffix)
         {
             // Same guard as in DeviceListAddSection.
             isFilling = true;
