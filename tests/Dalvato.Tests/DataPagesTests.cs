@@ -9,8 +9,9 @@ using Xunit;
 
 namespace Dalvato.Tests
 {
-    /// <summary>The data screens (015 Data) served by the product's web server over the pages' host.</summary>
-    public class DataPagesTests : IDisposable, IClassFixture<WebPagesTests.WebApiTeardown>
+    /// <summary>The data screens (015 Data) served by the product's web server over the pages' host. (No WebApiTeardown here:
+    /// that fixture stops the host's one Web API when its class ends, and these pages don't call the API.)</summary>
+    public class DataPagesTests : IDisposable
     {
         private readonly string _url;
 
