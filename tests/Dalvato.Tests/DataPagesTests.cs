@@ -59,7 +59,7 @@ namespace Dalvato.Tests
         }
 
         // A fresh session's request proposes its own profile; the page lists the custom interval, the relative ones and the
-        // new profile.
+        // new profile, and so does its invocation.
         [Fact]
         public void TheHistoricalPageOpensWithItsIntervalsAndTheNewProfile()
         {
@@ -71,6 +71,9 @@ namespace Dalvato.Tests
                 Assert.Contains("<option  value=\"LastWeek\">", page);
                 Assert.DoesNotContain("value=\"SynchronousBased\"", page);
                 Assert.Contains("<select  name=\"dropDownListProfiles\" id=\"dropDownListProfiles\"><option  value=\"new\">", page);
+
+                // The page's invocation gives the same list to its script.
+                Assert.Matches("^\\[\\{\"display\":\"--- [^\"]* ---\",\"id\":\"new\"\\}", client.Open(_url + "Data/HistoricalInvocation.rix?exec=getprofiles"));
             }
         }
     }

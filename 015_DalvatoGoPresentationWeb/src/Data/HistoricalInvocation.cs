@@ -158,7 +158,7 @@ namespace Dalvato.Go.Presentation.Web.Data
 
             // Only the resources in the current profile pass the filter. RemoveEmptyItems removes
             // interfaces and devices that have none of them left.
-            var selectedAggregated = new SiteProjection(HistoricalRequest.AggregatedSite, null, null, r => selectedResources.Contains(r.Coordinates))
+            var selectedAggregated = new SiteProjection(HistoricalRequest.AggregatedHierarchy, null, null, r => selectedResources.Contains(r.Coordinates))
             {
                 RemoveEmptyItems = true,
             };
@@ -173,7 +173,7 @@ namespace Dalvato.Go.Presentation.Web.Data
 
                 // Devices and resources are intersected with the projection's flat lists, so items
                 // removed by the projection are not listed under their interface.
-                foreach (var deviceItem in interfaceItem.Devices.FindAll(d => selectedAggregated.Devices.Contains(d)))
+                foreach (var deviceItem in interfaceItem.Devices.Where(d => selectedAggregated.Devices.Contains(d)))
                 {
                     var javDevice = new JsonResourcesInfoDevice
                     {
@@ -181,18 +181,18 @@ namespace Dalvato.Go.Presentation.Web.Data
                     };
                     javInterface.Devices.Add(javDevice);
 
-                    foreach (var resource in deviceItem.Resources.FindAll(r => selectedAggregated.Resources.Contains(r)))
+                    foreach (var resource in deviceItem.Resources.Where(r => selectedAggregated.Resources.Contains(r)))
                     {
                         var javResource = new JsonResourcesInfoResource
                         {
-                            Name = SanitizationHelper.Sanitize(ResourceFormatter.Name(CultureInfo, resource, NamingPriority.UseAbbreviatedDescription)),
+                            Name = SanitizationHelper.Sanitize(ResourceFormatter.Name(CultureInfo, resource, NamingPriority.ShortAliasThenShortName)),
                         };
                         javDevice.Resources.Add(javResource);
                     }
                 }
             }
 
-            return JsonHelper.Serialize(resources);
+            return Go.Common.Helpers.JsonHelper.Serialize(resources);
         }
 
         private string BuildProfilesListJson()
@@ -223,7 +223,7 @@ namespace Dalvato.Go.Presentation.Web.Data
 				.Select(a => new { a, profileName = a.profile.Name })
                 .Select(a => new JsonListItem(a.profileName, a.a.profileId)));
 
-            return JsonHelper.Serialize(profiles);
+            return Go.Common.Helpers.JsonHelper.Serialize(profiles);
         }
 
 		private string GetNewProfileDisplayName()
@@ -254,7 +254,7 @@ namespace Dalvato.Go.Presentation.Web.Data
             jsonResxTable.IsHacpp = HistoricalProfile.IsHaccp;
             jsonResxTable.CanBeHaccp = HistoricalProfile.CanBeHaccp;
 
-            return JsonHelper.Serialize(jsonResxTable);
+            return Go.Common.Helpers.JsonHelper.Serialize(jsonResxTable);
         }
 
         private string CanCurrentResourcesBeHaccp(string resourceCoordinatesSerialized)
@@ -317,14 +317,14 @@ namespace Dalvato.Go.Presentation.Web.Data
         	HistoricalProfile.UpdateOriginalAbsoluteTimeSpan();
 
             json.IntervalTypesId = HistoricalProfile.HistoricalIntervalType.ToString();
-            json.From = JsDateTimePickerHelper.ForthConversion(HistoricalProfile.Interval.Since);
-            json.To = JsDateTimePickerHelper.ForthConversion(HistoricalProfile.Interval.Until);
+            json.From = JsDateTimePickerHelper.ConversionForth(HistoricalProfile.Interval.Since);
+            json.To = JsDateTimePickerHelper.ConversionForth(HistoricalProfile.Interval.Until);
             // Unlike the set and jump paths, the span here comes from the interval itself and not
             // from OriginalTimeSpan.
             json.Span = Translation.TimeSpan(CultureInfo, HistoricalProfile.Interval.Span, TimeSpanFormat.Compact);
             json.IsAbsolute = HistoricalProfile.IsAbsolute;
 
-            return JsonHelper.Serialize(json);
+            return Go.Common.Helpers.JsonHelper.Serialize(json);
         }
 
         protected override void Process()
@@ -500,14 +500,14 @@ namespace Dalvato.Go.Presentation.Web.Data
             }
 
             json.IntervalTypesId = HistoricalProfile.HistoricalIntervalType.ToString();
-            json.From = JsDateTimePickerHelper.ForthConversion(HistoricalProfile.Interval.Since);
-            json.To = JsDateTimePickerHelper.ForthConversion(HistoricalProfile.Interval.Until);
+            json.From = JsDateTimePickerHelper.ConversionForth(HistoricalProfile.Interval.Since);
+            json.To = JsDateTimePickerHelper.ConversionForth(HistoricalProfile.Interval.Until);
             // The span is reported from OriginalTimeSpan, so after an absolute edit it reflects
             // the span just recorded.
             json.Span = Translation.TimeSpan(CultureInfo, HistoricalProfile.OriginalTimeSpan, TimeSpanFormat.Compact);
             json.IsAbsolute = HistoricalProfile.IsAbsolute;
 
-            return JsonHelper.Serialize(json);
+            return Go.Common.Helpers.JsonHelper.Serialize(json);
         }
 
         private string SetCurrentProfileTimeIntervalJump(bool moveNext)
@@ -535,12 +535,12 @@ namespace Dalvato.Go.Presentation.Web.Data
             HistoricalProfile.Absolute = new TimeInterval(from, to);
 
             json.IntervalTypesId = HistoricalProfile.HistoricalIntervalType.ToString();
-            json.From = JsDateTimePickerHelper.ForthConversion(HistoricalProfile.Interval.Since);
-            json.To = JsDateTimePickerHelper.ForthConversion(HistoricalProfile.Interval.Until);
+            json.From = JsDateTimePickerHelper.ConversionForth(HistoricalProfile.Interval.Since);
+            json.To = JsDateTimePickerHelper.ConversionForth(HistoricalProfile.Interval.Until);
             json.Span = Translation.TimeSpan(CultureInfo, span, TimeSpanFormat.Compact);
             json.IsAbsolute = HistoricalProfile.IsAbsolute;
 
-            return JsonHelper.Serialize(json);
+            return Go.Common.Helpers.JsonHelper.Serialize(json);
         }
 
         private SiteProjection Aggregated
@@ -562,7 +562,7 @@ namespace Dalvato.Go.Presentation.Web.Data
                 // rebuild. ExtractResources and BuildResxTableJson each read it, so keep reads to
                 // one per request path.
                 HistoricalRequest.Invalidate();
-                var projection = new SiteProjection(HistoricalRequest.AggregatedSite, null, deviceFilter.Condition, resourceFilter.Condition)
+                var projection = new SiteProjection(HistoricalRequest.AggregatedHierarchy, null, deviceFilter.Condition, resourceFilter.Condition)
                 {
                     RemoveEmptyItems = true,
                 };
@@ -579,7 +579,7 @@ namespace Dalvato.Go.Presentation.Web.Data
             set { SessionHelper.DataSession.Request.BaseProfile = value; }
         }
 
-        private HistoricalDataRequest HistoricalRequest
+        private IHistoricalDataRequest HistoricalRequest
         {
             get { return SessionHelper.DataSession.Request; }
         }
