@@ -10,7 +10,8 @@ using Xunit;
 namespace Dalvato.Tests
 {
     /// <summary>The data screens (015 Data) served by the product's web server over the pages' host.</summary>
-    public class DataPagesTests : IDisposable, IClassFixture<WebPagesTests.WebApiTeardown>
+    [Collection("Pages")]
+    public class DataPagesTests : IDisposable
     {
         private readonly string _url;
 
