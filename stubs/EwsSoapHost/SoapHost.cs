@@ -1,6 +1,8 @@
+extern alias sysweb;
 using System;
 using System.Collections.Specialized;
 using System.Configuration;
+using System.IO;
 using System.Net;
 using System.Threading;
 using Dalvato.Go.Backend.Shared;
@@ -11,21 +13,38 @@ namespace EwsSoapHost
     /// <summary>
     /// Stand-in for the IIS/xsp4 host of DataExchange.svc: serves POSTs to /DataExchange.svc on an
     /// HttpListener prefix (127.0.0.1) through the SoapDispatcher, with the real DataExchange service.
+    /// As the ASP.NET host does, each request runs with an HttpContext whose paths map under the
+    /// application folder (the services keep their subscriptions in ~/App_Data).
     /// </summary>
     public sealed class SoapHost : IDisposable
     {
         private readonly HttpListener listener = new HttpListener();
         private readonly SoapDispatcher dispatcher = new SoapDispatcher(typeof(IDataExchange), new DataExchange());
 
-        public SoapHost(string prefix)
+        private readonly string appRoot;
+
+        public SoapHost(string prefix, string appRoot = null)
         {
             listener.Prefixes.Add(prefix);
+            this.appRoot = appRoot ?? AppDomain.CurrentDomain.BaseDirectory;
+            AppDomain.CurrentDomain.SetData(".appVPath", "/");
         }
 
         public void Start()
         {
+            // What Global.Application_Start does first (the stand-in runs no Global.asax): the subscriptions folder.
+            sysweb::System.Web.HttpContext.Current = new sysweb::System.Web.HttpContext(new AppRequest(appRoot));
+            CreateSubscriptionsFolder();
             listener.Start();
             new Thread(Serve) { IsBackground = true, Name = "EwsSoapHost" }.Start();
+        }
+
+        // A method of its own: the settings' type initializer (which maps the folder through the HttpContext) runs
+        // when a method naming them is compiled, so not before the context above is set.
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void CreateSubscriptionsFolder()
+        {
+            Directory.CreateDirectory(Dalvato.Go.Ews.Services.ImplementationSettings.SubscriptionsFolder);
         }
 
         public void Dispose()
@@ -62,6 +81,7 @@ namespace EwsSoapHost
                 }
                 try
                 {
+                    sysweb::System.Web.HttpContext.Current = new sysweb::System.Web.HttpContext(new AppRequest(appRoot));
                     var reply = dispatcher.Dispatch(request.Headers["SOAPAction"], request.ContentType, request.InputStream, out var status, out var contentType);
                     response.StatusCode = status;
                     response.ContentType = contentType;
@@ -74,6 +94,19 @@ namespace EwsSoapHost
                     response.StatusCode = 400;
                 }
             }
+        }
+
+        /// <summary>The request as the application sees it: virtual paths map under the application folder.</summary>
+        private sealed class AppRequest : sysweb::System.Web.Hosting.SimpleWorkerRequest
+        {
+            private readonly string root;
+
+            public AppRequest(string root) : base("/", root, "DataExchange.svc", "", TextWriter.Null)
+            {
+                this.root = root;
+            }
+
+            public override string MapPath(string path) => Path.Combine(root, path.TrimStart('/'));
         }
 
         /// <summary>

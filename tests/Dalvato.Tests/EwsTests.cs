@@ -1,11 +1,15 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Xml;
 using Dalvato.Go.Backend.Shared;
+using Dalvato.Go.Ews.Services;
+using Dalvato.Go.Supervisor;
 using EwsSoapHost;
 using Xunit;
 
@@ -13,8 +17,9 @@ namespace Dalvato.Tests
 {
     /// <summary>
     /// The EWS DataExchange service through its SOAP contract (stubs/EwsSoapHost on 127.0.0.1), calling a
-    /// Web API that a small HttpListener here stands in for.
+    /// Web API that a small HttpListener here stands in for, or the service's own Web API (the pages host).
     /// </summary>
+    [Collection("WebPages")]
     public class EwsTests : IDisposable
     {
         private const string Ns = "http://www.schneider-electric.com/common/dataexchange/2011/05";
@@ -30,10 +35,12 @@ namespace Dalvato.Tests
             webApi.Start();
             new Thread(ServeWebApi) { IsBackground = true }.Start();
             ApiClient.ServerUrl = $"http://127.0.0.1:{apiPort}/api/";
+            // Each test signs in anew to the Web API it calls: the services keep the first token they got.
+            typeof(BackEndServices).GetField("token", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 
             var ewsPort = FreePort();
             ewsUrl = $"http://127.0.0.1:{ewsPort}/DataExchange.svc";
-            host = new SoapHost($"http://127.0.0.1:{ewsPort}/");
+            host = new SoapHost($"http://127.0.0.1:{ewsPort}/", Path.Combine(Path.GetTempPath(), "dalvato-ews"));
             host.Start();
         }
 
@@ -66,6 +73,33 @@ namespace Dalvato.Tests
         {
             var reply = Call("GetValues", "<GetValuesRequest xmlns='" + Ns + "'><GetValuesIds><Id>1.1:1/ANA00001</Id><Id>1.1:1/ANA00002</Id></GetValuesIds></GetValuesRequest>");
             Assert.Equal("OPERATION_NOT_SUPPORTED", FaultCode(reply));
+        }
+
+        /// <summary>GetValues is not implemented in the code; values come through a subscription and its notification,
+        /// here from the service's Web API (the pages host, with the supervisor's own device).</summary>
+        [Fact]
+        public void TwoSubscribedValuesAnswerWithTheirDataFromTheWebApi()
+        {
+            WebPagesTests.Host.Value.Start();
+            try
+            {
+                ApiClient.ServerUrl = WebPagesTests.Host.Value.ApiUrl();
+                // The supervisor's own device comes into the hierarchy with the runtime's first periodic pass.
+                bool present = false;
+                for (int i = 0; i < 50 && !present; i++, Thread.Sleep(200))
+                    present = WebPagesTests.Host.Value.Run(() => TheSupervisor.Instance.GetCurrentHierarchy().Resources.Any(r => r.Coordinates.ToString() == "0.02:00.INP99999"));
+
+                var subscribed = Call("Subscribe", "<Subscribe xmlns='" + Ns + "'><Filter><Ids><Id>0.02:00/INP99999</Id><Id>0.02:00/ALM99999</Id></Ids></Filter></Subscribe>");
+                var reply = Call("GetNotification", "<GetNotificationRequest xmlns='" + Ns + "'><SubscriptionId>" + Text(subscribed, "//e:SubscriptionId") + "</SubscriptionId></GetNotificationRequest>");
+                var events = Select(reply, "//e:ValueChangedEvents/e:ValueChangedEventType/e:Id");
+                Assert.Equal(new[] { "01/0.02:00/INP99999", "01/0.02:00/ALM99999" }, events.Cast<XmlNode>().Select(e => e.InnerText));
+                // The free disk space the supervisor's device reads.
+                Assert.True(double.TryParse(Text(reply, "//e:ValueChangedEventType[e:Id='01/0.02:00/INP99999']/e:StringValue"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out _));
+            }
+            finally
+            {
+                WebPagesTests.Host.Value.Stop();
+            }
         }
 
         [Fact]

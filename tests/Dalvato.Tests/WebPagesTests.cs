@@ -89,11 +89,18 @@ namespace Dalvato.Tests
     }
 
     /// <summary>The product's pages (015/009) from the web root the program ships, served by its web server.</summary>
-    public class WebPagesTests : IDisposable, IClassFixture<WebPagesTests.WebApiTeardown>
+    /// <summary>The test classes that use the pages host: its Web API stops (it can't start again) after the last of them.</summary>
+    [CollectionDefinition("WebPages")]
+    public sealed class WebPagesCollection : ICollectionFixture<WebPagesTests.WebApiTeardown>
+    {
+    }
+
+    [Collection("WebPages")]
+    public class WebPagesTests : IDisposable
     {
         // The supervisor and the web server run in an application domain of their own (as MainServiceTests runs the
         // service), so the singletons they set up stay out of the other tests. The domain is not unloaded.
-        private static readonly Lazy<PagesHost> Host = new Lazy<PagesHost>(() =>
+        internal static readonly Lazy<PagesHost> Host = new Lazy<PagesHost>(() =>
         {
             var domain = AppDomain.CreateDomain("WebPages", null, AppDomain.CurrentDomain.SetupInformation);
             return (PagesHost)domain.CreateInstanceAndUnwrap(typeof(PagesHost).Assembly.FullName, typeof(PagesHost).FullName);
@@ -111,7 +118,7 @@ namespace Dalvato.Tests
             Host.Value.Stop();
         }
 
-        /// <summary>Stops the Web API the host started once (its listener thread would keep the process) after the last page test.</summary>
+        /// <summary>Stops the Web API the host started once (its listener thread would keep the process) after the last test of the collection.</summary>
         public sealed class WebApiTeardown : IDisposable
         {
             public void Dispose()
@@ -141,6 +148,11 @@ namespace Dalvato.Tests
                     TestDam.Get();
                     // The plant's settings give the refresh period.
                     GenericSettings.AlarmCommandCouplesRefreshPeriod.Value = TimeSpan.FromHours(1);
+                    // A plant with the EWS service on (its "EWS Service" account signs in to the Web API).
+                    GenericSettings.EwsEnabled.Value = true;
+                    // As SimpleInitialization starts them: the task scheduler, then the supervisor (its periodic tasks
+                    // bring the virtual devices into the hierarchy).
+                    Dalvato.Go.Scheduler.TaskScheduler.Instance.Start();
                     TheSupervisor.InitializeInstance();
                     // As MainService starts it, before the web server: the 009 pages read their data from it.
                     WebApiManager.StartWebApiListener();
@@ -185,6 +197,9 @@ namespace Dalvato.Tests
             }
 
             public void StopWebApi() => WebApiManager.StopWebApiListener();
+
+            /// <summary>Runs work in the host's domain (where the supervisor is).</summary>
+            public T Run<T>(Func<T> work) => work();
 
             public string ApiUrl() => Dalvato.Go.Backend.Shared.ApiClient.ServerUrl;
 

@@ -45,6 +45,8 @@ namespace Dalvato.Go.Constants.Enums
         [System.Xml.Serialization.XmlIgnore] Void = Unknown,
         [System.Xml.Serialization.XmlIgnore] PerformAutoDetection = Numeric,
         // A whole number, which the historical functions round by its decimal position.
-        Int = 6
+        Int = 6,
+        Enumeration,
+        Variable
     }
 }

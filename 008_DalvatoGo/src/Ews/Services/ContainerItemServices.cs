@@ -351,7 +351,7 @@ namespace Dalvato.Go.Ews.Services
                 .BackEndGetRequest<LeanResponseSuccess<List<EwsDeviceContainerDto>>>(
                     "ews", 
                     "equipment/parameters", 
-                    new { coordinates = BusinessModelHelper.Escape(deviceCoordinates) }).GetOrThrow();
+                    new { deviceIds = BusinessModelHelper.Escape(deviceCoordinates) }).GetOrThrow();
             
             var containerUnitItem = new ItemType();
             
@@ -383,7 +383,7 @@ namespace Dalvato.Go.Ews.Services
                 .BackEndGetRequest<LeanResponseSuccess<List<EwsDeviceContainerDto>>>(
                     "ews", 
                     "equipment/points", 
-                    new { coordinates = BusinessModelHelper.Escape(deviceCoordinates), state = "enabled" }).GetOrThrow();
+                    new { deviceIds = BusinessModelHelper.Escape(deviceCoordinates), flags = "enabled" }).GetOrThrow();
             
             var containerUnitItem = new ItemType();
             

@@ -24,6 +24,9 @@ namespace Dalvato.Go.Business.Data.Historical
         /// on other devices with the same label. This is typical when a device without a special resource is replaced
         /// into one that has it.
         /// </summary>
-        Void
+        Void,
+        ErrorAtThisDate,
+        ErrorBeforeThisDate,
+        ErrorAfterThisDate
     }
 }

@@ -514,7 +514,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Ews
                 from = oldTo;
             }
 
-            var results = TheSupervisor.Instance.LoadHistoricalAlarms(new TimeInterval(sinceLocal, null), HistoricalAlarmQueryType.Range, HistoricalAlarmQueryLevel.Leanest);
+            var results = TheSupervisor.Instance.LoadHistoricalAlarms(new TimeInterval(sinceLocal, null), HistoricalAlarmQueryType.All, HistoricalAlarmQueryLevel.InstanceAndStatuses);
 
             foreach (var historicalInstance in results)
             {
@@ -572,7 +572,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Ews
 
         private IEnumerable<AlarmStatus> GetAlarmEventsForInstance(HistoricalAlarmInstance historicalInstance, bool currentOnly, DateTime sinceLocal)
         {
-            return historicalInstance.GetStatuses()
+            return historicalInstance.Instance.Statuses
                 .Where(status => AlarmHelper.IsActive(status.Value.Internal))
                 .Where(status => !currentOnly || status.Timestamp > sinceLocal)
                 .OrderBy(status => status.Timestamp);
@@ -709,7 +709,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Ews
                         Id = $"{read.Coordinates}",
                         TimeStamp = DateTime.UtcNow,
                         TimeStampSpecified = true,
-                        Value = ParameterFormatter.Value(Culture, read, read.AbstractLastReadValue, ParameterFormatter.TranscodeFormat.NoCustomFormatting),
+                        Value = ParameterFormatter.Value(Culture, read, read.AbstractLastReadValue, ParameterFormatter.TranscodeFormat.CodeOnly),
                         State = default(EwsValueStatusEnum),
                         IsParameter = true,
                     };
@@ -772,7 +772,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Ews
 
             // A null message means the write succeeded. Lookup failures are checked first and take
             // priority over the write result.
-            return arguments.WritingResult == ParameterWritingResult.Succeeded
+            return arguments.WritingResult == ParameterWritingResult.Successful
                 ? null
                 : $"Error while writing: {arguments.WritingResult}";
         }

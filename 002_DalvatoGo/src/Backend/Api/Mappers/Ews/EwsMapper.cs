@@ -55,27 +55,27 @@ namespace Dalvato.Go.Backend.Api.Mappers.Ews
             LeanResourceDescriptor resourceDescriptor,
             Go.BusinessObjects.Ids.DeviceCoordinates deviceCoordinates)
         {
-            // A disabled external state wins over the internal state and always gives Reaction.
+            // A disabled external state wins over the internal state and always gives Disabled.
             EwsAlarmStatusEnum state = Map(status.Value);
 
             string message;
 
             switch (state)
             {
-                case EwsAlarmStatusEnum.ACK:
+                case EwsAlarmStatusEnum.Acknowledged:
                     message = DictionaryConstants.ACKNOWLEDGED_INTERNAL_ALARM_STATE[Culture];
                     break;
-                case EwsAlarmStatusEnum.Start:
+                case EwsAlarmStatusEnum.Active:
                     message = DictionaryConstants.BEGIN[Culture];
                     break;
-                case EwsAlarmStatusEnum.Ends:
+                case EwsAlarmStatusEnum.Normal:
                     message = DictionaryConstants.END[Culture];
                     break;
-                // Reset uses the same end text as Ends.
+                // Reset uses the same end text as Normal.
                 case EwsAlarmStatusEnum.Reset:
                     message = DictionaryConstants.END[Culture];
                     break;
-                case EwsAlarmStatusEnum.Reaction:
+                case EwsAlarmStatusEnum.Disabled:
                     message = DictionaryConstants.DISABLED[Culture];
                     break;
                 default:
@@ -91,7 +91,7 @@ namespace Dalvato.Go.Backend.Api.Mappers.Ews
 
             return new EwsAlarmEventsTypeDto
             {
-                Acknowledgeable = status.Value.Internal == Go.BusinessObjects.AlarmInternalState.OnAndClear ? "1" : "0",
+                Acknowledgeable = status.Value.Internal == Go.BusinessObjects.AlarmInternalState.Active ? "1" : "0",
                 Id = status.PersistenceState.Id.ToString(),
                 Message = message + " " + meta,
                 Priority = historicalInstance.Instance.Priority?.ToString() ?? "",
@@ -119,7 +119,7 @@ namespace Dalvato.Go.Backend.Api.Mappers.Ews
                 Description = _presentation.ParameterName(culture, p),
                 Unit = measurementUnit,
                 IsWritable = p.IsWritable,
-                ValueType = Map(p.ValueType, ResourceType.Undefined)
+                ValueType = Map(p.ValueType, ResourceType.None)
             };
         }
 
@@ -193,20 +193,20 @@ namespace Dalvato.Go.Backend.Api.Mappers.Ews
 
             if (status.Is(ValueStatus.ValidValue))
             {
-                return EwsValueStatusEnum.OK;
+                return EwsValueStatusEnum.Good;
             }
 
             if (status.Is(ValueStatus.MissingAcquisition) || status.Is(ValueStatus.NotAvailable))
             {
-                return EwsValueStatusEnum.Disabled;
+                return EwsValueStatusEnum.Offline;
             }
 
             if (status == ValueStatus.Undefined)
             {
-                return EwsValueStatusEnum.Undefined;
+                return EwsValueStatusEnum.Uncertain;
             }
 
-            return EwsValueStatusEnum.OK;
+            return EwsValueStatusEnum.Good;
         }
 
         /// <summary>
@@ -221,22 +221,22 @@ namespace Dalvato.Go.Backend.Api.Mappers.Ews
         {
             // The special resource ids are checked before the interface coordinates, so they are
             // classed the same on any interface.
-            if (descriptor.Id == BusinessObjects.Ids.ResourceId.NoLink)
+            if (descriptor.Id == Go.BusinessObjects.Ids.ResourceId.NoLink)
             {
                 return DictionaryConstants.Communication[Culture];
             }
 
-            if (descriptor.Id == BusinessObjects.Ids.ResourceId.DeviceChanged)
+            if (descriptor.Id == Go.BusinessObjects.Ids.ResourceId.DeviceChanged)
             {
                 return DictionaryConstants.Configuration[Culture];
             }
 
-            if (coordinates.InterfaceCoordinates == BusinessObjects.Ids.InterfaceCoordinates.SystemInterfaceCoordinates)
+            if (coordinates.InterfaceCoordinates == Go.BusinessObjects.Ids.InterfaceCoordinates.SystemInterfaceCoordinates)
             {
                 return DictionaryConstants.Supervisor[Culture];
             }
 
-            if (coordinates.InterfaceCoordinates == BusinessObjects.Ids.InterfaceCoordinates.AlgorithmsInterfaceCoordinates)
+            if (coordinates.InterfaceCoordinates == Go.BusinessObjects.Ids.InterfaceCoordinates.AlgorithmsInterfaceCoordinates)
             {
                 return DictionaryConstants.Algorithm[Culture];
             }
@@ -246,22 +246,22 @@ namespace Dalvato.Go.Backend.Api.Mappers.Ews
 
         private EwsAlarmStatusEnum Map(AlarmValue alarmValue)
         {
-            if (alarmValue.External == BusinessObjects.ResourceExternalState.Disabled)
+            if (alarmValue.External == Go.BusinessObjects.ResourceExternalState.Disabled)
             {
-                return EwsAlarmStatusEnum.Reaction;
+                return EwsAlarmStatusEnum.Disabled;
             }
 
             switch (alarmValue.Internal)
             {
-                case Go.BusinessObjects.AlarmInternalState.Off:
-                case Go.BusinessObjects.AlarmInternalState.OffAndSuppressed:
+                case Go.BusinessObjects.AlarmInternalState.Sleeping:
+                case Go.BusinessObjects.AlarmInternalState.Suppressed:
                 // Undefined is reported as Reset, not as an error.
-                case Go.BusinessObjects.AlarmInternalState.Undefined:
+                case Go.BusinessObjects.AlarmInternalState.Unknown:
                     return EwsAlarmStatusEnum.Reset;
-                case Go.BusinessObjects.AlarmInternalState.OnAndClear:
-                    return EwsAlarmStatusEnum.Start;
-                case Go.BusinessObjects.AlarmInternalState.OnAndAcknowledged:
-                    return EwsAlarmStatusEnum.ACK;
+                case Go.BusinessObjects.AlarmInternalState.Active:
+                    return EwsAlarmStatusEnum.Active;
+                case Go.BusinessObjects.AlarmInternalState.Confirmed:
+                    return EwsAlarmStatusEnum.Acknowledged;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(alarmValue.Internal));
             }
@@ -272,21 +272,21 @@ namespace Dalvato.Go.Backend.Api.Mappers.Ews
             // Alarm points are always reported as Bool, whatever their data value type.
             if (resourceType == ResourceType.Alarm)
             {
-                return EwsDataValueType.Bool;
+                return EwsDataValueType.Boolean;
             }
 
             switch (dataValueType)
             {
-                case DataValueType.AlphaNumeric:
-                    return EwsDataValueType.Bool;
+                case DataValueType.Alphanumeric:
+                    return EwsDataValueType.Boolean;
                 case DataValueType.Decimal:
-                    return EwsDataValueType.Decimal;
+                    return EwsDataValueType.Double;
                 case DataValueType.Enumeration:
                     return EwsDataValueType.String;
-                case DataValueType.Numeric:
-                    return EwsDataValueType.Int;
+                case DataValueType.Int:
+                    return EwsDataValueType.Integer;
                 case DataValueType.Variable:
-                    return EwsDataValueType.Bool;
+                    return EwsDataValueType.Boolean;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(dataValueType), dataValueType, null);
             }
@@ -296,8 +296,8 @@ namespace Dalvato.Go.Backend.Api.Mappers.Ews
         {
             switch (type)
             {
-                case ResourceType.Undefined:
-                    return EwsResourceKind.Undefined;
+                case ResourceType.None:
+                    return EwsResourceKind.None;
                 case ResourceType.Analog:
                 case ResourceType.AnalogInput:
                     return EwsResourceKind.Analog;
