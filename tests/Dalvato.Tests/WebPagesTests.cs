@@ -153,6 +153,8 @@ namespace Dalvato.Tests
                     // As SimpleInitialization starts them: the task scheduler, then the supervisor (its periodic tasks
                     // bring the virtual devices into the hierarchy).
                     Dalvato.Go.Scheduler.TaskScheduler.Instance.Start();
+                    // As MainService starts it: where the provider's prerequisites fail (no SQL Server here), the dummy serves.
+                    Dalvato.Go.Persistence.Manager.PersistenceManager.Instance.StartManager(() => TheSupervisor.Instance.AlarmComputer);
                     TheSupervisor.InitializeInstance();
                     // As MainService starts it, before the web server: the 009 pages read their data from it.
                     WebApiManager.StartWebApiListener();

@@ -24,6 +24,7 @@ using TraceLevel = Dalvato.Go.Trace.TraceLevel;
 
 namespace Dalvato.Go.Presentation.Web.Computer
 {
+    using User = Dalvato.Go.Business.Users.User;
     public partial class ComputerUpgrade : WebPage
     {
         private const string DeleteApplicationUrlParamKey = "DeleteApplication";
@@ -641,7 +642,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
 
                 // Step 3 - Validating sign
                 var files = new Set<string>();
-                FileSystemHelper.CollectFiles(temporaryFolderPath, "*.exe", files);
+                FileSystemHelper.CollectFiles(temporaryFolderPath, files, "*.exe");
                 // An archive with no executables only logs a warning and still goes on to be
                 // copied.
                 if (files.Count == 0)
@@ -653,7 +654,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
                 // logged before the method returns false.
                 if (DigitalSignatureVerification.AlsoCheckExeAndDllSignaturesDuringUpgrade)
                 {
-                    FileSystemHelper.CollectFiles(temporaryFolderPath, "*.dll", files);
+                    FileSystemHelper.CollectFiles(temporaryFolderPath, files, "*.dll");
                     bool allFilesMatched = true;
                     foreach (var file in files)
                     {

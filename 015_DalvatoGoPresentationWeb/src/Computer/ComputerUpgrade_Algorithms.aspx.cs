@@ -266,7 +266,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
                 // needs a restart.
                 if (queryString.Equals(DeleteAlgorithmUrlParamKey))
                 {
-                    AlgorithmManager.RemoveAlgorithmPackage(chosenPackage.Name, Session["WebUser"] as User);
+                    TheSupervisor.Instance.Lean.AlgorithmManager.RemoveAlgorithmDriver(chosenPackage.Name, Session["WebUser"] as User);
                     SignalRestartNeeded();
                 }
             }
@@ -292,7 +292,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
         {
             // Without a license the page is not usable at all, so the user is sent back to the
             // general upgrade page.
-            if (!AlgorithmManager.IsEnabledByLicense())
+            if (!TheSupervisor.Instance.Lean.AlgorithmManager.IsEnabled)
             {
                 Response.Redirect("/Computer/ComputerUpgrade.aspx");
                 return;
@@ -390,7 +390,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
                 case UpdateFileUpload.FileType.AlgorithmPackageUpgrade:
                     // The last argument is true only for the upgrade control. An empty or null
                     // result means success and redirects to the networks algorithms page.
-                    result = AlgorithmManager.ManageUpload(saveAsPath, User, CultureInfo, uploadControl.Type == UpdateFileUpload.FileType.AlgorithmPackageUpgrade);
+                    result = TheSupervisor.Instance.Lean.AlgorithmManager.UploadAlgorithmPackage(saveAsPath, User, CultureInfo, uploadControl.Type == UpdateFileUpload.FileType.AlgorithmPackageUpgrade);
                     // The table is rebuilt before any redirect so that the page reflects the new
                     // package when no redirect happens.
                     ManageAlgorithmDriversSlots();

@@ -5,10 +5,12 @@ using Dalvato.Go.Constants;
 using Dalvato.Go.Dictionary;
 using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Presentation.Web.UC;
+using Dalvato.Go.Business.UserActivityLogging;
+using Dalvato.Go.Business.UserActivityLogging.Descriptors;
 
 namespace Dalvato.Go.Presentation.Web.Computer
 {
-    public class ComputerUpgrade_Algorithms_PopupDisclaimer : Dalvato.Go.Presentation.Common.WebPage
+    public class ComputerUpgrade_Algorithms_PopupDisclaimer : WebPage
     {
         protected System.Web.UI.WebControls.Content Content2;
         protected System.Web.UI.WebControls.LinkButton LinkButtonAccept;
@@ -44,7 +46,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
                 GetType(),
                 parentNavigationFromServerSide);
 
-            User.LogActivity(new AcceptDisclaimerUserActivity(
+            UserAction.Instance.Trace(User, new AcceptDisclaimerUserActivity(
                 false,
                 DisclaimerText,
                 EnglishDisclaimerText));
@@ -73,7 +75,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
                 ClientScript,
                 GetType());
 
-            User.LogActivity(new AcceptDisclaimerUserActivity(
+            UserAction.Instance.Trace(User, new AcceptDisclaimerUserActivity(
                 true,
                 DisclaimerText,
                 EnglishDisclaimerText));
@@ -145,7 +147,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
         /// </value>
         protected override int BusinessFunctionId
         {
-            get { return (int) BusinessFunctions.ComputerUpgrade; }
+            get { return BusinessFunctionConstants.UPGRADE_APPLICATION; }
         }
 
         private string DisclaimerText

@@ -21,6 +21,7 @@ using Dalvato.Go.Trace;
 
 namespace Dalvato.Go.Presentation.Web.Computer
 {
+    using User = Dalvato.Go.Business.Users.User;
     using System.Web.UI.WebControls;
 
     using Dalvato.Go.DataAcquisition.Common.Interfaces;
@@ -88,7 +89,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
             var tablerows = new StringBuilder();
 
             // please note matching the declaration of thead. If you modify this, then you should also modify the declared thead
-            string captionFilterControl = $"<caption id=\"driversGridCaption\" style=\"display:none;\"><img class=\"imgCommandClearFilter\" src=\"/media/img/Toolbar/ClearFilter.png\" style=\"margin: -3px 0 -3px 10px;float:left;cursor:pointer\">{SanitizationHelper.Sanitize(DictionaryFacade.GetDictionaryItem(SessionHelper.CultureCode, (long)LocatorEntryTypes.Item, (long)ItemsIds.DevicesDevictionsText))}</caption>";
+            string captionFilterControl = $"<caption id=\"driversGridCaption\" style=\"display:none;\"><img class=\"imgCommandClearFilter\" src=\"/media/img/Toolbar/ClearFilter.png\" style=\"margin: -3px 0 -3px 10px;float:left;cursor:pointer\">{SanitizationHelper.Sanitize(DictionaryFacade.GetDictionaryItem(SessionHelper.CultureCode, 1, DictionaryConstants.SOME_INFORMATION_ARE_HIDDEN_BECAUSE_OF_THE_FILTERS_WHICH_ARE_ACTUALLY_ACTIVE_1))}</caption>";
 
             tablerows.Append(
                 captionFilterControl +
@@ -612,7 +613,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
         /// </value>
         protected override int BusinessFunctionId
         {
-            get { return (int)BusinessFunctions.ComputerUpgrade; }
+            get { return BusinessFunctionConstants.UPGRADE_APPLICATION; }
         }
     }
 }

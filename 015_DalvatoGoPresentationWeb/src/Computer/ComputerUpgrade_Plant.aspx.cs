@@ -22,7 +22,6 @@ using System.Text;
 using Dalvato.Go.Presentation.Common;
 using System.Web.UI.HtmlControls;
 using Dalvato.Go.Persistence.Manager;
-using Dalvato.Go.Constants.Protocol;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.UserActivityLogging;
 

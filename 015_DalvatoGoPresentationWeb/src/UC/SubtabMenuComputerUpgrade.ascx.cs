@@ -25,7 +25,7 @@ namespace Dalvato.Go.Presentation.Web.UC
 
             // The algorithms tab is shown only when the license enables it. The item skips
             // rendering when it is hidden.
-            sbtTab2.Visible = Supervisor.AlgorithmManager.IsEnabledByLicense();
+            sbtTab2.Visible = Supervisor.TheSupervisor.Instance.Lean.AlgorithmManager.IsEnabled;
         }
 
         private void SetBusinessFunctions()

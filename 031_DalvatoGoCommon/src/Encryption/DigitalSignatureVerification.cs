@@ -14,6 +14,12 @@ namespace Dalvato.Go.Common.Encryption
     {
         private const string MakerName = "Zallanex Electric";
 
+        /// <summary>
+        /// Whether an upgrade package's own executables and libraries must be signed by the maker too
+        /// (the upgrade page checks them after the package itself).
+        /// </summary>
+        public static bool AlsoCheckExeAndDllSignaturesDuringUpgrade = true;
+
         private static readonly Guid GenericVerifyV2 = new Guid("00AAC56B-CD44-11d0-8CC2-00C04FC295EE");
 
         public static bool VerifyWithX509ZallanexElectricOnly(string filePath, Action<string> trace = null)

@@ -96,6 +96,9 @@ namespace System.Web.UI.WebControls
             }
         }
 
+        /// <summary>The file check's warning for the saved file (033's FileUpload; the upload controls pass none).</summary>
+        public string LastSavedFileWarningMessage { get; private set; }
+
         public string LastSavedFilePath
         {
             get { return lastSavedFilePath; }
