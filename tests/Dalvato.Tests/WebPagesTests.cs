@@ -88,15 +88,15 @@ namespace Dalvato.Tests
         }
     }
 
-    /// <summary>The product's pages (015/009) from the web root the program ships, served by its web server.</summary>
     /// <summary>The test classes that use the pages host: its Web API stops (it can't start again) after the last of them.</summary>
     [CollectionDefinition("WebPages")]
     public sealed class WebPagesCollection : ICollectionFixture<WebPagesTests.WebApiTeardown>
     {
     }
 
+    /// <summary>The product's pages (015/009) from the web root the program ships, served by its web server.</summary>
     [Collection("WebPages")]
-    public class WebPagesTests : IDisposable
+    public partial class WebPagesTests : IDisposable
     {
         // The supervisor and the web server run in an application domain of their own (as MainServiceTests runs the
         // service), so the singletons they set up stay out of the other tests. The domain is not unloaded.
@@ -128,7 +128,7 @@ namespace Dalvato.Tests
             }
         }
 
-        public sealed class PagesHost : MarshalByRefObject
+        public sealed partial class PagesHost : MarshalByRefObject
         {
             private string _folder;
             private HttpServerUtility _server;
@@ -200,8 +200,8 @@ namespace Dalvato.Tests
 
             public void StopWebApi() => WebApiManager.StopWebApiListener();
 
-            /// <summary>Runs work in the host's domain (where the supervisor is).</summary>
-            public T Run<T>(Func<T> work) => work();
+            /// <summary>Runs a call in the host's domain, beside its supervisor.</summary>
+            public T Run<T>(Func<T> call) => call();
 
             public string ApiUrl() => Dalvato.Go.Backend.Shared.ApiClient.ServerUrl;
 

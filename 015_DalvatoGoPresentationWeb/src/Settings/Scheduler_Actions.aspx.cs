@@ -22,12 +22,9 @@ namespace Dalvato.Go.Presentation.Web.Settings
     using BusinessObjects.Ids;
     using BusinessObjects.Settings.GenericSettings;
     using Common;
-    using Common.DataTypes;
-    using Common.Enumerables.Web;
-    using Common.Enumerables.Web.Styles;
-    using Common.Enumerables.Web.Styles.ControlDisplay;
-    using Common.Helpers;
-    using Constants;
+    using Dalvato.Go.Common.DataTypes;
+    using Dalvato.Go.Common.Helpers;
+    using Dalvato.Go.Constants;
     using NetworkFilter;
     using NetworkGrid;
     using Presentation.Common;
@@ -1285,7 +1282,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             /// </param>
             public ScheduledActionDto(
                 ScheduledAction scheduledAction,
-                CompactSite compactSite,
+                IGeneralHierarchy compactSite,
                 OfflineSite offlineSite,
                 WebPage page)
                 : this()
@@ -1462,7 +1459,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     if (!EndDate.HasValue)
                         return "";
                     // DateTime.MinValue is treated like a missing end date and shown as empty.
-                    return EndDate.Value == DateTime.MinValue ? "" : WebHelpers.JsDateTimePickerHelper.ForthConversion(EndDate.Value);
+                    return EndDate.Value == DateTime.MinValue ? "" : WebHelpers.JsDateTimePickerHelper.ConversionForth(EndDate.Value);
                 }
             }
 
@@ -1621,7 +1618,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             /// <value>La start date string.</value>
             public string StartDateString
             {
-                get { return WebHelpers.JsDateTimePickerHelper.ForthConversion(this.StartDate); }
+                get { return WebHelpers.JsDateTimePickerHelper.ConversionForth(this.StartDate); }
             }
 
             /// <summary>Gets or sets the warning message list.</summary>
