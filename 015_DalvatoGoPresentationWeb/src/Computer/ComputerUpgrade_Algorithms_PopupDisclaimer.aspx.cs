@@ -88,8 +88,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
         protected internal override void OnInit(
             EventArgs e)
         {
-            var general = ((System.Web.UI.Control) Master).Controls["MenuGeneralArea"];
-            general.Visible = false;
+            ((WorkingArea)Master).MenuVisible(false);
 
             base.OnInit(e);
         }
