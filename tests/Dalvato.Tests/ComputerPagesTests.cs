@@ -5,7 +5,7 @@ using Xunit;
 namespace Dalvato.Tests
 {
     /// <summary>The Computer screens (015/009) through the product's web server and the Web API of the pages host.</summary>
-    [Collection("WebPages")]
+    [Collection("Pages")]
     public class ComputerPagesTests : IDisposable
     {
         private readonly string _url;

@@ -19,7 +19,7 @@ namespace Dalvato.Tests
     /// The EWS DataExchange service through its SOAP contract (stubs/EwsSoapHost on 127.0.0.1), calling a
     /// Web API that a small HttpListener here stands in for, or the service's own Web API (the pages host).
     /// </summary>
-    [Collection("WebPages")]
+    [Collection("Pages")]
     public class EwsTests : IDisposable
     {
         private const string Ns = "http://www.schneider-electric.com/common/dataexchange/2011/05";

@@ -13,7 +13,7 @@ using Xunit;
 namespace Dalvato.Tests
 {
     /// <summary>The network grid's provider, as the pages and the Web API call it, over the supervisor's site.</summary>
-    [Collection("WebPages")]
+    [Collection("Pages")]
     public class NetworkGridTests : IDisposable
     {
         public NetworkGridTests() => WebPagesTests.Host.Value.Start();

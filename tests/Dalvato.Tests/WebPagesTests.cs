@@ -88,14 +88,12 @@ namespace Dalvato.Tests
         }
     }
 
-    /// <summary>The test classes that use the pages host: its Web API stops (it can't start again) after the last of them.</summary>
-    [CollectionDefinition("WebPages")]
-    public sealed class WebPagesCollection : ICollectionFixture<WebPagesTests.WebApiTeardown>
-    {
-    }
-
     /// <summary>The product's pages (015/009) from the web root the program ships, served by its web server.</summary>
-    [Collection("WebPages")]
+    /// <summary>The test classes that share the pages' host: the Web API it started stops after the last of them.</summary>
+    [CollectionDefinition("Pages")]
+    public sealed class PagesCollection : ICollectionFixture<WebPagesTests.WebApiTeardown> { }
+
+    [Collection("Pages")]
     public partial class WebPagesTests : IDisposable
     {
         // The supervisor and the web server run in an application domain of their own (as MainServiceTests runs the
@@ -253,7 +251,7 @@ namespace Dalvato.Tests
             }
         }
 
-        private static NameValueCollection LoginForm(string page, string userName, string password)
+        internal static NameValueCollection LoginForm(string page, string userName, string password)
         {
             NameValueCollection form = BrowserClient.FormOf(page);
             form["__EVENTTARGET"] = "LgnSubContent$btnLogin";

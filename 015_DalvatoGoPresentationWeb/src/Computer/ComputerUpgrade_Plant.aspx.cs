@@ -28,6 +28,7 @@ using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Computer
 {
+	using User = Dalvato.Go.Business.Users.User;
 	/// <summary>
 	/// Admin page that uploads, lists and removes plant configuration files; any change that needs
 	/// a service restart sets the supervisor restart flag and shows the restart message and toolbar
