@@ -96,7 +96,7 @@ namespace System.Web.UI.WebControls
             }
         }
 
-        /// <summary>The file check's warning for the saved file (033's FileUpload; the upload controls pass none).</summary>
+        /// <summary>The file check's warning for the saved file (033's FileUpload), set by SaveAs(path, warning).</summary>
         public string LastSavedFileWarningMessage { get; private set; }
 
         public string LastSavedFilePath
@@ -123,27 +123,12 @@ namespace System.Web.UI.WebControls
         #region PUBLIC METHODS
 
 
-        public void SaveAs(string filePath, string fileName)
+        /// <summary>Saves the uploaded file at filePath and keeps the file check's warning (033's form, which
+        /// UpdateFileUpload calls).</summary>
+        public void SaveAs(string filePath, string fileCheckWarningMessage)
         {
-            // The folder is created before either branch, so the fallback below sees it existing.
-            if (!Directory.Exists(filePath))
-            {
-                Directory.CreateDirectory(filePath);
-            }
-         
-            if (string.IsNullOrEmpty(fileName))
-            {
-                // With no file name, filePath itself is taken as the full target path, so its last
-                // segment becomes the file name.
-                SaveAs(filePath);
-            }
-            else
-            {
-                string newFilePath = Path.Combine(filePath, fileName);
-                // Unlike the single-argument overload, this branch does not update
-                // LastSavedFilePath.
-                MoveFile(Request.FilePath, newFilePath);
-            }
+            SaveAs(filePath);
+            LastSavedFileWarningMessage = fileCheckWarningMessage;
         }
 
         public void SaveAs(string filePath)
