@@ -53,6 +53,8 @@ namespace Dalvato.Go.Main
                 return;
             }
 
+            // The generic settings are read from (and saved to) their file before anything reads them.
+            BusinessObjects.Settings.GenericSettings.GenericSettings.Initialize(new GenericSettingsFilePersister());
             new SqlServiceInspector().WaitForServiceRunning();
             // The persistence provider starts here (its prerequisites are checked first: where they
             // fail, the dummy provider serves); the alarm computer is the supervisor's, once it is up.
