@@ -9,8 +9,8 @@ using Xunit;
 
 namespace Dalvato.Tests
 {
-    /// <summary>The data screens (015 Data) served by the product's web server over the pages' host. (No WebApiTeardown here:
-    /// that fixture stops the host's one Web API when its class ends, and these pages don't call the API.)</summary>
+    /// <summary>The data screens (015 Data) served by the product's web server over the pages' host.</summary>
+    [Collection("Pages")]
     public class DataPagesTests : IDisposable
     {
         private readonly string _url;

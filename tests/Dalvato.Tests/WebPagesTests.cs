@@ -146,6 +146,13 @@ namespace Dalvato.Tests
                     TestDam.Get();
                     // The plant's settings give the refresh period.
                     GenericSettings.AlarmCommandCouplesRefreshPeriod.Value = TimeSpan.FromHours(1);
+                    // A plant with the EWS service on (its "EWS Service" account signs in to the Web API).
+                    GenericSettings.EwsEnabled.Value = true;
+                    // As SimpleInitialization starts them: the task scheduler, then the supervisor (its periodic tasks
+                    // bring the virtual devices into the hierarchy).
+                    Dalvato.Go.Scheduler.TaskScheduler.Instance.Start();
+                    // As MainService starts it: where the provider's prerequisites fail (no SQL Server here), the dummy serves.
+                    Dalvato.Go.Persistence.Manager.PersistenceManager.Instance.StartManager(() => TheSupervisor.Instance.AlarmComputer);
                     TheSupervisor.InitializeInstance();
                     // As MainService starts it, before the web server: the 009 pages read their data from it.
                     WebApiManager.StartWebApiListener();

@@ -22,13 +22,13 @@ using System.Text;
 using Dalvato.Go.Presentation.Common;
 using System.Web.UI.HtmlControls;
 using Dalvato.Go.Persistence.Manager;
-using Dalvato.Go.Constants.Protocol;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.UserActivityLogging;
 
 
 namespace Dalvato.Go.Presentation.Web.Computer
 {
+	using User = Dalvato.Go.Business.Users.User;
 	/// <summary>
 	/// Admin page that uploads, lists and removes plant configuration files; any change that needs
 	/// a service restart sets the supervisor restart flag and shows the restart message and toolbar
