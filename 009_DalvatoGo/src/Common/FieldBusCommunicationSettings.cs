@@ -13,6 +13,7 @@ namespace Dalvato.Go.Common
         LanAdapterWithRadio = 5,
         ModbusTcpAdapter = 6,
         EthernetAdapter = 7,
-        Algorithms
+        Algorithms,
+        NeutralModbusTCP
     }
 }

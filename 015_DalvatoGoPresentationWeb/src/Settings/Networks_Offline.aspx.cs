@@ -75,7 +75,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             
 
-            bool acquisitionRunning = (Supervisor.TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Started);
+            bool acquisitionRunning = (Supervisor.TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running);
 
             ToolBar1.SetButtonVisibility(Networks_Offline_UcToolbar.ToolbarButtonType.EditPageWhenDataAcquisitionRunning, acquisitionRunning);
 
@@ -112,7 +112,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         {
             // Acquisition status is read again here because bindData is also called from event
             // handlers after the load.
-            bool acquisitionRunning = (Supervisor.TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Started);
+            bool acquisitionRunning = (Supervisor.TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running);
             OfflineSite siteToLoad = GetCurrentOfflineSiteFromSession(SessionHelper);
             this.bindOfflineSiteDropdownList(siteToLoad.OfflineSiteIndex);
 
@@ -284,7 +284,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 // Posted values are matched against the networks currently bound to the grid, so
                 // this must run before bindData rebinds it.
                 IList<NetworkGridNetworkDto> networksOfDevice = NetworksGrid1.Networks;
-                var siteInfoWithDescriptionsModified = UC.NetworkGridControl.LoadPostedItems(Request, networksOfDevice);
+                var siteInfoWithDescriptionsModified = UC.NetworkGridControl.LoadPostedItems(Request, networksOfDevice, 3);
                 Dictionary<DeviceCoordinates, string> deviceDescriptionsModified = NetworkGridProvider.GetDeviceDescriptionsFlattened(siteInfoWithDescriptionsModified);
                 _offlineNetworkManager.UpdateDeviceDescriptions(selectedOfflineSite.OfflineSiteIndex, deviceDescriptionsModified);
 
@@ -423,7 +423,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // Only devices marked Selected in the posted grid data are returned, as their string
             // ids; an empty selection yields an empty list.
             var networks = networksGrid.Networks;
-            var postedNetworks = UC.NetworkGridControl.LoadPostedItems(PageRequest, networks);
+            var postedNetworks = UC.NetworkGridControl.LoadPostedItems(PageRequest, networks, 3);
 
             List<string> result = new List<string>();
 

@@ -314,7 +314,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 				{
 					const string str = "Maybe this machine has no COM ports, cannot add a new interface.";
 					errorMessage = Translate(30055) + Translate(205);
-					Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Web), typeof(Networks_Discover_01Interfaces), str);
+					Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Web), typeof(Networks_Offline_PopupAddEditInterface), str);
 				}
 			}
 			else if (this.RadioButtonHardwareType2.Checked)
@@ -365,14 +365,14 @@ namespace Dalvato.Go.Presentation.Web.Settings
 					{
 						const string str = "postedInfo.decUDPPort not valid. Initialize udpSettings with default values.";
 						errorMessage = Translate(30055);
-						Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Web), typeof(Networks_Discover_01Interfaces), str);
+						Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Web), typeof(Networks_Offline_PopupAddEditInterface), str);
 					}
 				}
 				catch (Exception e)
 				{
 					string str = string.Format("postedInfo.decUDPPort not valid. Initialize udpSettings with default values. {0}", e.StackTrace);
 					errorMessage = Translate(30055);
-					Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Web), typeof(Networks_Discover_01Interfaces), str);
+					Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Web), typeof(Networks_Offline_PopupAddEditInterface), str);
 
 					// if something is wrong, allso only in parseing posted values, use default values.
 					udpSettings.TelevisPort = ushort.Parse(GenericSettings.LanAdapterTelevisPort.ToString()); 

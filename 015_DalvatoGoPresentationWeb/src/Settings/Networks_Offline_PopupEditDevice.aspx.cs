@@ -176,14 +176,14 @@ namespace Dalvato.Go.Presentation.Web.Settings
         /// </summary>
         protected override void SetLabels()
         {
-            LabelWaitMessage.Text = Translate((short)Dalvato.Go.Constants.DictionaryConstants.WAIT_USER_REQUEST);
+            LabelWaitMessage.Text = Translate(1177);
             LabelForTemplateName.Text = Translate(DictionaryConstants.NEW);
             LabelForTemplateSelection.Text = Translate(Dalvato.Go.Constants.DictionaryConstants.DEVICE_TEMPLATE);
             LinkButtonApplyValuesToDevice.Text = Translate(DictionaryConstants.SAVE);
             LinkButtonGotoSaveTemplateMode.Text = Translate(DictionaryConstants.DEVICE_RESOURCES_TEMPLATE_MANAGE_TEMPLATE);
             LinkButtonSaveTemplate.Text = Translate(DictionaryConstants.UPDATE);
             LinkButtonSaveNewTemplate.Text = Translate(DictionaryConstants.SAVE_AS);
-            LinkButtonDeleteTemplate.Text = Translate((short)Dalvato.Go.Constants.DictionaryConstants.DELETE);
+            LinkButtonDeleteTemplate.Text = Translate(66);
             LinkButtonCancel.Text = Translate(DictionaryConstants.CANCEL);
             ilbClose.Text = Translate(DictionaryConstants.CLOSE);
             LabelTemplateToUpdateColumnHeader.Text = Translate(DictionaryConstants.DEVICE_RESOURCES_TEMPLATE_SELECT_TEMPLATE_TO_UPDATE);
@@ -284,7 +284,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 return;
 
             // The id is read from the postback event argument after the prefix "templateId:".
-            var templatePostedAsTemplateId = Networks_Physical.ParseIntFromSingleParameterEventArgument(Request, "templateId:");
+            var templatePostedAsTemplateId = Networks_Offline.ParseIntFromSingleParameterEventArgument(Request, "templateId:");
             Tracer.Trace(TraceLevel.INFOR, logHeader + "User is deleting template:"+ templatePostedAsTemplateId);
 
             Dalvato.Go.Supervisor.ResourceSetTemplateManager.Instance.RemoveAndDeleteTemplate(templatePostedAsTemplateId);
@@ -310,7 +310,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             var originalNetworkDtos = NetworksGrid1.Networks;
             // The posted values are matched against the networks the grid holds, which loadData
             // rebuilt during this same request.
-            var postedSiteInfo = NetworkGridControl.LoadPostedItems(Request, originalNetworkDtos, GridLevel.Three);
+            var postedSiteInfo = NetworkGridControl.LoadPostedItems(Request, originalNetworkDtos, 3);
 
             var allWentWellAskingForRefreshToParentPopup = true;
 
@@ -329,7 +329,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                       Translate(DictionaryConstants.ALARM_DELAY_MUST_BE_NONNEGATIVE_AND_LESS_THAN_OR_EQUAL_TO_MINUTES_FORMAT),
                       Translation.TimeSpan(CultureInfo,
                           TimeSpan.FromMinutes(GenericSettings.DefaultAlarmDelay.Maximum),
-                          new TimeSpanFormat(TimeSpanElement.Minute, TimeSpanElement.Second, true, true)));
+                          new TimeSpanFormat(TimeSpanElement.Minutes, TimeSpanElement.Seconds, true, true)));
             }
 
             // If both checks fail, this message replaces the alarm-delay message, so only the
@@ -382,7 +382,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // I need to check the posted elements in the list could contain some *add* of those elements
             // can be one of the template to be "edited"
             var originalNetworkDtos = NetworksGrid1.Networks;
-            var postedSiteInfo = NetworkGridControl.LoadPostedItems(Request, originalNetworkDtos, GridLevel.Three);
+            var postedSiteInfo = NetworkGridControl.LoadPostedItems(Request, originalNetworkDtos, 3);
             // This relies on LoadNetworkAndGetSingleDevice having put the edited device at
             // Networks[0].Devices[0].
             var allTheNetworkDevicesDto = NetworksGrid1.Networks[0].Devices[0];
@@ -415,10 +415,10 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // the one needed to be saved into the new template,
             // and check too the eventual displayed TEMPLATE_NAME_EXISTING_INFO is no more existing
             var originalNetworkDtos = NetworksGrid1.Networks;
-            var postedSiteInfo = NetworkGridControl.LoadPostedItems(Request, originalNetworkDtos, GridLevel.Three);
+            var postedSiteInfo = NetworkGridControl.LoadPostedItems(Request, originalNetworkDtos, 3);
             var allTheNetworkDevicesDto = NetworksGrid1.Networks[0].Devices[0];
             var postedDeviceInfo = postedSiteInfo.GetPostedDeviceInfo(allTheNetworkDevicesDto.Id);
-            var templateIndex = Networks_Physical.ParseIntFromSingleParameterEventArgument(Request, "templateId:");
+            var templateIndex = Networks_Offline.ParseIntFromSingleParameterEventArgument(Request, "templateId:");
             // If no template has this index, existingTemplate is null and the next line throws.
             var existingTemplate = _templateManager.TemplateList.FirstOrDefault(x => x.TemplateIndex == templateIndex);
             var templateToBeSaved = getTemplateFromPostedDevice(postedDeviceInfo, existingTemplate.TemplateName);
@@ -500,7 +500,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         /// </summary>
         private bool operationForbiddenWhileAcquistionRunning_closePopup()
         {
-            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == Constants.Enums.DataAcquisitionStatus.RUNNING)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == Dalvato.Go.Constants.Enums.DataAcquisitionStatus.Running)
             {
                 // Requesting the refresh AND close the popup, by redirecting to the orignial page (in read-only mode)
                 var urlOriginalOfflinePage = "/Settings/Networks_Physical.aspx";

@@ -29,7 +29,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid {
     /// <summary>
     /// Handler for network grid functionality.
     /// </summary>
-    public static class NetworkGridProvider {
+    public static partial class NetworkGridProvider {
         
         #region Public Constants
 
