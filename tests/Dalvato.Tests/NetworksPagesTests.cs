@@ -1,0 +1,82 @@
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using Dalvato.Go.Business.Network;
+using Dalvato.Go.Business.Offline;
+using Dalvato.Go.BusinessObjects.Ids;
+using Dalvato.Go.BusinessObjects.Settings;
+using Dalvato.Go.Common;
+using Dalvato.Go.Constants.Enums;
+using Dalvato.Go.DataAcquisition.Common.Interfaces;
+using Dalvato.Go.Supervisor;
+using Xunit;
+
+namespace Dalvato.Tests
+{
+    /// <summary>The Settings/Networks screens (015) through the page tests' host.</summary>
+    public partial class WebPagesTests
+    {
+        public sealed partial class PagesHost
+        {
+            /// <summary>A driver in the data acquisition module's drivers folder, read again as the supervisor has it read.</summary>
+            public void AddDriver()
+            {
+                DataAcquisitionTests.BuildDriver().SaveBinary(Path.Combine(TestDam.Drivers, "1234.bin"));
+                IDataAcquisitionModule module = TestDam.Get().module;
+                module.MarkDriverChange();
+                module.PreLoadDrivers();
+            }
+
+            /// <summary>The grid ids of the devices of a model in the offline site the pages show first.</summary>
+            public string[] OfflineDevices(string model) => OfflineNetworksManager.Instance.OfflineSiteList.First().Interfaces
+                .SelectMany(i => i.Devices).Where(d => d.ModelName == model).Select(d => d.Coordinates.ToString().Replace(':', '_')).ToArray();
+
+            /// <summary>A new Modbus TCP network of the supervisor (to this machine), added as the Web API's equipment controller
+            /// adds it. (Its devices can't be added here: with no licence the supervisor takes none.)</summary>
+            public void AddSiteNetwork()
+            {
+                var settings = new InterfaceSettings(new ModbusTcpIpInterface(new IPEndPoint(IPAddress.Loopback, 1502)), NetworkProtocol.Modbus, new ListOfPortSettings());
+                Assert.True(TheSupervisor.Instance.Lean.AddNewNetwork(settings, FieldBusCommunicationSettings.ModbusTcpAdapter, out InterfaceCoordinates _).Success);
+            }
+
+            /// <summary>The grid row ids of the networks of the supervisor's current site.</summary>
+            public string[] SiteNetworks() => ((IGeneralHierarchy)TheSupervisor.Instance.GetCurrentHierarchy()).Networks.Select(n => "id=\"ifc" + n.Coordinates.Id + "\"").ToArray();
+        }
+
+        [Fact]
+        public void ADeviceAddedThroughTheOfflinePopupIsShownInTheOfflineNetwork()
+        {
+            Host.Value.AddDriver();
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                string popup = client.Open(_url + "Settings/Networks_Offline_PopupAddDevice.aspx");
+                NameValueCollection form = BrowserClient.FormOf(popup);
+                form["__EVENTTARGET"] = "LinkButtonAddDevice";
+                form["DropDownListInterfaces"] = Regex.Match(popup, "<option[^>]*value=\"([^\"]*)\"").Groups[1].Value;
+                form["TextboxSelectedModel"] = "XR60";
+                form["HiddenTextboxSelectedDriverId"] = "1234.bin";
+                form["HiddenTextBoxAllAddressesSelected"] = "1:7";
+                client.Open(_url + "Settings/Networks_Offline_PopupAddDevice.aspx", form);
+
+                string device = Assert.Single(Host.Value.OfflineDevices("XR60"));
+                Assert.Contains("name=\"descriptiondev" + device + "\"", client.Open(_url + "Settings/Networks_Offline.aspx"));
+            }
+        }
+
+        [Fact]
+        public void TheNetworksViewListsTheSupervisorsNetworks()
+        {
+            Host.Value.AddSiteNetwork();
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                string view = client.Open(_url + "Settings/Networks_View.aspx");
+                Assert.Null(client.Redirected);
+                string[] networks = Host.Value.SiteNetworks();
+                Assert.True(networks.Length > 1);
+                Assert.All(networks, network => Assert.Contains(network, view));
+            }
+        }
+    }
+}
