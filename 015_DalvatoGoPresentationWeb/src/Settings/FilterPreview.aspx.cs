@@ -42,7 +42,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         protected internal override void OnInit(EventArgs e)
         {
             // The general menu area is hidden before base initialization runs.
-            Master.Controls["MenuGeneralArea"].Visible = false;
+            ((WorkingArea)Master).MenuVisible(false);
             base.OnInit(e);
         }
 
@@ -107,7 +107,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             AlarmCategory category = TheSupervisor.Instance.AlarmCategories.GetByPersistenceId(categoryId.Value);
             // An unknown persistence id yields null so the caller can fall back to the next
             // filter.
-            return category != null ? AlarmCoordinator.GetFilter(category) : null;
+            return category != null ? TheSupervisor.Instance.AlarmCategories.GetFilter(category) : null;
         }
 
         private ResourceFilter GetScheduledActionFilter()

@@ -358,7 +358,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 // the grouping in Page_Load), which gives duplicate element ids.
                 var checkBox = "<input class=\"alaSelector\" type=\"checkbox\" id=\"chkala_" + tempId + "\" data-device-ids=\"" + concatenatedString + "\" value=\"on\" checked=\"checked\" />";
 
-                var fullDescription = SanitizationHelper.Sanitize(NetworkGridProvider.ResourceFormatterNameForOffline(SessionHelper.CultureInfo, alarm, NamingPriority.HmiShortName));
+                var fullDescription = SanitizationHelper.Sanitize(NetworkGridProvider.ResourceFormatterNameForOffline(SessionHelper.CultureInfo, alarm, NamingPriority.ShortAliasThenShortName));
                 var trimmedDescription = TruncateWithEllipsis(fullDescription);
 
 
@@ -442,7 +442,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         {
             // While data acquisition is running, the editing commands are hidden and a separate
             // edit command is shown instead.
-            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Started)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 ToolBar1.PageEditCommandsVisible = false;
                 ToolBar1.RecordEditCommandsVisible = false;

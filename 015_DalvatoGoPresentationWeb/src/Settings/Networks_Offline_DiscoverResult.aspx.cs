@@ -12,13 +12,13 @@ namespace Dalvato.Go.Presentation.Web.Settings
     {
 
         /// <summary>
-        /// The cast requires this page to run under InnerGoPageMaster; any other master page throws
+        /// The cast requires this page to run under the WorkingArea master; any other master page throws
         /// here. The side menu is hidden before the base init runs.
         /// </summary>
         protected internal override void OnInit(EventArgs e)
         {
             // Nasconde il menu Laterale
-            ((InnerGoPageMaster)Master).Controls["MenuGeneralArea"].Visible = false;
+            ((WorkingArea)Master).MenuVisible(false);
 
             // The base init runs after the menu is hidden, so the base page starts from the
             // reduced layout.

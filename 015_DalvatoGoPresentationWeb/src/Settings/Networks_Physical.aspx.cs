@@ -45,7 +45,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         protected PopupGenericFrame popupGenericFrame;
         protected Label LabelApplicationTemplateHeader;
         protected LinkButton ButtonTemplateImportExport;
-        protected NetworkFilter NetworkFilter1;
+        protected UC.NetworkFilter NetworkFilter1;
         protected Literal LiteralJsStartupData;
         protected GeneralMessage GeneralMessage1;
         protected NetworkGridControl NetworksGrid1;
