@@ -192,7 +192,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkFilter {
         /// <summary>
         /// When non-null, this list takes precedence over SelectedDevice, even if it is empty.
         /// </summary>
-        public ReadOnlyList<CompactDevice> SelectedDevices { get; set; }
+        public ReadOnlyList<IGeneralDevice> SelectedDevices { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating whether [display actions].
