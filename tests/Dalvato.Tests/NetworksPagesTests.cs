@@ -8,6 +8,7 @@ using Dalvato.Go.Business.Offline;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.BusinessObjects.Settings;
 using Dalvato.Go.Common;
+using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.DataAcquisition.Common.Interfaces;
 using Dalvato.Go.Supervisor;
@@ -32,6 +33,9 @@ namespace Dalvato.Tests
             /// <summary>The grid ids of the devices of a model in the offline site the pages show first.</summary>
             public string[] OfflineDevices(string model) => OfflineNetworksManager.Instance.OfflineSiteList.First().Interfaces
                 .SelectMany(i => i.Devices).Where(d => d.ModelName == model).Select(d => d.Coordinates.ToString().Replace(':', '_')).ToArray();
+
+            /// <summary>The add/edit-interface popup's message for an interface the offline site already has.</summary>
+            public string InterfaceAlreadyAddedMessage() => DictionaryConstants.OFFLINE_NETWORKS_POPUP_EDIT_INTERFACE_MESSAGE_INTERFACE_ALREADY_ADDED["en-GB"];
 
             /// <summary>A new Modbus TCP network of the supervisor (to this machine), added as the Web API's equipment controller
             /// adds it. (Its devices can't be added here: with no licence the supervisor takes none.)</summary>
@@ -76,6 +80,24 @@ namespace Dalvato.Tests
                 string[] networks = Host.Value.SiteNetworks();
                 Assert.True(networks.Length > 1);
                 Assert.All(networks, network => Assert.Contains(network, view));
+            }
+        }
+
+        [Fact]
+        public void TheOfflineInterfacePopupRefusesAPortTheSiteAlreadyHas()
+        {
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                string url = _url + "Settings/Networks_Offline_PopupAddEditInterface.aspx?interfaceIdForEdit=-1";
+                NameValueCollection form = BrowserClient.FormOf(client.Open(url));
+                form["__EVENTTARGET"] = "LinkButtonSave";
+                form["RadioButtonHardwareType"] = "RadioButtonHardwareType1";
+                form["DropDownListSerialPort"] = "COM0";
+                form["DropDownListSerialProtocol1"] = "2";
+                form["DropDownListScanAdapterProfile"] = "0";
+                // The first save adds COM0 to the site (unless it has it already); the second is refused.
+                client.Open(url, form);
+                Assert.Contains(Host.Value.InterfaceAlreadyAddedMessage(), client.Open(url, form));
             }
         }
     }

@@ -3,9 +3,9 @@
 <%@ Register TagPrefix="pagetitle" TagName="PageTitle" Src="~/UC/PageTitle.ascx" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ToolbarArea" runat="server">
   <asp:Label ID="LabelWaitMessage" runat="server" />
-  <asp:LinkButton ID="LinkButtonSave" CssClass="watGenericSave" runat="server" />
-  <asp:LinkButton ID="LinkButtonDelete" CssClass="watGenericDelete" runat="server" />
-  <asp:LinkButton ID="ilbClose" CssClass="watPopupClose" runat="server" />
+  <asp:LinkButton ID="LinkButtonSave" CssClass="watGenericSave" OnClick="LinkButtonSave_Click" runat="server" />
+  <asp:LinkButton ID="LinkButtonDelete" CssClass="watGenericDelete" OnClick="LinkButtonDelete_Click" runat="server" />
+  <asp:LinkButton ID="ilbClose" CssClass="watPopupClose" OnClick="IlbCloseClick" runat="server" />
 </asp:Content>
 <asp:Content ID="Content3" ContentPlaceHolderID="ContentArea" runat="server">
   <asp:Literal ID="LiteralJsStartupData" runat="server" />
