@@ -514,4 +514,44 @@ namespace Dalvato.Go.Business
         public string GprsDialUpEnabled { get; set; }
         public string GprsDialUpApn { get; set; }
     }
+
+    /// <summary>
+    /// A changed period of an algorithm instance: its poli, address and port, and the old and new period in seconds.
+    /// </summary>
+    public struct AlgorithmComparing4PeriodInfo
+    {
+        public AlgorithmComparing4PeriodInfo(string poli, string deviceId, string port, string oldPeriod, string newPeriod)
+            : this()
+        {
+            this.Poli = poli;
+            this.DeviceId = deviceId;
+            this.Port = port;
+            this.OldPeriod = oldPeriod;
+            this.NewPeriod = newPeriod;
+        }
+
+        public string DeviceId { get; set; }
+
+        public string NewPeriod { get; set; }
+
+        public string OldPeriod { get; set; }
+
+        public string Poli { get; set; }
+
+        public string Port { get; set; }
+    }
+
+    /// <summary>
+    /// The algorithm instances made active: their coordinates.
+    /// </summary>
+    public struct AlgorithmNetworkCoordinates
+    {
+        public AlgorithmNetworkCoordinates(System.Collections.Generic.List<BusinessObjects.Ids.DeviceCoordinates> coordinates)
+            : this()
+        {
+            this.Coordinates = coordinates;
+        }
+
+        public System.Collections.Generic.List<BusinessObjects.Ids.DeviceCoordinates> Coordinates { get; set; }
+    }
 }

@@ -23,6 +23,9 @@ using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
+    // The signed-in user the login keeps in the session (009's Presentation.Web.User is the Web API session's).
+    using User = Dalvato.Go.Business.Users.User;
+
     public partial class Networks_Algorithms : WebPage
     {
         #region WebPage implementation
@@ -39,7 +42,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             // Without the license the grid and toolbars are hidden, and none of the save path is
             // reachable from the toolbar.
-            if (!AlgorithmManager.IsEnabledByLicense())
+            if (!TheSupervisor.Instance.Lean.AlgorithmManager.IsEnabled)
             {
                 GeneralMessage1.Text = Translate(DictionaryConstants.LICENSE_DOESNT_ENABLE_ALGORITHMS);
                 ToolBar1.Visible = false;
@@ -59,7 +62,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             {
                 // While acquisition is running the grid is shown read-only. The selection and
                 // period columns are hidden further down through GetValueIfRunning.
-                if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.StartFinalized)
+                if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
                 {
                     ToolBar1.Visible = false;
                     Control leftArea = Master.FindControl("WkaToolbarArea");
@@ -123,9 +126,9 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // Preselects the instances that are currently active, so an unchanged save keeps them.
             NetworkGridSettings settings = new NetworkGridSettings(false, new ConfigurationFilter[0])
             {
-                Selected = AlgorithmManager.CurrentInstances
+                Selected = TheSupervisor.Instance.Lean.AlgorithmManager.CurrentInstances
             };
-            NetworkGridSiteDTO site = NetworkGridProvider.GetSite(CultureInfo, AlgorithmManager.AllInstances, settings, GridLevel.Two);
+            NetworkGridSiteDTO site = NetworkGridProvider.GetSite(CultureInfo, TheSupervisor.Instance.Lean.AlgorithmManager.AllInstances, settings, GridLevel.Two);
 
             IList<NetworkGridNetworkDto> networks = new List<NetworkGridNetworkDto>();
             string physicalInterfaceId = GenericSettings.AlgorithmsInterfaceIdentifier.Value.ToString(CultureInfo.InvariantCulture);
@@ -135,19 +138,19 @@ namespace Dalvato.Go.Presentation.Web.Settings
             if (network != null)
             {
                 networks.Add(network);
-                foreach (CompactDevice d in TheSupervisor.Instance.CurrentSite.Devices.Where(d => d.IsAlgorithm))
+                foreach (IGeneralDevice d in TheSupervisor.Instance.CurrentSite.Devices.Where(d => d.IsAlgorithm))
                 {
                     foreach (NetworkGridDeviceDTO d2 in site.Networks[0].Devices)
                     {
                         // An algorithm device is matched to a grid row when its Id, as a string,
                         // equals the row's network address. Matching rows are marked preexistent.
-                        if (d2.NetworkAddress != d.Id.ToString()) { continue; }
+                        if (d2.NetworkAddress != d.Coordinates.DeviceId.ToString()) { continue; }
                         d2.PreCheck = true;
-                        d2.DeviceState = DeviceState.Preexistent;
-                        d2.LogicalName = d.UserDefined.LongName;
+                        d2.DeviceState = DeviceState.Unchanged;
+                        d2.LogicalName = d.LongAlias;
                         // Falls back to the device's own long name when the user-defined name is
                         // null or empty.
-                        d2.CalculatedName = !String.IsNullOrEmpty(d.UserDefined.LongName) ? d.UserDefined.LongName : d.LongName;
+                        d2.CalculatedName = !String.IsNullOrEmpty(d.LongAlias) ? d.LongAlias : d.LongName;
                     }
                 }
             }
@@ -190,7 +193,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 case ToolbarButtonType.GridSave:
                     // Response.Redirect ends the response here by default, so while acquisition is
                     // running a save never reaches the code below.
-                    if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.StartFinalized) { Response.Redirect("/Settings/Networks_Algorithms.aspx"); }
+                    if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running) { Response.Redirect("/Settings/Networks_Algorithms.aspx"); }
                     IList<NetworkGridNetworkDto> networks = NetworksGrid1.Networks;
                     // A null result means the posted grid could not be read. Nothing is saved.
                     NetworkGridPostedSiteInfo info = NetworkGridControl.LoadPostedItems(Request, networks, 2);
@@ -251,10 +254,9 @@ namespace Dalvato.Go.Presentation.Web.Settings
                                 {
                                     String algorithmInstancePoli = networks[0].Devices[i].InstancePoli;
                                     String algorithmInstancePort = networks[0].Devices[i].InstancePort;
-                                    // Seconds are converted to microseconds in a long. For
-                                    // example, 86400 s becomes 86,400,000,000, which would
-                                    // overflow Int32.
-                                    Boolean isPeriodChanged = AlgorithmManager.ApplyNewPlcPeriod(deviceId.DeviceId, algorithmInstancePoli, algorithmInstancePort, (period * 1000000L).ToString(CultureInfo.InvariantCulture));
+                                    // The algorithm manager takes the period as a time span and the poli as a
+                                    // number; a poli that is not one throws into the catch below.
+                                    Boolean isPeriodChanged = TheSupervisor.Instance.Lean.AlgorithmManager.SetPlcPeriod(deviceId.DeviceId, Int32.Parse(algorithmInstancePoli, CultureInfo.InvariantCulture), TimeSpan.FromSeconds(period));
                                     // A false result is turned into an exception, so it takes the
                                     // same error path as a parse failure.
                                     if (!isPeriodChanged) { throw new Exception("Error applying changes"); }
@@ -279,7 +281,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     }
                     // The active set is replaced only after every selected row passed the range
                     // check and applied its period. Any error above returns before this line.
-                    AlgorithmManager.SetActiveInstances(instancesSelected);
+                    TheSupervisor.Instance.Lean.AlgorithmManager.SetActiveInstances(instancesSelected);
                     user = Session["WebUser"] as User;
                     UserAction.Instance.Trace(user, UserActivityLoggingType.AlgorithmsDiscovered, UserActivityLoggingMessages.AlgorithmsDiscovery, new AlgorithmNetworkCoordinates(instancesSelectedCoordinates));
                     // Only a fully successful save leaves the page.

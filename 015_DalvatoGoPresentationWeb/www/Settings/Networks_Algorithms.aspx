@@ -19,7 +19,7 @@
   <networkfilter:NetworkFilter ID="NetworkFilter1" runat="server" />
 </asp:Content>
 <asp:Content ID="Content3" ContentPlaceHolderID="ContentArea" runat="server">
-  <generalmessage:GeneralMessage ID="GeneralMessage1" Type="ERROR_MESSAGE" runat="server" />
+  <generalmessage:GeneralMessage ID="GeneralMessage1" Type="Stop" runat="server" />
   <networkgridcontrol:NetworkGridControl ID="NetworksGrid1" Level2CheckedOnOnLine="true" Level3CheckedOnOnLine="true" Level2CheckedOnPreCheck="true" runat="server" />
 </asp:Content>
 <asp:Content ID="Content4" ContentPlaceHolderID="SubtabsArea" runat="server">
