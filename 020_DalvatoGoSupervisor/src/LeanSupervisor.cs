@@ -307,7 +307,9 @@ namespace Dalvato.Go.Supervisor
         /// </summary>
         public LeanHierarchy CreateHistoricalHierarchy(EquipmentRetrievalOption option, TimeInterval? intervalOnData)
         {
-            LeanEquipment equipment = Persistence.GetEquipment(option, intervalOnData);
+            // Without persisted equipment (nothing saved yet by the file-system persistence) the
+            // hierarchy is empty.
+            LeanEquipment equipment = Persistence.GetEquipment(option, intervalOnData) ?? new LeanEquipment();
             // Historical hierarchies are built with id 0 and marked as not current, and they use
             // live DAM objects only where the device still exists.
             LeanHierarchy historicalHierarchy = new LeanHierarchy(0) { IsCurrent = false }.BeginEditing();

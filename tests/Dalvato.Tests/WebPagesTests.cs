@@ -88,12 +88,19 @@ namespace Dalvato.Tests
         }
     }
 
+    /// <summary>The test classes on the pages' host: they run one after the other, and the Web API stops after the last.</summary>
+    [CollectionDefinition("Pages")]
+    public class PagesCollection : ICollectionFixture<WebPagesTests.WebApiTeardown>
+    {
+    }
+
     /// <summary>The product's pages (015/009) from the web root the program ships, served by its web server.</summary>
-    public class WebPagesTests : IDisposable, IClassFixture<WebPagesTests.WebApiTeardown>
+    [Collection("Pages")]
+    public class WebPagesTests : IDisposable
     {
         // The supervisor and the web server run in an application domain of their own (as MainServiceTests runs the
         // service), so the singletons they set up stay out of the other tests. The domain is not unloaded.
-        private static readonly Lazy<PagesHost> Host = new Lazy<PagesHost>(() =>
+        internal static readonly Lazy<PagesHost> Host = new Lazy<PagesHost>(() =>
         {
             var domain = AppDomain.CreateDomain("WebPages", null, AppDomain.CurrentDomain.SetupInformation);
             return (PagesHost)domain.CreateInstanceAndUnwrap(typeof(PagesHost).Assembly.FullName, typeof(PagesHost).FullName);
@@ -111,7 +118,7 @@ namespace Dalvato.Tests
             Host.Value.Stop();
         }
 
-        /// <summary>Stops the Web API the host started once (its listener thread would keep the process) after the last page test.</summary>
+        /// <summary>Stops the Web API the host started once (its listener thread would keep the process) after the last test of the collection.</summary>
         public sealed class WebApiTeardown : IDisposable
         {
             public void Dispose()
@@ -236,7 +243,7 @@ namespace Dalvato.Tests
             }
         }
 
-        private static NameValueCollection LoginForm(string page, string userName, string password)
+        internal static NameValueCollection LoginForm(string page, string userName, string password)
         {
             NameValueCollection form = BrowserClient.FormOf(page);
             form["__EVENTTARGET"] = "LgnSubContent$btnLogin";
