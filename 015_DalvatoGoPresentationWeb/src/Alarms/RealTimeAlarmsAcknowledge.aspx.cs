@@ -1,11 +1,14 @@
 namespace Dalvato.Go.Presentation.Web.Alarms
 {
     using System;
+    using System.Linq;
     using System.Web;
 
+    using Dalvato.Go.BusinessObjects;
     using Dalvato.Go.Constants;
     using Dalvato.Go.Presentation.Common;
     using Dalvato.Go.Presentation.Web.Helpers;
+    using Dalvato.Go.Presentation.Web.NetworkGrid;
     using Dalvato.Go.Presentation.Web.UC;
     using Dalvato.Go.Supervisor;
     using Dalvato.Go.Constants.Enums;
@@ -104,6 +107,55 @@ namespace Dalvato.Go.Presentation.Web.Alarms
             }
         }
         
+        /// <summary>
+        /// The active alarms of the current site, down to their resources: levels two and three with
+        /// names, icon, selection box, elapsed time and alarm status; the select column lets
+        /// ConfirmAlarms read the posted choices.
+        /// </summary>
+        private void LoadNetworksGrid()
+        {
+            NetworkGridSiteDTO site = NetworkGridProvider.GetSiteAlarms(CultureInfo, AlarmInternalState.Active);
+            this.NetworksGrid1.Networks = site.Networks;
+            this.NetworksGrid1.ShowLevel = VisibleLevel.TwoThree;
+            this.NetworksGrid1.Level2.ColumnsDictionary[ColumnType.Level2CalculatedName.ToString()].Visible = true;
+            this.NetworksGrid1.Level2.ColumnsDictionary[ColumnType.Icon.ToString()].Visible = true;
+            this.NetworksGrid1.Level3.ColumnsDictionary[ColumnType.CommandSelect.ToString()].Visible = true;
+            this.NetworksGrid1.Level3.ColumnsDictionary[ColumnType.Level3AlarmElapsedTime.ToString()].Visible = true;
+            this.NetworksGrid1.Level3.ColumnsDictionary[ColumnType.Level3CalculatedName.ToString()].Visible = true;
+            this.NetworksGrid1.Level1.ColumnsDictionary[ColumnType.Level1AlarmStatus.ToString()].Visible = true;
+            this.NetworksGrid1.Level2.ColumnsDictionary[ColumnType.Level2AlarmStatus.ToString()].Visible = true;
+            this.NetworksGrid1.Level3.ColumnsDictionary[ColumnType.Level3AlarmStatus.ToString()].Visible = true;
+            this.NetworksGrid1.Level2Compressed = false;
+            this.NetworksGrid1.ShowAlarmStatus = true;
+        }
+
+        /// <summary>
+        /// Confirms the alarms selected in the grid, gives each one's open instance the note written
+        /// beside the grid, and shows the grid again.
+        /// </summary>
+        private void ConfirmAlarms()
+        {
+            var site = NetworkGridProvider.GetSiteAlarms(CultureInfo, AlarmInternalState.Active);
+            NetworkGridPostedSiteInfo posted = NetworkGridControl.LoadPostedItems(this.Request, site.Networks, 3);
+            if (posted == null)
+                return;
+
+            string note = this.tbxNote.Text;
+            foreach (var coordinates in NetworkGridProvider.GetSelectedResourceCoordinates(posted))
+            {
+                NetworkGridProvider.ConfirmAlarm(coordinates.ToString());
+                var alarm = TheSupervisor.Instance.AlarmComputer[coordinates.ToAlarm()];
+                if (!string.IsNullOrEmpty(note) && alarm?.CurrentInstance != null)
+                {
+                    alarm.CurrentInstance.Note = note;
+                    alarm.CurrentInstance.Save();
+                }
+            }
+
+            this.LoadNetworksGrid();
+            this.RefreshSupervisorStatus();
+        }
+
         /// <summary>
         /// Registers the script that reloads the status bar frame, so the bar follows acquisition
         /// state after each request.

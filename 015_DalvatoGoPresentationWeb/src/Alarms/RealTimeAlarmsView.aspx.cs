@@ -4,10 +4,12 @@ namespace Dalvato.Go.Presentation.Web.Alarms
     using System.Web;
 
     using Dalvato.Go.Business;
+    using Dalvato.Go.BusinessObjects;
     using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
     using Dalvato.Go.Constants;
     using Dalvato.Go.Presentation.Common;
     using Dalvato.Go.Presentation.Web.Helpers;
+    using Dalvato.Go.Presentation.Web.NetworkGrid;
     using Dalvato.Go.Presentation.Web.UC;
     using Dalvato.Go.Supervisor;
     using Dalvato.Go.Constants.Enums;
@@ -74,6 +76,26 @@ namespace Dalvato.Go.Presentation.Web.Alarms
             }
 
             PopupStartStop.IncludeModalPopupCss(this.modalPopupCSSLink, this);
+        }
+
+        /// <summary>
+        /// The active and the confirmed alarms of the current site, down to their resources: levels two
+        /// and three with names, icon, elapsed time and alarm status.
+        /// </summary>
+        private void LoadGrid()
+        {
+            NetworkGridSiteDTO site = NetworkGridProvider.GetSiteAlarms(CultureInfo, AlarmInternalState.Active, AlarmInternalState.Confirmed);
+            this.NetworksGrid1.Networks = site.Networks;
+            this.NetworksGrid1.ShowLevel = VisibleLevel.TwoThree;
+            this.NetworksGrid1.Level2.ColumnsDictionary[ColumnType.Level2CalculatedName.ToString()].Visible = true;
+            this.NetworksGrid1.Level3.ColumnsDictionary[ColumnType.Level3AlarmElapsedTime.ToString()].Visible = true;
+            this.NetworksGrid1.Level3.ColumnsDictionary[ColumnType.Level3CalculatedName.ToString()].Visible = true;
+            this.NetworksGrid1.Level2.ColumnsDictionary[ColumnType.Icon.ToString()].Visible = true;
+            this.NetworksGrid1.Level1.ColumnsDictionary[ColumnType.Level1AlarmStatus.ToString()].Visible = true;
+            this.NetworksGrid1.Level2.ColumnsDictionary[ColumnType.Level2AlarmStatus.ToString()].Visible = true;
+            this.NetworksGrid1.Level3.ColumnsDictionary[ColumnType.Level3AlarmStatus.ToString()].Visible = true;
+            this.NetworksGrid1.Level2Compressed = false;
+            this.NetworksGrid1.ShowAlarmStatus = true;
         }
 
         private void RefreshStatusBar()
