@@ -9,6 +9,7 @@ namespace Dalvato.Tests
     public class AlarmsWebTests : IDisposable
     {
         private readonly string _url;
+
         public AlarmsWebTests() => _url = WebPagesTests.Host.Value.Start();
 
         public void Dispose() => WebPagesTests.Host.Value.Stop();

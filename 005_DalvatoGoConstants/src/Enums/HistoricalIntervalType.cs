@@ -22,7 +22,6 @@ namespace Dalvato.Go.Constants.Enums
         // The business profiles' kinds: an absolute interval, the one a request proposes from its
         // synchronous records, and the profile's own before any choice (030).
         Absolute = 10,
-        [System.Xml.Serialization.XmlIgnore] ABSOLUTE = Absolute,
         SynchronousBased = 11,
         FirstOpening = 12
     }

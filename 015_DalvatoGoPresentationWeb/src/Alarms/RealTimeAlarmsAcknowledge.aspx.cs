@@ -4,6 +4,7 @@ namespace Dalvato.Go.Presentation.Web.Alarms
     using System.Linq;
     using System.Web;
 
+    using Dalvato.Go.Business.Helpers;
     using Dalvato.Go.BusinessObjects;
     using Dalvato.Go.Constants;
     using Dalvato.Go.Presentation.Common;

@@ -31,10 +31,10 @@ namespace Dalvato.Go.Business.Profiles
 		public HistoricalIntervalType HistoricalIntervalType
 		{
 			get { return IsAbsolute
-				             ? HistoricalIntervalType.ABSOLUTE
+				             ? HistoricalIntervalType.Absolute
 				             : _historicalIntervalType; }
 
-			// This does not clear IsAbsolute; while it is set, the getter still reports ABSOLUTE.
+			// This does not clear IsAbsolute; while it is set, the getter still reports Absolute.
 			set { _historicalIntervalType = value; }
 		}
 

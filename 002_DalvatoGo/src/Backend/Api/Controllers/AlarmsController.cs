@@ -104,8 +104,8 @@ namespace Dalvato.Go.Backend.Api.Controllers
             var hit = Supervisor.TheSupervisor.Instance.LoadHistoricalAlarms
             (
                 profile.Interval,
-                profile.ShowSuppressedToo ? HistoricalAlarmQueryType.All : HistoricalAlarmQueryType.OnlyUnsuppressed,
-                HistoricalAlarmQueryLevel.InstanceHierarchy,
+                profile.ShowSuppressedToo ? HistoricalAlarmQueryType.All : HistoricalAlarmQueryType.External,
+                HistoricalAlarmQueryLevel.InstanceAndStatuses,
                 null
             );
             // Sorted in place before mapping, so the list order follows the instances' own

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Web.Http;
 using Dalvato.Go.Backend.Api.Filters;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.Common.DataTypes;
@@ -49,5 +50,17 @@ namespace Dalvato.Go.Backend.Api.Controllers
 
         /// <summary>The persistence id of the request's user, as the editing states record it.</summary>
         protected string BusinessUserId => BusinessUser?.PersistenceState.Id.ToString();
+
+        /// <summary>
+        /// Whether the request's user may use the permission, checked inside an action as
+        /// UserPermissionAttribute checks it before one; otherwise the filter's answer (401 or 403).
+        /// </summary>
+        protected bool CheckPermission(int permissionId, out IHttpActionResult response)
+        {
+            new UserPermissionAttribute(permissionId).OnActionExecuting(ActionContext);
+            response = ActionContext.Response == null ? null : ResponseMessage(ActionContext.Response);
+            ActionContext.Response = null;
+            return response == null;
+        }
     }
 }
