@@ -1,5 +1,10 @@
 using System;
 using System.Collections.Specialized;
+using System.Linq;
+using System.Net;
+using System.Text;
+using Dalvato.Go.Constants.Enums;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Dalvato.Tests
@@ -30,6 +35,38 @@ namespace Dalvato.Tests
                 string history = client.Open(_url + "Alarms/AlarmHistory01.aspx", form);
                 Assert.Equal("/Alarms/AlarmHistory03.aspx", client.Redirected);
                 Assert.Contains("id=\"gridHistAlarms\"", history);
+            }
+        }
+
+        [Fact]
+        public void TheAlarmsApiGivesAnAuthorizedUserTheAlarmHistorysProfileAndIntervals()
+        {
+            string userName = WebPagesTests.Host.Value.AddUser("secret");
+            string api = WebPagesTests.Host.Value.ApiUrl();
+            using (var client = new WebClient())
+            {
+                client.Headers["Authorization"] = "Bearer " + Token(client, api, userName);
+                JToken data = JObject.Parse(client.DownloadString(api + "alarms/history-profiles"))["Data"];
+                // A new profile is absolute, from the base date on; every interval type but the first is offered.
+                Assert.Equal((int)HistoricalIntervalType.Absolute, (int)data["HistoricalAlarmProfile"]["HistoricalIntervalType"]);
+                Assert.Equal(Enumerable.Range(1, 12).Select(i => i.ToString()), ((JObject)data["HistoricalIntervalTypes"]).Properties().Select(p => p.Name));
+            }
+        }
+
+        /// <summary>A token of the Web API, which the host starts listening on a thread of its own.</summary>
+        private static string Token(WebClient client, string api, string userName)
+        {
+            var form = new NameValueCollection { ["grant_type"] = "password", ["username"] = userName, ["password"] = "secret" };
+            for (int attempt = 0; ; attempt++)
+            {
+                try
+                {
+                    return (string)JObject.Parse(Encoding.UTF8.GetString(client.UploadValues(api + "token", form)))["access_token"];
+                }
+                catch (WebException e) when (e.Status == WebExceptionStatus.ConnectFailure && attempt < 50)
+                {
+                    System.Threading.Thread.Sleep(200);
+                }
             }
         }
     }

@@ -96,7 +96,7 @@ namespace Dalvato.Tests
 
     /// <summary>The product's pages (015/009) from the web root the program ships, served by its web server.</summary>
     [Collection("Pages")]
-    public class WebPagesTests : IDisposable
+    public partial class WebPagesTests : IDisposable
     {
         // The supervisor and the web server run in an application domain of their own (as MainServiceTests runs the
         // service), so the singletons they set up stay out of the other tests. The domain is not unloaded.
@@ -128,7 +128,7 @@ namespace Dalvato.Tests
             }
         }
 
-        public sealed class PagesHost : MarshalByRefObject
+        public sealed partial class PagesHost : MarshalByRefObject
         {
             private string _folder;
             private HttpServerUtility _server;
@@ -192,6 +192,9 @@ namespace Dalvato.Tests
             }
 
             public void StopWebApi() => WebApiManager.StopWebApiListener();
+
+            /// <summary>Runs a call in the host's domain, beside its supervisor.</summary>
+            public T Run<T>(Func<T> call) => call();
 
             public string ApiUrl() => Dalvato.Go.Backend.Shared.ApiClient.ServerUrl;
 
