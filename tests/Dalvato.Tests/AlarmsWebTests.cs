@@ -3,6 +3,13 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Threading;
+using Dalvato.Go.Alarms;
+using Dalvato.Go.Business.Helpers;
+using Dalvato.Go.BusinessObjects;
+using Dalvato.Go.BusinessObjects.Ids;
+using Dalvato.Go.Scheduler;
+using Dalvato.Go.Supervisor;
 using Dalvato.Go.Constants.Enums;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -51,6 +58,39 @@ namespace Dalvato.Tests
                 Assert.Equal((int)HistoricalIntervalType.Absolute, (int)data["HistoricalAlarmProfile"]["HistoricalIntervalType"]);
                 Assert.Equal(Enumerable.Range(1, 12).Select(i => i.ToString()), ((JObject)data["HistoricalIntervalTypes"]).Properties().Select(p => p.Name));
             }
+        }
+
+        [Fact]
+        public void TheAlarmViewListsAnAlarmOfTheSupervisorsOwnDevice()
+        {
+            string coordinates = WebPagesTests.Host.Value.Run(RaiseDatabaseErrorAlarm);
+            string userName = WebPagesTests.Host.Value.AddUser("secret");
+            using (var client = new BrowserClient())
+            {
+                client.Open(_url + "Login.aspx", WebPagesTests.LoginForm(client.Open(_url + "Login.aspx"), userName, "secret"));
+                string page = client.Open(_url + "Alarms/RealTimeAlarms_View.aspx");
+                Assert.Null(client.Redirected);
+                Assert.Contains("<tr class=\"hdwResAlarm alrActive\" id=\"ifc0:dev0.02_00:res" + coordinates.Replace(':', '_') + "\">", page);
+            }
+        }
+
+        /// <summary>
+        /// In the host: the supervisor's periodic tasks run on the system scheduler, as the service starts it, and open the
+        /// alarms of the supervisor's own device; its database error alarm, with no delay, then rises on the device's
+        /// value and is confirmed, as the engine and the acknowledge page do. Its resource coordinates.
+        /// </summary>
+        private static string RaiseDatabaseErrorAlarm()
+        {
+            TaskScheduler.Instance.Start();
+            ResourceCoordinates resource = DeviceCoordinates.SystemDeviceCoordinates + new ResourceId("ALM99995");
+            string key = resource.ToAlarm();
+            IAlarmComputer computer = TheSupervisor.Instance.AlarmComputer;
+            SpinWait.SpinUntil(() => computer[key] != null && computer[key].Value.Internal != AlarmInternalState.Unknown, 20000);
+            computer.SuppressionTimeChanged(key, TimeSpan.Zero);
+            computer.DeviceStateChanged(key, true);
+            computer.ConfirmAlarm(key);
+            Assert.True(SpinWait.SpinUntil(() => computer[key].Value.Internal == AlarmInternalState.InAlarm, 5000));
+            return resource.ToString();
         }
 
         /// <summary>A token of the Web API, which the host starts listening on a thread of its own.</summary>

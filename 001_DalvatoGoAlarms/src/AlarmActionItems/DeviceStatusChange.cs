@@ -64,6 +64,8 @@ namespace Dalvato.Go.Alarms.AlarmActionItems
             {
                 switch (alarm.Value.Internal)
                 {
+                    // A fresh alarm (Unknown, as the runtime starts it) takes the device's first state.
+                    case AlarmInternalState.Unknown:
                     case AlarmInternalState.InAcquisition:
                     case AlarmInternalState.Disabled:
                         {
@@ -93,6 +95,7 @@ namespace Dalvato.Go.Alarms.AlarmActionItems
             {
                 switch (alarm.Value.Internal)
                 {
+                    case AlarmInternalState.Unknown:
                     case AlarmInternalState.InAcquisition:
                     case AlarmInternalState.Suppressed:
                     case AlarmInternalState.Awaking:
