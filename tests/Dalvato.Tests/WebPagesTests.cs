@@ -88,13 +88,11 @@ namespace Dalvato.Tests
         }
     }
 
-    /// <summary>The test classes on the pages' host: they run one after the other, and the Web API stops after the last.</summary>
-    [CollectionDefinition("Pages")]
-    public class PagesCollection : ICollectionFixture<WebPagesTests.WebApiTeardown>
-    {
-    }
-
     /// <summary>The product's pages (015/009) from the web root the program ships, served by its web server.</summary>
+    /// <summary>The test classes that share the pages' host: the Web API it started stops after the last of them.</summary>
+    [CollectionDefinition("Pages")]
+    public sealed class PagesCollection : ICollectionFixture<WebPagesTests.WebApiTeardown> { }
+
     [Collection("Pages")]
     public partial class WebPagesTests : IDisposable
     {
