@@ -1,10 +1,9 @@
 namespace Dalvato.Go.Presentation.Web.Alarms
 {
     using System;
-    using System.Linq;
     using System.Web;
 
-    using Dalvato.Go.Business.Helpers;
+    using Dalvato.Go.Business.Data.Living;
     using Dalvato.Go.BusinessObjects;
     using Dalvato.Go.Constants;
     using Dalvato.Go.Presentation.Common;
@@ -131,8 +130,8 @@ namespace Dalvato.Go.Presentation.Web.Alarms
         }
 
         /// <summary>
-        /// Confirms the alarms selected in the grid, gives each one's open instance the note written
-        /// beside the grid, and shows the grid again.
+        /// Acknowledges the alarms selected in the grid, with the note written beside the grid, as the
+        /// supervisor acknowledges an alarm state, and shows the grid again.
         /// </summary>
         private void ConfirmAlarms()
         {
@@ -141,16 +140,10 @@ namespace Dalvato.Go.Presentation.Web.Alarms
             if (posted == null)
                 return;
 
-            string note = this.tbxNote.Text;
             foreach (var coordinates in NetworkGridProvider.GetSelectedResourceCoordinates(posted))
             {
-                NetworkGridProvider.ConfirmAlarm(coordinates.ToString());
-                var alarm = TheSupervisor.Instance.AlarmComputer[coordinates.ToAlarm()];
-                if (!string.IsNullOrEmpty(note) && alarm?.CurrentInstance != null)
-                {
-                    alarm.CurrentInstance.Note = note;
-                    alarm.CurrentInstance.Save();
-                }
+                var value = TheSupervisor.Instance.GetCurrentHierarchy()[coordinates]?.CurrentValue as AlarmStateResourceValue;
+                TheSupervisor.Instance.AcknowledgeAlarmState(value, this.tbxNote.Text);
             }
 
             this.LoadNetworksGrid();
