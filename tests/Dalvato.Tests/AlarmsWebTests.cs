@@ -77,7 +77,8 @@ namespace Dalvato.Tests
         /// <summary>
         /// In the host: the supervisor's periodic tasks run on the system scheduler, as the service starts it, and open the
         /// alarms of the supervisor's own device; its database error alarm, with no delay, then rises on the device's
-        /// value and is confirmed, as the engine and the acknowledge page do. Its resource coordinates.
+        /// value and is confirmed, as the engine and the acknowledge page do (again while a rebuilt site gives the alarm
+        /// its delay back). Its resource coordinates, or its state if it did not get in alarm.
         /// </summary>
         private static string RaiseDatabaseErrorAlarm()
         {
@@ -86,11 +87,15 @@ namespace Dalvato.Tests
             string key = resource.ToAlarm();
             IAlarmComputer computer = TheSupervisor.Instance.AlarmComputer;
             SpinWait.SpinUntil(() => computer[key] != null && computer[key].Value.Internal != AlarmInternalState.Unknown, 20000);
-            computer.SuppressionTimeChanged(key, TimeSpan.Zero);
-            computer.DeviceStateChanged(key, true);
-            computer.ConfirmAlarm(key);
-            Assert.True(SpinWait.SpinUntil(() => computer[key].Value.Internal == AlarmInternalState.InAlarm, 5000));
-            return resource.ToString();
+            for (int attempt = 0; attempt < 10 && computer[key].Value.Internal != AlarmInternalState.InAlarm; attempt++)
+            {
+                computer.DeviceStateChanged(key, false);
+                computer.SuppressionTimeChanged(key, TimeSpan.Zero);
+                computer.DeviceStateChanged(key, true);
+                computer.ConfirmAlarm(key);
+                SpinWait.SpinUntil(() => computer[key].Value.Internal == AlarmInternalState.InAlarm, 1000);
+            }
+            return computer[key].Value.Internal == AlarmInternalState.InAlarm ? resource.ToString() : computer[key].Value.Internal.ToString();
         }
 
         /// <summary>A token of the Web API, which the host starts listening on a thread of its own.</summary>
