@@ -198,9 +198,6 @@ namespace Dalvato.Tests
 
             public void StopWebApi() => WebApiManager.StopWebApiListener();
 
-            /// <summary>Runs work in the host's domain, where the supervisor is (a lambda that captures nothing).</summary>
-            public string Run(Func<string> work) => work();
-
             /// <summary>Runs a call in the host's domain, beside its supervisor.</summary>
             public T Run<T>(Func<T> call) => call();
 
