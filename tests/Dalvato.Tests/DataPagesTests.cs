@@ -76,5 +76,29 @@ namespace Dalvato.Tests
                 Assert.Matches("^\\[\\{\"display\":\"--- [^\"]* ---\",\"id\":\"new\"\\}", client.Open(_url + "Data/HistoricalInvocation.rix?exec=getprofiles"));
             }
         }
+
+        // The status bar shows the supervisor's acquisition status and the signed-in user with their group; the
+        // acquisition element links to the start/stop command only for a user whose group may start and stop it (103).
+        [Fact]
+        public void TheStatusBarShowsTheAcquisitionStatusAndTheUserAndLinksStartStopByPermission()
+        {
+            string userName = WebPagesTests.Host.Value.AddUser("secret");
+            using (var client = new BrowserClient())
+            {
+                client.Open(_url + "Login.aspx", WebPagesTests.LoginForm(client.Open(_url + "Login.aspx"), userName, "secret"));
+                string bar = client.Open(_url + "Systatusbar.aspx");
+                Assert.Null(client.Redirected);
+                Assert.Contains("<img alt=\"\" src=\"/media/img/Statusbar/DataAcquisitionRunning.gif\"/>", bar);
+                Assert.Matches("<blockquote>" + userName + " \\(Operators [0-9a-f]{32}\\)</blockquote>", bar);
+                Assert.DoesNotContain("Systatusbar.aspx?startstop=1", bar);
+            }
+
+            string operatorName = WebPagesTests.Host.Value.AddUser("secret", 103);
+            using (var client = new BrowserClient())
+            {
+                client.Open(_url + "Login.aspx", WebPagesTests.LoginForm(client.Open(_url + "Login.aspx"), operatorName, "secret"));
+                Assert.Contains("Systatusbar.aspx?startstop=1", client.Open(_url + "Systatusbar.aspx"));
+            }
+        }
     }
 }
