@@ -154,7 +154,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
 
     protected internal override void OnInit(EventArgs e)
     {
-      ((Control)Master).Controls["MenuGeneralArea"].Visible = false;
+      Master.FindControl("ReactAppLegacy").Visible = false;
       base.OnInit(e);
       ToolBar1.ButtonClick += PageToolbar1_ButtonClick;
     }
