@@ -1,8 +1,20 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
 using System.Net;
+using System.Threading;
+using Dalvato.Go.BusinessObjects.Ids;
+using Dalvato.Go.BusinessObjects.Settings;
+using Dalvato.Go.Common.DataTypes;
+using Dalvato.Go.Constants.Enums;
+using Dalvato.Go.DataAcquisition.Common;
+using Dalvato.Go.DataAcquisition.Common.Interfaces;
+using Dalvato.Go.DataAcquisition.Engine.Drivers;
 using Dalvato.Go.Dictionary;
 using Xunit;
+using ModbusStandIn = ModbusDevice.ModbusDevice;
 
 namespace Dalvato.Tests
 {
@@ -105,6 +117,54 @@ namespace Dalvato.Tests
                 api.Headers["Authorization"] = "Bearer " + token;
                 Assert.Contains("\"NetworkFilterCommands\":", api.DownloadString(Host.Value.ApiUrl() + "tools-commands"));
                 Assert.Contains("\"Networks\":", api.DownloadString(Host.Value.ApiUrl() + "tools-rvd/devices"));
+            }
+        }
+    }
+
+    /// <summary>The parameter writing the parameters pages end in (DeviceParameterSession.StartWrite), on the engine's device.</summary>
+    public class ToolsParameterWritingTests
+    {
+        // The engine's device writes parameters only after its first acquisition (IsSafeToWrite), and that never comes
+        // here: the acquisition requests' descriptions come from the absent EmbeddedStringTable. So the writing is
+        // reported failed and the stand-in's register keeps its value.
+        [Fact]
+        public void AParameterWritingBeforeTheDevicesFirstAcquisitionIsReportedFailedAndSendsNothing()
+        {
+            Driver driver = DataAcquisitionTests.BuildDriver();
+            driver.Anagraphics.MaskNumber = 4321;
+            driver.ParametersBody.Groups = new[] { "PGR00000" };
+            driver.ParametersBody.Parameters[1].GroupsMask = 1;
+            driver.SaveBinary(Path.Combine(TestDam.Drivers, "4321.bin"));
+
+            using (var device = new ModbusStandIn())
+            {
+                device.HoldingRegisters[200] = 5;
+                var (module, newDam) = TestDam.Get();
+                module.MarkDriverChange();
+                module.PreLoadDrivers();
+                IDaNetworkInterface networkInterface = module.CreateInterface(7, "TCP", new InterfaceSettings(new ModbusTcpIpInterface(new IPEndPoint(IPAddress.Loopback, device.Port)), NetworkProtocol.Modbus, new ListOfPortSettings()), new FieldbusPolicy(300, 0, 0, 1));
+                networkInterface.Start();
+                try
+                {
+                    Assert.True(newDam.RegisterDevice(new DeviceCoordinates(7, new DeviceId(1)), new ModelID(4321, 56), null, true).Success);
+                    IParameterOperationHandler parameters = networkInterface.RegisteredDevices.Single().GetParameterOperationHandler(0, 0, 1);
+                    IDaParameter set = parameters.GetParameters("PGR00000").Single();
+                    IDataValue value = set.GetEmptyDataValue();
+                    ((IWritableDataValue)value).SetValue(7m);
+
+                    IDictionary<uint, bool> written = null;
+                    var done = new ManualResetEvent(false);
+                    parameters.WritingTerminated += (sender, e) => { written = e.WritingOperationsStatus; done.Set(); };
+                    parameters.StartValuesWriting(new Dictionary<uint, IDataValue> { { set.Id, value } });
+
+                    Assert.True(done.WaitOne(10000));
+                    Assert.False(written[set.Id]);
+                    Assert.Equal((ushort)5, device.HoldingRegisters[200]);
+                }
+                finally
+                {
+                    module.DestroyAllInterfaces();
+                }
             }
         }
     }
