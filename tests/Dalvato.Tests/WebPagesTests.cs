@@ -89,7 +89,12 @@ namespace Dalvato.Tests
     }
 
     /// <summary>The product's pages (015/009) from the web root the program ships, served by its web server.</summary>
-    public partial class WebPagesTests : IDisposable, IClassFixture<WebPagesTests.WebApiTeardown>
+    /// <summary>The test classes that share the pages' host: the Web API it started stops after the last of them.</summary>
+    [CollectionDefinition("Pages")]
+    public sealed class PagesCollection : ICollectionFixture<WebPagesTests.WebApiTeardown> { }
+
+    [Collection("Pages")]
+    public partial class WebPagesTests : IDisposable
     {
         // The supervisor and the web server run in an application domain of their own (as MainServiceTests runs the
         // service), so the singletons they set up stay out of the other tests. The domain is not unloaded.
@@ -111,7 +116,7 @@ namespace Dalvato.Tests
             Host.Value.Stop();
         }
 
-        /// <summary>Stops the Web API the host started once (its listener thread would keep the process) after the last page test.</summary>
+        /// <summary>Stops the Web API the host started once (its listener thread would keep the process) after the last test of the collection.</summary>
         public sealed class WebApiTeardown : IDisposable
         {
             public void Dispose()
@@ -239,7 +244,7 @@ namespace Dalvato.Tests
             }
         }
 
-        private static NameValueCollection LoginForm(string page, string userName, string password)
+        internal static NameValueCollection LoginForm(string page, string userName, string password)
         {
             NameValueCollection form = BrowserClient.FormOf(page);
             form["__EVENTTARGET"] = "LgnSubContent$btnLogin";

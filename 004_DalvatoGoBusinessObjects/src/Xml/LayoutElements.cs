@@ -28,6 +28,15 @@ namespace Dalvato.Go.BusinessObjects.Xml
     [XmlType(Namespace = "http://schemas.example/Televis/GraphicalDataViewer")]
     public class Font
     {
+        /// <summary>
+        /// A font the file gives no size (the designer writes no title font) has an empty one,
+        /// which the web layout turns into its CSS size as it does any number.
+        /// </summary>
+        public Font()
+        {
+            Size = string.Empty;
+        }
+
         [XmlAttribute]
         public string Family { get; set; }
 
@@ -223,6 +232,7 @@ namespace Dalvato.Go.BusinessObjects.Xml
         {
             DefaultIcon = new ImageToExport();
             Icons = new List<ImageToExport>();
+            ImageFormat = new ImageFormat();
         }
 
         [XmlElement(Order = 0)]
@@ -231,6 +241,12 @@ namespace Dalvato.Go.BusinessObjects.Xml
         [XmlArray(Order = 1)]
         [XmlArrayItem("Icon")]
         public List<ImageToExport> Icons { get; set; }
+
+        /// <summary>
+        /// The icon's border and opacity, as the web layout draws it (Command's ImageFormat).
+        /// </summary>
+        [XmlElement(Order = 2)]
+        public ImageFormat ImageFormat { get; set; }
 
         [XmlAttribute]
         public string Pattern { get; set; }
