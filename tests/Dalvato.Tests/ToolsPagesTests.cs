@@ -64,6 +64,9 @@ namespace Dalvato.Tests
 
                 string executed = client.Open(_url + "Tools/Commands.aspx", Post(page, "ToolBar1$ilbExecuteCommand"));
                 Assert.Contains(Host.Value.Run(() => DictionaryFacade.WithModuleAndKey("en-GB", 1, 1006, null)), executed);
+
+                // The devices an on-demand action would write, for the page's selection: none for an action that is not there.
+                Assert.Equal("[]", client.Open(_url + "CommandsManagerInvcation.rix", new NameValueCollection { ["exec"] = "getdevices", ["actionId"] = "A$999" }));
             }
         }
 
