@@ -180,13 +180,13 @@ namespace Dalvato.Go.Presentation.Common
 
         private static readonly Dictionary<ParameterWriteResultParameter, TranslationEntry> ParameterWriteResultParameterMap = new Dictionary<ParameterWriteResultParameter, TranslationEntry>
             {
-                { ParameterWriteResultParameter.Succeded, DictionaryConstants.SUCCEDED },
+                { ParameterWriteResultParameter.Ok, DictionaryConstants.SUCCEDED },
                 { ParameterWriteResultParameter.NotSupported, DictionaryConstants.NOT_SUPPORTED },
                 { ParameterWriteResultParameter.DuplicateLabel, DictionaryConstants.DuplicateLabel },
-                { ParameterWriteResultParameter.FormatError, DictionaryConstants.FORMAT_ERROR },
-                { ParameterWriteResultParameter.Error, DictionaryConstants.ERROR },
+                { ParameterWriteResultParameter.SyntaxError, DictionaryConstants.FORMAT_ERROR },
+                { ParameterWriteResultParameter.NotWritten, DictionaryConstants.ERROR },
                 { ParameterWriteResultParameter.ReadOnly, DictionaryConstants.PARAMETER_IS_READONLY },
-                { ParameterWriteResultParameter.ValueOutOfBounds, DictionaryConstants.VALUE_OUT_OF_BOUNDS }
+                { ParameterWriteResultParameter.OutOfBounds, DictionaryConstants.VALUE_OUT_OF_BOUNDS }
             };
 
         private static readonly Map<Boolean, TranslationEntry> YesNoTranslationMap = new Map<Boolean, TranslationEntry>(new Object[]

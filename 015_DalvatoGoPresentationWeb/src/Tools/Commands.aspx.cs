@@ -82,7 +82,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
                     case WriteReport.ParameterWriteResultParameter.Ok:
                         ParameterWritingResult = ParameterWritingResult.Successful;
                         break;
-                    case WriteReport.ParameterWriteResultParameter.ValueOutOfRange:
+                    case WriteReport.ParameterWriteResultParameter.OutOfBounds:
                         ParameterWritingResult = ParameterWritingResult.Orange;
                         break;
                     case WriteReport.ParameterWriteResultParameter.ValueNotRequested:

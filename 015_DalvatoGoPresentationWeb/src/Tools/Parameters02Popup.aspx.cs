@@ -71,9 +71,9 @@ namespace Dalvato.Go.Presentation.Web.Tools
           case Business.Parameters.WriteReport.ParameterWriteResultParameter.OKBeforeWrite: ParameterWritingResult = ParameterWritingResult.OKBeforeWrite; break;
           case Business.Parameters.WriteReport.ParameterWriteResultParameter.TimeoutResult: ParameterWritingResult = ParameterWritingResult.TimeoutResult; break;
           case Business.Parameters.WriteReport.ParameterWriteResultParameter.ThresholdMessage: ParameterWritingResult = ParameterWritingResult.ThresholdMessage; break;
-          case Business.Parameters.WriteReport.ParameterWriteResultParameter.CommandNotSupported: ParameterWritingResult = ParameterWritingResult.NotSupported; break;
+          case Business.Parameters.WriteReport.ParameterWriteResultParameter.NotSupported: ParameterWritingResult = ParameterWritingResult.NotSupported; break;
           case Business.Parameters.WriteReport.ParameterWriteResultParameter.OkReadOnlyParameter: ParameterWritingResult = ParameterWritingResult.OKReadOnlyParameter; break;
-          case Business.Parameters.WriteReport.ParameterWriteResultParameter.ReadOnlyParameter: ParameterWritingResult = ParameterWritingResult.IsReadOnly; break;
+          case Business.Parameters.WriteReport.ParameterWriteResultParameter.ReadOnly: ParameterWritingResult = ParameterWritingResult.IsReadOnly; break;
           default: throw new ArgumentOutOfRangeException("result");
         }
       }
