@@ -80,5 +80,24 @@ namespace Dalvato.Tests
                 Assert.Contains(Host.Value.Label(1146), refused);
             }
         }
+
+        [Fact]
+        public void AnAlarmCategoryAddedThroughItsPageIsShownAgain()
+        {
+            string name = "Category " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                NameValueCollection form = BrowserClient.FormOf(client.Open(_url + "Settings/Alarms_Categories.aspx"));
+                form["__EVENTTARGET"] = "ToolBar1$ilbSave";
+                form["wdeUserAction"] = "saving";
+                form["wdeRecordId"] = "-1";
+                form["cName"] = name;
+                form["cEnabled"] = "1";
+                form["appliesToAllDevices"] = "1";
+                form["appliesToAllAlarms"] = "1";
+                client.Open(_url + "Settings/Alarms_Categories.aspx", form);
+                Assert.Contains("<a href=\"#\">" + name + "</a>", client.Open(_url + "Settings/Alarms_Categories.aspx"));
+            }
+        }
     }
 }
