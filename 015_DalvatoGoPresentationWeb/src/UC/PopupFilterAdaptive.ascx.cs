@@ -43,8 +43,8 @@ namespace Dalvato.Go.Presentation.Web.UC
         {
             sb.AppendLine();
             sb.Append("global_interfaceArray =[");
-            foreach (CompactInterface ci in ScheduledActions.GetInterfaces())
-                sb.AppendFormat("{{id:'{0}',display:'{1}'}},", ci.Id, HttpUtility.JavaScriptStringEncode(ci.Name));
+            foreach (IGeneralNetwork ci in ScheduledActions.GetInterfaces())
+                sb.AppendFormat("{{id:'{0}',display:'{1}'}},", ci.Coordinates.Id, HttpUtility.JavaScriptStringEncode(ci.Name));
 
             if (sb[sb.Length - 1] == ',')
                 sb.Remove(sb.Length - 1, 1);
