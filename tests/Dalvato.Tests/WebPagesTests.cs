@@ -89,7 +89,12 @@ namespace Dalvato.Tests
     }
 
     /// <summary>The product's pages (015/009) from the web root the program ships, served by its web server.</summary>
-    public partial class WebPagesTests : IDisposable, IClassFixture<WebPagesTests.WebApiTeardown>
+    /// <summary>The test classes that share the pages' host: the Web API it started stops after the last of them.</summary>
+    [CollectionDefinition("Pages")]
+    public sealed class PagesCollection : ICollectionFixture<WebPagesTests.WebApiTeardown> { }
+
+    [Collection("Pages")]
+    public partial class WebPagesTests : IDisposable
     {
         // The supervisor and the web server run in an application domain of their own (as MainServiceTests runs the
         // service), so the singletons they set up stay out of the other tests. The domain is not unloaded.
@@ -111,7 +116,7 @@ namespace Dalvato.Tests
             Host.Value.Stop();
         }
 
-        /// <summary>Stops the Web API the host started once (its listener thread would keep the process) after the last page test.</summary>
+        /// <summary>Stops the Web API the host started once (its listener thread would keep the process) after the last test of the collection.</summary>
         public sealed class WebApiTeardown : IDisposable
         {
             public void Dispose()
@@ -141,6 +146,13 @@ namespace Dalvato.Tests
                     TestDam.Get();
                     // The plant's settings give the refresh period.
                     GenericSettings.AlarmCommandCouplesRefreshPeriod.Value = TimeSpan.FromHours(1);
+                    // A plant with the EWS service on (its "EWS Service" account signs in to the Web API).
+                    GenericSettings.EwsEnabled.Value = true;
+                    // As SimpleInitialization starts them: the task scheduler, then the supervisor (its periodic tasks
+                    // bring the virtual devices into the hierarchy).
+                    Dalvato.Go.Scheduler.TaskScheduler.Instance.Start();
+                    // As MainService starts it: where the provider's prerequisites fail (no SQL Server here), the dummy serves.
+                    Dalvato.Go.Persistence.Manager.PersistenceManager.Instance.StartManager(() => TheSupervisor.Instance.AlarmComputer);
                     TheSupervisor.InitializeInstance();
                     // As MainService starts it, before the web server: the 009 pages read their data from it.
                     WebApiManager.StartWebApiListener();
@@ -239,7 +251,7 @@ namespace Dalvato.Tests
             }
         }
 
-        private static NameValueCollection LoginForm(string page, string userName, string password)
+        internal static NameValueCollection LoginForm(string page, string userName, string password)
         {
             NameValueCollection form = BrowserClient.FormOf(page);
             form["__EVENTTARGET"] = "LgnSubContent$btnLogin";
