@@ -48,7 +48,7 @@ namespace Dalvato.Go.Common
         public static string DatabaseReportFolder => Path.Combine(DataFolder, "Reports");
         public static string ReportFolder => Path.Combine(DataFolder, "Prints");
 
-        public static string ScheduledActionsFilePath => Path.Combine(PlantFolder, "ScheduledActions.xml");
+        public static string ScheduledActionsFilePath => Path.Combine(BackendFolder, "ScheduledActions.xml");
         public static string DeviceTemplatesFilePath => Path.Combine(PlantFolder, "DeviceTemplates.xml");
         public static string ForcedSettingsFilePath => Path.Combine(BinFolder, "ForcedSettings.xml");
         public static string ForcedSettingsBackupFilePath => Path.Combine(DataFolder, "ForcedSettings.bak");
