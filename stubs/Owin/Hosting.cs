@@ -119,7 +119,14 @@ namespace Owin
             HttpListenerRequest inner = context.Request.Inner;
             var request = new HttpRequestMessage(new HttpMethod(inner.HttpMethod), inner.Url);
             if (inner.HasEntityBody)
-                request.Content = new StreamContent(inner.InputStream);
+            {
+                // Read whole: disposing the request closes the listener's input stream, and Mono's listener then
+                // reuses the connection without skipping a body the action left unread (the next request fails).
+                var body = new System.IO.MemoryStream();
+                inner.InputStream.CopyTo(body);
+                body.Position = 0;
+                request.Content = new StreamContent(body);
+            }
             foreach (string name in inner.Headers.AllKeys)
             {
                 string[] values = inner.Headers.GetValues(name);

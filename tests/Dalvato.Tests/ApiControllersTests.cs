@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using Dalvato.Go.Common.DataTypes;
+using Dalvato.Go.Supervisor;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Dalvato.Tests
+{
+    /// <summary>The Web API's controller groups, each with one authorized call, on the Web API the pages' host starts.</summary>
+    public partial class WebPagesTests
+    {
+        public sealed partial class PagesHost
+        {
+            /// <summary>Grants the user's group more permissions.</summary>
+            public void Grant(string userName, params int[] permissions)
+            {
+                var group = TheSupervisor.Instance.Accounts.GetUser(userName, true).Group;
+                foreach (int permission in permissions)
+                    Dalvato.Go.Business.Permissions.PermissionSettingCollection.Instance.Set(Dalvato.Go.Business.Permissions.UserPermissions.Instance.GetPermission(permission), group, 1);
+            }
+        }
+
+        private static (HttpStatusCode status, string body) Api(string method, string path, string token, string json = null)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(Host.Value.ApiUrl() + path);
+            request.Method = method;
+            if (token != null)
+                request.Headers["Authorization"] = "Bearer " + token;
+            if (json != null)
+            {
+                request.ContentType = "application/json";
+                byte[] bytes = Encoding.UTF8.GetBytes(json);
+                using (Stream stream = request.GetRequestStream())
+                    stream.Write(bytes, 0, bytes.Length);
+            }
+            HttpWebResponse response;
+            try
+            {
+                response = (HttpWebResponse)request.GetResponse();
+            }
+            catch (WebException e) when (e.Response != null)
+            {
+                response = (HttpWebResponse)e.Response;
+            }
+            using (response)
+            using (var reader = new StreamReader(response.GetResponseStream()))
+                return (response.StatusCode, reader.ReadToEnd());
+        }
+
+        /// <summary>One call each to the controller groups no other test calls for a result (session, sys-status and
+        /// workbench: WebApiTests; EWS: EwsTests; tools and alarms: the pages' tests), as a user whose group grants them.</summary>
+        [Fact]
+        public void EachControllerGroupAnswersAnAuthorizedCallWithTheSupervisorsData()
+        {
+            string userName = Host.Value.AddUser("secret", PermissionIds.UserManagement);
+            Host.Value.Grant(userName, PermissionIds.ArchiveManagement, PermissionIds.DeviceDriverUpdate, PermissionIds.AlarmAcknowledgement);
+            string token = (string)JObject.Parse(Token(userName, "secret"))["access_token"];
+            JObject Call(string method, string path, string json = null)
+            {
+                var (status, body) = Api(method, path, token, json);
+                Assert.True(status == HttpStatusCode.OK, path + ": " + status + " " + body);
+                return JObject.Parse(body);
+            }
+
+            var groups = Call("GET", "groups/all")["Data"]["Groups"];
+            Assert.Equal(new[] { userName }, groups.Single(g => g["Users"].Any(u => (string)u["Name"] == userName))["Users"].Select(u => (string)u["Name"]));
+            Assert.Contains(userName, Call("GET", "users/all").SelectTokens("Data.Groups[*].Users[*].Name").Values<string>());
+            Assert.Equal("10.0%", (string)Call("GET", "settings-archive/manage")["Data"]["DataControl"][1]["Value"]);
+
+            // The Lean API over the supervisor's own device (0.02:00 on its interface 0; its alarm comes into the
+            // hierarchy with the runtime's first periodic pass) and the built-in templates.
+            for (int i = 0; i < 50 && !Host.Value.Run(() => TheSupervisor.Instance.GetCurrentHierarchy().Resources.Any(r => r.Coordinates.ToString() == "0.02:00.ALM99999")); i++)
+                System.Threading.Thread.Sleep(200);
+            Assert.Equal("ok", (string)Call("POST", "lean/alarms/acknowledge", "{\"data\":{\"coordinates\":[\"0.02:00.ALM99999\"]}}")["result"]);
+            Assert.Equal("ok", (string)Call("POST", "lean/drivers/clearCache", "{}")["result"]);
+            Assert.Equal("TelevisGo", (string)Call("GET", "lean/equipment")["result"].Single(d => (string)d["id"] == "0.02:00")["modelName"]);
+            Assert.Equal("TelevisGo", (string)Call("GET", "lean/interfaces")["result"].Single(n => (string)n["id"] == "0")["name"]);
+            string model = (string)Call("GET", "lean/models")["result"].Single(m => (string)m["Name"] == "Auto-Detection Modbus")["Id"];
+            string template = (string)Call("GET", "lean/models/" + model + "/templates")["result"][0]["id"];
+            Assert.Equal("Modbus", (string)Call("GET", "lean/templates/" + template)["result"]["protocol"]);
+            Assert.Equal(userName, (string)Call("GET", "lean/users/me")["result"]["UserName"]);
+        }
+    }
+}
