@@ -3,6 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using Dalvato.Go.BusinessObjects.Xml;
+using Dalvato.Go.Common;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Supervisor;
 using Newtonsoft.Json.Linq;
@@ -52,12 +54,12 @@ namespace Dalvato.Tests
         }
 
         /// <summary>One call each to the controller groups no other test calls for a result (session, sys-status and
-        /// workbench: WebApiTests; EWS: EwsTests; tools and alarms: the pages' tests), as a user whose group grants them.</summary>
+        /// workbench: WebApiTests; EWS: EwsTests; alarms, commands and RVD: the pages' tests), as a user whose group grants them.</summary>
         [Fact]
         public void EachControllerGroupAnswersAnAuthorizedCallWithTheSupervisorsData()
         {
             string userName = Host.Value.AddUser("secret", PermissionIds.UserManagement);
-            Host.Value.Grant(userName, PermissionIds.ArchiveManagement, PermissionIds.DeviceDriverUpdate, PermissionIds.AlarmAcknowledgement);
+            Host.Value.Grant(userName, PermissionIds.ArchiveManagement, PermissionIds.DeviceDriverUpdate, PermissionIds.AlarmAcknowledgement, PermissionIds.LayoutWriteAccess);
             string token = (string)JObject.Parse(Token(userName, "secret"))["access_token"];
             JObject Call(string method, string path, string json = null)
             {
@@ -70,6 +72,21 @@ namespace Dalvato.Tests
             Assert.Equal(new[] { userName }, groups.Single(g => g["Users"].Any(u => (string)u["Name"] == userName))["Users"].Select(u => (string)u["Name"]));
             Assert.Contains(userName, Call("GET", "users/all").SelectTokens("Data.Groups[*].Users[*].Name").Values<string>());
             Assert.Equal("10.0%", (string)Call("GET", "settings-archive/manage")["Data"]["DataControl"][1]["Value"]);
+
+            // A layout put in the service's layout folder is listed on a rebuild (its image folder goes with it).
+            string layout = "api-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            new Layout { Canvas = "800;480" }.SaveToFileSavingMemory(Path.Combine(Directory.CreateDirectory(Paths.LayoutFolder).FullName, layout + ".xml"));
+            try
+            {
+                Assert.Contains(layout, Call("POST", "tools-layout/layouts/rebuild", "{}").SelectTokens("Data.Layouts[*].Name").Values<string>());
+            }
+            finally
+            {
+                File.Delete(Path.Combine(Paths.LayoutFolder, layout + ".xml"));
+                Directory.Delete(Path.Combine(Paths.LayoutFolder, layout), true);
+                // Marked changed, as a restore marks them: the list is read again at its next use (LayoutWebTests).
+                Host.Value.Run(() => TheSupervisor.Instance.RefreshLayout = true);
+            }
 
             // The Lean API over the supervisor's own device (0.02:00 on its interface 0; its alarm comes into the
             // hierarchy with the runtime's first periodic pass) and the built-in templates.
