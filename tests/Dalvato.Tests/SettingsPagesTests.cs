@@ -2,6 +2,8 @@ using System;
 using System.Collections.Specialized;
 using System.Net;
 using System.Text;
+using Dalvato.Go.Business.Filters.Adaptive;
+using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Dictionary;
 using Xunit;
 
@@ -14,6 +16,9 @@ namespace Dalvato.Tests
         {
             /// <summary>A numeric label of the dictionary's group 1, as the pages' Translate(short) gives it.</summary>
             public string Label(short code) => DictionaryFacade.GetDictionaryItem("en-GB", 1, code);
+
+            /// <summary>The device filter the scheduler page gives an action that has none (all devices).</summary>
+            public string DefaultFilter() => new AdaptiveFilter { Culture = ((GenericSetting<string>)GenericSettings.SystemLanguage).Value }.ToString();
         }
 
         private BrowserClient LoggedIn(string userName, string password)
@@ -78,6 +83,47 @@ namespace Dalvato.Tests
             {
                 string refused = client.Open(_url + "Settings/Accounts_Users.aspx", NewUserForm(client.Open(_url + "Settings/Accounts_Users.aspx"), "", "pw1"));
                 Assert.Contains(Host.Value.Label(1146), refused);
+            }
+        }
+
+        [Fact]
+        public void AnAlarmCategoryAddedThroughItsPageIsShownAgain()
+        {
+            string name = "Category " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                NameValueCollection form = BrowserClient.FormOf(client.Open(_url + "Settings/Alarms_Categories.aspx"));
+                form["__EVENTTARGET"] = "ToolBar1$ilbSave";
+                form["wdeUserAction"] = "saving";
+                form["wdeRecordId"] = "-1";
+                form["cName"] = name;
+                form["cEnabled"] = "1";
+                form["appliesToAllDevices"] = "1";
+                form["appliesToAllAlarms"] = "1";
+                client.Open(_url + "Settings/Alarms_Categories.aspx", form);
+                Assert.Contains("<a href=\"#\">" + name + "</a>", client.Open(_url + "Settings/Alarms_Categories.aspx"));
+            }
+        }
+
+        [Fact]
+        public void AScheduledActionAddedThroughItsPageIsShownAgain()
+        {
+            string name = "Action " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                NameValueCollection form = BrowserClient.FormOf(client.Open(_url + "Settings/Scheduler_Actions.aspx"));
+                form["__EVENTTARGET"] = "ToolBar1$ilbSave";
+                form["wdeUserAction"] = "saving";
+                form["wdeRecordId"] = "0";
+                form["cName"] = name;
+                form["cIsEnabled"] = "on";
+                form["cActionType"] = "0";
+                form["cScheduleType"] = "4";
+                form["cRetryDuration"] = "00:05:00";
+                form["cRetryTimeout"] = "00:01:00";
+                form["cFilters"] = Host.Value.DefaultFilter();
+                client.Open(_url + "Settings/Scheduler_Actions.aspx", form);
+                Assert.Contains("<a href=\"#\">" + name + "</a>", client.Open(_url + "Settings/Scheduler_Actions.aspx"));
             }
         }
     }
