@@ -260,7 +260,7 @@ namespace System.Web.UI {
                                 this,
                                 bindingFlags,
                                 null,
-                                new object[] { sender, e },
+                                methodInfo.GetParameters().Length == 0 ? null : new object[] { sender, e },
                                 CultureInfo.CurrentCulture);
                        } catch (TargetInvocationException ex) {
                            // Redirects are expected control flow and are not traced, but they are

@@ -1,0 +1,41 @@
+using System.Collections.Specialized;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Dalvato.Tests
+{
+    /// <summary>The shell's pages (ChangePassword, ...) through the product's web server and the pages host's Web API.</summary>
+    public partial class WebPagesTests
+    {
+        [Fact]
+        public void TheChangePasswordPageOpensAndItsApiRouteChangesThePassword()
+        {
+            string userName = Host.Value.AddUser("secret");
+            using (var client = new BrowserClient())
+            {
+                client.Open(_url + "Login.aspx", LoginForm(client.Open(_url + "Login.aspx"), userName, "secret"));
+                string page = client.Open(_url + "ChangePassword.aspx");
+                Assert.Null(client.Redirected);
+                Assert.Contains("id=\"reactroot\" data-react-component=\"Components.ChangePassword\"", page);
+
+                // The component posts the change to the Web API with the user's token.
+                using (var api = new WebClient())
+                {
+                    string reply = Encoding.UTF8.GetString(api.UploadValues(Host.Value.ApiUrl() + "token",
+                        new NameValueCollection { ["grant_type"] = "password", ["username"] = userName, ["password"] = "secret" }));
+                    api.Headers["Authorization"] = "Bearer " + Regex.Match(reply, "\"access_token\":\"([^\"]*)").Groups[1].Value;
+                    api.Headers["Content-Type"] = "application/json";
+                    api.UploadString(Host.Value.ApiUrl() + "lean/users/me/change-password",
+                        "{\"data\":{\"oldPassword\":\"secret\",\"newPassword\":\"fresh\",\"confirmPassword\":\"fresh\"}}");
+                }
+            }
+            using (var client = new BrowserClient())
+            {
+                client.Open(_url + "Login.aspx", LoginForm(client.Open(_url + "Login.aspx"), userName, "fresh"));
+                Assert.Equal("/Index.aspx", client.Redirected);
+            }
+        }
+    }
+}
