@@ -1,6 +1,7 @@
 #region
 
 using System;
+using System.Web.UI;
 using Dalvato.Go.Constants;
 
 #endregion
