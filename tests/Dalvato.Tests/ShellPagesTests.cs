@@ -3,6 +3,7 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Supervisor;
 using Xunit;
 
@@ -61,6 +62,26 @@ namespace Dalvato.Tests
                 string page = client.Open(_url + "UC/PopupGenericFrameWait.aspx");
                 Assert.Contains(message, page);
                 Assert.DoesNotContain("MenuGeneralArea", page);
+            }
+        }
+
+        [Fact]
+        public void TheStatusBarNamesThePlantAndTheUserAndABadTokenEndsOnTheCourtesyPage()
+        {
+            string userName = Host.Value.AddUser("secret");
+            string plant = Host.Value.Run(() => GenericSettings.PlantName.Value);
+            using (var client = new BrowserClient())
+            {
+                client.Open(_url + "Login.aspx", LoginForm(client.Open(_url + "Login.aspx"), userName, "secret"));
+                string bar = client.Open(_url + "Systatusbar.aspx");
+                Assert.Null(client.Redirected);
+                Assert.Contains(plant, bar);
+                Assert.Contains(userName + " (", bar);
+
+                // A page's error is kept in the session and shown by the courtesy page it redirects to.
+                string courtesy = client.Open(_url + "Systatusbar.aspx?random=x");
+                Assert.Equal("/CourtesyPage.aspx", client.Redirected);
+                Assert.Contains("<h3>Input string was not in a correct format.</h3>", courtesy);
             }
         }
     }
