@@ -1,0 +1,88 @@
+using System.Collections.Specialized;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
+using Dalvato.Go.Supervisor;
+using Xunit;
+
+namespace Dalvato.Tests
+{
+    /// <summary>The shell's pages (ChangePassword, ...) through the product's web server and the pages host's Web API.</summary>
+    public partial class WebPagesTests
+    {
+        public sealed partial class PagesHost
+        {
+            private static int _lastUserId = 1000000;
+
+            /// <summary>Numbers a user as the SQL store does when it saves one (the dummy store the host falls back to numbers
+            /// none); the Web API finds the session's user by its number.</summary>
+            public void Number(string userName) =>
+                TheSupervisor.Instance.Accounts.GetUser(userName, true).PersistenceState.Consolidate(Interlocked.Increment(ref _lastUserId));
+        }
+
+        [Fact]
+        public void TheChangePasswordPageOpensAndItsApiRouteChangesThePassword()
+        {
+            string userName = Host.Value.AddUser("secret");
+            Host.Value.Number(userName);
+            using (var client = new BrowserClient())
+            {
+                client.Open(_url + "Login.aspx", LoginForm(client.Open(_url + "Login.aspx"), userName, "secret"));
+                string page = client.Open(_url + "ChangePassword.aspx");
+                Assert.Null(client.Redirected);
+                Assert.Contains("id=\"reactroot\" data-react-component=\"Components.ChangePassword\"", page);
+
+                // The component posts the change to the Web API with the user's token.
+                using (var api = new WebClient())
+                {
+                    string reply = Encoding.UTF8.GetString(api.UploadValues(Host.Value.ApiUrl() + "token",
+                        new NameValueCollection { ["grant_type"] = "password", ["username"] = userName, ["password"] = "secret" }));
+                    api.Headers["Authorization"] = "Bearer " + Regex.Match(reply, "\"access_token\":\"([^\"]*)").Groups[1].Value;
+                    api.Headers["Content-Type"] = "application/json";
+                    api.UploadString(Host.Value.ApiUrl() + "lean/users/me/change-password",
+                        "{\"data\":{\"oldPassword\":\"secret\",\"newPassword\":\"fresh\",\"confirmPassword\":\"fresh\"}}");
+                }
+            }
+            using (var client = new BrowserClient())
+            {
+                client.Open(_url + "Login.aspx", LoginForm(client.Open(_url + "Login.aspx"), userName, "fresh"));
+                Assert.Equal("/Index.aspx", client.Redirected);
+            }
+        }
+
+        [Fact]
+        public void TheWaitPopupShowsItsMessageWithoutTheMenu()
+        {
+            string message = Host.Value.Run(() => Dalvato.Go.Constants.DictionaryConstants.OPERATION_IN_PROGRESS["en-GB"]);
+            using (var client = new BrowserClient())
+            {
+                client.Open(_url + "Login.aspx", LoginForm(client.Open(_url + "Login.aspx"), Host.Value.AddUser("secret"), "secret"));
+                string page = client.Open(_url + "UC/PopupGenericFrameWait.aspx");
+                Assert.Contains(message, page);
+                Assert.DoesNotContain("MenuGeneralArea", page);
+            }
+        }
+
+        [Fact]
+        public void TheStatusBarNamesThePlantAndTheUserAndABadTokenEndsOnTheCourtesyPage()
+        {
+            string userName = Host.Value.AddUser("secret");
+            string plant = Host.Value.Run(() => GenericSettings.PlantName.Value);
+            using (var client = new BrowserClient())
+            {
+                client.Open(_url + "Login.aspx", LoginForm(client.Open(_url + "Login.aspx"), userName, "secret"));
+                string bar = client.Open(_url + "Systatusbar.aspx");
+                Assert.Null(client.Redirected);
+                Assert.Contains(plant, bar);
+                Assert.Contains(userName + " (", bar);
+
+                // A page's error is kept in the session and shown by the courtesy page it redirects to.
+                string courtesy = client.Open(_url + "Systatusbar.aspx?random=x");
+                Assert.Equal("/CourtesyPage.aspx", client.Redirected);
+                Assert.Contains("<h3>Input string was not in a correct format.</h3>", courtesy);
+            }
+        }
+    }
+}
