@@ -23,6 +23,7 @@ namespace Dalvato.Go.Constants.Enums
         /// <summary>
         /// Alarms before the other resources (the historical data export's order).
         /// </summary>
-        AlarmsFirst = 3
+        AlarmsFirst = 3,
+        CoordinatesAscending
     }
 }

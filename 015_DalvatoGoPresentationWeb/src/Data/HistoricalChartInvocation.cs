@@ -89,7 +89,7 @@ namespace Dalvato.Go.Presentation.Web.Data
                        CultureInfo = System.Globalization.CultureInfo.CreateSpecificCulture(cultureCode),
                        AddBlankLineBetweenConfigurations = false,
                        RenderFatalErrors = false,
-                       ResourceSorting = ResourceSorting.DeviceNameThenResourceName,
+                       ResourceSorting = ResourceSorting.ByDeviceThenTypeThenIndex,
                        ShowCoalescenceType = false,
                        ShowContextChangeRecords = false,
                        SkipHeaders = true,
@@ -109,13 +109,13 @@ namespace Dalvato.Go.Presentation.Web.Data
 
         #region Private methods
 
-        private List<ValueAxis> BuildAnalogAxes(IEnumerable<CompactResource> sortedResources)
+        private List<ValueAxis> BuildAnalogAxes(IEnumerable<IGeneralResource> sortedResources)
         {
             int offset = 0;
 
             List<ValueAxis> valueAxes = new List<ValueAxis>();
 
-            foreach (CompactResource resource in sortedResources)
+            foreach (IGeneralResource resource in sortedResources)
             {
                 if (!ResourceFormatter.IsOfAnalogType(resource))
                     continue;
@@ -153,12 +153,12 @@ namespace Dalvato.Go.Presentation.Web.Data
             return valueAxes;
         }
 
-        private List<StockGraph> BuildAnalogGraphs(IEnumerable<CompactResource> sortedResources,
+        private List<StockGraph> BuildAnalogGraphs(IEnumerable<IGeneralResource> sortedResources,
                                                    ColorDispenser colorDispenser,
                                                    List<ValueAxis> valueAxes)
         {
             var graphs = new List<StockGraph>();
-            foreach (CompactResource resource in sortedResources)
+            foreach (IGeneralResource resource in sortedResources)
             {
                 string id = PrefixGraphId + resource.Coordinates;
 
@@ -217,7 +217,7 @@ namespace Dalvato.Go.Presentation.Web.Data
                    };
         }
 
-        private string BuildDataSetSerialized(IEnumerable<CompactResource> unsortedResources)
+        private string BuildDataSetSerialized(IEnumerable<IGeneralResource> unsortedResources)
         {
             // The request is invalidated first, so ComputedProfile is read fresh for this call.
             SessionHelper.DataSession.Request.Invalidate();
@@ -265,7 +265,7 @@ namespace Dalvato.Go.Presentation.Web.Data
                          DataProvider = null, // Place holder for real data that will be added later
                          CategoryField = "Timestamp"
                      };
-            var response = JsonHelper.Serialize(ds);
+            var response = Go.Common.Helpers.JsonHelper.Serialize(ds);
 
             // In order to avoid json description of large amounts of data, the data is swapped after serialization
             string jsonDataString = jsonData.ToString();
@@ -279,7 +279,7 @@ namespace Dalvato.Go.Presentation.Web.Data
             return response;
         }
 
-        private List<StockPanel> BuildDigitalPanels(ReadOnlyList<CompactResource> sortedResources,
+        private List<StockPanel> BuildDigitalPanels(ReadOnlyList<IGeneralResource> sortedResources,
                                                     ColorDispenser colorDispenser)
         {
             var digitalPanels = new List<StockPanel>();
@@ -303,7 +303,7 @@ namespace Dalvato.Go.Presentation.Web.Data
             // was still counted above.
             if (!SessionHelper.DataSession.Request.Options.Samples.HasValue)
             {
-                foreach (CompactResource resource in sortedResources)
+                foreach (IGeneralResource resource in sortedResources)
                 {
                     if (ResourceFormatter.IsOfAnalogType(resource))
                         continue;
@@ -417,7 +417,7 @@ namespace Dalvato.Go.Presentation.Web.Data
             return graph;
         }
 
-        private List<StockPanel> BuildPanels(ReadOnlyList<CompactResource> sortedResources, out int numberOfAnalogAxes)
+        private List<StockPanel> BuildPanels(ReadOnlyList<IGeneralResource> sortedResources, out int numberOfAnalogAxes)
         {
             var panels = new List<StockPanel>();
 
@@ -495,10 +495,10 @@ namespace Dalvato.Go.Presentation.Web.Data
                    };
         }
 
-        private string ComputeResourceAndDeviceName(CompactResource resource)
+        private string ComputeResourceAndDeviceName(IGeneralResource resource)
         {
-            string deviceName = DeviceFormatter.Name(resource.Device, NamingPriority.DeviceDescriptionIfNonTrivial);
-            string resourceName = ResourceFormatter.Name(CultureInfo, resource, NamingPriority.ResourceDescriptionIfNonTrivial);
+            string deviceName = DeviceFormatter.Name(resource.Device, NamingPriority.LongAliasThenLongName);
+            string resourceName = ResourceFormatter.Name(CultureInfo, resource, NamingPriority.LongAliasThenLongName);
             return deviceName + " " + resourceName;
         }
 
@@ -544,13 +544,14 @@ namespace Dalvato.Go.Presentation.Web.Data
                 return;
             }
 
-            var resources = SessionHelper.DataSession.Request.AggregatedSite.Resources
+            var hierarchy = SessionHelper.DataSession.Request.AggregatedHierarchy;
+            var resources = hierarchy.ResourceCoordinates.Select(hierarchy.GetResource)
                                      .Where(r => r != null && coordinatesList.Contains(r.Coordinates));
 
-            // The sorting matches the export setting DeviceNameThenResourceName. This order
+            // The sorting matches the export setting (by device, then by resource). This order
             // decides which resource names each axis and in what order the panels and legends
             // appear.
-            var sortedResources = ResourceFormatter.Sorted(resources, ResourceSorting.DeviceNameThenResourceName);
+            var sortedResources = ResourceFormatter.Sorted(resources, ResourceSorting.ByDeviceThenTypeThenIndex);
 
             var timestampConversion = new List<PeriodFormat>
                                       {
@@ -629,7 +630,7 @@ namespace Dalvato.Go.Presentation.Web.Data
                                  Language = CultureInfo.TwoLetterISOLanguageName
                              };
 
-            var stockChartSerialized = JsonHelper.Serialize(stockChart);
+            var stockChartSerialized = Go.Common.Helpers.JsonHelper.Serialize(stockChart);
             // This runs after the chart configuration has been built. It may already have written
             // a "noRequest" or "noResource" JSON message to the response, but the Clear below
             // discards that output.
@@ -647,6 +648,6 @@ namespace Dalvato.Go.Presentation.Web.Data
             Context.Response.Write(stockChartSerialized);
         }
 
-        HistoricalDataRequest DataRequest { get { return SessionHelper.DataSession.Request; } }
+        IHistoricalDataRequest DataRequest { get { return SessionHelper.DataSession.Request; } }
     }
 }

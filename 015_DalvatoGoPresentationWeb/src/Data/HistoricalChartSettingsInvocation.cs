@@ -154,11 +154,13 @@ namespace Dalvato.Go.Presentation.Web.Data
 
             var columnsSettings = new StringBuilder();
 
+            IGeneralHierarchy AggregatedHierarchy = SessionHelper.DataSession.Request.AggregatedHierarchy;
+
             Set<ResourceCoordinates> coordinatesList = SessionHelper.DataSession.Request.ComputedProfile.Visible;
 
-            IEnumerable<CompactResource> visibleResources = SessionHelper.DataSession.Request.AggregatedSite.Resources.Where(r => ((r != null) && coordinatesList.Contains(r.Coordinates)));
+            IEnumerable<IGeneralResource> visibleResources = AggregatedHierarchy.ResourceCoordinates.Select(AggregatedHierarchy.GetResource).Where(r => ((r != null) && coordinatesList.Contains(r.Coordinates)));
 
-            ReadOnlyList<CompactResource> sortedResources = ResourceFormatter.Sorted(visibleResources, ResourceSorting.CoordinatesAscending);
+            ReadOnlyList<IGeneralResource> sortedResources = ResourceFormatter.Sorted(visibleResources, ResourceSorting.CoordinatesAscending);
 
             foreach (ResourceCoordinates resourceCoordinates in sortedResources.Select(r => r.Coordinates))
             {
@@ -182,7 +184,7 @@ namespace Dalvato.Go.Presentation.Web.Data
 
             // The first resource in coordinate order becomes the initially shown trace, whether it
             // is analog or digital.
-            foreach (CompactResource resource in sortedResources)
+            foreach (IGeneralResource resource in sortedResources)
             {
                 if (firstVisibleOne == null)
                     firstVisibleOne = resource.Coordinates;
@@ -202,7 +204,7 @@ namespace Dalvato.Go.Presentation.Web.Data
             // Digital traces are only added when no sample option is set on the request; with
             // samples present the chart holds analog traces only.
             if (SessionHelper.DataSession.Request.Options.Samples == null)
-                foreach (CompactResource resource in sortedResources)
+                foreach (IGeneralResource resource in sortedResources)
                 {
                     // This check never fires here, since the analog loop above already took the
                     // first sorted resource.
@@ -234,10 +236,10 @@ namespace Dalvato.Go.Presentation.Web.Data
         /// Builds the trace label as "&lt;device short name&gt; &lt;resource name&gt;", each part
         /// sanitized separately before joining.
         /// </summary>
-        private string ComputeResourceAndDeviceName(CompactResource resource)
+        private string ComputeResourceAndDeviceName(IGeneralResource resource)
         {
-            string shortName = SanitizationHelper.Sanitize(DeviceFormatter.Name(resource.Device, NamingPriority.PreferShortName));
-            string resourceName = SanitizationHelper.Sanitize(ResourceFormatter.Name(CultureInfo, resource, NamingPriority.AutomaticIdentifier));
+            string shortName = SanitizationHelper.Sanitize(DeviceFormatter.Name(resource.Device, NamingPriority.ShortName));
+            string resourceName = SanitizationHelper.Sanitize(ResourceFormatter.Name(CultureInfo, resource, NamingPriority.ShortName));
             return shortName + " " + resourceName;
         }
 
