@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Specialized;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Dalvato.Go.Business.Profiles;
 using Dalvato.Go.BusinessObjects.Ids;
+using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Supervisor;
 using Xunit;
 
@@ -74,6 +77,34 @@ namespace Dalvato.Tests
 
                 // The page's invocation gives the same list to its script.
                 Assert.Matches("^\\[\\{\"display\":\"--- [^\"]* ---\",\"id\":\"new\"\\}", client.Open(_url + "Data/HistoricalInvocation.rix?exec=getprofiles"));
+            }
+        }
+
+        // The chart invocation answers for a profile of the supervisor's own device's resource over the last day: a stock chart
+        // with its analog panel and its data set. On the test host the persistence is the fallback: it keeps no equipment, so the
+        // historical hierarchy, and with it the chart's graphs and data, are empty.
+        [Fact]
+        public void TheHistoricalChartInvocationAnswersAStockChartForAProfileOverTheLastDay()
+        {
+            string profileId = WebPagesTests.Host.Value.Run(() =>
+            {
+                var profile = new HistoricalDataProfile { Name = "INP99999 last day", HistoricalIntervalType = HistoricalIntervalType.LastDay };
+                profile.Add(DeviceCoordinates.SystemDeviceCoordinates + new ResourceId("INP99999"));
+                TheSupervisor.Instance.ResourceProfiles.SetAsNew(profile);
+                TheSupervisor.Instance.ResourceProfiles.Introduce(profile);
+                return profile.SurrogateId.ToString(CultureInfo.InvariantCulture);
+            });
+            using (BrowserClient client = SignedIn())
+            {
+                string invocation = _url + "Data/HistoricalInvocation.rix";
+                Assert.Contains("\"intervalTypesId\":\"LastDay\"", client.Open(invocation, new NameValueCollection { ["exec"] = "loadprofile", ["profileId"] = profileId }));
+
+                string chart = client.Open(_url + "Data/HistoricalChartInvocation.rix");
+                Assert.StartsWith("{", chart);
+                Assert.Contains("\"type\":\"stock\"", chart);
+                Assert.Contains("\"stockLegend\":{", chart);
+                Assert.Contains("\"divId\":\"legend-analog\"", chart);
+                Assert.Contains("\"dataSets\":[{\"categoryField\":\"Timestamp\",\"dataProvider\":", chart);
             }
         }
 
