@@ -86,6 +86,34 @@ namespace Dalvato.Tests
         [Fact]
         public void TheHistoricalChartInvocationAnswersAStockChartForAProfileOverTheLastDay()
         {
+            using (BrowserClient client = WithLastDayProfile())
+            {
+                string chart = client.Open(_url + "Data/HistoricalChartInvocation.rix");
+                Assert.StartsWith("{", chart);
+                Assert.Contains("\"type\":\"stock\"", chart);
+                Assert.Contains("\"stockLegend\":{", chart);
+                Assert.Contains("\"divId\":\"legend-analog\"", chart);
+                Assert.Contains("\"dataSets\":[{\"categoryField\":\"Timestamp\",\"dataProvider\":", chart);
+            }
+        }
+
+        // The table invocation starts the request of a profile of the supervisor's own device's resource over the last day: with
+        // no data (the fallback persistence keeps none) it says so, gives the empty table and offers no next page.
+        [Fact]
+        public void TheHistoricalTableInvocationStartsTheProfilesRequestOverTheLastDay()
+        {
+            using (BrowserClient client = WithLastDayProfile())
+            {
+                string table = client.Open(_url + "Data/HistoricalTableInvocation.rix", new NameValueCollection { ["exec"] = "start", ["count"] = "10", ["nextId"] = "0" });
+                Assert.Contains("<div class=\"generalmessage actionfeedback\"><p>", table);
+                Assert.EndsWith("id=\"gridRealTime\" style=\"border-collapse: collapse; float: left;\" border=\"1\" cellspacing=\"0\" rules=\"all\"><tbody></tbody></table><div class=\"clearer\"></div>", table);
+            }
+        }
+
+        // A signed-in client whose session's historical request has loaded a stored profile: the supervisor's own device's resource
+        // over the last day.
+        private BrowserClient WithLastDayProfile()
+        {
             string profileId = WebPagesTests.Host.Value.Run(() =>
             {
                 var profile = new HistoricalDataProfile { Name = "INP99999 last day", HistoricalIntervalType = HistoricalIntervalType.LastDay };
@@ -94,18 +122,9 @@ namespace Dalvato.Tests
                 TheSupervisor.Instance.ResourceProfiles.Introduce(profile);
                 return profile.SurrogateId.ToString(CultureInfo.InvariantCulture);
             });
-            using (BrowserClient client = SignedIn())
-            {
-                string invocation = _url + "Data/HistoricalInvocation.rix";
-                Assert.Contains("\"intervalTypesId\":\"LastDay\"", client.Open(invocation, new NameValueCollection { ["exec"] = "loadprofile", ["profileId"] = profileId }));
-
-                string chart = client.Open(_url + "Data/HistoricalChartInvocation.rix");
-                Assert.StartsWith("{", chart);
-                Assert.Contains("\"type\":\"stock\"", chart);
-                Assert.Contains("\"stockLegend\":{", chart);
-                Assert.Contains("\"divId\":\"legend-analog\"", chart);
-                Assert.Contains("\"dataSets\":[{\"categoryField\":\"Timestamp\",\"dataProvider\":", chart);
-            }
+            BrowserClient client = SignedIn();
+            Assert.Contains("\"intervalTypesId\":\"LastDay\"", client.Open(_url + "Data/HistoricalInvocation.rix", new NameValueCollection { ["exec"] = "loadprofile", ["profileId"] = profileId }));
+            return client;
         }
 
         // The status bar shows the supervisor's acquisition status; its element links to the start/stop command only for a

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Collections.Generic;
+using System.Linq;
 
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.BusinessObjects.Ids;
@@ -8,6 +9,7 @@ using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.Data.Historical;
 using Dalvato.Go.Business.Network;
+using Dalvato.Go.Business.Presentation;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Presentation.Common;
@@ -27,7 +29,7 @@ namespace Dalvato.Go.Presentation.Web.Data {
         const string EndTableRow = "</tr>";
 
         private string _oddEvenClass = "evn";
-        private HistoricalCoalescence _lastCoalescence;
+        private IHistoricalCoalescence _lastCoalescence;
         private string _notPresentUnsanitized;
         private string _offlineUnsanitized;
         private string _timeOfUnsanitized;
@@ -35,10 +37,10 @@ namespace Dalvato.Go.Presentation.Web.Data {
         /// <summary>
         /// Builds one value cell. An empty text gives a self-closed cell, and any other text is
         /// sanitized before it is written. A resource counts as absent when it has no compact
-        /// resource or its status is not Content.
+        /// resource or its status is not Present.
         /// </summary>
-        private static string ClassifyResourceValue(string unsanitizedText, HistoricalResourceValue value, CompactResource compactResource, bool isFirst, bool absenceIsCommon) {
-            var isAbsent = compactResource == null || value.Historical != HistoricalStatus.Content;
+        private static string ClassifyResourceValue(string unsanitizedText, HistoricalResourceValue value, IGeneralResource compactResource, bool isFirst, bool absenceIsCommon) {
+            var isAbsent = compactResource == null || value.Historical != HistoricalStatus.Present;
             var className = absenceIsCommon ? GetClassWhenAbsenceIsCommon(isFirst, isAbsent) : GetClassWhenAbsenceIsRare(isFirst, isAbsent);
             var fullResult = string.IsNullOrEmpty(unsanitizedText) ? "<td" + className + "/>" : "<td" + className + ">" + unsanitizedText.Sanitize() + "</td>";
             return fullResult;
@@ -69,9 +71,9 @@ namespace Dalvato.Go.Presentation.Web.Data {
         private static string GetSiteValueStyle(HistoricalContextChangeValue value) {
             if (value.External != null) {
                 switch (value.External.Value) {
-                    case ResourceExternalState.AcquisitionStop: return "acquisitionstart";
-                    case ResourceExternalState.AcquisitionStart: return "acquisitionstop";
-                    case ResourceExternalState.DeviceStop: return "plantpoweroff";
+                    case ResourceExternalState.AcquisitionStopped: return "acquisitionstart";
+                    case ResourceExternalState.Running: return "acquisitionstop";
+                    case ResourceExternalState.PlantPowerOff: return "plantpoweroff";
                 }
             }
             else
@@ -138,17 +140,17 @@ namespace Dalvato.Go.Presentation.Web.Data {
         /// border stays in place. Other cells that are missing or empty are merged into colspan
         /// runs.
         /// </summary>
-        private string GetVariationRow(HistoricalDataRequest historicalDataRequest, HistoricalCoalescence coalescence) {
+        private string GetVariationRow(IHistoricalDataRequest historicalDataRequest, IHistoricalCoalescence coalescence) {
             var builder = new FastStringBuilder();
             builder.Append("<tr class=\"v\" style=\"display:none\"><td class=\"tgl\"/><td class=\"time\">" +
                 Translation.Time(CultureInfo, coalescence.Timestamp).Sanitize() + "</td>");
             DeviceCoordinates currentDeviceId = null;
-            var currentDeviceValue = new HistoricalDeviceValue { Historical = HistoricalStatus.Content };
+            var currentDeviceValue = new HistoricalDeviceValue { Historical = HistoricalStatus.Present };
             int notPresentCellCount = 0;
             // Columns are grouped by device, so the device value is looked up once per run of the
             // same device.
             foreach (var resourceCoordinates in historicalDataRequest.ComputedProfile.Visible) {
-                var compactResource = coalescence.Site[resourceCoordinates];
+                var compactResource = coalescence.Hierarchy.LogicalSpace[resourceCoordinates];
                 var newDevice = currentDeviceId == null || !resourceCoordinates.DeviceCoordinates.Equals(currentDeviceId);
                 if (compactResource == null && !newDevice) {
                     ++notPresentCellCount;
@@ -195,9 +197,9 @@ namespace Dalvato.Go.Presentation.Web.Data {
             string exec = Request["exec"] as string;
             // Count is limited to 0..300 with a default of 100. A count of 0 means "all
             // remaining", so it becomes int.MaxValue below.
-            int count = Request["count"].TryParse(0, 300, 100, ref error, CultureInfo.InvariantCulture);
+            int count = (Request["count"] as string).TryParse(0, 300, 100, ref error, CultureInfo.InvariantCulture);
             if (0 == count) count = int.MaxValue;
-            int nextId = Request["nextId"].TryParse(0, ref error, CultureInfo.InvariantCulture);
+            int nextId = (Request["nextId"] as string).TryParse(0, ref error, CultureInfo.InvariantCulture);
             if (error) {
                 TranslationEntry s1 = DictionaryConstants.THERE_ARE_ERRORS;
                 var s2 = s1[CultureCode].Sanitize();
@@ -206,7 +208,7 @@ namespace Dalvato.Go.Presentation.Web.Data {
             else {
                 // These translations are cached before rendering because the header methods read
                 // these fields.
-                _notPresentUnsanitized = Translate(588, 1);
+                _notPresentUnsanitized = Translate(588);
                 _offlineUnsanitized = Translate(DictionaryConstants.OFFLINE);
                 _timeOfUnsanitized = Translate(DictionaryConstants.TIME_OF);
                 switch (exec) {
@@ -268,7 +270,7 @@ namespace Dalvato.Go.Presentation.Web.Data {
             Response.Write("</tbody></table>");
         }
 
-        private void RenderContextMessage(FastStringBuilder builder, int cellCount, HistoricalCoalescence coalescence) {
+        private void RenderContextMessage(FastStringBuilder builder, int cellCount, IHistoricalCoalescence coalescence) {
             string unsanitized = Translation.HistoricalContextChangeMessage(CultureInfo, coalescence);
             string message = unsanitized.Sanitize();
             builder.Append("<td class=\"time\">" + Translation.Time(CultureInfo, coalescence.Timestamp) + "</td>"
@@ -280,7 +282,7 @@ namespace Dalvato.Go.Presentation.Web.Data {
         /// A device that is missing or offline shows its coordinates followed by a translated label
         /// in place of its name, under the "np" class.
         /// </summary>
-        private void RenderDeviceHeader(int coordinateCount, CompactDevice device, DeviceCoordinates coordinates) {
+        private void RenderDeviceHeader(int coordinateCount, IGeneralDevice device, DeviceCoordinates coordinates) {
             string className = string.Empty;
             bool isNotPresent = device == null, isOffline = device != null && !device.IsOnline;
             if (isNotPresent | isOffline) {
@@ -289,7 +291,7 @@ namespace Dalvato.Go.Presentation.Web.Data {
             Response.Write(string.Format("<th colspan=\"{0}\"{1}>", coordinateCount, className));
             Response.Write(isNotPresent ? string.Format("{0} {1}", coordinates, _notPresentUnsanitized.Sanitize()) :
                               isOffline ? string.Format("{0} {1}", coordinates, _offlineUnsanitized.Sanitize()) :
-                              DeviceFormatter.Name(device).Sanitize()
+                              DeviceFormatter.Name(device, NamingPriority.LongAliasThenLongName).Sanitize()
                           );
             Response.Write("</th>");
         }
@@ -299,12 +301,12 @@ namespace Dalvato.Go.Presentation.Web.Data {
         /// example, devices A,A,B give colspans 2 and 1. Run boundaries are found with !=, which
         /// means reference inequality here unless DeviceCoordinates overloads the operator.
         /// </summary>
-        private void RenderDeviceHeaders(HistoricalDataRequest historicalDataRequest, int lastSiteId) {
+        private void RenderDeviceHeaders(IHistoricalDataRequest historicalDataRequest, int lastSiteId) {
             if (0 == historicalDataRequest.ComputedProfile.Visible.Count) return;
             Response.Write("<tr class=\"dev\">" + "<th colspan=\"2\"></th>");
             int coordinateCount = 0;
-            DeviceCoordinates current = historicalDataRequest.ComputedProfile.Visible[0].DeviceCoordinates;
-            var site = historicalDataRequest.GetSiteAt(lastSiteId);
+            DeviceCoordinates current = historicalDataRequest.ComputedProfile.Visible.First().DeviceCoordinates;
+            var site = historicalDataRequest.GetHierarchyAt(lastSiteId)?.LogicalSpace;
             var device = site == null ? null : site[current];
             foreach (var resourceCoordinates in historicalDataRequest.ComputedProfile.Visible) {
                 var device2 = resourceCoordinates.DeviceCoordinates;
@@ -320,7 +322,7 @@ namespace Dalvato.Go.Presentation.Web.Data {
             Response.Write(EndTableRow);
         }
 
-        private void RenderFatalError(FastStringBuilder builder, int cellCount, HistoricalCoalescence coalescence) {
+        private void RenderFatalError(FastStringBuilder builder, int cellCount, IHistoricalCoalescence coalescence) {
             TranslationEntry anError = DictionaryConstants.THERE_ARE_ERRORS;
             var timeSanitized = anError[CultureCode].Sanitize();
             builder.Append("<td class=\"time\">" + Translation.Time(CultureInfo, coalescence.Timestamp) + "</td>" +
@@ -333,11 +335,11 @@ namespace Dalvato.Go.Presentation.Web.Data {
         /// written again when the site changes. Resource headers are written again when the site
         /// changes or the date changes, so every day starts with a header row.
         /// </summary>
-        private void RenderPostponedCoalescences(HistoricalDataRequest historicalDataRequest, HistoricalCoalescence lastSnapshotOrSingle, ref string lastDate, ref int lastSiteId, Queue<string> variationRows) {
+        private void RenderPostponedCoalescences(IHistoricalDataRequest historicalDataRequest, IHistoricalCoalescence lastSnapshotOrSingle, ref string lastDate, ref int lastSiteId, Queue<string> variationRows) {
             if (lastSnapshotOrSingle == null) return;
             bool forceCommonHeaders = false;
-            if (lastSiteId != lastSnapshotOrSingle.Site.PersistenceState.Id) {
-                lastSiteId = lastSnapshotOrSingle.Site.PersistenceState.Id;
+            if (lastSiteId != lastSnapshotOrSingle.Hierarchy.SurrogateId) {
+                lastSiteId = lastSnapshotOrSingle.Hierarchy.SurrogateId;
                 RenderDeviceHeaders(historicalDataRequest, lastSiteId);
                 forceCommonHeaders = true;
             }
@@ -354,22 +356,22 @@ namespace Dalvato.Go.Presentation.Web.Data {
             }
         }
 
-        private void RenderResourceHeaders(HistoricalDataRequest historicalDataRequest, string date, int lastSiteId) {
+        private void RenderResourceHeaders(IHistoricalDataRequest historicalDataRequest, string date, int lastSiteId) {
             Response.Write("<tr class=\"res\">" + "<th class=\"fst\" colspan=\"2\">"
             + _timeOfUnsanitized.Sanitize() + " " + date + "</th>"
             );
             DeviceCoordinates current = null;
             foreach (var resourceCoordinates in historicalDataRequest.ComputedProfile.Visible) {
-                var site = historicalDataRequest.GetSiteAt(lastSiteId);
+                var site = historicalDataRequest.GetHierarchyAt(lastSiteId)?.LogicalSpace;
                 var resource = site == null ? null : site[resourceCoordinates];
                 bool newDevice = resourceCoordinates.DeviceCoordinates != current;
                 bool isNotPresent = resource == null || !resource.IsOnline;
                 string className = GetClassWhenAbsenceIsRare(newDevice, isNotPresent);
                 string resourceNameWithMeasurementUnit = string.Empty;
                 if (!isNotPresent) {
-                    var resourceName = ResourceFormatter.Name(CultureInfo, resource);
+                    var resourceName = ResourceFormatter.Name(CultureInfo, resource, NamingPriority.LongAliasThenLongName);
                     var measurementUnit = Translate(resource.MeasurementUnitCode);
-                    resourceNameWithMeasurementUnit = ResourceFormatter.HasInvisibleMeasurementUnit(resource) ?
+                    resourceNameWithMeasurementUnit = ResourceFormatter.IsInvisibleMeasurementUnit(resource.MeasurementUnitCode) ?
                      resourceName : resourceName + " (" + measurementUnit + ")";
 
                 }
@@ -382,23 +384,23 @@ namespace Dalvato.Go.Presentation.Web.Data {
         /// <summary>
         /// Writes up to upTo top-level rows. Variations do not count toward the limit.
         /// </summary>
-        private void RenderSiteConfiguration(HistoricalDataRequest historicalDataRequest, int upTo) {
+        private void RenderSiteConfiguration(IHistoricalDataRequest historicalDataRequest, int upTo) {
             string lastDate = null;
             int lastSiteId = -1;
             var variationRows = new Queue<string>();
-            HistoricalCoalescence lastSnapshotOrSingle = null;
+            IHistoricalCoalescence lastSnapshotOrSingle = null;
             int coalescenceCount = 0;
             while (_lastCoalescence != null && coalescenceCount < upTo) {
                 try {
                     // A coalescence with no data on the visible resources is dropped, unless it is
                     // a Single, which carries a context message.
                     if (!_lastCoalescence.HasResourceDataOn(historicalDataRequest.ComputedProfile.Visible) &&
-                        _lastCoalescence.Type != CoalescenceType.Single
+                        _lastCoalescence.Type != CoalescenceType.ContextChange
                      ) {
                         // do nothing and/or skip coalescence
                     } else {
-                        if (_lastCoalescence.FatalError || _lastCoalescence.Type == CoalescenceType.Single
-                            || _lastCoalescence.Type == CoalescenceType.Snapshot) { // snapshot, single, fatal error handled here
+                        if (_lastCoalescence.FatalError || _lastCoalescence.Type == CoalescenceType.ContextChange
+                            || _lastCoalescence.Type == CoalescenceType.SynchronousBased || _lastCoalescence.Type == CoalescenceType.Regular) { // snapshot, single, fatal error handled here
                             ++coalescenceCount;
                             RenderPostponedCoalescences(historicalDataRequest, lastSnapshotOrSingle, ref lastDate, ref lastSiteId, variationRows);
                             // A clone is kept because the request may reuse or change the pulled
@@ -406,7 +408,7 @@ namespace Dalvato.Go.Presentation.Web.Data {
                             lastSnapshotOrSingle = _lastCoalescence.DeepClone();
                         }
                         else
-                            if (_lastCoalescence.Type == CoalescenceType.Variation) { // variation
+                            if (_lastCoalescence.Type == CoalescenceType.VariationAggregation) { // variation
                                 string variationRow = GetVariationRow(historicalDataRequest, _lastCoalescence);
                                 variationRows.Enqueue(variationRow);
                             }
@@ -424,10 +426,10 @@ namespace Dalvato.Go.Presentation.Web.Data {
             RenderPostponedCoalescences(historicalDataRequest, lastSnapshotOrSingle, ref lastDate, ref lastSiteId, variationRows);
         }
 
-        private void RenderSnapshotOrSingle(HistoricalDataRequest historicalDataRequest, HistoricalCoalescence coalescence, int childrenVariations) {
+        private void RenderSnapshotOrSingle(IHistoricalDataRequest historicalDataRequest, IHistoricalCoalescence coalescence, int childrenVariations) {
             var builder = new FastStringBuilder();
             // Single rows have their own style and do not move the odd/even striping forward.
-            var classs = coalescence.Type == CoalescenceType.Single ? "single" : OddEvenClass;
+            var classs = coalescence.Type == CoalescenceType.ContextChange ? "single" : OddEvenClass;
             builder.Append("<tr class=\"" + classs + "\">");
             if (childrenVariations > 0) {
                 // The number passed to TglRows must equal the number of variation rows written
@@ -441,7 +443,7 @@ namespace Dalvato.Go.Presentation.Web.Data {
                 RenderFatalError(builder, historicalDataRequest.ComputedProfile.Visible.Count, coalescence);
             }
             else {
-                if (coalescence.Type == CoalescenceType.Single) {
+                if (coalescence.Type == CoalescenceType.ContextChange) {
                     RenderContextMessage(builder, historicalDataRequest.ComputedProfile.Visible.Count, coalescence);
                 }
                 else {
@@ -450,9 +452,9 @@ namespace Dalvato.Go.Presentation.Web.Data {
                     int notPresentCellCount = 0;
                     bool startDevice = false;
                     foreach (var resourceCoordinates in historicalDataRequest.ComputedProfile.Visible) {
-                        var compactResource = coalescence.Site[resourceCoordinates];
+                        var compactResource = coalescence.Hierarchy.LogicalSpace[resourceCoordinates];
                         var newDevice = resourceCoordinates.DeviceCoordinates != currentDeviceId;
-                        var hasNoContent = coalescence[resourceCoordinates].Historical != HistoricalStatus.Content;
+                        var hasNoContent = coalescence[resourceCoordinates].Historical != HistoricalStatus.Present;
                         // prima verifica
                         if (newDevice) {
                             RenderSnapshotNotPresentCells(builder, ref notPresentCellCount, ref startDevice);

@@ -68,6 +68,14 @@ namespace Dalvato.Go.Presentation.Web.Helpers
             set { Session["CurrentOfflineNetworkId"] = value; }
         }
 
+        /// <summary>
+        /// Traces the session's historical data session (its id, step, mode and request) after the caller's prefix.
+        /// </summary>
+        public void TraceDataSessionState(string prefix)
+        {
+            Dalvato.Go.Trace.Tracer.Trace(Trace.TraceLevel.Verbose, prefix + DataSession);
+        }
+
         public HistoricalDataSession DataSession
         {
             get
