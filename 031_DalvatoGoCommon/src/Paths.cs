@@ -33,7 +33,8 @@ namespace Dalvato.Go.Common
         public static string TraceFolder => Path.Combine(BinFolder, "Logs");
         public static string TempFolder => Path.Combine(BinFolder, "Temp");
 
-        public static string LayoutFolder => Path.Combine(PlantFolder, "Layouts");
+        /// <summary>Under the web root's bin folder: the layout pages link their images as /bin/Layouts/&lt;layout&gt;/&lt;file&gt; (WebConstants.IMAGES_PATH_LAYOUT_VIEWER).</summary>
+        public static string LayoutFolder => Path.Combine(FrontendFolder, "Layouts");
         public static string OfflineSiteFolder => Path.Combine(PlantFolder, "OfflineSites");
         public static string ParameterMapsFolder => Path.Combine(PlantFolder, "ParameterMaps");
         public static string FilteringProfilesFolder => Path.Combine(PlantFolder, "FilteringProfiles");
