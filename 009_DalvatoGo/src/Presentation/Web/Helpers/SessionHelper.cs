@@ -113,7 +113,13 @@ namespace Dalvato.Go.Presentation.Web.Helpers
 
         public Token Token => Session["WebUserToken"] as Token;
 
-        public User User => Session["WebUser"] as User;
+        /// <summary>
+        /// The Web API session's user; where the web session itself holds the business user (the product's login
+        /// links it there), that user as the Web API's "me" describes its session.
+        /// </summary>
+        public User User => Session["WebUser"] as User ?? (Session["WebUser"] is Dalvato.Go.Business.Users.User
+            ? Presentation.Web.User.CreateUser(new Backend.Api.Mappers.Common.Users.SessionCoreMapper(new Backend.Api.Mappers.Business.Users.UserMapper()).MapToDto(Session))
+            : null);
 
         public string WebRequestPage
         {
