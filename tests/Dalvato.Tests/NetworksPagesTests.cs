@@ -100,5 +100,18 @@ namespace Dalvato.Tests
                 Assert.Contains(Host.Value.InterfaceAlreadyAddedMessage(), client.Open(url, form));
             }
         }
+        [Fact]
+        public void AnOfflineSiteAddedThroughTheManagePopupIsShownOnTheOfflinePage()
+        {
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                string url = _url + "Settings/Networks_Offline_PopupManageOfflineSites.aspx";
+                NameValueCollection form = BrowserClient.FormOf(client.Open(url));
+                form["__EVENTTARGET"] = "LinkButtonSaveNewSite";
+                form["TextBoxNewOfflineSiteName"] = "Cold room";
+                client.Open(url, form);
+                Assert.Contains("Cold room", client.Open(_url + "Settings/Networks_Offline.aspx"));
+            }
+        }
     }
 }
