@@ -1063,6 +1063,33 @@ namespace Dalvato.Go.Supervisor {
 		}
 
 		/// <summary>
+		/// Gives the resources of the given devices the aliases of a device template (by resource id).
+		/// </summary>
+		public void ApplyControllerTemplate(ControllerTemplate template, IEnumerable<DeviceCoordinates> coordinates) {
+			var hierarchy = this.GetCurrentHierarchy();
+
+			foreach (var deviceCoordinates in coordinates) {
+				var device = hierarchy.LogicalSpace[deviceCoordinates];
+				if (device == null) {
+					continue;
+				}
+
+				foreach (var setting in template.Settings) {
+					if (!ResourceId.TryParse(setting.Id, out ResourceId resourceId)) {
+						continue;
+					}
+
+					var resource = hierarchy.LogicalSpace[deviceCoordinates + resourceId];
+					if (resource != null) {
+						resource.LongAlias = setting.Alias;
+					}
+				}
+			}
+
+			Lean.InvalidateAndSave();
+		}
+
+		/// <summary>
 		/// Gets an Alarm instance from the database.
 		/// </summary>
 		/// <param name="id">The id of the instance to retrieve.</param>

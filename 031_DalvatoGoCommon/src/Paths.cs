@@ -50,7 +50,7 @@ namespace Dalvato.Go.Common
         public static string ReportFolder => Path.Combine(DataFolder, "Prints");
 
         public static string ScheduledActionsFilePath => Path.Combine(BackendFolder, "ScheduledActions.xml");
-        public static string DeviceTemplatesFilePath => Path.Combine(PlantFolder, "DeviceTemplates.xml");
+        public static string DeviceTemplatesFilePath => Path.Combine(BinFolder, "DeviceTemplates.xml");
         public static string ForcedSettingsFilePath => Path.Combine(BinFolder, "ForcedSettings.xml");
         public static string ForcedSettingsBackupFilePath => Path.Combine(DataFolder, "ForcedSettings.bak");
         public static string ModbusTcpMap => Path.Combine(PlantFolder, "ModbusTcpMap.xml");

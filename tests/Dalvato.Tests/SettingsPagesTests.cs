@@ -126,5 +126,29 @@ namespace Dalvato.Tests
                 Assert.Contains("<a href=\"#\">" + name + "</a>", client.Open(_url + "Settings/Scheduler_Actions.aspx"));
             }
         }
+
+        [Fact]
+        public void ADeviceTemplatesFileUploadedThroughItsPageIsListedAgain()
+        {
+            string page = _url + "Settings/Networks_DeviceTemplates.aspx";
+            byte[] file = Encoding.UTF8.GetBytes("<controllerTemplatesExport><controllerTemplates><controllerTemplate description=\"Cold room\">"
+                + "<settings><controllerTemplateSetting id=\"1\" alias=\"Probe\" /></settings></controllerTemplate></controllerTemplates></controllerTemplatesExport>");
+            Host.Value.Acquisitions(false);
+            try
+            {
+                using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+                {
+                    NameValueCollection form = BrowserClient.FormOf(client.Open(page));
+                    form["__EVENTTARGET"] = "uploadNamingRules$btnUpdate";
+                    PostFile(client, page, form, "uploadNamingRules$fileUploadContent", "Templates.xml", file);
+                    Assert.Contains(">Cold room</option>", client.Open(page));
+                }
+            }
+            finally
+            {
+                Host.Value.Run(() => { System.IO.File.Delete(Dalvato.Go.Common.Paths.DeviceTemplatesFilePath); return true; });
+                Host.Value.Acquisitions(true);
+            }
+        }
     }
 }

@@ -12,13 +12,12 @@ using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Business;
+using Dalvato.Go.Business.Network;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Presentation.Web.NetworkGrid;
 using Dalvato.Go.Presentation.Web.UC;
-using Dalvato.Go.Presentation.Common.Helpers;
-using Dalvato.Go.Presentation.Web.Dictionary;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
@@ -126,7 +125,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             // While acquisition is running, selection and upload are disabled; templates are still
             // loaded below, but apply and the selector stay hidden.
-            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Started)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 ToolBar1.EditPageWhenAcquisitionRunningVisible = true;
                 ToolBar1.SelectionCommandsVisible = false;
@@ -158,7 +157,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             litTemplate.Text = DictionaryConstants.DEVICE_TEMPLATE[CultureCode];
             litCancelUpgrade.Text = Translate(DictionaryConstants.CANCEL);
             litLoadingInProgress.Text = DictionaryConstants.SENDING_FILE_TO_SERVER_PLEASE_WAIT[CultureCode];
-            uploadNamingRules.Title = Translate(TranslationId.DEVICE_TEMPLATES_FILE_NAME);
+            uploadNamingRules.Title = Translate(DictionaryConstants.DEVICE_TEMPLATES);
         }
 
         protected override void SetTitle()

@@ -16,7 +16,7 @@ namespace Dalvato.Go.Business.Network
     public sealed class NetworkNamingRulesExport
     {
         [XmlArray("controllerTemplates"), XmlArrayItem("controllerTemplate")]
-        public List<NamingControllerTemplate> ControllerTemplates { get; set; } = new List<NamingControllerTemplate>();
+        public List<ControllerTemplate> ControllerTemplates { get; set; } = new List<ControllerTemplate>();
 
         [XmlArray("networkNamingRules"), XmlArrayItem("networkNamingRule")]
         public List<NetworkNamingRule> Rules { get; set; } = new List<NetworkNamingRule>();
@@ -66,7 +66,7 @@ namespace Dalvato.Go.Business.Network
     }
 
     [XmlType(AnonymousType = true)]
-    public sealed class NamingControllerTemplate
+    public sealed class ControllerTemplate
     {
         [XmlAttribute("description")] public string Description { get; set; }
 
