@@ -113,5 +113,19 @@ namespace Dalvato.Tests
                 Assert.Contains("Cold room", client.Open(_url + "Settings/Networks_Offline.aspx"));
             }
         }
+
+        [Fact]
+        public void TheSnapshotPopupExportsThePhysicalSiteAsAnOfflineSite()
+        {
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                string url = _url + "Settings/Networks_Physical_PopupImportExportSnapshot.aspx";
+                NameValueCollection form = BrowserClient.FormOf(client.Open(url));
+                form["__EVENTTARGET"] = "LinkButtonDownloadOfflineNetwork";
+                string exported = System.Text.Encoding.UTF8.GetString(client.UploadValues(url, "POST", form));
+                File.WriteAllText("/tmp/snapshot-export.xml", exported);
+                Assert.StartsWith("text/xml", client.ResponseHeaders[HttpResponseHeader.ContentType]);
+            }
+        }
     }
 }

@@ -480,7 +480,7 @@ namespace Dalvato.Go.Business.Offline
         /// has been passed through persistSite.
         /// </summary>
         public static OfflineSite ExportPhysicalSiteAsOfflineSite(string offlineSiteName,
-                                                        CompactSite physicalSite,
+                                                        IGeneralHierarchy physicalSite,
                                                         List<OfflineAction> offlineActionListFromPhysicalNetwork,
                                                         List<OfflineTimeFrame> offlineTimeFrameListFromPhysicalNetwork,
                                                         List<OfflineAlarmCategory> offlineAlarmCategoryListFromPhysiscalNetwork,
@@ -529,7 +529,7 @@ namespace Dalvato.Go.Business.Offline
             // The algorithms interface is left out, and only physical interfaces are converted.
             // The remaining interfaces get consecutive offline ids starting from
             // FIRST_INTERFACE_OF_SITE_INDEX.
-            foreach (PhysicalInterface physicalInterface in physicalSite.Interfaces.Where(x => !(x.Id == (int)GenericSettings.AlgorithmsInterfaceIdentifier)).OfType<PhysicalInterface>())
+            foreach (IGeneralNetwork physicalInterface in physicalSite.Networks.Where(x => !(x.Coordinates.Id == (int)GenericSettings.AlgorithmsInterfaceIdentifier) && x.IsPhysical))
             {
                 OfflineInterface currentOfflineInterface = OfflineInterface.Deflate(physicalInterface.Settings, physicalInterface.FieldBusSettings ?? default(FieldBusCommunicationSettings));
                 currentOfflineInterface.OfflineInterfaceId = offlineInterfaceIndex;
@@ -541,7 +541,7 @@ namespace Dalvato.Go.Business.Offline
                 // not-found error is traced for each device whose model has no driver.
                 Dictionary<string, string> driverNameForModelDict = new Dictionary<string, string>(); // model name - driver name of devices detected so far
 
-                foreach (CompactDevice device in physicalInterface.Devices)
+                foreach (IGeneralDevice device in physicalInterface.Devices)
                 {
                     DeviceId currentDeviceId = device.Coordinates.DeviceId;
                     OfflineDevice currentOfflineDevice = new OfflineDevice(currentOfflineInterface.OfflineInterfaceId, currentDeviceId.Family, currentDeviceId.LowAddress);
@@ -562,7 +562,7 @@ namespace Dalvato.Go.Business.Offline
                         }
                         else
                         {
-                            Tracer.Trace(TraceLevel.Error, "Driver Name not found for model name: " + device.ModelName + " of device " + device.UserDefined.LongName + " in address" + device.Coordinates.ToString() + " probabily there will be errors in offline sheduled actions page when we will configure a command action (commands dropdown will be empty becaouse of unknown driver name)");
+                            Tracer.Trace(TraceLevel.Error, "Driver Name not found for model name: " + device.ModelName + " of device " + device.LongAlias + " in address" + device.Coordinates.ToString() + " probabily there will be errors in offline sheduled actions page when we will configure a command action (commands dropdown will be empty becaouse of unknown driver name)");
                         }
                     }
 
@@ -573,10 +573,10 @@ namespace Dalvato.Go.Business.Offline
 
                     // The user-defined long name is trimmed and also used as the short name. An
                     // empty or null name clears both fields.
-                    if (!string.IsNullOrEmpty(device.UserDefined.LongName))
+                    if (!string.IsNullOrEmpty(device.LongAlias))
                     {
-                        currentOfflineDevice.UserDefinedLongName = device.UserDefined.LongName.Trim();
-                        currentOfflineDevice.UserDefinedShortName = device.UserDefined.LongName.Trim();
+                        currentOfflineDevice.UserDefinedLongName = device.LongAlias.Trim();
+                        currentOfflineDevice.UserDefinedShortName = device.LongAlias.Trim();
                     }
                     else
                     {
@@ -591,7 +591,7 @@ namespace Dalvato.Go.Business.Offline
                     deviceModelInterfaceIndex++;
 
                     int resourceIndex = 1;
-                    foreach (CompactResource resource in device.Resources)
+                    foreach (IGeneralResource resource in device.Resources)
                     {
                         ResourceId currentResourceId = resource.Coordinates.ResourceId;
                         ResourceType currentResourceType = resource.ResourceType;
@@ -608,27 +608,27 @@ namespace Dalvato.Go.Business.Offline
                                                                                      currentResourceType);
 
                         currentOfflineResource.UserDefinedValues.IsOnline = resource.IsOnline;
-                        currentOfflineResource.UserDefinedValues.AlarmDelay = resource.UserDefined.AlarmDelay;
-                        currentOfflineResource.UserDefinedValues.Color = resource.UserDefined.Color;
+                        currentOfflineResource.UserDefinedValues.AlarmDelay = (int)(resource.ComputedAlarmDelay?.TotalMinutes ?? 0);
+                        currentOfflineResource.UserDefinedValues.Color = resource.Color;
                         // Names are copied only when a long name exists. A resource with only a
                         // short name ends up with both names empty.
-                        if (!string.IsNullOrEmpty(resource.UserDefined.LongName))
+                        if (!string.IsNullOrEmpty(resource.LongAlias))
                         {
-                            currentOfflineResource.UserDefinedValues.ShortName = resource.UserDefined.ShortName.Trim();
-                            currentOfflineResource.UserDefinedValues.LongName = resource.UserDefined.LongName.Trim();
+                            currentOfflineResource.UserDefinedValues.ShortName = resource.ShortAlias.Trim();
+                            currentOfflineResource.UserDefinedValues.LongName = resource.LongAlias.Trim();
                         }
                         else
                         {
                             currentOfflineResource.UserDefinedValues.ShortName = "";
                             currentOfflineResource.UserDefinedValues.LongName = "";
                         }
-                        currentOfflineResource.UserDefinedValues.UserDefinedAlarmThresholdLow = resource.UserDefined.LowThreshold;
-                        currentOfflineResource.UserDefinedValues.UserDefinedAlarmThresholdHigh = resource.UserDefined.HighThreshold;
+                        currentOfflineResource.UserDefinedValues.UserDefinedAlarmThresholdLow = resource.ThresholdLow;
+                        currentOfflineResource.UserDefinedValues.UserDefinedAlarmThresholdHigh = resource.ThresholdHigh;
 
-                        // Only logical resources can be marked as user-defined alarm resources.
-                        // Such resources are then dropped and rebuilt by consolidation when the
-                        // site is persisted.
-                        if ((resource is LogicalResource) && ((LogicalResource)resource).IsUserDefinedAlarmThresholdResource)
+                        // Only the virtual threshold alarms (ALM99901/ALM99902) are marked as user-defined
+                        // alarm resources. Such resources are then dropped and rebuilt by consolidation
+                        // when the site is persisted.
+                        if (resource.IsVirtual && (resource.Id.TypeCode == "ALM99901" || resource.Id.TypeCode == "ALM99902"))
                         {
                             currentOfflineResource.IsUserDefinedAlarm = true;
                         }
