@@ -39,9 +39,9 @@ namespace Dalvato.Tests
 
             /// <summary>A new Modbus TCP network of the supervisor (to this machine), added as the Web API's equipment controller
             /// adds it. (Its devices can't be added here: with no licence the supervisor takes none.)</summary>
-            public void AddSiteNetwork()
+            public void AddSiteNetwork(int port = 1502)
             {
-                var settings = new InterfaceSettings(new ModbusTcpIpInterface(new IPEndPoint(IPAddress.Loopback, 1502)), NetworkProtocol.Modbus, new ListOfPortSettings());
+                var settings = new InterfaceSettings(new ModbusTcpIpInterface(new IPEndPoint(IPAddress.Loopback, port)), NetworkProtocol.Modbus, new ListOfPortSettings());
                 Assert.True(TheSupervisor.Instance.Lean.AddNewNetwork(settings, FieldBusCommunicationSettings.ModbusTcpAdapter, out InterfaceCoordinates _).Success);
             }
 
@@ -117,14 +117,16 @@ namespace Dalvato.Tests
         [Fact]
         public void TheSnapshotPopupExportsThePhysicalSiteAsAnOfflineSite()
         {
+            Host.Value.AddSiteNetwork(1503);
             using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
             {
                 string url = _url + "Settings/Networks_Physical_PopupImportExportSnapshot.aspx";
                 NameValueCollection form = BrowserClient.FormOf(client.Open(url));
                 form["__EVENTTARGET"] = "LinkButtonDownloadOfflineNetwork";
                 string exported = System.Text.Encoding.UTF8.GetString(client.UploadValues(url, "POST", form));
-                File.WriteAllText("/tmp/snapshot-export.xml", exported);
                 Assert.StartsWith("text/xml", client.ResponseHeaders[HttpResponseHeader.ContentType]);
+                // The supervisor's Modbus TCP network is in the exported offline site (its own system network is not physical).
+                Assert.Contains("<ModbusTcpPort>1503</ModbusTcpPort>", exported);
             }
         }
     }
