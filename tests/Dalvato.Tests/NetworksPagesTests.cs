@@ -100,5 +100,16 @@ namespace Dalvato.Tests
                 Assert.Contains(Host.Value.InterfaceAlreadyAddedMessage(), client.Open(url, form));
             }
         }
+
+        [Fact]
+        public void ThePhysicalNetworksScreenListsTheSupervisorsNetworks()
+        {
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                string page = client.Open(_url + "Settings/Networks_Physical.aspx");
+                Assert.Null(client.Redirected);
+                Assert.All(Host.Value.SiteNetworks(), network => Assert.Contains(network, page));
+            }
+        }
     }
 }

@@ -26,6 +26,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 {
     // The page's template button is the framework's link button, as its markup places it.
     using LinkButton = System.Web.UI.WebControls.LinkButton;
+    using User = Dalvato.Go.Business.Users.User;
 
     /// <summary>
     /// Settings page for the site's physical networks, devices and resources. Every successful save
@@ -274,12 +275,13 @@ namespace Dalvato.Go.Presentation.Web.Settings
                             // Saving, logging and rebuilding automatic profiles happen only for
                             // valid posted data. On failure the method returns before the grid
                             // reload, so the page keeps what was posted.
-                            NetworkGridProvider.SaveSite(postedSiteInfo, LogicalDataChange.Update); 
+                            NetworkGridProvider.SaveSite(postedSiteInfo, LogicalDataChange.Naming); 
 
                             User webUser = Session["WebUser"] as User;
                             UserAction.Instance.Trace(webUser, UserActivityLoggingType.Action, UserActivityLoggingMessages.DevicesNamingModifyAndSave);
 
-                            TheSupervisor.Instance.ReCreateAutomaticProfiles();                    
+                            // No automatic profiles to re-create: the lean hierarchy keeps none (its conversion turns
+                            // historical profiles into device tags and drops the automatic ones).
                         }
                         else
                         {
@@ -414,7 +416,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         public static void ApplyTemplateToDeviceIdList(ResourceSetTemplate template, List<String> deviceIdToApplyTemplateList)
         {
             //let's read the site
-            CompactSite site = TheSupervisor.Instance.SiteEditingBegin();
+            IGeneralHierarchy site = TheSupervisor.Instance.GetCurrentHierarchy();
             //loading the devices
             List<DeviceCoordinates> postedDevices = new List<DeviceCoordinates>();
 
@@ -427,7 +429,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 {
                     continue;
                 }
-                CompactDevice realDevice = site[postedDeviceCoordinates];
+                IGeneralDevice realDevice = DeviceOf(site, postedDeviceCoordinates);
                 if (realDevice == null)
                 {
                     continue;
@@ -437,7 +439,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 //applying template
 
                 //Template resource processing        
-                foreach (CompactResource realResource in realDevice.Resources)
+                foreach (IGeneralResource realResource in realDevice.Resources)
                 {
                     //look if the template contains the resource of the device
                     ResourceSetTemplateResource templateResource = template.ResourceList.FirstOrDefault(x => x.ResourceId == realResource.Coordinates.ResourceId.ToString());
@@ -445,27 +447,23 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     if (templateResource != null)
                     {
                         // One template description sets both the long and the short name.
-                        realResource.UserDefined.LongName = templateResource.ResourceDescription;
-                        realResource.UserDefined.ShortName = templateResource.ResourceDescription;
-                        realResource.UserDefined.AlarmDelay = templateResource.ResourceAlarmDelay;
-                        realResource.UserDefined.Color = templateResource.ResourceColor;
-                        realResource.UserDefined.HighThreshold = templateResource.ResourceUserDefinedAlarmThresholdHigh;
-                        realResource.UserDefined.LowThreshold = templateResource.ResourceUserDefinedAlarmThresholdLow;
+                        realResource.LongAlias = templateResource.ResourceDescription;
+                        realResource.ShortAlias = templateResource.ResourceDescription;
+                        realResource.ComputedAlarmDelay = TimeSpan.FromMinutes(templateResource.ResourceAlarmDelay);
+                        realResource.Color = templateResource.ResourceColor;
+                        realResource.ThresholdHigh = templateResource.ResourceUserDefinedAlarmThresholdHigh;
+                        realResource.ThresholdLow = templateResource.ResourceUserDefinedAlarmThresholdLow;
                         // Online state comes from the template as well as the user-defined fields.
                         realResource.IsOnline = templateResource.ResourceOnLine;
                     }
                 }
             }
-            // The editing session begun above is closed before the user-defined information is
-            // updated.
-            TheSupervisor.Instance.SiteEditingEnd(site);
-
             {
                 // This pass walks only the devices that resolved in the first loop and writes the
                 // same template values to the same site object.
                 foreach (DeviceCoordinates postedDeviceId in postedDevices)
                 {
-                    CompactDevice realDevice = site[postedDeviceId];
+                    IGeneralDevice realDevice = DeviceOf(site, postedDeviceId);
                     if (realDevice == null)
                     {
                         continue;
@@ -474,19 +472,19 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     //applying template
 
                     //Template resource processing        
-                    foreach (CompactResource realResource in realDevice.Resources)
+                    foreach (IGeneralResource realResource in realDevice.Resources)
                     {
                         //look if the template contains the resource of the device
                         ResourceSetTemplateResource templateResource = template.ResourceList.FirstOrDefault(x => x.ResourceId == realResource.Coordinates.ResourceId.ToString());
 
                         if (templateResource != null)
                         {
-                            realResource.UserDefined.LongName = templateResource.ResourceDescription;
-                            realResource.UserDefined.ShortName = templateResource.ResourceDescription;
-                            realResource.UserDefined.AlarmDelay = templateResource.ResourceAlarmDelay;
-                            realResource.UserDefined.Color = templateResource.ResourceColor;
-                            realResource.UserDefined.HighThreshold = templateResource.ResourceUserDefinedAlarmThresholdHigh;
-                            realResource.UserDefined.LowThreshold = templateResource.ResourceUserDefinedAlarmThresholdLow;
+                            realResource.LongAlias = templateResource.ResourceDescription;
+                            realResource.ShortAlias = templateResource.ResourceDescription;
+                            realResource.ComputedAlarmDelay = TimeSpan.FromMinutes(templateResource.ResourceAlarmDelay);
+                            realResource.Color = templateResource.ResourceColor;
+                            realResource.ThresholdHigh = templateResource.ResourceUserDefinedAlarmThresholdHigh;
+                            realResource.ThresholdLow = templateResource.ResourceUserDefinedAlarmThresholdLow;
                             realResource.IsOnline = templateResource.ResourceOnLine;
                         }
                     }
@@ -494,7 +492,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             }
 
             // Called after every apply, even when no device was selected.
-            TheSupervisor.Instance.UpdateUserDefinedSiteInformation(null);
+            TheSupervisor.Instance.Lean.InvalidateAndSave();
         }
         /// <summary>
         /// Copies user settings and online flags from one source device to each target device,
@@ -503,10 +501,10 @@ namespace Dalvato.Go.Presentation.Web.Settings
         public static void CopyDeviceToDevices(DeviceCoordinates deviceCoordinateSource, List<String> deviceIdListTarget)
         {
             //let's read the site
-            CompactSite site              = TheSupervisor.Instance.SiteEditingBegin();
+            IGeneralHierarchy site = TheSupervisor.Instance.GetCurrentHierarchy();
             // The source coordinates must resolve to a device, because its coordinates and
             // resources are used directly below.
-            CompactDevice deviceToCopy    = site[deviceCoordinateSource];
+            IGeneralDevice deviceToCopy    = DeviceOf(site, deviceCoordinateSource);
 
 
             // The source goes first, so the second pass also rewrites the source from its own
@@ -517,12 +515,12 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             // === copy ONLY the USER section (User) from the source
             //     we don't have to copy the pure PhysicalDescriptor               
-            var sourceUserDefinedByResourceId = new Dictionary<ResourceId, CompactResourceUserDefinedInfo>();
+            var sourceUserDefinedByResourceId = new Dictionary<ResourceId, (string LongName, string ShortName, TimeSpan? AlarmDelay, string Color, decimal? HighThreshold, decimal? LowThreshold)>();
             // The snapshot is deep-cloned before any target changes. If the source is also
             // selected as a target, its values stay as they were. A repeated resource id on the
             // source makes Add throw.
             foreach (var deviceResource in deviceToCopy.Resources)
-                sourceUserDefinedByResourceId.Add(deviceResource.Id, deviceResource.UserDefined.DeepClone());
+                sourceUserDefinedByResourceId.Add(deviceResource.Id, (deviceResource.LongAlias, deviceResource.ShortAlias, deviceResource.ComputedAlarmDelay, deviceResource.Color, deviceResource.ThresholdHigh, deviceResource.ThresholdLow));
 
 
             //loading the devices 
@@ -534,7 +532,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     continue;
                 }
 
-                CompactDevice deviceTarget = site[postedDeviceCoordinates];
+                IGeneralDevice deviceTarget = DeviceOf(site, postedDeviceCoordinates);
                 if (deviceTarget == null)
                 {
                     continue;
@@ -547,7 +545,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 deviceTarget.IsOnline = deviceToCopy.IsOnline;
 
                 //Template resource processing        
-                foreach (CompactResource resourceTarget in deviceTarget.Resources)
+                foreach (IGeneralResource resourceTarget in deviceTarget.Resources)
                 {
                     // Target resources with no source resource of the same id are left unchanged.
                     var resSource = deviceToCopy.Resources.FirstOrDefault(x => x.Coordinates.ResourceId == resourceTarget.Coordinates.ResourceId);
@@ -555,32 +553,28 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     {
                         resourceTarget.IsOnline                         = resSource.IsOnline;
 
-                        resourceTarget.UserDefined.LongName             = resSource.UserDefined.LongName;
-                        resourceTarget.UserDefined.ShortName            = resSource.UserDefined.ShortName;
-                        resourceTarget.UserDefined.AlarmDelay           = resSource.UserDefined.AlarmDelay;
-                        resourceTarget.UserDefined.Color                = resSource.UserDefined.Color;
-                        resourceTarget.UserDefined.HighThreshold        = resSource.UserDefined.HighThreshold;
-                        resourceTarget.UserDefined.LowThreshold         = resSource.UserDefined.LowThreshold;
+                        resourceTarget.LongAlias             = resSource.LongAlias;
+                        resourceTarget.ShortAlias            = resSource.ShortAlias;
+                        resourceTarget.ComputedAlarmDelay           = resSource.ComputedAlarmDelay;
+                        resourceTarget.Color                = resSource.Color;
+                        resourceTarget.ThresholdHigh        = resSource.ThresholdHigh;
+                        resourceTarget.ThresholdLow         = resSource.ThresholdLow;
 
                     }
                 }
             }
-
-            // The editing session closes before the snapshot pass and the update call.
-            TheSupervisor.Instance.SiteEditingEnd(site);           
-
             {
                 //applying the copy to all the devices
                 foreach (DeviceCoordinates postedDeviceId in postedDevices)
                 {
-                    CompactDevice deviceTarget = site[postedDeviceId];
+                    IGeneralDevice deviceTarget = DeviceOf(site, postedDeviceId);
 
                     if (deviceTarget == null)
                         continue;
 
                     //applying 
                     //Resource processing        
-                    foreach (CompactResource resourceTarget in deviceTarget.Resources)
+                    foreach (IGeneralResource resourceTarget in deviceTarget.Resources)
                     {
                         // This pass applies the snapshot values, not the live source objects, to
                         // the source and to every resolved target.
@@ -589,21 +583,27 @@ namespace Dalvato.Go.Presentation.Web.Settings
                             // The entry is found by comparing key strings, but ContainsKey above
                             // has already shown a key of the same id exists.
                             var kvp = sourceUserDefinedByResourceId.FirstOrDefault(x => x.Key.ToString() == resourceTarget.Coordinates.ResourceId.ToString());
-                            CompactResourceUserDefinedInfo copyFrom = kvp.Value;
+                            var copyFrom = kvp.Value;
 
-                            resourceTarget.UserDefined.LongName = copyFrom.LongName;
-                            resourceTarget.UserDefined.ShortName = copyFrom.ShortName;
-                            resourceTarget.UserDefined.AlarmDelay = copyFrom.AlarmDelay;
-                            resourceTarget.UserDefined.Color = copyFrom.Color;
-                            resourceTarget.UserDefined.HighThreshold = copyFrom.HighThreshold;
-                            resourceTarget.UserDefined.LowThreshold = copyFrom.LowThreshold;
+                            resourceTarget.LongAlias = copyFrom.LongName;
+                            resourceTarget.ShortAlias = copyFrom.ShortName;
+                            resourceTarget.ComputedAlarmDelay = copyFrom.AlarmDelay;
+                            resourceTarget.Color = copyFrom.Color;
+                            resourceTarget.ThresholdHigh = copyFrom.HighThreshold;
+                            resourceTarget.ThresholdLow = copyFrom.LowThreshold;
                         }
                     }
                 }
             }
 
             // This update runs once for the whole copy, after both passes.
-            TheSupervisor.Instance.UpdateUserDefinedSiteInformation(null);
+            TheSupervisor.Instance.Lean.InvalidateAndSave();
+        }
+
+        /// <summary>The device of the hierarchy at these coordinates (null if it holds none).</summary>
+        private static IGeneralDevice DeviceOf(IGeneralHierarchy site, DeviceCoordinates coordinates)
+        {
+            return site.Networks.SelectMany(n => n.Devices).FirstOrDefault(d => d.Coordinates.Equals(coordinates));
         }
     }
 }
