@@ -14,7 +14,19 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 	/// </summary>
 	public static partial class NetworkGridProvider
 	{
+		/// <summary>Saves the posted names (the only change the physical screen's callers make).</summary>
 		public static void SaveSite(NetworkGridPostedSiteInfo postedInfo, LogicalDataChange logicalDataChange)
+		{
+			SaveSite(postedInfo, false);
+		}
+
+		/// <summary>Saves the posted names and the devices' and resources' online flags.</summary>
+		public static void SaveSite(NetworkGridPostedSiteInfo postedInfo)
+		{
+			SaveSite(postedInfo, true);
+		}
+
+		private static void SaveSite(NetworkGridPostedSiteInfo postedInfo, bool withOnlineFlags)
 		{
 			IGeneralHierarchy site = TheSupervisor.Instance.GetCurrentHierarchy();
 			foreach (NetworkGridPostedNetworkInfo networkInfo in postedInfo.PostedNetworks)
@@ -28,6 +40,8 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 
 					device.LongAlias = deviceInfo.Name;
 					device.ShortAlias = deviceInfo.ShortName;
+					if (withOnlineFlags)
+						device.IsOnline = deviceInfo.Selected;
 
 					foreach (NetworkGridPostedResourceInfo resourceInfo in deviceInfo.PostedResources)
 					{
@@ -42,6 +56,8 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 						resource.Color = resourceInfo.Color;
 						resource.ThresholdHigh = resourceInfo.UserDefinedAlarmThresholdHigh;
 						resource.ThresholdLow = resourceInfo.UserDefinedAlarmThresholdLow;
+						if (withOnlineFlags)
+							resource.IsOnline = resourceInfo.Selected;
 					}
 				}
 

@@ -25,6 +25,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 {
     // The popup's buttons are the product's link buttons (045's control tree builds UC.LinkButton).
     using LinkButton = Dalvato.Go.Presentation.Web.UC.LinkButton;
+    using User = Dalvato.Go.Business.Users.User;
 
     public class Networks_Physical_PopupEditDevice : WebPage
     {
@@ -138,7 +139,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     GeneralMessage1.Text = String.Format(Translate(DictionaryConstants.ALARM_DELAY_MUST_BE_NONNEGATIVE_AND_LESS_THAN_OR_EQUAL_TO_MINUTES_FORMAT),
                                                          Translation.TimeSpan(CultureInfo,
                                                                               TimeSpan.FromMinutes(GenericSettings.DefaultAlarmDelay.Maximum),
-                                                                              new TimeSpanFormat(TimeSpanElement.HoursAsTwoDigits, TimeSpanElement.MinutesAsTwoDigits, true, true)));
+                                                                              new TimeSpanFormat(TimeSpanElement.Hours, TimeSpanElement.Minutes, true, true)));
                 }
 
                 if (!postedSiteInfo.AreUserDefinedAlarmsThresholdValid())
@@ -153,7 +154,8 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 UserAction.Instance.Trace(currentUser, UserActivityLoggingType.SettingModify, UserActivityLoggingMessages.DevicesNamingModifyAndSave);
 
 
-                TheSupervisor.Instance.ReCreateAutomaticProfiles();
+                // No automatic profiles to re-create: the lean hierarchy keeps none (its conversion turns
+                // historical profiles into device tags and drops the automatic ones).
             }
 
             if (alarmDelaysAreValid)
