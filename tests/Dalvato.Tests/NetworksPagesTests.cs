@@ -102,6 +102,20 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void AnOfflineSiteAddedThroughTheManagePopupIsShownOnTheOfflinePage()
+        {
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                string url = _url + "Settings/Networks_Offline_PopupManageOfflineSites.aspx";
+                NameValueCollection form = BrowserClient.FormOf(client.Open(url));
+                form["__EVENTTARGET"] = "LinkButtonSaveNewSite";
+                form["TextBoxNewOfflineSiteName"] = "Cold room";
+                client.Open(url, form);
+                Assert.Contains("Cold room", client.Open(_url + "Settings/Networks_Offline.aspx"));
+            }
+        }
+
+        [Fact]
         public void ThePhysicalNetworksScreenListsTheSupervisorsNetworks()
         {
             using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
