@@ -125,5 +125,12 @@ namespace Dalvato.Tests
                 Assert.All(Host.Value.SiteNetworks(), network => Assert.Contains(network, page));
             }
         }
+
+        [Fact]
+        public void TheEditDevicePopupWithoutADeviceSaysSo()
+        {
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+                Assert.Contains("No device found for item", client.Open(_url + "Settings/Networks_Physical_PopupEditDevice.aspx"));
+        }
     }
 }
