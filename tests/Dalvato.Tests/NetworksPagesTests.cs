@@ -100,6 +100,7 @@ namespace Dalvato.Tests
                 Assert.Contains(Host.Value.InterfaceAlreadyAddedMessage(), client.Open(url, form));
             }
         }
+
         [Fact]
         public void AnOfflineSiteAddedThroughTheManagePopupIsShownOnTheOfflinePage()
         {
@@ -128,6 +129,24 @@ namespace Dalvato.Tests
                 // The supervisor's Modbus TCP network is in the exported offline site (its own system network is not physical).
                 Assert.Contains("<ModbusTcpPort>1503</ModbusTcpPort>", exported);
             }
+        }
+
+        [Fact]
+        public void ThePhysicalNetworksScreenListsTheSupervisorsNetworks()
+        {
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                string page = client.Open(_url + "Settings/Networks_Physical.aspx");
+                Assert.Null(client.Redirected);
+                Assert.All(Host.Value.SiteNetworks(), network => Assert.Contains(network, page));
+            }
+        }
+
+        [Fact]
+        public void TheEditDevicePopupWithoutADeviceSaysSo()
+        {
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+                Assert.Contains("No device found for item", client.Open(_url + "Settings/Networks_Physical_PopupEditDevice.aspx"));
         }
     }
 }
