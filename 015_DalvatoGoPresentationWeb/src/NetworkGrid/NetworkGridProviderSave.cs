@@ -14,19 +14,20 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 	/// </summary>
 	public static partial class NetworkGridProvider
 	{
-		/// <summary>Saves the posted names (the only change the physical screen's callers make).</summary>
+		/// <summary>Saves the posted names (the physical screen), or only the online flags (the maintenance screen, whose grid posts no names).</summary>
 		public static void SaveSite(NetworkGridPostedSiteInfo postedInfo, LogicalDataChange logicalDataChange)
 		{
-			SaveSite(postedInfo, false);
+			bool maintenance = logicalDataChange == LogicalDataChange.Maintenance_obsolete;
+			SaveSite(postedInfo, !maintenance, maintenance);
 		}
 
 		/// <summary>Saves the posted names and the devices' and resources' online flags.</summary>
 		public static void SaveSite(NetworkGridPostedSiteInfo postedInfo)
 		{
-			SaveSite(postedInfo, true);
+			SaveSite(postedInfo, true, true);
 		}
 
-		private static void SaveSite(NetworkGridPostedSiteInfo postedInfo, bool withOnlineFlags)
+		private static void SaveSite(NetworkGridPostedSiteInfo postedInfo, bool withNames, bool withOnlineFlags)
 		{
 			IGeneralHierarchy site = TheSupervisor.Instance.GetCurrentHierarchy();
 			foreach (NetworkGridPostedNetworkInfo networkInfo in postedInfo.PostedNetworks)
@@ -38,8 +39,11 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 					if (device == null)
 						continue;
 
-					device.LongAlias = deviceInfo.Name;
-					device.ShortAlias = deviceInfo.ShortName;
+					if (withNames)
+					{
+						device.LongAlias = deviceInfo.Name;
+						device.ShortAlias = deviceInfo.ShortName;
+					}
 					if (withOnlineFlags)
 						device.IsOnline = deviceInfo.Selected;
 
@@ -50,12 +54,15 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 						if (resource == null)
 							continue;
 
-						resource.LongAlias = resourceInfo.Name;
-						resource.ShortAlias = resourceInfo.ShortName;
-						resource.ComputedAlarmDelay = TimeSpan.FromMinutes(resourceInfo.Delay);
-						resource.Color = resourceInfo.Color;
-						resource.ThresholdHigh = resourceInfo.UserDefinedAlarmThresholdHigh;
-						resource.ThresholdLow = resourceInfo.UserDefinedAlarmThresholdLow;
+						if (withNames)
+						{
+							resource.LongAlias = resourceInfo.Name;
+							resource.ShortAlias = resourceInfo.ShortName;
+							resource.ComputedAlarmDelay = TimeSpan.FromMinutes(resourceInfo.Delay);
+							resource.Color = resourceInfo.Color;
+							resource.ThresholdHigh = resourceInfo.UserDefinedAlarmThresholdHigh;
+							resource.ThresholdLow = resourceInfo.UserDefinedAlarmThresholdLow;
+						}
 						if (withOnlineFlags)
 							resource.IsOnline = resourceInfo.Selected;
 					}

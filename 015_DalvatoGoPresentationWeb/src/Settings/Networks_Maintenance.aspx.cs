@@ -125,11 +125,12 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     // than the discover save.
                     var postedSite = NetworkGridControl.LoadPostedItems(Request, networkDtoList, 3);
 
-                    // Only device placement is saved here; HasNotBeenChanged tells the provider
+                    // Only device placement is saved here; Maintenance tells the provider
                     // that logical data is untouched.
-                    NetworkGridProvider.SaveSite(postedSite, LogicalDataChange.HasNotBeenChanged);
+                    NetworkGridProvider.SaveSite(postedSite, LogicalDataChange.Maintenance_obsolete);
 
-                    TheSupervisor.Instance.ReCreateAutomaticProfiles();
+                    // No automatic profiles to re-create: the lean hierarchy keeps none (its conversion turns
+                    // historical profiles into device tags and drops the automatic ones).
 
                     var webUser = Session["WebUser"] as Dalvato.Go.Business.Users.User;
                     UserAction.Instance.Trace(webUser, UserActivityLoggingType.OosDevicesManagementsSave, UserActivityLoggingMessages.DevicesOutOfConfigurationModifyAndSave);
