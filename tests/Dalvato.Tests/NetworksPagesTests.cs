@@ -154,6 +154,17 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void TheNamingScreenListsTheSupervisorsNetworks()
+        {
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                string page = client.Open(_url + "Settings/Networks_Naming.aspx");
+                Assert.Null(client.Redirected);
+                Assert.All(Host.Value.SiteNetworks(), network => Assert.Contains(network, page));
+            }
+        }
+
+        [Fact]
         public void TheEditDevicePopupWithoutADeviceSaysSo()
         {
             using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))

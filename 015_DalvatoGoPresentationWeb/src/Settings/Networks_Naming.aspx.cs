@@ -23,6 +23,8 @@ using Dalvato.Go.Business.UserActivityLogging;
 
 namespace Dalvato.Go.Presentation.Web.Settings
 {
+    using User = Dalvato.Go.Business.Users.User;
+
     /// <summary>
     /// Naming configuration page.
     /// </summary>
@@ -241,7 +243,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         private void LoadNetworksGrid()
         {
             // Loads networks down to level three, which is the depth that SaveNaming posts back.
-            var site = NetworkGridProvider.Instance.GetSite(CultureInfo, true, GridLevel.Three);
+            var site = NetworkGridProvider.GetSite(CultureInfo, true, GridLevel.Three);
             NetworksGrid1.Networks = site.Networks;
 
             // Gestione visibilità colonne memorizzabili nel censimento
@@ -288,7 +290,8 @@ namespace Dalvato.Go.Presentation.Web.Settings
                         User user = Session["WebUser"] as User;
                         UserAction.Instance.Trace(user, UserActivityLoggingType.VisualizationModify, UserActivityLoggingMessages.DevicesNamingModifyAndSave);
 
-                        TheSupervisor.Instance.ReCreateAutomaticProfiles();
+                        // No automatic profiles to re-create: the lean hierarchy keeps none (its conversion turns
+                        // historical profiles into device tags and drops the automatic ones).
                         // The grid is reloaded after saving so it shows the stored values and not
                         // only what was posted.
                         LoadNetworksGrid();
@@ -338,7 +341,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // whole grid.
             if (posted.AreAlarmDelaysValid())
             {
-                NetworkGridProvider.Instance.SaveSite(posted, Dalvato.Go.Constants.Enums.LogicalDataChange.ChangeInstanceValueOfCurrentLevel);
+                NetworkGridProvider.SaveSite(posted, Dalvato.Go.Constants.Enums.LogicalDataChange.Naming);
                 return true;
             }
             else
@@ -408,7 +411,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             GeneralMessage1.Text = _lastUploadResult.GetMessage(CultureInfo);
             // The message type follows the outcome, so a rejected file appears as an error even
             // though the upload itself completed.
-            GeneralMessage1.Type = _lastUploadResult.IsSuccessful ? UC.GeneralMessageType.Info : UC.GeneralMessageType.Error;
+            GeneralMessage1.Type = _lastUploadResult.IsSuccessful ? UC.GeneralMessageType.Info : UC.GeneralMessageType.Stop;
         }
 
         #endregion
