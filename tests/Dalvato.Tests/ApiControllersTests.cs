@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Text;
 using Dalvato.Go.BusinessObjects.Xml;
 using Dalvato.Go.Common;
 using Dalvato.Go.Common.DataTypes;
@@ -28,29 +27,8 @@ namespace Dalvato.Tests
 
         private static (HttpStatusCode status, string body) Api(string method, string path, string token, string json = null)
         {
-            var request = (HttpWebRequest)WebRequest.Create(Host.Value.ApiUrl() + path);
-            request.Method = method;
-            if (token != null)
-                request.Headers["Authorization"] = "Bearer " + token;
-            if (json != null)
-            {
-                request.ContentType = "application/json";
-                byte[] bytes = Encoding.UTF8.GetBytes(json);
-                using (Stream stream = request.GetRequestStream())
-                    stream.Write(bytes, 0, bytes.Length);
-            }
-            HttpWebResponse response;
-            try
-            {
-                response = (HttpWebResponse)request.GetResponse();
-            }
-            catch (WebException e) when (e.Response != null)
-            {
-                response = (HttpWebResponse)e.Response;
-            }
-            using (response)
-            using (var reader = new StreamReader(response.GetResponseStream()))
-                return (response.StatusCode, reader.ReadToEnd());
+            var (status, body, _) = WebApiTests.Call(Host.Value.ApiUrl() + path, method, token, json, "application/json");
+            return (status, body);
         }
 
         /// <summary>One call each to the controller groups no other test calls for a result (session, sys-status and

@@ -46,14 +46,22 @@ namespace Dalvato.Tests
 
         private (HttpStatusCode status, string body) Send(string method, string path, string form = null, string token = null)
         {
-            var request = (HttpWebRequest)WebRequest.Create(_address + path);
+            var (status, body, headers) = Call(_address + path, method, token, form, "application/x-www-form-urlencoded");
+            _lastHeaders = headers;
+            return (status, body);
+        }
+
+        /// <summary>One request, with a bearer token and a body when given; an error status is answered, not thrown.</summary>
+        internal static (HttpStatusCode status, string body, WebHeaderCollection headers) Call(string url, string method, string token, string content, string contentType)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(url);
             request.Method = method;
             if (token != null)
                 request.Headers["Authorization"] = "Bearer " + token;
-            if (form != null)
+            if (content != null)
             {
-                request.ContentType = "application/x-www-form-urlencoded";
-                byte[] bytes = Encoding.UTF8.GetBytes(form);
+                request.ContentType = contentType;
+                byte[] bytes = Encoding.UTF8.GetBytes(content);
                 using (Stream stream = request.GetRequestStream())
                     stream.Write(bytes, 0, bytes.Length);
             }
@@ -66,10 +74,9 @@ namespace Dalvato.Tests
             {
                 response = (HttpWebResponse)e.Response;
             }
-            _lastHeaders = response.Headers;
             using (response)
             using (var reader = new StreamReader(response.GetResponseStream()))
-                return (response.StatusCode, reader.ReadToEnd());
+                return (response.StatusCode, reader.ReadToEnd(), response.Headers);
         }
 
         private string Token()
