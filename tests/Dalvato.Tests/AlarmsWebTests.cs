@@ -86,16 +86,26 @@ namespace Dalvato.Tests
             ResourceCoordinates resource = DeviceCoordinates.SystemDeviceCoordinates + new ResourceId("ALM99995");
             string key = resource.ToAlarm();
             IAlarmComputer computer = TheSupervisor.Instance.AlarmComputer;
-            SpinWait.SpinUntil(() => computer[key] != null && computer[key].Value.Internal != AlarmInternalState.Unknown, 20000);
-            for (int attempt = 0; attempt < 10 && computer[key].Value.Internal != AlarmInternalState.InAlarm; attempt++)
+            // The computer's indexer reads its dictionary without the lock its loading takes: a read made while the
+            // supervisor loads alarms may fail, and is made again.
+            Alarm CurrentAlarm()
+            {
+                for (int attempt = 0; ; attempt++)
+                {
+                    try { return computer[key]; }
+                    catch (Exception) when (attempt < 100) { Thread.Sleep(10); }
+                }
+            }
+            SpinWait.SpinUntil(() => CurrentAlarm() != null && CurrentAlarm().Value.Internal != AlarmInternalState.Unknown, 20000);
+            for (int attempt = 0; attempt < 10 && CurrentAlarm().Value.Internal != AlarmInternalState.InAlarm; attempt++)
             {
                 computer.DeviceStateChanged(key, false);
                 computer.SuppressionTimeChanged(key, TimeSpan.Zero);
                 computer.DeviceStateChanged(key, true);
                 computer.ConfirmAlarm(key);
-                SpinWait.SpinUntil(() => computer[key].Value.Internal == AlarmInternalState.InAlarm, 1000);
+                SpinWait.SpinUntil(() => CurrentAlarm().Value.Internal == AlarmInternalState.InAlarm, 1000);
             }
-            return computer[key].Value.Internal == AlarmInternalState.InAlarm ? resource.ToString() : computer[key].Value.Internal.ToString();
+            return CurrentAlarm().Value.Internal == AlarmInternalState.InAlarm ? resource.ToString() : CurrentAlarm().Value.Internal.ToString();
         }
 
         /// <summary>A token of the Web API, which the host starts listening on a thread of its own.</summary>
