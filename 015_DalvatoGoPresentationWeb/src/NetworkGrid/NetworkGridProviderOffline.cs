@@ -30,8 +30,8 @@ using Dalvato.Go.Trace;
 namespace Dalvato.Go.Presentation.Web.NetworkGrid
 {
 	/// <summary>
-	/// The offline members of 015's NetworkGridProvider (NetworkGridProvider.cs, left out: 002's copy is the one built, and
-	/// holds none of them), as 015's copy writes them: the offline site's networks, devices and resources as grid rows, the
+	/// The offline members of 015's NetworkGridProvider, moved here from its NetworkGridProvider.cs (left out: 002's copy is
+	/// the one built, and holds none of them): the offline site's networks, devices and resources as grid rows, the
 	/// posted offline descriptions and resources, the offline interface and resource names. The offline network pages call them.
 	/// The enum members they name stand under the current names (the live grid's: naming priorities as 002's copy gives
 	/// them, an offline interface's LAN adapter profiles as EnglishDictionaryConstants lists them).
