@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Dalvato.Go.Business.Network;
 using Dalvato.Go.Business.Offline;
 using Dalvato.Go.BusinessObjects.Ids;
@@ -169,6 +170,35 @@ namespace Dalvato.Tests
         {
             using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
                 Assert.Contains("No device found for item", client.Open(_url + "Settings/Networks_Physical_PopupEditDevice.aspx"));
+        }
+
+        [Fact]
+        public void AResourceTickedOnTheEnergyScreenIsShownAsEnergyAfterReload()
+        {
+            // The supervisor's periodic tasks bring the system device (with resources) into the hierarchy.
+            Assert.True(SpinWait.SpinUntil(() => Host.Value.Run(() => TheSupervisor.Instance.CurrentSite.Resources.Count) > 0, 20000));
+            Host.Value.Acquisitions(false);
+            try
+            {
+                using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+                {
+                    string url = _url + "Settings/Networks_Energy.aspx";
+                    string page = client.Open(url);
+                    // The first resource of the site (the system device's), not yet ticked.
+                    string box = Regex.Match(page, "<input type=\"checkbox\"  id=\"(chkres_[^\"]*)\"").Groups[1].Value;
+                    Assert.NotEqual("", box);
+                    Assert.Contains("__doPostBack('ToolBar1$ilbGridSave'", page);
+                    NameValueCollection form = BrowserClient.FormOf(page);
+                    form["__EVENTTARGET"] = "ToolBar1$ilbGridSave";
+                    form[box] = "on";
+                    client.Open(url, form);
+                    Assert.Contains("checked=\"checked\" id=\"" + box + "\"", client.Open(url));
+                }
+            }
+            finally
+            {
+                Host.Value.Acquisitions(true);
+            }
         }
     }
 }

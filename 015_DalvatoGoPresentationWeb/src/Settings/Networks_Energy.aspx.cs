@@ -3,6 +3,7 @@ using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Business.Filters.Adaptive;
 using Dalvato.Go.Business.Network;
+using Dalvato.Go.Business.Network.Lean;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums.Legacy;
 using Dalvato.Go.Presentation.Common;
@@ -29,7 +30,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
         protected void Page_Load(Object sender, EventArgs e)
         {
-            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.StartFinalized)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus == DataAcquisitionStatus.Running)
             {
                 ToolBar1.EditPageWhenAcquisitionRunningVisible = true;
                 ToolBar1.SelectionCommandsVisible = false;
@@ -69,7 +70,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             // The time span picker is only wired while acquisition is stopped. Otherwise the box
             // is disabled.
-            if (TheSupervisor.Instance.LeanDataAcquisitionStatus != DataAcquisitionStatus.StartFinalized)
+            if (TheSupervisor.Instance.LeanDataAcquisitionStatus != DataAcquisitionStatus.Running)
             {
                 JsDateTimePickerHelper.FillWithTimeSpanPickerDictionaries(jsDateTimePickerDictionaries, CultureInfo);
                 JsDateTimePickerHelper.FillWithTimeSpanPickerFor(jsTimeSpanPicker, textBoxRegistrationInterval);
@@ -95,7 +96,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         {
             AnalogInputsImageUrl.ImageUrl = Images.ResourceType(ResourceType.AnalogInput);
             DigitalInputsImageUrl.ImageUrl = Images.ResourceType(ResourceType.DigitalInput);
-            StatesImageUrl.ImageUrl = Images.ResourceType(ResourceType.State);
+            StatesImageUrl.ImageUrl = Images.ResourceType(ResourceType.Status);
             AlarmsImageUrl.ImageUrl = Images.ResourceType(ResourceType.Alarm);
         }
 
@@ -148,7 +149,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             {
                 Columns = GenericSettings.LiteGridNumberOfColumns.Value,
                 Projection = Evaluation,
-                SelectedResources = TheSupervisor.Instance.CurrentSite[ResourceLabel.Energy].ResourceCoordinates,
+                SelectedResources = TheSupervisor.Instance.CurrentSite.Resources.Where(r => r.Labels.Contains(ResourceLabel.Energy)).Select(r => r.Coordinates),
                 ShowRealTimeValues = false,
                 ShowSelectionCheckboxes = SupervisorStatusHelper.GetValueIfRunning(false, true)
             };
@@ -186,22 +187,19 @@ namespace Dalvato.Go.Presentation.Web.Settings
                             somethingWrong = true;
                         }
                     }
-                    // Every resource in the site is visited between Begin and End. Any resource
-                    // missing from the posted selection loses the Energy label, not just the ones
-                    // shown.
-                    CompactSite site = TheSupervisor.Instance.SiteEditingBegin();
+                    // Every resource of the current hierarchy is visited, edited in place, then the
+                    // lean equipment is saved. Any resource missing from the posted selection loses
+                    // the Energy label, not just the ones shown.
+                    LeanHierarchy site = TheSupervisor.Instance.GetCurrentHierarchy();
                     List<ResourceCoordinates> selected = LiteGrid.GetPostedData(Request, Evaluation).ToList();
                     foreach (ResourceCoordinates id in site.ResourceCoordinates)
                     {
-                        CompactResource resource = site[id];
+                        LeanHierarchyResource resource = site[id] as LeanHierarchyResource;
                         // Coordinates that no longer resolve to a resource are skipped.
                         if (resource == null) continue;
-                        if (selected.Contains(id))
-                            resource.AddLabels(ResourceLabel.Energy);
-                        else
-                            resource.RemoveLabels(ResourceLabel.Energy);
+                        resource.Descriptor.Energy = selected.Contains(id);
                     }
-                    TheSupervisor.Instance.SiteEditingEnd(site);
+                    TheSupervisor.Instance.Lean.InvalidateAndSave();
                     // On success the table is reloaded from the saved labels. On error it keeps
                     // the posted rendering from Page_Load and the message is shown.
                     if (!somethingWrong)
