@@ -165,6 +165,26 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void TheNetworksScreensNoOtherTestOpensShowTheirOwnContent()
+        {
+            var screens = new System.Collections.Generic.Dictionary<string, string>
+            {
+                // No licence here: the algorithms screen says the licence doesn't enable them.
+                ["Networks_Algorithms.aspx"] = Host.Value.Run(() => DictionaryConstants.LICENSE_DOESNT_ENABLE_ALGORITHMS["en-GB"]),
+                ["Networks_Offline_Alarms_Categories.aspx"] = "name=\"cName\"",
+                ["Networks_Offline_PopupEditDevice.aspx"] = "LinkButtonSaveNewTemplate",
+                ["Networks_Physical_PopupImportExportTemplate.aspx"] = "LinkButtonDownloadTemplateFile",
+                ["Networks_SavedMessage.aspx"] = Host.Value.Label(1182),
+            };
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+                foreach (var screen in screens)
+                {
+                    Assert.Contains(screen.Value, client.Open(_url + "Settings/" + screen.Key));
+                    Assert.Null(client.Redirected);
+                }
+        }
+
+        [Fact]
         public void TheEditDevicePopupWithoutADeviceSaysSo()
         {
             using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
