@@ -111,7 +111,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
                         var Devices = ScheduledActions.GetDevices(interfaceId);
 
-                        foreach (CompactDevice device in Devices)
+                        foreach (IGeneralDevice device in Devices)
                         {
                             string item;
                             // argumentID picks which device field fills both id and display; any
