@@ -128,6 +128,35 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void TheOtherSettingsScreensOpenWithTheirOwnContent()
+        {
+            string userName = Host.Value.AddUser("secret", 108);
+            using (BrowserClient client = LoggedIn(userName, "secret"))
+            {
+                var screens = new[]
+                {
+                    ("Accounts_Groups.aspx", "decPermissions"), ("Accounts_View.aspx", "<strong>" + userName + "</strong>"),
+                    ("Alarms_Actions.aspx", "PanelTestCommand"), ("Alarms_Timeframes.aspx", "cFromTimeH"), ("Alarms_View.aspx", ">Universal</strong>"),
+                    ("FilterPreview.aspx?categoryID=0", "ngTestimony"), ("Generic_Alarms.aspx", "btnTestEmail"), ("Generic_Media.aspx", "GSMDialUpNumber$textBox"),
+                    ("Generic_Other.aspx", "settingsRestartAfterTime$textBox"), ("Generic_TWin.aspx", "settingsTimeSpanSendingLifeTestPeriod$textBox"),
+                    ("RecipientsValidationPopup.aspx?recipentsForValidation=email:a@b.com", ">a@b.com</span>"),
+                    ("Scheduler_Prints.aspx", "id=\"fileLoader\""), ("Scheduler_View.aspx", "id=\"boxAccountsOverview\""),
+                    // 009's archive pages read the Web API with the token the client app hands them
+                    ("Archive_View.aspx", "boxArchiveManage"), ("Archive_Manage.aspx", "tableArchiveControlList"),
+                };
+                foreach (var (page, content) in screens)
+                {
+                    if (page == "Archive_View.aspx")
+                        client.TakeApiToken(Host.Value.ApiUrl(), userName, "secret", new Uri(_url).Host);
+                    Assert.Contains(content, client.Open(_url + "Settings/" + page));
+                    Assert.Null(client.Redirected);
+                }
+                // the scheduler page's device list (the current hierarchy's devices)
+                Assert.StartsWith("[", client.Open(_url + "SchedulerActionUtilityInvocation.rix", new NameValueCollection { ["exec"] = "getDevices", ["interfaceID"] = "0" }));
+            }
+        }
+
+        [Fact]
         public void ADeviceTemplatesFileUploadedThroughItsPageIsListedAgain()
         {
             string page = _url + "Settings/Networks_DeviceTemplates.aspx";
