@@ -140,7 +140,7 @@ namespace Dalvato.Tests
                     ("FilterPreview.aspx?categoryID=0", "ngTestimony"), ("Generic_Alarms.aspx", "btnTestEmail"), ("Generic_Media.aspx", "GSMDialUpNumber$textBox"),
                     ("Generic_Other.aspx", "settingsRestartAfterTime$textBox"), ("Generic_TWin.aspx", "settingsTimeSpanSendingLifeTestPeriod$textBox"),
                     ("RecipientsValidationPopup.aspx?recipentsForValidation=email:a@b.com", ">a@b.com</span>"),
-                    ("Scheduler_Prints.aspx", "id=\"fileLoader\""), ("Scheduler_View.aspx", "id=\"boxAccountsOverview\""),
+                    ("Scheduler_Prints.aspx", "id=\"fileLoader\""), ("Scheduler_View.aspx", "id=\"boxAccountsOverview\""), ("Archive_Control.aspx", "labelProjection"),
                     // 009's archive pages read the Web API with the token the client app hands them
                     ("Archive_View.aspx", "boxArchiveManage"), ("Archive_Manage.aspx", "tableArchiveControlList"),
                 };
