@@ -43,7 +43,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         private void SetLinkUrl()
         {
             sbtTab0.LinkUrl = "/Settings/Generic_System.aspx";
-            sbtTab1.LinkUrl = "/Settings/Generic_Twin.aspx";
+            sbtTab1.LinkUrl = "/Settings/Generic_TWin.aspx";
             sbtTab2.LinkUrl = "/Settings/Generic_Alarms.aspx";
             sbtTab3.LinkUrl = "/Settings/Generic_Media.aspx";
             sbtTab4.LinkUrl = "/Settings/Generic_Other.aspx";
