@@ -73,7 +73,7 @@ namespace App.Persistence
 
             foreach (string tableName in RequiredKeys)
             {
-                bool bCheck = ValueConverter.CheckTable(tableName);
+                bool bCheck = DataHelper.Exists(tableName);
                 if(!bCheck)
                 {
                     Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.ERROR, TraceScopes.Persistence), this, string.Format("InitializeTables()"), null, string.Format("The Check for table {0} returned false. All the functions that make use of this table are likely to not behave correctly.", tableName));
@@ -146,7 +146,7 @@ namespace App.Persistence
                 }
                 catch (Exception ex)
                 {
-                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.ERROR, TraceScopes.Persistence), this, "_CloseConnection()", new object[]{ connectionType }, "Couldn't close connection. " + ValueConverter.ToErrorMessage(ex), ex);
+                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.ERROR, TraceScopes.Persistence), this, "_CloseConnection()", new object[]{ connectionType }, "Couldn't close connection. " + DataHelper.GetSqlErrorMessages(ex), ex);
                 }
                 finally
                 {
@@ -192,17 +192,17 @@ namespace App.Persistence
                     this._InsertCommand.Connection != conn)
                 {
                     this._InsertCommand = new SqlCommand();
-                    this._InsertCommand.CommandText = ValueConverter.InsertCommandText;
+                    this._InsertCommand.CommandText = DataHelper.LastIdentityQuery;
                     this._InsertCommand.CommandType = CommandType.Text;
                     this._InsertCommand.Connection = conn;
                     this._InsertCommand.Transaction = transaction;
                     this._InsertCommand.Prepare();
                 }
-                return ValueConverter.ToInt(_InsertCommand.ExecuteScalar());
+                return DataHelper.ToInt32(_InsertCommand.ExecuteScalar());
             }
             catch (Exception ex)
             {
-                Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.ERROR, TraceScopes.Persistence), this, "Insert()", new object[]{transaction}, "Couldn't insert persisted object. " + ValueConverter.ToErrorMessage(ex), ex);
+                Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.ERROR, TraceScopes.Persistence), this, "Insert()", new object[]{transaction}, "Couldn't insert persisted object. " + DataHelper.GetSqlErrorMessages(ex), ex);
                 // The error is traced and then rethrown, so the caller's transaction can still
                 // roll back.
                 throw;
@@ -246,14 +246,14 @@ namespace App.Persistence
             }
             catch (Exception ex)
             {
-                Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.ERROR, TraceScopes.Persistence), this, "_OpenConnections()", new object[]{ connectionType }, "Couldn't open connection. " + ValueConverter.ToErrorMessage(ex), ex);
+                Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.ERROR, TraceScopes.Persistence), this, "_OpenConnections()", new object[]{ connectionType }, "Couldn't open connection. " + DataHelper.GetSqlErrorMessages(ex), ex);
                 throw;
             }
         }
 
         protected static string ConnectionString
         {
-            get { return ValueConverter.ConnectionString; }
+            get { return DataHelper.ConnectionString; }
         }
 
         #endregion
@@ -331,7 +331,7 @@ namespace App.Persistence
                 {
                     _InsertCommand = new SqlCommand
                                          {
-                                             CommandText = ValueConverter.InsertCommandText,
+                                             CommandText = DataHelper.LastIdentityQuery,
                                              CommandType = CommandType.Text,
                                              Connection = connection,
                                              Transaction = null
@@ -339,11 +339,11 @@ namespace App.Persistence
                     _InsertCommand.Prepare();
                 }
 
-                return ValueConverter.ToInt(_InsertCommand.ExecuteScalar());
+                return DataHelper.ToInt32(_InsertCommand.ExecuteScalar());
             }
             catch (Exception ex)
             {
-                Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.ERROR, TraceScopes.Persistence), this, "Insert()", new object[]{connection}, "Couldn't insert persisted object. " + ValueConverter.ToErrorMessage(ex), ex);
+                Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.ERROR, TraceScopes.Persistence), this, "Insert()", new object[]{connection}, "Couldn't insert persisted object. " + DataHelper.GetSqlErrorMessages(ex), ex);
                 throw;
             }
         }

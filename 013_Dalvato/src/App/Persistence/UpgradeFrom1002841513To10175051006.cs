@@ -44,9 +44,9 @@ namespace App.Persistence
 
             // The &= still runs every later script after a failure, so one result of false can
             // leave the schema part-way upgraded.
-            success &= ValueConverter.ExecuteScript(FirstScript, null);
-            success &= ValueConverter.ExecuteScript(SecondScript, null);
-            success &= ValueConverter.ExecuteScript(ThirdScript, null);
+            success &= DataHelper.ExecuteNonQueryWithTimeout(FirstScript, null);
+            success &= DataHelper.ExecuteNonQueryWithTimeout(SecondScript, null);
+            success &= DataHelper.ExecuteNonQueryWithTimeout(ThirdScript, null);
 
             return success;
         }

@@ -39,12 +39,12 @@ namespace App.Persistence
 
             // FormatScript fills the template with two values from the string table before it is
             // run.
-            var coordinatesScript = ValueConverter.FormatScript(StringTable.Get(103399), new[] { StringTable.Get(103496), StringTable.Get(104914) });
+            var coordinatesScript = string.Format(StringTable.Get(103399), new[] { StringTable.Get(103496), StringTable.Get(104914) });
             // Passes 0 as the second argument, as the check scripts of the previous step do.
-            success &= ValueConverter.ExecuteScript(coordinatesScript, 0);
+            success &= DataHelper.ExecuteNonQueryWithTimeout(coordinatesScript, 0);
 
-            var resourcesScript = ValueConverter.FormatScript(StringTable.Get(105512), new[] { StringTable.Get(105656), StringTable.Get(105942) });
-            success &= ValueConverter.ExecuteScript(resourcesScript, 0);
+            var resourcesScript = string.Format(StringTable.Get(105512), new[] { StringTable.Get(105656), StringTable.Get(105942) });
+            success &= DataHelper.ExecuteNonQueryWithTimeout(resourcesScript, 0);
 
             // The startup flag is set only when both scripts succeed; after a failure the resource
             // hash codes are not reconciled at startup.

@@ -31,7 +31,7 @@ namespace App.Persistence
         {
             // The step's result is just this script's result; there are no other scripts to
             // combine it with.
-            return ValueConverter.ExecuteScript(UpgradeScript, null);
+            return DataHelper.ExecuteNonQueryWithTimeout(UpgradeScript, null);
         }
     }
 }

@@ -43,9 +43,9 @@ namespace App.Persistence
 
             // The update runs first so that the two check scripts after it see the upgraded
             // schema.
-            success &= ValueConverter.ExecuteScript(UpdateScript, null);
-            success &= ValueConverter.ExecuteScript(FirstCheckScript, 0);
-            success &= ValueConverter.ExecuteScript(SecondCheckScript, 0);
+            success &= DataHelper.ExecuteNonQueryWithTimeout(UpdateScript, null);
+            success &= DataHelper.ExecuteNonQueryWithTimeout(FirstCheckScript, 0);
+            success &= DataHelper.ExecuteNonQueryWithTimeout(SecondCheckScript, 0);
 
             return success;
         }

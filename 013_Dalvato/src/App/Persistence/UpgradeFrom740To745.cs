@@ -20,7 +20,7 @@ namespace App.Persistence
             var success = true;
 
             // The non-short-circuit &= means the follow-up script still runs after this one fails.
-            success &= ValueConverter.ExecuteScript(StringTable.Get(92288), null);
+            success &= DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(92288), null);
             success &= ExecuteFollowUpScript();
 
             return success;
@@ -45,7 +45,7 @@ namespace App.Persistence
         private bool ExecuteFollowUpScript()
         {
             // Runs after the main script, so it sees the schema that script left behind.
-            return ValueConverter.ExecuteScript(StringTable.Get(92542), null);
+            return DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(92542), null);
         }
     }
 }

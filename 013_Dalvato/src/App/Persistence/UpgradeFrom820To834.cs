@@ -20,9 +20,9 @@ namespace App.Persistence
 
             // FirstUpdateScript runs before SecondUpdateScript whatever order the fields are
             // declared in; the &= still runs every script after a failure.
-            success &= ValueConverter.ExecuteScript(FirstUpdateScript, null);
-            success &= ValueConverter.ExecuteScript(SecondUpdateScript, null);
-            success &= ValueConverter.ExecuteScript(StringTable.Get(89172), null);
+            success &= DataHelper.ExecuteNonQueryWithTimeout(FirstUpdateScript, null);
+            success &= DataHelper.ExecuteNonQueryWithTimeout(SecondUpdateScript, null);
+            success &= DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(89172), null);
 
             // True only if all three scripts reported success.
             return success;

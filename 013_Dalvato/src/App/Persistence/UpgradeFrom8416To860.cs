@@ -12,8 +12,8 @@ namespace App.Persistence
             var success = true;
 
             // The &= still runs the second script if this one fails.
-            success &= ValueConverter.ExecuteScript(StringTable.Get(97356), null);
-            success &= ValueConverter.ExecuteScript(StringTable.Get(97546), null);
+            success &= DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(97356), null);
+            success &= DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(97546), null);
 
             return success;
         }

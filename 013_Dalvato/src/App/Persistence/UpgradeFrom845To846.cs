@@ -23,7 +23,7 @@ namespace App.Persistence
             // from an embedded string.
             var pathScript = System.IO.Path.Combine(Paths.SqlScriptsFolder, StringTable.Get(97736));
           
-            var execute = ExecuteScriptFile.WithFormat(pathScript, ValueConverter.ConnectionString);
+            var execute = ExecuteScriptFile.WithFormat(pathScript, DataHelper.ConnectionString);
             // Any result other than Success is traced at FATAL level with both versions and the
             // result code, but Execute still returns true below.
             if (execute != ExecuteScriptResult.Success)

@@ -92,7 +92,7 @@ namespace App.Persistence
         {
             // The check outcome is traced before it is returned, so every evaluation leaves a log
             // entry whether it passes or fails.
-            bool result = ValueConverter.ExecuteCheck(expression);
+            bool result = DataHelper.ExecuteNonQueryWithTimeout(expression);
             TraceResult(result, message);
             return result;
         }
@@ -169,7 +169,7 @@ END";
         {
             // The CreateTableSql constant is not used here; only the string table check decides
             // the result.
-            return ValueConverter.ExecuteCheck(StringTable.Get(89470));
+            return DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(89470));
         }
 
     }
@@ -196,8 +196,8 @@ END";
         {
             // Non-short-circuit & runs both checks even when the first fails, so each one is
             // evaluated and its effects happen every time.
-            return ValueConverter.ExecuteCheck(StringTable.Get(88870))
-                & ValueConverter.ExecuteCheck(StringTable.Get(89172));
+            return DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(88870))
+                & DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(89172));
         }
 
         public override System.Version FromVersion
@@ -218,27 +218,27 @@ END";
         {
             bool result = true;
 
-            result &= ValueConverter.ExecuteCheck(StringTable.Get(86478));
+            result &= DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(86478));
 
             // tableExists is computed but does not affect the returned value.
-            bool tableExists = ValueConverter.ExecuteCheck(StringTable.Get(86567));
+            bool tableExists = DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(86567));
 
             // Falls back to -1 when the scalar cannot be read, so every id collected below then
             // compares as different from it.
-            int expectedVersion = ValueConverter.ExecuteScalar<int>(StringTable.Get(86666), -1, false);
+            int expectedVersion = DataHelper.ExecuteScalar<int>(StringTable.Get(86666), -1, false);
 
             List<int> ids = new List<int>();
             // The reader result is folded into result, and ids holds only the rows read before any
             // failure.
-            result &= ValueConverter.ExecuteReader(StringTable.Get(85685), 
-                reader => ids.Add(ValueConverter.ToInt32(reader[StringTable.Get(3369)])));
+            result &= DataHelper.ExecuteReader(StringTable.Get(85685), 
+                reader => ids.Add(DataHelper.ToInt32(reader[StringTable.Get(3369)])));
 
             foreach (var version in ids)
             {
                 // The label chosen for each id depends on whether it differs from expectedVersion;
                 // an empty reader skips the loop and adds no checks.
                 var sanityLabel = version != expectedVersion ? StringTable.Get(583) : StringTable.Get(586);
-                result &= ValueConverter.ExecuteCheck(
+                result &= DataHelper.ExecuteNonQueryWithTimeout(
                     string.Format(StringTable.Get(86804), version, sanityLabel));            
             }
 
@@ -261,7 +261,7 @@ END";
     {
         public override bool Execute(PersistenceContext context)
         {
-            return ValueConverter.ExecuteCheck(StringTable.Get(86144));
+            return DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(86144));
         }
 
         public override System.Version FromVersion
@@ -280,9 +280,9 @@ END";
         {
             // All three checks run regardless of earlier failures because & does not
             // short-circuit.
-            return ValueConverter.ExecuteCheck(StringTable.Get(87006))
-                & ValueConverter.ExecuteCheck(StringTable.Get(87186))
-                & ValueConverter.ExecuteCheck(StringTable.Get(88310));
+            return DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(87006))
+                & DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(87186))
+                & DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(88310));
         }
 
         public override System.Version FromVersion
@@ -348,20 +348,20 @@ END";
         public override bool Execute(PersistenceContext context) {
             // Every check is evaluated with non-short-circuit &, so the result is true only when
             // all fourteen pass, and a failure does not skip the remaining checks.
-            var isUpgradeable = ValueConverter.ExecuteCheck(LiteCustomFieldsSql)
-                                & ValueConverter.ExecuteCheck(EnterpriseCustomFieldsSql)
-                                & ValueConverter.ExecuteCheck(EnterpriseOperationCustomFieldsSql)
-                                & ValueConverter.ExecuteCheck(LiteOperationCustomFieldsSql)
-                                & ValueConverter.ExecuteCheck(ExtendedCustomFieldsSql)
-                                & ValueConverter.ExecuteCheck(ExtendedOperationCustomFieldsSql)
-                                & ValueConverter.ExecuteCheck(NonCloseableAlarmsAttributesSql)
-                                & ValueConverter.ExecuteCheck(RecipeIngredientsAttributesSql)
-                                & ValueConverter.ExecuteCheck(RecipeParametersAttributesSql)
-                                & ValueConverter.ExecuteCheck(SchedulesAttributesSql)
-                                & ValueConverter.ExecuteCheck(TimeSlotsAttributesSql)
-                                & ValueConverter.ExecuteCheck(AlarmsAttributesSql)
-                                & ValueConverter.ExecuteCheck(LoggersAttributesSql)
-                                & ValueConverter.ExecuteCheck(EventsAttributesSql);
+            var isUpgradeable = DataHelper.ExecuteNonQueryWithTimeout(LiteCustomFieldsSql)
+                                & DataHelper.ExecuteNonQueryWithTimeout(EnterpriseCustomFieldsSql)
+                                & DataHelper.ExecuteNonQueryWithTimeout(EnterpriseOperationCustomFieldsSql)
+                                & DataHelper.ExecuteNonQueryWithTimeout(LiteOperationCustomFieldsSql)
+                                & DataHelper.ExecuteNonQueryWithTimeout(ExtendedCustomFieldsSql)
+                                & DataHelper.ExecuteNonQueryWithTimeout(ExtendedOperationCustomFieldsSql)
+                                & DataHelper.ExecuteNonQueryWithTimeout(NonCloseableAlarmsAttributesSql)
+                                & DataHelper.ExecuteNonQueryWithTimeout(RecipeIngredientsAttributesSql)
+                                & DataHelper.ExecuteNonQueryWithTimeout(RecipeParametersAttributesSql)
+                                & DataHelper.ExecuteNonQueryWithTimeout(SchedulesAttributesSql)
+                                & DataHelper.ExecuteNonQueryWithTimeout(TimeSlotsAttributesSql)
+                                & DataHelper.ExecuteNonQueryWithTimeout(AlarmsAttributesSql)
+                                & DataHelper.ExecuteNonQueryWithTimeout(LoggersAttributesSql)
+                                & DataHelper.ExecuteNonQueryWithTimeout(EventsAttributesSql);
             return isUpgradeable;
         }
     }
@@ -372,7 +372,7 @@ END";
         {
             // Starts true so the &= leaves the single check's result as the return value.
             bool v = true;
-            v &= ValueConverter.ExecuteCheck(StringTable.Get(84445));
+            v &= DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(84445));
             return v;
         }
 
@@ -391,8 +391,8 @@ END";
         public override bool Execute(PersistenceContext context)
         {
             return
-                ValueConverter.ExecuteCheck(StringTable.Get(84536))
-                & ValueConverter.ExecuteCheck(StringTable.Get(84639));
+                DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(84536))
+                & DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(84639));
         }
 
         public override Version FromVersion
@@ -410,7 +410,7 @@ END";
     {
         public override bool Execute(PersistenceContext context)
         {
-            return ValueConverter.ExecuteCheck(StringTable.Get(84716));
+            return DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(84716));
         }
 
         public override Version FromVersion
@@ -428,7 +428,7 @@ END";
         public override bool Execute(PersistenceContext context)
         {
             bool v = true;
-            v &= ValueConverter.ExecuteCheck(StringTable.Get(84799));
+            v &= DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(84799));
 
             // Returns early when the first check fails, so no scalar, reader or per-id checks run
             // on that path.
@@ -437,22 +437,22 @@ END";
 
             // -1 is the fallback when the scalar cannot be read and is then formatted into both
             // the optional check and the check below.
-            int expectedVersion = ValueConverter.ExecuteScalar<int>(StringTable.Get(85073), -1, false);
+            int expectedVersion = DataHelper.ExecuteScalar<int>(StringTable.Get(85073), -1, false);
             // optionalCheck does not contribute to the returned result; it is evaluated only for
             // its trace and side effects.
-            bool optionalCheck = ValueConverter.ExecuteCheck(StringTable.Get(85205) + String.Format(StringTable.Get(85465), expectedVersion));
+            bool optionalCheck = DataHelper.ExecuteNonQueryWithTimeout(StringTable.Get(85205) + String.Format(StringTable.Get(85465), expectedVersion));
 
             List<int> ids = new List<int>();
-            v &= ValueConverter.ExecuteReader(StringTable.Get(85685), reader => ids.Add(ValueConverter.ToInt32(reader[StringTable.Get(3369)])));
+            v &= DataHelper.ExecuteReader(StringTable.Get(85685), reader => ids.Add(DataHelper.ToInt32(reader[StringTable.Get(3369)])));
 
-            v &= ValueConverter.ExecuteCheck(String.Format(StringTable.Get(85744), expectedVersion));
+            v &= DataHelper.ExecuteNonQueryWithTimeout(String.Format(StringTable.Get(85744), expectedVersion));
             foreach (var version in ids)
             {
                 // Here the label is picked when the id equals expectedVersion, the opposite test
                 // from CollectRowIdsStep.
                 string sanityLabel = version == expectedVersion ? StringTable.Get(583) : StringTable.Get(586);
 
-                v &= ValueConverter.ExecuteCheck(
+                v &= DataHelper.ExecuteNonQueryWithTimeout(
                     String.Format(StringTable.Get(85942), version, sanityLabel));
             }
 
