@@ -1,3 +1,4 @@
+using App.Persistence;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using System.IO;
@@ -18,7 +19,7 @@ namespace Dalvato.Go.Persistence.Sql
     {
       byte[] readedBuffer;
 
-      using (SqlConnection connection = new SqlConnection(SqlHelper.ConnectionString))
+      using (SqlConnection connection = new SqlConnection(DataHelper.ConnectionString))
       {
         try
         {
@@ -62,7 +63,7 @@ namespace Dalvato.Go.Persistence.Sql
     /// <param name="blob">file content.</param>
     public static void Write(string filePath, byte[] blob)
     {
-      using (SqlConnection connection = new SqlConnection(SqlHelper.ConnectionString))
+      using (SqlConnection connection = new SqlConnection(DataHelper.ConnectionString))
       {
         try
         {

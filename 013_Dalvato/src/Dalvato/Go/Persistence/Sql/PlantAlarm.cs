@@ -1,3 +1,4 @@
+using App.Persistence;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -285,7 +286,7 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                         OpenConnection(AlarmActivityStatus.DeleteUnsentAlarm);
                         // The prepared command is cached across calls and bound to _connection. It
                         // is rebuilt only when CheckCommandHealth rejects it.
-                        if (!SqlHelper.CheckCommandHealth(_unsentAlarmDeleteCommand))
+                        if (!DataHelper.DisposeIfClosed(_unsentAlarmDeleteCommand))
                         {
                             _unsentAlarmDeleteCommand = new SqlCommand
                             {
@@ -385,7 +386,7 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                         {
                             // MIN over an empty table still yields one row holding NULL. That row
                             // falls back to the DateTime.Now passed in.
-                            return SqlHelper.ToDbDateTime(reader[0], DateTime.Now);
+                            return DataHelper.ToDateTime(reader[0], DateTime.Now);
                         }
                     }
                 }
@@ -458,10 +459,10 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                         }
                         // @From1, @From2 and @From3 always carry the same value. Each occurrence
                         // in both queries has its own name, so all three must stay in step.
-                        command.Parameters.Add("@From1", SqlDbType.DateTime).Value = SqlHelper.CheckMinimum(from);
-                        command.Parameters.Add("@From2", SqlDbType.DateTime).Value = SqlHelper.CheckMinimum(from);
-                        command.Parameters.Add("@From3", SqlDbType.DateTime).Value = SqlHelper.CheckMinimum(from);
-                        command.Parameters.Add("@To", SqlDbType.DateTime).Value = SqlHelper.CheckMaximum(to);
+                        command.Parameters.Add("@From1", SqlDbType.DateTime).Value = DataHelper.ClampToMinSqlDate(from);
+                        command.Parameters.Add("@From2", SqlDbType.DateTime).Value = DataHelper.ClampToMinSqlDate(from);
+                        command.Parameters.Add("@From3", SqlDbType.DateTime).Value = DataHelper.ClampToMinSqlDate(from);
+                        command.Parameters.Add("@To", SqlDbType.DateTime).Value = DataHelper.ClampToMaxSqlDate(to);
                         using (var reader = command.ExecuteReader())
                         {
                             if (reader != null)
@@ -469,18 +470,18 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                                 while (reader.Read())
                                 {
                                     // Create a new instance. We need coordinates to make it.
-                                    var instanceCoordinates = ResourceCoordinates.Parse(SqlHelper.ToDbString(reader["ResourceCoordinates"]));
+                                    var instanceCoordinates = ResourceCoordinates.Parse(DataHelper.ToStringOrEmpty(reader["ResourceCoordinates"]));
                                     // A null filter takes every resource; rows filtered out do not move from.
                                     if (coordinates != null && !coordinates.Contains(instanceCoordinates))
                                         continue;
                                     var instance = new AlarmInstance(AlarmComputer, AlarmCoordinatesHelper.ToAlarm(instanceCoordinates));
 
                                     // Map database row into alarm instance.
-                                    instance.PersistenceState.Consolidate(SqlHelper.ToDbInt32(reader["ID"]));
-                                    instance.Created = SqlHelper.ToDbDateTime(reader["InstanceCreated"]);
-                                    instance.Begin = SqlHelper.ToDbDateTimeNullable(reader["InstanceBegin"]);
-                                    instance.End = SqlHelper.ToDbDateTimeNullable(reader["InstanceEnd"]);
-                                    instance.Note = SqlHelper.ToDbString(reader["Note"]);
+                                    instance.PersistenceState.Consolidate(DataHelper.ToInt32(reader["ID"]));
+                                    instance.Created = DataHelper.ToDateTime(reader["InstanceCreated"]);
+                                    instance.Begin = DataHelper.ToNullableDateTime(reader["InstanceBegin"]);
+                                    instance.End = DataHelper.ToNullableDateTime(reader["InstanceEnd"]);
+                                    instance.Note = DataHelper.ToStringOrEmpty(reader["Note"]);
 
                                     // If needed: Load statuses.
                                     if (queryLevel == HistoricalAlarmQueryLevel.InstanceAndStatuses)
@@ -588,11 +589,11 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                             {
                                 while (reader.Read())
                                 {
-                                    var instanceCoordinates = ResourceCoordinates.Parse(SqlHelper.ToDbString(reader["ResourceCoordinates"]));
+                                    var instanceCoordinates = ResourceCoordinates.Parse(DataHelper.ToStringOrEmpty(reader["ResourceCoordinates"]));
                                     var instance = new AlarmInstance(AlarmComputer, AlarmCoordinatesHelper.ToAlarm(instanceCoordinates));
                                     // Only ID and coordinates are mapped here. Created, Begin, End
                                     // and Note stay at their defaults on the returned instances.
-                                    instance.PersistenceState.Consolidate(SqlHelper.ToDbInt32(reader["ID"]));
+                                    instance.PersistenceState.Consolidate(DataHelper.ToInt32(reader["ID"]));
 
                                     InternalLoadAlarmInstanceStatus(instance);
                                     instances.Add(instance);
@@ -635,17 +636,17 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                             {
                                 var unsentAlarmsRecord = new PendingAlarmState
                                 {
-                                    BusinessActionId = SqlHelper.ToDbInt32(reader["BusinessActionId"]),
-                                    AlarmInstanceId = SqlHelper.ToDbInt32(reader["AlarmInstanceId"]),
-                                    Timestamp = SqlHelper.ToDbDateTime(reader["Timestamp"]),
-                                    BeforeExternal = (ResourceExternalState)(sbyte)SqlHelper.ToInt16(reader["BeforeExternal"]),
-                                    BeforeInternal = (AlarmInternalState)(sbyte)SqlHelper.ToInt16(reader["BeforeInternal"]),
-                                    AfterExternal = (ResourceExternalState)(sbyte)SqlHelper.ToInt16(reader["AfterExternal"]),
-                                    AfterInternal = (AlarmInternalState)(sbyte)SqlHelper.ToInt16(reader["AfterInternal"])
+                                    BusinessActionId = DataHelper.ToInt32(reader["BusinessActionId"]),
+                                    AlarmInstanceId = DataHelper.ToInt32(reader["AlarmInstanceId"]),
+                                    Timestamp = DataHelper.ToDateTime(reader["Timestamp"]),
+                                    BeforeExternal = (ResourceExternalState)(sbyte)DataHelper.ToInt16(reader["BeforeExternal"]),
+                                    BeforeInternal = (AlarmInternalState)(sbyte)DataHelper.ToInt16(reader["BeforeInternal"]),
+                                    AfterExternal = (ResourceExternalState)(sbyte)DataHelper.ToInt16(reader["AfterExternal"]),
+                                    AfterInternal = (AlarmInternalState)(sbyte)DataHelper.ToInt16(reader["AfterInternal"])
                                 };
                                 // The record ID is consolidated after the object initializer.
                                 // Until then the pending state still counts as unsaved.
-                                unsentAlarmsRecord.PersistenceState.Consolidate(SqlHelper.ToDbInt32(reader["ID"]));
+                                unsentAlarmsRecord.PersistenceState.Consolidate(DataHelper.ToInt32(reader["ID"]));
                                 list.Add(unsentAlarmsRecord);
                             }
                         }
@@ -772,9 +773,9 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                             command.Parameters.Add("@ResourceCoordinates", SqlDbType.NText).Value = AlarmCoordinatesHelper.ToResource(instance.Coordinates).ToString();
                         }
                         // Alcuni campi possono cambiare nel tempo quindi vado in update forzato su ognuno. Yeah!.
-                        command.Parameters.Add("@InstanceBegin", SqlDbType.DateTime).Value = SqlHelper.AsDbParameter(instance.Begin, true);
-                        command.Parameters.Add("@InstanceEnd", SqlDbType.DateTime).Value = SqlHelper.AsDbParameter(instance.End, true);
-                        command.Parameters.Add("@InstanceCreated", SqlDbType.DateTime).Value = SqlHelper.AsDbParameter(instance.Created, true);
+                        command.Parameters.Add("@InstanceBegin", SqlDbType.DateTime).Value = DataHelper.ToDbValue(instance.Begin, true);
+                        command.Parameters.Add("@InstanceEnd", SqlDbType.DateTime).Value = DataHelper.ToDbValue(instance.End, true);
+                        command.Parameters.Add("@InstanceCreated", SqlDbType.DateTime).Value = DataHelper.ToDbValue(instance.Created, true);
                         // A null note is stored as an empty string, so the column is never NULL
                         // from this path.
                         command.Parameters.Add("@Note", SqlDbType.NVarChar).Value = instance.Note ?? string.Empty;
@@ -826,7 +827,7 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                     try
                     {
                         OpenConnection(AlarmActivityStatus.InsertUnsentAlarm);
-                        if (!SqlHelper.CheckCommandHealth(_unsentAlarmInsertCommand))
+                        if (!DataHelper.DisposeIfClosed(_unsentAlarmInsertCommand))
                         {
                             _unsentAlarmInsertCommand = new SqlCommand
                             {
@@ -947,17 +948,17 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                                 var item = new AlarmActionPersistenceItem(AlarmComputer)
                                 {
                                     AlarmInstanceId = alarmInstanceId,
-                                    AlarmCategoryId = SqlHelper.ToDbInt32Nullable(reader["IDAlarmCategory"]),
-                                    BusinessActionId = SqlHelper.ToDbInt32(reader["IDBusinessAction"]),
-                                    TransitionEdge = SqlHelper.ToInt16(reader["Transition"]),
-                                    Outcome = (ActionOutcome)SqlHelper.ToInt16(reader["RoutingStatus"]),
-                                    RetryCount = SqlHelper.ToInt16(reader["RetryCount"]),
-                                    RetriesLeft = SqlHelper.ToInt16(reader["RetriesLeft"]),
-                                    Timestamp = SqlHelper.ToDbDateTime(reader["Timestamp"])
+                                    AlarmCategoryId = DataHelper.ToNullableInt32(reader["IDAlarmCategory"]),
+                                    BusinessActionId = DataHelper.ToInt32(reader["IDBusinessAction"]),
+                                    TransitionEdge = DataHelper.ToInt16(reader["Transition"]),
+                                    Outcome = (ActionOutcome)DataHelper.ToInt16(reader["RoutingStatus"]),
+                                    RetryCount = DataHelper.ToInt16(reader["RetryCount"]),
+                                    RetriesLeft = DataHelper.ToInt16(reader["RetriesLeft"]),
+                                    Timestamp = DataHelper.ToDateTime(reader["Timestamp"])
                                 };
                                 // AlarmInstanceId is taken from the argument, not the row. The
                                 // WHERE clause guarantees the two match.
-                                item.PersistenceState.Consolidate(SqlHelper.ToDbInt32(reader["ID"]));
+                                item.PersistenceState.Consolidate(DataHelper.ToInt32(reader["ID"]));
                                 list.Add(item);
                             }
                         }
@@ -991,15 +992,15 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                             // stays null.
                             while (reader.Read())
                             {
-                                var resourceId = SqlHelper.ToDbString(reader["ResourceCoordinates"]);
+                                var resourceId = DataHelper.ToStringOrEmpty(reader["ResourceCoordinates"]);
                                 // Unlike the bulk loaders, the instance is built straight from the
                                 // stored coordinates string, without parsing it first.
                                 instance = new AlarmInstance(AlarmComputer, resourceId);
                                 instance.PersistenceState.Consolidate(instanceId);
-                                instance.Created = SqlHelper.ToDbDateTime(reader["InstanceCreated"]);
-                                instance.End = SqlHelper.ToDbDateTimeNullable(reader["InstanceEnd"]);
-                                instance.Begin = SqlHelper.ToDbDateTimeNullable(reader["InstanceBegin"]);
-                                instance.Note = SqlHelper.ToDbString(reader["Note"]);
+                                instance.Created = DataHelper.ToDateTime(reader["InstanceCreated"]);
+                                instance.End = DataHelper.ToNullableDateTime(reader["InstanceEnd"]);
+                                instance.Begin = DataHelper.ToNullableDateTime(reader["InstanceBegin"]);
+                                instance.Note = DataHelper.ToStringOrEmpty(reader["Note"]);
                             }
                         }
                     }
@@ -1018,7 +1019,7 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                 OpenConnection(AlarmActivityStatus.LoadAlarmStatuses);
                 // The cached status command is shared by every loader above and is rebuilt only
                 // when CheckCommandHealth rejects it.
-                if (!SqlHelper.CheckCommandHealth(_statusAlarmInstanceCommand))
+                if (!DataHelper.DisposeIfClosed(_statusAlarmInstanceCommand))
                 {
                     _statusAlarmInstanceCommand = new SqlCommand
                     {
@@ -1038,12 +1039,12 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                         {
                             // Same sbyte narrowing as for pending alarms. A stored status outside
                             // -128..127 wraps rather than failing.
-                            var value = new AlarmValue((AlarmInternalState)(sbyte)SqlHelper.ToDbInt32(reader["InternalStatus"]),
-                                                       (ResourceExternalState)(sbyte)SqlHelper.ToDbInt32(reader["ExternalStatus"]));
+                            var value = new AlarmValue((AlarmInternalState)(sbyte)DataHelper.ToInt32(reader["InternalStatus"]),
+                                                       (ResourceExternalState)(sbyte)DataHelper.ToInt32(reader["ExternalStatus"]));
                             // Each row is attached to the instance through CreateStatus. The
                             // loaded statuses live on the instance, not in a returned list.
-                            var alarmStatus = alarmInstance.CreateStatus(value, SqlHelper.ToDbDateTime(reader["Timestamp"]));
-                            alarmStatus.PersistenceState.Consolidate(SqlHelper.ToDbInt32(reader["ID"]));
+                            var alarmStatus = alarmInstance.CreateStatus(value, DataHelper.ToDateTime(reader["Timestamp"]));
+                            alarmStatus.PersistenceState.Consolidate(DataHelper.ToInt32(reader["ID"]));
                         }
                     }
                 }
@@ -1065,7 +1066,7 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                     command.CommandType = CommandType.Text;
                     command.CommandText = (status.PersistenceState.IsNew ? AlarmStatusesSqlInsert : AlarmStatusesSqlUpdateById);
                     command.Parameters.Add("@IDAlarmInstances", SqlDbType.Int).Value = status.InstanceId;
-                    command.Parameters.Add("@Timestamp", SqlDbType.DateTime).Value = SqlHelper.AsDbParameter(status.Timestamp, false);
+                    command.Parameters.Add("@Timestamp", SqlDbType.DateTime).Value = DataHelper.ToDbValue(status.Timestamp, false);
                     command.Parameters.Add("@InternalStatus", SqlDbType.SmallInt).Value = status.Internal;
                     command.Parameters.Add("@ExternalStatus", SqlDbType.SmallInt).Value = status.External;
                     if (!status.PersistenceState.IsNew)

@@ -1,3 +1,4 @@
+using App.Persistence;
 using Dalvato.Go.Business.Actions;
 using Dalvato.Go.Business.Alarms;
 using Dalvato.Go.Business.Alarms.Timeframes;
@@ -567,14 +568,14 @@ namespace Dalvato.Go.Persistence.Sql
                     {
                         AlarmCategory a = new AlarmCategory();
 
-                        a.PersistenceState.SetId(SqlHelper.ToDbInt32(reader["ID"]));
-                        a.Name = SqlHelper.ToDbString(reader["Name"]);
-                        a.AppliesToAllDevices = SqlHelper.ToDbBoolean(reader["AppliesToAllDevices"]);
-                        a.DeviceFilter = SqlHelper.ToDbString(reader["DeviceFilter"]);
-                        a.AppliesToAllAlarms = SqlHelper.ToDbBoolean(reader["AppliesToAllAlarms"]);
-                        a.AlarmFilter = SqlHelper.ToDbString(reader["AlarmFilter"]);
-                        a.Escalate = SqlHelper.ToDbBoolean(reader["Escalate"]);
-                        a.IsEnabled = SqlHelper.ToDbBoolean(reader["IsEnabled"]);
+                        a.PersistenceState.SetId(DataHelper.ToInt32(reader["ID"]));
+                        a.Name = DataHelper.ToStringOrEmpty(reader["Name"]);
+                        a.AppliesToAllDevices = DataHelper.ToBooleanOrFalse(reader["AppliesToAllDevices"]);
+                        a.DeviceFilter = DataHelper.ToStringOrEmpty(reader["DeviceFilter"]);
+                        a.AppliesToAllAlarms = DataHelper.ToBooleanOrFalse(reader["AppliesToAllAlarms"]);
+                        a.AlarmFilter = DataHelper.ToStringOrEmpty(reader["AlarmFilter"]);
+                        a.Escalate = DataHelper.ToBooleanOrFalse(reader["Escalate"]);
+                        a.IsEnabled = DataHelper.ToBooleanOrFalse(reader["IsEnabled"]);
 
                         // This runs while the outer reader is still open on the same connection.
                         // SqlClient allows that only when Multiple Active Result Sets is enabled
@@ -637,12 +638,12 @@ namespace Dalvato.Go.Persistence.Sql
                     while (reader.Read())
                     {
                         AbstractBusinessAction businessAction = AbstractBusinessAction.Create(
-                                SqlHelper.ToDbGuid(reader["TypeGuid"]),
-                                SqlHelper.ToDbString(reader["Name"]),
-                                SqlHelper.ToDbString(reader["Description"]),
-                                SqlHelper.ToDbString(reader["Settings"]),
-                                SqlHelper.ToDbBoolean(reader["IsEnabled"]),
-                                SqlHelper.ToDbBoolean(reader["IsCondemned"]));
+                                DataHelper.ToGuid(reader["TypeGuid"]),
+                                DataHelper.ToStringOrEmpty(reader["Name"]),
+                                DataHelper.ToStringOrEmpty(reader["Description"]),
+                                DataHelper.ToStringOrEmpty(reader["Settings"]),
+                                DataHelper.ToBooleanOrFalse(reader["IsEnabled"]),
+                                DataHelper.ToBooleanOrFalse(reader["IsCondemned"]));
 
                         // Rows that Create cannot build are left out of both caches. Category
                         // links that point to them are then dropped when categories load.
@@ -651,7 +652,7 @@ namespace Dalvato.Go.Persistence.Sql
                             continue;
                         }
 
-                        businessAction.PersistenceState.SetId(SqlHelper.ToDbInt32(reader["ID"]));
+                        businessAction.PersistenceState.SetId(DataHelper.ToInt32(reader["ID"]));
 
                         _businessActions.Add(businessAction);
                         _businessActionsById.Add(businessAction.PersistenceState.Id, businessAction);
@@ -706,7 +707,7 @@ namespace Dalvato.Go.Persistence.Sql
                     {
                         AbstractTimeframe validityInterval;
 
-                        switch ((TimeframeType)SqlHelper.ToInt16(reader["Type"]))
+                        switch ((TimeframeType)DataHelper.ToInt16(reader["Type"]))
                         {
                             // Undefined and unknown type values skip the row. It then appears in
                             // no cache, and links to it are dropped.
@@ -715,32 +716,32 @@ namespace Dalvato.Go.Persistence.Sql
 
                             case TimeframeType.Daily:
                                 validityInterval = new DailyTimeframe(
-                                    SqlHelper.ToDbString(reader["Name"]),
-                                    new Time(SqlHelper.ToDbDateTime(reader["FromTime"])),
-                                    new Time(SqlHelper.ToDbDateTime(reader["ToTime"])),
-                                    SqlHelper.ToDbBoolean(reader["IsEnabled"]));
+                                    DataHelper.ToStringOrEmpty(reader["Name"]),
+                                    new Time(DataHelper.ToDateTime(reader["FromTime"])),
+                                    new Time(DataHelper.ToDateTime(reader["ToTime"])),
+                                    DataHelper.ToBooleanOrFalse(reader["IsEnabled"]));
                                 break;
 
                             case TimeframeType.Weekly:
                                 validityInterval = new WeeklyTimeframe(
-                                    SqlHelper.ToDbString(reader["Name"]),
-                                    (DayOfWeek)SqlHelper.ToInt16(reader["FromDay"]),
-                                    (DayOfWeek)SqlHelper.ToInt16(reader["ToDay"]),
-                                    new Time(SqlHelper.ToDbDateTime(reader["FromTime"])),
-                                    new Time(SqlHelper.ToDbDateTime(reader["ToTime"])),
-                                    SqlHelper.ToDbBoolean(reader["IsContinuous"]),
-                                    SqlHelper.ToDbBoolean(reader["IsEnabled"]));
+                                    DataHelper.ToStringOrEmpty(reader["Name"]),
+                                    (DayOfWeek)DataHelper.ToInt16(reader["FromDay"]),
+                                    (DayOfWeek)DataHelper.ToInt16(reader["ToDay"]),
+                                    new Time(DataHelper.ToDateTime(reader["FromTime"])),
+                                    new Time(DataHelper.ToDateTime(reader["ToTime"])),
+                                    DataHelper.ToBooleanOrFalse(reader["IsContinuous"]),
+                                    DataHelper.ToBooleanOrFalse(reader["IsEnabled"]));
                                 break;
 
                             case TimeframeType.Monthly:
                                 validityInterval = new MonthlyTimeframe(
-                                    SqlHelper.ToDbString(reader["Name"]),
-                                    SqlHelper.ToInt16(reader["FromDay"]),
-                                    SqlHelper.ToInt16(reader["ToDay"]),
-                                    new Time(SqlHelper.ToDbDateTime(reader["FromTime"])),
-                                    new Time(SqlHelper.ToDbDateTime(reader["ToTime"])),
-                                    SqlHelper.ToDbBoolean(reader["IsContinuous"]),
-                                    SqlHelper.ToDbBoolean(reader["IsEnabled"]));
+                                    DataHelper.ToStringOrEmpty(reader["Name"]),
+                                    DataHelper.ToInt16(reader["FromDay"]),
+                                    DataHelper.ToInt16(reader["ToDay"]),
+                                    new Time(DataHelper.ToDateTime(reader["FromTime"])),
+                                    new Time(DataHelper.ToDateTime(reader["ToTime"])),
+                                    DataHelper.ToBooleanOrFalse(reader["IsContinuous"]),
+                                    DataHelper.ToBooleanOrFalse(reader["IsEnabled"]));
                                 break;
 
                             case TimeframeType.Always:
@@ -754,7 +755,7 @@ namespace Dalvato.Go.Persistence.Sql
 
                         // The id is set after the switch so that every branch gets it. It is also
                         // the key that category links are matched on.
-                        validityInterval.PersistenceState.SetId(SqlHelper.ToDbInt32(reader["ID"]));
+                        validityInterval.PersistenceState.SetId(DataHelper.ToInt32(reader["ID"]));
 
                         _timeframes.Add(validityInterval);
                         _timeframesById.Add(validityInterval.PersistenceState.Id, validityInterval);
@@ -1003,8 +1004,8 @@ namespace Dalvato.Go.Persistence.Sql
         private void LoadBusinessActionsByAlarmCategory(AlarmCategory alarm)
         {
             // The prepared command is kept across calls and categories. It is rebuilt only when
-            // SqlHelper.CheckCommandHealth rejects it, and it carries no transaction.
-            if (!SqlHelper.CheckCommandHealth(_alarmCategoryBusinessActionsCommand))
+            // DataHelper.DisposeIfClosed rejects it, and it carries no transaction.
+            if (!DataHelper.DisposeIfClosed(_alarmCategoryBusinessActionsCommand))
             {
                 _alarmCategoryBusinessActionsCommand = new SqlCommand
                 {
@@ -1024,7 +1025,7 @@ namespace Dalvato.Go.Persistence.Sql
                 while (reader.Read())
                 {
                     // A link row whose action id is not in the cache is skipped without error.
-                    int key = SqlHelper.ToDbInt32(reader["IDBusinessAction"]);
+                    int key = DataHelper.ToInt32(reader["IDBusinessAction"]);
                     if (_businessActionsById.ContainsKey(key))
                     {
                         alarm.Add(_businessActionsById[key]);
@@ -1037,7 +1038,7 @@ namespace Dalvato.Go.Persistence.Sql
         {
             // The same reuse rule applies as for the action link command: it is rebuilt and
             // prepared only when the health check fails.
-            if (!SqlHelper.CheckCommandHealth(_alarmCategoryTimeframesCommand))
+            if (!DataHelper.DisposeIfClosed(_alarmCategoryTimeframesCommand))
             {
                 _alarmCategoryTimeframesCommand = new SqlCommand
                 {
@@ -1057,7 +1058,7 @@ namespace Dalvato.Go.Persistence.Sql
                 while (reader.Read())
                 {
                     // A link row whose timeframe id is not in the cache is skipped without error.
-                    int key = SqlHelper.ToDbInt32(reader["IDTimeframe"]);
+                    int key = DataHelper.ToInt32(reader["IDTimeframe"]);
                     if (_timeframesById.ContainsKey(key))
                     {
                         alarm.Add(_timeframesById[key]);

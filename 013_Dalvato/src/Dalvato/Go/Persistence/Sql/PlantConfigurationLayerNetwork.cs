@@ -1,3 +1,4 @@
+using App.Persistence;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -150,7 +151,7 @@ namespace Dalvato.Go.Persistence.Sql
 
         using (SqlDataReader reader = command.ExecuteReader())
           if (reader.Read())
-            return SqlHelper.ToDbByteArray(reader["DamConfiguration"]);
+            return DataHelper.ToByteArray(reader["DamConfiguration"]);
       }
 
       return null;
@@ -246,7 +247,7 @@ namespace Dalvato.Go.Persistence.Sql
             {
               // The connection is already open from LoadSites, so openConnection is false. A site
               // that fails to load gives null and is left out.
-              CompactSite site = LoadFullSite(SqlHelper.ToDbInt32(reader["ID"]), level, false);
+              CompactSite site = LoadFullSite(DataHelper.ToInt32(reader["ID"]), level, false);
 
               if (site != null)
                 sites.Add(site);
@@ -378,10 +379,10 @@ namespace Dalvato.Go.Persistence.Sql
           command.CommandType = CommandType.Text;
           command.CommandText = SitesSqlUpdate;
           command.Parameters.Add("@ID", SqlDbType.Int).Value = site.PersistenceState.Id;
-          command.Parameters.Add("@ValidStartTime", SqlDbType.DateTime).Value = SqlHelper.AsDbParameter(site.ValidStartTime, false);
+          command.Parameters.Add("@ValidStartTime", SqlDbType.DateTime).Value = DataHelper.ToDbValue(site.ValidStartTime, false);
           // Only DateTime.MaxValue is written as NULL, which marks an open period. Any other end
           // time is stored as a date.
-          command.Parameters.Add("@ValidEndTime", SqlDbType.DateTime).Value = SqlHelper.AsDbParameter(site.ValidEndTime == DateTime.MaxValue ? (DateTime?) null : site.ValidEndTime, true);
+          command.Parameters.Add("@ValidEndTime", SqlDbType.DateTime).Value = DataHelper.ToDbValue(site.ValidEndTime == DateTime.MaxValue ? (DateTime?) null : site.ValidEndTime, true);
           command.Parameters.Add("@HasData", SqlDbType.Bit).Value = site.HasData;
           command.Parameters.Add("@HistoricalSerializerVersion", SqlDbType.SmallInt).Value = site.HistoricalSerializer.Version;
 
@@ -449,8 +450,8 @@ namespace Dalvato.Go.Persistence.Sql
     private void InsertDevices(ILogicalSpace<CompactInterface, CompactDevice, CompactResource> site, SqlTransaction transaction)
     {
       // The insert command is built and prepared once and reused while
-      // SqlHelper.CheckCommandHealth accepts it. Only the parameter values change per row.
-      if (!SqlHelper.CheckCommandHealth(_deviceInsertCommand))
+      // DataHelper.DisposeIfClosed accepts it. Only the parameter values change per row.
+      if (!DataHelper.DisposeIfClosed(_deviceInsertCommand))
       {
         _deviceInsertCommand = new SqlCommand
         {
@@ -494,12 +495,12 @@ namespace Dalvato.Go.Persistence.Sql
 
         // Logical devices have no driver status or identification data, so those columns get NULL.
         _deviceInsertCommand.Parameters["@DriverStatus"].Value = (pd != null) ? (Object) pd.DriverStatus : DBNull.Value;
-        _deviceInsertCommand.Parameters["@IdentificationFirmwareMaskNumber"].Value = (pd != null) ? SqlHelper.AsDbValue(pd.IdentificationInformation.FirmwareMaskNumber) : DBNull.Value;
-        _deviceInsertCommand.Parameters["@IdentificationFirmwareRevision"].Value = (pd != null) ? SqlHelper.AsDbValue(pd.IdentificationInformation.FirmwareRevision) : DBNull.Value;
-        _deviceInsertCommand.Parameters["@IdentificationModelNumber"].Value = (pd != null) ? SqlHelper.AsDbValue(pd.IdentificationInformation.ModelNumber) : DBNull.Value;
-        _deviceInsertCommand.Parameters["@IdentificationPolycarbonateNumber"].Value = (pd != null) ? SqlHelper.AsDbValue(pd.IdentificationInformation.PolycarbonateNumber) : DBNull.Value;
-        _deviceInsertCommand.Parameters["@UserDefinedLongName"].Value = SqlHelper.AsDbValue(d.UserDefined.LongName);
-        _deviceInsertCommand.Parameters["@UserDefinedShortName"].Value = SqlHelper.AsDbValue(d.UserDefined.ShortName);
+        _deviceInsertCommand.Parameters["@IdentificationFirmwareMaskNumber"].Value = (pd != null) ? DataHelper.OrDbNull(pd.IdentificationInformation.FirmwareMaskNumber) : DBNull.Value;
+        _deviceInsertCommand.Parameters["@IdentificationFirmwareRevision"].Value = (pd != null) ? DataHelper.OrDbNull(pd.IdentificationInformation.FirmwareRevision) : DBNull.Value;
+        _deviceInsertCommand.Parameters["@IdentificationModelNumber"].Value = (pd != null) ? DataHelper.OrDbNull(pd.IdentificationInformation.ModelNumber) : DBNull.Value;
+        _deviceInsertCommand.Parameters["@IdentificationPolycarbonateNumber"].Value = (pd != null) ? DataHelper.OrDbNull(pd.IdentificationInformation.PolycarbonateNumber) : DBNull.Value;
+        _deviceInsertCommand.Parameters["@UserDefinedLongName"].Value = DataHelper.OrDbNull(d.UserDefined.LongName);
+        _deviceInsertCommand.Parameters["@UserDefinedShortName"].Value = DataHelper.OrDbNull(d.UserDefined.ShortName);
         _deviceInsertCommand.Parameters["@UserDefinedIsPreferred"].Value = d.UserDefined.IsPreferred;
 
         _deviceInsertCommand.ExecuteNonQuery();
@@ -512,7 +513,7 @@ namespace Dalvato.Go.Persistence.Sql
 
     private void InsertInterfaces(ILogicalSpace<CompactInterface, CompactDevice, CompactResource> site, SqlTransaction transaction)
     {
-      if (!SqlHelper.CheckCommandHealth(_interfaceInsertCommand))
+      if (!DataHelper.DisposeIfClosed(_interfaceInsertCommand))
       {
         _interfaceInsertCommand = new SqlCommand
         {
@@ -558,7 +559,7 @@ namespace Dalvato.Go.Persistence.Sql
 
     private void InsertResources(ILogicalSpace<CompactInterface, CompactDevice, CompactResource> site, SqlTransaction transaction)
     {
-      if (!SqlHelper.CheckCommandHealth(_resourceInsertCommand))
+      if (!DataHelper.DisposeIfClosed(_resourceInsertCommand))
       {
         _resourceInsertCommand = new SqlCommand
         {
@@ -613,7 +614,7 @@ namespace Dalvato.Go.Persistence.Sql
         // NameCode and Labels hold serialized text, read back with
         // TranslatableDescription.Deserialize and ResourceLabel.Deserialize. Each
         // Serialize/Deserialize pair must stay in step.
-        _resourceInsertCommand.Parameters["@NameCode"].Value = SqlHelper.AsDbValue(TranslatableDescription.Serialize(t.Description));
+        _resourceInsertCommand.Parameters["@NameCode"].Value = DataHelper.OrDbNull(TranslatableDescription.Serialize(t.Description));
         _resourceInsertCommand.Parameters["@ResourceType"].Value = t.ResourceType;
         _resourceInsertCommand.Parameters["@DataValueType"].Value = t.ValueType;
         _resourceInsertCommand.Parameters["@ShortName"].Value = t.ShortName;
@@ -621,16 +622,16 @@ namespace Dalvato.Go.Persistence.Sql
         _resourceInsertCommand.Parameters["@IsOnline"].Value = t.IsOnline;
         _resourceInsertCommand.Parameters["@Labels"].Value = ResourceLabel.Serialize(t.Labels);
         _resourceInsertCommand.Parameters["@HasToBeSaved"].Value = t.HasToBeSaved;
-        _resourceInsertCommand.Parameters["@HistoricalValueTypeLength"].Value = SqlHelper.AsDbValue(t.HistoricalMetadata.ValueTypeLength);
-        _resourceInsertCommand.Parameters["@HistoricalDecimalPosition"].Value = SqlHelper.AsDbValue(t.HistoricalMetadata.DecimalPosition);
-        _resourceInsertCommand.Parameters["@HistoricalIsSigned"].Value = SqlHelper.AsDbValue(t.HistoricalMetadata.IsSigned);
-        _resourceInsertCommand.Parameters["@UserDefinedLongName"].Value = SqlHelper.AsDbValue(t.UserDefined.LongName);
-        _resourceInsertCommand.Parameters["@UserDefinedShortName"].Value = SqlHelper.AsDbValue(t.UserDefined.ShortName);
+        _resourceInsertCommand.Parameters["@HistoricalValueTypeLength"].Value = DataHelper.OrDbNull(t.HistoricalMetadata.ValueTypeLength);
+        _resourceInsertCommand.Parameters["@HistoricalDecimalPosition"].Value = DataHelper.OrDbNull(t.HistoricalMetadata.DecimalPosition);
+        _resourceInsertCommand.Parameters["@HistoricalIsSigned"].Value = DataHelper.OrDbNull(t.HistoricalMetadata.IsSigned);
+        _resourceInsertCommand.Parameters["@UserDefinedLongName"].Value = DataHelper.OrDbNull(t.UserDefined.LongName);
+        _resourceInsertCommand.Parameters["@UserDefinedShortName"].Value = DataHelper.OrDbNull(t.UserDefined.ShortName);
         _resourceInsertCommand.Parameters["@UserDefinedAlarmDelay"].Value = t.UserDefined.AlarmDelay;
         _resourceInsertCommand.Parameters["@UserDefinedIsPreferred"].Value = t.UserDefined.IsPreferred;
-        _resourceInsertCommand.Parameters["@UserDefinedColor"].Value = SqlHelper.AsDbParameter(t.UserDefined.Color, true);
-        _resourceInsertCommand.Parameters["@UserDefinedHighThreshold"].Value = SqlHelper.AsDbValue(t.UserDefined.HighThreshold);
-        _resourceInsertCommand.Parameters["@UserDefinedLowThreshold"].Value = SqlHelper.AsDbValue(t.UserDefined.LowThreshold);
+        _resourceInsertCommand.Parameters["@UserDefinedColor"].Value = DataHelper.ToDbValue(t.UserDefined.Color, true);
+        _resourceInsertCommand.Parameters["@UserDefinedHighThreshold"].Value = DataHelper.OrDbNull(t.UserDefined.HighThreshold);
+        _resourceInsertCommand.Parameters["@UserDefinedLowThreshold"].Value = DataHelper.OrDbNull(t.UserDefined.LowThreshold);
 
         _resourceInsertCommand.ExecuteNonQuery();
 
@@ -648,8 +649,8 @@ namespace Dalvato.Go.Persistence.Sql
         command.CommandType = CommandType.Text;
         command.CommandText = SitesSqlInsert;
         command.Transaction = transaction;
-        command.Parameters.Add("@ValidStartTime", SqlDbType.DateTime).Value = SqlHelper.CheckMinimum(site.ValidStartTime);
-        command.Parameters.Add("@ValidEndTime", SqlDbType.DateTime).Value = SqlHelper.CheckMaximum(site.ValidEndTime);
+        command.Parameters.Add("@ValidStartTime", SqlDbType.DateTime).Value = DataHelper.ClampToMinSqlDate(site.ValidStartTime);
+        command.Parameters.Add("@ValidEndTime", SqlDbType.DateTime).Value = DataHelper.ClampToMaxSqlDate(site.ValidEndTime);
         command.Parameters.Add("@HasData", SqlDbType.Bit).Value = site.HasData;
         // A site without a serializer version gets
         // HistoricalSerializerLibrary.LastSerializerVersion.
@@ -663,9 +664,9 @@ namespace Dalvato.Go.Persistence.Sql
 
     private void LoadDevicesBySite(CompactSite site, LoadSiteOptions level)
     {
-      // The load command is rebuilt and prepared only when SqlHelper.CheckCommandHealth rejects
+      // The load command is rebuilt and prepared only when DataHelper.DisposeIfClosed rejects
       // the cached one. Otherwise only @IDSites is refreshed in the else branch.
-      if (!SqlHelper.CheckCommandHealth(_deviceLoadCommand))
+      if (!DataHelper.DisposeIfClosed(_deviceLoadCommand))
       {
         _deviceLoadCommand = new SqlCommand
         {
@@ -686,9 +687,9 @@ namespace Dalvato.Go.Persistence.Sql
       using (SqlDataReader reader = _deviceLoadCommand.ExecuteReader())
         while (reader.Read())
         {
-          var  origin      = (OriginType) SqlHelper.ToInt16(reader["Origin"]);
+          var  origin      = (OriginType) DataHelper.ToInt16(reader["Origin"]);
           DeviceCoordinates coordinates =
-            DeviceCoordinates.Parse(SqlHelper.ToDbString(reader["Coordinates"]));
+            DeviceCoordinates.Parse(DataHelper.ToStringOrEmpty(reader["Coordinates"]));
 
           CompactDevice device;
 
@@ -698,12 +699,12 @@ namespace Dalvato.Go.Persistence.Sql
                 PhysicalDevice pd = new PhysicalDevice(coordinates);
                 device           = pd;
 
-                pd.DriverStatus  = (DriverInfo) SqlHelper.ToInt16(reader["DriverStatus"]);
+                pd.DriverStatus  = (DriverInfo) DataHelper.ToInt16(reader["DriverStatus"]);
 
-                pd.IdentificationInformation.FirmwareMaskNumber = SqlHelper.ToDbUInt32(reader["IdentificationFirmwareMaskNumber"]);
-                pd.IdentificationInformation.FirmwareRevision   = SqlHelper.ToDbUInt32(reader["IdentificationFirmwareRevision"]);
-                pd.IdentificationInformation.ModelNumber        = SqlHelper.ToDbUInt32(reader["IdentificationModelNumber"]);
-                pd.IdentificationInformation.PolycarbonateNumber = SqlHelper.ToDbUInt32(reader["IdentificationPolycarbonateNumber"]);
+                pd.IdentificationInformation.FirmwareMaskNumber = DataHelper.ToUInt32(reader["IdentificationFirmwareMaskNumber"]);
+                pd.IdentificationInformation.FirmwareRevision   = DataHelper.ToUInt32(reader["IdentificationFirmwareRevision"]);
+                pd.IdentificationInformation.ModelNumber        = DataHelper.ToUInt32(reader["IdentificationModelNumber"]);
+                pd.IdentificationInformation.PolycarbonateNumber = DataHelper.ToUInt32(reader["IdentificationPolycarbonateNumber"]);
               break;
             case OriginType.Logical:
               device = new LogicalDevice(coordinates);
@@ -715,14 +716,14 @@ namespace Dalvato.Go.Persistence.Sql
           }
 
           device.Site                 = site;
-          device.PersistenceState.SetId(SqlHelper.ToDbInt32(reader["ID"]));
+          device.PersistenceState.SetId(DataHelper.ToInt32(reader["ID"]));
           // ModelName, IsOnline and UserDefinedIsPreferred are cast directly instead of going
           // through SqlHelper. A NULL in any of them throws and ends the load of the whole site.
           device.ModelName            = (String) reader["ModelName"];
           device.IsOnline             = (Boolean) reader["IsOnline"];
 
-          device.UserDefined.LongName = SqlHelper.ToDbString(reader["UserDefinedLongName"]);
-          device.UserDefined.ShortName = SqlHelper.ToDbString(reader["UserDefinedShortName"]);
+          device.UserDefined.LongName = DataHelper.ToStringOrEmpty(reader["UserDefinedLongName"]);
+          device.UserDefined.ShortName = DataHelper.ToStringOrEmpty(reader["UserDefinedShortName"]);
           device.UserDefined.IsPreferred = (Boolean) reader["UserDefinedIsPreferred"];
 
           site.Add(device);
@@ -733,7 +734,7 @@ namespace Dalvato.Go.Persistence.Sql
 
     private void LoadInterfacesBySite(CompactSite site, LoadSiteOptions level)
     {
-      if (!SqlHelper.CheckCommandHealth(_interfaceLoadCommand))
+      if (!DataHelper.DisposeIfClosed(_interfaceLoadCommand))
       {
         _interfaceLoadCommand = new SqlCommand
         {
@@ -754,9 +755,9 @@ namespace Dalvato.Go.Persistence.Sql
       using (SqlDataReader reader = _interfaceLoadCommand.ExecuteReader())
         while (reader.Read())
         {
-          var  origin      = (OriginType) SqlHelper.ToInt16(reader["Origin"]);
+          var  origin      = (OriginType) DataHelper.ToInt16(reader["Origin"]);
           InterfaceCoordinates coordinates =
-            InterfaceCoordinates.TryParse(SqlHelper.ToDbString(reader["Coordinates"]));
+            InterfaceCoordinates.TryParse(DataHelper.ToStringOrEmpty(reader["Coordinates"]));
 
           CompactInterface i;
 
@@ -764,9 +765,9 @@ namespace Dalvato.Go.Persistence.Sql
           {
             case OriginType.Physical:
               InterfaceSettings interfaceSettings =
-                InterfaceSettingsSerializer.Deserialize(SqlHelper.ToDbString(reader["Settings"]));
+                InterfaceSettingsSerializer.Deserialize(DataHelper.ToStringOrEmpty(reader["Settings"]));
               FieldBusCommunicationSettings fieldbusSettings =
-                (FieldBusCommunicationSettings) SqlHelper.ToInt16(reader["FieldbusSettings"]);
+                (FieldBusCommunicationSettings) DataHelper.ToInt16(reader["FieldbusSettings"]);
 
               i = new PhysicalInterface(coordinates, interfaceSettings, fieldbusSettings);
               break;
@@ -779,7 +780,7 @@ namespace Dalvato.Go.Persistence.Sql
 
           i.Site            = site;
           i.IsVolatile      = false;
-          i.PersistenceState.SetId(SqlHelper.ToDbInt32(reader["ID"]));
+          i.PersistenceState.SetId(DataHelper.ToInt32(reader["ID"]));
 
           site.Add(i);
         }
@@ -809,13 +810,13 @@ namespace Dalvato.Go.Persistence.Sql
             site = new CompactSite(true);
 
             // Load full site.
-            site.PersistenceState.SetId(SqlHelper.ToDbInt32(reader["ID"]));
-            site.ValidStartTime = SqlHelper.ToDbDateTime(reader["ValidStartTime"]);
+            site.PersistenceState.SetId(DataHelper.ToInt32(reader["ID"]));
+            site.ValidStartTime = DataHelper.ToDateTime(reader["ValidStartTime"]);
             // The stored end time is not read: the site with the highest ID always gets
             // MaxSqlCeDate as its end.
             site.ValidEndTime = DateTimeHelper.MaxSqlCeDate;
-            site.HasData = SqlHelper.ToDbBoolean(reader["HasData"]);
-            site.HistoricalSerializerVersion = SqlHelper.ToDbInt32Nullable(reader["HistoricalSerializerVersion"]);
+            site.HasData = DataHelper.ToBooleanOrFalse(reader["HasData"]);
+            site.HistoricalSerializerVersion = DataHelper.ToNullableInt32(reader["HistoricalSerializerVersion"]);
             site.EndEdit();
           }
       }
@@ -825,7 +826,7 @@ namespace Dalvato.Go.Persistence.Sql
 
     private void LoadResourcesBySite(CompactSite site)
     {
-      if (!SqlHelper.CheckCommandHealth(_resourceLoadCommand))
+      if (!DataHelper.DisposeIfClosed(_resourceLoadCommand))
       {
         _resourceLoadCommand = new SqlCommand
         {
@@ -846,8 +847,8 @@ namespace Dalvato.Go.Persistence.Sql
       using (SqlDataReader reader = _resourceLoadCommand.ExecuteReader())
         while (reader.Read())
         {
-          var  origin      = (OriginType) SqlHelper.ToInt16(reader[(Int32) ResourcesField.Origin]);
-          String coordinatesString = SqlHelper.ToDbString(reader[(Int32) ResourcesField.Coordinates]);
+          var  origin      = (OriginType) DataHelper.ToInt16(reader[(Int32) ResourcesField.Origin]);
+          String coordinatesString = DataHelper.ToStringOrEmpty(reader[(Int32) ResourcesField.Coordinates]);
 
           ResourceCoordinates coordinates = ResourceCoordinates.Parse(coordinatesString);
 
@@ -863,32 +864,32 @@ namespace Dalvato.Go.Persistence.Sql
           resource.BeginEdit();
 
           resource.Site = site;
-          resource.PersistenceState.SetId(SqlHelper.ToDbInt32(reader[(Int32) ResourcesField.ID]));
+          resource.PersistenceState.SetId(DataHelper.ToInt32(reader[(Int32) ResourcesField.ID]));
 
           // The double cast first unboxes the value as Int16, so the column must come back as
           // smallint. Any other SQL type throws InvalidCastException here.
           resource.ResourceType = (ResourceType) (Int32) (Int16) reader[(Int32) ResourcesField.ResourceType];
           resource.ValueType =(DataValueType) (Int32) (Int16) reader[(Int32) ResourcesField.DataValueType];
-          resource.Description = TranslatableDescription.Deserialize(SqlHelper.ToDbString(reader[(Int32) ResourcesField.NameCode]));
+          resource.Description = TranslatableDescription.Deserialize(DataHelper.ToStringOrEmpty(reader[(Int32) ResourcesField.NameCode]));
           // Three columns make up one DataValueStructure: value type length, decimal position and
           // sign.
           resource.HistoricalMetadata =
-            new DataValueStructure(SqlHelper.ToDbInt32(reader[(Int32) ResourcesField.HistoricalValueTypeLength]),
-                                   SqlHelper.ToDbInt32(reader[(Int32) ResourcesField.HistoricalDecimalPosition]),
-                                   SqlHelper.ToDbBoolean(reader[(Int32) ResourcesField.HistoricalIsSigned]));
-          resource.ShortName = SqlHelper.ToDbString(reader[(Int32) ResourcesField.ShortName]);
-          resource.MeasurementUnitCode = SqlHelper.ToDbString(reader[(Int32) ResourcesField.MeasurementUnitCode]);
-          resource.IsOnline = SqlHelper.ToDbBoolean(reader[(Int32) ResourcesField.IsOnline]);
-          resource.Labels = ResourceLabel.Deserialize(SqlHelper.ToDbString(reader[(Int32) ResourcesField.Label]));
-          resource.HasToBeSaved = SqlHelper.ToDbBoolean(reader[(Int32) ResourcesField.HasToBeSaved]);
+            new DataValueStructure(DataHelper.ToInt32(reader[(Int32) ResourcesField.HistoricalValueTypeLength]),
+                                   DataHelper.ToInt32(reader[(Int32) ResourcesField.HistoricalDecimalPosition]),
+                                   DataHelper.ToBooleanOrFalse(reader[(Int32) ResourcesField.HistoricalIsSigned]));
+          resource.ShortName = DataHelper.ToStringOrEmpty(reader[(Int32) ResourcesField.ShortName]);
+          resource.MeasurementUnitCode = DataHelper.ToStringOrEmpty(reader[(Int32) ResourcesField.MeasurementUnitCode]);
+          resource.IsOnline = DataHelper.ToBooleanOrFalse(reader[(Int32) ResourcesField.IsOnline]);
+          resource.Labels = ResourceLabel.Deserialize(DataHelper.ToStringOrEmpty(reader[(Int32) ResourcesField.Label]));
+          resource.HasToBeSaved = DataHelper.ToBooleanOrFalse(reader[(Int32) ResourcesField.HasToBeSaved]);
 
-          resource.UserDefined.LongName = SqlHelper.ToDbString(reader[(Int32) ResourcesField.UserDefinedLongName]);
-          resource.UserDefined.ShortName = SqlHelper.ToDbString(reader[(Int32) ResourcesField.UserDefinedShortName]);
-          resource.UserDefined.AlarmDelay = SqlHelper.ToDbInt32(reader[(Int32) ResourcesField.UserDefinedAlarmDelay]);
-          resource.UserDefined.IsPreferred = SqlHelper.ToDbBoolean(reader[(Int32) ResourcesField.UserDefinedIsPreferred]);
-          resource.UserDefined.Color = SqlHelper.ToDbString(reader[(Int32) ResourcesField.UserDefinedColor]);
-          resource.UserDefined.HighThreshold = SqlHelper.ToDecimalNullable(reader[(Int32) ResourcesField.UserDefinedHighThreshold]);
-          resource.UserDefined.LowThreshold = SqlHelper.ToDecimalNullable(reader[(Int32) ResourcesField.UserDefinedLowThreshold]);
+          resource.UserDefined.LongName = DataHelper.ToStringOrEmpty(reader[(Int32) ResourcesField.UserDefinedLongName]);
+          resource.UserDefined.ShortName = DataHelper.ToStringOrEmpty(reader[(Int32) ResourcesField.UserDefinedShortName]);
+          resource.UserDefined.AlarmDelay = DataHelper.ToInt32(reader[(Int32) ResourcesField.UserDefinedAlarmDelay]);
+          resource.UserDefined.IsPreferred = DataHelper.ToBooleanOrFalse(reader[(Int32) ResourcesField.UserDefinedIsPreferred]);
+          resource.UserDefined.Color = DataHelper.ToStringOrEmpty(reader[(Int32) ResourcesField.UserDefinedColor]);
+          resource.UserDefined.HighThreshold = DataHelper.ToNullableDecimal(reader[(Int32) ResourcesField.UserDefinedHighThreshold]);
+          resource.UserDefined.LowThreshold = DataHelper.ToNullableDecimal(reader[(Int32) ResourcesField.UserDefinedLowThreshold]);
 
           resource.EndEdit();
 
@@ -915,12 +916,12 @@ namespace Dalvato.Go.Persistence.Sql
           site = new CompactSite(true);
 
           // Load full site.
-          site.PersistenceState.SetId(SqlHelper.ToDbInt32(reader["ID"]));
-          site.ValidStartTime = SqlHelper.ToDbDateTime(reader["ValidStartTime"]);
+          site.PersistenceState.SetId(DataHelper.ToInt32(reader["ID"]));
+          site.ValidStartTime = DataHelper.ToDateTime(reader["ValidStartTime"]);
           // A NULL end time, written for an open period, comes back as MaxSqlCeDate.
-          site.ValidEndTime = SqlHelper.ToDbDateTime(reader["ValidEndTime"], DateTimeHelper.MaxSqlCeDate);
-          site.HasData = SqlHelper.ToDbBoolean(reader["HasData"]);
-          site.HistoricalSerializerVersion = SqlHelper.ToDbInt32Nullable(reader["HistoricalSerializerVersion"]);
+          site.ValidEndTime = DataHelper.ToDateTime(reader["ValidEndTime"], DateTimeHelper.MaxSqlCeDate);
+          site.HasData = DataHelper.ToBooleanOrFalse(reader["HasData"]);
+          site.HistoricalSerializerVersion = DataHelper.ToNullableInt32(reader["HistoricalSerializerVersion"]);
           site.EndEdit();
         }
       }
@@ -930,7 +931,7 @@ namespace Dalvato.Go.Persistence.Sql
 
     private void UpdateDevicesUserInformation(IEnumerable<CompactDevice> devices, SqlTransaction transaction)
     {
-      if (!SqlHelper.CheckCommandHealth(_deviceUserInfoUpdateCommand))
+      if (!DataHelper.DisposeIfClosed(_deviceUserInfoUpdateCommand))
       {
         _deviceUserInfoUpdateCommand = new SqlCommand
         {
@@ -960,9 +961,9 @@ namespace Dalvato.Go.Persistence.Sql
         if (!device.PersistenceState.IsDirty) continue;
 
         _deviceUserInfoUpdateCommand.Parameters["@ID"].Value = device.PersistenceState.Id;
-        _deviceUserInfoUpdateCommand.Parameters["@UserDefinedLongName"].Value = SqlHelper.AsDbValue(device.UserDefined.LongName);
-        _deviceUserInfoUpdateCommand.Parameters["@UserDefinedShortName"].Value = SqlHelper.AsDbValue(device.UserDefined.ShortName);
-        _deviceUserInfoUpdateCommand.Parameters["@UserDefinedIsPreferred"].Value = SqlHelper.AsDbValue(device.UserDefined.IsPreferred);
+        _deviceUserInfoUpdateCommand.Parameters["@UserDefinedLongName"].Value = DataHelper.OrDbNull(device.UserDefined.LongName);
+        _deviceUserInfoUpdateCommand.Parameters["@UserDefinedShortName"].Value = DataHelper.OrDbNull(device.UserDefined.ShortName);
+        _deviceUserInfoUpdateCommand.Parameters["@UserDefinedIsPreferred"].Value = DataHelper.OrDbNull(device.UserDefined.IsPreferred);
 
         _deviceUserInfoUpdateCommand.ExecuteNonQuery();
 
@@ -972,7 +973,7 @@ namespace Dalvato.Go.Persistence.Sql
 
     private void UpdateResourcesUserInformation(IEnumerable<CompactResource> resources, SqlTransaction transaction)
     {
-      if (!SqlHelper.CheckCommandHealth(_resourceUserInfoUpdateCommand))
+      if (!DataHelper.DisposeIfClosed(_resourceUserInfoUpdateCommand))
       {
         _resourceUserInfoUpdateCommand = new SqlCommand
         {
@@ -1010,13 +1011,13 @@ namespace Dalvato.Go.Persistence.Sql
         if (!resource.PersistenceState.IsDirty) continue;
 
         _resourceUserInfoUpdateCommand.Parameters["@ID"].Value = resource.PersistenceState.Id;
-        _resourceUserInfoUpdateCommand.Parameters["@UserDefinedLongName"].Value = SqlHelper.AsDbValue(resource.UserDefined.LongName);
-        _resourceUserInfoUpdateCommand.Parameters["@UserDefinedShortName"].Value = SqlHelper.AsDbValue(resource.UserDefined.ShortName);
-        _resourceUserInfoUpdateCommand.Parameters["@UserDefinedAlarmDelay"].Value = SqlHelper.AsDbValue(resource.UserDefined.AlarmDelay);
-        _resourceUserInfoUpdateCommand.Parameters["@UserDefinedIsPreferred"].Value = SqlHelper.AsDbValue(resource.UserDefined.IsPreferred);
-        _resourceUserInfoUpdateCommand.Parameters["@UserDefinedColor"].Value = SqlHelper.AsDbValue(resource.UserDefined.Color);
-        _resourceUserInfoUpdateCommand.Parameters["@UserDefinedHighThreshold"].Value = SqlHelper.AsDbValue(resource.UserDefined.HighThreshold);
-        _resourceUserInfoUpdateCommand.Parameters["@UserDefinedLowThreshold"].Value = SqlHelper.AsDbValue(resource.UserDefined.LowThreshold);
+        _resourceUserInfoUpdateCommand.Parameters["@UserDefinedLongName"].Value = DataHelper.OrDbNull(resource.UserDefined.LongName);
+        _resourceUserInfoUpdateCommand.Parameters["@UserDefinedShortName"].Value = DataHelper.OrDbNull(resource.UserDefined.ShortName);
+        _resourceUserInfoUpdateCommand.Parameters["@UserDefinedAlarmDelay"].Value = DataHelper.OrDbNull(resource.UserDefined.AlarmDelay);
+        _resourceUserInfoUpdateCommand.Parameters["@UserDefinedIsPreferred"].Value = DataHelper.OrDbNull(resource.UserDefined.IsPreferred);
+        _resourceUserInfoUpdateCommand.Parameters["@UserDefinedColor"].Value = DataHelper.OrDbNull(resource.UserDefined.Color);
+        _resourceUserInfoUpdateCommand.Parameters["@UserDefinedHighThreshold"].Value = DataHelper.OrDbNull(resource.UserDefined.HighThreshold);
+        _resourceUserInfoUpdateCommand.Parameters["@UserDefinedLowThreshold"].Value = DataHelper.OrDbNull(resource.UserDefined.LowThreshold);
 
         _resourceUserInfoUpdateCommand.ExecuteNonQuery();
 

@@ -1,3 +1,4 @@
+using App.Persistence;
 using System;
 using System.Data;
 using System.Data.SqlClient;
@@ -153,26 +154,26 @@ namespace Dalvato.Go.Persistence.Sql
                     {
                         HistoricalDataProfile Profile = new HistoricalDataProfile
                         {
-                            Name = SqlHelper.ToDbString(Reader["Name"]),
-                            IsAbsolute = SqlHelper.ToDbBoolean(Reader["IsAbsolute"]),
-                            IsHaccp = SqlHelper.ToDbBoolean(Reader["IsHaccp"])
+                            Name = DataHelper.ToStringOrEmpty(Reader["Name"]),
+                            IsAbsolute = DataHelper.ToBooleanOrFalse(Reader["IsAbsolute"]),
+                            IsHaccp = DataHelper.ToBooleanOrFalse(Reader["IsHaccp"])
                         };
 
-                        ((Set<ResourceCoordinates>)Profile).IsReadOnly = SqlHelper.ToDbBoolean(Reader["IsReadOnly"]);
-                        Profile.IsAutomatic = SqlHelper.ToDbBoolean(Reader["IsAutomatic"]);
+                        ((Set<ResourceCoordinates>)Profile).IsReadOnly = DataHelper.ToBooleanOrFalse(Reader["IsReadOnly"]);
+                        Profile.IsAutomatic = DataHelper.ToBooleanOrFalse(Reader["IsAutomatic"]);
 
-                        ((Set<ResourceCoordinates>)Profile).AddRange(HistoricalDataProfile.Deserialize(SqlHelper.ToDbString(Reader["ResourceCoordinates"])));
+                        ((Set<ResourceCoordinates>)Profile).AddRange(HistoricalDataProfile.Deserialize(DataHelper.ToStringOrEmpty(Reader["ResourceCoordinates"])));
 
                         // The dates are read only for absolute profiles, and the interval type
                         // only for relative ones, mirroring how the save nulls the unused columns.
                         if (Profile.IsAbsolute)
-                            Profile.Absolute = new Dalvato.Go.Common.DataTypes.TimeInterval(SqlHelper.ToDbDateTime(Reader["FromDate"]), SqlHelper.ToDbDateTime(Reader["ToDate"]));
+                            Profile.Absolute = new Dalvato.Go.Common.DataTypes.TimeInterval(DataHelper.ToDateTime(Reader["FromDate"]), DataHelper.ToDateTime(Reader["ToDate"]));
                         else
-                            Profile.HistoricalIntervalType = (Dalvato.Go.Constants.Enums.HistoricalIntervalType)SqlHelper.ToDbInt32(Reader["IntervalType"]);
+                            Profile.HistoricalIntervalType = (Dalvato.Go.Constants.Enums.HistoricalIntervalType)DataHelper.ToInt32(Reader["IntervalType"]);
 
                         // Gives the loaded profile its row ID, which InsertOrUpdateProfile later
                         // binds as @ID when it updates.
-                        Profile.PersistenceState.Consolidate(SqlHelper.ToDbInt32(Reader["ID"]));
+                        Profile.PersistenceState.Consolidate(DataHelper.ToInt32(Reader["ID"]));
 
                         Collection.Add(Profile);
                     }
@@ -222,13 +223,13 @@ namespace Dalvato.Go.Persistence.Sql
                         // matching the key that the UPDATE in SaveRecipientValidation filters on.
                         if (Reader.Read())
                         {
-                            string recipient = SqlHelper.ToDbString(Reader["Recipient"]);
-                            short validationType = SqlHelper.ToInt16(Reader["ValidationType"]);
+                            string recipient = DataHelper.ToStringOrEmpty(Reader["Recipient"]);
+                            short validationType = DataHelper.ToInt16(Reader["ValidationType"]);
                             // A NULL Validated or LastFail column becomes a null DateTime,
                             // matching the DBNull written by SaveRecipientValidation.
-                            DateTime? validated = SqlHelper.ToDbDateTimeNullable(Reader["Validated"]);
-                            DateTime? lastFail = SqlHelper.ToDbDateTimeNullable(Reader["LastFail"]);
-                            string randomCode = SqlHelper.ToDbString(Reader["RandomCode"]);
+                            DateTime? validated = DataHelper.ToNullableDateTime(Reader["Validated"]);
+                            DateTime? lastFail = DataHelper.ToNullableDateTime(Reader["LastFail"]);
+                            string randomCode = DataHelper.ToStringOrEmpty(Reader["RandomCode"]);
                             RecipientValidation obj = new RecipientValidation(recipient, (RecipientValidationType)validationType)
                             {
                                 ValidatedAt = validated,

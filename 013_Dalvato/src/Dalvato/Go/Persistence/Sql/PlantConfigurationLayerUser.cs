@@ -1,3 +1,4 @@
+using App.Persistence;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -423,11 +424,11 @@ namespace Dalvato.Go.Persistence.Sql
                     while (reader.Read())
                         {
                             PermissionSetting setting = new PermissionSetting(
-                        SqlHelper.ToDbInt32(reader["IDPermissions"]), group, SqlHelper.ToDbInt32(reader["Level"]));
+                        DataHelper.ToInt32(reader["IDPermissions"]), group, DataHelper.ToInt32(reader["Level"]));
 
                             // The database id is applied after construction, since the constructor
                             // takes only the permission id, group and level.
-                            setting.PersistenceState.SetId(SqlHelper.ToDbInt32(reader["ID"]));
+                            setting.PersistenceState.SetId(DataHelper.ToInt32(reader["ID"]));
                             settings.Add(setting);
                     }
                 }
@@ -471,15 +472,15 @@ namespace Dalvato.Go.Persistence.Sql
 
                     while (reader.Read())
                     {
-                        newEvent = new UserActivityEvent { Timestamp = SqlHelper.ToDbDateTime(reader["Timestamp"]) };
+                        newEvent = new UserActivityEvent { Timestamp = DataHelper.ToDateTime(reader["Timestamp"]) };
                         newEvent.SetActivity(
-                            SqlHelper.ToDbGuid(reader["ActivityId"]),
-                            SqlHelper.ToDbString(reader["ActivityName"]),
-                            SqlHelper.ToDbString(reader["ActivityProperties"]));
+                            DataHelper.ToGuid(reader["ActivityId"]),
+                            DataHelper.ToStringOrEmpty(reader["ActivityName"]),
+                            DataHelper.ToStringOrEmpty(reader["ActivityProperties"]));
                         newEvent.SetUser(
-                            SqlHelper.ToDbInt32Nullable(reader["IDUser"]),
-                            SqlHelper.ToDbString(reader["UserName"]),
-                            SqlHelper.ToDbString(reader["UserGroup"]));
+                            DataHelper.ToNullableInt32(reader["IDUser"]),
+                            DataHelper.ToStringOrEmpty(reader["UserName"]),
+                            DataHelper.ToStringOrEmpty(reader["UserGroup"]));
                         events.Add(newEvent);
                     }
                 }
@@ -518,13 +519,13 @@ namespace Dalvato.Go.Persistence.Sql
                 {
                     while (reader.Read())
                     {
-                        UserGroup group = new UserGroup(SqlHelper.ToDbString(reader["Name"]));
+                        UserGroup group = new UserGroup(DataHelper.ToStringOrEmpty(reader["Name"]));
                         // The id is set right after construction, before the other fields are
                         // filled in.
-                        group.PersistenceState.SetId(SqlHelper.ToDbInt32(reader["ID"]));
-                        group.Description = SqlHelper.ToDbString(reader["Description"]);
-                        group.IsEnabled = SqlHelper.ToDbBoolean(reader["IsEnabled"]);
-                        group.IsDefaultAdministratorsGroup = SqlHelper.ToDbBoolean(reader["IsDefaultAdministrator"]);
+                        group.PersistenceState.SetId(DataHelper.ToInt32(reader["ID"]));
+                        group.Description = DataHelper.ToStringOrEmpty(reader["Description"]);
+                        group.IsEnabled = DataHelper.ToBooleanOrFalse(reader["IsEnabled"]);
+                        group.IsDefaultAdministratorsGroup = DataHelper.ToBooleanOrFalse(reader["IsDefaultAdministrator"]);
                         groups.Add(group);
                     }
                 }
@@ -572,14 +573,14 @@ namespace Dalvato.Go.Persistence.Sql
                     while (reader.Read())
                     {
                         User user = new User();
-                        user.PersistenceState.SetId(SqlHelper.ToDbInt32(reader["ID"]));
-                        user.Name = SqlHelper.ToDbString(reader["Name"]);
-                        user.Description = SqlHelper.ToDbString(reader["Description"]);
-                        user.PasswordEncryption = SqlHelper.ToDbString(reader["PasswordEncryption"]);
-                        user.DefaultPage = SqlHelper.ToDbInt32(reader["StartPage"]);
-                        ((UserCore)user).IsEnabled = SqlHelper.ToDbBoolean(reader["IsEnabled"]);
-                        user.IsDefaultAdministrator = SqlHelper.ToDbBoolean(reader["IsDefaultAdministrator"]);
-                        user.LandingPageXml = SqlHelper.ToDbString(reader["LandingPageXml"]);
+                        user.PersistenceState.SetId(DataHelper.ToInt32(reader["ID"]));
+                        user.Name = DataHelper.ToStringOrEmpty(reader["Name"]);
+                        user.Description = DataHelper.ToStringOrEmpty(reader["Description"]);
+                        user.PasswordEncryption = DataHelper.ToStringOrEmpty(reader["PasswordEncryption"]);
+                        user.DefaultPage = DataHelper.ToInt32(reader["StartPage"]);
+                        ((UserCore)user).IsEnabled = DataHelper.ToBooleanOrFalse(reader["IsEnabled"]);
+                        user.IsDefaultAdministrator = DataHelper.ToBooleanOrFalse(reader["IsDefaultAdministrator"]);
+                        user.LandingPageXml = DataHelper.ToStringOrEmpty(reader["LandingPageXml"]);
                         // With a group, each loaded user is added to it. Calling this twice for
                         // the same group adds the users again.
                         group?.AddUser(user);

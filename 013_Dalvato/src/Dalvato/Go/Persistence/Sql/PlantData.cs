@@ -1,5 +1,7 @@
 #region USING DIRECTIVES
 
+using App.Persistence;
+
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -141,7 +143,7 @@ namespace Dalvato.Go.Persistence.Sql
 			// NOTA: non servono le coordinate di risorsa perchè sono associate ai tipi
 			//  di record (e salvate nella tabella delle costanti).
 
-			command.Parameters["@Timestamp"].Value = SqlHelper.AsDbParameter(record.Timestamp, false);
+			command.Parameters["@Timestamp"].Value = DataHelper.ToDbValue(record.Timestamp, false);
 			command.Parameters["@Type"].Value = (short) record.Type;
 			command.Parameters["@IDRef"].Value = record.RefId;
 			command.Parameters["@BinaryLength"].Value = record.BinaryLength;
@@ -178,7 +180,7 @@ namespace Dalvato.Go.Persistence.Sql
 				record.Timestamp = reader.GetDateTime(1);
 				record.Type = (HistoricalRecordType) reader.GetInt16(2);
 				// A NULL IDLastAll reads as -1.
-				record.LastAllId = reader[3].ToDbInt32(NoAllResourcesRecordId);
+				record.LastAllId = reader[3].ToInt32(NoAllResourcesRecordId);
 				record.RefId = reader.GetInt32(4);
 				record.BinaryLength = length;
 
@@ -253,7 +255,7 @@ namespace Dalvato.Go.Persistence.Sql
 				HistoricalRecord? record = null;
 
 				// The prepared command is reused while it is healthy, and only the ID is rebound.
-				if (!SqlHelper.CheckCommandHealth(_loadRecordByIdCommand))
+				if (!DataHelper.DisposeIfClosed(_loadRecordByIdCommand))
 				{
 					_loadRecordByIdCommand = new SqlCommand
 											 {
@@ -303,15 +305,15 @@ namespace Dalvato.Go.Persistence.Sql
 				// The bounds are pasted into the SQL text as date literals, clamped first by
 				// CheckMinimum and CheckMaximum.
 				var query = ResolveTableName(string.Format(HistoricalDataRecordSizeSum,
-					SqlHelper.CheckMinimum(interval.Since).ToSqlDate(),
-					SqlHelper.CheckMaximum(interval.Until).ToSqlDate()));
+					DataHelper.ClampToMinSqlDate(interval.Since).ToSqlDateLiteral(),
+					DataHelper.ClampToMaxSqlDate(interval.Until).ToSqlDateLiteral()));
 
 				using (var command = new SqlCommand(query))
 				{
 					command.Connection = this._connection;
 					command.CommandTimeout = Convert.ToInt32(GenericSettings.DatabaseLongCommandTimeout.Value.TotalSeconds);
 					var temp = command.ExecuteScalar();
-					size += temp.ToDbInt64();
+					size += temp.ToInt64();
 				}
 
 				// Besides the binary lengths, 16 is added for every record counted in the
@@ -356,8 +358,8 @@ namespace Dalvato.Go.Persistence.Sql
 						_countSnapshotRecordCommand.Prepare();
 					}
 
-					_countSnapshotRecordCommand.Parameters["@From"].Value = SqlHelper.CheckMinimum(interval.Since);
-					_countSnapshotRecordCommand.Parameters["@To"].Value = SqlHelper.CheckMaximum(interval.Until);
+					_countSnapshotRecordCommand.Parameters["@From"].Value = DataHelper.ClampToMinSqlDate(interval.Since);
+					_countSnapshotRecordCommand.Parameters["@To"].Value = DataHelper.ClampToMaxSqlDate(interval.Until);
 
 					_countSnapshotRecordCommand.CommandTimeout = Convert.ToInt32(GenericSettings.DatabaseLongCommandTimeout.Value.TotalSeconds);
 					var result = _countSnapshotRecordCommand.ExecuteScalar();
@@ -535,7 +537,7 @@ namespace Dalvato.Go.Persistence.Sql
 						this._insertIntoSequentialTableCommand.Prepare();
 					}
 
-					this._insertIntoSequentialTableCommand.Parameters["@Timestamp"].Value = SqlHelper.AsDbParameter(timestamp, false);
+					this._insertIntoSequentialTableCommand.Parameters["@Timestamp"].Value = DataHelper.ToDbValue(timestamp, false);
 					this._insertIntoSequentialTableCommand.Parameters["@InterfaceId"].Value = coordinates.InterfaceCoordinates.Id;
 					this._insertIntoSequentialTableCommand.Parameters["@Address"].Value = coordinates.DeviceId.Address;
 					this._insertIntoSequentialTableCommand.Parameters["@AddressHigh"].Value = coordinates.DeviceId.Family;
@@ -715,8 +717,8 @@ namespace Dalvato.Go.Persistence.Sql
 						this._countRecordCommand.Prepare();
 					}
 
-					this._countRecordCommand.Parameters["@From"].Value = SqlHelper.CheckMinimum(interval.Since);
-					this._countRecordCommand.Parameters["@To"].Value = SqlHelper.CheckMaximum(interval.Until);
+					this._countRecordCommand.Parameters["@From"].Value = DataHelper.ClampToMinSqlDate(interval.Since);
+					this._countRecordCommand.Parameters["@To"].Value = DataHelper.ClampToMaxSqlDate(interval.Until);
 
 					// No catch here, so failures reach the caller. GetRecordSize catches them.
 					return
@@ -735,7 +737,7 @@ namespace Dalvato.Go.Persistence.Sql
 		/// </summary>
 		private IEnumerable<HistoricalRecord> GetRecords(int startId, int endId, SqlConnection connection)
 		{
-			if (!SqlHelper.CheckCommandHealth(_loadRecordsInIdRangeCommand, connection))
+			if (!DataHelper.DisposeIfClosed(_loadRecordsInIdRangeCommand, connection))
 			{
 				_loadRecordsInIdRangeCommand = new SqlCommand
 											   {
@@ -778,7 +780,7 @@ namespace Dalvato.Go.Persistence.Sql
 
 		private IEnumerable<HistoricalRecord> GetVariationRecords(int startId, int endId, SqlConnection connection)
 		{
-			if (!SqlHelper.CheckCommandHealth(_loadVariationRecordsInIdRangeCommand, connection))
+			if (!DataHelper.DisposeIfClosed(_loadVariationRecordsInIdRangeCommand, connection))
 			{
 				_loadVariationRecordsInIdRangeCommand = new SqlCommand
 														{
@@ -837,7 +839,7 @@ namespace Dalvato.Go.Persistence.Sql
 				return
 					(result == null || result == DBNull.Value)
 						? DateTime.Now
-						: result.ToDbDateTime();
+						: result.ToDateTime();
 			}
 			finally
 			{
@@ -866,7 +868,7 @@ namespace Dalvato.Go.Persistence.Sql
 				return
 					(result == null || result == DBNull.Value)
 						? DateTime.Now
-						: result.ToDbDateTime();
+						: result.ToDateTime();
 			}
 			finally
 			{

@@ -1,3 +1,4 @@
+using App.Persistence;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -113,7 +114,7 @@ namespace Dalvato.Go.Persistence.Sql
             // table gets its own trace line.
             foreach (string tableName in TableNames)
             {
-                bool exists = SqlHelper.TableExists(tableName);
+                bool exists = DataHelper.Exists(tableName);
 
                 if (!exists)
                 {
@@ -242,7 +243,7 @@ namespace Dalvato.Go.Persistence.Sql
                 {
                     // Close errors are traced but not rethrown, and the finally block still clears
                     // IsClosing.
-                    Tracer.Trace(TraceLevel.Failure.Scope(TraceScopes.Persistence), this, "CheckConnection(IConvertible currentActivity)", new object[] { currentActivity }, "Error during connection closing on database. " + SqlHelper.DisplaySqlErrors(ex), ex);
+                    Tracer.Trace(TraceLevel.Failure.Scope(TraceScopes.Persistence), this, "CheckConnection(IConvertible currentActivity)", new object[] { currentActivity }, "Error during connection closing on database. " + DataHelper.GetSqlErrorMessages(ex), ex);
                     DebugHelper.Break(ex);
                 }
                 finally
@@ -316,7 +317,7 @@ namespace Dalvato.Go.Persistence.Sql
                     _identityCommand.Prepare();
                 }
 
-                int result = _identityCommand.ExecuteScalar().ToDbInt32();
+                int result = _identityCommand.ExecuteScalar().ToInt32();
                 // An unassigned id only triggers a debug break. The value is still returned.
                 if (result == Integer1BasedPersistenceState.UnassignedPersistenceId)
                     DebugHelper.Break();
@@ -324,7 +325,7 @@ namespace Dalvato.Go.Persistence.Sql
             }
             catch (Exception ex)
             {
-                Tracer.Trace(TraceLevel.Failure.Scope(TraceScopes.Persistence), this, "GetLastIdentity(SqlTransaction transaction)", new object[] { transaction }, "Error during getting last identity. " + SqlHelper.DisplaySqlErrors(ex), ex);
+                Tracer.Trace(TraceLevel.Failure.Scope(TraceScopes.Persistence), this, "GetLastIdentity(SqlTransaction transaction)", new object[] { transaction }, "Error during getting last identity. " + DataHelper.GetSqlErrorMessages(ex), ex);
                 // The error is traced and then rethrown, so the caller's transaction logic sees
                 // the failure.
                 throw;
@@ -354,14 +355,14 @@ namespace Dalvato.Go.Persistence.Sql
                     _identityCommand.Prepare();
                 }
 
-                int result = _identityCommand.ExecuteScalar().ToDbInt32();
+                int result = _identityCommand.ExecuteScalar().ToInt32();
                 if (result == Integer1BasedPersistenceState.UnassignedPersistenceId)
                     DebugHelper.Break();
                 return result;
             }
             catch (Exception ex)
             {
-                Tracer.Trace(TraceLevel.Failure.Scope(TraceScopes.Persistence), this, "GetLastIdentity(SqlConnection connection)", new object[] { connection }, "Error during getting last identity. " + SqlHelper.DisplaySqlErrors(ex), ex);
+                Tracer.Trace(TraceLevel.Failure.Scope(TraceScopes.Persistence), this, "GetLastIdentity(SqlConnection connection)", new object[] { connection }, "Error during getting last identity. " + DataHelper.GetSqlErrorMessages(ex), ex);
                 throw;
             }
         }
@@ -406,7 +407,7 @@ namespace Dalvato.Go.Persistence.Sql
             catch (Exception ex)
             {
                 DebugHelper.Break(ex);
-                Tracer.Trace(TraceLevel.Failure.Scope(TraceScopes.Persistence), this, "OpenConnection(IConvertible currentActivity)", new object[] { currentActivity }, "Error during connection opening. " + SqlHelper.DisplaySqlErrors(ex), ex);
+                Tracer.Trace(TraceLevel.Failure.Scope(TraceScopes.Persistence), this, "OpenConnection(IConvertible currentActivity)", new object[] { currentActivity }, "Error during connection opening. " + DataHelper.GetSqlErrorMessages(ex), ex);
                 // Rethrown after tracing, unlike CloseConnection, which swallows its errors.
                 throw;
             }
@@ -441,7 +442,7 @@ namespace Dalvato.Go.Persistence.Sql
         /// </summary>
         protected static string ConnectionString
         {
-            get { return SqlHelper.ConnectionString; }
+            get { return DataHelper.ConnectionString; }
         }
 
         private bool IsThereSomeActivity

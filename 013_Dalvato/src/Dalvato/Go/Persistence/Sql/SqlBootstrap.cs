@@ -1,5 +1,7 @@
 #region using
 
+using App.Persistence;
+
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -111,7 +113,7 @@ namespace Dalvato.Go.Persistence.Sql
                 // Only the MessageText column of each result row is collected; a false return from
                 // the executor is reported as null, the same as an exception, so the caller falls
                 // back or fails.
-                if (!SqlHelper.ExecuteSqlQuery(text, reader => result.Add(SqlHelper.ToDbString(reader["MessageText"])), 
+                if (!DataHelper.ExecuteReaderWithTimeout(text, reader => result.Add(DataHelper.ToStringOrEmpty(reader["MessageText"])), 
                     GenericSettings.DatabaseLongCommandTimeout))
                 {
                     return null;
@@ -245,7 +247,7 @@ namespace Dalvato.Go.Persistence.Sql
             try
             {
                 var n = 0;
-                if (SqlHelper.ExecuteSqlQuery("SELECT COUNT(*) FROM dbo.STATION", reader => n = SqlHelper.ToDbInt32(reader[0])))
+                if (DataHelper.ExecuteReader("SELECT COUNT(*) FROM dbo.STATION", reader => n = DataHelper.ToInt32(reader[0])))
                 {
                     return n > 0;
                 }

@@ -1,3 +1,4 @@
+using App.Persistence;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -95,13 +96,13 @@ namespace Dalvato.Go.Persistence.Sql
         /// </summary>
         private static void UpdateDatabaseVersion(Version newVersion)
         {
-            if (!SqlHelper.TableExists("DbProperties"))
-                SqlHelper.ExecuteSqlScript(
+            if (!DataHelper.Exists("DbProperties"))
+                DataHelper.ExecuteNonQueryWithTimeout(
                     string.Format("CREATE TABLE [DbProperties]([Key] ntext NOT NULL, [Value] ntext);"));
 
-            SqlHelper.ExecuteSqlScript("DELETE FROM [DbProperties] WHERE [Key] LIKE 'Version';");
+            DataHelper.ExecuteNonQueryWithTimeout("DELETE FROM [DbProperties] WHERE [Key] LIKE 'Version';");
 
-            SqlHelper.ExecuteSqlScript(string.Format(
+            DataHelper.ExecuteNonQueryWithTimeout(string.Format(
                 "INSERT INTO [DbProperties]([Key], [Value]) VALUES ('Version', '{0}');", newVersion));
         }
 
@@ -116,7 +117,7 @@ namespace Dalvato.Go.Persistence.Sql
                 return _version;
             try
             {
-                var stringVersion = SqlHelper.ExecuteScalar<string>("SELECT [Value] FROM [DbProperties] WHERE [Key] LIKE 'Version';", "");
+                var stringVersion = DataHelper.ExecuteScalar<string>("SELECT [Value] FROM [DbProperties] WHERE [Key] LIKE 'Version';", "");
                 if (!string.IsNullOrEmpty(stringVersion))
                     _version = new Version(stringVersion);
             }
@@ -632,11 +633,11 @@ namespace Dalvato.Go.Persistence.Sql
                 T("EstimatedHistoricalSize({0})", interval);
                 long size = 0;
                 foreach (PlantData plantData in PlantDataList)
-                    size += SqlHelper.GetSizeOnInterval(plantData.TableName, "Timestamp", interval);
+                    size += DataHelper.GetIntervalCost(plantData.TableName, "Timestamp", interval);
 
-                size += SqlHelper.GetSizeOnInterval("AlarmInstances", "InstanceCreated", interval);
-                size += SqlHelper.GetSizeOnInterval("AlarmStatuses", "Timestamp", interval);
-                size += SqlHelper.GetSizeOnInterval("AlarmActions", "Timestamp", interval);
+                size += DataHelper.GetIntervalCost("AlarmInstances", "InstanceCreated", interval);
+                size += DataHelper.GetIntervalCost("AlarmStatuses", "Timestamp", interval);
+                size += DataHelper.GetIntervalCost("AlarmActions", "Timestamp", interval);
                 T("EstimatedHistoricalSize({0}) completed({1})", interval, size);
                 return size;
             }
@@ -661,7 +662,7 @@ namespace Dalvato.Go.Persistence.Sql
                     }
                     Tracer.Trace(TraceLevel.Flow.Scope(TraceScopes.Persistence),
                                  "SQL script '" + filePath + "' is being executed");
-                    var result = ExecuteScriptFile.WithVariables(filePath, SqlHelper.DbPassword);
+                    var result = ExecuteScriptFile.WithVariables(filePath, DataHelper.ConnectionPassword);
                     var s = result == ExecuteScriptResult.Success
                                 ? "has been successfully executed"
                                 : "has failed (" + result + ")";
@@ -708,7 +709,7 @@ namespace Dalvato.Go.Persistence.Sql
 
                     Tracer.Trace(TraceLevel.Flow.Scope(TraceScopes.Persistence),
                                  "SQL script '" + filePath + "' is being executed with parameters " + dbVariables);
-                    var result = ExecuteScriptFile.WithVariables(filePath, SqlHelper.DbPassword, dbVariables);
+                    var result = ExecuteScriptFile.WithVariables(filePath, DataHelper.ConnectionPassword, dbVariables);
                     var s = result == ExecuteScriptResult.Success
                                 ? "has been successfully executed"
                                 : "has failed (" + result + ")";
@@ -809,7 +810,7 @@ namespace Dalvato.Go.Persistence.Sql
 
         public PersistenceSizeInfo GetSizeOnDisk()
         {
-            return SqlHelper.GetDatabaseSize();
+            return DataHelper.GetPersistenceSizeInfo();
         }
 
         public void InsertSite(CompactSite site)
@@ -1919,7 +1920,7 @@ namespace Dalvato.Go.Persistence.Sql
             {
                 lock (_using)
                 {
-                    var value = SqlHelper.ExecuteScalar<string>("SELECT [Value] FROM [DbProperties] WHERE [Key] LIKE 'MigrationToLeanDate';", null);
+                    var value = DataHelper.ExecuteScalar<string>("SELECT [Value] FROM [DbProperties] WHERE [Key] LIKE 'MigrationToLeanDate';", null);
                     return string.IsNullOrEmpty(value) ? (DateTime?)null : DateTime.Parse(value, null, System.Globalization.DateTimeStyles.RoundtripKind);
                 }
             }
@@ -1928,7 +1929,7 @@ namespace Dalvato.Go.Persistence.Sql
                 lock (_using)
                     try
                     {
-                        using (var connection = new SqlConnection(SqlHelper.ConnectionString))
+                        using (var connection = new SqlConnection(DataHelper.ConnectionString))
                         using (var command = new SqlCommand("DELETE FROM [DbProperties] WHERE [Key] LIKE 'MigrationToLeanDate'; " +
                                                             "IF @value IS NOT NULL INSERT INTO [DbProperties]([Key], [Value]) VALUES ('MigrationToLeanDate', @value);", connection))
                         {

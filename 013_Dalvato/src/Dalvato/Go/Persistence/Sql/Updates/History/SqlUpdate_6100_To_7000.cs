@@ -1,3 +1,4 @@
+using App.Persistence;
 using System;
 using System.Collections.Generic;
 using Dalvato.Go.Persistence.Manager;
@@ -22,7 +23,7 @@ namespace Dalvato.Go.Persistence.Sql.Updates.History
             var output = true;
 
             // add new user group for service
-            output &= SqlHelper.ExecuteSqlScript(
+            output &= DataHelper.ExecuteNonQueryWithTimeout(
                 "INSERT [UserGroups] ([Name], [Description], [IsEnabled], [IsDefaultAdministrator]) " +
                 "VALUES (N'Services', N'Default services group', 1, 0)");
 
@@ -31,22 +32,22 @@ namespace Dalvato.Go.Persistence.Sql.Updates.History
             if (!output)
                 return false;
 
-            var serviceGroupId = SqlHelper.ExecuteScalar("SELECT TOP 1 [ID] FROM [UserGroups] WHERE [Name] LIKE N'Services'", -1);
+            var serviceGroupId = DataHelper.ExecuteScalar("SELECT TOP 1 [ID] FROM [UserGroups] WHERE [Name] LIKE N'Services'", -1);
 
             // This insert's result is not ANDed into output, so a failure here does not fail the
             // step.
-            SqlHelper.ExecuteSqlScript(
+            DataHelper.ExecuteNonQueryWithTimeout(
                 "INSERT [Users] ([IDUserGroups], [Name], [Description], [PasswordEncryption], [StartPage], [IsEnabled], [IsDefaultAdministrator]) " +
                 string.Format("VALUES ({0}, N'Algorithms', N'Soft logic service user', N'B6589FC6AB0DC82CF12099D1C2D40AB994E8410C', 1, 1, 0)", serviceGroupId));
 
             // The group list is read after the Services insert, so it includes the new group.
             var groups = new List<int>();
-            output &= SqlHelper.ExecuteSqlQuery(
+            output &= DataHelper.ExecuteReader(
                 "SELECT [ID] FROM [UserGroups]",
-                (reader) => groups.Add(SqlHelper.ToDbInt32(reader["ID"])));
+                (reader) => groups.Add(DataHelper.ToInt32(reader["ID"])));
 
             // persmissions for Service group
-            output &= SqlHelper.ExecuteSqlScript(
+            output &= DataHelper.ExecuteNonQueryWithTimeout(
                 string.Format("INSERT [dbo].[PermissionSettings] ([IDUserGroups], [IDPermissions], [Level]) " +
                               "VALUES ({0}, 110, 1) ",
                               serviceGroupId));
@@ -59,7 +60,7 @@ namespace Dalvato.Go.Persistence.Sql.Updates.History
                 // (3,116,0).
                 var val = (id == serviceGroupId) ? "0" : "1";
 
-                output &= SqlHelper.ExecuteSqlScript(
+                output &= DataHelper.ExecuteNonQueryWithTimeout(
                     string.Format("INSERT [dbo].[PermissionSettings] ([IDUserGroups], [IDPermissions], [Level]) " +
                                   "VALUES ({0}, 116, {1}) ",
                                   id, val));

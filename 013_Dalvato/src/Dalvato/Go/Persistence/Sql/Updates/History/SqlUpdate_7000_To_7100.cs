@@ -1,3 +1,4 @@
+using App.Persistence;
 using System;
 using System.Collections.Generic;
 using Dalvato.Go.Persistence.Manager;
@@ -20,25 +21,25 @@ namespace Dalvato.Go.Persistence.Sql.Updates.History
             var output = true;
 
             // change table renaming column StartLayoutPage to LandingPageXml
-            output &= SqlHelper.ExecuteSqlScript("ALTER TABLE [Users] ADD LandingPageXml ntext");
+            output &= DataHelper.ExecuteNonQueryWithTimeout("ALTER TABLE [Users] ADD LandingPageXml ntext");
             // The result is ignored, so the step still succeeds if the drop fails. Old
             // StartLayoutPage content is not copied into LandingPageXml.
-            SqlHelper.ExecuteSqlScript("ALTER TABLE [Users] DROP COLUMN [StartLayoutPage]");
+            DataHelper.ExecuteNonQueryWithTimeout("ALTER TABLE [Users] DROP COLUMN [StartLayoutPage]");
 
             // Only the first default-administrator group found gets level 1 for permission 117;
             // every other group gets 0.
-            var defaultAdminGroupId = SqlHelper.ExecuteScalar("SELECT TOP 1 [ID] FROM [UserGroups] WHERE [IsDefaultAdministrator]=1", -1);
+            var defaultAdminGroupId = DataHelper.ExecuteScalar("SELECT TOP 1 [ID] FROM [UserGroups] WHERE [IsDefaultAdministrator]=1", -1);
             var groups = new List<int>();
-            output &= SqlHelper.ExecuteSqlQuery(
+            output &= DataHelper.ExecuteReader(
                 "SELECT [ID] FROM [UserGroups]",
-                (reader) => groups.Add(SqlHelper.ToDbInt32(reader["ID"])));
+                (reader) => groups.Add(DataHelper.ToInt32(reader["ID"])));
             // app settings for all groups
             foreach (var id in groups)
             {
                 // persmissions
                 var val = (id == defaultAdminGroupId) ? "1" : "0";
 
-                output &= SqlHelper.ExecuteSqlScript(
+                output &= DataHelper.ExecuteNonQueryWithTimeout(
                     string.Format("INSERT [dbo].[PermissionSettings] ([IDUserGroups], [IDPermissions], [Level]) " +
                                   "VALUES ({0}, 117, {1}) ",
                                   id, val));

@@ -1,3 +1,4 @@
+using App.Persistence;
 using System;
 using Dalvato.Go.Persistence.Manager;
 
@@ -20,9 +21,9 @@ namespace Dalvato.Go.Persistence.Sql.Updates.History
             var output = true;
 
             // recreate sequential data table
-            output &= SqlHelper.ExecuteSqlScript(
+            output &= DataHelper.ExecuteNonQueryWithTimeout(
 @"IF OBJECT_ID('[dbo].[SequentialData]', 'U') IS NOT NULL DROP TABLE [dbo].[SequentialData]");
-            output &= SqlHelper.ExecuteSqlScript(
+            output &= DataHelper.ExecuteNonQueryWithTimeout(
 @"CREATE TABLE [dbo].[SequentialData](
     [ID] [bigint] IDENTITY(1,1) NOT NULL,
     [Timestamp] [datetime] NOT NULL,
@@ -36,7 +37,7 @@ namespace Dalvato.Go.Persistence.Sql.Updates.History
     CONSTRAINT [PK_SequentialData] PRIMARY KEY CLUSTERED ([ID] ASC) WITH (PAD_INDEX = OFF, STATISTICS_NORECOMPUTE = OFF, IGNORE_DUP_KEY = OFF, ALLOW_ROW_LOCKS = ON, ALLOW_PAGE_LOCKS = ON) ON [PRIMARY]) ON [PRIMARY]");
             // The index needs the table from the previous statement. Because results are only
             // ANDed, this still runs if the create failed, and the step then reports false.
-            output &= SqlHelper.ExecuteSqlScript(
+            output &= DataHelper.ExecuteNonQueryWithTimeout(
 @"CREATE NONCLUSTERED INDEX [IDX_Timestamp] ON [dbo].[SequentialData] 
 ([Timestamp] ASC)
 WITH (PAD_INDEX = OFF, STATISTICS_NORECOMPUTE = OFF, SORT_IN_TEMPDB = OFF, IGNORE_DUP_KEY = OFF, DROP_EXISTING = OFF, ONLINE = OFF, ALLOW_ROW_LOCKS  = ON, ALLOW_PAGE_LOCKS = ON) ON [PRIMARY]");

@@ -1,3 +1,4 @@
+using App.Persistence;
 using System;
 using Dalvato.Go.Persistence.Manager;
 
@@ -17,7 +18,7 @@ namespace Dalvato.Go.Persistence.Sql.Updates.History
             var output = true;
 
             // add profiles' column
-            output &= SqlHelper.ExecuteSqlScript(
+            output &= DataHelper.ExecuteNonQueryWithTimeout(
 @"IF COL_LENGTH('dbo.Profiles', 'IsAutomatic') IS NULL
 BEGIN
     ALTER TABLE [Profiles] ADD IsAutomatic bit NOT NULL CONSTRAINT DF_Profiles_IsAutomatic DEFAULT 0

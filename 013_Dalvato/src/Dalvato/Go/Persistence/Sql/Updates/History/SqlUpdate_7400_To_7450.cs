@@ -1,3 +1,4 @@
+using App.Persistence;
 using System;
 using Dalvato.Go.Persistence.Manager;
 
@@ -18,7 +19,7 @@ namespace Dalvato.Go.Persistence.Sql.Updates.History
         {
             var output = true;
 
-            output &= SqlHelper.ExecuteSqlScript(
+            output &= DataHelper.ExecuteNonQueryWithTimeout(
 @"IF COL_LENGTH('dbo.Resources', 'UserDefinedColor') IS NULL
 BEGIN
     ALTER TABLE [Resources] ADD UserDefinedColor ntext
@@ -53,7 +54,7 @@ END");
         /// </summary>
         private bool CreateSequentialTableIfNeeded()
         {
-            var output = SqlHelper.ExecuteSqlScript(
+            var output = DataHelper.ExecuteNonQueryWithTimeout(
 @"IF OBJECT_ID('[dbo].[SequentialData]', 'U') IS NULL BEGIN
 
 CREATE TABLE [dbo].[SequentialData](

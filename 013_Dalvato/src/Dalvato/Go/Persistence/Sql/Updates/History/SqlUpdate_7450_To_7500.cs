@@ -1,3 +1,4 @@
+using App.Persistence;
 using System;
 using Dalvato.Go.Persistence.Manager;
 
@@ -55,7 +56,7 @@ END";
         {
             var output = true;
 
-            output &= SqlHelper.ExecuteSqlScript(Script);
+            output &= DataHelper.ExecuteNonQueryWithTimeout(Script);
 
             return output;
         }

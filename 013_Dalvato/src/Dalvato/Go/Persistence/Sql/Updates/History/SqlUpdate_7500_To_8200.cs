@@ -1,3 +1,4 @@
+using App.Persistence;
 using System;
 using Dalvato.Go.Common;
 using Dalvato.Go.Constants;
@@ -22,13 +23,13 @@ namespace Dalvato.Go.Persistence.Sql.Updates.History
 
             // decimal(18,4) keeps four fractional digits, e.g. 12.3456. Both columns are nullable,
             // so existing rows get NULL. The COL_LENGTH guards make reruns harmless.
-            output &= SqlHelper.ExecuteSqlScript(
+            output &= DataHelper.ExecuteNonQueryWithTimeout(
 @"IF COL_LENGTH('dbo.Resources', 'UserDefinedHighThreshold') IS NULL
 BEGIN
     ALTER TABLE [Resources] ADD UserDefinedHighThreshold decimal(18,4)
 END");
 
-            output &= SqlHelper.ExecuteSqlScript(
+            output &= DataHelper.ExecuteNonQueryWithTimeout(
 @"IF COL_LENGTH('dbo.Resources', 'UserDefinedLowThreshold') IS NULL
 BEGIN
     ALTER TABLE [Resources] ADD UserDefinedLowThreshold decimal(18,4)

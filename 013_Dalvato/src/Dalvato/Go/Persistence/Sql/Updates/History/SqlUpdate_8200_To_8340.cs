@@ -1,3 +1,4 @@
+using App.Persistence;
 using System;
 using Dalvato.Go.Persistence.Manager;
 
@@ -73,11 +74,11 @@ END";
 
             // Each script has its own existence check, so rerunning the step leaves existing
             // tables and columns untouched.
-            result &= SqlHelper.ExecuteSqlScript(CreateUserActivityEventsTable);
-            result &= SqlHelper.ExecuteSqlScript(CreateRecipientValidationTable);
+            result &= DataHelper.ExecuteNonQueryWithTimeout(CreateUserActivityEventsTable);
+            result &= DataHelper.ExecuteNonQueryWithTimeout(CreateRecipientValidationTable);
             // This is the same guarded add as in the 7.5 to 8.2 step, so it does nothing when the
             // column already exists.
-            result &= SqlHelper.ExecuteSqlScript(
+            result &= DataHelper.ExecuteNonQueryWithTimeout(
 @"IF COL_LENGTH('dbo.Resources', 'UserDefinedLowThreshold') IS NULL
 BEGIN
     ALTER TABLE [Resources] ADD UserDefinedLowThreshold decimal(18,4)

@@ -1,3 +1,4 @@
+using App.Persistence;
 using System;
 using System.IO;
 using Dalvato.Go.Common;
@@ -24,7 +25,7 @@ namespace Dalvato.Go.Persistence.Sql.Updates.History
         {
             var deletePostgreResult = ExecuteSql.ExecuteScriptFile.WithFormat(
                 Path.Combine(Paths.SqlScriptsFolder, "SequentialDataSetIndexes.sql"),
-                SqlHelper.DbPassword);
+                DataHelper.ConnectionPassword);
 
             // Any result other than Success is only traced as an error, and the upgrade carries on
             // past a failed index script.
