@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using Dalvato.Go.Business;
 using Dalvato.Go.Business.Functions;
 using Dalvato.Go.Business.Permissions;
+using Dalvato.Go.Business.UserActivityLogging;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Constants.Enums;
@@ -14,6 +16,14 @@ namespace Dalvato.Tests
         {
             public int PermissionSettingPriority => 0;
             public List<PermissionSetting> PermissionSettings { get; } = new List<PermissionSetting>();
+        }
+
+        [Fact]
+        public void AnActivityRecordIsLoggedAsItsLabelAndValuePairs()
+        {
+            // As the supervisor logs its automatic restart of the acquisitions.
+            var logged = UserAction.Instance.Trace(null, UserActivityLoggingType.StartStop, "{{{0}}} {1} {{{2}}} {3}", new StartStopInfo("Running", "5"));
+            Assert.Equal("{Minutes} 5 {Status} Running", logged.ActivityProperties);
         }
 
         [Fact]

@@ -28,7 +28,9 @@ namespace Dalvato.Go.Business.UserActivityLogging
 
         /// <summary>
         /// Logs an activity described by <paramref name="tracingMessage"/>, a format whose
-        /// arguments are <paramref name="args"/>; an argument that is a list gives its items.
+        /// arguments are <paramref name="args"/>; an argument that is a list gives its items, and one
+        /// that is a record of the project's (a struct such as StartStopInfo) gives each property's
+        /// name and value, for the formats' "{{{0}}} {1} {{{2}}} {3}" label and value pairs.
         /// </summary>
         public UserActivityEvent Trace(User user, UserActivityLoggingType type, string tracingMessage, params object[] args)
         {
@@ -37,6 +39,8 @@ namespace Dalvato.Go.Business.UserActivityLogging
             {
                 if (arg is IEnumerable items && !(arg is string))
                     flat.AddRange(items.Cast<object>());
+                else if (arg is ValueType && !(arg is Enum) && arg.GetType().Assembly != typeof(object).Assembly)
+                    flat.AddRange(arg.GetType().GetProperties().SelectMany(property => new[] { property.Name, property.GetValue(arg) }));
                 else
                     flat.Add(arg);
             }
