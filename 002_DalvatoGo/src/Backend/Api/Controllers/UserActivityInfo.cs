@@ -34,41 +34,6 @@ namespace Dalvato.Go.Backend.Api.Controllers
         }
     }
 
-    /// <summary>A start or stop of the acquisitions or the scheduler: the new state and the restart delay.</summary>
-    public sealed class StartStopInfo : UserActivityInfo
-    {
-        public StartStopInfo(string state, string restartMinutes) : base(("State", state), ("RestartMinutes", restartMinutes))
-        {
-        }
-    }
-
-    /// <summary>An uploaded file: its name, its kind and the folder it went to.</summary>
-    public sealed class UploadFileInfo : UserActivityInfo
-    {
-        public UploadFileInfo(string fileName, string fileType, string destinationFolder)
-            : base(("FileName", fileName), ("FileType", fileType), ("DestinationFolder", destinationFolder))
-        {
-        }
-    }
-
-    /// <summary>A command sent to a device: the command, the device's names and the outcome.</summary>
-    public sealed class CommandsInfo : UserActivityInfo
-    {
-        public CommandsInfo(string command, string deviceName, string logicalName, bool result)
-            : base(("Command", command), ("Device", deviceName), ("LogicalName", logicalName), ("Result", result.ToString()))
-        {
-        }
-    }
-
-    /// <summary>An access to a device's remote display: the device, its model and the access time (days, hours, minutes, seconds).</summary>
-    public sealed class RvdAccessInfo : UserActivityInfo
-    {
-        public RvdAccessInfo(string deviceCoordinates, string modelName, string days, string hours, string minutes, string seconds)
-            : base(("DeviceCoordinates", deviceCoordinates), ("ModelName", modelName), ("Days", days), ("Hours", hours), ("Minutes", minutes), ("Seconds", seconds))
-        {
-        }
-    }
-
     /// <summary>The archive's buffer settings as saved: capacity, circularity now and after the reboot, latest renewal.</summary>
     public sealed class ArchiveManageInfo : UserActivityInfo
     {

@@ -3,6 +3,7 @@ using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
+using Dalvato.Go.Business;
 using Dalvato.Go.Business.UserActivityLogging;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.Common;

@@ -1,3 +1,4 @@
+using Dalvato.Go.Business;
 using Dalvato.Go.Backend.Api.Filters;
 using Dalvato.Go.Backend.Api.Mappers.BusinessObjects.Ids;
 using Dalvato.Go.Backend.Api.Mappers.NetworkGrid;
