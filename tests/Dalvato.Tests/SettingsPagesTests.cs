@@ -130,7 +130,8 @@ namespace Dalvato.Tests
         [Fact]
         public void TheOtherSettingsScreensOpenWithTheirOwnContent()
         {
-            string userName = Host.Value.AddUser("secret", 108);
+            // A user without permissions: the screens' tabs then take no business function that would stay locked for the other tests.
+            string userName = Host.Value.AddUser("secret"), archivist = Host.Value.AddUser("secret", 108);
             using (BrowserClient client = LoggedIn(userName, "secret"))
             {
                 var screens = new[]
@@ -141,13 +142,13 @@ namespace Dalvato.Tests
                     ("Generic_Other.aspx", "settingsRestartAfterTime$textBox"), ("Generic_TWin.aspx", "settingsTimeSpanSendingLifeTestPeriod$textBox"),
                     ("RecipientsValidationPopup.aspx?recipentsForValidation=email:a@b.com", ">a@b.com</span>"),
                     ("Scheduler_Prints.aspx", "id=\"fileLoader\""), ("Scheduler_View.aspx", "id=\"boxAccountsOverview\""), ("Archive_Control.aspx", "labelProjection"),
-                    // 009's archive pages read the Web API with the token the client app hands them
+                    // 009's archive pages read the Web API with the token the client app hands them (the archive needs permission 108)
                     ("Archive_View.aspx", "boxArchiveManage"), ("Archive_Manage.aspx", "tableArchiveControlList"),
                 };
                 foreach (var (page, content) in screens)
                 {
                     if (page == "Archive_View.aspx")
-                        client.TakeApiToken(Host.Value.ApiUrl(), userName, "secret", new Uri(_url).Host);
+                        client.TakeApiToken(Host.Value.ApiUrl(), archivist, "secret", new Uri(_url).Host);
                     Assert.Contains(content, client.Open(_url + "Settings/" + page));
                     Assert.Null(client.Redirected);
                 }
