@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using Dalvato.Go.Alarms;
 using Dalvato.Go.Alarms.Persistence;
 using Dalvato.Go.Business;
@@ -25,9 +26,12 @@ namespace Dalvato.Go.Persistence.Manager
     /// <summary>
     /// The provider <see cref="PersistenceManager"/> falls back to when no provider can be loaded
     /// or its prerequisites are not met (GO-17777): it persists nothing, so early activities leave
-    /// neither persisted nor runtime data behind. Saves and deletes are discarded and loads come
-    /// back empty. The lean calls go to a <see cref="FileSystemBasedLeanPersistenceManager"/>,
-    /// which keeps the lean configuration and the templates under the Data folder.
+    /// neither persisted nor runtime data behind. Saves and deletes store nothing and loads come
+    /// back empty; a save of a new user group, user, alarm category, business action, profile or
+    /// timeframe gives it the next id of its kind, as the database's identity does, because
+    /// callers tell these objects apart by id. The lean calls go to a
+    /// <see cref="FileSystemBasedLeanPersistenceManager"/>, which keeps the lean configuration and
+    /// the templates under the Data folder.
     /// </summary>
     /// <remarks>
     /// The constructor is internal, so the reflection loader, which only creates types with a
@@ -37,8 +41,20 @@ namespace Dalvato.Go.Persistence.Manager
     {
         private readonly ILeanPersistenceManager _lean = new FileSystemBasedLeanPersistenceManager();
 
+        // The last id given to a new object of each kind (none is loaded, so they start from 0).
+        private int _lastAlarmCategoryId, _lastBusinessActionId, _lastProfileId, _lastTimeFrameId, _lastUserId, _lastUserGroupId;
+
         internal PersistenceDummyManager()
         {
+        }
+
+        /// <summary>
+        /// A new object (one with no id) gets the next id of its kind, as an insert gets its identity.
+        /// </summary>
+        private static void Identify(PersistenceState<int> state, ref int lastId)
+        {
+            if (state.IsNew)
+                state.Consolidate(Interlocked.Increment(ref lastId));
         }
 
         #region IPersistenceManager
@@ -152,9 +168,9 @@ namespace Dalvato.Go.Persistence.Manager
 
         public void RemoveAsynchronousData(IEnumerable<ResourceId> safeIds, TimeSpan safePeriod) { }
 
-        public void SaveAlarmCategory(AlarmCategory alarmCategory) { }
+        public void SaveAlarmCategory(AlarmCategory alarmCategory) => Identify(alarmCategory.PersistenceState, ref _lastAlarmCategoryId);
 
-        public void SaveBusinessAction(AbstractBusinessAction businessAction) { }
+        public void SaveBusinessAction(AbstractBusinessAction businessAction) => Identify(businessAction.PersistenceState, ref _lastBusinessActionId);
 
         public void SaveDamConfiguration(CompactSite site, byte[] configuration) { }
 
@@ -169,17 +185,17 @@ namespace Dalvato.Go.Persistence.Manager
 
         public void SavePermissionSetting(UserGroup group, PermissionSetting setting) { }
 
-        public void SaveProfile(HistoricalDataProfile profile) { }
+        public void SaveProfile(HistoricalDataProfile profile) => Identify(profile.PersistenceState, ref _lastProfileId);
 
         public void SaveRecipientValidation(RecipientValidation validation) { }
 
-        public void SaveTimeFrame(AbstractTimeframe abstractTimeFrame) { }
+        public void SaveTimeFrame(AbstractTimeframe abstractTimeFrame) => Identify(abstractTimeFrame.PersistenceState, ref _lastTimeFrameId);
 
-        public void SaveUser(User user) { }
+        public void SaveUser(User user) => Identify(user.PersistenceState, ref _lastUserId);
 
         public void SaveUserActivityEvent(UserActivityEvent @event) { }
 
-        public void SaveUserGroup(UserGroup group) { }
+        public void SaveUserGroup(UserGroup group) => Identify(group.PersistenceState, ref _lastUserGroupId);
 
         public void ShrinkPersistence(TimeSpan shrinkPeriod) { }
 
