@@ -2,10 +2,13 @@ using System;
 using System.IO;
 using System.Reflection;
 using Dalvato.Go.Business.Lean;
+using Dalvato.Go.Business.Users;
+using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Persistence.Manager;
 using Dalvato.Go.Trace;
 using Dalvato.Go.Persistence.Manager.Lean;
+using Dalvato.Go.Supervisor;
 using Xunit;
 
 namespace Dalvato.Tests
@@ -65,6 +68,25 @@ namespace Dalvato.Tests
             Assert.Contains("<Assembly>Nowhere.Persistence</Assembly>", written);
             Assert.Contains("<CurrentLocation>SdCard</CurrentLocation>", written);
             Assert.Contains("<NewLocation></NewLocation>", written);
+        }
+    }
+
+    public partial class WebPagesTests
+    {
+        [Fact]
+        public void WithoutSqlServerTwoNewGroupsGetDistinctIds()
+        {
+            // The host's supervisor saves through the fallback, as the service does here; the groups page introduces a group so.
+            int[] ids = Host.Value.Run(() => new[] { IntroducedGroupId(), IntroducedGroupId() });
+            Assert.DoesNotContain(Integer1BasedPersistenceState.UnassignedPersistenceId, ids);
+            Assert.NotEqual(ids[0], ids[1]);
+        }
+
+        private static int IntroducedGroupId()
+        {
+            var group = new UserGroup("Group " + Guid.NewGuid().ToString("N")) { IsEnabled = true };
+            TheSupervisor.Instance.Accounts.Introduce(group);
+            return group.PersistenceState.Id;
         }
     }
 }

@@ -2,9 +2,7 @@ using System.Collections.Specialized;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
-using Dalvato.Go.Supervisor;
 using Xunit;
 
 namespace Dalvato.Tests
@@ -12,21 +10,10 @@ namespace Dalvato.Tests
     /// <summary>The shell's pages (ChangePassword, ...) through the product's web server and the pages host's Web API.</summary>
     public partial class WebPagesTests
     {
-        public sealed partial class PagesHost
-        {
-            private static int _lastUserId = 1000000;
-
-            /// <summary>Numbers a user as the SQL store does when it saves one (the dummy store the host falls back to numbers
-            /// none); the Web API finds the session's user by its number.</summary>
-            public void Number(string userName) =>
-                TheSupervisor.Instance.Accounts.GetUser(userName, true).PersistenceState.Consolidate(Interlocked.Increment(ref _lastUserId));
-        }
-
         [Fact]
         public void TheChangePasswordPageOpensAndItsApiRouteChangesThePassword()
         {
             string userName = Host.Value.AddUser("secret");
-            Host.Value.Number(userName);
             using (var client = new BrowserClient())
             {
                 client.Open(_url + "Login.aspx", LoginForm(client.Open(_url + "Login.aspx"), userName, "secret"));
