@@ -2,6 +2,7 @@ using System;
 using System.Collections.Specialized;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using Dalvato.Go.Business.Filters.Adaptive;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Dictionary;
@@ -28,14 +29,14 @@ namespace Dalvato.Tests
             return client;
         }
 
-        /// <summary>The users page's form saving a new record (the client posts -1 as a new record's id).</summary>
+        /// <summary>The users page's form saving a new record (the client posts -1 as a new record's id) into the first stored group it offers.</summary>
         private static NameValueCollection NewUserForm(string page, string name, string password)
         {
             NameValueCollection form = BrowserClient.FormOf(page);
             form["__EVENTTARGET"] = "ToolBar1$ilbSave";
             form["wdeUserAction"] = "saving";
             form["wdeRecordId"] = "-1";
-            form["decGroup"] = "0";
+            form["decGroup"] = Regex.Match(page, "name=\"decGroup\".*?<option value=\"([1-9][0-9]*)\"", RegexOptions.Singleline).Groups[1].Value;
             form["decName"] = name;
             form["decPassword"] = password;
             form["decEnabled"] = "on";
