@@ -1,3 +1,4 @@
+using System;
 using Dalvato.Go.Business.Network;
 
 namespace Dalvato.Go.Business.Profiles
@@ -6,7 +7,7 @@ namespace Dalvato.Go.Business.Profiles
     /// A named selection of resources (by filter or by list) that projects a hierarchy on the
     /// resources it selects.
     /// </summary>
-    public interface IResourceProfile
+    public interface IResourceProfile : IEquatable<IResourceProfile>
     {
         bool IsHaccp { get; set; }
 
