@@ -146,14 +146,12 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     return webPage.Translate((short)1211);
                 });
 
-            // When no category has this persistence Id, a new one is created with the posted Id.
-            // For a new record that Id is the -1 default from ActionProcess, and the real Id is
-            // read back after Introduce.
+            // When no category has this persistence Id (a new record posts the -1 default from
+            // ActionProcess), a new one is created, and the real Id is read back after Introduce.
             AlarmCategory alarmCategory = TheSupervisor.Instance.AlarmCategories.GetByPersistenceId(toSave.Id);
             if (alarmCategory == null)
             {
                 alarmCategory = new AlarmCategory();
-                alarmCategory.PersistenceState.SetId(toSave.Id);
             }
 
             // The last plant-level category may still be saved, but only if the new device and
