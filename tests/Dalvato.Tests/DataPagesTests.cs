@@ -110,6 +110,20 @@ namespace Dalvato.Tests
             }
         }
 
+        // Two profiles saved as new from one session's selection (the same resources) under two names are both offered.
+        [Fact]
+        public void TwoProfilesSavedFromTheSameSelectionAreBothOffered()
+        {
+            string[] names = { "Profile " + Guid.NewGuid().ToString("N").Substring(0, 8), "Profile " + Guid.NewGuid().ToString("N").Substring(0, 8) };
+            using (BrowserClient client = SignedIn())
+            {
+                foreach (string name in names)
+                    client.Open(_url + "Data/HistoricalInvocation.rix", new NameValueCollection { ["exec"] = "saveprofile", ["profileName"] = name, ["profileId"] = "new", ["profileIsHaccp"] = "false" });
+                string offered = client.Open(_url + "Data/HistoricalInvocation.rix", new NameValueCollection { ["exec"] = "getprofiles" });
+                Assert.All(names, name => Assert.Contains(name, offered));
+            }
+        }
+
         // A signed-in client whose session's historical request has loaded a stored profile: the supervisor's own device's resource
         // over the last day.
         private BrowserClient WithLastDayProfile()

@@ -88,21 +88,25 @@ namespace Dalvato.Tests
         }
 
         [Fact]
-        public void AnAlarmCategoryAddedThroughItsPageIsShownAgain()
+        public void TwoAlarmCategoriesAddedThroughTheirPageAreBothShownAgain()
         {
-            string name = "Category " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string[] names = { "Category " + Guid.NewGuid().ToString("N").Substring(0, 8), "Category " + Guid.NewGuid().ToString("N").Substring(0, 8) };
             using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
             {
-                NameValueCollection form = BrowserClient.FormOf(client.Open(_url + "Settings/Alarms_Categories.aspx"));
-                form["__EVENTTARGET"] = "ToolBar1$ilbSave";
-                form["wdeUserAction"] = "saving";
-                form["wdeRecordId"] = "-1";
-                form["cName"] = name;
-                form["cEnabled"] = "1";
-                form["appliesToAllDevices"] = "1";
-                form["appliesToAllAlarms"] = "1";
-                client.Open(_url + "Settings/Alarms_Categories.aspx", form);
-                Assert.Contains("<a href=\"#\">" + name + "</a>", client.Open(_url + "Settings/Alarms_Categories.aspx"));
+                foreach (string name in names)
+                {
+                    NameValueCollection form = BrowserClient.FormOf(client.Open(_url + "Settings/Alarms_Categories.aspx"));
+                    form["__EVENTTARGET"] = "ToolBar1$ilbSave";
+                    form["wdeUserAction"] = "saving";
+                    form["wdeRecordId"] = "-1";
+                    form["cName"] = name;
+                    form["cEnabled"] = "1";
+                    form["appliesToAllDevices"] = "1";
+                    form["appliesToAllAlarms"] = "1";
+                    client.Open(_url + "Settings/Alarms_Categories.aspx", form);
+                }
+                string page = client.Open(_url + "Settings/Alarms_Categories.aspx");
+                Assert.All(names, name => Assert.Contains("<a href=\"#\">" + name + "</a>", page));
             }
         }
 
