@@ -25,6 +25,7 @@ namespace Dalvato.Tests
         {
             Start();
             Assert.Equal("Password", DictionaryConstants.PASSWORD["en-GB"]);
+            Assert.Equal("Save", DictionaryConstants.SAVE["en-GB"]);
             Assert.Equal("Supervisor is ready", I18N.Init.SupervisorIsReady.Translate("en-GB"));
             Assert.Equal(44, DictionaryFacade.GetLanguageIDFromCulture("en-GB"));
             Assert.Equal("en-GB", DictionaryFacade.GetCultureCodeFromLanguageID(44));
