@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
+using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Trace;
 
@@ -57,7 +57,7 @@ namespace Dalvato.Go.BusinessObjects
                 _steps.Add(step);
             }
             bool plain = arguments == null || arguments.Length == 0;
-            string message = plain ? step.RawMessage : step.Translate(CultureInfo.CurrentCulture, arguments);
+            string message = plain ? step.RawMessage : step.Translate(GenericSettings.SystemLanguage.Culture, arguments);
             Tracer.Trace(scope, $"[Initialization] {(plain ? step.Debug : message)}");
             StepAppended?.Invoke(step.Debug, message);
         }
