@@ -1,5 +1,6 @@
 using System;
 using Dalvato.Go.BusinessObjects.Recipients;
+using Dalvato.Go.Common.UIData;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Dictionary;
 
@@ -7,7 +8,9 @@ namespace Dalvato.Go.BusinessObjects
 {
     /// <summary>
     /// One entry of a simplified recipient list, written "type: recipient" (for example
-    /// "sms: +390000000" or "email: name@host"), the type being an EnumeratedRouteType name.
+    /// "sms: +390000000" or "email: name@host"), the type being an EnumeratedRouteType name, or
+    /// the recipient alone (as the validation popup shows it), an e-mail address or a telephone
+    /// number.
     /// </summary>
     public struct SimplifiedRouting
     {
@@ -19,6 +22,11 @@ namespace Dalvato.Go.BusinessObjects
             var colon = text == null ? -1 : text.IndexOf(':');
             if (colon < 0)
             {
+                Recipient = text?.Trim();
+                if (!string.IsNullOrEmpty(Recipient) && !UIDataFunctionPool.ValidateSingleEmailAddress(Recipient, out _).IsError)
+                    RouteType = EnumeratedRouteType.Email;
+                else if (!string.IsNullOrEmpty(Recipient) && !UIDataFunctionPool.ValidatePhoneNumbers(Recipient, out _).IsError)
+                    RouteType = EnumeratedRouteType.Sms;
                 return;
             }
             Recipient = text.Substring(colon + 1).Trim();
