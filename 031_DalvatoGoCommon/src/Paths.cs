@@ -55,7 +55,8 @@ namespace Dalvato.Go.Common
         public static string ForcedSettingsBackupFilePath => Path.Combine(DataFolder, "ForcedSettings.bak");
         public static string ModbusTcpMap => Path.Combine(PlantFolder, "ModbusTcpMap.xml");
         public static string LastMultiWriteReportFilePath => Path.Combine(DataFolder, "LastMultiWriteReport.html");
-        public static string TestEmail10MbAttachment => Path.Combine(TempFolder, "TestEmail10MbAttachment.bin");
+        /// <summary>In the program's own temporary folder, made when absent (the sender writes the file there).</summary>
+        public static string TestEmail10MbAttachment => Path.Combine(GetTempPath(), "TestEmail10MbAttachment.bin");
 
         public static string UploadTemporaryFolder => Path.Combine(TempFolder, "Upload");
         public static string FileUploadDirectoryBase => Path.Combine(TempFolder, "FileUpload");
