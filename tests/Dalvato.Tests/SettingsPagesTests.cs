@@ -4,6 +4,7 @@ using System.Net;
 using System.Text;
 using Dalvato.Go.Business.Filters.Adaptive;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
+using Dalvato.Go.Constants;
 using Dalvato.Go.Dictionary;
 using Xunit;
 
@@ -19,6 +20,17 @@ namespace Dalvato.Tests
 
             /// <summary>The device filter the scheduler page gives an action that has none (all devices).</summary>
             public string DefaultFilter() => new AdaptiveFilter { Culture = ((GenericSetting<string>)GenericSettings.SystemLanguage).Value }.ToString();
+
+            /// <summary>E-mails go to an SMTP server on this machine, without authentication, as the e-mail settings page sets
+            /// them; then the validation popup's messages for a sent code and for a wrong one.</summary>
+            public string[] MailTo(int port)
+            {
+                GenericSettings.EmailServerAddress.Value = "127.0.0.1";
+                GenericSettings.EmailServerPort.Value = port;
+                GenericSettings.EmailSenderName.Value = "plant@plant.example";
+                GenericSettings.AccountAuthenticationIsRequired.Value = false;
+                return new[] { DictionaryConstants.RecipientValidationCodeSent["en-GB"], DictionaryConstants.RecipientValidationWrongCode["en-GB"] };
+            }
         }
 
         private BrowserClient LoggedIn(string userName, string password)
@@ -154,6 +166,27 @@ namespace Dalvato.Tests
                 }
                 // the scheduler page's device list (the current hierarchy's devices)
                 Assert.StartsWith("[", client.Open(_url + "SchedulerActionUtilityInvocation.rix", new NameValueCollection { ["exec"] = "getDevices", ["interfaceID"] = "0" }));
+            }
+        }
+
+        [Fact]
+        public void TheValidationPopupMailsANewCodeToItsRecipientAndRefusesAWrongOne()
+        {
+            string page = _url + "Settings/RecipientsValidationPopup.aspx?recipentsForValidation=email:ops@plant.example";
+            using (var sink = new SmtpSink.SmtpSink())
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                string[] messages = Host.Value.MailTo(sink.Port);
+                NameValueCollection form = BrowserClient.FormOf(client.Open(page));
+                form["__EVENTTARGET"] = "SingleRecipientValidator1$buttonGenerateAndSendNewValidationCode";
+                Assert.Contains(messages[0], client.Open(page, form));
+                SmtpSink.ReceivedMail mail = Assert.Single(sink.Mails);
+                Assert.Equal(new[] { "ops@plant.example" }, mail.Recipients);
+                Assert.Contains("Subject: TelevisGo - ", mail.Data);
+
+                form["__EVENTTARGET"] = "SingleRecipientValidator1$buttonSubmitValidationCode";
+                form["SingleRecipientValidator1$textBoxValidationCode"] = "wrong";
+                Assert.Contains(messages[1], client.Open(page, form));
             }
         }
 
