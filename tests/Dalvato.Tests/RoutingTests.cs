@@ -66,28 +66,36 @@ namespace Dalvato.Tests
         }
 
         /// <summary>An e-mail sending action, as the supervisor creates and fires one (its e-mail life test), on the
-        /// router the generic e-mail settings configure, run by the task scheduler.</summary>
+        /// router the generic e-mail settings configure, run by the task scheduler: it authenticates with the account
+        /// exactly when the settings say authentication is required.</summary>
         [Fact]
-        public void EmailActionSendsItsMessageToItsRecipient()
+        public void EmailActionSendsItsMessageToItsRecipientAuthenticatingOnlyWhenRequired()
         {
-            using (var sink = new SmtpSink.SmtpSink())
+            using (var sink = new SmtpSink.SmtpSink { User = "plant", Password = "secret" })
             {
                 GenericSettings.UseSystemMailWrapper.Value = false;
                 GenericSettings.QueueMergeTimeoutEmail.Value = TimeSpan.Zero;
                 GenericSettings.EmailServerAddress.Value = "127.0.0.1";
                 GenericSettings.EmailServerPort.Value = sink.Port;
                 GenericSettings.EmailSenderName.Value = "plant@plant.example";
+                GenericSettings.EmailAccountName.Value = "plant";
+                GenericSettings.EmailAccountPassword.Value = "secret";
                 Dalvato.Go.Scheduler.TaskScheduler.Instance.Start();
                 AbstractBusinessAction action = AbstractBusinessAction.Create(BusinessActionTypes.Instance.GetSending(EnumeratedRouteType.Email).Id,
                     "Mail ops", "", "ops@plant.example", true, false);
 
-                action.AppendExecution(new SubjectAndMessage("Alarm", "Pump 3 stopped"));
+                foreach (bool required in new[] { false, true })
+                {
+                    GenericSettings.AccountAuthenticationIsRequired.Value = required;
+                    action.AppendExecution(new SubjectAndMessage("Alarm", "Pump 3 stopped"));
 
-                for (int i = 0; i < 200 && sink.Mails.Count == 0; i++) System.Threading.Thread.Sleep(100);
-                SmtpSink.ReceivedMail mail = Assert.Single(sink.Mails);
-                Assert.Equal(new[] { "ops@plant.example" }, mail.Recipients);
-                Assert.Contains("Subject: Alarm", mail.Data);
-                Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("Pump 3 stopped")), mail.Data);
+                    for (int i = 0; i < 200 && sink.Mails.Count < (required ? 2 : 1); i++) System.Threading.Thread.Sleep(100);
+                    SmtpSink.ReceivedMail mail = sink.Mails[required ? 1 : 0];
+                    Assert.Equal(new[] { "ops@plant.example" }, mail.Recipients);
+                    Assert.Contains("Subject: Alarm", mail.Data);
+                    Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("Pump 3 stopped")), mail.Data);
+                    Assert.Equal(required, sink.Authenticated);
+                }
             }
         }
 

@@ -792,7 +792,7 @@ namespace Dalvato.Go.BusinessObjects.Settings.GenericSettings
         /// <summary>
         ///     Gets a value indicating whether to use or ignore SMTP server SMTP authentication capability.
         /// </summary>
-        public static readonly GenericSetting<bool> AccountAuthenticationIsRequired = new RouterGenericSetting<bool>("AccountAuthenticationRequired", true, FromString.Boolean) { ToBackup = true, IsPublic = true, Tags = { "Email" }, TranslationEntry = DictionaryConstants.IS_EMAIL_ACCOUNT_AUTHENTICATION_REQUIRED };
+        public static readonly GenericSetting<bool> AccountAuthenticationIsRequired = new RouterGenericSetting<bool>("AccountAuthenticationRequired", true, FromString.Boolean) { ToBackup = true, IsPublic = true, Tags = { "Email" }, TranslationEntry = DictionaryConstants.IS_EMAIL_ACCOUNT_AUTHENTICATION_REQUIRED, RouterFieldText = required => (!required).ToString() };
         /// <summary>
         ///     Gets a value indicating whether to allow or not STARTTLS.
         /// </summary>

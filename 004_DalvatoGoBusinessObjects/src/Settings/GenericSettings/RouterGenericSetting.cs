@@ -32,15 +32,20 @@ namespace Dalvato.Go.BusinessObjects.Settings.GenericSettings
         }
 
         /// <summary>
+        /// The text the routers' field gets for a value: the value's ToString form unless given.
+        /// </summary>
+        internal Converter<T, string> RouterFieldText { get; set; } = value => value.ToString();
+
+        /// <summary>
         /// Affect the given configuration based on the current settings value.
         /// </summary>
         /// <param name="fieldName">The WOA variable to be set.</param>
         /// <param name="configuration">The configuration in which set the current setting.</param>
         public void Apply(string fieldName, UIData configuration)
         {
-            // The value is written in its ToString form, so T must format as the router field
+            // The value is written in its RouterFieldText form, which must be what the router field
             // expects.
-            UIData.SetField(fieldName, Value.ToString(), configuration);
+            UIData.SetField(fieldName, RouterFieldText(Value), configuration);
         }
 
         /// <summary>
@@ -114,7 +119,7 @@ namespace Dalvato.Go.BusinessObjects.Settings.GenericSettings
                 var fieldName = pair.FirstItem;
                 var configuration = pair.SecondItem;
 
-                UIData.SetField(fieldName, value.ToString(), configuration);
+                UIData.SetField(fieldName, RouterFieldText(value), configuration);
             }
         }
     }
