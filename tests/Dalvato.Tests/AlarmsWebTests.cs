@@ -5,9 +5,15 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using Dalvato.Go.Alarms;
+using Dalvato.Go.Business.Alarms;
 using Dalvato.Go.Business.Helpers;
+using Dalvato.Go.Business.Network;
+using Dalvato.Go.Business.Presentation;
+using Dalvato.Go.Business.Templates;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.BusinessObjects.Ids;
+using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
+using Dalvato.Go.Presentation.Common;
 using Dalvato.Go.Scheduler;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.Constants.Enums;
@@ -72,6 +78,36 @@ namespace Dalvato.Tests
                 Assert.Null(client.Redirected);
                 Assert.Contains("<tr class=\"hdwResAlarm alrActive\" id=\"ifc0:dev0.02_00:res" + coordinates.Replace(':', '_') + "\">", page);
             }
+        }
+
+        [Fact]
+        public void AnEmailAlarmMessageFromTheShippedTemplateNamesTheSupervisorsDeviceAndAlarm()
+        {
+            string[] message = WebPagesTests.Host.Value.Run(ComposeDatabaseErrorAlarmEmail);
+            foreach (string text in message.Take(2))
+            {
+                Assert.Contains(message[2], text);
+                Assert.Contains(message[3], text);
+            }
+        }
+
+        /// <summary>
+        /// In the host, with the alarm template items the service's start gives: the subject and body of the e-mail alarm
+        /// message (from the template the e-mail settings name, in the program's templates folder) of the database error
+        /// alarm of the supervisor's own device, composed as the alarm coordinator hands its rise to an e-mail action;
+        /// then the device's and the alarm's names.
+        /// </summary>
+        private static string[] ComposeDatabaseErrorAlarmEmail()
+        {
+            AlarmTemplateLibrary.ItemLibrary = new AlarmTemplateItemLibrary();
+            ResourceCoordinates coordinates = ResourceCoordinates.Parse(RaiseDatabaseErrorAlarm());
+            Alarm alarm = TheSupervisor.Instance.AlarmComputer[coordinates.ToAlarm()];
+            IGeneralResource resource = TheSupervisor.Instance.GetCurrentHierarchy().LogicalSpace[coordinates];
+            var rise = new AlarmSnapshot(alarm, new AlarmTransition(AlarmInternalState.Inactive, alarm.Value.External, alarm.Value.Internal, alarm.Value.External));
+            SubjectAndMessage message = new AlarmMessageTemplate(GenericSettings.EmailTemplate).Compose(
+                new AlarmContext(TheSupervisor.Instance.AlarmComputer, resource, rise, null, null, false));
+            return new[] { message.Subject, message.Body, DeviceFormatter.Name(resource.Device, NamingPriority.LongAliasThenLongName),
+                ResourceFormatter.Name(GenericSettings.SystemLanguage.Culture, resource, NamingPriority.LongAliasThenLongName) };
         }
 
         /// <summary>

@@ -1,0 +1,5 @@
+<plantName>: life test
+---BODY---
+Site: <plantName>
+Time: <timestamp>
+Data acquisition stopped: <dataAcquisitionStatus01>
