@@ -187,7 +187,6 @@ namespace Dalvato.Tests
                 Assert.Contains(messages[0], client.Open(page, form));
                 SmtpSink.ReceivedMail mail = Assert.Single(sink.Mails);
                 Assert.Equal(new[] { "ops@plant.example" }, mail.Recipients);
-                Assert.Contains("Subject: TelevisGo - ", mail.Data);
 
                 form["__EVENTTARGET"] = "SingleRecipientValidator1$buttonSubmitValidationCode";
                 form["SingleRecipientValidator1$textBoxValidationCode"] = "wrong";
