@@ -152,6 +152,19 @@ namespace Dalvato.Tests
                     Assert.Contains(content, client.Open(_url + "Settings/" + page));
                     Assert.Null(client.Redirected);
                 }
+                // a group saved through its page with the start/stop permission (103): the reloaded page labels that box and ticks it in the group's record
+                string groupName = "Group " + Guid.NewGuid().ToString("N").Substring(0, 8);
+                NameValueCollection form = BrowserClient.FormOf(client.Open(_url + "Settings/Accounts_Groups.aspx"));
+                form["__EVENTTARGET"] = "ToolBar1$ilbSave";
+                form["wdeUserAction"] = "saving";
+                form["wdeRecordId"] = "-1";
+                form["decName"] = groupName;
+                form["decDescription"] = "";
+                form["decPermissions_103"] = "on";
+                client.Open(_url + "Settings/Accounts_Groups.aspx", form);
+                string groups = client.Open(_url + "Settings/Accounts_Groups.aspx");
+                Assert.Matches("name=\"decPermissions_103\"[^<]*/></td><td class=\"\"><label>[^<]+</label>", groups);
+                Assert.Matches(groupName + "[^>]*PermissionDictionaryID&quot;:103,&quot;IsEnabled&quot;:true", groups);
                 // the scheduler page's device list (the current hierarchy's devices)
                 Assert.StartsWith("[", client.Open(_url + "SchedulerActionUtilityInvocation.rix", new NameValueCollection { ["exec"] = "getDevices", ["interfaceID"] = "0" }));
             }

@@ -59,7 +59,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 				
 				foreach (GroupPermissionCategoryDTO group in _permissionsCategoryList)
 				{
-					foreach(GroupPermissionDTO groupPermission in group.PermissionsDictionary) 
+					foreach(GroupPermissionDTO groupPermission in group.Permissions) 
 					{
 						groupPermission.Translate(this.CultureInfo);
 

@@ -81,7 +81,7 @@ namespace Dalvato.Go.Presentation.Web.Settings.Accounts
         {
             // The category's permission list is copied so that lookups during conversion work on a
             // private list.
-            var permissionDtos = new List<GroupPermissionDTO>(DefaultPermissionCategory.PermissionsDictionary);
+            var permissionDtos = new List<GroupPermissionDTO>(DefaultPermissionCategory.Permissions);
             var groups = TheSupervisor.Instance.Accounts.Groups.ConvertAll(g => Transform(g, permissionDtos));
             return groups;
         }
@@ -494,7 +494,7 @@ namespace Dalvato.Go.Presentation.Web.Settings.Accounts
                 {
                     _defaultPermissionCategory = new GroupPermissionCategoryDTO();
                     _defaultPermissionCategory.Description = string.Empty;
-                    _defaultPermissionCategory.PermissionsDictionary = Permissions;
+                    _defaultPermissionCategory.Permissions = Permissions;
                 }
                 return _defaultPermissionCategory;
             }
@@ -567,7 +567,7 @@ namespace Dalvato.Go.Presentation.Web.Settings.Accounts
 
         public string Description { get; set; }
 
-        public IList<GroupPermissionDTO> PermissionsDictionary
+        public IList<GroupPermissionDTO> Permissions
         {
             get
             {
