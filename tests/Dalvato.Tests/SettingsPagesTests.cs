@@ -2,6 +2,7 @@ using System;
 using System.Collections.Specialized;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using Dalvato.Go.Business.Filters.Adaptive;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Dictionary;
@@ -28,14 +29,14 @@ namespace Dalvato.Tests
             return client;
         }
 
-        /// <summary>The users page's form saving a new record (the client posts -1 as a new record's id).</summary>
+        /// <summary>The users page's form saving a new record (the client posts -1 as a new record's id) into the first stored group it offers.</summary>
         private static NameValueCollection NewUserForm(string page, string name, string password)
         {
             NameValueCollection form = BrowserClient.FormOf(page);
             form["__EVENTTARGET"] = "ToolBar1$ilbSave";
             form["wdeUserAction"] = "saving";
             form["wdeRecordId"] = "-1";
-            form["decGroup"] = "0";
+            form["decGroup"] = Regex.Match(page, "name=\"decGroup\".*?<option value=\"([1-9][0-9]*)\"", RegexOptions.Singleline).Groups[1].Value;
             form["decName"] = name;
             form["decPassword"] = password;
             form["decEnabled"] = "on";
@@ -87,21 +88,25 @@ namespace Dalvato.Tests
         }
 
         [Fact]
-        public void AnAlarmCategoryAddedThroughItsPageIsShownAgain()
+        public void TwoAlarmCategoriesAddedThroughTheirPageAreBothShownAgain()
         {
-            string name = "Category " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string[] names = { "Category " + Guid.NewGuid().ToString("N").Substring(0, 8), "Category " + Guid.NewGuid().ToString("N").Substring(0, 8) };
             using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
             {
-                NameValueCollection form = BrowserClient.FormOf(client.Open(_url + "Settings/Alarms_Categories.aspx"));
-                form["__EVENTTARGET"] = "ToolBar1$ilbSave";
-                form["wdeUserAction"] = "saving";
-                form["wdeRecordId"] = "-1";
-                form["cName"] = name;
-                form["cEnabled"] = "1";
-                form["appliesToAllDevices"] = "1";
-                form["appliesToAllAlarms"] = "1";
-                client.Open(_url + "Settings/Alarms_Categories.aspx", form);
-                Assert.Contains("<a href=\"#\">" + name + "</a>", client.Open(_url + "Settings/Alarms_Categories.aspx"));
+                foreach (string name in names)
+                {
+                    NameValueCollection form = BrowserClient.FormOf(client.Open(_url + "Settings/Alarms_Categories.aspx"));
+                    form["__EVENTTARGET"] = "ToolBar1$ilbSave";
+                    form["wdeUserAction"] = "saving";
+                    form["wdeRecordId"] = "-1";
+                    form["cName"] = name;
+                    form["cEnabled"] = "1";
+                    form["appliesToAllDevices"] = "1";
+                    form["appliesToAllAlarms"] = "1";
+                    client.Open(_url + "Settings/Alarms_Categories.aspx", form);
+                }
+                string page = client.Open(_url + "Settings/Alarms_Categories.aspx");
+                Assert.All(names, name => Assert.Contains("<a href=\"#\">" + name + "</a>", page));
             }
         }
 
