@@ -63,8 +63,10 @@
     </genericcontainer:GenericContainer>
   </genericgrid:GenericGrid>
   <h5 ID="filtersTitle" runat="server" />
+  <input type="checkbox" id="appliesToAllDevices" name="appliesToAllDevices" />
   <asp:Label ID="lblColSelectAllDevices" runat="server" />
   <asp:Literal ID="literalDeviceSearch" runat="server" />
+  <input type="checkbox" id="appliesToAllAlarms" name="appliesToAllAlarms" />
   <asp:Label ID="lblColSelectAllAlarms" runat="server" />
   <asp:Literal ID="literalAlarmSearch" runat="server" />
   <networkgridcontrol:NetworkGridControl ID="NetworksGrid1" Level2CheckedOnOnLine="true" Level3CheckedOnOnLine="true" runat="server" />
