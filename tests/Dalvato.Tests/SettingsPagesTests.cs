@@ -122,8 +122,9 @@ namespace Dalvato.Tests
             }
         }
 
-        [Fact]
-        public void AScheduledActionAddedThroughItsPageIsShownAgain()
+        // a command, and a data export with no profile chosen (the page posts none when it offers none)
+        [Theory, InlineData("0"), InlineData("2")]
+        public void AScheduledActionAddedThroughItsPageIsShownAgain(string actionType)
         {
             string name = "Action " + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
@@ -134,7 +135,7 @@ namespace Dalvato.Tests
                 form["wdeRecordId"] = "0";
                 form["cName"] = name;
                 form["cIsEnabled"] = "on";
-                form["cActionType"] = "0";
+                form["cActionType"] = actionType;
                 form["cScheduleType"] = "4";
                 form["cRetryDuration"] = "00:05:00";
                 form["cRetryTimeout"] = "00:01:00";

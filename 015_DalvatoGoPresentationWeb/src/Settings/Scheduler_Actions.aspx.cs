@@ -882,7 +882,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             postedScheduledAction.SerializedParameters = this.Request.Form.Get("cParam");
             postedScheduledAction.ParamFileName = this.Request.Form.Get("cParamFileName");
 
-            var profile = this.Request.Form.Get("cProfiles");
+            var profile = this.Request.Form.Get("cProfiles") ?? "";
             postedScheduledAction.ProfileKey = profile;
             postedScheduledAction.ExportPeriod = Convert.ToInt32(this.Request.Form.Get("cExportPeriod"));
             postedScheduledAction.ExportVariations = string.IsNullOrEmpty(this.Request.Form.Get("cExportVariations")) == false;
