@@ -83,6 +83,15 @@ namespace Dalvato.Go.Presentation.Web
 
     protected internal override void OnInit(EventArgs e)
     {
+      // A request without a signed-in user (neither in the session nor in the client app's token cookie, which the
+      // Web API calls take) is sent to the login, as BaseWebPage does on the Web API's 401; the pages that open
+      // without one are left out.
+      if (Session != null && !(this is Login || this is CourtesyPage || this is Error || this is Systatusbar || this is Index)
+          && SessionHelper.User == null && (SessionHelper.GetTokenReceivingUpdatesFromRequest() == null || SessionHelper.User == null))
+      {
+        SessionHelper.SignOut(true);
+        Response.Redirect("/Login.aspx");
+      }
       base.OnInit(e);
       // Pages without session state skip activity tracking.
       if (Session == null) return;

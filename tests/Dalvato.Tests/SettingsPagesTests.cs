@@ -90,6 +90,16 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void ASettingsPageWithoutASignedInUserSendsToTheLogin()
+        {
+            using (var client = new BrowserClient())
+            {
+                client.Open(_url + "Settings/Accounts_Groups.aspx");
+                Assert.Equal("/Login.aspx", client.Redirected);
+            }
+        }
+
+        [Fact]
         public void TheUsersPageRefusesAUserWithoutName()
         {
             using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
