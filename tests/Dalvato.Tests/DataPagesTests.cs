@@ -39,12 +39,7 @@ namespace Dalvato.Tests
         [Fact]
         public void TheRealTimeTableListsTheSupervisorsResourcesWithTheirValues()
         {
-            string[] resources = WebPagesTests.Host.Value.Run(() =>
-            {
-                Dalvato.Go.Scheduler.TaskScheduler.Instance.Start();
-                for (int i = 0; i < 100 && !TheSupervisor.Instance.CurrentSite.Devices.Any(); i++) Thread.Sleep(200);
-                return TheSupervisor.Instance.CurrentSite.Devices.SelectMany(d => d.Resources).Where(r => r.IsOnline).Select(r => r.Coordinates.ToString()).ToArray();
-            });
+            string[] resources = SupervisorsOnlineResources();
             Assert.Contains(DeviceCoordinates.SystemDeviceCoordinates + "." + "INP99999", resources);
 
             using (BrowserClient client = SignedIn())
@@ -60,6 +55,25 @@ namespace Dalvato.Tests
                 Assert.Equal(held, decimal.Parse(shown, CultureInfo.InvariantCulture));
             }
         }
+
+        // The supervisor's own alarm is named by the dictionary entry its descriptor gives (DiskOutOfSpace), not by its id.
+        [Fact]
+        public void TheRealTimeTableNamesTheSupervisorsDiskOutOfSpaceAlarm()
+        {
+            Assert.Contains("0.02:00.ALM99993", SupervisorsOnlineResources());
+            using (BrowserClient client = SignedIn())
+            {
+                string page = client.Open(_url + "Data/RealTimeTable.aspx");
+                Assert.Equal("Disk out of space", Regex.Match(page, "id=\"ifc0.02:00.ALM99993\".*?liteGridRowName\">([^<]*?)&nbsp;").Groups[1].Value);
+            }
+        }
+
+        private static string[] SupervisorsOnlineResources() => WebPagesTests.Host.Value.Run(() =>
+        {
+            Dalvato.Go.Scheduler.TaskScheduler.Instance.Start();
+            for (int i = 0; i < 100 && !TheSupervisor.Instance.CurrentSite.Devices.Any(); i++) Thread.Sleep(200);
+            return TheSupervisor.Instance.CurrentSite.Devices.SelectMany(d => d.Resources).Where(r => r.IsOnline).Select(r => r.Coordinates.ToString()).ToArray();
+        });
 
         // A fresh session's request proposes its own profile; the page lists the custom interval, the relative ones and the
         // new profile, and so does its invocation.

@@ -9,6 +9,7 @@ using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Constants.Enums.Legacy;
 using Dalvato.Go.Common.Serialization;
 using Dalvato.Go.DataAcquisition.Common.Interfaces;
+using Dalvato.Go.Supervisor.LogicalParts;
 
 namespace Dalvato.Go.Business.Network.Lean
 {
@@ -241,7 +242,7 @@ namespace Dalvato.Go.Business.Network.Lean
 		}
 
 		/// <inheritdoc />
-		public TranslationEntry Translation => TranslationEntry.Void;
+		public TranslationEntry Translation => SupervisorVirtualDevice.Descriptors.TryGetValue(Coordinates, out var logical) ? logical.Translation : TranslationEntry.Void;
 
 		/// <inheritdoc />
 		public bool UsesShortAlias => false;
