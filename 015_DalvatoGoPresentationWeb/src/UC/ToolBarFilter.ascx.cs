@@ -145,7 +145,7 @@ namespace Dalvato.Go.Presentation.Web.UC
 
         protected override void SetLabels()
         {
-            lblColumnsCount.Text = Translate(221).Capitalize();
+            lblColumnsCount.Text = Translate(221, 0).Capitalize();
             labelProfile.Text = Translate(DictionaryConstants.PROFILE);
         }
 
