@@ -306,6 +306,8 @@ namespace Dalvato.Tests
                 string overview = client.Open(_url + "Data/Overview.aspx");
                 Assert.Null(client.Redirected);
                 Assert.Contains(": <strong><em>" + Host.Value.PhysicalDevices() + "</em></strong>", overview);
+                // The working area's general menu links the screens, the users' among them.
+                Assert.Contains("<a id=\"settingsAccounts\"  href=\"/Settings/Accounts_View.aspx\" >", overview);
             }
         }
 

@@ -77,6 +77,8 @@ namespace Dalvato.Go.Presentation.Web
             };
             
             RenderReact(initialState, new { });
+            // A page that hides the menu (MenuVisible, or ReactAppLegacy itself) hides the general menu as well.
+            FindControl("MenuGeneralArea").Visible &= ReactAppLegacy.Visible;
             
             #region Current date and time
             
