@@ -19,7 +19,7 @@
             <sse:SySmartElement ID="syStatusbarProfileUser" runat="server" DivId="statusProfileUser" DivCssClass="imgbtnlnk" />
             <sse:SySmartElement ID="syStatusbarProfileLanding" runat="server" DivId="statusProfileLanding" DivCssClass="imgbtnlnk" />
             <sse:SySmartElement ID="syStatusbarProfileHome" runat="server" DivId="statusProfileHome" DivCssClass="imgbtnlnk" />
-            <sse:SySmartElement ID="syStatusbarProfileLogout" runat="server" DivId="statusProfileLogout" DivCssClass="imgbtnlnk" />
+            <sse:SySmartElement ID="syStatusbarProfileLogout" runat="server" DivId="statusProfileLogout" DivCssClass="imgbtnlnk" Target="_top" />
         </div>
     </form>
 </body>
