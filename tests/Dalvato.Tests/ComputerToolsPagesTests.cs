@@ -76,7 +76,6 @@ namespace Dalvato.Tests
                 using (var client = new BrowserClient())
                 {
                     client.Open(_url + "Login.aspx", LoginForm(client.Open(_url + "Login.aspx"), userName, "secret"));
-                    client.TakeApiToken(Host.Value.ApiUrl(), userName, "secret", new Uri(_url).Host);
                     string page = client.Open(_url + "Tools/StartStop.aspx");
                     foreach (string state in new[] { "stopped", "running" })
                     {

@@ -44,6 +44,7 @@ namespace Dalvato.Tests
             {
                 string pair = cookie.Split(';')[0];
                 int equals = pair.IndexOf('=');
+                if (equals < 0) continue; // a part of a value with commas (the JSON of the "tgo-token" cookie), which the header splits at
                 _cookies.Add(new Cookie(pair.Substring(0, equals).Trim(), pair.Substring(equals + 1).Trim(), "/", request.RequestUri.Host));
             }
             return response;

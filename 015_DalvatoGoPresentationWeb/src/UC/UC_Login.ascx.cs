@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Web;
 using System.Web.Security;
+using Dalvato.Go.Backend.Api;
+using Dalvato.Go.Backend.Shared.Dto.Auth;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.Helpers;
 using Dalvato.Go.Business.Users;
@@ -21,6 +23,7 @@ using Dalvato.Go.Presentation.Web.Constants;
 using Dalvato.Go.Presentation.Web.Helpers;
 using Dalvato.Go.Supervisor;
 using Dalvato.Go.Trace;
+using Newtonsoft.Json;
 using SessionHelper = Dalvato.Go.Presentation.Web.Helpers.SessionHelper;
 
 namespace Dalvato.Go.Presentation.Web.UC
@@ -310,6 +313,16 @@ namespace Dalvato.Go.Presentation.Web.UC
             user.ForcedToLogout -= User_ForcedToLogout;
         }
 
+        /// <summary>
+        /// Hands the session a Web API token of this same session, which the pages' Web API calls take: the refresh
+        /// grant issues it while the session is valid.
+        /// </summary>
+        private void SignInWebApi()
+        {
+            var reply = BaseWebPage.RefreshToken(SimpleRefreshTokenProvider.CreateForSession(Session));
+            if (reply.IsSuccessful) SessionHelper.SignIn(JsonConvert.DeserializeObject<Token>(reply.Content));
+        }
+
         private bool ValidateUser(out User user)
         {
             var authenticationResult = default(AuthenticationResults);
@@ -345,6 +358,8 @@ namespace Dalvato.Go.Presentation.Web.UC
 
                 // TRACE INFO
                 Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Info, TraceScopes.Web), "Setting authentication cookie.");
+
+                SignInWebApi();
 
                 // store the value in the session
                 Session["WebUser"] = loggedUser;
@@ -405,6 +420,8 @@ namespace Dalvato.Go.Presentation.Web.UC
 
                 // TRACE INFO
                 Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Info, TraceScopes.Web), "Setting authentication cookie.");
+
+                SignInWebApi();
 
                 // store the value in the session
                 Session["WebUser"] = loggedUser;

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Concurrent;
+using System.Security.Claims;
 using System.Threading.Tasks;
+using Dalvato.Go.Common.Users;
 using Dalvato.Go.Common.Web;
 using Dalvato.Go.Constants;
 using Microsoft.Owin.Security;
@@ -37,6 +39,21 @@ namespace Dalvato.Go.Backend.Api
             RefreshTokens.TryAdd(guid, tickeAccessToken);
 
             context.SetToken(guid);
+        }
+
+        /// <summary>
+        /// A refresh token for a session that the web pages' own login signed in: the refresh grant gives its access
+        /// tokens while that session is valid, so the pages' Web API calls act for the same session and user.
+        /// </summary>
+        public static string CreateForSession(SessionCore session)
+        {
+            ClaimsIdentity identity = new ClaimsIdentity("Bearer");
+            identity.AddClaim(new Claim(ClaimTypes.Name, session.LinkedUser.Name));
+            identity.AddClaim(new Claim(ClaimTypes.Sid, session.SessionId));
+
+            string guid = Guid.NewGuid().ToString();
+            RefreshTokens.TryAdd(guid, new AuthenticationTicket(identity, new AuthenticationProperties { ExpiresUtc = DateTime.UtcNow + SupervisorConstants.REFRESH_TOKEN_EXPIRATION }));
+            return guid;
         }
 
         public void Receive(AuthenticationTokenReceiveContext context)

@@ -153,7 +153,10 @@ namespace Dalvato.Go.Presentation.Web.Helpers
             var user = FetchUserInfo(value);
 
             Session["WebUserToken"] = value;
-            Session["WebUser"] = user;
+            // Where the web session holds the business user (the product's login links it, and the token names that same
+            // session), it stays for the pages that read it; User gives its Web API view.
+            if (!(Session["WebUser"] is Dalvato.Go.Business.Users.User))
+                Session["WebUser"] = user;
             return user;
         }
 
