@@ -41,13 +41,20 @@ namespace Dalvato.Tests
             return client;
         }
 
-        /// <summary>The users page's form saving a new record (the client posts -1 as a new record's id) into the first stored group it offers.</summary>
-        private static NameValueCollection NewUserForm(string page, string name, string password)
+        /// <summary>A record page's form as its toolbar's Save posts it, for the record with that id.</summary>
+        private static NameValueCollection SaveForm(string page, string recordId)
         {
             NameValueCollection form = BrowserClient.FormOf(page);
             form["__EVENTTARGET"] = "ToolBar1$ilbSave";
             form["wdeUserAction"] = "saving";
-            form["wdeRecordId"] = "-1";
+            form["wdeRecordId"] = recordId;
+            return form;
+        }
+
+        /// <summary>The users page's form saving a new record (the client posts -1 as a new record's id) into the first stored group it offers.</summary>
+        private static NameValueCollection NewUserForm(string page, string name, string password)
+        {
+            NameValueCollection form = SaveForm(page, "-1");
             form["decGroup"] = Regex.Match(page, "name=\"decGroup\".*?<option value=\"([1-9][0-9]*)\"", RegexOptions.Singleline).Groups[1].Value;
             form["decName"] = name;
             form["decPassword"] = password;
@@ -117,10 +124,7 @@ namespace Dalvato.Tests
             {
                 foreach (string name in names)
                 {
-                    NameValueCollection form = BrowserClient.FormOf(client.Open(_url + "Settings/Alarms_Categories.aspx"));
-                    form["__EVENTTARGET"] = "ToolBar1$ilbSave";
-                    form["wdeUserAction"] = "saving";
-                    form["wdeRecordId"] = "-1";
+                    NameValueCollection form = SaveForm(client.Open(_url + "Settings/Alarms_Categories.aspx"), "-1");
                     form["cName"] = name;
                     form["cEnabled"] = "1";
                     form["appliesToAllDevices"] = "1";
@@ -139,10 +143,7 @@ namespace Dalvato.Tests
             string name = "Action " + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
             {
-                NameValueCollection form = BrowserClient.FormOf(client.Open(_url + "Settings/Scheduler_Actions.aspx"));
-                form["__EVENTTARGET"] = "ToolBar1$ilbSave";
-                form["wdeUserAction"] = "saving";
-                form["wdeRecordId"] = "0";
+                NameValueCollection form = SaveForm(client.Open(_url + "Settings/Scheduler_Actions.aspx"), "0");
                 form["cName"] = name;
                 form["cIsEnabled"] = "on";
                 form["cActionType"] = actionType;
@@ -182,10 +183,7 @@ namespace Dalvato.Tests
                 }
                 // a group saved through its page with the start/stop permission (103): the reloaded page labels that box and ticks it in the group's record
                 string groupName = "Group " + Guid.NewGuid().ToString("N").Substring(0, 8);
-                NameValueCollection form = BrowserClient.FormOf(client.Open(_url + "Settings/Accounts_Groups.aspx"));
-                form["__EVENTTARGET"] = "ToolBar1$ilbSave";
-                form["wdeUserAction"] = "saving";
-                form["wdeRecordId"] = "-1";
+                NameValueCollection form = SaveForm(client.Open(_url + "Settings/Accounts_Groups.aspx"), "-1");
                 form["decName"] = groupName;
                 form["decDescription"] = "";
                 form["decPermissions_103"] = "on";
