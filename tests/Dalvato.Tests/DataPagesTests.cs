@@ -68,6 +68,18 @@ namespace Dalvato.Tests
             }
         }
 
+        // The start/stop popup of a page that calls no Web API shows the supervisor's own status; stopping is off by default.
+        [Fact]
+        public void TheStartStopPopupOfAnInProcessPageShowsTheSupervisorsRunningStatus()
+        {
+            using (BrowserClient client = SignedIn())
+            {
+                string page = client.Open(_url + "Data/RealTimeTable.aspx");
+                Assert.Contains("Current acquisition status</span>: <span>Running</span>", page);
+                Assert.Contains("value=\"Stop\" name=\"popupStartStop$dataAcquisitionStartStop\" disabled=\"disabled\"", page);
+            }
+        }
+
         private static string[] SupervisorsOnlineResources() => WebPagesTests.Host.Value.Run(() =>
         {
             Dalvato.Go.Scheduler.TaskScheduler.Instance.Start();
