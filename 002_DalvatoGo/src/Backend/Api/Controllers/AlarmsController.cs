@@ -98,8 +98,8 @@ namespace Dalvato.Go.Backend.Api.Controllers
             string alarmCsvFfilename = FileNameFormatter.GetHistoricalAlarmCsv(Culture.Name);
             var intervalTypeTranslation = $"{DictionaryConstants.TYPE[Culture]}: {Translation.HistoricalIntervalType(Culture, profile.HistoricalIntervalType)}";
                 var dateFromTranslation = $"{DictionaryConstants.FROM[Culture]}: {profile.Interval.Since.ToString(Culture)}";
-                // The "to" label reads the Absolute bounds even when the interval is not absolute.
-                var dateToTranslation = $"{DictionaryConstants.TO[Culture]}: {profile.Absolute.Until.ToString(Culture)}";
+                // The "to" label reads the resolved interval, like the "from" label.
+                var dateToTranslation = $"{DictionaryConstants.TO[Culture]}: {profile.Interval.Until.ToString(Culture)}";
             
             var hit = Supervisor.TheSupervisor.Instance.LoadHistoricalAlarms
             (
