@@ -494,8 +494,8 @@ namespace Dalvato.Go.Backend.Api.Controllers.Ews
             short? priorityFrom, short? priorityTo, DateTime? sinceUtc)
         {
             var currentOnly = !sinceUtc.HasValue;
-            // With no sinceUtc the window starts one second before now, and only statuses with a
-            // timestamp after that moment count as current events. With sinceUtc the value is
+            // With no sinceUtc the window starts one second before now, and every active status of
+            // an ongoing instance counts as a current event. With sinceUtc the value is
             // converted from UTC to local time, because the alarm store and status timestamps are
             // compared in local time.
             var sinceLocal = sinceUtc.GetValueOrDefault(DateTime.Now - TimeSpan.FromSeconds(1.0)).ToLocalTime();
@@ -520,22 +520,21 @@ namespace Dalvato.Go.Backend.Api.Controllers.Ews
             {
                 if (currentOnly && historicalInstance.Instance.End != null)
                 {
-                    // Every filter failure ends the whole scan with break, not continue, so all
-                    // results after the first instance that fails a check are dropped. Moving a
-                    // check or swapping break for continue changes which alarms are returned.
-                    break;
+                    // Every filter failure skips only that instance, and the scan goes on with
+                    // the next one.
+                    continue;
                 }
 
                 if (historicalInstance.Instance.Priority == null ||
                     !historicalInstance.Instance.Priority.InBetween(from, to))
                 {
-                    break;
+                    continue;
                 }
 
                 var resource = historicalInstance.Resource;
                 if (resource == null)
                 {
-                    break;
+                    continue;
                 }
 
                 var rc = resource.Coordinates;
@@ -574,7 +573,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Ews
         {
             return historicalInstance.Instance.Statuses
                 .Where(status => AlarmHelper.IsActive(status.Value.Internal))
-                .Where(status => !currentOnly || status.Timestamp > sinceLocal)
+                .Where(status => currentOnly || status.Timestamp > sinceLocal)
                 .OrderBy(status => status.Timestamp);
         }
 
