@@ -502,7 +502,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 				SourceTemplate = template,
 				InterfaceCoordinates = coordinates,
 				DeviceIds = inputLeanDeviceIds,
-				OverriddenCommunication = null
+				OverriddenCommunication = overriddenCommunication
 			};
 
 			var result = TheSupervisor.Instance.Lean.CreateAndAddDevices(inputArguments);
@@ -939,13 +939,13 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 				return Success();
 
 			// The count of identifiers sets the decimal step used to slot the moved points between
-			// whole order indexes. floor(log10(count)) is at least 1, so 1 to 99 identifiers give
-			// 0.1 and 100 to 999 give 0.01. The step is 10^-orderLength; 25 identifiers give
-			// orderLength 1 and a step of 0.1.
-			var orderLength = Math.Floor(Math.Log10(order.ResourceIds.Count)).NoLessThan(1);
-			// orderLength exceeds 6 only from 10,000,000 identifiers upward, which is refused
+			// whole order indexes. floor(log10(count)) + 1 is the digit count, so 1 to 9 identifiers
+			// give 0.1 and 10 to 99 give 0.01. The step is 10^-orderLength; 25 identifiers give
+			// orderLength 2 and a step of 0.01.
+			var orderLength = (Math.Floor(Math.Log10(order.ResourceIds.Count)) + 1).NoLessThan(1);
+			// orderLength exceeds 7 only from 10,000,000 identifiers upward, which is refused
 			// before any index is touched.
-			if (orderLength > 6)
+			if (orderLength > 7)
 				return Failure(Failures.ERROR_TOO_MANY_RESOURCE_IDENTIFIERS, Translate(I18N.Api.TooManyResourceIdentifiers));
 
 			var separator = Convert.ToDecimal(Math.Pow(10, -orderLength));
