@@ -79,5 +79,19 @@ namespace Dalvato.Tests
             Assert.Equal("Modbus", (string)Call("GET", "lean/templates/" + template)["result"]["protocol"]);
             Assert.Equal(userName, (string)Call("GET", "lean/users/me")["result"]["UserName"]);
         }
+
+        /// <summary>A user sets their own landing page; another user's takes user management, as a password does.</summary>
+        [Fact]
+        public void AUserWithoutUserManagementIsRefusedAnotherUsersLandingPage()
+        {
+            string owner = Host.Value.AddUser("secret"), other = Host.Value.AddUser("secret");
+            string ownerToken = (string)JObject.Parse(Token(owner, "secret"))["access_token"];
+            string otherToken = (string)JObject.Parse(Token(other, "secret"))["access_token"];
+            string path = "lean/users/" + (int)JObject.Parse(Api("GET", "lean/users/me", ownerToken).body)["result"]["UserId"] + "/landing-page";
+
+            Assert.Equal(HttpStatusCode.Forbidden, Api("POST", path, otherToken, "{\"LandingPageXml\":\"<other/>\"}").status);
+            Assert.Equal(HttpStatusCode.OK, Api("POST", path, ownerToken, "{\"LandingPageXml\":\"<own/>\"}").status);
+            Assert.Equal("<own/>", (string)JObject.Parse(Api("GET", path, ownerToken).body)["result"]);
+        }
     }
 }

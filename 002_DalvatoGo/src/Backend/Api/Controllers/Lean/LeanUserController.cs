@@ -91,6 +91,12 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
         [HttpPost, Route("{id}/landing-page")]
         public HttpResponseMessage SetLandingPage(int id, UserLandingPageDto dto)
         {
+            if (id.ToString() != BusinessUserId &&
+               IsPermissionDenied(out var errResponse, 105))
+            {
+                return errResponse;
+            }
+
             var user = _accounts.GetUser(id);
             user.LandingPageXml = dto.LandingPageXml;
             _persistence.SaveUser(user);
