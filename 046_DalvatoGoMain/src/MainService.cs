@@ -55,6 +55,9 @@ namespace Dalvato.Go.Main
 
             // The generic settings are read from (and saved to) their file before anything reads them.
             BusinessObjects.Settings.GenericSettings.GenericSettings.Initialize(new GenericSettingsFilePersister());
+            // The archive settings saved for the next reboot (a copy of them) are the running ones from this start on.
+            BusinessObjects.Settings.GenericSettings.GenericSettings.ArchiveSettings.Value = BusinessObjects.Settings.ArchiveSettings.ArchiveSettings.Deserialize(
+                BusinessObjects.Settings.ArchiveSettings.ArchiveSettings.Serialize(BusinessObjects.Settings.GenericSettings.GenericSettings.ArchiveSettingsNextReboot.Value));
             new SqlServiceInspector().WaitForServiceRunning();
             // The persistence provider starts here (its prerequisites are checked first: where they
             // fail, the dummy provider serves); the alarm computer is the supervisor's, once it is up.

@@ -97,10 +97,10 @@ namespace Dalvato.Go.Backend.Api.Controllers
             decimal value = Translation.ParsePercent(Culture, input);
 
             //Settings are adjusted
-            GenericSettings.ArchiveSettings.Value.CircularityPercentage = value;
+            GenericSettings.ArchiveSettingsNextReboot.Value.CircularityPercentage = value;
 
             //If the parameter has changed
-            if (GenericSettings.ArchiveSettings.Value.CircularityPercentage != value)
+            if (GenericSettings.ArchiveSettingsNextReboot.Value.CircularityPercentage != value)
             {
                 errorMessage = string.Format(
                     Translate(DictionaryConstants.INVALID_CIRCULARITY_PERCENTAGE),
