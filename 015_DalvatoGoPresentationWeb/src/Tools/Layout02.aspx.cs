@@ -178,11 +178,15 @@ namespace Dalvato.Go.Presentation.Web.Tools
                 this.ToolBar1.DeviceListVisible = false;
             }
 
-            // Culture and read/write permission are set on the shared handler just before Render
-            // so that the output matches this user.
-            layout.Culture = this.CultureInfo;
-            layout.SetLayoutReadWritePermission(this.User.Group);
-            this.layoutCanvasPlacement.Text = layout.Render(this.CultureInfo);
+            // Device, culture and read/write permission are set on the shared handler and Render
+            // runs under its lock, so another request cannot change them in between.
+            lock (layout)
+            {
+                layout.DeviceCoordinates = deviceCoordinates;
+                layout.Culture = this.CultureInfo;
+                layout.SetLayoutReadWritePermission(this.User.Group);
+                this.layoutCanvasPlacement.Text = layout.Render(this.CultureInfo);
+            }
         }
 
         protected override void SetImages()

@@ -214,14 +214,18 @@ namespace Dalvato.Go.Backend.Api.Controllers.Tools
                 return permissionDeniedMessage;
             }
 
-            if (handler.IsDeviceScoped)
+            string html;
+            lock (handler)
             {
-                handler.DeviceCoordinates = deviceCoordinates;
-            }
-            handler.Culture = Culture;
-            handler.SetLayoutReadWritePermission(BusinessUser.Group);
+                if (handler.IsDeviceScoped)
+                {
+                    handler.DeviceCoordinates = deviceCoordinates;
+                }
+                handler.Culture = Culture;
+                handler.SetLayoutReadWritePermission(BusinessUser.Group);
 
-            string html = handler.Render(Culture);
+                html = handler.Render(Culture);
+            }
 
             return new HttpResponseMessage(HttpStatusCode.OK)
             {
