@@ -217,6 +217,11 @@ namespace Dalvato.Go.Backend.Api.Controllers
                 return SaveAdministratorUser(userDto, user, cultureCode);
             }
 
+            if (group == null)
+            {
+                return ActionResult.Error(new TranslationEntry(1, 1146));
+            }
+
             user.Description = userDto.Description;
             ((UserCore)user).IsEnabled = userDto.IsEnabled;
             user.Name = userDto.Name;
@@ -228,8 +233,8 @@ namespace Dalvato.Go.Backend.Api.Controllers
                     userDto.Password);
             }
 
-            // Moving a user is done by adding it to the new group; group is looked up but not
-            // null-checked here, so an unknown group id fails at this call.
+            // Moving a user is done by adding it to the new group; an unknown group id has already
+            // been reported above.
             if (user.Group != group)
             {
                 group.AddUser(user);
