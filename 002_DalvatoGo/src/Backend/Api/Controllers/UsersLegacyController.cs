@@ -250,6 +250,11 @@ namespace Dalvato.Go.Backend.Api.Controllers
                 return Actionresult.Error(DictionaryConstants.OnlyOneDefaultAdministratorUserAllowed);
             }
 
+            if (group == null)
+            {
+                return Actionresult.Error(DictionaryConstants.MandatoryDataIsMissing);
+            }
+
             user.Description = userDto.Description;
             user.IsEnabled = userDto.IsEnabled;
             user.Name = userDto.Name;
@@ -261,8 +266,8 @@ namespace Dalvato.Go.Backend.Api.Controllers
                 user.SetPassword(userDto.Password, userDto.Password);
             }
 
-            // Group is only reassigned when it differs; a null group here would throw, because the
-            // target group is not checked on update.
+            // Group is only reassigned when it differs; an unknown target group was rejected
+            // above.
             if (user.Group != group)
             {
                 group.AddUser(user);
