@@ -104,8 +104,7 @@ namespace System.Web.UI.WebControls
 
         /// <summary>
         /// The target is deleted first so Move cannot fail on an existing file. If the move fails,
-        /// the file is copied with overwrite. A copy failure is traced, not thrown, so the caller
-        /// never learns of it.
+        /// the file is copied with overwrite. A copy failure is traced and rethrown.
         /// </summary>
         private void MoveFile(String filePath, String newFilePath)
         {
@@ -136,6 +135,7 @@ namespace System.Web.UI.WebControls
                 String warningMessage = "Uploading: error copying " + filePath + " to " + newFilePath + " - " + exception.Message + ".";
                 Tracer.Trace(TraceLevel.Warning, this, "MoveFile", new object[] {filePath, newFilePath}, warningMessage);
                 DebugHelper.WriteLine(warningMessage);
+                throw;
             }
         }
 
@@ -147,8 +147,8 @@ namespace System.Web.UI.WebControls
         /// </param>
         public void SaveAs(String filePath, String fileCheckWarningMessage)
         {
-            // Only the parent directory is created here. The path and warning are recorded after
-            // the move attempt, whatever its outcome.
+            // Only the parent directory is created here. The path and warning are recorded once
+            // the file is moved or copied.
             String directory = Path.GetDirectoryName(filePath);
             if (!Directory.Exists(directory))
             {

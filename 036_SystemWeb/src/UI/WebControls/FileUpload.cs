@@ -139,7 +139,7 @@ namespace System.Web.UI.WebControls
                 Directory.CreateDirectory(directoryPath);
             }
              MoveFile(Request.FilePath, filePath);
-            // Set even when MoveFile failed, since that method only logs its errors.
+            // Set only once MoveFile succeeded, since that method traces and rethrows its errors.
             lastSavedFilePath =filePath;
         
         }
@@ -159,6 +159,7 @@ namespace System.Web.UI.WebControls
                 string trace = string.Format(string.Format("Uploading: error moving {{0}} to {{1}} - {0}", ex.Message), filePath, newFilePath);
                 Tracer.Trace(TraceLevel.Error, this, "MoveFile", new object[] { filePath, newFilePath }, trace);
                 DebugHelper.WriteLine(trace);
+                throw;
             }
             
         }

@@ -145,8 +145,8 @@ namespace Dalvato.Go.Backend.Api.Controllers
         }
 
         /// <summary>
-        /// Falls back to an overwriting copy when the move fails. Both failures are only traced, so
-        /// the caller cannot tell whether the file arrived, and after a copy the source file
+        /// Falls back to an overwriting copy when the move fails. A failed move is only traced; a
+        /// failed copy is traced and rethrown. After a copy the source file
         /// remains.
         /// </summary>
         private void MoveFile(string filePath, string newFilePath)
@@ -183,6 +183,7 @@ namespace Dalvato.Go.Backend.Api.Controllers
                 var msg = "Uploading: error copying " + filePath + " to " + newFilePath + " - " + e.Message + ".";
 
                 Tracer.Trace(TraceLevel.ERROR, this, "MoveFile", new object[] { filePath, newFilePath }, msg);
+                throw;
             }
         }
 
