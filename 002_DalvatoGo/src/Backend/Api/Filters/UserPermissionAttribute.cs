@@ -22,8 +22,9 @@ namespace Dalvato.Go.Backend.Api.Filters
     {
         /// <summary>
         /// Filter attribute instances may be shared between requests, so these per-request fields
-        /// can be overwritten by a concurrent request.
+        /// are only set and read while holding _syncRoot.
         /// </summary>
+        private readonly object _syncRoot = new object();
         private int? _permissionId;
         private CultureInfo _culture;
         private User _user;
@@ -42,16 +43,19 @@ namespace Dalvato.Go.Backend.Api.Filters
             try
             {
                 var filterSessionInfo = AuthorizeSessionAttribute.GetOrSetSessionInfoFromRequestProperties(actionContext);
-                _user = filterSessionInfo.User;
-                // The culture is read from the headers directly, bypassing the per-request cache
-                // in CultureAttribute.
-                _culture = CultureAttribute.GetCultureFromRequestHeaders(actionContext);
-
-                HttpResponseMessage response;
-                // Without a permission id, only a valid user is required.
-                if (IsPermissionDenied(out response,_permissionId))
+                lock (_syncRoot)
                 {
-                    actionContext.Response = response;
+                    _user = filterSessionInfo.User;
+                    // The culture is read from the headers directly, bypassing the per-request cache
+                    // in CultureAttribute.
+                    _culture = CultureAttribute.GetCultureFromRequestHeaders(actionContext);
+
+                    HttpResponseMessage response;
+                    // Without a permission id, only a valid user is required.
+                    if (IsPermissionDenied(out response,_permissionId))
+                    {
+                        actionContext.Response = response;
+                    }
                 }
             }
             catch (Exception e)
