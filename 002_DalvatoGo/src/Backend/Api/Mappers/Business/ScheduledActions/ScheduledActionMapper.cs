@@ -107,7 +107,7 @@ namespace Dalvato.Go.Backend.Api.Mappers.Business.ScheduledActions
                 var existing = Configuration.DataExports.FirstOrDefault(p => p.Id == toSave.Id);
                 if (existing != null)
                 {
-                    if (data.LastExport.HasValue)
+                    if (existing.LastExport.HasValue)
                     {
                         data.LastExport = existing.LastExport;
                     }
