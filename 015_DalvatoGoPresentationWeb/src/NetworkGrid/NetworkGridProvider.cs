@@ -68,7 +68,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 		/// <summary>
 		/// Converts resource coords to the format needed by the grid.
 		/// </summary>
-		public static string ConvertToGridResourceCoordinates(ResourceCoordinates coordinates) => coordinates.DeviceCoordinates.ToString().Replace(WebCoordinatesSeparatorChar, ReplacementChar) + coordinates.ResourceId?.ToString();
+		public static string ConvertToGridResourceCoordinates(ResourceCoordinates coordinates) => coordinates.DeviceCoordinates.ToString().Replace(WebCoordinatesSeparatorChar, ReplacementChar) + "." + coordinates.ResourceId?.ToString().Replace(WebCoordinatesSeparatorChar, ReplacementChar);
 
 		/// <summary>
 		/// Converts a posted info id into interface coordinates.

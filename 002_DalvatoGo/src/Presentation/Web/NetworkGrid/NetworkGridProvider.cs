@@ -69,12 +69,12 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid {
         }
 
         /// <summary>
-        /// Only the device part has its separators replaced; the resource id is appended as is,
-        /// without any separator before it.
+        /// Both the device part and the resource id have their separators replaced; a dot is
+        /// placed before the resource id.
         /// </summary>
         public static string ConvertToGridResourceCoordinates(ResourceCoordinates coordinates) {
 
-            return coordinates.DeviceCoordinates.ToString().Replace(WebCoordinatesSeparatorChar, ReplacementChar) + coordinates.ResourceId;
+            return coordinates.DeviceCoordinates.ToString().Replace(WebCoordinatesSeparatorChar, ReplacementChar) + "." + coordinates.ResourceId.ToString().Replace(WebCoordinatesSeparatorChar, ReplacementChar);
         }
 
         /// <summary>
