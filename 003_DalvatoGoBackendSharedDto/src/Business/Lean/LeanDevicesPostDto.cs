@@ -37,7 +37,7 @@ namespace Dalvato.Go.Backend.Shared.Dto.Business.Lean
         /// <summary>
         ///     The default value for the transmission setting.
         /// </summary>
-        public const string DefaultTransmission = "8E0";
+        public const string DefaultTransmission = "8E1";
 
         /// <summary>
         ///     The default value for the "protocol" setting.
