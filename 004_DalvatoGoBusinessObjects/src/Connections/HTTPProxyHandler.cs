@@ -43,7 +43,7 @@ namespace Dalvato.Go.BusinessObjects.Connections {
                 FastStringBuilder connectMsg = new FastStringBuilder();
                 
                 connectMsg.Append("CONNECT ");
-                connectMsg.Append(destinationEP.Address.ToString());
+                connectMsg.Append(destinationEP.AddressFamily == AddressFamily.InterNetworkV6 ? "[" + destinationEP.Address.ToString() + "]" : destinationEP.Address.ToString());
                 connectMsg.Append(":");
                 connectMsg.Append(destinationEP.Port.ToString());
                 // The blank line ends the request header; the proxy waits for it before replying.
@@ -85,12 +85,11 @@ namespace Dalvato.Go.BusinessObjects.Connections {
                 // search for closing  
                 connectionFailure = !(LookForString(sock, GetEndOfReply(), answer));
             } catch (System.Exception ex) {
-                // The exception is kept only for the log; either flag left at false still counts
-                // as missing unless set.
+                // The exception is kept for the log and also counts as a failure.
                 thrown = ex;
             }
 
-            if (connectionFailure || expectedProxyReplyMissing) {
+            if (connectionFailure || expectedProxyReplyMissing || (thrown != null)) {
                 FastStringBuilder logger = new FastStringBuilder();
 
                 //error
@@ -157,12 +156,12 @@ namespace Dalvato.Go.BusinessObjects.Connections {
                     bytesOfMessage = structAnswer.IndexOf(StringHelper.Left(replyToFind, 1));
 
                     if (bytesOfMessage == -1) {
-                        bytesOfMessage = replyToFind.Length;
+                        bytesOfMessage = structAnswer.Length;
                     }
 
-                    // A buffer that starts with the first character still drops one byte, so the
+                    // A full buffer that starts with the first character still drops one byte, so the
                     // loop always moves forward.
-                    if (bytesOfMessage == 0) {
+                    if (bytesOfMessage == 0 && structAnswer.Length >= replyToFind.Length) {
                         bytesOfMessage = 1;
                     }
 
@@ -171,6 +170,7 @@ namespace Dalvato.Go.BusinessObjects.Connections {
                     }
 
                     structAnswer = structAnswer.Remove(0, bytesOfMessage);
+                    bytesOfMessage = replyToFind.Length - structAnswer.Length;
                 }
             }
 
