@@ -62,6 +62,7 @@ namespace Dalvato.Go.BusinessObjects.ModbusTcpConfigurator
 		    }
 		    catch (Exception)
 		    {
+			    throw;
 		    }
 	    }
 	}
