@@ -319,9 +319,9 @@ namespace Dalvato.Go.BusinessObjects
     /// </summary>
     public bool Equals(ResourceLabel other)
     {
-      // Equality depends only on Code, so colors and flags are ignored; calling this on Void
-      // throws because its Code is null.
-      return Code.Equals(other.Code);
+      // Equality depends only on Code, so colors and flags are ignored; a null Code, as on Void,
+      // equals only another null Code.
+      return string.Equals(Code, other.Code);
     }
     #endregion
   }
