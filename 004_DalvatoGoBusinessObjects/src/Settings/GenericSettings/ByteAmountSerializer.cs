@@ -73,21 +73,23 @@ namespace Dalvato.Go.BusinessObjects.Settings.GenericSettings
         public static string Serialize(ulong value, int decimalPositions, char decimalCharacter, bool fixedDecimalPositions)
         {
             // building format
-            string posFormat = fixedDecimalPositions ? $"F{decimalPositions}" : $"#{decimalCharacter}{"#".Multiply(decimalPositions)}";
+            string posFormat = fixedDecimalPositions ? $"F{decimalPositions}" : $"#.{"#".Multiply(decimalPositions)}";
+            NumberFormatInfo numberFormat = (NumberFormatInfo)CultureInfo.InvariantCulture.NumberFormat.Clone();
+            numberFormat.NumberDecimalSeparator = decimalCharacter.ToString();
 
             // Thresholds pick the largest unit whose value is at least 1, e.g. 1536 bytes becomes
             // "1.5 KB" with the default format.
             if (value >= (1024UL * 1024UL * 1024UL))
             {
-                return ((decimal.One * value) / (1024 * 1024 * 1024)).ToString(posFormat) + " GB";
+                return ((decimal.One * value) / (1024 * 1024 * 1024)).ToString(posFormat, numberFormat) + " GB";
             }
             else if (value >= (1024UL * 1024UL))
             {
-                return ((decimal.One * value) / (1024 * 1024)).ToString(posFormat) + " MB";
+                return ((decimal.One * value) / (1024 * 1024)).ToString(posFormat, numberFormat) + " MB";
             }
             else if (value >= (1024UL))
             {
-                return ((decimal.One * value) / (1024)).ToString(posFormat) + " KB";
+                return ((decimal.One * value) / (1024)).ToString(posFormat, numberFormat) + " KB";
             }
             else
             {
