@@ -788,7 +788,7 @@ namespace Dalvato.Go.BusinessObjects.Settings.GenericSettings
         /// <summary>
         ///     Gets a value indicating whether to accept invalid certificates when SSL is used with system mail.
         /// </summary>
-        public static readonly GenericSetting<bool> AcceptInvalidCertificateWhenSslWithSystemMail = new RouterGenericSetting<bool>("AcceptInvalidCertificateWhenSslWithSystemMail", true, FromString.Boolean) { ToBackup = true, IsPublic = true, Tags = { "Email" }, TranslationEntry = DictionaryConstants.EMAIL_SERVER_ACCEPT_INVALID_CERTIFICATE_WHEN_SSL_WITH_SYSTEM_MAIL };
+        public static readonly GenericSetting<bool> AcceptInvalidCertificateWhenSslWithSystemMail = new RouterGenericSetting<bool>("AcceptInvalidCertificateWhenSslWithSystemMail", false, FromString.Boolean) { ToBackup = true, IsPublic = true, Tags = { "Email" }, TranslationEntry = DictionaryConstants.EMAIL_SERVER_ACCEPT_INVALID_CERTIFICATE_WHEN_SSL_WITH_SYSTEM_MAIL };
         /// <summary>
         ///     Gets a value indicating whether to use or ignore SMTP server SMTP authentication capability.
         /// </summary>
@@ -1434,7 +1434,10 @@ namespace Dalvato.Go.BusinessObjects.Settings.GenericSettings
                     keyFields.Add(key, fieldInfo);
                     // Adding to Internal here is what makes a setting visible through Public and
                     // ToBackup. A setting that lost a key collision is left out of both.
-                    Internal.Add(fieldObject as AbstractGenericSetting);
+                    if (!Internal.Contains(fieldObject as AbstractGenericSetting))
+                    {
+                        Internal.Add(fieldObject as AbstractGenericSetting);
+                    }
                 }
             }
             return keyFields;
