@@ -58,12 +58,11 @@ namespace Dalvato.Go.BusinessObjects.Settings.GenericSettings
             // if there are no affected routers, abort right now
             if (AffectedRouters is null)
             {
-                // Falls back to the base constraints only when no router list exists; otherwise
-                // those base constraints are not checked.
+                // Only the base constraints apply when no router list exists.
                 return base.Validate(value, cultureCode);
             }
 
-            var errorMessage = new List<string>();
+            var errorMessage = new List<string>(base.Validate(value, cultureCode));
 
             // One error is added per router configuration that rejects the value, so duplicate
             // messages are possible.
