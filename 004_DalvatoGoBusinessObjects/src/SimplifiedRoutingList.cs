@@ -43,7 +43,7 @@ namespace Dalvato.Go.BusinessObjects
     {
       List<SimplifiedRouting> items = text
         .Split(';')
-        .Where(e => SimplifiedRouting.Validate(e, string.Empty, null) == null)
+        .Where(e => SimplifiedRouting.Validate(e.Trim(), string.Empty, null) == null)
         .Select( e => new SimplifiedRouting( e.Trim() ) )
         .ToList();
 
