@@ -130,6 +130,11 @@ namespace Dalvato.Go.BusinessObjects
             }
         }
 
+        public override int GetHashCode()
+        {
+            return GetHashCode(this);
+        }
+
         public override string ToString()
         {
             return string.Format("{0}/{1}/{2}", TranslationCode, AccessoryType, UntranslatedAccessory);
