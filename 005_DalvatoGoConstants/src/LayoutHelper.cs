@@ -374,8 +374,10 @@ namespace Dalvato.Go.Constants
             xdLayout.XmlResolver = null;
             // The true argument takes the encoding from a byte order mark when present, and UTF-8
             // otherwise.
-            StreamReader srXmlDocument = new StreamReader(fileName, true);
-            xdLayout.Load(srXmlDocument);
+            using (StreamReader srXmlDocument = new StreamReader(fileName, true))
+            {
+                xdLayout.Load(srXmlDocument);
+            }
             return xdLayout;
         }
 
@@ -495,7 +497,7 @@ namespace Dalvato.Go.Constants
         public static string ConvertColorToRGBFormat(Color color)
         {
             return string.Format(
-                "RGB({0}{1}{2})",
+                "RGB({0}, {1}, {2})",
                 color.R,
                 color.G,
                 color.B);
@@ -504,7 +506,7 @@ namespace Dalvato.Go.Constants
         public static string ConvertColorToARGBFormat(Color color)
         {
             return string.Format(
-                "ARGB({0}{1}{2}{3})",
+                "ARGB({0}, {1}, {2}, {3})",
                 color.A,
                 color.R,
                 color.G,
