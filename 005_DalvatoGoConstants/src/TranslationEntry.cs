@@ -149,9 +149,11 @@ namespace Dalvato.Go.Constants {
             var moduleCode = 0;
             var keyCode    = 0;
             var keyPresent = false;
+            var digitPresent = false;
 
             foreach ( var c in text ) {
                 if( Char.IsDigit( c ) ) {
+                    digitPresent = true;
                     if ( keyPresent ) {
                         // There is no overflow check, so long digit runs will wrap around as Int32
                         // values.
@@ -166,6 +168,7 @@ namespace Dalvato.Go.Constants {
                 }
             }
 
+            if ( ! digitPresent ) { return Invariant( text ); }
             // Without a comma, the digits become the key, not the module, even though they were
             // collected in moduleCode.
             return keyPresent ? new TranslationEntry( moduleCode, keyCode ) : new TranslationEntry( moduleCode );
@@ -272,18 +275,15 @@ namespace Dalvato.Go.Constants {
         /// </returns>
         /// <param name="other">TranslationEntry to be compared</param>
         public bool Equals( TranslationEntry other ) {
-            // Equality compares only the void state, Key and Module. All namespace entries share
-            // TextualKey, so two entries with different namespaces or text keys still compare
-            // equal.
-            return other._isNotVoid.Equals( _isNotVoid ) && other.Key == Key && other.Module.Equals( Module );
+            // Equality compares the void state, Key, Module, Namespace, TextKey and Untranslated.
+            return other._isNotVoid.Equals( _isNotVoid ) && other.Key == Key && other.Module.Equals( Module ) && String.Equals( other.Namespace, Namespace ) && String.Equals( other.TextKey, TextKey ) && String.Equals( other.Untranslated, Untranslated );
         }
 
         /// <summary>
         /// Calculates a reasonably unique integer to represent the values of this instance.
         /// </summary>
         public override int GetHashCode() {
-            // The hash also mixes in Namespace, TextKey and Untranslated, which Equals ignores, so
-            // entries that compare equal can still have different hashes.
+            // The hash mixes in Namespace, TextKey and Untranslated, which Equals also compares.
             var hashCode = Key;
             hashCode = ( hashCode * 397 ) ^ Module.GetHashCode();
             hashCode = ( hashCode * 397 ) ^ ( Namespace != null ? Namespace.GetHashCode() : 0 );
