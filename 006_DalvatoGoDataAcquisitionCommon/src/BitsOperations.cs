@@ -137,7 +137,7 @@ namespace Dalvato.Go.DataAcquisition.Common
                 // Align source to base (Start = 0) bit
                 if (size1 < 8)
                 {
-                    byte trim = (byte)((byte)0xFF >> size1);
+                    byte trim = (byte)((byte)0xFF >> (8 - size1));
                     data1[idx1] = (byte)(trim & data1[idx1]);
                 }
                 size1 -= 8;
@@ -214,7 +214,7 @@ namespace Dalvato.Go.DataAcquisition.Common
 
                 if (size < 8)
                 {
-                    byte trim = (byte)((byte)0xFF >> size);
+                    byte trim = (byte)((byte)0xFF >> (8 - size));
                     data[destIdx] = (byte)(trim & data[destIdx]);
                 }
 

@@ -109,6 +109,29 @@ namespace Dalvato.Tests
             Assert.Null(driver);
         }
 
+        // Holding registers 100..109 and 105..304 merge into one read of 125 registers (a 256-byte
+        // buffer) and a rest that starts after it with the registers still left, 225..304.
+        [Fact]
+        public void MergedHoldingRegistersLeaveTheRestWithItsOwnCount()
+        {
+            var first = new ModbusRegisterAddress_H06H03(100, 10);
+            MemoryAddress rest = first.Merge(new ModbusRegisterAddress_H06H03(105, 200), OperationType.Reading, 256, 256);
+
+            Assert.Equal("ModbusRegisterAddress_H06H03100:125", first.ToString());
+            Assert.Equal("ModbusRegisterAddress_H06H03225:80", rest.ToString());
+        }
+
+        // A value built from a 4-bit field 0xF and a 3-bit field 0b111 is 0x7F: the last byte of
+        // the second field keeps only its 3 bits.
+        [Fact]
+        public void MergedBitFieldsKeepOnlyTheirOwnBits()
+        {
+            BitField merged = BitConversions.MergeBitFields(new List<BitField> { new BitField(new byte[] { 0x0F }, 0, 4), new BitField(new byte[] { 0xFF }, 0, 3) });
+
+            Assert.Equal(new byte[] { 0x7F }, merged.Data);
+            Assert.Equal(7, merged.Size);
+        }
+
         // The module as DataAcquisitionInitializationProxy creates it, an interface on the Modbus
         // device stand-in as LeanRuntime creates it, a device registered through the new data
         // acquisition with the resources the supervisor demands: they stand on the blackboard with
