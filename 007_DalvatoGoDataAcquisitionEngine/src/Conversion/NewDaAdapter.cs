@@ -98,7 +98,7 @@ namespace Conversion
                     // second. The cast to byte holds because addresses above 255 were rejected
                     // earlier.
                     networkCoordinates = new MicronetNetworkCoordinates((byte) 238, (byte) address);
-                    identityCodeCollection = new IdentityCodeCollection
+                    identityCodeCollection = modelIdentification == null ? new IdentityCodeCollection() : new IdentityCodeCollection
                     {
                         new BinaryIdentityCode((uint) modelIdentification.MaskId, IdentityCodeClass.AsFamilyCode),
                         new BinaryIdentityCode((uint) modelIdentification.PolyId, IdentityCodeClass.AsModelCode | IdentityCodeClass.AsPolyCode)
@@ -107,7 +107,7 @@ namespace Conversion
                 else if ((driver.Anagraphics.NetworkProtocol & NetworkProtocol.Modbus) == NetworkProtocol.Modbus)
                 {
                     networkCoordinates = new ModbusNetworkCoordinates((byte) address);
-                    identityCodeCollection = new IdentityCodeCollection
+                    identityCodeCollection = modelIdentification == null ? new IdentityCodeCollection() : new IdentityCodeCollection
                     {
                         new ASCIIIdentityCode((uint) modelIdentification.MaskId, IdentityCodeClass.AsFamilyCode),
                         new ASCIIIdentityCode((uint) modelIdentification.PolyId, IdentityCodeClass.AsModelCode 
@@ -482,8 +482,8 @@ namespace Conversion
 
                 ModelID supportedModelId = new ModelID(iNewTemplateInfo.MaskId, iNewTemplateInfo.PolyId);
                 // Registered with everConnected set to true, since the legacy device was already
-                // in use. The outcome of registration and of the acquisition demand is not
-                // checked, so this method reports success as soon as the template was obtained.
+                // in use. The method reports success only when the device ended up registered in
+                // the new scheme; the outcome of the acquisition demand is not checked.
                 INewDaRegisterDeviceResult registerDeviceResult
                     = RegisterDevice(deviceCoordinates, supportedModelId, new DaCommunicationInformationAdapter(iNewTemplateInfo), true);
 
@@ -496,7 +496,7 @@ namespace Conversion
                     avatar.StartAutoAcquisition();
                 }
 
-                calledMethodSucceeded = true;
+                calledMethodSucceeded = avatar.RegisteredDevicesNewWay.ContainsKey((uint)deviceCoordinates.DeviceId.Address);
             }
 
             return calledMethodSucceeded;
