@@ -234,7 +234,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
         public bool Equals(DataValue other)
         {
             // Different runtime types give false and log a message rather than throwing. A null
-            // other throws inside GeneralValueComparison.
+            // other gives false.
             return IsEqualTo(other);
         }
 
@@ -308,6 +308,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
             // Not works on a clone, so this instance is never modified.
             DataValue retVal = CloneValue();
             retVal.RawBytes = SpecializedNot(retVal.RawBytes);
+            retVal.ValueStatus = ValueStatus;
             return retVal;
 
         }
@@ -328,6 +329,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
             }
 
             retVal.RawBytes = SpecializedNegate(clonedRawBytes);
+            retVal.ValueStatus = ValueStatus;
             return retVal;
         }
 
@@ -433,9 +435,9 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
         internal DataValue CloneValue()
         {
             var retVal = SpecializedEmptyClone();
-            // Throws when RawBytes is null. The copy through the setter marks the clone Valid,
-            // whatever the source status.
+            // Throws when RawBytes is null. The clone keeps the source status.
             retVal.RawBytes = (byte[])RawBytes.Clone();
+            retVal.ValueStatus = ValueStatus;
             retVal.TimeStamp = TimeStamp;
 
             return retVal;
@@ -549,6 +551,11 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
         {
             // Exact runtime types must match, so subclasses of the same base never compare with
             // each other.
+            if (item == null)
+            {
+                return false;
+            }
+
             Type thisType = GetType();
             Type itemType = item.GetType();
 
