@@ -5,6 +5,7 @@ using Dalvato.Go.DataAcquisition.Common;
 using Dalvato.Go.DataAcquisition.Engine.Binarization;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Dalvato.Go.DataAcquisition.Engine.DataModels
 {
@@ -382,7 +383,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
                 // PowerOfTen and checks HasSign. "-1.25" gives HasSign true, PowerOfTen -2 and raw
                 // -125.
                 bool hasDecimalExponent = ReadFormatFromString(value);
-                this.AsDecimal = Convert.ToDecimal(value);
+                this.AsDecimal = Convert.ToDecimal(value, CultureInfo.InvariantCulture);
                 return true;
             }
             return false;
