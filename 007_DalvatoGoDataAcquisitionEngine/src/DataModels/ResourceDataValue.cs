@@ -34,7 +34,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
                     DataValue dataValue = value.ExtractDataValue();
 
                     // Only the resource with this type code is traced on every received value.
-                    if (ResourceCoordinates.ResourceId.TypeCode == "ETHG00018")
+                    if (_parentResource != null && ResourceCoordinates.ResourceId.TypeCode == "ETHG00018")
                     {
                         Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.INFO, TraceScopes.AcAndDam), string.Format("Received {0}: {1} - {2}", ResourceCoordinates, dataValue, dataValue.ValueStatus));
                     }
