@@ -72,9 +72,8 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
 
             foreach (var solver in SOLVERS)
             {
-                // Matching uses only the gas/temperature flags, which is why the conversion bits
-                // are masked off first; SOLVERS keeps gasToBar before gasToCelsius for the same
-                // gas, so order matters here.
+                // Matching uses both the gas/temperature flags and the conversion bits, which
+                // AllFlags holds, so gasToBar and gasToCelsius for the same gas are told apart.
                 if ((solver.FirstItem & EWCM9000Tables.AllFlags) == tableInfo)
                 {
                     _solver = solver.SecondItem;
@@ -347,11 +346,11 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
             // before comparing.
             if (value > getTempFromIndex((byte)(len - 1)) * 100)
             {
-                integerPart = TEMPERATURE_TABLE[len - 1];
+                integerPart = table[len - 1];
             }
             else if (value < getTempFromIndex((byte)(0)) * 100)
             {
-                integerPart = TEMPERATURE_TABLE[0];
+                integerPart = table[0];
             }
             else
             {
