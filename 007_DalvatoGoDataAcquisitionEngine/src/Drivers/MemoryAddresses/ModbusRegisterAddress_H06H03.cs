@@ -49,10 +49,10 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses {
         }
 
         /// <summary>
-        /// Keeps this instance's register count and ignores the requested one.
+        /// Creates a new instance with the requested start address and register count.
         /// </summary>
         protected override RegisterAddress GetANewInstance(UInt16 startAddress, UInt16 numberOfRegisters) {
-            return new ModbusRegisterAddress_H06H03(startAddress, this.NumberOfRegisters);
+            return new ModbusRegisterAddress_H06H03(startAddress, numberOfRegisters);
         }
     }
 }
