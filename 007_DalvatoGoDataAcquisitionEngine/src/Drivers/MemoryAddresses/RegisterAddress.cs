@@ -204,9 +204,9 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses
                 NumberOfRegisters = (ushort)((other as RegisterAddress).HigherBound - StartAddress + 1);
                 return null;
             }
-            // The count is set to the group limit, cast through byte, so limits above 255 wrap;
+            // The count is set to the group limit;
             // the remainder after the new HigherBound comes back as a new address.
-            NumberOfRegisters = (byte)num;
+            NumberOfRegisters = (ushort)num;
             return GetANewInstance((ushort)(HigherBound + 1), (ushort)((other as RegisterAddress).HigherBound - HigherBound));
         }
         #endregion
