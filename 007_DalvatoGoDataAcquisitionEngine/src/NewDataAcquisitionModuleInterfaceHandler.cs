@@ -79,7 +79,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
 				else if ((driver.Anagraphics.NetworkProtocol & NetworkProtocol.Micronet) == NetworkProtocol.Micronet)
 				{
 					networkCoordinates = new MicronetNetworkCoordinates(238, (byte)address);
-					searchCode = new IdentityCodeCollection
+					searchCode = modelIdentification == null ? null : new IdentityCodeCollection
 					{
 						new BinaryIdentityCode((uint)modelIdentification.MaskId, IdentityCodeClass.AsFamilyCode),
 						new BinaryIdentityCode((uint)modelIdentification.PolyId, IdentityCodeClass.AsModelCode | IdentityCodeClass.AsPolyCode)
@@ -88,7 +88,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
 				else if ((driver.Anagraphics.NetworkProtocol & NetworkProtocol.Modbus) == NetworkProtocol.Modbus)
 				{
 					networkCoordinates = new ModbusNetworkCoordinates((byte)address);
-					searchCode = new IdentityCodeCollection
+					searchCode = modelIdentification == null ? null : new IdentityCodeCollection
 					{
 						new ASCIIIdentityCode((uint)modelIdentification.MaskId, IdentityCodeClass.AsFamilyCode),
 						new ASCIIIdentityCode((uint)modelIdentification.PolyId, IdentityCodeClass.AsModelCode | IdentityCodeClass.AsPolyCode)
@@ -381,8 +381,8 @@ namespace Dalvato.Go.DataAcquisition.Engine
 
 		/// <summary>
 		/// The legacy device is removed and registered again under the new scheme at the same
-		/// coordinates. The results of RegisterDevice and DemandDeviceDataAcquisition are not
-		/// checked, so true means only that template info was obtained.
+		/// coordinates. True means the device ended up registered in the new scheme; the result of
+		/// DemandDeviceDataAcquisition is not checked.
 		/// </summary>
 		public bool ConvertLegacyDeviceToNewParadigm(DeviceCoordinates deviceCoordinates, out INewDaDriverToLeanDeviceTemplateInfo iNewTemplateInfo)
 		{
@@ -410,7 +410,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
 				{
 					ni.StartAutoAcquisition();
 				}
-				result = true;
+				result = ni.RegisteredDevicesNewWay.ContainsKey((uint)deviceCoordinates.DeviceId.Address);
 			}
 			return result;
 		}
