@@ -181,6 +181,11 @@ namespace Dalvato.Go.DataAcquisition.Engine.ParadigmChange
 
             // Checked before GetTemplateInfo runs, because that call loads further driver parts
             // into the clone.
+            if (!driver.IsAutoAcquisitionBodyLoaded)
+            {
+                var loaded = driver.LoadBinaryDriverParts(DriverParts.AutoAcquisitionBody);
+            }
+
             var invalid = DriverIsInvalid(driver);
 
             var supportedModelIDs = driver.Anagraphics.GetSupportedModelIDs();
@@ -321,7 +326,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.ParadigmChange
                     var precomputedExistence = CalculateResourcePrecomputedExistence(resourceValue, resourceParser, fromResourceIdSet);
                     // A firmware revision operator anywhere in the existence expression overrides
                     // the precomputed result with KnownExistent.
-                    var isAlwaysExistent = HasFirmwareRevisionOperator(resourceValue.ExistenceCondition.Expression);
+                    var isAlwaysExistent = resourceValue.ExistenceCondition != null && HasFirmwareRevisionOperator(resourceValue.ExistenceCondition.Expression);
 
                     var t = new LeanResourceTemplateInfo
                     {
