@@ -103,12 +103,15 @@ namespace Dalvato.Go.DataAcquisition.Engine.ProtocolCodecs
                 }
 
                 currentPosition -= (int)this[endPosition].BrickLength;
-                // Each CheckByte advances currentPosition, which may stop the next subtraction
-                // from landing on the intended byte.
+                // Each CheckByte advances currentPosition, so it is restored to the brick start
+                // to let the next subtraction land on the intended byte.
+                int brickStart = currentPosition;
                 if (currentPosition >= incomingBytes.Length || !this[endPosition].CheckByte(incomingBytes, ref currentPosition, envArgs))
                 {
                     return null;
                 }
+
+                currentPosition = brickStart;
             }
 
             // Succeeds only when both passes meet on the one variable-length brick, or when there
