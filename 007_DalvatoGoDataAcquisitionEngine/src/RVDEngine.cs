@@ -204,8 +204,8 @@ namespace Dalvato.Go.DataAcquisition.Engine
             List<IRVDGraphicItemStatus> itemStatuses = new List<IRVDGraphicItemStatus>();
             foreach (GraphicElement rvdGraphicItem in _rvdLayout.GraphicElements)
             {
-                bool? on = null;
-                bool? blink = null;
+                bool? on = false;
+                bool? blink = false;
 
                 //calculate for details
                 ECondition onCondition = rvdGraphicItem.Specification.OnCondition;
