@@ -106,7 +106,10 @@ namespace Dalvato.Go.DataAcquisition.Engine
 			// Marked periodic, so any restart discards this request if it is still queued or
 			// awaiting replies.
 			request.RequestPeriodicData = true;
-			this.pendingRequestQueue.Enqueue(request);
+			lock (this.pendingRequestQueueLock)
+			{
+				this.pendingRequestQueue.Enqueue(request);
+			}
 		}
 
 
@@ -253,9 +256,18 @@ namespace Dalvato.Go.DataAcquisition.Engine
 
 		private int HandleRequests()
 		{
-			while (this.pendingRequestQueue.Count > 0)
+			while (true)
 			{
-				DamRequest request = this.pendingRequestQueue.Dequeue();
+				DamRequest request;
+				lock (this.pendingRequestQueueLock)
+				{
+					if (this.pendingRequestQueue.Count == 0)
+					{
+						break;
+					}
+
+					request = this.pendingRequestQueue.Dequeue();
+				}
 
 				if (request == null)
 				{
