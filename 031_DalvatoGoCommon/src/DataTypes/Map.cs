@@ -170,6 +170,7 @@ namespace Dalvato.Go.Common.DataTypes {
 			}
 			set {
 				lock (_synch) {
+					if (AToB.TryGetValue(item, out var oldB)) BToA.Remove(oldB);
 					AToB[item] = value;
 					BToA[value] = item;
 				}
@@ -185,6 +186,7 @@ namespace Dalvato.Go.Common.DataTypes {
 			}
 			set {
 				lock (_synch) {
+					if (BToA.TryGetValue(item, out var oldA)) AToB.Remove(oldA);
 					BToA[item] = value;
 					AToB[value] = item;
 				}

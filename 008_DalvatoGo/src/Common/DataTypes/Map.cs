@@ -253,12 +253,13 @@ namespace Dalvato.Go.Common.DataTypes
         public B this[A item]
         {
             get { return this.GetB(item); }
-            // Overwrites on each side without removing the old partner, so replacing an existing
-            // A->B leaves the old B still pointing at this A in BToA.
+            // Drops the old partner of this A from BToA before overwriting each side, so replacing
+            // an existing A->B leaves no old B pointing at this A.
             set
             {
                 lock (this._synch)
                 {
+                    if (this.AToB.TryGetValue(item, out var oldB)) this.BToA.Remove(oldB);
                     this.AToB[item]  = value;
                     this.BToA[value] = item;
                 }
@@ -272,6 +273,7 @@ namespace Dalvato.Go.Common.DataTypes
             {
                 lock (this._synch)
                 {
+                    if (this.BToA.TryGetValue(item, out var oldA)) this.AToB.Remove(oldA);
                     this.BToA[item]  = value;
                     this.AToB[value] = item;
                 }
