@@ -146,10 +146,15 @@ namespace Dalvato.Go.Common.DataTypes
         public IEnumerator<T> GetEnumerator() { return ItemList.GetEnumerator(); }
 
         /// <summary>
-        /// Based on the underlying HashSet reference, so sets that compare equal with == can still
-        /// give different hash codes.
+        /// Combines the member hashes in an order-independent way, so sets equal by == hash alike.
         /// </summary>
-        public override int GetHashCode() { return ItemList.GetHashCode(); }
+        public override int GetHashCode()
+        {
+            int hash = 0;
+            foreach (T item in ItemList)
+                hash ^= item == null ? 0 : EqualityComparer<T>.Default.GetHashCode(item);
+            return hash;
+        }
 
         public void Intersect(Set<T> other)
         {

@@ -301,9 +301,11 @@ namespace Dalvato.Go.Common.DataTypes
         /// <returns>Hash code of the set</returns>
         public override int GetHashCode()
         {
-            // Uses the HashSet reference hash, so two sets that are equal by == usually hash
-            // differently; do not use Set<T> as a key expecting value equality.
-            return this.ItemList.GetHashCode();
+            // Combines the member hashes in an order-independent way, so sets equal by == hash alike.
+            int hash = 0;
+            foreach (T item in this.ItemList)
+                hash ^= item == null ? 0 : EqualityComparer<T>.Default.GetHashCode(item);
+            return hash;
         }
 
         /// <summary>
