@@ -171,25 +171,36 @@ namespace Dalvato.Go.Common.Helpers {
             var v = NumberBuilder(signedDecimal, 10, FromASCIIDecimalDigit);
             if (v == null)
                 return null;
-            return sign*(int) v;
+            long signedValue = sign*(long) v;
+            if (signedValue < int.MinValue || signedValue > int.MaxValue)
+                return null;
+            return (int) signedValue;
         }
 
         /// <summary>
         /// Digits are read right to left with a running place value: "1A" in base 16 gives 10×1 +
-        /// 1×16 = 26. Any invalid digit makes the whole result null, and an empty string yields 0.
+        /// 1×16 = 26. Any invalid digit, or a value beyond the uint range, makes the whole result
+        /// null, and an empty string yields 0.
         /// </summary>
         private static uint? NumberBuilder(string test, uint numberBase, DigitValueFunction digitValueFunction) {
             var chars = test.ToCharArray();
-            uint current = 1;
-            uint result = 0;
+            ulong current = 1;
+            ulong result = 0;
             for (var cur = chars.Length - 1; cur >= 0; cur--) {
                 uint? value = digitValueFunction(chars[cur]);
                 if (value == null)
                     return null;
-                result += ((uint) value)*current;
-                current *= numberBase;
+                if (value != 0) {
+                    if (current > uint.MaxValue)
+                        return null;
+                    result += ((uint) value)*current;
+                    if (result > uint.MaxValue)
+                        return null;
+                }
+                if (current <= uint.MaxValue)
+                    current *= numberBase;
             }
-            return result;
+            return (uint) result;
         }
     }
 }

@@ -170,7 +170,7 @@ namespace Dalvato.Go.Common.Helpers
 
         /// <summary>
         /// "-" sets the sign and is then stripped; "+-5" leaves "-5", which fails the digit check
-        /// and returns null. A value above int.MaxValue wraps when cast to int.
+        /// and returns null. A value outside the int range returns null.
         /// </summary>
         private static int? FromSignedDecimalToInt32(string signedDecimal)
         {
@@ -186,19 +186,23 @@ namespace Dalvato.Go.Common.Helpers
             {
                 return null;
             }
-            return signChar * (int)module.Value;
+            long signedValue = signChar * (long)module.Value;
+            if (signedValue < int.MinValue || signedValue > int.MaxValue)
+            {
+                return null;
+            }
+            return (int)signedValue;
         }
 
         /// <summary>
         /// Reads digits right to left with a growing place value; "1A" in base 16 gives 10*1 + 1*16
-        /// = 26. An empty string returns 0, and overflow wraps silently because arithmetic is
-        /// unchecked.
+        /// = 26. An empty string returns 0, and a value beyond the uint range returns null.
         /// </summary>
         private static uint? NumberBuilder(string test, uint numberBase, DigitValueFunction digitValueFunction)
         {
             char[] chars = test.ToCharArray();
-            uint coeff = 1;
-            uint number = 0;
+            ulong coeff = 1;
+            ulong number = 0;
             for (int i = chars.Length - 1; i >= 0; --i)
             {
                 uint? charValue = digitValueFunction(chars[i]);
@@ -206,10 +210,24 @@ namespace Dalvato.Go.Common.Helpers
                 {
                     return null;
                 }
-                number += charValue.Value * coeff;
-                coeff *= numberBase;
+                if (charValue.Value != 0)
+                {
+                    if (coeff > uint.MaxValue)
+                    {
+                        return null;
+                    }
+                    number += charValue.Value * coeff;
+                    if (number > uint.MaxValue)
+                    {
+                        return null;
+                    }
+                }
+                if (coeff <= uint.MaxValue)
+                {
+                    coeff *= numberBase;
+                }
             }
-            return number;
+            return (uint)number;
         }
     }
 }
