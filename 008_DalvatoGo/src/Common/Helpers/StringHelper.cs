@@ -956,10 +956,15 @@ namespace Dalvato.Go.Common.Helpers
             StringBuilder result = new StringBuilder(text.Length);
             bool found;
 
+            // An empty substring would be found at index 0 every time, so the text is returned as is.
+            if (substring == string.Empty)
+            {
+                return text;
+            }
+
             do
             {
-                // The search ignores case and culture, so any casing of the substring is replaced;
-                // an empty substring is found at index 0 every time and the loop never ends.
+                // The search ignores case and culture, so any casing of the substring is replaced.
                 int index = toBeReplaced.IndexOf(substring, StringComparison.InvariantCultureIgnoreCase);
 
                 if (index >= 0)
