@@ -171,7 +171,11 @@ namespace Dalvato.Go.Common.Helpers
 			{
 				return new Pair<T, bool>(default(T), false);
 			}
-			// For an unlisted T the null object makes this cast throw when T is a value type.
+			// For an unlisted value type T the object stays null and counts as a failure.
+			if (obj == null && default(T) != null)
+			{
+				return new Pair<T, bool>(default(T), false);
+			}
 			return new Pair<T, bool>((T)((object)obj), true);
 		}
 	}
