@@ -48,7 +48,11 @@ namespace Dalvato.Go.Ews
                 Context.Request.ContentType = modified;
                 // The SOAPAction header gets only the operation-name rewrite, never the separator
                 // or quoting fixes.
-                Context.Request.Headers["Soapaction"] = Idiosyncrasy3(Context.Request.Headers["Soapaction"]);
+                var soapAction = Context.Request.Headers["Soapaction"];
+                if (soapAction != null)
+                {
+                    Context.Request.Headers["Soapaction"] = Idiosyncrasy3(soapAction);
+                }
             }
 
             // Reading the body rewinds the input stream both before and after, so WCF still sees
@@ -61,7 +65,11 @@ namespace Dalvato.Go.Ews
             {
                 var modified = IdiosyncrasyUnsubscribe(Context.Request.ContentType);
                 Context.Request.ContentType = modified;
-                Context.Request.Headers["Soapaction"] = IdiosyncrasyUnsubscribe(Context.Request.Headers["Soapaction"]);
+                var soapAction = Context.Request.Headers["Soapaction"];
+                if (soapAction != null)
+                {
+                    Context.Request.Headers["Soapaction"] = IdiosyncrasyUnsubscribe(soapAction);
+                }
             }
 
             // Information requests are left out of the raw request log.
