@@ -137,7 +137,7 @@ namespace Dalvato.Go.Ews.Models
                 ValueItemId = itemId,
                 Name = $"{description} [Log]",
                 Description = $"{description} [Log] [{point.Id}]",
-                Unit = point.Unit.Custom,
+                Unit = point.Unit?.Custom,
                 Type = "double"
             };
         }
