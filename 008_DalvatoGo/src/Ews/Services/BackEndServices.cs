@@ -105,8 +105,13 @@ namespace Dalvato.Go.Ews.Services
                     return new ForbiddenAccessException();
                 }
 
-                // Any other status, including 5xx, passes through as success with whatever Data
-                // was deserialized, which may be null.
+                // Any other unsuccessful status, including 5xx, or a transport failure is returned
+                // as an error.
+                if (!restResponse.IsSuccessful)
+                {
+                    return restResponse.ErrorException ?? new Exception($"Request failed with status {restResponse.StatusCode}");
+                }
+
                 return restResponse.Data;
 
             }
@@ -139,6 +144,11 @@ namespace Dalvato.Go.Ews.Services
                     case HttpStatusCode.Forbidden:
                         return new ForbiddenAccessException();
                     default:
+                        if (!restResponse.IsSuccessful)
+                        {
+                            return restResponse.ErrorException ?? new Exception($"Request failed with status {restResponse.StatusCode}");
+                        }
+
                         return restResponse.Data;
                 }
             }
