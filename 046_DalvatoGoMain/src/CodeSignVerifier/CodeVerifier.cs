@@ -245,10 +245,11 @@ namespace Dalvato.Go.Main.CodeSignVerifier
                     string msg = $"Assembly '{assm.FullName}' rollbacked to {assm.GetName().Version?.ToString()}";
                     AddSecurityIssue(assm.ManifestModule.FullyQualifiedName, msg);
                 }
-                else
+                else if (SecurityIssues.TryGetValue(assm.ManifestModule.FullyQualifiedName, out string priorIssue)
+                    && priorIssue.Contains("' rollbacked to "))
                 {
                     // It may happens for example that we have at first checked an old assembly version then updated the assembly and rechecked it now it's the right version
-                    // so if all is fine for the assembly we remove it from the list of issues already notified before
+                    // so if all is fine for the assembly we remove the rollback issue notified before (a signature issue stays)
                     RedeemSecurityIssue(assm.ManifestModule.FullyQualifiedName);
                 }
             }
@@ -263,13 +264,20 @@ namespace Dalvato.Go.Main.CodeSignVerifier
             foreach (AssemblyName refAssmName in assm.GetReferencedAssemblies())
             {
                 // Loads each referenced assembly so its file can be checked; a reference that
-                // cannot be loaded throws and ends the whole walk.
-                Assembly refAssm = Assembly.Load(refAssmName);
-                if (!(VerifiedAssemblies.Contains(refAssm.FullName) || SecurityIssues.ContainsKey(refAssm.ManifestModule.FullyQualifiedName)))
+                // cannot be loaded or checked is recorded as an issue and the walk goes on.
+                try
                 {
-                    // Recursion ends because each assembly is added either to VerifiedAssemblies
-                    // or to SecurityIssues before its references are walked.
-                    VerifyReferencedAssembly(refAssm, PESigners, PEVersions); // recursive call
+                    Assembly refAssm = Assembly.Load(refAssmName);
+                    if (!(VerifiedAssemblies.Contains(refAssm.FullName) || SecurityIssues.ContainsKey(refAssm.ManifestModule.FullyQualifiedName)))
+                    {
+                        // Recursion ends because each assembly is added either to VerifiedAssemblies
+                        // or to SecurityIssues before its references are walked.
+                        VerifyReferencedAssembly(refAssm, PESigners, PEVersions); // recursive call
+                    }
+                }
+                catch (Exception ex)
+                {
+                    AddSecurityIssue(refAssmName.FullName, $"Assembly '{refAssmName.FullName}' could not be verified ({ex.Message})");
                 }
             }
 

@@ -212,8 +212,8 @@ namespace Dalvato.Go.Main.CodeSignVerifier
 
         /// <summary>
         /// Checks the signature and minimum version of one assembly, then recurses depth-first into
-        /// every referenced assembly not yet seen. Assembly.Load may throw, and that propagates to
-        /// the caller.
+        /// every referenced assembly not yet seen. A referenced assembly that cannot be loaded or
+        /// checked is recorded as an issue and the walk continues.
         /// </summary>
         private static void VerifyReferencedAssembly(Assembly assm, Dictionary<string, ExpectedSigner> PESigners, Dictionary<string, Version> PEVersions)
         {
@@ -229,14 +229,14 @@ namespace Dalvato.Go.Main.CodeSignVerifier
                 && PEVersions.TryGetValue(assm.GetName().Name, out Version expectedVersion))
             {
                 // A version below the minimum is recorded as a rollback; a version at or above the
-                // minimum clears any earlier issue for this path, which can include a signature
-                // issue.
+                // minimum clears only an earlier rollback issue for this path.
                 if (assm.GetName().Version < expectedVersion)
                 {
                     string message = "Assembly '" + assm.FullName + "' rollbacked to " + assm.GetName().Version;
                     AddSecurityIssue(assm.ManifestModule.FullyQualifiedName, message);
                 }
-                else
+                else if (SecurityIssues.TryGetValue(assm.ManifestModule.FullyQualifiedName, out string priorIssue)
+                    && priorIssue.Contains("' rollbacked to "))
                 {
                     RedeemSecurityIssue(assm.ManifestModule.FullyQualifiedName);
                 }
@@ -249,11 +249,19 @@ namespace Dalvato.Go.Main.CodeSignVerifier
             }
             foreach (AssemblyName referenceName in assm.GetReferencedAssemblies())
             {
-                Assembly the_ref = Assembly.Load(referenceName);
-                // Checking assembly fullname apart
-                if (!VerifiedAssemblies.Contains(the_ref.FullName) && !SecurityIssues.ContainsKey(the_ref.ManifestModule.FullyQualifiedName))
+                try
                 {
-                    VerifyReferencedAssembly(the_ref, PESigners, PEVersions);
+                    Assembly the_ref = Assembly.Load(referenceName);
+                    // Checking assembly fullname apart
+                    if (!VerifiedAssemblies.Contains(the_ref.FullName) && !SecurityIssues.ContainsKey(the_ref.ManifestModule.FullyQualifiedName))
+                    {
+                        VerifyReferencedAssembly(the_ref, PESigners, PEVersions);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    string message = "Assembly '" + referenceName.FullName + "' could not be verified (" + ex.Message + ")";
+                    AddSecurityIssue(referenceName.FullName, message);
                 }
             }
         }
