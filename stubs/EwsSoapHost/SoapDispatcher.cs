@@ -100,10 +100,18 @@ namespace EwsSoapHost
             return message.GetFields().First(f => f.GetCustomAttribute<MessageBodyMemberAttribute>() != null);
         }
 
+        // Serializers built with a root of their own are not cached by the framework, so they are kept
+        // here, one per body member.
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<FieldInfo, XmlSerializer> Serializers =
+            new System.Collections.Concurrent.ConcurrentDictionary<FieldInfo, XmlSerializer>();
+
         private static XmlSerializer Serializer(FieldInfo member)
         {
-            var attribute = member.GetCustomAttribute<MessageBodyMemberAttribute>();
-            return new XmlSerializer(member.FieldType, new XmlRootAttribute(attribute.Name ?? member.Name) { Namespace = attribute.Namespace });
+            return Serializers.GetOrAdd(member, m =>
+            {
+                var attribute = m.GetCustomAttribute<MessageBodyMemberAttribute>();
+                return new XmlSerializer(m.FieldType, new XmlRootAttribute(attribute.Name ?? m.Name) { Namespace = attribute.Namespace });
+            });
         }
 
         private static byte[] Fault(string soapNs, FaultException fault)

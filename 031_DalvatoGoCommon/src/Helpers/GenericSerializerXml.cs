@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Text;
@@ -15,6 +16,11 @@ namespace Dalvato.Go.Common.Helpers
     public static class GenericSerializerXml
     {
         private static XmlSerializerNamespaces emptyNamespace;
+
+        // Serializers built with a custom root are not cached by the framework, so they are kept
+        // here per type and root name.
+        private static readonly ConcurrentDictionary<Tuple<Type, string>, XmlSerializer> rootSerializers =
+            new ConcurrentDictionary<Tuple<Type, string>, XmlSerializer>();
 
         #region Public Methods
 
@@ -187,7 +193,7 @@ namespace Dalvato.Go.Common.Helpers
                 using ( XmlWriter writer = XmlWriter.Create( buffer, settings ) )
                 {
                     XmlSerializer xmlSerializer = !string.IsNullOrEmpty( alternativeRoot )
-                                                      ? new XmlSerializer( typeof ( T ), root )
+                                                      ? rootSerializers.GetOrAdd( Tuple.Create( typeof ( T ), alternativeRoot ), key => new XmlSerializer( key.Item1, root ) )
                                                       : new XmlSerializer( typeof ( T ) );
                     xmlSerializer.Serialize( writer, instance, EmptyNamespace );
                 }

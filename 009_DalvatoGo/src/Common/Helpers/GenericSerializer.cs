@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Text;
 using System.Xml;
@@ -12,6 +13,15 @@ namespace Dalvato.Go.Common.Helpers
 	public static class GenericSerializer
 	{
 		private static XmlSerializerNamespaces _emptyNamespace;
+
+		private static readonly ConcurrentDictionary<Tuple<Type, string>, XmlSerializer> _rootSerializers =
+			new ConcurrentDictionary<Tuple<Type, string>, XmlSerializer>();
+
+		private static XmlSerializer GetRootSerializer(Type type, XmlRootAttribute xmlRoot)
+		{
+			return _rootSerializers.GetOrAdd(Tuple.Create(type, xmlRoot.ElementName),
+				key => new XmlSerializer(key.Item1, xmlRoot));
+		}
 
 		private static XmlSerializerNamespaces EmptyNamespace
 		{
@@ -90,9 +100,9 @@ namespace Dalvato.Go.Common.Helpers
                     }))
                 {
                     // XmlSerializer objects built with a custom root are not cached by the
-                    // framework, so each call here builds a new one.
+                    // framework, so they are kept here per type and root name.
                     var serializer = !string.IsNullOrEmpty(alternativeRoot)
-						? new XmlSerializer(typeof(T), xmlRoot)
+						? GetRootSerializer(typeof(T), xmlRoot)
 						: new XmlSerializer(typeof(T));
 
 					serializer.Serialize(xmlWriter, instance, EmptyNamespace);

@@ -22,6 +22,11 @@ namespace Dalvato.Go.Business.Network.Descriptors
     {
         private static readonly string[] RootNames = { "siteDescriptor", "currentConfigurationResponse" };
 
+        // Serializers built with a root of their own are not cached by the framework, so they are kept
+        // here, one per root name and namespace.
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, XmlSerializer> SerializersByRoot =
+            new System.Collections.Concurrent.ConcurrentDictionary<string, XmlSerializer>();
+
         private List<InterfaceDescriptor> _interfaces;
 
         [XmlElement("interface")]
@@ -119,7 +124,8 @@ namespace Dalvato.Go.Business.Network.Descriptors
                     if (Array.IndexOf(RootNames, reader.LocalName) < 0)
                         return null;
 
-                    var serializer = new XmlSerializer(typeof(SiteDescriptor), new XmlRootAttribute(reader.LocalName) { Namespace = reader.NamespaceURI });
+                    var serializer = SerializersByRoot.GetOrAdd(reader.NamespaceURI + "|" + reader.LocalName,
+                        key => new XmlSerializer(typeof(SiteDescriptor), new XmlRootAttribute(reader.LocalName) { Namespace = reader.NamespaceURI }));
                     return (SiteDescriptor)serializer.Deserialize(reader);
                 }
             }
