@@ -57,9 +57,9 @@ namespace Dalvato.Go.Common.Helpers
                 return true;
             }
 
-            // A JProperty's own Type is always JTokenType.Property, so these cases may never
-            // match, and every value ends up stored as a string.
-            switch (token.Type)
+            // The type of the property's current value decides how the new value is parsed;
+            // any other type is stored as a string.
+            switch (token.Value.Type)
             {
                 case JTokenType.Float:
                     {
@@ -90,9 +90,7 @@ namespace Dalvato.Go.Common.Helpers
                             return false;
 
                         token.Value = t;
-                        // Unlike the other cases, Boolean breaks out of the switch, and the next
-                        // step overwrites the parsed bool with the raw string.
-                        break;
+                        return true;
                     }
             }
 
