@@ -74,8 +74,11 @@ namespace Dalvato.Go.Dictionary
 
         internal void ClearCache()
         {
-            // This runs without the lock that Item takes.
-            this._dictionaries.Clear();
+            // Takes the lock that Item takes, so it does not run concurrently with Item.
+            lock (this._syncThreads)
+            {
+                this._dictionaries.Clear();
+            }
         }
 
         internal Dictionary Item(string cultureCode)

@@ -70,11 +70,14 @@ namespace Dalvato.Go.Dictionary
     }
 
     /// <summary>
-    /// Clears without taking _syncThreads, so it can run concurrently with Item.
+    /// Clears under _syncThreads, so it does not run concurrently with Item.
     /// </summary>
     internal void ClearCache()
     {
-      _dictionaries.Clear();
+      lock (_syncThreads)
+      {
+        _dictionaries.Clear();
+      }
     }
 
     /// <summary>
