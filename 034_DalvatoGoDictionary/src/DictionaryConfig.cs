@@ -215,20 +215,20 @@ namespace Dalvato.Go.Dictionary
                     case XmlNodeType.Element:
                         if (reader.Name.ToUpperInvariant() == NodeDataProviderAssembly)
                         {
-                            // Moves onto the text node inside the element; an empty element makes
-                            // the value come from the next node instead.
-                            reader.Read();
+                            // Moves onto the text node inside the element; an empty element yields
+                            // its end tag, and a self-closing one stays put, both with an empty Value.
+                            if (!reader.IsEmptyElement) reader.Read();
                             _data.DataProviderAssemblyName = reader.Value;
                         }
                         else if (reader.Name.ToUpperInvariant() == NodeShowLabelCode)
                         {
-                            reader.Read();
+                            if (!reader.IsEmptyElement) reader.Read();
                             // Only the text "true", in any case, turns label codes on.
                             _data.ShowLabelCode = reader.Value.ToUpperInvariant() == "TRUE";    
                         }
                         else if (reader.Name.ToUpperInvariant() == NodeDataSource)
                         {
-                            reader.Read();
+                            if (!reader.IsEmptyElement) reader.Read();
                             _data.DataSource = reader.Value;
                         }
                         break;

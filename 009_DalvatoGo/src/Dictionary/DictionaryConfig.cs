@@ -236,20 +236,20 @@ namespace Dalvato.Go.Dictionary
             if (reader.Name.ToUpperInvariant() == NodeDataProviderAssembly)
             {
               // Advances into the element's text node; an empty element yields the end tag, whose
-              // Value is empty.
-              reader.Read();
+              // Value is empty, and a self-closing element stays put with an empty Value.
+              if (!reader.IsEmptyElement) reader.Read();
               _data.DataProviderAssemblyName = reader.Value;
             }
             else if (reader.Name.ToUpperInvariant() == NodeShowLabelCode)
             {
-              reader.Read();
+              if (!reader.IsEmptyElement) reader.Read();
               // Only the text "true", in any letter case, enables label codes; any other value
               // disables them.
               _data.ShowLabelCode = reader.Value.ToUpperInvariant() == "TRUE";
             }
             else if (reader.Name.ToUpperInvariant() == NodeDataSource)
             {
-              reader.Read();
+              if (!reader.IsEmptyElement) reader.Read();
               _data.DataSource = reader.Value;
             }
 
