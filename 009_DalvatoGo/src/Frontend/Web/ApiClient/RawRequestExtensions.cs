@@ -15,7 +15,7 @@ namespace Dalvato.Go.Frontend.Web.ApiClient
         {
             var contentTypeHeader = rawResponseSource.ContentHeaders.FirstOrDefault(x => x.Name == "Content-Type");
             if (contentTypeHeader != null)
-                responseDestination.ContentType = contentTypeHeader.ToString();
+                responseDestination.ContentType = contentTypeHeader.Value.ToString();
 
             var contentDispositionHeader = rawResponseSource.ContentHeaders.FirstOrDefault(x => x.Name == "content-disposition");
             if (contentDispositionHeader != null)
