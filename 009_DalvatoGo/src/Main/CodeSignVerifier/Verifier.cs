@@ -213,6 +213,7 @@ namespace Dalvato.Go.Main.CodeSignVerifier
             {
                 VerifyAuthenticodeSignature(assm.ManifestModule.FullyQualifiedName, null);
             }
+            bool signatureFailed = SecurityIssues.ContainsKey(assm.ManifestModule.FullyQualifiedName);
             Version expectedVersion;
             if (PEVersions != null && PEVersions.TryGetValue(assm.GetName().Name, out expectedVersion))
             {
@@ -225,9 +226,9 @@ namespace Dalvato.Go.Main.CodeSignVerifier
                 }
                 else
                 {
-                    // A passing version check removes any issue already recorded for this file,
-                    // including a signature issue from the step above.
-                    RedeemSecurityIssue(assm.ManifestModule.FullyQualifiedName);
+                    // A passing version check never removes a signature issue from the step above.
+                    if (!signatureFailed)
+                        RedeemSecurityIssue(assm.ManifestModule.FullyQualifiedName);
                 }
             }
             // An assembly with an outstanding issue is not added to VerifiedAssemblies.
