@@ -268,7 +268,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
                 uploadControl.OnFileCheckAndUploadFailed += uploadControl_OnFileNameCheckFailed;
 
                 uploadControl.Type = UploadFileType.Undefined;
-                uploadControl.Enabled = !uploadEnabled;
+                uploadControl.Enabled = uploadEnabled;
                 // Each lambda captures its own foreach variable and reads Type only when an upload
                 // happens. The Type values set after this loop are therefore the ones used, not
                 // the Undefined value set just above.
@@ -409,8 +409,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
             foreach (var file in fileList ?? new List<ComputerControllerFileInfoDto>())
             {
                 // The first column is one-based for display, while the button below sends the
-                // zero-based position. For example, the third file shows 3 and its button requests
-                // DeleteLanguages=2.
+                // file's SlotId, which is the value ManageDeletion matches.
                 s.Append("<tr class=\"highlightingRow\">"
                     + string.Format("<td>{0}</td>", slot + 1)
                     + "<td>" + file.Name.Sanitize() + "</td>"
@@ -422,7 +421,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
                 s.Append("<td>"
                     + string.Format("<input type=\"button\" id=\"btn{0}Execute{1}\" ", prefix, slot)
                     + string.Format("name=\"btn{0}Execute{1}\" ", prefix, slot)
-                    + string.Format("onClick=\"javascript: window.location='ComputerUpgrade.aspx?{0}={1}'\" ", deleteAction, slot)
+                    + string.Format("onClick=\"javascript: window.location='ComputerUpgrade.aspx?{0}={1}'\" ", deleteAction, file.SlotId)
                     + "value=\"" + DictionaryConstants.REMOVE[CultureCode].Sanitize() + "\"></input></td>");
 
                 s.Append("</tr>");

@@ -139,7 +139,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
 
             if (Request.QueryString[DELETE_SCHEDULED_ACTIONS_URL_PARAM_KEY] != null)
             {
-                // The row buttons put the zero-based row index in the URL, and ManageDeletion
+                // The row buttons put the file's SlotId in the URL, and ManageDeletion
                 // matches that value against SlotId. A missing match does nothing. A value that is
                 // not numeric, or is above 65535, makes Convert.ToUInt16 throw before
                 // ManageDeletion is reached.
@@ -458,11 +458,9 @@ namespace Dalvato.Go.Presentation.Web.Computer
                         // because slotIndex goes past every value in Map.
                         var parameterMapFileSlot = Map.FirstOrDefault(x => x.Value == slotIndex).Key;
                         parameterMapFileSlot.Enable(true);
-                        parameterMapFileSlot.Slot = slotIndex;
-                        // The displayed number is one-based while Slot stays zero-based. For
-                        // example, the third file in the list gets Slot 2 and is labelled "3".
-                        // Deletion matches the slot key against SlotId, so this relies on the list
-                        // order matching the server's SlotId numbering.
+                        parameterMapFileSlot.Slot = fileInfo.SlotId;
+                        // The displayed number is the one-based position, while Slot is the file's
+                        // SlotId, which deletion matches.
                         parameterMapFileSlot.StoreValue((slotIndex + 1).ToString(), fileInfo);
                     }
                     slotIndex++;
@@ -505,7 +503,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
                     rightHtml.Append(
                         string.Format(
                             "<input type=\"button\" id=\"btnSchedExecute{1}\" name=\"btnSchedExecute{1}\" onClick=\"javascript: window.location='{3}?{0}={1}'\" value=\"{2}\"></button>",
-                            DELETE_SCHEDULED_ACTIONS_URL_PARAM_KEY, rowCount, Translate(DictionaryConstants.REMOVE), pageActual));
+                            DELETE_SCHEDULED_ACTIONS_URL_PARAM_KEY, fileInfo.SlotId, Translate(DictionaryConstants.REMOVE), pageActual));
                     rightHtml.Append("</td>");
                     rightHtml.Append("</tr>");
                     rowCount++;
@@ -546,10 +544,10 @@ namespace Dalvato.Go.Presentation.Web.Computer
                     var pageActual = "ComputerUpgrade_Plant.aspx";
                     sb.Append("<td>");
                     // The prefix only keeps button ids apart between tables. For example, the
-                    // layout table yields "btnLayExecute0" for its first row.
+                    // layout table yields "btnLayExecute0" for the file in slot 0.
                     sb.AppendFormat(
                         "<input type=\"button\" id=\"btn{3}Execute{1}\" name=\"btn{3}Execute{1}\" onClick=\"javascript: window.location='{4}?{0}={1}'\" value=\"{2}\"></button>",
-                        deleteAction, rowCount, Translate(DictionaryConstants.REMOVE), prefix, pageActual);
+                        deleteAction, fileInfo.SlotId, Translate(DictionaryConstants.REMOVE), prefix, pageActual);
                     sb.Append("</ td>");
                     sb.Append("</tr>");
                     rowCount++;
