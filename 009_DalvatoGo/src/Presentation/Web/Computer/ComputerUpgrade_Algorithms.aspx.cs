@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Web;
 using System.Web.UI.WebControls;
 using Dalvato.Go.Backend.Shared.Dto;
 using Dalvato.Go.Backend.Shared.Dto.ControllersDto;
@@ -173,9 +174,9 @@ namespace Dalvato.Go.Presentation.Web.Computer
                 var wrongExtension = algorithm.IsItADriver ? "" : "*";
                 var wasted = algorithm.IsItInUse ? "checked" : "";
 
-                html.Append(string.Format("<tr class=\"highlightingRow\" title=\"{0}\">", models));
+                html.Append(string.Format("<tr class=\"highlightingRow\" title=\"{0}\">", HttpUtility.HtmlEncode(models)));
                 html.Append(string.Format("<td title=\"{0}\">{1}{2}</td>", notADriverMessage, index, wrongExtension));
-                html.Append(string.Format("<td>{0}</td>", name));
+                html.Append(string.Format("<td>{0}</td>", HttpUtility.HtmlEncode(name)));
                 html.Append(string.Format("<td>{0}</td>", algorithm.NetworkProtocol));
                 html.Append(string.Format("<td style=\"text-align:center\"><input type=\"checkbox\" {0} onclick=\"return false\"></td>", wasted));
 
