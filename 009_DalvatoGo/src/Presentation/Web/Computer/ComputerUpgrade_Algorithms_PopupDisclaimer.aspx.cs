@@ -26,7 +26,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
             {
                 Accepted = false,
                 DisclaimerText = _dto.Result.DisclaimerText,
-                EnglishDisclaimerText = _dto.Result.DisclaimerText,
+                EnglishDisclaimerText = _dto.Result.EnglishDisclaimerText,
                 FileName = _dto.Result.FileName
             };
 
@@ -46,7 +46,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
             {
                 Accepted = true,
                 DisclaimerText = _dto.Result.DisclaimerText,
-                EnglishDisclaimerText = _dto.Result.DisclaimerText,
+                EnglishDisclaimerText = _dto.Result.EnglishDisclaimerText,
                 FileName = _dto.Result.FileName
             };
 
