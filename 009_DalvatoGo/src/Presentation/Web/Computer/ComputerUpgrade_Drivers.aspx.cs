@@ -316,7 +316,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
                 fileDriverAction = FileDriverAction.TakeOnline;
             }
 
-            if (!string.IsNullOrEmpty(slotAsStringFromCommand) && fileDriverAction != FileDriverAction.Undefined)
+            if (!IsPostBack && !string.IsNullOrEmpty(slotAsStringFromCommand) && fileDriverAction != FileDriverAction.Undefined)
             {
                 var slotToDeleteOrMove = Convert.ToUInt16(slotAsStringFromCommand);
                 var fileInfo = dto.Result.Drivers.FirstOrDefault(x => x.SlotId == slotToDeleteOrMove);
