@@ -253,8 +253,11 @@ namespace Dalvato.Go.Presentation.Web.Computer
 
                     // The controls are refilled from the response before the error check, so they
                     // show the backend's values even when it reports an error.
-                    InitializeSocksSettings(dto.Result);
-                    LoadData(dto.Result);
+                    if (dto != null && dto.Result != null)
+                    {
+                        InitializeSocksSettings(dto.Result);
+                        LoadData(dto.Result);
+                    }
                     if (dto != null && dto.IsError)
                     {
                         InvalidData(dto.Message);
