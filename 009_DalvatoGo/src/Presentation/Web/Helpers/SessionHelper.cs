@@ -210,6 +210,13 @@ namespace Dalvato.Go.Presentation.Web.Helpers
             }
 
             Session.Remove("WebUser");
+            Session.Remove("WebUserToken");
+            _context.Response.Cookies.Add(new HttpCookie(COOKIE_NAME_TGOTOKEN)
+            {
+                Value = string.Empty,
+                HttpOnly = false,
+                Expires = DateTime.UtcNow.AddDays(-1)
+            });
         }
 
         #region Methods
