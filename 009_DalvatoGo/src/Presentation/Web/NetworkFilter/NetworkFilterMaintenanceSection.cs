@@ -67,14 +67,13 @@ namespace Dalvato.Go.Presentation.Web.NetworkFilter
             }
             else
             {
-                string allChecked = SelectedOption == FilterMaintenanceOption.ShowAll ? CheckedAttribute : "";
-                string actChecked = SelectedOption == FilterMaintenanceOption.ShowActivated ? CheckedAttribute : "";
-                string disChecked = SelectedOption == FilterMaintenanceOption.ShowNotActivated ? CheckedAttribute : "";
+                string allChecked = SelectedOption == FilterMaintenanceOption.ShowAll ? "selected=\"selected\"" : "";
+                string actChecked = SelectedOption == FilterMaintenanceOption.ShowActivated ? "selected=\"selected\"" : "";
+                string disChecked = SelectedOption == FilterMaintenanceOption.ShowNotActivated ? "selected=\"selected\"" : "";
 
-                // The selected option is marked with the checked attribute, while the first option
-                // also carries selected="selected".
+                // The option matching SelectedOption is marked with selected="selected".
                 _htmlStringBuilder.Append("<td><select id=\"sgnFilterShow_selMaintenance\" name=\"sgnFilterShow_selMaintenance\">"
-                + "<option selected=\"selected\" value=\"all\" " + allChecked + "/>" + SanitizationHelper.Sanitize(sAll) + "</option>"
+                + "<option value=\"all\" " + allChecked + "/>" + SanitizationHelper.Sanitize(sAll) + "</option>"
                 + "<option value=\"act\" " + actChecked + "/>" + SanitizationHelper.Sanitize(sActivated) + "</option>"
                 + "<option value=\"dis\" " + disChecked + "/>" + SanitizationHelper.Sanitize(sMaintenanceOnly) + "</option>"
                 +"</select>"
