@@ -718,10 +718,10 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
             switch (Type)
             {
                 case ColumnType.Level3Color:
-                    return $"<td style=\"width:20px;\"><div class=\"divColorView\" name=\"colorres{recordId}\" id=\"colorres{recordId}\" value=\"{resource.Color}\" style=\"background-color:{resource.Color};\"></div></td>";
+                    return $"<td style=\"width:20px;\"><div class=\"divColorView\" name=\"colorres{recordId}\" id=\"colorres{recordId}\" value=\"{resource.Color.Sanitize()}\" style=\"background-color:{resource.Color.Sanitize()};\"></div></td>";
 
                 case ColumnType.Level3ColorEdit:
-                    return $"<td><input class=\"inpColorPicker\" type=\"text\" name=\"colorres{recordId}\" id=\"colorres{recordId}\" value=\"{resource.Color}\" style=\"font-size: 0px;background-color:'{resource.Color}';\" /></td>";
+                    return $"<td><input class=\"inpColorPicker\" type=\"text\" name=\"colorres{recordId}\" id=\"colorres{recordId}\" value=\"{resource.Color.Sanitize()}\" style=\"font-size: 0px;background-color:'{resource.Color.Sanitize()}';\" /></td>";
 
                 case ColumnType.Level3AlarmStatus:
                     {
