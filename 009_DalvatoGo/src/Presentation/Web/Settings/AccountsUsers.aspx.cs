@@ -324,7 +324,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             UserDto user = (UserDto)o;
             if (_dto.Result.GenericSettingsEnableUserAutoLogin)
             {
-                userLink = $"{url}/Login.aspx?arg1={user.Name}&arg2={user.PasswordEncryption}&arg3={SessionHelper.LanguageId}";
+                userLink = $"{url}/Login.aspx?arg1={HttpUtility.UrlEncode(user.Name)}&arg2={HttpUtility.UrlEncode(user.PasswordEncryption)}&arg3={SessionHelper.LanguageId}";
             }
 
             return new SerializableUser
