@@ -164,7 +164,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 {
                     actionTestInvocationDto = new ActionTestInvocationDto
                     {
-                        Exec = "sendEmail",
+                        Exec = "sendCall",
                         EmailAddressOrPhoneNumber = Request.Form["phoneNumber"] ?? string.Empty
                     };
                     break;
