@@ -128,11 +128,13 @@ namespace Dalvato.Go.Presentation.Web.Settings
                             var yearSelected = Request.Form.Get("decYearTo");
                             var monthSelected = Request.Form.Get("decMonthTo");
                             var daySelected = Request.Form.Get("decDayOfMonthTo");
-                            // Convert.ToInt32 returns 0 for null, and DateTime rejects day 0. An
-                            // impossible date such as 31 February throws
-                            // ArgumentOutOfRangeException, which is not caught here.
-                            selectedDate = new DateTime(Convert.ToInt32(yearSelected), Convert.ToInt32(monthSelected),
-                                Convert.ToInt32(daySelected));
+                            // Convert.ToInt32 returns 0 for null, and DateTime rejects day 0. A day
+                            // past the end of the chosen month, such as 31 February, is moved back to
+                            // that month's last day.
+                            var yearValue = Convert.ToInt32(yearSelected);
+                            var monthValue = Convert.ToInt32(monthSelected);
+                            selectedDate = new DateTime(yearValue, monthValue,
+                                Math.Min(Convert.ToInt32(daySelected), DateTime.DaysInMonth(yearValue, monthValue)));
                             break;
                         case "quick":
                             var quickSelected = Request.Form.Get("decQuickSel");
@@ -373,16 +375,16 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
                     html.Append("<tr class=\"\">\r\n" +
                                 $"   <th><input type=\"hidden\" value=\"{Sanitize(serializedParameter)}\"></th>\r\n" +
-                                $"   <td{displayTextClass}><a class=\"defBehaviour\" href=\"#\">{item.decName}</a></td>\r\n" +
-                                $"   <td>{item.decValue}</td>\r\n" +
+                                $"   <td{displayTextClass}><a class=\"defBehaviour\" href=\"#\">{Sanitize(item.decName)}</a></td>\r\n" +
+                                $"   <td>{Sanitize(item.decValue)}</td>\r\n" +
                                 "</tr>");
                 }
                 else
                 {
                     html.Append("<tr class=\"\">\r\n" +
                                 "   <th></th>\r\n" +
-                                $"   <td><strong>{item.decName}</strong></td>\r\n" +
-                                $"   <td>{item.decValue}</td>\r\n" +
+                                $"   <td><strong>{Sanitize(item.decName)}</strong></td>\r\n" +
+                                $"   <td>{Sanitize(item.decValue)}</td>\r\n" +
                                 "</tr>");
                 }
             }
