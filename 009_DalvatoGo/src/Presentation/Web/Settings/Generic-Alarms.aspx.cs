@@ -54,7 +54,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             // The banner is set here on every request, using the status fetched above; a save
             // later in the request sets it again from the reply.
-            GeneralMessageSystemNeedRestart.Initialize(ToolBar1, Translate(DictionaryConstants.THIS_SETTING_NEEDS_SYSTEM_REBOOT), dto.SupervisorStatus.NetworkDetectionNeeded);
+            GeneralMessageSystemNeedRestart.Initialize(ToolBar1, Translate(DictionaryConstants.THIS_SETTING_NEEDS_SYSTEM_REBOOT), dto.SupervisorStatus.RestartNeeded);
 
             LiteralMailValidator.Text = RecipientsValidationPopup.GenerateMailValidationHtmlButton_ForCallerPage(this);
         }
@@ -265,7 +265,6 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     // The restart banner is set from the status in the save reply, not from the
                     // status fetched during Page_Load.
                     GeneralMessageSystemNeedRestart.Initialize(ToolBar1, Translate(DictionaryConstants.THIS_SETTING_NEEDS_SYSTEM_REBOOT), reply.SupervisorStatus.RestartNeeded);
-                    GeneralMessageSystemNeedRestart.Initialize(ToolBar1, Translate(DictionaryConstants.THIS_SETTING_NEEDS_SYSTEM_REBOOT), reply.SupervisorStatus.NetworkDetectionNeeded);
                 }
                 else
                 {
