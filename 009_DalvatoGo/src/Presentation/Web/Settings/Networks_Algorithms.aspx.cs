@@ -118,6 +118,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     // so nothing is sent.
                     if (postedSiteInfo == null)
                     {
+                        GeneralMessage1.Visible = true;
                         GeneralMessage1.Text = DictionaryConstants.ERROR_WHILE_SAVING_NETWORK[CultureInfo];
                         return;
                     }
