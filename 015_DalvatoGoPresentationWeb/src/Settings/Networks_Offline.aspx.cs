@@ -421,11 +421,12 @@ namespace Dalvato.Go.Presentation.Web.Settings
         public static List<string> GetDeviceSelectedListFromPostedData(HttpRequest PageRequest, UC.NetworkGridControl networksGrid)
         {
             // Only devices marked Selected in the posted grid data are returned, as their string
-            // ids; an empty selection yields an empty list.
+            // ids; an empty selection, or a post without the grid's data, yields an empty list.
             var networks = networksGrid.Networks;
             var postedNetworks = UC.NetworkGridControl.LoadPostedItems(PageRequest, networks, 3);
 
             List<string> result = new List<string>();
+            if (postedNetworks == null) return result;
 
             foreach (var network in postedNetworks.PostedNetworks)
                 foreach (var device in network.PostedDevices)

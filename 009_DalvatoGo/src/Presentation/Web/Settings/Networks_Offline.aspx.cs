@@ -252,6 +252,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
               if (fromRestApi.IsError)
               {
                 GeneralMessage1.Text = fromRestApi.Message;
+                GeneralMessage1.Visible = true;
               }
               bindData(fromRestApi, true);
             }
@@ -343,8 +344,12 @@ namespace Dalvato.Go.Presentation.Web.Settings
       NetworkGridPostedSiteInfo rawDataPostedFromGrid = NetworkGridControl.LoadPostedItems(PageRequest, networkList, 2, dto.GenericSettings.AlgorithmsInterfaceIdentifier);
 
       var selectedDevices = new List<string>();
+      if (rawDataPostedFromGrid == null)
+      {
+        return selectedDevices;
+      }
       // Walks every posted network and device, keeping the ids of those marked Selected in grid
-      // order. Unlike the naming action, a null posted result is not checked here.
+      // order. A null posted result gives an empty list.
       foreach (var netInfo in rawDataPostedFromGrid.PostedNetworks)
       {
         foreach (var devInfo in netInfo.PostedDevices)
