@@ -95,6 +95,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 TextBoxIPmb2.Text = interfaceDto.IpConfig.Ip2;
                 TextBoxIPmb3.Text = interfaceDto.IpConfig.Ip3;
                 TextBoxIPmb4.Text = interfaceDto.IpConfig.Ip4;
+                TextBoxMbTcpPort.Text = interfaceDto.IpConfig.UpdPort;
             }
             // The fieldbus profile is shared by all three interface types, so it is set outside
             // the type branches.
