@@ -385,6 +385,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // Update keeps the existing name. It is posted to the same endpoint as save-as, and
             // only the built DTO distinguishes the two.
             var templateToSave = getTemplateFromPostedDevice(postedDeviceInfo, existingTemplate.TemplateName);
+            templateToSave.TemplateIndex = existingTemplate.TemplateIndex;
 
             var savedTemplate =
                 Post<ResourceSetTemplateDto, ResourceSetTemplateDto>(templateToSave,
