@@ -236,6 +236,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                         if (dto.IsError)
                         {
                             GeneralMessage1.Text = dto.Message;
+                            GeneralMessage1.Visible = true;
                         }
                     }
                     else
@@ -263,6 +264,12 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     }
 
                     var targetDeviceIds = GetDeviceSelectedListFromPostedData(Request, NetworksGrid1, dto);
+                    if (targetDeviceIds == null)
+                    {
+                        GeneralMessage1.Text = "@An error occurred while saving the network. Please check your data and retry.";
+                        GeneralMessage1.Visible = true;
+                        return;
+                    }
 
                     ApplyTemplateToDevicesDto applyTemplateDto = new ApplyTemplateToDevicesDto
                     {
@@ -287,6 +294,12 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     }
 
                     var targetCopyToDeviceIds = GetDeviceSelectedListFromPostedData(Request, NetworksGrid1, dto);
+                    if (targetCopyToDeviceIds == null)
+                    {
+                        GeneralMessage1.Text = "@An error occurred while saving the network. Please check your data and retry.";
+                        GeneralMessage1.Visible = true;
+                        return;
+                    }
 
                     CopyDeviceToDevices copyToDeviceDto = new CopyDeviceToDevices
                     {
@@ -312,6 +325,10 @@ namespace Dalvato.Go.Presentation.Web.Settings
         {
             IList<NetworkGridNetworkDto> dtoNetworkList = networksGrid.Networks;
             NetworkGridPostedSiteInfo postedSiteInfo = NetworkGridControl.LoadPostedItems(PageRequest, dtoNetworkList, 2, dto.GenericSettings.AlgorithmsInterfaceIdentifier);
+            if (postedSiteInfo == null)
+            {
+                return null;
+            }
 
             var targetDeviceIds = new List<string>();
 
