@@ -250,7 +250,8 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 { ilbProfile,                       ToolbarButtonType.Profile },
                 { ilbApplySnapshot,                 ToolbarButtonType.ApplySnapshot },
                 { ilbFilterPreview,                 ToolbarButtonType.FilterPreview },
-                { ilbRestartAcquisition,            ToolbarButtonType.RestartAcquisition }
+                { ilbRestartAcquisition,            ToolbarButtonType.RestartAcquisition },
+                { ilbApplyControllerTemplate,       ToolbarButtonType.ApplyControllerTemplate }
             };
         }
 
