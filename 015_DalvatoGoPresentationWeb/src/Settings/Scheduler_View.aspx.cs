@@ -188,17 +188,17 @@ namespace Dalvato.Go.Presentation.Web.Settings
                         TimeSpanFormat.Compact);
                     GenericSetting<int> maxFrequency = GenericSettings.SchedulerDailyWeeklySchedulesMaxAllowedTimesOfDay;
                     sb.AppendFormat(ImageTag, _warningIcon,
-                        string.Format(DictionaryConstants.ScheduledActionDisabledByMaxFrequencyLimit[CultureInfo],
-                            minimumPeriod, maxFrequency));
+                        SanitizationHelper.Sanitize(string.Format(DictionaryConstants.ScheduledActionDisabledByMaxFrequencyLimit[CultureInfo],
+                            minimumPeriod, maxFrequency)));
                 }
 
                 if (scheduledAction.TaskOfThisActionDisabledBecauseTooManyActive)
                 {
                     // ... to respect the limited resources available within the system, the task was disabled.
                     sb.AppendFormat(ImageTag, _warningIcon,
-                        string.Format(
+                        SanitizationHelper.Sanitize(string.Format(
                             DictionaryConstants.ScheduledTaskIfThisActionDisabledByMaxActiveTasksLimitX[CultureInfo],
-                            GenericSettings.SchedulerMaxNumberOfTasks.Value));
+                            GenericSettings.SchedulerMaxNumberOfTasks.Value)));
                 }
 
                 // end this cell

@@ -96,14 +96,14 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 var scheduleOverflowAlert = actionDto.SchedulePeriodicityOverflowsGenericSettingsThresholdsMessage;
                 if (!string.IsNullOrEmpty(scheduleOverflowAlert))
                 {
-                    page.AppendFormat(ImageTag, _warningIcon, scheduleOverflowAlert);
+                    page.AppendFormat(ImageTag, _warningIcon, System.Net.WebUtility.HtmlEncode(scheduleOverflowAlert));
                 }
 
                 // Too many tasks at the same time
                 var maxNumberOfParallelTasks = actionDto.TaskOfThisActionDisabledBecauseTooManyActiveMessage;
                 if (!string.IsNullOrEmpty(maxNumberOfParallelTasks))
                 {                
-                    page.AppendFormat(ImageTag, _warningIcon, maxNumberOfParallelTasks);
+                    page.AppendFormat(ImageTag, _warningIcon, System.Net.WebUtility.HtmlEncode(maxNumberOfParallelTasks));
                 }
 
                 page.Append("</td>");
