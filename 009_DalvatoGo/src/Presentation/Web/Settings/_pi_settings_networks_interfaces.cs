@@ -214,7 +214,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
               resultdto = Post<NetworkDiscoveryNetworkSettingsDto, NetworkDiscoveryInterfacesDto>(info, "settings-interfaces", "network-discovery", "interfaces", "insert").Data;
               // The id returned by the insert replaces -1 so the client selects the newly added
               // row.
-              recordId = resultdto.Result.NewAddedInterfaceId;
+              recordId = resultdto?.Result?.NewAddedInterfaceId ?? recordId;
             }
             else
             {
@@ -433,6 +433,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
           // The Modbus TCP port is taken as posted, without checking that it is present or
           // numeric.
           sndata.decMbTcpPort = Request.Form.Get("decMbTcpPort");
+          sndata.decProtocolMbTcp = int.Parse(Request.Form.Get("decProtocolMbTcp"));
           sndata.decIPmb1 = TryParseByte(Request.Form.Get("decIPmb1"), ref error);
           sndata.decIPmb2 = TryParseByte(Request.Form.Get("decIPmb2"), ref error);
           sndata.decIPmb3 = TryParseByte(Request.Form.Get("decIPmb3"), ref error);
@@ -472,9 +473,9 @@ namespace Dalvato.Go.Presentation.Web.Settings
     }
 
     /// <summary>
-    /// Placeholder indices are not in page order: 18/19 (fieldbus row) come after 20–26 (Modbus
-    /// block), and 9 and 14 are reused for the address and port labels of the LAN and Modbus
-    /// blocks.
+    /// Placeholder indices are not in page order: 18/19 (fieldbus row) come after 20–27 (Modbus
+    /// block), and 9, 14 and 16 are reused for the address, port and protocol labels of the LAN
+    /// and Modbus blocks.
     /// </summary>
     private const string EditSectionFormat = "<table>\r\n" +
       "    <tbody>\r\n" +
@@ -537,6 +538,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
       "                                        </td>\r\n" +
       "                                    </tr>\r\n" +
       "                                    <tr><td>{14}</td><td><input id=\"decMbTcpPort\" name=\"decMbTcpPort\" type=\"text\" value=\"{26}\" /></td></tr>\r\n" +
+      "                                    <tr><td>{16}</td><td>{27}</td></tr>\r\n" +
       "                                </table></tbody>\r\n" +
       "                            </td>\r\n" +
       "                        </tr>\r\n" +
@@ -574,7 +576,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
       // override it on the client when a row is chosen.
       string legendScanAdapterProfile = BusinessCommonControlRenderer.FieldbusSelect("decScanAdapterProfile", 3, data.FieldbusList);
 
-      // Arguments are in index order 0..26. Index 7 pre-checks the LAN radio, so a new interface
+      // Arguments are in index order 0..27. Index 7 pre-checks the LAN radio, so a new interface
       // starts as a LAN adapter; indices 1 and 20 leave the other two unchecked.
       string str = string.Format(EditSectionFormat,
         labelType, "", legendSmartModuleInterface, // Hardware type 1
