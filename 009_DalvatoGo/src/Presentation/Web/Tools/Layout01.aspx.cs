@@ -135,8 +135,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
         static string RenderDeviceSelection(LayoutDto layout, CultureInfo culture)
         {
             // With neither list holding a device, a text label is shown instead of the dropdown.
-            // Both lists are treated as possibly null here, but the code below reads Count on each
-            // without a null check.
+            // Both lists are treated as possibly null here and in the checks below.
             if ((layout.FullCompatibilityDevices?.Count ?? 0) == 0)
                 if ((layout.PartialCompatibilityDevices?.Count ?? 0) == 0)
                     return "<label>" + SanitizationHelper.Sanitize(DictionaryConstants.NO_COMPATIBLE_DEVICE[culture]) + "</label>";
@@ -149,7 +148,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
             select.Append(string.Format("<select class=\"ghost\" onchange=\"deviceSelected({0}, this.value);\">", layout.Id));
             select.Append("<option value=\"\">&nbsp;</option>");
 
-            if (layout.FullCompatibilityDevices.Count > 0)
+            if ((layout.FullCompatibilityDevices?.Count ?? 0) > 0)
             {
                 // The heading options are disabled and carry an empty value, so they can only act
                 // as group titles.
@@ -158,7 +157,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
                     select.Append("<option value=\"" + d.Coordinates.DeviceCoordinatesString + "\">" + SanitizationHelper.Sanitize(d.Name) + "</option>");
             }
 
-            if (layout.PartialCompatibilityDevices.Count > 0)
+            if ((layout.PartialCompatibilityDevices?.Count ?? 0) > 0)
             {
                 select.Append("<option value=\"\" disabled>--- " + SanitizationHelper.Sanitize(DictionaryConstants.PARTIALLY_COMPATIBLE[culture]) + (layout.PartialCompatibilityDevices.Count > 0 ? "" : SanitizationHelper.Sanitize(none)) + " ---</option>");
                 foreach (CompactDeviceDto d in layout.PartialCompatibilityDevices)
