@@ -219,7 +219,8 @@ namespace Dalvato.Go.Presentation.Web.Tools
                     deviceIds.Add(deviceId);
                 }
 
-                var valuesToCopy = new JavaScriptSerializer().Deserialize<ValuesToCopy>(_valuesToCopySerialized);
+                var valuesToCopy = new JavaScriptSerializer().Deserialize<ValuesToCopy>(_valuesToCopySerialized ?? "");
+                if (valuesToCopy == null) return;
                 var request = new DeviceParameterMultiDeviceWriteReqDto()
                 {
                     SourceDeviceId = valuesToCopy.device,
