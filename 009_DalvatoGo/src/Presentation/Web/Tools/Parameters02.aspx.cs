@@ -784,8 +784,8 @@ namespace Dalvato.Go.Presentation.Web.Tools
                     $"<a href='#' onclick=\"javascript:window.subsidiaryFilter.viewData('file{idIndex}','{description}')\">{tViewLink}</a>") + textAreaOut;
             }
 
-            var textXmlDefault = $"<textarea style='display:none' id='def{idIndex}' name='def{idIndex}'>{valueDefault}</textarea>";
-            var textXmlLastRead = $"<textarea style='display:none' id='dev{idIndex}' name='dev{idIndex}'>{valueFromDevice}</textarea>";
+            var textXmlDefault = $"<textarea style='display:none' id='def{idIndex}' name='def{idIndex}'>{HttpUtility.HtmlEncode(valueDefault)}</textarea>";
+            var textXmlLastRead = $"<textarea style='display:none' id='dev{idIndex}' name='dev{idIndex}'>{HttpUtility.HtmlEncode(valueFromDevice)}</textarea>";
             var textUserValue = $"<textarea style='display:none' data-index='{parameter.Index}' class='input-filter-param' id='val{idIndex}' name='val{idIndex}'>{HttpUtility.HtmlEncode(selectedValue)}</textarea>";
 
             return $"<tr id='row{idIndex}' class='{trCssClass} {FilterTypeClassMap[(AlgorithmFilterType)algorithm.FilterType]}'>\r\n" +
