@@ -77,7 +77,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
             {
                 coordinatesValue = _deviceDto.Coordinates.DeviceCoordinatesString;
                 modelValue = _deviceDto.ModelName;
-                nameValue = _deviceDto.UserDefinedLongName;
+                nameValue = System.Web.HttpUtility.HtmlEncode(_deviceDto.UserDefinedLongName);
             }
 
             litDeviceInformation.Text = $"<div>\r\n" +
@@ -147,7 +147,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
 
             foreach (DeviceParameterAbstractInstanceDto instance in _readResponseDto.Parameters)
             {
-                if (!hasSet || selectedParameters.All(s => s.Id != instance.Id))
+                if (!hasSet || selectedParameters.Any(s => s.Id == instance.Id))
                 {
                     sb.Append(RenderRow(instance, odd));
                     odd = !odd;
