@@ -56,12 +56,13 @@ namespace Dalvato.Go.Backend.Api.Controllers
                 {
                     switch (TheSupervisor.Instance.LeanDataAcquisitionStatus)
                     {
-                        // The endpoint toggles: a running acquisition is stopped and a stopped one
-                        // is started.
+                        // The endpoint toggles: a running acquisition is stopped and a stopped one,
+                        // or one in errors, is started.
                         case DataAcquisitionStatus.Running:
                             TheSupervisor.Instance.StopAcquisitions();
                             break;
                         case DataAcquisitionStatus.NotRunning:
+                        case DataAcquisitionStatus.Errors:
                             TheSupervisor.Instance.StartAcquisitions();
                             break;
                         // Any other status, such as a transition still in progress, goes to the

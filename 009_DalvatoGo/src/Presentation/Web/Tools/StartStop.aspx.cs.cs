@@ -94,11 +94,10 @@ namespace Dalvato.Go.Presentation.Web.Tools
                     }
                     break;
 
-                // Errors and NotComputable post nothing here, even though the Errors state keeps
-                // the Start button enabled.
+                // Errors is started like NotRunning, since that state keeps the Start button
+                // enabled; NotComputable posts nothing here.
                 case DataAcquisitionStatus.Errors:
-                    args.Controls.Button.Enabled = false;
-                    break;
+                    goto case DataAcquisitionStatus.NotRunning;
 
                 case DataAcquisitionStatus.NotComputable:
                     args.Controls.Button.Enabled = false;
