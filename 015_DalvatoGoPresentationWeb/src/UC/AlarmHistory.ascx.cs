@@ -19,12 +19,13 @@ namespace Dalvato.Go.Presentation.Web.UC
     {
         public const string InputName = "alarmnote";
 
-        private static HistoricalAlarmInstance historicalAlarmInstance;
+        private HistoricalAlarmInstance historicalAlarmInstance;
 
         #region Handlers
 
         public void SaveAlarmInstance(string note)
         {
+            historicalAlarmInstance = TheSupervisor.Instance.GetAlarmInstance(int.Parse(Request["ai"] as string));
             historicalAlarmInstance.Instance.Note = note;
 
             var liveAlarmInstance = TheSupervisor.Instance.AlarmComputer.Alarms.FirstOrDefault(a => a.CurrentInstance != null && a.CurrentInstance.PersistenceState.Id == historicalAlarmInstance.Instance.PersistenceState.Id);

@@ -19,7 +19,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             var response = ((BaseWebPage)Page).Post<string, HistoricalAlarmInstanceDto>(
                 note,
                 "alarms",
-                "history-detail", HistoricalAlarmInstance.Id.ToString(),
+                "history-detail", int.Parse(Request["ai"]).ToString(),
                 "note",
                 null
                 );
@@ -30,7 +30,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             HistoricalAlarmInstance = response.Data.Result;
         }
 
-        private static HistoricalAlarmInstanceDto HistoricalAlarmInstance { get; set; }
+        private HistoricalAlarmInstanceDto HistoricalAlarmInstance { get; set; }
 
         protected override void Render(HtmlTextWriter stream)
         {
