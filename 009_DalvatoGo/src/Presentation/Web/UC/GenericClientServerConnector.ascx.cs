@@ -101,12 +101,12 @@ namespace Dalvato.Go.Presentation.Web.UC
             _htmlStringBuilder.Append("<input name=\"wdeRecordStruct\" id=\"wdeRecordStruct\" type=\"hidden\" ")
                 .Append("value=\"").Append(RecordStruct).Append("\" />");
             _htmlStringBuilder.Append("<input name=\"wdeUserAction\" id=\"wdeUserAction\" type=\"hidden\" ")
-                .Append("value=\"").Append(UserAction).Append("\"/>");
+                .Append("value=\"").Append(Context.Server.HtmlEncode(UserAction)).Append("\"/>");
             if (!string.IsNullOrEmpty(urt))
                 _htmlStringBuilder.Append("<input name=\"wdeUserActionResult\" id=\"wdeUserActionResult\" type=\"hidden\" ")
                     .Append("value=\"").Append(Context.Server.HtmlEncode(urt)).Append("\" />");
             _htmlStringBuilder.Append("<input name=\"wdeRecordId\" id=\"wdeRecordId\" type=\"hidden\" ")
-                .Append("value=\"").Append(RecordId).Append("\" />");
+                .Append("value=\"").Append(Context.Server.HtmlEncode(RecordId)).Append("\" />");
 
             return _htmlStringBuilder.ToString();
         }
