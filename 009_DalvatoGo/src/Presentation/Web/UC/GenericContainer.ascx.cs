@@ -88,8 +88,8 @@ namespace Dalvato.Go.Presentation.Web.UC
                         try
                         {
                             var cssC = objectToRow?.GetProperty(RowCssClassDiscriminatorPropertyName);
-                            if (cssC == null) continue;
-                            row.RowCssClassByDataType = (string) cssC.GetValue(o, null);
+                            if (cssC != null)
+                                row.RowCssClassByDataType = (string) cssC.GetValue(o, null);
                         }
                         catch (AmbiguousMatchException)
                         {
