@@ -329,12 +329,12 @@ namespace Dalvato.Go.Presentation.Web.UC
                 var beanType = o.GetType();
 
                 var propertyInfo = beanType.GetProperty(PropertyKey);
-                // A null key becomes an empty string, and a null display value falls back to the
-                // key. A missing property throws a NullReferenceException here.
+                // A null key becomes an empty string, and a null or missing display value falls
+                // back to the key. A missing key property throws a NullReferenceException here.
                 var propertyValue = propertyInfo.GetValue(o, null) ?? string.Empty;
 
-                propertyInfo = beanType.GetProperty(PropertyToDisplay);
-                var propertyValueToDisplay = propertyInfo.GetValue(o, null) ?? propertyValue;
+                propertyInfo = string.IsNullOrEmpty(PropertyToDisplay) ? null : beanType.GetProperty(PropertyToDisplay);
+                var propertyValueToDisplay = propertyInfo?.GetValue(o, null) ?? propertyValue;
 
                 GenericAvailableList.Add(new GenericObject(propertyValue, propertyValueToDisplay.ToString()));
             }

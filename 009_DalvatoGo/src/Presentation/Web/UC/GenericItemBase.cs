@@ -356,7 +356,8 @@ namespace Dalvato.Go.Presentation.Web.UC
                 {
                     var dataType = available.GetType();
                     var key = dataType.GetProperty(PropertyKey).GetValue(available, null) ?? string.Empty;
-                    var name = dataType.GetProperty(PropertyToDisplay).GetValue(available, null) ?? key;
+                    var displayProperty = string.IsNullOrEmpty(PropertyToDisplay) ? null : dataType.GetProperty(PropertyToDisplay);
+                    var name = (displayProperty != null ? displayProperty.GetValue(available, null) : null) ?? key;
                     GenericAvailableList.Add(new GenericObject(key, name.ToString()));
                 }
             }
