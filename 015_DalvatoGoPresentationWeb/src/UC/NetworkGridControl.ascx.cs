@@ -258,7 +258,11 @@ namespace Dalvato.Go.Presentation.Web.UC
                 {
                     // A non-numeric entry stops parsing, and the pairs read before it are still
                     // returned. For example "1:3,x:4,2:5" gives only (1,3). An out-of-range number
-                    // raises OverflowException, which this handler does not catch.
+                    // stops it the same way, in the OverflowException handler.
+                    return result;
+                }
+                catch (OverflowException)
+                {
                     return result;
                 }
                 return result;

@@ -304,6 +304,10 @@ namespace Dalvato.Go.Presentation.Web.UC
             {
                 return keyValueList;
             }
+            catch (OverflowException)
+            {
+                return keyValueList;
+            }
             return keyValueList;
         }
 
