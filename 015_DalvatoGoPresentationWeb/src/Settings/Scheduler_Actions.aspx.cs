@@ -78,7 +78,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
         /// <summary>
         /// This overload is the only one that swaps each double quote for two single quotes, so a
         /// translation cannot close the JS string early. Calls that pass isLastEntry go straight to
-        /// the three-argument form and are not escaped.
+        /// the three-argument form, so they swap the quotes themselves.
         /// </summary>
         private static string BuildDictionaryEntry(string key, string value) =>
             BuildDictionaryEntry(key, value.Replace("\"", "''"),
@@ -168,7 +168,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             builder.Append(BuildDictionaryEntry("Value", DictionaryConstants.VALUE[c]));
             // The last key of each object must be written with isLastEntry so no trailing comma
             // precedes the closing brace.
-            builder.Append(BuildDictionaryEntry("Time", DictionaryConstants.TIME_AS_HOUR[c], isLastEntry: true));
+            builder.Append(BuildDictionaryEntry("Time", DictionaryConstants.TIME_AS_HOUR[c].Replace("\"", "''"), isLastEntry: true));
             builder.Append("};");
 
             // Dictionary 2.
@@ -184,7 +184,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             builder.Append(BuildDictionaryEntry("model", DictionaryConstants.MODEL[c]));
             builder.Append(BuildDictionaryEntry("resourceTypes", DictionaryConstants.RESOURCE_TYPES[c]));
             // Closes the second object; as with the first, this entry is the one marked last.
-            builder.Append(BuildDictionaryEntry("address", DictionaryConstants.ADDRESS[c], isLastEntry: true));
+            builder.Append(BuildDictionaryEntry("address", DictionaryConstants.ADDRESS[c].Replace("\"", "''"), isLastEntry: true));
             builder.Append("};");
 
             // Array 1.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Web;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
@@ -75,8 +76,8 @@ namespace Dalvato.Go.Presentation.Web.UC
 
         /// <summary>
         /// Double quotes in the value are swapped for two single quotes so they cannot end the
-        /// JavaScript string early. The three-argument overload does no escaping, so entries built
-        /// with it directly must already be free of quotes.
+        /// JavaScript string early. The three-argument overload does no escaping, so the callers
+        /// replace the quotes of an entry built with it directly themselves.
         /// </summary>
         private static string BuildDictionaryEntry(string key, string value)
         {
@@ -95,9 +96,8 @@ namespace Dalvato.Go.Presentation.Web.UC
         }
 
         /// <summary>
-        /// Writes the interface list as an array of {id, display} objects. Names go into
-        /// single-quoted strings without escaping, so a name containing an apostrophe would break
-        /// the script.
+        /// Writes the interface list as an array of {id, display} objects. Names go through
+        /// JavaScriptStringEncode into single-quoted strings.
         /// </summary>
         private static void InitializeJsInterfaceArray(StringBuilder sb)
         {
@@ -105,7 +105,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             sb.AppendLine();
             sb.Append("global_interfaceArray =[");
             foreach (CompactInterface interf in ScheduledActions.GetInterfaces())
-                sb.AppendFormat("{{id:'{0}',display:'{1}'}},", interf.Id, interf.Name);
+                sb.AppendFormat("{{id:'{0}',display:'{1}'}},", interf.Id, HttpUtility.JavaScriptStringEncode(interf.Name));
 
             //Remove last ",":
             if (sb[sb.Length - 1] == ',')
@@ -135,21 +135,21 @@ namespace Dalvato.Go.Presentation.Web.UC
             InitializeJsDictionayArrays(jsScript, CultureInfo);
 
             jsScript.AppendLine();
-            // These display texts are placed between single quotes as they are, without the quote
+            // These display texts go through JavaScriptStringEncode instead of the quote
             // replacement that BuildDictionaryEntry applies.
-            jsScript.AppendFormat("global_selectorTypes = [{{ id: 'add', display: '{0}' }}, {{ id: 'remove', display: '{1}'}}];", DictionaryConstants.ADD[CultureInfo], DictionaryConstants.REMOVE[CultureInfo]);
+            jsScript.AppendFormat("global_selectorTypes = [{{ id: 'add', display: '{0}' }}, {{ id: 'remove', display: '{1}'}}];", HttpUtility.JavaScriptStringEncode(DictionaryConstants.ADD[CultureInfo]), HttpUtility.JavaScriptStringEncode(DictionaryConstants.REMOVE[CultureInfo]));
             jsScript.AppendLine();
             // This list and the ones after it index the dictionary by CultureCode, while the rest
             // of the class uses CultureInfo. Both keys must resolve for the current language.
-            jsScript.AppendFormat("global_resourceTypes = [{{ id: 'all', display: '{0}' }}, {{ id: 'analog', display: '{1}' }}, {{ id: 'digital', display: '{2}' }}, {{ id: 'status', display: '{3}' }}, {{ id: 'alarm', display: '{4}'}}];", DictionaryConstants.ALL[CultureCode], 
-                                                                                                                                                                                        DictionaryConstants.ANALOG[CultureCode], 
-                                                                                                                                                                                        DictionaryConstants.DIGITAL[CultureCode], 
-                                                                                                                                                                                        DictionaryConstants.STATE[CultureCode], 
-                                                                                                                                                                                        DictionaryConstants.ALARM[CultureCode]);
+            jsScript.AppendFormat("global_resourceTypes = [{{ id: 'all', display: '{0}' }}, {{ id: 'analog', display: '{1}' }}, {{ id: 'digital', display: '{2}' }}, {{ id: 'status', display: '{3}' }}, {{ id: 'alarm', display: '{4}'}}];", HttpUtility.JavaScriptStringEncode(DictionaryConstants.ALL[CultureCode]), 
+                                                                                                                                                                                        HttpUtility.JavaScriptStringEncode(DictionaryConstants.ANALOG[CultureCode]), 
+                                                                                                                                                                                        HttpUtility.JavaScriptStringEncode(DictionaryConstants.DIGITAL[CultureCode]), 
+                                                                                                                                                                                        HttpUtility.JavaScriptStringEncode(DictionaryConstants.STATE[CultureCode]), 
+                                                                                                                                                                                        HttpUtility.JavaScriptStringEncode(DictionaryConstants.ALARM[CultureCode]));
             jsScript.AppendLine();
-            jsScript.AppendFormat("global_interfaceAttributeArray = [{{ id: 'id', display: '{0}' }}, {{ id: 'name', display: '{1}'}}];", DictionaryConstants.ID[CultureCode], DictionaryConstants.NAME[CultureCode]);
+            jsScript.AppendFormat("global_interfaceAttributeArray = [{{ id: 'id', display: '{0}' }}, {{ id: 'name', display: '{1}'}}];", HttpUtility.JavaScriptStringEncode(DictionaryConstants.ID[CultureCode]), HttpUtility.JavaScriptStringEncode(DictionaryConstants.NAME[CultureCode]));
             jsScript.AppendLine();
-            jsScript.AppendFormat("global_deviceAttributeArray = [{{ id: 'name', display: '{0}' }}, {{ id: 'model', display: '{1}' }}, {{ id: 'address', display: '{2}'}}];", DictionaryConstants.NAME[CultureCode], DictionaryConstants.MODEL[CultureCode], DictionaryConstants.ADDRESS[CultureCode]);
+            jsScript.AppendFormat("global_deviceAttributeArray = [{{ id: 'name', display: '{0}' }}, {{ id: 'model', display: '{1}' }}, {{ id: 'address', display: '{2}'}}];", HttpUtility.JavaScriptStringEncode(DictionaryConstants.NAME[CultureCode]), HttpUtility.JavaScriptStringEncode(DictionaryConstants.MODEL[CultureCode]), HttpUtility.JavaScriptStringEncode(DictionaryConstants.ADDRESS[CultureCode]));
             
             jsScript.AppendLine();
             jsScript.AppendLine("//]]>");
@@ -194,7 +194,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             sb.Append(BuildDictionaryEntry("tooltip_validation_device_address", DictionaryConstants.DEVICE_ADDRESS_VALIDATION_MESSAGE[c]));
             sb.Append(BuildDictionaryEntry("tooltip_validation_interface_id", DictionaryConstants.INTERFACE_ID_VALIDATION_MESSAGE[c]));
             sb.Append(BuildDictionaryEntry("tooltip_validation_interface_name", DictionaryConstants.INTERFACE_NAME_VALIDATION_MESSAGE[c]));
-            sb.Append(BuildDictionaryEntry("tooltip_validation_resource_id", DictionaryConstants.RESOURCE_ID_VALIDATION_MESSAGE[c], true));
+            sb.Append(BuildDictionaryEntry("tooltip_validation_resource_id", DictionaryConstants.RESOURCE_ID_VALIDATION_MESSAGE[c].Replace("\"", "''"), true));
             sb.Append("};");
             
             sb.AppendLine();
@@ -210,7 +210,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             sb.Append(BuildDictionaryEntry("model", DictionaryConstants.MODEL[c]));
             sb.Append(BuildDictionaryEntry("label"   , DictionaryConstants.LABEL[c]));
             sb.Append(BuildDictionaryEntry("resourceTypes"   , DictionaryConstants.RESOURCE_TYPES[c]));
-            sb.Append(BuildDictionaryEntry("address", DictionaryConstants.ADDRESS[c], true));
+            sb.Append(BuildDictionaryEntry("address", DictionaryConstants.ADDRESS[c].Replace("\"", "''"), true));
 
             sb.Append("};");
         }

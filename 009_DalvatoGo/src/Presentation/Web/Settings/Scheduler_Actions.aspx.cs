@@ -584,7 +584,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             builder.Append(BuildDictionaryEntry("date_ok", DictionaryConstants.OK[c]));
             builder.Append(BuildDictionaryEntry("Label", DictionaryConstants.LABEL[c]));
             builder.Append(BuildDictionaryEntry("Value", DictionaryConstants.VALUE[c]));
-            builder.Append(BuildDictionaryEntry("Time", DictionaryConstants.TIME_AS_HOUR[c], true));
+            builder.Append(BuildDictionaryEntry("Time", DictionaryConstants.TIME_AS_HOUR[c].Replace(@"""", "''"), true));
             builder.Append("};");
             builder.AppendLine();
 
@@ -598,7 +598,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             builder.Append(BuildDictionaryEntry("type", DictionaryConstants.TYPE[c]));
             builder.Append(BuildDictionaryEntry("model", DictionaryConstants.MODEL[c]));
             builder.Append(BuildDictionaryEntry("resourceTypes", DictionaryConstants.RESOURCE_TYPES[c]));
-            builder.Append(BuildDictionaryEntry("address", DictionaryConstants.ADDRESS[c], true));
+            builder.Append(BuildDictionaryEntry("address", DictionaryConstants.ADDRESS[c].Replace(@"""", "''"), true));
             builder.Append("};");
             builder.AppendLine();
 

@@ -48,8 +48,8 @@ namespace Dalvato.Go.Presentation.Web.UC
         }
 
         /// <summary>
-        /// The last-entry overload does no quote replacement and omits the comma, so a quote in the
-        /// final entry of a dictionary is written as is.
+        /// The last-entry overload does no quote replacement and omits the comma, so the callers
+        /// replace the quotes of the final entry of a dictionary themselves.
         /// </summary>
         private static string BuildDictionaryEntry(string key, string value, bool isLastEntry)
         {
@@ -221,7 +221,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             sb.Append(BuildDictionaryEntry("tooltip_validation_interface_name", DictionaryConstants.INTERFACE_NAME_VALIDATION_MESSAGE[c]));
             // Adding a key after this one needs this call moved to the new last entry, or the
             // object ends with a comma or lacks one.
-            sb.Append(BuildDictionaryEntry("tooltip_validation_resource_id", DictionaryConstants.RESOURCE_ID_VALIDATION_MESSAGE[c], true));
+            sb.Append(BuildDictionaryEntry("tooltip_validation_resource_id", DictionaryConstants.RESOURCE_ID_VALIDATION_MESSAGE[c].Replace("\"", "''"), true));
 
             sb.Append("};");
             sb.AppendLine();
@@ -235,7 +235,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             sb.Append(BuildDictionaryEntry("type", DictionaryConstants.TYPE[c]));
             sb.Append(BuildDictionaryEntry("model", DictionaryConstants.MODEL[c]));
             sb.Append(BuildDictionaryEntry("resourceTypes", DictionaryConstants.RESOURCE_TYPES[c]));
-            sb.Append(BuildDictionaryEntry("address", DictionaryConstants.ADDRESS[c], true));
+            sb.Append(BuildDictionaryEntry("address", DictionaryConstants.ADDRESS[c].Replace("\"", "''"), true));
             sb.Append("};");
         }
 

@@ -76,28 +76,28 @@ namespace Dalvato.Go.Presentation.Web.UC
             InitializeJsDictionayArrays(sb, CultureInfo);
 
             sb.AppendLine();
-            // These display texts come from the dictionary as they are, without the quote
+            // These display texts go through JavaScriptStringEncode instead of the quote
             // replacement BuildDictionaryEntry applies.
             sb.AppendFormat("global_selectorTypes = [{{ id: 'add', display: '{0}' }}, {{ id: 'remove', display: '{1}'}}];",
-                DictionaryConstants.ADD[CultureInfo], DictionaryConstants.REMOVE[CultureInfo]);
+                HttpUtility.JavaScriptStringEncode(DictionaryConstants.ADD[CultureInfo]), HttpUtility.JavaScriptStringEncode(DictionaryConstants.REMOVE[CultureInfo]));
 
             sb.AppendLine();
             sb.AppendFormat(
                 "global_resourceTypes = [{{ id: 'all', display: '{0}' }}, {{ id: 'analog', display: '{1}' }}, {{ id: 'digital', display: '{2}' }}, {{ id: 'status', display: '{3}' }}, {{ id: 'alarm', display: '{4}'}}];",
-                DictionaryConstants.ALL[CultureCode],
-                DictionaryConstants.ANALOG[CultureCode],
-                DictionaryConstants.DIGITAL[CultureCode],
-                DictionaryConstants.STATE[CultureCode],
-                DictionaryConstants.ALARM[CultureCode]);
+                HttpUtility.JavaScriptStringEncode(DictionaryConstants.ALL[CultureCode]),
+                HttpUtility.JavaScriptStringEncode(DictionaryConstants.ANALOG[CultureCode]),
+                HttpUtility.JavaScriptStringEncode(DictionaryConstants.DIGITAL[CultureCode]),
+                HttpUtility.JavaScriptStringEncode(DictionaryConstants.STATE[CultureCode]),
+                HttpUtility.JavaScriptStringEncode(DictionaryConstants.ALARM[CultureCode]));
 
             sb.AppendLine();
             sb.AppendFormat("global_interfaceAttributeArray = [{{ id: 'id', display: '{0}' }}, {{ id: 'name', display: '{1}'}}];",
-                DictionaryConstants.ID[CultureCode], DictionaryConstants.NAME[CultureCode]);
+                HttpUtility.JavaScriptStringEncode(DictionaryConstants.ID[CultureCode]), HttpUtility.JavaScriptStringEncode(DictionaryConstants.NAME[CultureCode]));
 
             sb.AppendLine();
             sb.AppendFormat(
                 "global_deviceAttributeArray = [{{ id: 'name', display: '{0}' }}, {{ id: 'model', display: '{1}' }}, {{ id: 'address', display: '{2}'}}];",
-                DictionaryConstants.NAME[CultureCode], DictionaryConstants.MODEL[CultureCode], DictionaryConstants.ADDRESS[CultureCode]);
+                HttpUtility.JavaScriptStringEncode(DictionaryConstants.NAME[CultureCode]), HttpUtility.JavaScriptStringEncode(DictionaryConstants.MODEL[CultureCode]), HttpUtility.JavaScriptStringEncode(DictionaryConstants.ADDRESS[CultureCode]));
 
             sb.AppendLine();
             sb.AppendLine("//]]>");
@@ -182,7 +182,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             sb.Append(BuildDictionaryEntry("tooltip_validation_interface_name", DictionaryConstants.INTERFACE_NAME_VALIDATION_MESSAGE[c]));
             // Must stay the last entry and pass true, so the object literal ends without a
             // trailing comma.
-            sb.Append(BuildDictionaryEntry("tooltip_validation_resource_id", DictionaryConstants.RESOURCE_ID_VALIDATION_MESSAGE[c], true));
+            sb.Append(BuildDictionaryEntry("tooltip_validation_resource_id", DictionaryConstants.RESOURCE_ID_VALIDATION_MESSAGE[c].Replace("\"", "''"), true));
             sb.Append("};");
 
             sb.AppendLine();
@@ -198,7 +198,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             sb.Append(BuildDictionaryEntry("label", DictionaryConstants.LABEL[c]));
             sb.Append(BuildDictionaryEntry("resourceTypes", DictionaryConstants.RESOURCE_TYPES[c]));
             // Last entry of the nodes dictionary, so it passes true for the same reason.
-            sb.Append(BuildDictionaryEntry("address", DictionaryConstants.ADDRESS[c], true));
+            sb.Append(BuildDictionaryEntry("address", DictionaryConstants.ADDRESS[c].Replace("\"", "''"), true));
             sb.Append("};");
         }
 
