@@ -128,11 +128,10 @@ namespace Dalvato.Go.Presentation.Web.UC
             }
             else
             {
-                // The error label stays hidden on both branches, so an invalid date shows no
-                // message here.
+                // The error label shows only for an invalid date.
                 if (!IsDate())
                 {
-                    lblError.Visible = false;
+                    lblError.Visible = true;
                 } 
                 else
                 {

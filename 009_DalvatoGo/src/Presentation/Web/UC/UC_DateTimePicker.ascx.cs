@@ -125,7 +125,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             {
                 if (IsDate() == false)
                 {
-                    lblError.Visible = false;
+                    lblError.Visible = true;
                 }
                 else
                 {
