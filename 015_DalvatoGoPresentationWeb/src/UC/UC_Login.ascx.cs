@@ -372,7 +372,11 @@ namespace Dalvato.Go.Presentation.Web.UC
                     SetCookie(CookieConstants.WebAccess.Name, loggedUser as User, langId); 
                 }
                 else
+                {
                     Context.Request.Cookies.Remove(CookieConstants.WebAccess.Name);
+                    // An empty cookie with no lifetime makes the browser drop the one a former login left.
+                    Context.Response.Cookies.Add(new HttpCookie(CookieConstants.WebAccess.Name, string.Empty) { MaxAge = 0 });
+                }
 
                 user = loggedUser as User;
 

@@ -371,6 +371,11 @@ namespace Dalvato.Go.Presentation.Web.UC
                 else
                 {
                     Context.Request.Cookies.Remove(CookieConstants.WebAccess.Name);
+                    Context.Response.Cookies.Add(new HttpCookie(CookieConstants.WebAccess.Name)
+                    {
+                        HttpOnly = true,
+                        Expires = DateTime.Now.AddDays(-1)
+                    });
                 }
 
                 return AuthenticationResults.Succeded;
