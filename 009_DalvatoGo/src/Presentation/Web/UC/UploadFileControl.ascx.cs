@@ -30,7 +30,7 @@ namespace Dalvato.Go.Presentation.Web.UC
         /// </summary>
         protected string uniqueKey;
 
-        private bool _enabledServerSide;
+        private bool _enabledServerSide = true;
 
         private FrontendTempFileStoreResult _uploadedFileInfo;
 
@@ -240,7 +240,7 @@ namespace Dalvato.Go.Presentation.Web.UC
                 
                 // The caption depends on ToString() returning this exact text.
                 btnUpdate.Text = this.ToString().Equals("upgradeAlgorithmDrivers") ? "▲ " + Translate(DictionaryConstants.DRIVERS_UPDATE) : "▲ " + Translate(305);
-                btnUpdate.Enabled = true;
+                btnUpdate.Enabled = _enabledServerSide;
                 this.labelWaiting.Text = Translate(DictionaryConstants.PleaseWait) + "…";
 
                 labelSupportedExtensions.Visible = false;
