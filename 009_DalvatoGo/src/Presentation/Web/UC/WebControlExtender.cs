@@ -28,9 +28,8 @@ namespace Dalvato.Go.Presentation.Web.UC
 
         public static bool HasClass(this WebControl control, string className)
         {
-            // This is a substring test, so "hidden" also matches "hiddenLabel"; AddClass can then
-            // skip the add, and RemoveClass can run and leave the list unchanged.
-            return control.CssClass.Contains(className);
+            // This is a whole-word test, so "hidden" does not match "hiddenLabel".
+            return CssClasses(control).Contains(className);
         }
 
         public static void RemoveClass(this WebControl control, string className)
