@@ -158,5 +158,11 @@ namespace Dalvato.Tests
             Assert.Equal(HttpStatusCode.NotFound, Status(_url + "missing.css"));
             Assert.Equal(HttpStatusCode.NotFound, Status(_url + "..%2Fsecret.css"));
         }
+
+        [Fact]
+        public void UrlEncodingACharacterOutsideTheBasicPlaneGivesItsUtf8Escapes()
+        {
+            Assert.Equal("a%F0%9F%98%80b", HttpUtility.ToUrlEncoded("a\U0001F600b"));
+        }
     }
 }

@@ -28,13 +28,22 @@ namespace System.Web.Legacy
         {
             StringBuilder result = new StringBuilder();
             // A null input throws, and an empty one returns an empty string.
-            foreach (var t in s)
+            for (int i = 0; i < s.Length; i++)
             {
+                var t = s[i];
                 var code = Convert.ToInt32(t);
                 // Anything above 127 is always escaped as UTF-8, e.g. 'é' becomes "%C3%A9".
                 if (UnsafeCharsAvoidSlash.Contains(t) || (slashToo && (t == '/') || code > 127))
                 {
-                    result.AppendFormat(Uri.EscapeDataString(t.ToString()));
+                    if (char.IsHighSurrogate(t) && i + 1 < s.Length && char.IsLowSurrogate(s[i + 1]))
+                    {
+                        result.Append(Uri.EscapeDataString(s.Substring(i, 2)));
+                        i++;
+                    }
+                    else
+                    {
+                        result.AppendFormat(Uri.EscapeDataString(t.ToString()));
+                    }
                 }
                 else
                 {
