@@ -209,10 +209,12 @@ namespace Dalvato.Go.Persistence.Common
 				try {
 					if (this.Stream != null) {
 						this.Stream.Write (bytes, 0, bytes.Length);
+						this.Stream.Flush ();
 					}
 				}
 				catch (IOException) {
 					this.Stream = null;
+					return 0;
 				}
 
 				this.Stream = null;
