@@ -488,9 +488,9 @@ namespace Dalvato.Go.Persistence.Common
 			else
 			{
 				stream.Seek (from, SeekOrigin.Begin);
-				// Disposing the writer also closes the passed stream, so a wrapped format reaches
-				// the second part with a closed stream.
-				using (BinaryWriter writer = new BinaryWriter(stream, Encoding.ASCII))
+				// Disposing the writer leaves the passed stream open, so a wrapped format can go
+				// on to the second part.
+				using (BinaryWriter writer = new BinaryWriter(stream, Encoding.ASCII, true))
 				{
 					// Both bounds are inclusive: from 10 to 19 clears 10 bytes.
 					long bytesLeft = to - from + 1;

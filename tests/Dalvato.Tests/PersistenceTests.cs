@@ -1,10 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Dalvato.Go.Business.Lean;
 using Dalvato.Go.Business.Users;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
+using Dalvato.Go.Persistence.Common;
 using Dalvato.Go.Persistence.Manager;
 using Dalvato.Go.Trace;
 using Dalvato.Go.Persistence.Manager.Lean;
@@ -68,6 +70,21 @@ namespace Dalvato.Tests
             Assert.Contains("<Assembly>Nowhere.Persistence</Assembly>", written);
             Assert.Contains("<CurrentLocation>SdCard</CurrentLocation>", written);
             Assert.Contains("<NewLocation></NewLocation>", written);
+        }
+
+        [Fact]
+        public void ACyclicFileClearsAFreedRangeThatWrapsPastItsEnd()
+        {
+            // Bytes 90 to 99 and then 0 to 9 of a 100-byte cyclic file are freed in one call.
+            var path = Path.Combine(_folder, "cyclic.bin");
+            File.WriteAllBytes(path, Enumerable.Repeat((byte)1, 100).ToArray());
+
+            using (var stream = new FileStream(path, FileMode.Open))
+                Assert.True(CyclicFileHandler.Format(100, 90, 9, stream, 1024));
+
+            var bytes = File.ReadAllBytes(path);
+            Assert.All(bytes.Skip(90).Concat(bytes.Take(10)), b => Assert.Equal(0, b));
+            Assert.Equal(1, bytes[50]);
         }
     }
 
