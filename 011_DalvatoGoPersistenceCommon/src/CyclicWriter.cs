@@ -249,6 +249,7 @@ namespace Dalvato.Go.Persistence.Common
 			}
 
 			LastWritten += offset;
+			_hasData = true;
 		}
 
 		/// <summary>Initializes cyclic data tracking system to manage the space between <paramref name="startsAt" /> and <paramref name="lastWritten" />, starting buffer is the fileSize in this context</summary>
@@ -275,7 +276,7 @@ namespace Dalvato.Go.Persistence.Common
 			}
 
 			// as we have NOT specified a buffer end, maximum possible buffer is <fileSize> bytes
-			BufferEnd = new CyclicFilePointer( FileSize, 0, FileSize - 1 );
+			BufferEnd = IsSaddle ? Start + ( FileSize - 1 ) : new CyclicFilePointer( FileSize, 0, FileSize - 1 );
 			_isInitializing = false;
 		}
 

@@ -86,6 +86,17 @@ namespace Dalvato.Tests
             Assert.All(bytes.Skip(90).Concat(bytes.Take(10)), b => Assert.Equal(0, b));
             Assert.Equal(1, bytes[50]);
         }
+
+        [Fact]
+        public void ACyclicWriterWhoseHeadHasWrappedBehindItsStartWritesOn()
+        {
+            // A 100-byte file whose data starts at 50 and whose head has wrapped round to 10.
+            var writer = new CyclicWriter(100, 50, 10);
+
+            writer.HeadForward(5);
+
+            Assert.Equal(15, writer.LastWritten.Pointer);
+        }
     }
 
     public partial class WebPagesTests
