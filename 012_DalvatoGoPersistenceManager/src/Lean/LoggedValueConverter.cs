@@ -18,7 +18,7 @@ namespace Dalvato.Go.Persistence.Manager.Lean
         /// Builds "999999.999" from the precision and scale constants, so the limit follows them if
         /// they change.
         /// </summary>
-        private static decimal MaxDecimal { get; } = decimal.Parse($"{ "9".Multiply(LoggedValue.DecimalPrecision - LoggedValue.DecimalScale) }.{ "9".Multiply(LoggedValue.DecimalScale) }");
+        private static decimal MaxDecimal { get; } = decimal.Parse($"{ "9".Multiply(LoggedValue.DecimalPrecision - LoggedValue.DecimalScale) }.{ "9".Multiply(LoggedValue.DecimalScale) }", CultureInfo.InvariantCulture);
 
         private static decimal MinDecimal { get; } = -MaxDecimal;
 
@@ -42,9 +42,9 @@ namespace Dalvato.Go.Persistence.Manager.Lean
                 case DataValueType.Number:
                     decimal d;
 
-                    // decimal.TryParse here uses the current culture, whereas ComputeValue writes
+                    // decimal.TryParse here uses the invariant culture, as ComputeValue writes
                     // the text with the invariant culture.
-                    if (extended != null && decimal.TryParse(extended, out d))
+                    if (extended != null && decimal.TryParse(extended, NumberStyles.Number, CultureInfo.InvariantCulture, out d))
                     {
                         return d;
                     }
@@ -60,7 +60,7 @@ namespace Dalvato.Go.Persistence.Manager.Lean
                     DateTime result;
 
                     // A null or unparseable string gives null.
-                    if (DateTime.TryParse(extended, out result))
+                    if (DateTime.TryParse(extended, CultureInfo.InvariantCulture, DateTimeStyles.None, out result))
                     {
                         return result;
                     }
