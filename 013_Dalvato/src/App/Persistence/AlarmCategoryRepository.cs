@@ -369,6 +369,7 @@ namespace App.Persistence
       catch(System.Exception)
       {
         if(transaction != null) transaction.Rollback();
+        throw;
       }
       finally
       {
@@ -431,6 +432,7 @@ namespace App.Persistence
       catch(System.Exception)
       {
         if(transaction != null) transaction.Rollback();
+        throw;
       }
       finally
       {
@@ -519,6 +521,7 @@ namespace App.Persistence
       catch(System.Exception)
       {
         if(transaction != null) transaction.Rollback();
+        throw;
       }
       finally
       {
@@ -563,6 +566,7 @@ namespace App.Persistence
       catch(System.Exception)
       {
         if(transaction != null) transaction.Rollback();
+        throw;
       }
       finally
       {
@@ -614,6 +618,7 @@ namespace App.Persistence
       catch(System.Exception)
       {
         if(transaction != null) transaction.Rollback();
+        throw;
       }
       finally
       {
@@ -665,6 +670,7 @@ namespace App.Persistence
       catch(System.Exception)
       {
         if(transaction != null) transaction.Rollback();
+        throw;
       }
       finally
       {
