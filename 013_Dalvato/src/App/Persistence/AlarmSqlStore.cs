@@ -130,9 +130,11 @@ namespace App.Persistence
             // Every status recorded here has the fixed value Visible/Unknown and a local-time
             // timestamp, not one taken from the instance.
             AlarmStatus status = instance.CreateStatus(new AlarmValue(AlarmInternalState.Visible, ResourceExternalState.Unknown), DateTime.Now);
-            // Calls the internal saver without taking syncRoot; callers that need serialization go
-            // through SaveAlarmStatus instead.
-            this.SaveAlarmStatusInternal(new AlarmStatusPersistenceItem(Manager.AlarmComputer, status));
+            // Calls the internal saver under syncRoot, as SaveAlarmStatus does.
+            lock (syncRoot)
+            {
+                this.SaveAlarmStatusInternal(new AlarmStatusPersistenceItem(Manager.AlarmComputer, status));
+            }
         }
 
         /// <summary>
@@ -151,16 +153,16 @@ namespace App.Persistence
         }
 
         /// <summary>
-        /// Updates the routing status of the alarm actions in the given outcome.
+        /// Sets the routing status of the alarm actions in progress, succeeded or awaiting retry to the given outcome.
         /// </summary>
-        /// <param name="outcome">The outcome of the actions to update.</param>
+        /// <param name="outcome">The final outcome to set.</param>
         public void CloseAllOpenedActions(ActionOutcome outcome)
         {
             lock (syncRoot)
             {
-                CloseOpenedAlarmActionsInternal(outcome, ActionOutcome.InProgress);
-                CloseOpenedAlarmActionsInternal(outcome, ActionOutcome.Success);
-                CloseOpenedAlarmActionsInternal(outcome, ActionOutcome.FailedRetry);
+                CloseOpenedAlarmActionsInternal(ActionOutcome.InProgress, outcome);
+                CloseOpenedAlarmActionsInternal(ActionOutcome.Success, outcome);
+                CloseOpenedAlarmActionsInternal(ActionOutcome.FailedRetry, outcome);
             }
         }
 
@@ -411,8 +413,11 @@ namespace App.Persistence
 
         public void RefreshAlarmStatuses(AlarmInstance instance)
         {
-            // Runs without syncRoot, unlike the other public loaders.
-            this.LoadAlarmStatusesInternal(instance);
+            // Runs under syncRoot, like the other public loaders.
+            lock (syncRoot)
+            {
+                this.LoadAlarmStatusesInternal(instance);
+            }
         }
 
         public List<Int32> LoadBusinessActionIds()
