@@ -165,7 +165,7 @@ namespace App.Persistence
             {
                 listStr += "[" + item + "],";
             }
-            return String.Format("CHARINDEX('[' + [{0}] + ']', {1}) <> 0", maxLength, fieldName, listStr);
+            return String.Format("CHARINDEX('[' + [{1}] + ']', '{2}') <> 0", maxLength, fieldName, listStr.Replace("'", "''"));
         }
 
         public static String GetSqlErrorMessages(Exception ex)
