@@ -159,12 +159,13 @@ namespace App.Persistence
         /// <returns>The historical record, or <c>null</c>, if not found.</returns>
         internal HistoricalRecord? GetRecordById(int id)
         {
+            lock (this.syncRoot)
             try
             {
                 #region WRITE PREPARED COMMAND
                 HistoricalRecord? record = null;
                 // The id parameter is set when the command is created and again on each reuse.
-                if (!ValueConverter.IsPrepared(this.selectByIdCommand))
+                if (!ValueConverter.IsPrepared(this.selectByIdCommand, this.connection))
                 {
                     this.selectByIdCommand = new SqlCommand
                     {
@@ -206,6 +207,7 @@ namespace App.Persistence
         internal long EstimateStorageSize(TimeInterval timeInterval)
         {
             long count = 0;
+            lock (this.syncRoot)
             try
             {
                 this.ReopenConnection(DataActivityStatus.RetrievingInformation);
@@ -621,6 +623,10 @@ namespace App.Persistence
             {
                 Tracer.Trace((TraceScope)TraceLevel.Error, ex.Message);
             }
+            finally
+            {
+                this.ReleaseState(DataActivityStatus.PurgingData);
+            }
         }
 
         #region Base
@@ -991,7 +997,7 @@ namespace App.Persistence
             else
             {
                 this.sinceCommand.Parameters[StringTable.Get(107397)].Value = start;
-                this.sinceCommand.Parameters[StringTable.Get(53749)].Value = start;
+                this.sinceCommand.Parameters[StringTable.Get(53749)].Value = end;
             }
 
             using (SqlDataReader reader = this.sinceCommand.ExecuteReader())
@@ -1140,7 +1146,7 @@ namespace App.Persistence
                 if (startCoalescence == null || startCoalescence.Timestamp > until)
                     yield break;
 
-                yield return startCoalescence;
+                yield return startCoalescence.DeepClone();
 
                 var synchronous = startCoalescence;
                 HistoricalCoalescence variations = null;

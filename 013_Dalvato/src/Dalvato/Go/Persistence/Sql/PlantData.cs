@@ -245,17 +245,19 @@ namespace Dalvato.Go.Persistence.Sql
 		}
 
 		/// <summary>
-		/// Takes no lock and opens no connection, so the caller must already have the connection
+		/// Takes ConnectionSynch but opens no connection, so the shared connection must already be
 		/// open.
 		/// </summary>
 		internal HistoricalRecord? GetRecordAt(int id)
 		{
+			lock (ConnectionSynch)
 			try
 			{
 				HistoricalRecord? record = null;
 
-				// The prepared command is reused while it is healthy, and only the ID is rebound.
-				if (!DataHelper.DisposeIfClosed(_loadRecordByIdCommand))
+				// The prepared command is reused while it is healthy and bound to the shared
+				// connection, and only the ID is rebound.
+				if (!DataHelper.DisposeIfClosed(_loadRecordByIdCommand, this._connection))
 				{
 					_loadRecordByIdCommand = new SqlCommand
 											 {
@@ -578,6 +580,10 @@ namespace Dalvato.Go.Persistence.Sql
 			catch (Exception exception)
 			{
 				Tracer.Trace((TraceScope) TraceLevel.Error, exception.Message);
+			}
+			finally
+			{
+				CloseConnection(DataActivityStatus.PurgingData);
 			}
 		}
 
@@ -1149,7 +1155,9 @@ namespace Dalvato.Go.Persistence.Sql
 					yield break;
 				}
 
-				yield return firstCoalescence;
+				// synchronousState starts as this coalescence and changes as later records arrive,
+				// so a deep copy is yielded.
+				yield return firstCoalescence.DeepClone();
 
 				var synchronousState = firstCoalescence;
 				HistoricalCoalescence variationAggregation = null;
