@@ -29,23 +29,26 @@ namespace App.Persistence
         public IEnumerable<LeanDeviceRuntimeInfo> GetLeanDevicesRuntimeInfo()
         {
             ReopenConnection(LeanActivityStatus.LoadRuntimeInfo);
-            using (var command = new SqlCommand())
+            try
             {
-                command.Connection = Connection;
-                command.CommandType = CommandType.Text;
-                // Query text comes from the string table by id, so changes go there.
-                command.CommandText = StringTable.GetString(110031);
-                using (var reader = command.ExecuteReader())
+                using (var command = new SqlCommand())
                 {
-                    while (reader.Read())
-                        yield return new LeanDeviceRuntimeInfo(
-                            DeviceCoordinates.Parse(ValueConverter.ToText(reader[StringTable.GetString(53437)]))) { IdentificationStatus = (DeviceIdentificationStatus)ValueConverter.ToInt32(reader[StringTable.GetString(108444)]), MaintenanceModeExpiration = ValueConverter.ToNullableDateTime(reader[StringTable.GetString(108485)]) };
-
-                    // Reached only after every row has been read; if the caller stops early or a
-                    // read throws, this release is skipped while the command and reader are still
-                    // disposed.
-                    ReleaseState(LeanActivityStatus.LoadRuntimeInfo);
+                    command.Connection = Connection;
+                    command.CommandType = CommandType.Text;
+                    // Query text comes from the string table by id, so changes go there.
+                    command.CommandText = StringTable.GetString(110031);
+                    using (var reader = command.ExecuteReader())
+                    {
+                        while (reader.Read())
+                            yield return new LeanDeviceRuntimeInfo(
+                                DeviceCoordinates.Parse(ValueConverter.ToText(reader[StringTable.GetString(53437)]))) { IdentificationStatus = (DeviceIdentificationStatus)ValueConverter.ToInt32(reader[StringTable.GetString(108444)]), MaintenanceModeExpiration = ValueConverter.ToNullableDateTime(reader[StringTable.GetString(108485)]) };
+                    }
                 }
+            }
+            finally
+            {
+                // Runs after all rows are read, when the caller stops early, or when a read throws.
+                ReleaseState(LeanActivityStatus.LoadRuntimeInfo);
             }
         }
 
