@@ -44,9 +44,9 @@ namespace App.Persistence
              #pragma warning disable CS0612
             { typeof (Smartadapter).Name, 5},
             { typeof (X1Interface).Name, 4},
-            { typeof (PCInterface).Name, 3},
-            { typeof (NativeInterface).Name, 2},
-            { typeof (VirtualLANAdapterInterface).Name, 1},
+            { typeof (PCInterface).Name, 2},
+            { typeof (NativeInterface).Name, 1},
+            { typeof (VirtualLANAdapterInterface).Name, 5},
             { typeof (LANAdapterInterface).Name, 0}
              #pragma warning restore CS0612
         };
