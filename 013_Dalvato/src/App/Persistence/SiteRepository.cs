@@ -96,8 +96,8 @@ namespace App.Persistence
         {
             SqlTransaction transaction = null;
 
-            // Exceptions are caught and rolled back without being rethrown or traced. The caller
-            // is not told whether the Site was deleted.
+            // Exceptions are rolled back and rethrown without being traced, so the caller is told
+            // when the Site was not deleted.
             try
             {
                 this.SetOrdinal(ConfigurationActivityStatus.DeleteSite);
@@ -119,6 +119,8 @@ namespace App.Persistence
                 {
                     transaction.Rollback();
                 }
+
+                throw;
             }
             finally
             {
@@ -332,9 +334,14 @@ namespace App.Persistence
                 bool wasEditing = site.BeginEdit ();
 
                 // NetworkOnly returns the Site row alone, without interfaces, devices or
-                // resources, and before the EndEdit below is reached.
+                // resources, closing the edit it opened first.
                 if (options == LoadSiteOptions.NetworkOnly)
                 {
+                    if (!wasEditing)
+                    {
+                        site.EndEdit ();
+                    }
+
                     return site;
                 }
 
@@ -574,7 +581,7 @@ namespace App.Persistence
             }
             catch (Exception)
             {
-                return;
+                throw;
             }
             finally
             {
@@ -639,6 +646,7 @@ namespace App.Persistence
                     // this block.
                     if (sites.Contains(lastSite))
                     {
+                        lastSite = sites[sites.IndexOf(lastSite)];
                         if (!DateTimeHelper.IsNever(lastSite.ValidEndTime))
                         {
                             lastSite.BeginEdit();

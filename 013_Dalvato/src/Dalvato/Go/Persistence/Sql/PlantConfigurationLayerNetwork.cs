@@ -177,7 +177,12 @@ namespace Dalvato.Go.Persistence.Sql
         // only when it was not, so an outer session is left open.
         var editSession = site.BeginEdit();
 
-        if (level == LoadSiteOptions.HeaderOnly) return site;
+        if (level == LoadSiteOptions.HeaderOnly)
+        {
+          if (!editSession) site.EndEdit();
+
+          return site;
+        }
 
         // Each level adds to the ones below it. Interfaces loads interfaces,
         // Devices adds devices, and Resources adds resources. The
@@ -274,8 +279,7 @@ namespace Dalvato.Go.Persistence.Sql
     }
 
     /// <summary>
-    /// Any exception goes to DebugHelper.Break and the method returns normally, so the caller gets
-    /// no sign of failure.
+    /// Any exception goes to DebugHelper.Break and is rethrown, so the caller sees the failure.
     /// </summary>
     public void SaveDamConfiguration(CompactSite site, Byte[] configuration)
     {
@@ -303,6 +307,8 @@ namespace Dalvato.Go.Persistence.Sql
         DebugHelper.Break(ex);
 
         success = false;
+
+        throw;
       }
       finally
       {
