@@ -95,11 +95,11 @@ namespace App.Persistence
             }
             catch (Exception exp)
             {
-                return;
+                throw;
             }
             finally
             {
-                // SetValue runs on every path after SetOrdinal, including the early return in the
+                // SetValue runs on every path after SetOrdinal, including the rethrow in the
                 // catch, so the status pair is always closed.
                 this.SetValue(ConfigurationActivityStatus.DeletePermissionSettings);
             }
@@ -183,7 +183,7 @@ namespace App.Persistence
             }
             catch (Exception exp)
             {
-                return;
+                throw;
             }
             finally
             {
@@ -272,7 +272,7 @@ namespace App.Persistence
             }
             catch (Exception exp)
             {
-                return;
+                throw;
             }
             finally
             {
@@ -335,7 +335,7 @@ namespace App.Persistence
             }
             catch (Exception exp)
             {
-                return;
+                throw;
             }
             finally
             {
@@ -362,7 +362,7 @@ namespace App.Persistence
             }
             catch (Exception exp)
             {
-                return;
+                throw;
             }
             finally
             {
@@ -444,7 +444,7 @@ namespace App.Persistence
             }
             catch (Exception exp)
             {
-                return;
+                throw;
             }
             finally
             {
@@ -671,9 +671,9 @@ namespace App.Persistence
                         userGroup?.AddUser(user);
 
                         // Normalize returning true means the loaded values were changed in memory,
-                        // so the user is written back at once. It is saved before being added to
+                        // so a user loaded for a group is written back at once. It is saved before being added to
                         // the result, which holds the normalized values.
-                        if (user.Normalize())
+                        if (user.Normalize() && userGroup != null)
                         {
                             this.SaveUser(user);
                         }

@@ -16,7 +16,8 @@ namespace Dalvato.Go.Persistence.Sql
     /// Persists users, user groups, their permission settings and the user activity log. Every
     /// public method opens the connection with a ConfigurationActivityStatus and closes it in
     /// finally with the same status, so the two calls must stay paired. Exceptions go to
-    /// DebugHelper.Break and are not rethrown, so callers never see a failure.
+    /// DebugHelper.Break. The saves and deletes of a permission setting, a user or a group then
+    /// rethrow them, so the caller sees the failure; the other methods do not.
     /// </summary>
     internal sealed class PlantConfigurationLayerUser : SubsectionHandler
     {
@@ -128,6 +129,8 @@ namespace Dalvato.Go.Persistence.Sql
             catch (Exception ex)
             {
                 DebugHelper.Break(ex);
+
+                throw;
             }
             finally
             {
@@ -178,6 +181,8 @@ namespace Dalvato.Go.Persistence.Sql
             catch (Exception ex)
             {
                 DebugHelper.Break(ex);
+
+                throw;
             }
             finally
             {
@@ -228,6 +233,8 @@ namespace Dalvato.Go.Persistence.Sql
             catch (Exception ex)
             {
                 DebugHelper.Break(ex);
+
+                throw;
             }
             finally
             {
@@ -284,6 +291,8 @@ namespace Dalvato.Go.Persistence.Sql
             catch (Exception ex)
             {
                 DebugHelper.Break(ex);
+
+                throw;
             }
             finally
             {
@@ -329,6 +338,8 @@ namespace Dalvato.Go.Persistence.Sql
             catch (Exception ex)
             {
                 DebugHelper.Break(ex);
+
+                throw;
             }
             finally
             {
@@ -393,6 +404,8 @@ namespace Dalvato.Go.Persistence.Sql
             catch (Exception ex)
             {
                 DebugHelper.Break(ex);
+
+                throw;
             }
             finally
             {
