@@ -72,7 +72,7 @@ namespace Dalvato.Go.Persistence.Sql
           SqlTransaction transaction;
           byte[] txcontext = GetTransactionContext(connection, out transaction);
 
-          using (SqlFileStream sfsOutput = new SqlFileStream(filePath, txcontext, FileAccess.ReadWrite))
+          using (SqlFileStream sfsOutput = new SqlFileStream(filePath, txcontext, FileAccess.Write))
           {
             sfsOutput.Write(blob, 0, blob.Length);
             sfsOutput.Close();
@@ -82,9 +82,9 @@ namespace Dalvato.Go.Persistence.Sql
         }
         catch (System.Exception e)
         {
-          // Failures are only written to the console; the caller cannot tell whether the write
-          // happened.
+          // Failures are written to the console and passed on to the caller.
           System.Console.WriteLine(e.ToString());
+          throw;
         }
 
         connection.Close();
