@@ -100,7 +100,8 @@ namespace Dalvato.Go.Persistence.Sql
 
         public void DeleteTimeframe(AbstractTimeframe interval)
         {
-            ConfigurationLayerAlarm.DeleteTimeframe(interval);
+            lock (ConnectionSynch)
+                ConfigurationLayerAlarm.DeleteTimeframe(interval);
         }
 
         public void DeleteUser(User user)
