@@ -167,9 +167,10 @@ namespace Dalvato.Go.Persistence.Sql
                 // still disposes the transaction and closes the connection.
                 transaction?.Rollback();
 
-                // Exceptions stop here. After DebugHelper.Break the method returns normally, so
-                // the caller gets no error.
+                // After DebugHelper.Break the exception is rethrown, so the caller sees the error.
                 DebugHelper.Break(ex);
+
+                throw;
             }
             finally
             {
@@ -222,6 +223,8 @@ namespace Dalvato.Go.Persistence.Sql
                 transaction?.Rollback();
 
                 DebugHelper.Break(ex);
+
+                throw;
             }
             finally
             {
@@ -273,6 +276,8 @@ namespace Dalvato.Go.Persistence.Sql
                 transaction?.Rollback();
 
                 DebugHelper.Break(ex);
+
+                throw;
             }
             finally
             {
@@ -354,6 +359,8 @@ namespace Dalvato.Go.Persistence.Sql
                 transaction?.Rollback();
 
                 DebugHelper.Break(ex);
+
+                throw;
             }
             finally
             {
@@ -424,6 +431,8 @@ namespace Dalvato.Go.Persistence.Sql
                 transaction?.Rollback();
 
                 DebugHelper.Break(ex);
+
+                throw;
             }
             finally
             {
@@ -529,6 +538,8 @@ namespace Dalvato.Go.Persistence.Sql
                 transaction?.Rollback();
 
                 DebugHelper.Break(ex);
+
+                throw;
             }
             finally
             {
