@@ -103,10 +103,11 @@ namespace Dalvato.Go.Persistence.Sql
             // name becomes "[]".
             var text = String.Format(
                 "USE [{0}];" +
+                "DECLARE @errors TABLE (Error INT, Level INT, State INT, MessageText NVARCHAR(MAX));" +
                 "DBCC CHECKDB WITH {1} {2};" +
                 "SELECT Error, Level, State, MessageText FROM @errors;",
                 (databaseName ?? String.Empty).Replace("]", "]]"),
-                checkDbOptions,
+                String.IsNullOrWhiteSpace(checkDbOptions) ? String.Empty : checkDbOptions + ",",
                 "ALL_ERRORMSGS, NO_INFOMSGS, TABLERESULTS");
             try
             {
