@@ -1901,7 +1901,7 @@ namespace Dalvato.Go.Persistence.Sql
                 {
                     T("get_DatabaseVersion");
 
-                    var version = GetDatabaseVersion().ToString();
+                    var version = (GetDatabaseVersion() ?? GenericSettings.DatabaseVersion.Value).ToString();
                     T("get_DatabaseVersion completed");
                     return version;
                 }
