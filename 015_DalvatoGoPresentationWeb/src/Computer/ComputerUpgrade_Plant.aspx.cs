@@ -717,7 +717,7 @@ namespace Dalvato.Go.Presentation.Web.Computer
 		/// <summary>
 		/// Runs after a successful save: refreshes the affected listing or applies alarm
 		/// categories, flags a restart when the control needs one, then shows the generic upload
-		/// message.
+		/// message (alarm categories keep their own result message).
 		/// </summary>
 		private void ucUpdateFileUpload_OnUploaded(object sender, EventArgs<FileUpload> e)
 		{
@@ -778,8 +778,9 @@ namespace Dalvato.Go.Presentation.Web.Computer
 				RefreshRestartNeededMessageAndToolbarButton();
 			}
 
-			// Overwrites any message set in the switch, including the alarm category result.
-			GeneralMessage1.Text = DictionaryConstants.FILE_HAS_BEEN_UPLOADED[CultureCode];
+			// Overwrites any message set in the switch, except the alarm category result.
+			if (updateFileUpload.Type != UpdateFileUpload.FileType.AlarmCategories)
+				GeneralMessage1.Text = DictionaryConstants.FILE_HAS_BEEN_UPLOADED[CultureCode];
 		}
 
 		private void uploadControl_OnDeleting(object sender, EventArgs e)

@@ -569,8 +569,8 @@ namespace Dalvato.Go.Presentation.Web.Computer
             switch (uploadFileControl.Type)
             {
                 case UploadFileType.AlarmCategories:
-                    // This message is overwritten at the end of the method by
-                    // FILE_HAS_BEEN_UPLOADED.
+                    // This message stays: FILE_HAS_BEEN_UPLOADED at the end of the method is set
+                    // for the other types only.
                     GeneralMessage1.Text = payLoad.Message;
                     break;
                 case UploadFileType.ParameterPartialMap:
@@ -587,7 +587,8 @@ namespace Dalvato.Go.Presentation.Web.Computer
             // hides a restart message that is already showing.
             if (payLoad.SupervisorStatus.RestartNeeded)
               RefreshRestartNeededMessageAndToolbarButton(payLoad.SupervisorStatus.RestartNeeded);
-            GeneralMessage1.Text = DictionaryConstants.FILE_HAS_BEEN_UPLOADED[CultureCode];
+            if (uploadFileControl.Type != UploadFileType.AlarmCategories)
+              GeneralMessage1.Text = DictionaryConstants.FILE_HAS_BEEN_UPLOADED[CultureCode];
         }
 
         private void uploadControl_OnDeleting(object sender, EventArgs e)
