@@ -150,6 +150,14 @@ namespace Dalvato.Tests
             }
         }
 
+        // The energy label taken with its multiplier box left empty is set with the unit multiplier.
+        [Fact]
+        public void TheEnergyLabelIsSetWithAnEmptyMultiplier()
+        {
+            using (BrowserClient client = WithLastDayProfile())
+                Assert.Equal("OK", client.Open(_url + "Data/HistoricalInvocation.rix", new NameValueCollection { ["exec"] = "setarchive", ["label"] = "Energy", ["sampMult"] = "" }));
+        }
+
         // A signed-in client whose session's historical request has loaded a stored profile: the supervisor's own device's resource
         // over the last day.
         private BrowserClient WithLastDayProfile()

@@ -455,7 +455,7 @@ namespace Dalvato.Go.Presentation.Web.Data
 
             if ((string)resourceLabel == ResourceLabel.Energy)
             {
-                var energyMultpilier = Convert.ToDouble(multiplier);
+                var energyMultpilier = !string.IsNullOrEmpty(multiplier) ? Convert.ToDouble(multiplier) : 1;
                 HistoricalRequest.Options.EnergyDifferentialMultiplier = energyMultpilier;
                 HistoricalRequest.Options.MultiplyRefinementSpan(!string.IsNullOrEmpty(multiplier) ? energyMultpilier : 1);
             }
