@@ -390,7 +390,8 @@ namespace Dalvato.Go.Presentation.Web.Data {
             var variationRows = new Queue<string>();
             IHistoricalCoalescence lastSnapshotOrSingle = null;
             int coalescenceCount = 0;
-            while (_lastCoalescence != null && coalescenceCount < upTo) {
+            while (_lastCoalescence != null && (coalescenceCount < upTo ||
+                (!_lastCoalescence.FatalError && _lastCoalescence.Type == CoalescenceType.VariationAggregation))) {
                 try {
                     // A coalescence with no data on the visible resources is dropped, unless it is
                     // a Single, which carries a context message.
