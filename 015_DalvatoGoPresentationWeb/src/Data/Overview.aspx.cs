@@ -62,10 +62,10 @@ namespace Dalvato.Go.Presentation.Web.Data
             // Dati Impianto, soft , rete
             plantIdentification.TextUnsanitized = SanitizationHelper.Sanitize(this.Translate((short)DictionaryConstants.PLANT_IDENTIFICATION_1));
 
-            // Plant name and notes go to Label controls through Text, so they are not wrapped with
-            // SanitizationHelper here.
-            this.plantName.Text = GenericSettings.PlantName.Value;
-            this.plantAddress.Text = GenericSettings.PlantNotes.Value;
+            // Plant name and notes go to Label controls through Text, which does not encode, so they
+            // are wrapped with SanitizationHelper here.
+            this.plantName.Text = SanitizationHelper.Sanitize(GenericSettings.PlantName.Value);
+            this.plantAddress.Text = SanitizationHelper.Sanitize(GenericSettings.PlantNotes.Value);
 
             #region Caption
 
