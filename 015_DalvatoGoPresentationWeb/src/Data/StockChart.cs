@@ -1110,7 +1110,7 @@ namespace Dalvato.Go.Presentation.Web.Data
         /// <value>
         /// <c>true</c> if [show balloon]; otherwise, <c>false</c>.
         /// </value>
-        [DataMember(Name = "showBallon")]
+        [DataMember(Name = "showBalloon")]
         public bool ShowBalloon { get; set; }
 
         /// <summary>
