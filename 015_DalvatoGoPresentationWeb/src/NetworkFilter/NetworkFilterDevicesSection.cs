@@ -95,7 +95,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkFilter {
             var title = Translate(1175);
 
             // if it's zero it means we didn't specify the description
-            if (ColumnDescriptionPosition1Based == 0) {
+            if (ColumnDescriptionPosition1Based == 0 && (ColumnPosition1BasedList == null || !ColumnPosition1BasedList.Any())) {
                 _htmlStringBuilder
                     .Append($"<h6><span>{SanitizationHelper.Sanitize(title)}</span></h6>"
                             + "<span class=\"fbackerrors\">You must specify the position of description column!</span>");
@@ -106,7 +106,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkFilter {
                         + $"<tr>"
                         + $"<td style=\"padding:0\">{SanitizationHelper.Sanitize(title)}</td>"
                         + $"<td><input id=\"sgnFilterShow_inpDevDescription\" name=\"sgnFilterShow_inpDevDescription\" type=\"text\" value=\"\" style=\"width:90px;padding:0\" />"
-                        + $"<input id=\"sgnFilterShow_refDevDescription\" name=\"sgnFilterShow_refDevDescription\" type=\"hidden\" value=\"{ColumnDescriptionPosition1Based}\" />" 
+                        + $"<input id=\"sgnFilterShow_refDevDescription\" name=\"sgnFilterShow_refDevDescription\" type=\"hidden\" value=\"{GetColumnPositionToSearchParameterValue()}\" />" 
                         + $"<input id=\"sgnFilterShow_kndDevDescription\" name=\"sgnFilterShow_kndDevDescription\" type=\"hidden\" value=\"{ChildNodeType_NotUsedSinceAutodetect}\" />" 
                         + $"</td>"
                         + $"</tr>"

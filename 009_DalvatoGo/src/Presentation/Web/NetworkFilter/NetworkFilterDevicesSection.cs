@@ -8,8 +8,8 @@ using Dalvato.Go.Dictionary;
 namespace Dalvato.Go.Presentation.Web.NetworkFilter
 {
     /// <summary>
-    /// Renders the device description filter; Render supports a list of search columns,
-    /// RenderInline only the single description column.
+    /// Renders the device description filter; Render and RenderInline support a list of search
+    /// columns.
     /// </summary>
     public class NetworkFilterDevicesSection : NetworkFilterSection
     {
@@ -87,20 +87,20 @@ namespace Dalvato.Go.Presentation.Web.NetworkFilter
             _htmlStringBuilder.Remove(0, _htmlStringBuilder.Length);
             string sLabel = Translate(1175);
 
-            // RenderInline checks only the single position, so a configured list with position 0
-            // still shows the error here.
-            if (ColumnDescriptionPosition1Based == 0)
+            // As in Render, the error is shown only when neither the single position nor any list
+            // position is set.
+            if (ColumnDescriptionPosition1Based == 0
+                && (ColumnPosition1BasedList == null || ColumnPosition1BasedList.Any() == false))
             {
                 _htmlStringBuilder.Append("<h6><span>" + SanitizationHelper.Sanitize(sLabel) + "</span></h6><span class=\"fbackerrors\">You must specify the position of description column!</span>");
             }
             else
             {
-                // Here the ref input carries only ColumnDescriptionPosition1Based, never the list.
                 _htmlStringBuilder.Append("<table id=\"sgnFilterShow_Devices\"><tr><td style=\"padding:0\">"
                     + SanitizationHelper.Sanitize(sLabel)
                     + "</td>"
                     + "<td><input id=\"sgnFilterShow_inpDevDescription\" name=\"sgnFilterShow_inpDevDescription\" type=\"text\" value=\"\" style=\"width:90px;padding:0\" />"
-                    + string.Format("<input id=\"sgnFilterShow_refDevDescription\" name=\"sgnFilterShow_refDevDescription\" type=\"hidden\" value=\"{0}\" />", ColumnDescriptionPosition1Based)
+                    + string.Format("<input id=\"sgnFilterShow_refDevDescription\" name=\"sgnFilterShow_refDevDescription\" type=\"hidden\" value=\"{0}\" />", GetColumnPositionToSearchParameterValue())
                     + string.Format("<input id=\"sgnFilterShow_kndDevDescription\" name=\"sgnFilterShow_kndDevDescription\" type=\"hidden\" value=\"{0}\" />", ChildNodeType_NotUsedSinceAutodetect)
                     + "</td></tr></table>");
             }
