@@ -75,16 +75,16 @@ namespace Dalvato.Go.Presentation.Web.NetworkFilter {
                 _html.Append($"<h6><span>{title}</span></h6>"
                              + "<span class=\"fbackerrors\">You must specify the position of description column!</span>");
             } else {
-                // The ids use DriverDescription while the name attributes use AlarmDescription, so
-                // a script that reads by id and a form post that reads by name see different keys.
+                // The ids and the name attributes both use DriverDescription, so a script that
+                // reads by id and a form post that reads by name see the same keys.
                 _html.Append(
                     $"<table id=\"sgnFilterShow_Drivers\">"
                     + $"<tr>"
                     + $"<td style=\"padding:0;vertical-align:middle;font-weight:bold\">{title}</td>"
                     + $"<td>"
-                    + $"<input id=\"sgnFilterShow_inpDriverDescription\" name=\"sgnFilterShow_inpAlarmDescription\" type=\"text\" value=\"\" style=\"width:90px;padding:0\" />"
-                    + $"<input id=\"sgnFilterShow_refDriverDescription\" name=\"sgnFilterShow_refAlarmDescription\" type=\"hidden\" value=\"{ColumnDescriptionPosition1Based}\" />"
-                    + $"<input id=\"sgnFilterShow_kndDriverDescription\" name=\"sgnFilterShow_kndAlarmDescription\" type=\"hidden\" value=\"{ChildNodeType}\" />"
+                    + $"<input id=\"sgnFilterShow_inpDriverDescription\" name=\"sgnFilterShow_inpDriverDescription\" type=\"text\" value=\"\" style=\"width:90px;padding:0\" />"
+                    + $"<input id=\"sgnFilterShow_refDriverDescription\" name=\"sgnFilterShow_refDriverDescription\" type=\"hidden\" value=\"{ColumnDescriptionPosition1Based}\" />"
+                    + $"<input id=\"sgnFilterShow_kndDriverDescription\" name=\"sgnFilterShow_kndDriverDescription\" type=\"hidden\" value=\"{ChildNodeType}\" />"
                     + $"</td>"
                     + $"</tr>"
                     + $"</table>");

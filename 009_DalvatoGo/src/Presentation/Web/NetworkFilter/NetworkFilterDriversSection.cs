@@ -50,14 +50,14 @@ namespace Dalvato.Go.Presentation.Web.NetworkFilter
             }
             else
             {
-                // The input names reuse the alarm description names while the ids are
-                // driver-specific, so posted values arrive under the alarm field names.
+                // The ids and the input names are both driver-specific, so posted values arrive
+                // under the driver field names.
                 _html.Append("<table id=\"sgnFilterShow_Drivers\"><tr><td style=\"padding:0;vertical-align:middle;font-weight:bold\">"
                     + sDriverDescription
                     + "</td>"
-                    + "<td><input id=\"sgnFilterShow_inpDriverDescription\" name=\"sgnFilterShow_inpAlarmDescription\" type=\"text\" value=\"\" style=\"width:90px;padding:0\" />"
-                    + string.Format("<input id=\"sgnFilterShow_refDriverDescription\" name=\"sgnFilterShow_refAlarmDescription\" type=\"hidden\" value=\"{0}\" />", ColumnDescriptionPosition1Based)
-                    + string.Format("<input id=\"sgnFilterShow_kndDriverDescription\" name=\"sgnFilterShow_kndAlarmDescription\" type=\"hidden\" value=\"{0}\" />", ChildNodeType)
+                    + "<td><input id=\"sgnFilterShow_inpDriverDescription\" name=\"sgnFilterShow_inpDriverDescription\" type=\"text\" value=\"\" style=\"width:90px;padding:0\" />"
+                    + string.Format("<input id=\"sgnFilterShow_refDriverDescription\" name=\"sgnFilterShow_refDriverDescription\" type=\"hidden\" value=\"{0}\" />", ColumnDescriptionPosition1Based)
+                    + string.Format("<input id=\"sgnFilterShow_kndDriverDescription\" name=\"sgnFilterShow_kndDriverDescription\" type=\"hidden\" value=\"{0}\" />", ChildNodeType)
                     + "</td></tr></table>");
             }
 
