@@ -71,20 +71,17 @@ namespace Dalvato.Go.Presentation.Web.NetworkFilter {
                 _htmlStringBuilder.Append($"<td><input type=\"checkbox\" name=\"sgnFilterShow_chkOnlineOnly\" id=\"sgnFilterShow_chkOnlineOnly\"/></td><td><label for=\"sgnFilterShow_chkOnlineOnly\">{SanitizationHelper.Sanitize(hideOfflineResources)}</label></td>");
 
             } else {
-                // The CheckedAttribute text is placed on option elements here, where checked has
-                // no effect on which option is selected.
-                var showAll = SelectedOption == FilterMaintenanceOption.ShowAll ? CheckedAttribute : "";
-                var showActivated = SelectedOption == FilterMaintenanceOption.ShowActivated ? CheckedAttribute : "";
-                var showNotActivated = SelectedOption == FilterMaintenanceOption.ShowNotActivated ? CheckedAttribute : "";
+                // The selected attribute is placed on the option matching SelectedOption.
+                var showAll = SelectedOption == FilterMaintenanceOption.ShowAll ? "selected=\"selected\"" : "";
+                var showActivated = SelectedOption == FilterMaintenanceOption.ShowActivated ? "selected=\"selected\"" : "";
+                var showNotActivated = SelectedOption == FilterMaintenanceOption.ShowNotActivated ? "selected=\"selected\"" : "";
 
                 var ShowAllText = Translate(DictionaryConstants.ALL);
                 var ShowActivatedText = Translate(1171);
                 var ShowNotActivatedText = Translate(1172);
 
-                // The "all" option always carries selected="selected", and each option tag is
-                // self-closed before its text, so the browser's choice does not follow
-                // SelectedOption.
-                _htmlStringBuilder.Append($"<td><select id=\"sgnFilterShow_selMaintenance\" name=\"sgnFilterShow_selMaintenance\"><option selected=\"selected\" value=\"all\" {showAll}/>{SanitizationHelper.Sanitize(ShowAllText)}</option><option value=\"act\" {showActivated}/>{SanitizationHelper.Sanitize(ShowActivatedText)}</option><option value=\"dis\" {showNotActivated}/>{SanitizationHelper.Sanitize(ShowNotActivatedText)}</option></select></td>");
+                // The browser's choice follows SelectedOption.
+                _htmlStringBuilder.Append($"<td><select id=\"sgnFilterShow_selMaintenance\" name=\"sgnFilterShow_selMaintenance\"><option value=\"all\" {showAll}>{SanitizationHelper.Sanitize(ShowAllText)}</option><option value=\"act\" {showActivated}>{SanitizationHelper.Sanitize(ShowActivatedText)}</option><option value=\"dis\" {showNotActivated}>{SanitizationHelper.Sanitize(ShowNotActivatedText)}</option></select></td>");
             }
 
             // The trailing space after the table is part of the returned markup.
