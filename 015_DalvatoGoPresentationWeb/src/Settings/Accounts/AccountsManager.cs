@@ -246,6 +246,7 @@ namespace Dalvato.Go.Presentation.Web.Settings.Accounts
             }
 
             group.Description = groupDto.Description;
+            ((SynchronizedList<UserGroup>)TheSupervisor.Instance.Accounts).Introduce(group);
             return protectedFields.Count == 0
                 ? ActionResult.Success()
                 : ActionResult.Warning(c => string.Format(AccountsManager.Translate(c.Name, 11007), string.Join(", ", updatedFields.ToArray()), string.Join(", ", protectedFields.ToArray())));
@@ -447,6 +448,10 @@ namespace Dalvato.Go.Presentation.Web.Settings.Accounts
 
         private static ActionResult SaveUser(UserDTO userDto, UserGroup group, User user)
         {
+            if (group == null)
+            {
+                return ActionResult.Error(new TranslationEntry(1, 1146));
+            }
             user.Description = userDto.Description;
             ((UserCore)user).IsEnabled = userDto.IsActive;
             user.Name = userDto.Name;
