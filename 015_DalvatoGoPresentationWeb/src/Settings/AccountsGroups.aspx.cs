@@ -52,7 +52,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 				// Reload the page if any data is changed
 				LoadData();
 			}
-			else
+
 			{
 				//Translate permission
 				var translatedPermissions = new List<string> ();
@@ -67,7 +67,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 						translatedPermissions.Add(palestPath);
 					}//foreach groupPermissionCategory.Permissions
 				}//foreach permissionCategories
-			}//if not postback
+			}//translate permissions
 
 			// Set lang to labels
 			SetLabels();
