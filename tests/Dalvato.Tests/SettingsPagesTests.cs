@@ -117,6 +117,19 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void TheUsersPageRefusesAUserWithoutGroup()
+        {
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                NameValueCollection form = NewUserForm(client.Open(_url + "Settings/Accounts_Users.aspx"), "nogroup", "pw1");
+                form.Remove("decGroup");
+                string refused = client.Open(_url + "Settings/Accounts_Users.aspx", form);
+                Assert.Null(client.Redirected);
+                Assert.Contains(Host.Value.Label(1146), refused);
+            }
+        }
+
+        [Fact]
         public void TwoAlarmCategoriesAddedThroughTheirPageAreBothShownAgain()
         {
             string[] names = { "Category " + Guid.NewGuid().ToString("N").Substring(0, 8), "Category " + Guid.NewGuid().ToString("N").Substring(0, 8) };

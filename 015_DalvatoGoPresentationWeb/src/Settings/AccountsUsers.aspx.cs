@@ -96,7 +96,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 						GeneralMessage1.Text = Translate((short)1146);
 						GenericClientServerConnector1.RecordId = record.Id.ToString();
 						GenericClientServerConnector1.UserAction = "saving";
-						GenericClientServerConnector1.UserActionResultType = UserActionResultType.ErrorOnSave;
+						GenericClientServerConnector1.UserActionResultType = UserActionResultType.ErrorOnValidate;
 						//Create a Valid Serializable User Object
 						GenericClientServerConnector1.UserActionResultSubmittedData = UserToSerialize(record);
 					}
@@ -269,7 +269,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 			uc.decEnabled = u.IsActive;
 			uc.decName = (u.Name != null) ? u.Name : string.Empty;
 			uc.decPassword = "LeAvEuNcHaNgEd";
-			uc.decGroup = u.Group.Id;
+			uc.decGroup = (u.Group != null) ? u.Group.Id : 0;
 			uc.decLink = linkComposed;
 
 			return uc;
