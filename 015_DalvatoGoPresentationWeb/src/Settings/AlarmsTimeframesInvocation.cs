@@ -144,9 +144,9 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     Int16 fromDayMonth = Convert.ToInt16(Request.Form.Get("fromDayMonth"));
                     Int16 toDayMonth = Convert.ToInt16(Request.Form.Get("toDayMonth"));
                     AbstractTimeframe timeframe = CreateTemporaryTimeframe(type, isContinuous, from, to, fromDayWeek, toDayWeek, fromDayMonth, toDayMonth);
-                    // CreateTemporaryTimeframe returns null for Disabled, and GetChart reads its
-                    // Type without a check.
-                    chart = GetChart(timeframe);
+                    // CreateTemporaryTimeframe returns null for Disabled, which writes an empty
+                    // chart.
+                    chart = timeframe == null ? "" : GetChart(timeframe);
                     break;
 
                 case "categoryId":
