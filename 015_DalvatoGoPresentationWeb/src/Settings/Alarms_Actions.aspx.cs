@@ -283,7 +283,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                             GeneralMessage1.Text = validationResult.GetMessage(CultureInfo);
                             GenericClientServerConnector1.RecordId = recordId;
                             GenericClientServerConnector1.UserAction = "saving";
-                            GenericClientServerConnector1.UserActionResultType = UserActionResultType.ErrorOnSave;
+                            GenericClientServerConnector1.UserActionResultType = UserActionResultType.ErrorOnValidate;
                             GenericClientServerConnector1.UserActionResultSubmittedData = postedData.SendingAction;
                         }
 
@@ -802,6 +802,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 PhoneNumber = action.Phone;
                 Relay1 = action.Relay1;
                 Relay2 = action.Relay2;
+                DeviceCoordinates = action.Coordinates;
                 CommandIdOnActive = action.CommandIdOnActive;
                 CommandIdOnInactive = action.CommandIdOnInactive;
                 ArgsOnActive = action.ArgsOnActive;
