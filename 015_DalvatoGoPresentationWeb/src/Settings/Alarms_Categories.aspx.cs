@@ -392,6 +392,11 @@ namespace Dalvato.Go.Presentation.Web.Settings
         private ActionResult Delete(AlarmCategoryDTO toDelete)
         {
             AlarmCategory alarmCategory = TheSupervisor.Instance.AlarmCategories.GetByPersistenceId(toDelete.Id);
+            if (alarmCategory == null)
+            {
+                return ActionResult.Success();
+            }
+
             // The last plant-level category may not be deleted. The same check guards edits in
             // Save.
             if (!TheSupervisor.Instance.AlarmCategories.IsSafeToDelete(alarmCategory))
