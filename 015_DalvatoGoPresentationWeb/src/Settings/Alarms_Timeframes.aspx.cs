@@ -445,6 +445,8 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // posted DTO, which carries only the id at this point, together with the removed
             // interval's text form.
             AbstractTimeframe interval = TheSupervisor.Instance.Timeframes.GetByPersistenceId(toDelete.Id);
+            if (interval == null)
+                return ActionResult.Success();
             TheSupervisor.Instance.Timeframes.Remove(interval);
 
             var u = this.User;
