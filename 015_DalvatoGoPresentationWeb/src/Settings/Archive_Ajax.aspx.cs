@@ -46,11 +46,11 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     try
                     {
                         string retMessage = serializer.DeserializeObject(stData).ToString();
-                        Response.Write("{'state':'ack', 'message':'" + retMessage + "'}");
+                        Response.Write("{'state':'ack', 'message':'" + HttpUtility.JavaScriptStringEncode(retMessage) + "'}");
                     }
                     catch (Exception ex)
                     {
-                        Response.Write("{'error':'true', 'message':'" + ex.Message + "'}");
+                        Response.Write("{'error':'true', 'message':'" + HttpUtility.JavaScriptStringEncode(ex.Message) + "'}");
                     }
                     Response.End();
                     break;
