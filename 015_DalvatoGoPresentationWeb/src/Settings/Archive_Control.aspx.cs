@@ -175,9 +175,11 @@ namespace Dalvato.Go.Presentation.Web.Settings
                             var dayOfMonthTo = Request.Form.Get("decDayOfMonthTo");
 
                             // Year, month and day come from separate selects that allow any day
-                            // from 1 to 31 for any month, so an impossible date such as 31
-                            // February throws here rather than being caught.
-                            date = new DateTime(Convert.ToInt32(yearTo), Convert.ToInt32(monthTo), Convert.ToInt32(dayOfMonthTo));
+                            // from 1 to 31 for any month, so a day past the end of the chosen
+                            // month, such as 31 February, is moved back to that month's last day.
+                            var yearToValue = Convert.ToInt32(yearTo);
+                            var monthToValue = Convert.ToInt32(monthTo);
+                            date = new DateTime(yearToValue, monthToValue, Math.Min(Convert.ToInt32(dayOfMonthTo), DateTime.DaysInMonth(yearToValue, monthToValue)));
                             break;
 
                         case "quick":
