@@ -113,6 +113,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 stringBuilder.Append(@"</tr>");
             }
 
+            stringBuilder.Append(@"</table>");
             var result = stringBuilder.ToString();
             return result;
         }
@@ -224,14 +225,15 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 return discoveryReportTableHeader;
             }
 
-            discoveryReportTableHeader = "<tr><th class=\"firstColumn\">FAA</th>";
+            var header = "<tr><th class=\"firstColumn\">FAA</th>";
             for (var address = 0; address <= 15; address++)
             {
-                discoveryReportTableHeader += string.Format("<th>{0:D2}</th>", address);
+                header += string.Format("<th>{0:D2}</th>", address);
             }
 
-            discoveryReportTableHeader += "</tr>";
-            return discoveryReportTableHeader;
+            header += "</tr>";
+            discoveryReportTableHeader = header;
+            return header;
         }
 
         private static string RenderVoidFamiliesRow(RangeSet<int> voidFamilies)
