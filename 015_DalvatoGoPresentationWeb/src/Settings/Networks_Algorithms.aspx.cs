@@ -140,7 +140,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 networks.Add(network);
                 foreach (IGeneralDevice d in TheSupervisor.Instance.CurrentSite.Devices.Where(d => d.IsAlgorithm))
                 {
-                    foreach (NetworkGridDeviceDTO d2 in site.Networks[0].Devices)
+                    foreach (NetworkGridDeviceDTO d2 in network.Devices)
                     {
                         // An algorithm device is matched to a grid row when its Id, as a string,
                         // equals the row's network address. Matching rows are marked preexistent.
