@@ -268,13 +268,14 @@ namespace Dalvato.Go.Presentation.Web.Settings
         /// </summary>
         private void ScanActivityTerminated(object sender, EventArgs<NetworkGridSiteDTO> e)
         {
-            // On failure ScanInProgress is left set while ScannedSite and ScanInfo are removed;
+            // On failure ScanInProgress is cleared while ScannedSite and ScanInfo are removed;
             // step three detects the failure from their absence.
             if (e.Value == null)
             {
                 // Bad scan, let's remove sessionvars, so that Discover_02 knows what happened
                 Session.Remove("ScannedSite");
                 Session.Remove("ScanInfo");
+                Session["ScanInProgress"] = false; // Flags the scan process has finished
             }
             else
             {
