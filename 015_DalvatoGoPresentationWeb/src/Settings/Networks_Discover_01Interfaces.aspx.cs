@@ -308,8 +308,8 @@ namespace Dalvato.Go.Presentation.Web.Settings
             }
             else if (postedInfo.decHardwareType3)
             {
-                // A missing or empty Modbus port string makes Convert.ToInt32 fail, and a value
-                // outside 0 to 65535 makes IPEndPoint throw. Neither is checked in ReadPostedData.
+                // ReadPostedData refuses a Modbus port that is not a number from 0 to 65535, so
+                // neither Convert.ToInt32 nor IPEndPoint throws here.
                 var ipEndPoint = new IPEndPoint(new IPAddress(new[] { postedInfo.decIPmb1, postedInfo.decIPmb2, postedInfo.decIPmb3, postedInfo.decIPmb4 }), Convert.ToInt32(postedInfo.decMbTcpPort));
                 res.InterfaceType = new ModbusTcpIpInterface(ipEndPoint);
                 res.NetworkProtocol = Translation.MAP_PROTOCOL.GetA(postedInfo.decProtocolMbTcp);
@@ -331,11 +331,17 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 // The removal happens between SiteEditingBegin and SiteEditingEnd, on the site
                 // object that SiteEditingBegin returns. AlignRemovedInterfaces runs before the
                 // edit is closed. Any exception, including an unknown id, is reported as message
-                // 363 and leaves the edit unended.
+                // 363, and the edit is still ended.
                 var site = TheSupervisor.Instance.SiteEditingBegin();
-                site.Remove(site[coord]);
-                TheSupervisor.Instance.AlignRemovedInterfaces();
-                TheSupervisor.Instance.SiteEditingEnd(site);
+                try
+                {
+                    site.Remove(site[coord]);
+                    TheSupervisor.Instance.AlignRemovedInterfaces();
+                }
+                finally
+                {
+                    TheSupervisor.Instance.SiteEditingEnd(site);
+                }
             }
             catch
             {
@@ -507,6 +513,9 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     // ignored.
                     _postedData.decProtocolMbTcp = Translation.MAP_PROTOCOL.GetB(NetworkProtocol.Modbus);
                     _postedData.decMbTcpPort = Request.Form.Get("decMbTcpPort");
+                    ushort mbTcpPort;
+                    if (!ushort.TryParse(_postedData.decMbTcpPort, out mbTcpPort))
+                        error = true;
                     _postedData.decIPmb1 = Request.Form.Get("decIPmb1").TryParse((byte)0, ref error, CultureInfo);
                     _postedData.decIPmb2 = Request.Form.Get("decIPmb2").TryParse((byte)0, ref error, CultureInfo);
                     _postedData.decIPmb3 = Request.Form.Get("decIPmb3").TryParse((byte)0, ref error, CultureInfo);
