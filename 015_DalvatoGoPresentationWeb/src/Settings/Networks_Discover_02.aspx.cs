@@ -35,9 +35,14 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 Response.Redirect("/Settings/Networks_Discover.aspx");
             }
 
-            // A missing "ScannedSite" session entry gives null here, and the next line then
-            // throws.
+            // A missing "ScannedSite" session entry sends the user back to the discover start
+            // page.
             _scannedSite = (NetworkGridSiteDTO)Session["ScannedSite"];
+            if (_scannedSite == null)
+            {
+                Response.Redirect("/Settings/Networks_Discover.aspx");
+                return;
+            }
             NetworksGrid1.Networks = _scannedSite.Networks;
             NetworksGrid1.DisableDevicesInNoLink = false;
             SetGridColumns();
