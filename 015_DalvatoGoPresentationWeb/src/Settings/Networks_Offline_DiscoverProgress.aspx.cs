@@ -74,7 +74,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             {
                 GeneralMessage1.Text = Translate((short)841); // Search not in progress.
                 GeneralMessage2.Text = "";
-                literalReport.InnerText = "";
+                literalReport.TextUnsanitized = "";
                 literalReport.Visible = false;
 
                 // This null page URL and results popup URL become
