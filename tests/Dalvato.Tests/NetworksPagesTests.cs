@@ -103,6 +103,25 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void TheOfflineInterfacePopupRefusesAModbusTcpAddressOutOfRange()
+        {
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                string url = _url + "Settings/Networks_Offline_PopupAddEditInterface.aspx?interfaceIdForEdit=-1";
+                NameValueCollection form = BrowserClient.FormOf(client.Open(url));
+                form["__EVENTTARGET"] = "LinkButtonSave";
+                form["RadioButtonHardwareType"] = "RadioButtonHardwareType3";
+                form["TextBoxIPmb1"] = "192";
+                form["TextBoxIPmb2"] = "168";
+                form["TextBoxIPmb3"] = "1";
+                form["TextBoxIPmb4"] = "300";
+                form["TextBoxMbTcpPort"] = "502";
+                form["DropDownListScanAdapterProfile"] = "0";
+                Assert.Contains(Host.Value.Label(30055), client.Open(url, form));
+            }
+        }
+
+        [Fact]
         public void AnOfflineSiteAddedThroughTheManagePopupIsShownOnTheOfflinePage()
         {
             using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))

@@ -385,16 +385,25 @@ namespace Dalvato.Go.Presentation.Web.Settings
 			}
 			else if (this.RadioButtonHardwareType3.Checked)
 			{
-                // These parses are not inside a try, so bad octets or a port outside 0 to 65535
-                // leave this method as exceptions instead of setting errorMessage.
-                byte[] ipOfInterfaceToAdd = new byte[4];
-                ipOfInterfaceToAdd[0] = Convert.ToByte(this.TextBoxIPmb1.Text);
-                ipOfInterfaceToAdd[1] = Convert.ToByte(this.TextBoxIPmb2.Text);
-                ipOfInterfaceToAdd[2] = Convert.ToByte(this.TextBoxIPmb3.Text);
-                ipOfInterfaceToAdd[3] = Convert.ToByte(this.TextBoxIPmb4.Text);
-                var postedIpInterface = new IPEndPoint(new IPAddress(ipOfInterfaceToAdd), Convert.ToInt32(this.TextBoxMbTcpPort.Text));
-                
-				interfaceSettings.InterfaceType = new ModbusTcpIpInterface(postedIpInterface);
+                // Bad octets or a port outside 0 to 65535 are caught below and reported through
+                // errorMessage.
+                try
+                {
+                    byte[] ipOfInterfaceToAdd = new byte[4];
+                    ipOfInterfaceToAdd[0] = Convert.ToByte(this.TextBoxIPmb1.Text);
+                    ipOfInterfaceToAdd[1] = Convert.ToByte(this.TextBoxIPmb2.Text);
+                    ipOfInterfaceToAdd[2] = Convert.ToByte(this.TextBoxIPmb3.Text);
+                    ipOfInterfaceToAdd[3] = Convert.ToByte(this.TextBoxIPmb4.Text);
+                    var postedIpInterface = new IPEndPoint(new IPAddress(ipOfInterfaceToAdd), Convert.ToInt32(this.TextBoxMbTcpPort.Text));
+
+                    interfaceSettings.InterfaceType = new ModbusTcpIpInterface(postedIpInterface);
+                }
+                catch (Exception e)
+                {
+                    string str = string.Format("posted Modbus TCP address or port not valid. {0}", e.StackTrace);
+                    errorMessage = Translate(30055);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Web), typeof(Networks_Offline_PopupAddEditInterface), str);
+                }
                 // The Modbus protocol is fixed; mapping ModBusTCP to its B key and back with GetA
                 // gives the same kind of value the dropdowns produce.
                 int protocol = Translation.MAP_PROTOCOL.GetB(NetworkProtocol.ModBusTCP); 
