@@ -314,6 +314,12 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
                         //loading the rows selection
                         List<String> deviceIdToApplyTemplateList = GetDeviceSelectedListFromPostedData(Request, NetworksGrid1);
+                        if (deviceIdToApplyTemplateList == null)
+                        {
+                            GeneralMessage1.Text    = "@An error occurred while saving the network. Please check your data and retry.";
+                            GeneralMessage1.Visible = true;
+                            return;
+                        }
 
                         //apply
                         ApplyTemplateToDeviceIdList(template, deviceIdToApplyTemplateList);
@@ -334,6 +340,12 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
                         //loading the rows selection
                         List<String> deviceIdToApplyTemplateList = GetDeviceSelectedListFromPostedData(Request, NetworksGrid1);
+                        if (deviceIdToApplyTemplateList == null)
+                        {
+                            GeneralMessage1.Text    = "@An error occurred while saving the network. Please check your data and retry.";
+                            GeneralMessage1.Visible = true;
+                            return;
+                        }
 
                         //apply
                         CopyDeviceToDevices(deviceId, deviceIdToApplyTemplateList);
@@ -353,9 +365,12 @@ namespace Dalvato.Go.Presentation.Web.Settings
         {
             //initial page state
             IList<NetworkGridNetworkDto> networks                        = networksGrid.Networks;
-            // This step requires LoadPostedItems to return non-null. Unlike the save branch, there
-            // is no null check before PostedNetworks is read.
+            // LoadPostedItems returns null for invalid posted data, and then this returns null.
             NetworkGridPostedSiteInfo    postedSiteInfo                  = NetworkGridControl.LoadPostedItems(PageRequest, networks, 2);
+            if (postedSiteInfo == null)
+            {
+                return null;
+            }
 
             //loading the list of selected devices that we want to copy
             List<String>                 selectedDevicesPostedIdList     = new List<string>();
