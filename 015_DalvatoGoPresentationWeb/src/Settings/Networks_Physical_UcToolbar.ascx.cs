@@ -541,6 +541,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 { ilbProfile, ToolbarButtonType.Profile },
                 { ilbApplySnapshot, ToolbarButtonType.ApplySnapshot },
                 { ilbFilterPreview, ToolbarButtonType.FilterPreview },
+                { ilbApplyControllerTemplate, ToolbarButtonType.ApplyControllerTemplate },
                 { ilbRestartAcquisition, ToolbarButtonType.RestartAcquisition }
             };
         }
