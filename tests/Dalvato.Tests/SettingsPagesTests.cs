@@ -170,6 +170,37 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void AScheduledActionWithAPeriodThatIsNoNumberIsRefusedWithItsFormShownAgain()
+        {
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                NameValueCollection form = SaveForm(client.Open(_url + "Settings/Scheduler_Actions.aspx"), "0");
+                form["cName"] = "Action " + Guid.NewGuid().ToString("N").Substring(0, 8);
+                form["cIsEnabled"] = "on";
+                form["cActionType"] = "0";
+                form["cScheduleType"] = "2";
+                form["cPeriodInt"] = "two";
+                form["cRetryDuration"] = "00:05:00";
+                form["cRetryTimeout"] = "00:01:00";
+                form["cFilters"] = Host.Value.DefaultFilter();
+                string refused = client.Open(_url + "Settings/Scheduler_Actions.aspx", form);
+                Assert.Null(client.Redirected);
+                Assert.Contains(Host.Value.Label(30055), refused);
+            }
+        }
+
+        [Fact]
+        public void TheRecipientsCheckAnswersForAMixedListWithARouteItDoesNotValidate()
+        {
+            using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                string answer = client.Open(_url + "RecipientsValidationInvocation.rix",
+                    new NameValueCollection { ["recipients"] = "email:ops@plant.example;twin:7", ["query"] = "mixed", ["allowmultiple"] = "true" });
+                Assert.Contains("\"Value\":\"ops@plant.example\"", answer);
+            }
+        }
+
+        [Fact]
         public void TheOtherSettingsScreensOpenWithTheirOwnContent()
         {
             // A user without permissions: the screens' tabs then take no business function that would stay locked for the other tests.

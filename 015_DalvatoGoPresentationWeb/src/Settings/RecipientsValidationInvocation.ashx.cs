@@ -170,7 +170,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             }
 
             var validations = GetValidations(simplifiedRoutingList);
-            var validationDtos = validations.Select(x => new ResponseDto.ValidationDto
+            var validationDtos = validations.Where(x => x != null).Select(x => new ResponseDto.ValidationDto
                                                                 {
                                                                     Validated = x.State == ValidationState.Validated,
                                                                     NeverValidated = x.State == ValidationState.NeverValidated,
