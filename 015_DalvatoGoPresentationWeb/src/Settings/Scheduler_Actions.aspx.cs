@@ -859,8 +859,9 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             // PeriodInt is kept unchanged when the field is empty; its getter then reports at
             // least 1.
+            int periodInt;
             if (string.IsNullOrEmpty(this.Request.Form.Get("cPeriodInt")) == false)
-                postedScheduledAction.PeriodInt = Convert.ToInt32(this.Request.Form.Get("cPeriodInt"));
+                postedScheduledAction.PeriodInt = int.TryParse(this.Request.Form.Get("cPeriodInt"), out periodInt) ? periodInt : int.MaxValue;
 
             postedScheduledAction.PeriodTime = (this.Request.Form.Get("cPeriodTime"));
 
