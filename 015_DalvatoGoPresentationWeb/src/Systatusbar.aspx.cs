@@ -69,8 +69,23 @@ namespace Dalvato.Go.Presentation.Web
       protected SySmartElement syStatusbarProfileLogout;
       protected SySmartElement syStatusbarProfileLanding;
 
-      private static int ExpectedForRedirect { get; set; }
-      private static int ExpectedForUpdate { get; set; }
+      private static int ExpectedForRedirect
+      {
+         get { return ReadToken("ExpectedForRedirect"); }
+         set { HttpContext.Current.Session["ExpectedForRedirect"] = value; }
+      }
+
+      private static int ExpectedForUpdate
+      {
+         get { return ReadToken("ExpectedForUpdate"); }
+         set { HttpContext.Current.Session["ExpectedForUpdate"] = value; }
+      }
+
+      private static int ReadToken(string key)
+      {
+         object value = HttpContext.Current.Session[key];
+         return value is int ? (int)value : NextToken();
+      }
 
       #endregion
 
@@ -105,6 +120,7 @@ namespace Dalvato.Go.Presentation.Web
             string loginPageUrl = HttpUtility.ToUrlEncodedPath("/Login.aspx");
             ClientScript.RegisterClientScriptBlock(typeof(string), "RedirectToLogin",
                                                    WebHelper.SetOperationalFrame(loginPageUrl));
+            return;
          }
 
          #region random

@@ -52,6 +52,23 @@ namespace Dalvato.Tests
             }
         }
 
+        // Each user's status bar hands out its own link tokens: another user's status bar leaves them valid.
+        [Fact]
+        public void AStatusBarLinkStillWorksAfterAnotherUserOpensTheStatusBar()
+        {
+            using (BrowserClient first = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            using (BrowserClient second = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+            {
+                first.Open(_url + "Data/Overview.aspx");
+                second.Open(_url + "Data/Overview.aspx");
+                string link = Regex.Match(first.Open(_url + "Systatusbar.aspx"), "Systatusbar\\.aspx\\?update=true&(amp;)?random=[0-9]+").Value;
+                Assert.NotEmpty(link);
+                second.Open(_url + "Systatusbar.aspx");
+
+                Assert.Contains("/media/img/Statusbar/HomeSweetHome.png", first.Open(_url + link.Replace("&amp;", "&")));
+            }
+        }
+
         [Fact]
         public void TheStatusBarNamesThePlantAndTheUserAndABadTokenEndsOnTheCourtesyPage()
         {

@@ -37,16 +37,27 @@ namespace Dalvato.Go.Presentation.Web {
         private User _webUser;
 
         /// <summary>
-        /// One static value per application domain, shared by every session. A redirect or
-        /// start/stop link works only while its random number is still the latest one issued,
-        /// because each rendering of the bar replaces it.
+        /// Kept in the session. A redirect or start/stop link works only while its random number
+        /// is still the latest one issued to that session, because each rendering of the bar
+        /// replaces it.
         /// </summary>
-        private static uint ExpectedForRedirect { get; set; }
+        private static uint ExpectedForRedirect {
+            get { return ReadToken("ExpectedForRedirect"); }
+            set { HttpContext.Current.Session["ExpectedForRedirect"] = value; }
+        }
 
         /// <summary>
         /// Same rule as ExpectedForRedirect, but for the "save as landing page" link.
         /// </summary>
-        private static uint ExpectedForUpdate { get; set; }
+        private static uint ExpectedForUpdate {
+            get { return ReadToken("ExpectedForUpdate"); }
+            set { HttpContext.Current.Session["ExpectedForUpdate"] = value; }
+        }
+
+        private static uint ReadToken(string key) {
+            object value = HttpContext.Current.Session[key];
+            return value is uint ? (uint)value : GetRandomNumber();
+        }
 
         protected bool HasNavigationInfo => CurrentNavigationInfo != null;
 
