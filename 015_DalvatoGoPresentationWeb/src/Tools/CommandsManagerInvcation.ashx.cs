@@ -38,9 +38,10 @@ namespace Dalvato.Go.Presentation.Web.Tools
                 // without the delimiter makes index 1 throw.
                 string[] splittedVal = selectId.Split(NetworkFilterCommandsSection.Delimiter); // Inside array res[0] = Type, res[1] = ID
                 int actionId = Convert.ToInt32(splittedVal[1]); // es "A.76"
-                // Only scheduled actions are searched, so a command id returns an empty list
-                // unless an action has the same number.
-                ScheduledAction action1 = Configuration.Actions.Find(a => a.Id == actionId);
+                // Only scheduled actions are searched, so a command id returns an empty list.
+                ScheduledAction action1 = splittedVal[0].Trim() == "A"
+                    ? Configuration.Actions.Find(a => a.Id == actionId)
+                    : null;
                 if (action1 != null)
                 {
                     SiteProjection siteProjection = action1.Project(TheSupervisor.Instance.CurrentSite);
