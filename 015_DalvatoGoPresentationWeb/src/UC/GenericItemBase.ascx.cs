@@ -156,6 +156,8 @@ namespace Dalvato.Go.Presentation.Web.UC
 
                 if (!string.IsNullOrEmpty(FieldName))
                     ol = GenericGrid.GetFieldValue(FieldName, o, type);
+                else
+                    ol = null;
             }
 
             // With no value, whether from a missing field or a null object, the cell is built from

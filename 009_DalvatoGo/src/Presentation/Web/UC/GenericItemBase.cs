@@ -189,6 +189,10 @@ namespace Dalvato.Go.Presentation.Web.UC
                 {
                     fieldValue = GenericGrid.GetFieldValue(FieldName, o, dataType);
                 }
+                else
+                {
+                    fieldValue = null;
+                }
             }
 
             if (fieldValue == null)
