@@ -267,7 +267,7 @@ namespace Dalvato.Go.Presentation.Web.UC
 
                     _htmlStringBuilder.AppendFormat(Selected ? "<input name=\"{0}\" value=\"{1}\" id=\"{2}\" type=\"radio\" checked=\"checked\" {3}/>"
                                                              : "<input name=\"{0}\" value=\"{1}\" id=\"{2}\" type=\"radio\" {3}/>",
-                                                             Name, HttpUtility.HtmlAttributeEncode(ValueKey), DomId, disablefix);
+                                                             Name, HttpUtility.HtmlAttributeEncode(ValueKey), HttpUtility.HtmlAttributeEncode(DomId), disablefix);
                     break;
 
                 case  GenericRenderingCellType.Select:
