@@ -543,7 +543,7 @@ namespace Dalvato.Go.Presentation.Web.UC
                 return device.LogicalName;
 
             NetworkGridPostedDeviceInfo postedInfo = PostedData.GetPostedDeviceInfo(device.Id);
-            return (postedInfo.Name);
+            return (postedInfo == null) ? device.LogicalName : postedInfo.Name;
         }
 
         public string DeviceShortName(NetworkGridDeviceDTO device)
@@ -551,7 +551,7 @@ namespace Dalvato.Go.Presentation.Web.UC
             if (!KeepPostedData || PostedData == null)
                 return device.LogicalShortName;
             NetworkGridPostedDeviceInfo postedInfo = PostedData.GetPostedDeviceInfo(device.Id);
-            return postedInfo.ShortName;
+            return (postedInfo == null) ? device.LogicalShortName : postedInfo.ShortName;
         }
 
         public short EndAddress(NetworkGridNetworkDto network)
@@ -718,7 +718,7 @@ namespace Dalvato.Go.Presentation.Web.UC
                 return resource.LogicalName;
 
             NetworkGridPostedResourceInfo postedInfo = PostedData.GetPostedResourceInfo(resource.Id);
-            return (postedInfo.Name);
+            return (postedInfo == null) ? resource.LogicalName : postedInfo.Name;
         }
 
         public string ResourceShortName(NetworkGridResourceDTO resource)
@@ -727,7 +727,7 @@ namespace Dalvato.Go.Presentation.Web.UC
                 return resource.LogicalShortName;
 
             NetworkGridPostedResourceInfo postedInfo = PostedData.GetPostedResourceInfo(resource.Id);
-            return (postedInfo.ShortName);
+            return (postedInfo == null) ? resource.LogicalShortName : postedInfo.ShortName;
         }
 
         public bool ResourceTypeMustBeRendered(ResourceType type)

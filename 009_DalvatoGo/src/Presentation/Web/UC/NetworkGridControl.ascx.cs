@@ -434,21 +434,23 @@ namespace Dalvato.Go.Presentation.Web.UC
         public Func<NetworkGridDeviceDto, string> DeviceLinkProvider { get; set; }
 
         /// <summary>
-        /// With posted data kept, the name comes from the posted entry. This assumes every rendered
-        /// device was posted; no null fallback exists here, unlike AlarmDelay.
+        /// With posted data kept, the name comes from the posted entry; a device with no posted
+        /// entry keeps its logical name.
         /// </summary>
         public string DeviceName(NetworkGridDeviceDto device)
         {
             if (!KeepPostedData || PostedData == null)
                 return device.LogicalName;
-            return PostedData.GetPostedDeviceInfo(device.Id).Name;
+            var postedInfo = PostedData.GetPostedDeviceInfo(device.Id);
+            return (postedInfo == null) ? device.LogicalName : postedInfo.Name;
         }
 
         public string DeviceShortName(NetworkGridDeviceDto device)
         {
             if (!KeepPostedData || PostedData == null)
                 return device.LogicalShortName;
-            return PostedData.GetPostedDeviceInfo(device.Id).ShortName;
+            var postedInfo = PostedData.GetPostedDeviceInfo(device.Id);
+            return (postedInfo == null) ? device.LogicalShortName : postedInfo.ShortName;
         }
 
         public bool DisableDevicesInNoLink           { get; set; }
@@ -675,14 +677,16 @@ namespace Dalvato.Go.Presentation.Web.UC
         {
             if (!KeepPostedData || PostedData == null)
                 return resource.LogicalName;
-            return PostedData.GetPostedResourceInfo(resource.Id).Name;
+            var postedInfo = PostedData.GetPostedResourceInfo(resource.Id);
+            return (postedInfo == null) ? resource.LogicalName : postedInfo.Name;
         }
 
         public string ResourceShortName(NetworkGridResourceDto resource)
         {
             if (!KeepPostedData || PostedData == null)
                 return resource.LogicalShortName;
-            return PostedData.GetPostedResourceInfo(resource.Id).ShortName;
+            var postedInfo = PostedData.GetPostedResourceInfo(resource.Id);
+            return (postedInfo == null) ? resource.LogicalShortName : postedInfo.ShortName;
         }
 
         /// <summary>
