@@ -46,7 +46,7 @@ namespace Dalvato.Go.Presentation.Web.UC
 
             lblTitle.Text             = SanitizationHelper.Sanitize(Translate(DictionaryConstants.AN_ERROR_HAS_OCCURRED));
             lblSubtitle.Text          = SanitizationHelper.Sanitize(ex.Message);
-            lblDet1.Text              = "<b>Requested page:</b>" + SessionHelper.WebRequestPage;
+            lblDet1.Text              = "<b>Requested page:</b>" + SanitizationHelper.Sanitize(SessionHelper.WebRequestPage);
             lblDet2.Text              = "<b>Stack trace:</b>"    + SanitizationHelper.Sanitize(ex.StackTrace);
 
             if (ex.InnerException != null)
