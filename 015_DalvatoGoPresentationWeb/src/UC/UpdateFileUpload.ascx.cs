@@ -267,11 +267,10 @@ namespace Dalvato.Go.Presentation.Web.UC
                     System.IO.DirectoryInfo dir = new System.IO.DirectoryInfo(Paths.ParameterMapsFolder);
                     System.IO.FileInfo[] files = dir.GetFiles();
                     int x = files.Length;
-                    if (x >= 5)
-                        if (OnFullParameterMapFileSlots != null) {
-                            OnFullParameterMapFileSlots(this, e);
-                            return;
-                        }
+                    if (x >= 5) {
+                        OnFullParameterMapFileSlots?.Invoke(this, e);
+                        return;
+                    }
                 }
             }
 
