@@ -66,7 +66,7 @@ namespace Dalvato.Go.Routing.Common
                 return new SMTPStartTLS(Message, Configuration, Session);
             }
             foreach (var mapItem in AUTH_MAPPING)
-                if ((authMethod & mapItem.AuthMethod) == mapItem.AuthMethod)
+                if (mapItem.ProcessType != null && (authMethod & mapItem.AuthMethod) == mapItem.AuthMethod)
                     return (SMTPStepProcessor)mapItem.ProcessType.GetConstructor(new Type[] { typeof(Message), typeof(SMTPConfiguration), typeof(SMTPSession) }).Invoke(new object[] { Message, Configuration, Session });
             return new SMTPHelo(Message, Configuration, Session); //in questo caso è l'HELO iniziale
         }
