@@ -39,18 +39,17 @@ namespace Dalvato.Go.Routing.Common
 
             var chars = text.ToCharArray();
             var counter = 0;
-            foreach (var currChar in chars)
+            for (var c = 0; c < chars.Length; c++)
             {
-                var twoBytes = new byte[2];
-                twoBytes[0] = (byte)(currChar & 0xFF);
-                twoBytes[1] = (byte)(currChar >> 8);
+                var currChar = chars[c];
+                var unit = (char.IsHighSurrogate(currChar) && c + 1 < chars.Length && char.IsLowSurrogate(chars[c + 1])) ? new string(new[] { currChar, chars[++c] }) : currChar.ToString();
                 if (counter >= maxChunkSize - 6)
                 {
                     globalResult.Add(result.ToArray());
                     result = new List<byte>();
                     counter = 0;
                 }
-                twoBytes = UTF8Encoding.Convert(UnicodeEncoding.Unicode, UTF8Encoding.UTF8, twoBytes);
+                var twoBytes = UTF8Encoding.UTF8.GetBytes(unit);
                 for (var i=0; i < twoBytes.Length; i++)
                 {
                     result.Add(twoBytes[i]);
@@ -66,12 +65,11 @@ namespace Dalvato.Go.Routing.Common
             var result = new List<byte>();
             var globalResult = new List<string>();
 
-            foreach (var currChar in chars)
+            for (var c = 0; c < chars.Length; c++)
             {
-                var twoBytes = new byte[2];
-                twoBytes[0] = (byte)(currChar & 0xFF);
-                twoBytes[1] = (byte)(currChar >> 8);
-                twoBytes = UTF8Encoding.Convert(UnicodeEncoding.Unicode, UTF8Encoding.UTF8, twoBytes);
+                var currChar = chars[c];
+                var unit = (char.IsHighSurrogate(currChar) && c + 1 < chars.Length && char.IsLowSurrogate(chars[c + 1])) ? new string(new[] { currChar, chars[++c] }) : currChar.ToString();
+                var twoBytes = UTF8Encoding.UTF8.GetBytes(unit);
                 for (var i = 0; i < twoBytes.Length; i++)
                 {
                     result.Add(twoBytes[i]);

@@ -51,6 +51,19 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void AnEmailBodyWithACharacterBeyondTheBasicPlaneArrivesAsItsUtf8()
+        {
+            using (var sink = new SmtpSink.SmtpSink { User = "plant", Password = "secret" })
+            {
+                Router router = EmailRouter(sink);
+                const string body = "Pump 3 stopped \U0001F6A8";
+                Assert.True(router.Send(new Message(0, "ops@plant.example", "Alarm", body), new IConnection[] { new LocalConnection() }, true), router.Tracer.ToString());
+
+                Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes(body)), Assert.Single(sink.Mails).Data);
+            }
+        }
+
+        [Fact]
         public void RefusedRecipientEndsTheSessionWithItsReport()
         {
             using (var sink = new SmtpSink.SmtpSink())
