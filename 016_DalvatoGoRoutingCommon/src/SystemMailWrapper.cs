@@ -41,6 +41,8 @@ namespace Dalvato.Go.Routing.Common
                     return SendResult = false;
                 }
                 Attachment attachment = null;
+                var previousCallback = ServicePointManager.ServerCertificateValidationCallback;
+                var callbackReplaced = false;
                 try
                 {
                     var client = new System.Net.Mail.SmtpClient()
@@ -64,6 +66,7 @@ namespace Dalvato.Go.Routing.Common
                                  ServerCertificateValidationCallback =
                                        new RemoteCertificateValidationCallback
                                        (OnRemoteCertificateValidationCallback);
+                            callbackReplaced = true;
                         }
                         catch (Exception)
                         {
@@ -116,6 +119,10 @@ namespace Dalvato.Go.Routing.Common
                 finally
                 {
                     attachment?.Dispose();
+                    if (callbackReplaced)
+                    {
+                        ServicePointManager.ServerCertificateValidationCallback = previousCallback;
+                    }
                 }
             }
         }

@@ -64,6 +64,29 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void TheSystemMailSenderLeavesTheProcessCertificateCheckAsItFoundIt()
+        {
+            using (var sink = new SmtpSink.SmtpSink { User = "plant", Password = "secret" })
+            {
+                var router = (SocketRouter<SMTPConfiguration>)EmailRouter(sink);
+                GenericSettings.EnableSslWithSystemMail.Value = false;
+                GenericSettings.AcceptInvalidCertificateWhenSslWithSystemMail.Value = true;
+                ServicePointManager.ServerCertificateValidationCallback = null;
+                try
+                {
+                    Assert.True(new SystemMailWrapper(new Message(0, "ops@plant.example", "Alarm", "Pump 3 stopped"), router).SendMail(), router.Tracer.ToString());
+
+                    Assert.Null(ServicePointManager.ServerCertificateValidationCallback);
+                }
+                finally
+                {
+                    GenericSettings.EnableSslWithSystemMail.Value = true;
+                    GenericSettings.AcceptInvalidCertificateWhenSslWithSystemMail.Value = false;
+                }
+            }
+        }
+
+        [Fact]
         public void RefusedRecipientEndsTheSessionWithItsReport()
         {
             using (var sink = new SmtpSink.SmtpSink())
