@@ -79,7 +79,7 @@ namespace Dalvato.Go.Services.VirtualLan
 
             if (packet == null)
             {
-                return Validation.SizeError;
+                return Validation.Unfinished;
             }
 
             byte[] clearedPacket = new byte[packet.Length - SizeOfPreamble];
