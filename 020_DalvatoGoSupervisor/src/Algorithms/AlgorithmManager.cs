@@ -1172,10 +1172,12 @@ namespace Dalvato.Go.Supervisor.Algorithms
                 llExecProcess.StartInfo.Arguments = variabilityVector.TrimEnd(Environment.NewLine.ToCharArray());
                 llExecProcess.StartInfo.CreateNoWindow = true;
                 llExecProcess.StartInfo.UseShellExecute = false;
-                // Output is redirected and never read.
+                // Output is redirected and drained asynchronously; its content is discarded.
                 llExecProcess.StartInfo.RedirectStandardError = true;
                 llExecProcess.StartInfo.RedirectStandardOutput = true;
                 llExecProcess.Start();
+                llExecProcess.BeginOutputReadLine();
+                llExecProcess.BeginErrorReadLine();
 
                 // With a positive sleep, an instance that exits with a non-zero code within that
                 // time counts as failed and is not tracked. With zero, there is no check.
