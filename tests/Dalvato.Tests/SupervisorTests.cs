@@ -1,8 +1,13 @@
 using System;
+using System.Threading;
+using Dalvato.Go.Business.Lean;
 using Dalvato.Go.Business.ResourceSetTemplate;
 using Dalvato.Go.BusinessObjects;
+using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Constants;
+using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Supervisor;
+using Dalvato.Go.Supervisor.AutoDiscovery;
 using Xunit;
 
 namespace Dalvato.Tests
@@ -53,6 +58,23 @@ namespace Dalvato.Tests
             const string content = "<resourceSetTemplate name=\"Rack\"><resource id=\"ALM00001\"><description /><alarmDelay>soon</alarmDelay><color /><onLine>true</onLine></resource></resourceSetTemplate>";
             var error = Assert.Throws<ResourceSetTemplateFileContentFormatException>(() => new ResourceSetTemplateSerializer().DeserializeSingleTemplate("1_Rack.xml", content));
             Assert.Equal(("alarmDelay", "soon", ResourceSetTemplateFileContentFormatException.ErrorType.ElementValueIsNotAnInt), (error.TagOrAttributeName, error.TagOrAtttributeValue, error.Type));
+        }
+
+        /// <summary>A missed scan on a Modbus-only interface, at an address no Modbus device can have, keeps the setting it tried.</summary>
+        [Fact]
+        public void AMissWithNoOtherAllowedScanSettingKeepsTheCurrentOne()
+        {
+            DeviceCoordinates coordinates = DeviceCoordinates.TryParse("1.15:10"); // address 250, above the Modbus range
+            var device = new LeanDevice { Coordinates = coordinates, Template = LeanDeviceTemplate.GetModbusDetectionTemplate(), OriginalTemplateId = LeanDeviceTemplate.ModbusDetectionGuid };
+            var observer = new AutoDiscoveryObserver { SupportedProtocolsGetter = _ => NetworkProtocol.Modbus };
+            observer.StartObserving(new[] { device }, -1, TimeSpan.Zero);
+
+            var miss = new Thread(() => observer.MarkMiss(coordinates)) { IsBackground = true };
+            miss.Start();
+            Assert.True(miss.Join(5000), "the miss did not return");
+
+            var retry = Assert.Single(observer.CheckAtInterfaceLoopEnd(coordinates.InterfaceCoordinates).ToRetry);
+            Assert.Equal(device.Template.Communication, retry.Item2);
         }
     }
 }

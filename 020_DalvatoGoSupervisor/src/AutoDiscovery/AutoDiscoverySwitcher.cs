@@ -53,7 +53,7 @@ namespace Dalvato.Go.Supervisor.AutoDiscovery
 
             var next = GetNext(initial);
 
-            while (next != null && !IsProtocolAllowed(coordinates, next.Protocol, allowedProtocols))
+            while (next != null && next != initial && !IsProtocolAllowed(coordinates, next.Protocol, allowedProtocols))
                 next = GetNext(next);
 
             // If no other combination is allowed, the current one is kept.
