@@ -114,7 +114,7 @@ namespace Dalvato.Go.Supervisor.Collections
 
             return this
                 .SelectMany(c => c.Actions, (c, a) => a)
-                .Any(a => a.IsEnabled && a.Equals(action));
+                .Any(a => a.Equals(action));
         }
 
         /// <summary>
