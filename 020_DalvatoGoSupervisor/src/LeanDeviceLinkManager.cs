@@ -23,6 +23,11 @@ namespace Dalvato.Go.Supervisor
 			// If the URL is relative, it has to follow the strict relative schema "/something".
 			if (url.StartsWith("/"))
 			{
+				if (url.StartsWith("//"))
+				{
+					return false;
+				}
+
 				return Uri.TryCreate(url, UriKind.Relative, out _);
 			}
 
