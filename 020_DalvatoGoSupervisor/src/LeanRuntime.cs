@@ -1294,7 +1294,7 @@ namespace Dalvato.Go.Supervisor
                 // Skip the rebuild only when every device already has a known alarm count and the
                 // hierarchy object is the same instance the alarm computer last saw; a new
                 // instance or any Unknown count forces a full resync.
-                if (AlarmComputerLastKnownHierarchy.Devices().All(d => d.AlarmCount.AsInternalState != AlarmInternalState.Unknown) && AlarmComputerLastKnownHierarchy == hierarchy)
+                if (AlarmComputerLastKnownHierarchy != null && AlarmComputerLastKnownHierarchy == hierarchy && AlarmComputerLastKnownHierarchy.Devices().All(d => d.AlarmCount.AsInternalState != AlarmInternalState.Unknown))
                 {
                     return;
                 }
