@@ -152,7 +152,7 @@ namespace Dalvato.Go.Supervisor.LeanTemplates
         {
             // Union drops duplicates by the templates' equality, with system templates listed
             // before custom ones.
-            return GetDalvatoTemplates().Union( GetCustomTemplates() );
+            return ( GetDalvatoTemplates() ?? Enumerable.Empty<LeanDeviceTemplate>() ).Union( GetCustomTemplates() ?? Enumerable.Empty<LeanDeviceTemplate>() );
         }
 
         public IEnumerable<LeanDeviceTemplate> GetBaseTemplates() // базовые шаблоны
