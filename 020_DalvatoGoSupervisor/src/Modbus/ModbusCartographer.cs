@@ -243,7 +243,7 @@ namespace Dalvato.Go.Supervisor.Modbus
 
         /// <summary>
         /// Reads a group of parameters for one device with a single session read. Device checks
-        /// follow the same order as in ExecuteCommands. Adding a key already in fetched would throw
+        /// follow the same order as in ExecuteCommands. A key already in fetched is set again
         /// in the first three branches.
         /// </summary>
         private static void ReadParameters(Dalvato.Go.Business.Network.IGeneralDevice device, IList<Dalvato.Go.BusinessObjects.Ids.ParameterCoordinates> parameters, IDictionary<Dalvato.Go.BusinessObjects.Ids.ElementCoordinates, ValueAccessFeedback> fetched)
@@ -252,21 +252,21 @@ namespace Dalvato.Go.Supervisor.Modbus
             {
                 foreach (var xc in parameters)
                 {
-                    fetched.Add(xc, new ValueAccessFeedback(ValueAccessOutcome.ParameterNotFound));
+                    fetched[xc] = new ValueAccessFeedback(ValueAccessOutcome.ParameterNotFound);
                 }
             }
             else if (!device.IsOnline)
             {
                 foreach (var xc in parameters)
                 {
-                    fetched.Add(xc, new ValueAccessFeedback(ValueAccessOutcome.DeviceOffline));
+                    fetched[xc] = new ValueAccessFeedback(ValueAccessOutcome.DeviceOffline);
                 }
             }
             else if (device.IsNoLink)
             {
                 foreach (var xc in parameters)
                 {
-                    fetched.Add(xc, new ValueAccessFeedback(ValueAccessOutcome.DeviceNoLink));
+                    fetched[xc] = new ValueAccessFeedback(ValueAccessOutcome.DeviceNoLink);
                 }
             }
             else
