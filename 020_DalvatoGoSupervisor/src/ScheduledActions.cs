@@ -118,8 +118,11 @@ namespace Dalvato.Go.Supervisor
         /// </summary>
         public static ActionResult Remove(List<int> ids)
         {
-            RemoveActions(ids);
-            return !SaveCurrentConfiguration() ? ActionResult.Error() : ActionResult.Success();
+            lock (Sync)
+            {
+                RemoveActions(ids);
+                return !SaveCurrentConfiguration() ? ActionResult.Error() : ActionResult.Success();
+            }
         }
 
         public static ActionResult Remove(int id)
@@ -136,17 +139,20 @@ namespace Dalvato.Go.Supervisor
             if (action == null)
                 return ActionResult.Error();
 
-            // The stored LastExport is kept, so editing an export does not reset when it last ran.
-            var csvAction = action as ScheduledDataExport;
-            if (csvAction != null)
+            lock (Sync)
             {
-                var db = Configuration.DataExports.FirstOrDefault(de => de.Id == action.Id);
-                csvAction.LastExport = db?.LastExport;
-            }
+                // The stored LastExport is kept, so editing an export does not reset when it last ran.
+                var csvAction = action as ScheduledDataExport;
+                if (csvAction != null)
+                {
+                    var db = Configuration.DataExports.FirstOrDefault(de => de.Id == action.Id);
+                    csvAction.LastExport = db?.LastExport;
+                }
 
-            RemoveActions(action.Id.Singleton());
-            Configuration.AddAction(action);
-            return !SaveCurrentConfiguration() ? ActionResult.Error() : ActionResult.Success();
+                RemoveActions(action.Id.Singleton());
+                Configuration.AddAction(action);
+                return !SaveCurrentConfiguration() ? ActionResult.Error() : ActionResult.Success();
+            }
         }
 
         /// <summary>
