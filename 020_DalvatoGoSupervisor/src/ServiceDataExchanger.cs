@@ -246,7 +246,7 @@ namespace Dalvato.Go.Supervisor
                 var values = from c in coalescences
                              let t = c.Timestamp
                              let v = c[coordinates]
-                             where window.Contains(t) && v.Internal == ValueStatus.Valid &&
+                             where window.Contains(t) && v != null && v.Internal == ValueStatus.Valid &&
                                    v.Historical == HistoricalStatus.Present
                              select new Pair<DateTime, HistoricalResourceValue>(t, v);
 
