@@ -1338,7 +1338,9 @@ namespace Dalvato.Go.Supervisor {
 					// Every fallback is cleared first, so resources that recovered lose any stale
 					// fallback.
 					foreach (var resource in GeneralHierarchyHelper.Resources(hierarchy)) {
-						resource.CurrentValue.Metadata.FallbackValue = null;
+						if (resource.CurrentValue != null) {
+							resource.CurrentValue.Metadata.FallbackValue = null;
+						}
 					}
 
 					foreach (var resource in fallbackResources) {
