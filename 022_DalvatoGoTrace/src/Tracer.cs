@@ -104,7 +104,8 @@ namespace Dalvato.Go.Trace
                     _levelEnabling[level] = false;
 
                 // Istanziamento dell'oggetto che fornisce l'tracing service.
-                CreateAndGetInstance();
+                if (!System.Threading.Monitor.IsEntered(InstanceSynchronization))
+                    CreateAndGetInstance();
 
                 // Restituzione dell'oggetto
                 return _levelEnabling;
