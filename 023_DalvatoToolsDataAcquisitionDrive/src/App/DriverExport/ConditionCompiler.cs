@@ -55,6 +55,10 @@ namespace App.DriverExport
 
             int blockCounter = 0;
             source = ExpandFlowBlocks(source, ref blockCounter);
+            if (source == null)
+            {
+                return;
+            }
 
             FastStringBuilder builder = new FastStringBuilder();
             builder.Append(source);
@@ -136,6 +140,11 @@ namespace App.DriverExport
         /// </summary>
         public static string ExpandFlowBlocks(string source, ref int blockCounter)
         {
+            if (source == null)
+            {
+                return null;
+            }
+
             FastStringBuilder builder = new FastStringBuilder();
             int position = 0;
             string head = null;
@@ -161,22 +170,32 @@ namespace App.DriverExport
                         builder.Append(head);
                     }
 
-                    // The counter is raised once for each block found. The finalizer reads it
-                    // after the nested expansion, so it sees any increments made by inner blocks.
-                    blockCounter = blockCounter + 1;
+                    // The counter is raised once for each block found. The finalizer receives the
+                    // number taken here, so increments made by inner blocks do not change it.
+                    int blockNumber = blockCounter + 1;
+                    blockCounter = blockNumber;
                     string condition = ExtractEnclosed(afterBegin, out tail, OpenParen, CloseParen);
                     // The condition and every block are expanded recursively before the finalizer
                     // runs, so inner blocks are already plain labels and jumps when the outer
                     // block is built. The counter is shared by reference across the whole
                     // recursion so that the labels stay distinct.
                     condition = ExpandFlowBlocks(condition, ref blockCounter);
+                    if (condition == null)
+                    {
+                        return null;
+                    }
+
                     string[] blocks = item.BlocksBuilder.Invoke(tail, out tail);
                     for (int index = 0; index < blocks.Length; index++)
                     {
                         blocks[index] = ExpandFlowBlocks(blocks[index], ref blockCounter);
+                        if (blocks[index] == null)
+                        {
+                            return null;
+                        }
                     }
 
-                    string expanded = item.Finalizer.Invoke(condition, blocks, ref blockCounter);
+                    string expanded = item.Finalizer.Invoke(condition, blocks, ref blockNumber);
                     builder.Append(expanded);
                     // Scanning restarts at position zero on the text after the block, so blocks
                     // that follow one another are each expanded in turn.
