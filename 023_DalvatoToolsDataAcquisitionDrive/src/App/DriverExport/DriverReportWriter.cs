@@ -23,8 +23,8 @@ namespace App.DriverExport
         #region Constructors and Destructors
 
         /// <summary>
-        /// Opens the workbook right away and keeps the map sheet for later address listings.
-        /// GetSheet is called again in GenerateReport and can pick the fallback sheet there.
+        /// Opens the workbook right away and keeps the map sheet, or the fallback sheet that
+        /// GenerateReport also accepts, for later address listings.
         /// </summary>
         public DriverReportWriter(ExcelRW excel)
         {
@@ -33,6 +33,11 @@ namespace App.DriverExport
             this.workbook = excel;
 
             this.mapSheet = excel.GetSheet(StringTable.ReadString(20368));
+
+            if (this.mapSheet == null)
+            {
+                this.mapSheet = excel.GetSheet(StringTable.ReadString(18131));
+            }
         }
 
         public DriverReportWriter(FileInfo excelFile)
