@@ -220,10 +220,9 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Legacy
             // unchanged.
             if (sTranslate.IndexOf("$1") > 0)
             {
-                // string.Format is given the text with "$1" in it, not "{0}", so the progressive
-                // number is not inserted by this call.
+                // The progressive number replaces each "$1" placeholder in the text.
                 if (this.Progressivo != null)
-                    return string.Format(sTranslate, this.Progressivo.ToString());
+                    return sTranslate.Replace("$1", this.Progressivo.ToString());
                 else
                     return sTranslate.Replace("$1", string.Empty);
             }
