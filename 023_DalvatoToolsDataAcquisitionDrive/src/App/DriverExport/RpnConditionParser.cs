@@ -127,8 +127,6 @@ internal static class RpnConditionParser
     {
         expression = expression.Replace(" ", string.Empty);
 
-        expression = expression.Replace(@"write", @"́, write");
-
         return expression;
     }
 
