@@ -53,9 +53,9 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.CustomControls
             get
             {
                 // SelectedText is the highlighted part of the editable text, not the selected
-                // item's text, so after choosing from the list it may be empty; use SelectedItem
-                // for the chosen value.
-                return comboBox.SelectedText;
+                // item's text, so after choosing from the list it may be empty; SelectedItem
+                // gives the chosen value.
+                return comboBox.GetItemText(comboBox.SelectedItem);
             }
         }
 
