@@ -81,7 +81,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Excel
 
             // With HDR=YES the provider treats the first sheet row as the header, so the DataTable
             // columns take their names from it and the data rows start right after it.
-            this.myConnection = new OleDbConnection(@"provider=Microsoft." + driver + @".OLEDB.12.0;Extended Properties=""Excel 12.0 Xml;HDR=YES"";data source=" + this.fileName + @"""");
+            this.myConnection = new OleDbConnection(@"provider=Microsoft." + driver + @".OLEDB.12.0;Extended Properties=""Excel 12.0 Xml;HDR=YES"";data source=""" + this.fileName + @"""");
 
 
             // Must be called before any sheet lookup, because BuildTableContent and GetAllSheets
