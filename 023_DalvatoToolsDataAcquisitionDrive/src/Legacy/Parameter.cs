@@ -401,22 +401,22 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Legacy
             int indexOf = fileName.ToUpper().IndexOf("_MASK_");
             if (indexOf > -1)
             {
-                // The character at indexOf + 5 is the third character after "_MASK" ends, so a
+                // The character at indexOf + 8 is the third character after "_MASK_" ends, so a
                 // digit there means a three-digit mask. For example, in "X_MASK_123.xls" the code
                 // reads "123" and returns 123. In "X_MASK_12.xls" that position holds '.', so it
                 // reads "12".
-                char maskFirstNumericalChar = fileName[indexOf + 5];
+                char maskFirstNumericalChar = fileName[indexOf + 8];
 
                 if (maskFirstNumericalChar >= '0' && maskFirstNumericalChar <= '9')
                 {
-                    // The substring starts at indexOf + 3. That offset is right only if the match
-                    // sits three characters before the number. The number is parsed with
-                    // int.Parse, so non-numeric text at that place throws.
-                    return int.Parse(fileName.Substring(indexOf + 3, 3)); // 3-digit mask number
+                    // The substring starts at indexOf + 6, the first character after "_MASK_".
+                    // The number is parsed with int.Parse, so non-numeric text at that place
+                    // throws.
+                    return int.Parse(fileName.Substring(indexOf + 6, 3)); // 3-digit mask number
                 }
                 else
                 {
-                    return int.Parse(fileName.Substring(indexOf + 3, 2)); // 2-digit mask number
+                    return int.Parse(fileName.Substring(indexOf + 6, 2)); // 2-digit mask number
                 }
             }
             else return null;
