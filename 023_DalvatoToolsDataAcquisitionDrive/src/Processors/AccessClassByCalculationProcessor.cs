@@ -49,9 +49,9 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
 
                    if(CompilerConfiguration.IsThirdPartySimplifiedModel.Value)
                    {
-                       // Widens the column to this model's index, padding with -1, for example
+                       // Widens the column to this model's index when needed, padding with -1, for example
                        // length 2 with idx 4 gives five slots with only the first two copied.
-                       int[] tmp = Utilities.CreateArray<int>(-1, idx + 1);
+                       int[] tmp = Utilities.CreateArray<int>(-1, Math.Max(idx + 1, acArray.Length));
                        Array.Copy(acArray, tmp, acArray.Length);
                        // Simplified third-party models get 100 instead of being reported as
                        // missing.
