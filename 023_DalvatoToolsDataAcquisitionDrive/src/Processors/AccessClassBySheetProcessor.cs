@@ -31,12 +31,12 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
             SerializableDictionary<UInt32, ParameterSpecification> paramDict = driver.Parameters;
 
             // Column name is the model code plus a protocol suffix, for example 1234 on protocol D
-            // gives "1234_A".
+            // gives "1234_M".
             String strColumnName = modelCode.AsUInt32.Value.ToString();
             switch (driver.Anagraphics.NetworkProtocol)
             {
                 case Go.Constants.Enums.NetworkProtocol.D:
-                    strColumnName += "_A";
+                    strColumnName += ModelCodeAccessM;
                     break;
                 case Go.Constants.Enums.NetworkProtocol.d:
                     strColumnName += ModelCodeAccessU;
