@@ -121,6 +121,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
                        // A false result here stops the run without a sheet-level error, because
                        // the failing step has already added its own notifications.
                        if (!GenericExcelAccess(mainSheet, out itemObject, itemIndex)) return false;
+                       if (itemObject == null) continue;
 
                         // A false return from AddSpecification is reported as a duplicate
                         // specification, naming the item's storage key.
