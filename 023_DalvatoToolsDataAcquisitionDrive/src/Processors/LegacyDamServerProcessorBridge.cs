@@ -103,11 +103,12 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
         private void GenerateDamServerParameterDeclarationsBlock()
         {
             // Each parameter is handled inside its own try block. If one parameter fails, the loop
-            // continues with the rest, but that parameter's text may be cut off partway because
-            // the builder is never rolled back. Output order follows the iteration order of the
+            // continues with the rest, and that parameter's partial text is removed from the
+            // builder. Output order follows the iteration order of the
             // Parameters dictionary.
             foreach (Dalvato.Go.DataAcquisition.Engine.Drivers.ParameterSpecification ParameterSpecification in this.DataAcquisitionDriver.Parameters.Values)
             {
+                int lengthBeforeParameter = this.m_sbGeneratedSourceCode.Length;
                 try
                 {
                     switch (ParameterSpecification.ValueType)
@@ -142,8 +143,10 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
                 }
                 catch (Exception ex)
                 {
-                    // When the flag is off, the failure is swallowed with no trace, and the run
-                    // carries on to the next parameter.
+                    // The failed parameter's partial text is dropped and the failure is traced.
+                    // The run then carries on to the next parameter.
+                    this.m_sbGeneratedSourceCode.Length = lengthBeforeParameter;
+                    System.Diagnostics.Trace.TraceError(ex.ToString());
                     if (this.ShowMessagesForExceptions)
                     {
                         DialogResult dr = MessageBox.Show(
