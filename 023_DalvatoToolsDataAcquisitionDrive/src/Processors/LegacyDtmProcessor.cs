@@ -134,7 +134,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
             driver.ToolInUse = Tool.Model;
             FastStringBuilder sb = new FastStringBuilder();
             sb.Append(ProduceLegacyFileHeader(className, ".h"));
-            sb.Append("class ").Append(className).Append(".mg.cpp");
+            sb.Append("class ").Append(className);
             sb.Append(StringTable.ReadString(12312));
             sb.Append(StringTable.ReadString(12323)).Append(className).Append(StringTable.ReadString(12336));
             sb.Append(StringTable.ReadString(7877));
@@ -655,18 +655,25 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
             ret.Append(SS.C);
 
             string subName = dtmFacingName + "_ValueExistence";
-            // This condition is passed on without a null check; the expression loop reads
-            // ec.Expression, so a command must have an existence condition.
+            // A missing condition means the command is always present and is passed as "NULL";
+            // the expression loop reads ec.Expression, so only a present condition goes through it.
             ECondition ecExistance = traceableCommand.ExistenceCondition;
 
-            string ret1 = Code_Part_Of_OpT_Existance_Condition(ecExistance, subName);
-            if(ret1 == null)
+            if(ecExistance == null)
             {
-                return null;
+                ret.Append("NULL");
             }
+            else
+            {
+                string ret1 = Code_Part_Of_OpT_Existance_Condition(ecExistance, subName);
+                if(ret1 == null)
+                {
+                    return null;
+                }
 
-            sb.AppendLine(ret1);
-            ret.Append(subName);
+                sb.AppendLine(ret1);
+                ret.Append(subName);
+            }
             ret.Append(SS.C);
 
             subName = dtmFacingName + "_CommandExpression";
