@@ -124,11 +124,11 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
             {
                 // first, convert the string read as a whole in N parts.
                 columnName = P0435Translator.GetColumns(P0435Functions.COLUMN_4_WRITE_SEQUENCE, this.P0435Version);
-                // An empty cell that comes back null would throw on ToString.
+                // An empty cell may come back null; it is read as an empty sequence.
                 object read = mainSheet.GetElement(columnName, currentRowKey);
                 // Empty pieces are dropped, so doubled separators do not create blank write ids; a
                 // cell made only of separators gives an empty sequence that is still accepted.
-                writeSequence = read.ToString().Split(new string[] { P0435Translator.GetString(P0435Functions.STRING_4_WRITE_OPERATIONS_SEPARATOR, this.P0435Version) }, StringSplitOptions.RemoveEmptyEntries);
+                writeSequence = Convert.ToString(read).Split(new string[] { P0435Translator.GetString(P0435Functions.STRING_4_WRITE_OPERATIONS_SEPARATOR, this.P0435Version) }, StringSplitOptions.RemoveEmptyEntries);
             }
             List<string> writeSequenceBuilder = new List<string>();
 
