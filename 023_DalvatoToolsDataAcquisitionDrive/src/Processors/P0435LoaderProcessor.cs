@@ -99,6 +99,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
             }
             catch (Exception wex)
             {                 
+                P0435RW.Close();
                 FormConsoleWriter.Shared.WriteLine(string.Format(StringTable.ReadString(20082), wex));
                 this.AddNotification(new Error(StringTable.ReadString(20103)));
                 return false;
@@ -106,7 +107,15 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
 
             /* Identify the P0435 version corresponding to the input file.
              * In case the version cannot be recognized exits. */
-            P0435Version iP0435Version = this.IdentifyP0435Version(P0435RW);
+            P0435Version iP0435Version;
+            try
+            {
+                iP0435Version = this.IdentifyP0435Version(P0435RW);
+            }
+            finally
+            {
+                P0435RW.Close();
+            }
             // The configuration receives the version even when it is Unrecognized, so later
             // processors see the failed detection too.
             CompilerConfiguration.P0435Version = iP0435Version;
