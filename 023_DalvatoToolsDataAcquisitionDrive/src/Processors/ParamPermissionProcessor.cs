@@ -222,7 +222,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
             switch (damCategory)
             {
                 case DAMCATEGORY_PH:
-                    return PERMISSION_PWD;
+                    return PERMISSION_PH;
                 case DAMCATEGORY_MU:
                     return PERMISSION_MU;
                 case DAMCATEGORY_PR:                    
