@@ -283,7 +283,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
                 }
             }
 
-            string sDestFile = k_directoryToCompressPath + driver.Anagraphics.OriginalFilename + FileManagedExtensions.BINARY;
+            string sDestFile = Path.Combine(k_directoryToCompressPath, driver.Anagraphics.OriginalFilename + FileManagedExtensions.BINARY);
             try
             {
                 File.Delete(sDestFile);
@@ -304,6 +304,10 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
 			if (driver.RVDBody != null)
             {
                 fileList = driver.RVDBody.GetRequiredImagesFilenames(Common.WellKnownFolders.RVD_FOLDER, foundWrongCaseFilename);
+            }
+            else
+            {
+                fileList = new List<string>();
             }
 
             return fileList;
