@@ -103,10 +103,10 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors {
     /// <param name="itemObject">Item object corresponding to the Excel information.</param>
     /// <returns>True if the item object has been created successfully from Excel information, false otherwise.</returns>
     protected override bool GetItemObject(ExcelSheet mainSheet, string itemId, out WriteArgumentSpecification itemObject) {
-            // A row whose type is anything other than "-" is accepted with no argument built, so
+            // A row whose type is anything other than "variable" is accepted with no argument built, so
             // it produces no error.
             string argType = mainSheet.GetElement("TypeVariable", itemId);
-            if (argType != "-"){
+            if (argType != VARIABLE_TYPE){
                 itemObject = null;
                 return true;
             }
