@@ -73,19 +73,29 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator
         #region Public Method(s)
 
         /// <summary>
-        /// Returns the configuration text, or a warning string when the single .ser file could not
-        /// be parsed as a layout. If there is no .ser file, or more than one, nothing is read and
-        /// the output holds only the fixed commands and line numbers.
+        /// Returns the configuration text, or a warning string when the layout .ser file could not
+        /// be parsed as a layout. With more than one .ser file, the first whose text starts with
+        /// "<" is read as the layout. If there is no layout file, nothing is read and the output
+        /// holds only the fixed commands and line numbers.
         /// </summary>
         public string Convert(string folder)
         {
             System.IO.DirectoryInfo directory = new System.IO.DirectoryInfo(folder);
             System.IO.FileInfo[] filesSer = directory.GetFiles("*.ser");
 
-            if (filesSer.Length == 1)
+            System.IO.FileInfo layoutFile = filesSer.Length == 1 ? filesSer[0] : null;
+            foreach (System.IO.FileInfo fileSer in filesSer)
+            {
+                if (layoutFile == null && System.IO.File.ReadAllText(fileSer.FullName).TrimStart().StartsWith("<", StringComparison.Ordinal))
+                {
+                    layoutFile = fileSer;
+                }
+            }
+
+            if (layoutFile != null)
             {
                 // True here means a handler flagged a value it could not parse.
-                if (this.ReadDeviceDefinition(filesSer[0].FullName))
+                if (this.ReadDeviceDefinition(layoutFile.FullName))
                 {
                     return "WARNING: Attenzione il file SER potrebbe essere una versione corrotta di un file XML!";
                 }

@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.IO;
+using Dalvato.Tools.DataAcquisition.DriverGenerator;
 using Dalvato.Tools.DataAcquisition.DriverGenerator.Common;
 using Dalvato.Tools.DataAcquisition.DriverGenerator.Excel;
 using Dalvato.Tools.DataAcquisition.DriverGenerator.VersionSelector;
@@ -71,6 +72,21 @@ namespace Dalvato.Tests
             Notification duplicate = workbook.GetSheet(P04354Sheets.P04354_CLIENT).BuildFastRowSearch("Progressivo");
             Assert.True(duplicate.IsError);
             workbook.Close();
+        }
+
+        // A layout folder holds the XML layout .ser beside the per-variant .ser files that name its elements.
+        [Fact]
+        public void RvdConverterReadsTheLayoutBesideTheVariantFiles()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "layout.ser"),
+                "<Rvd><policarbonate>12345678</policarbonate><BackgroundImage>bg.png</BackgroundImage><Element><Code>11</Code><X>1</X><Y>2</Y>" +
+                "<BitmapOn>on.png</BitmapOn><BitmapOff>off.png</BitmapOff></Element></Rvd>");
+            File.WriteAllText(Path.Combine(dir, "123400005678.ser"), "[MENUS]\r\n11=Fan|ID=0\r\n");
+
+            string configuration = new RVDConverter().Convert(dir);
+            Assert.Contains("OBJ_STATUS(1)_Fan\t0\t----on.png\t----off.png\t1\t2", configuration);
         }
     }
 }
