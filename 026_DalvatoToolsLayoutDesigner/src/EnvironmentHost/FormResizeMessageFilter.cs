@@ -114,7 +114,7 @@ namespace Dalvato.Tools.LayoutDesigner.EnvironmentHost
                 {
                     // the window is maximized                    
                     _form.MaximumSize = new System.Drawing.Size(9999, 9999);
-                    MINMAXINFO newMINMAXINFO = (MINMAXINFO)Marshal.PtrToStructure(m.LParam, typeof(MINMAXINFO));
+                    MINMAXINFO newMINMAXINFO = new MINMAXINFO { ptMaxSize = new POINT { X = (int)((long)m.LParam & 0xFFFF), Y = (int)(((long)m.LParam >> 16) & 0xFFFF) } };
                 }
             }
 
