@@ -169,7 +169,7 @@ namespace Dalvato.Tools.LayoutDesigner.EnvironmentHost
 		{
 			if (this.TransactionClosing != null)
 			{
-				this.TransactionClosing(this, new DesignerTransactionCloseEventArgs(commit, true));
+				this.TransactionClosing(this, new DesignerTransactionCloseEventArgs(commit, _transactions.Count == 1));
 			}
 		}
 
@@ -180,7 +180,7 @@ namespace Dalvato.Tools.LayoutDesigner.EnvironmentHost
 		{
 			if (this.TransactionClosed != null)
 			{
-				this.TransactionClosed(this, new DesignerTransactionCloseEventArgs(commit, true));
+				this.TransactionClosed(this, new DesignerTransactionCloseEventArgs(commit, _transactions.Count == 1));
 			}
 			// Popped after the TransactionClosed handlers run, so during them InTransaction and
 			// TransactionDescription still report this transaction.
@@ -431,7 +431,7 @@ namespace Dalvato.Tools.LayoutDesigner.EnvironmentHost
 
 		void IDisposable.Dispose()
 		{
-			foreach (object key in _components.Keys)
+			foreach (object key in new ArrayList(_components.Keys))
 			{
 				IComponent component = (IComponent)_components[key];
 				_components.Remove(component);
