@@ -1,10 +1,12 @@
 using System.ComponentModel;
+using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Dalvato.Go.BusinessObjects.Xml;
+using Dalvato.Tools.LayoutDesigner.EnvironmentHost;
 using Dalvato.Tools.LayoutDesigner.Hosting;
 using Dalvato.Tools.LayoutDesigner.LayoutServices;
 using Dalvato.Tools.LayoutDesigner.Managers;
@@ -82,6 +84,26 @@ public class LayoutDesignerTests
         surface.BeginLoad(new BasicLayoutXMLLoader(file));
 
         Assert.Null(surface.GetDesignerHost().RootComponent);
+        surface.Dispose();
+    }
+
+    [Fact]
+    public void Deleting_the_selected_widget_tells_the_selection_listeners_the_form_is_selected()
+    {
+        var surface = new LayoutDesignSurface();
+        surface.InitService(typeof(INameCreationService), new LayoutNameCreationService());
+        var selection = new LayoutSelectionService(surface.GetDesignerHost());
+        surface.InitService(typeof(ISelectionService), selection);
+        surface.CreateRootComponent(typeof(Form), new Size(800, 480), new BasicLayoutXMLLoader(typeof(Form)));
+        var text = (TextBoxControl)surface.CreateControl(typeof(TextBoxControl), new Size(120, 30), new Point(10, 10));
+        selection.SetSelectedComponents(new object[] { text });
+        int changes = 0;
+        selection.SelectionChanged += (sender, e) => changes++;
+
+        surface.GetDesignerHost().DestroyComponent(text);
+
+        Assert.NotEqual(0, changes);
+        Assert.Same(surface.GetDesignerHost().RootComponent, selection.PrimarySelection);
         surface.Dispose();
     }
 }

@@ -293,6 +293,8 @@ namespace Dalvato.Tools.LayoutDesigner.EnvironmentHost
 
                 _selectedComponents.Clear();
                 _selectedComponents.Add(_host.RootComponent);
+
+                this.OnSelectionChanged(e);
             }
         }
         #endregion
