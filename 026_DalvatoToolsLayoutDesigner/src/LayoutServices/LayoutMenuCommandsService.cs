@@ -90,7 +90,7 @@ namespace Dalvato.Tools.LayoutDesigner.LayoutServices
 		{
 			foreach( MenuCommand command in _menuCommands )
 			{
-				if(command.CommandID == commandID)
+				if(object.Equals(command.CommandID, commandID))
                 {
                     return command;
                 }
