@@ -106,4 +106,14 @@ public class LayoutDesignerTests
         Assert.Same(surface.GetDesignerHost().RootComponent, selection.PrimarySelection);
         surface.Dispose();
     }
+
+    [Fact]
+    public void A_widget_renamed_to_its_type_name_and_a_word_leaves_new_widgets_of_that_type_named()
+    {
+        var container = new Container();
+        container.Add(new TextBoxControl(), "TextBoxControlMain");
+
+        Assert.Equal("TextBoxControl1", new LayoutNameCreationService().CreateName(container, typeof(TextBoxControl)));
+        container.Dispose();
+    }
 }

@@ -17,7 +17,7 @@ namespace Dalvato.Tools.LayoutDesigner.LayoutServices
         /// <returns>Name created</returns>
 		public string CreateName(IContainer container, Type type)
 		{
-      // Rules: with no component of this type the name is Type1; if the smallest number used is
+      // Rules: with no numbered component of this type the name is Type1; if the smallest number used is
       // above 1 the name takes the number just below it; otherwise it takes the largest plus one.
       // For example, with Label3 and Label5 it returns Label2, and with Label1 and Label2 it
       // returns Label3.
@@ -35,13 +35,15 @@ namespace Dalvato.Tools.LayoutDesigner.LayoutServices
         {
           count++;
           // A site name that starts with the type name but continues with something other than an
-          // integer makes Parse throw, and the exception is passed on to the caller.
+          // integer is skipped.
           string actualSiteName = component.Site.Name;
           if(actualSiteName.StartsWith( baseName ) )
           {
             try
             {
-              int val = Int32.Parse(actualSiteName.Substring(baseName.Length));
+              int val;
+              if(!Int32.TryParse(actualSiteName.Substring(baseName.Length), out val))
+                continue;
               if(val < minNumber)
                 minNumber = val;
               if(val > maxNumber)
@@ -55,7 +57,7 @@ namespace Dalvato.Tools.LayoutDesigner.LayoutServices
         }
             }
 
-        if (count == 0 )
+        if (count == 0 || minNumber == int.MaxValue )
         {
           actualName = baseName + "1";
         }
