@@ -363,6 +363,10 @@ namespace Dalvato.Tools.LayoutDesigner
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void delMiCommand_Click(object sender, System.EventArgs e)
         {
+            if (this._designSurface == null)
+            {
+                return;
+            }
             ((IMenuCommandService)this._designSurface.GetDesignerHost().GetService(typeof(IMenuCommandService))).GlobalInvoke(StandardCommands.Delete);
         }
 
@@ -373,7 +377,7 @@ namespace Dalvato.Tools.LayoutDesigner
         {
             // While the property grid has focus, Delete belongs to the grid's text editing, so no
             // component is destroyed.
-            if (isPropertyGridInEditing)
+            if (isPropertyGridInEditing || this._designSurface == null)
             {
                 return;
             }
@@ -398,6 +402,10 @@ namespace Dalvato.Tools.LayoutDesigner
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void selectAllMiCommand_Click(object sender, System.EventArgs e)
         {
+            if (this._designSurface == null)
+            {
+                return;
+            }
             ((IMenuCommandService)this._designSurface.GetDesignerHost().GetService(typeof(IMenuCommandService))).GlobalInvoke(StandardCommands.SelectAll);
         }
 
@@ -1216,7 +1224,7 @@ namespace Dalvato.Tools.LayoutDesigner
 
         /// <summary>
         /// Writes the form-level attributes to
-        /// "&lt;folder&gt;/&lt;Form.Name&gt;.&lt;FORM_HOST_SERIALIZATION_EXTENSION&gt;" plus the
+        /// "&lt;folder&gt;/&lt;ROOT_COMPONENT_TYPEOF_FORM_NAME&gt;.&lt;FORM_HOST_SERIALIZATION_EXTENSION&gt;" plus the
         /// temporary extension. It returns the path without that extension, which SerializeLayout
         /// uses as the final name. For any other component it writes nothing and returns an empty
         /// string.
@@ -1231,7 +1239,7 @@ namespace Dalvato.Tools.LayoutDesigner
                 // The data comes from _formHostDataAttributes, not from the component, so these
                 // attributes must exist before a save.
                 formHostDataSerializable.SerializeFromAttributes(this._formHostDataAttributes, ref formHostDataSerializable);
-                file = string.Format("{0}.{1}", System.IO.Path.Combine(folder, ((Form)component).Name), LayoutHelper.FORM_HOST_SERIALIZATION_EXTENSION);
+                file = string.Format("{0}.{1}", System.IO.Path.Combine(folder, LayoutHelper.ROOT_COMPONENT_TYPEOF_FORM_NAME), LayoutHelper.FORM_HOST_SERIALIZATION_EXTENSION);
                 string tmpFile = file + Helper.TmpExtension;
                 formHostDataSerializable.Serialize(tmpFile);
                 #endregion The host, where layout is designed
