@@ -1023,9 +1023,13 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
                     return;
                 }
 
-                // The name is used as given, even when empty, to build the folder path.
+                // An empty name cancels the grouping; otherwise it builds the folder path.
                 // VerifyFolder is called with true before any file is written.
                 string customName = GetNameFromDialog();
+                if (string.IsNullOrEmpty(customName))
+                {
+                    return;
+                }
                 string pathForCustomControl = Path.Combine(LayoutHelper.PATH_AGGREGATIONS, customName);
 
                 LayoutHelper.VerifyFolder(pathForCustomControl, true);
@@ -1110,9 +1114,13 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
                 {
                     SerializeDeviceStatus(path, component, aggregateList);
                 }
+                else
+                {
+                    continue;
+                }
 
 
-                // This runs for every selected item, so unsupported types are also destroyed. The
+                // This runs only for serialized items, so unsupported types stay on the surface. The
                 // removal comes after serialization because the site name used for the file name
                 // is read from the live component.
                 RemoveComponent(component);
