@@ -27,10 +27,15 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.AggregationWidget
                 // A null assignment is ignored, so Attributes is never null after construction.
                 if (value != null)
                 {
+                    _aggregateData.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(AggregateData_PropertyChanged);
                     _aggregateData = value;
-                    // Passing null makes RefreshData return at once, so assigning new data does
-                    // not restyle the control by itself.
-                    RefreshData(null);
+                    _aggregateData.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(AggregateData_PropertyChanged);
+                    // Apply each value of the newly assigned data to the control.
+                    RefreshData("ContainerBackColor");
+                    RefreshData("ContainerLocation");
+                    RefreshData("ContainerSize");
+                    RefreshData("ContainerAreaWidth");
+                    RefreshData("ContainerName");
                 }
             }
         }
@@ -42,8 +47,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.AggregationWidget
         {
             InitializeComponent();
 
-            // Replacing Attributes later keeps the handler on this first instance only; changes on
-            // a newly assigned object are not relayed.
+            // Replacing Attributes later moves the handler to the newly assigned object.
             _aggregateData = new AggregateData();
 
             //Events Subscribe
