@@ -261,13 +261,13 @@ namespace Dalvato.Tools.LayoutObjectsLibrary
 
         /// <summary>
         /// The drag text is split into fields: field 0 is the sender kind, 1 and 2 form the device
-        /// description "a.b", and 3 and 4 hold further names. Fewer than three fields throws
-        /// IndexOutOfRangeException, since index 2 is read before the sender is checked.
+        /// description "a.b", and 3 and 4 hold further names. Fewer than three fields leave the
+        /// device description empty.
         /// </summary>
         protected string GetDecodedTextFromDragSender(string newValue)
         {
             string[] splittedValues = newValue.Split(new[] { LayoutHelper.DRAG_DROP_SPLIT_STRONG_CHAR }, StringSplitOptions.None);
-            var deviceDescription = string.Format("{0}.{1}", splittedValues[1], splittedValues[2]);
+            var deviceDescription = splittedValues.Length > 2 ? string.Format("{0}.{1}", splittedValues[1], splittedValues[2]) : string.Empty;
 
             if (splittedValues[0].Equals(LayoutHelper.IS_DEVICE_SENDER_DRAGDROP))
             {
@@ -313,7 +313,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary
         protected void GetFormattedTextFromDragSender(string newValue, ITextData textBoxDataAttributes)
         {
             string[] splittedValues = newValue.Split(new[] { LayoutHelper.DRAG_DROP_SPLIT_STRONG_CHAR }, StringSplitOptions.None);
-            var deviceDescription = string.Format("{0}.{1}", splittedValues[1], splittedValues[2]);
+            var deviceDescription = splittedValues.Length > 2 ? string.Format("{0}.{1}", splittedValues[1], splittedValues[2]) : string.Empty;
 
             // DEVICE
             if (splittedValues[0].Equals(LayoutHelper.IS_DEVICE_SENDER_DRAGDROP))
