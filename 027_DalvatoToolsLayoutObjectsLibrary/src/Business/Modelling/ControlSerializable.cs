@@ -31,9 +31,10 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.Business.Modelling
             }
             catch (Exception ex)
             {
-                // Any failure is only shown to the user as a stack trace and swallowed, so callers
-                // cannot tell a failed save from a successful one.
+                // Any failure is shown to the user as a stack trace and then rethrown, so callers
+                // can tell a failed save from a successful one.
                 MessageBox.Show(ex.StackTrace);
+                throw;
             }
         }
 
