@@ -39,6 +39,10 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget
             // Allow Drop
             this.AllowDrop = true;
             pictureBox1.AllowDrop = true;
+            pictureBox1.DragEnter += new System.Windows.Forms.DragEventHandler(this.ImageTextControl_DragEnter);
+            pictureBox1.DragOver += new System.Windows.Forms.DragEventHandler(this.ImageTextControl_DragOver);
+            pictureBox1.DragDrop += new System.Windows.Forms.DragEventHandler(this.ImageTextControl_DragDrop);
+            pictureBox1.DragLeave += new System.EventHandler(this.ImageTextControl_DragLeave);
             tbxBottom.AllowDrop = true;
             tbxTop.AllowDrop = true;
             tbxLeft.AllowDrop = true;

@@ -40,6 +40,10 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget
             Name = "ImageTextPattern";
             Size = new Size(80, 115);
             ResumeLayout(false);
+            pbxPicture.DragEnter += (sender, e) => CustomDragEnter(e);
+            pbxPicture.DragOver += ImageTextPattern_DragOver;
+            pbxPicture.DragDrop += (sender, e) => UndoDragAndDropStyleChanges();
+            pbxPicture.DragLeave += (sender, e) => UndoDragAndDropStyleChanges();
             DragEnter += (sender, e) => CustomDragEnter(e);
             DragOver += ImageTextPattern_DragOver;
             DragDrop += (sender, e) => UndoDragAndDropStyleChanges();

@@ -102,6 +102,10 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.AnalogWidget
             // Drop is enabled on the picture as well as on the caption, so a drag over either
             // child reaches the drag handlers.
             pbxPicture.AllowDrop = true;
+            pbxPicture.DragEnter += new DragEventHandler(AnalogResource_DragEnter);
+            pbxPicture.DragOver += new DragEventHandler(AnalogResource_DragOver);
+            pbxPicture.DragDrop += new DragEventHandler(AnalogResource_DragDrop);
+            pbxPicture.DragLeave += new EventHandler(AnalogResource_DragLeave);
 
             _analogResourceData = new AnalogResourceData();
             // Every attribute change is routed to RefreshData by property name, so the designer
@@ -474,8 +478,8 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.AnalogWidget
             analogSerialization.ContainerSize = analogControl.Attributes.ContainerSize;
 
             // The caption location is stored in the parent's coordinates by adding the control's
-            // own location, for example control at (100,40) with caption at (20,3) gives (120,43).
-            analogSerialization.TexBoxLocation = new Point( analogControl.Location.X + analogControl.TextBoxElem.Location.X, analogControl.Location.Y + analogControl.TextBoxElem.Location.Y);
+            // own location and the location of the panel holding the caption.
+            analogSerialization.TexBoxLocation = new Point( analogControl.Location.X + analogControl.TextBoxElem.Parent.Location.X + analogControl.TextBoxElem.Location.X, analogControl.Location.Y + analogControl.TextBoxElem.Parent.Location.Y + analogControl.TextBoxElem.Location.Y);
             analogSerialization.TexBoxPosition = analogControl.Attributes.TextPosition;
             analogSerialization.TexBoxSize = analogControl.TextBoxElem.Size;
             analogSerialization.TexBoxText = analogControl.TextBoxElem.Text;

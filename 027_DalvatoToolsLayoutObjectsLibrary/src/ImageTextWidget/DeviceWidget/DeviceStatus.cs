@@ -37,11 +37,11 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.DeviceWidget
         {
             deviceStatusSerialization.ContainerLocation = deviceStatusControl.Attributes.ContainerLocation;
             deviceStatusSerialization.ContainerSize = deviceStatusControl.Attributes.ContainerSize;
-            // Text box location is stored in the parent's coordinates: widget at (100, 50) with the
-            // caption at (20, 3) gives (120, 53).
+            // Text box location is stored in the parent's coordinates: the widget's location plus
+            // the location of the panel holding the caption plus the caption's own location.
             deviceStatusSerialization.TexBoxLocation = new Point(
-                deviceStatusControl.Location.X + deviceStatusControl.TextBoxElem.Location.X,
-                deviceStatusControl.Location.Y + deviceStatusControl.TextBoxElem.Location.Y);
+                deviceStatusControl.Location.X + deviceStatusControl.TextBoxElem.Parent.Location.X + deviceStatusControl.TextBoxElem.Location.X,
+                deviceStatusControl.Location.Y + deviceStatusControl.TextBoxElem.Parent.Location.Y + deviceStatusControl.TextBoxElem.Location.Y);
             deviceStatusSerialization.TexBoxPosition = deviceStatusControl.Attributes.TextPosition;
             deviceStatusSerialization.TexBoxSize = deviceStatusControl.TextBoxElem.Size;
             deviceStatusSerialization.TexBoxText = deviceStatusControl.TextBoxElem.Text;

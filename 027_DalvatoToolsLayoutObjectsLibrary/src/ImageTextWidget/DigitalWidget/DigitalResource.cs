@@ -70,6 +70,10 @@ public class DigitalResource : BoxControlBase
         // The picture box is opened to drops so that dragging text over the image reaches the same
         // drag handlers as the rest of the widget.
         pbxPicture.AllowDrop = true;
+        pbxPicture.DragEnter += DigitalResource_DragEnter;
+        pbxPicture.DragOver += DigitalResource_DragOver;
+        pbxPicture.DragDrop += DigitalResource_DragDrop;
+        pbxPicture.DragLeave += DigitalResource_DragLeave;
         _digitalResourceData = CreateData();
         // Subscribing here routes every later attribute change through RefreshData with the
         // property's name.
@@ -438,11 +442,11 @@ public class DigitalResource : BoxControlBase
     {
         digitalSerialization.ContainerLocation = digitalControl.Attributes.ContainerLocation;
         digitalSerialization.ContainerSize = digitalControl.Attributes.ContainerSize;
-        // Text box location is stored in the parent's coordinates: widget at (100, 50) with the
-        // caption at (20, 3) gives (120, 53).
+        // Text box location is stored in the parent's coordinates: the widget's location plus the
+        // location of the panel holding the caption plus the caption's own location.
         digitalSerialization.TexBoxLocation = new Point(
-            digitalControl.Location.X + digitalControl.TextBoxElem.Location.X,
-            digitalControl.Location.Y + digitalControl.TextBoxElem.Location.Y);
+            digitalControl.Location.X + digitalControl.TextBoxElem.Parent.Location.X + digitalControl.TextBoxElem.Location.X,
+            digitalControl.Location.Y + digitalControl.TextBoxElem.Parent.Location.Y + digitalControl.TextBoxElem.Location.Y);
         digitalSerialization.TexBoxPosition = digitalControl.Attributes.TextPosition;
         digitalSerialization.TexBoxSize = digitalControl.TextBoxElem.Size;
         digitalSerialization.TexBoxText = digitalControl.TextBoxElem.Text;

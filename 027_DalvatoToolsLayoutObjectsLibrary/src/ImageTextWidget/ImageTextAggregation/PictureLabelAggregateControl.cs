@@ -69,6 +69,10 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.ImageTextAggregatio
 
             AllowDrop = true;
             pbxPicture.AllowDrop = true;
+            pbxPicture.DragEnter += new System.Windows.Forms.DragEventHandler(this.ImageTextControl_DragEnter);
+            pbxPicture.DragOver += new System.Windows.Forms.DragEventHandler(this.ImageTextControl_DragOver);
+            pbxPicture.DragDrop += new System.Windows.Forms.DragEventHandler(this.ImageTextControl_DragDrop);
+            pbxPicture.DragLeave += new System.EventHandler(this.ImageTextControl_DragLeave);
             label.AllowDrop = true;
 
             label.Width = LayoutHelper.TEXTBOX_INIT_WIDTH;
