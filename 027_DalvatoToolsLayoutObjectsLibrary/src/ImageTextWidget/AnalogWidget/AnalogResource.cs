@@ -52,10 +52,18 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.AnalogWidget
                 // stays non-null after construction.
                 if (value != null)
                 {
+                    _analogResourceData.PropertyChanged -= AnalogResourceData_PropertyChanged;
                     _analogResourceData = value;
-                    // Assigning a new data object refreshes with a null name, which RefreshData
-                    // treats as empty, so no branch matches and only RefreshThis runs; the old
-                    // object's PropertyChanged subscription is not moved to the new one.
+                    // The new data object takes over PropertyChanged and its values are pushed to the
+                    // controls.
+                    _analogResourceData.PropertyChanged += AnalogResourceData_PropertyChanged;
+                    foreach (string name in new[]
+                             {
+                                 "ContainerBackColor", "ContainerLocation", "ContainerSize", "ContainerName", "Text",
+                                 "TextContentAlign", "TextLocation", "TextFont", "TextColor", "TextBackgroundColor",
+                                 "TextSize"
+                             })
+                        RefreshData(name);
                     RefreshData(null);
                 }
             }

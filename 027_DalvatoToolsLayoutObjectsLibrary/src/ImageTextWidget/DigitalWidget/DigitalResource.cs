@@ -34,9 +34,19 @@ public class DigitalResource : BoxControlBase
             // object triggers a full refresh.
             if (value != null)
             {
+                if (_digitalResourceData != null)
+                    _digitalResourceData.PropertyChanged -= DigitalResourceData_PropertyChanged;
                 _digitalResourceData = value;
-                // The new data object is not subscribed to PropertyChanged here, so only the one
-                // created in the constructor drives per-property updates.
+                // The new data object takes over PropertyChanged and its values are pushed to the
+                // controls.
+                _digitalResourceData.PropertyChanged += DigitalResourceData_PropertyChanged;
+                foreach (string name in new[]
+                         {
+                             "ContainerBackColor", "ContainerLocation", "ContainerSize", "ContainerName", "Text",
+                             "TextContentAlign", "TextLocation", "TextFont", "TextColor", "TextBackgroundColor",
+                             "TextSize", LayoutHelper.PROPERTY_MULTISTATE_IMAGE_PATTERN
+                         })
+                    RefreshData(name);
                 RefreshData(null);
             }
         }
