@@ -29,7 +29,12 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.ImageTextAggregatio
             {
                 if (value != null)
                 {
+                    if (_imageTextData != null)
+                    {
+                        _imageTextData.PropertyChanged -= ImageTextData_PropertyChanged;
+                    }
                     _imageTextData = value;
+                    _imageTextData.PropertyChanged += ImageTextData_PropertyChanged;
                     RefreshData(null);
                 }
             }
@@ -235,6 +240,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget.ImageTextAggregatio
             }
             else if (propertyChanged.Equals("PictureRotation"))
             {
+                if (pbxPicture.Image != null)
                 switch (Attributes.PictureRotation)
                 {
                     case PictureElementRotation.RotateRight: pbxPicture.Image.RotateFlip(RotateFlipType.Rotate90FlipNone); break;
