@@ -188,8 +188,10 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget
             {
                 if (value != null)
                 {
+                    _imageTextData.PropertyChanged -= new PropertyChangedEventHandler(ImageTextData_PropertyChanged);
                     _imageTextData = value;
-                    RefreshData(null);
+                    _imageTextData.PropertyChanged += new PropertyChangedEventHandler(ImageTextData_PropertyChanged);
+                    RefreshData(string.Empty);
                 }
             }
         }

@@ -50,7 +50,12 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget
             DragLeave += (sender, e) => UndoDragAndDropStyleChanges();
 
             _data = CreateData();
-            _data.PropertyChanged += (sender, e) => RefreshData(e.PropertyName);
+            _data.PropertyChanged += Data_PropertyChanged;
+        }
+
+        private void Data_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            RefreshData(e.PropertyName);
         }
 
         /// <summary>
@@ -70,7 +75,9 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget
             {
                 if (value != null)
                 {
+                    _data.PropertyChanged -= Data_PropertyChanged;
                     _data = value;
+                    _data.PropertyChanged += Data_PropertyChanged;
                     RefreshData(null);
                 }
             }
