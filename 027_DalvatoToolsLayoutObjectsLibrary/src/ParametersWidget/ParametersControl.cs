@@ -76,9 +76,8 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.ParametersWidget
         private void ParametersControl_DragOver(object sender, DragEventArgs e)
         {
             Point tempDropPoint = this.PointToClient(new Point(e.X, e.Y));
-            // This runs the drop logic on each drag move, so the first row's label updates before
-            // the mouse is released.
-            CustomDragDrop(e);
+            // This only sets the drag effect on each drag move; the label changes on drop.
+            CustomDragEnter(e);
         }
 
         private void CustomDragDrop(DragEventArgs e)
