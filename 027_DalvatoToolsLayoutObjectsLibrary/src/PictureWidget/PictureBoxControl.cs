@@ -28,7 +28,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.PictureWidget
 
         /// <summary>
         /// Owned by this control; the constructor subscribes to its PropertyChanged, and the setter
-        /// replaces it without moving that subscription.
+        /// moves that subscription to the new object.
         /// </summary>
         private PictureBoxData _pictureBoxData;
         #endregion
@@ -47,7 +47,9 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.PictureWidget
                 // Null is ignored, so Attributes is never null after construction.
                 if (value != null)
                 {
+                    this._pictureBoxData.PropertyChanged -= new PropertyChangedEventHandler(this.PictureBoxData_PropertyChanged);
                     this._pictureBoxData = value;
+                    this._pictureBoxData.PropertyChanged += new PropertyChangedEventHandler(this.PictureBoxData_PropertyChanged);
                     // A null property name makes RefreshData repaint without applying any
                     // single-property rule.
                     this.RefreshData((IEquatable<string>)null);
@@ -85,9 +87,13 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.PictureWidget
         public PictureBoxControl()
         {
             InitializeComponent();
-            // Drop is enabled on the inner picture, while the drag handlers are wired on the outer
-            // control.
+            // Drop is enabled on the inner picture, whose drag events are routed to the outer
+            // control's handlers.
             pbxPicture.AllowDrop = true;
+            pbxPicture.DragEnter += new System.Windows.Forms.DragEventHandler(this.PictureBoxControl_DragEnter);
+            pbxPicture.DragOver += new System.Windows.Forms.DragEventHandler(this.PictureBoxControl_DragOver);
+            pbxPicture.DragDrop += new System.Windows.Forms.DragEventHandler(this.PictureBoxControl_DragDrop);
+            pbxPicture.DragLeave += new System.EventHandler(this.PictureBoxControl_DragLeave);
             this._pictureBoxData = new PictureBoxData();
             _pictureBoxData.PropertyChanged += new PropertyChangedEventHandler(this.PictureBoxData_PropertyChanged);
         }
