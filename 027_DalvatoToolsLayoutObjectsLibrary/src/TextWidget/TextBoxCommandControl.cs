@@ -32,11 +32,13 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
             set
             {
                 // A null assignment is ignored, so Attributes is never null after construction;
-                // RefreshData(null) runs after a new value is set.
+                // RefreshData(string.Empty) runs after a new value is set.
                 if (value != null)
                 {
+                    _textBoxCommandData.PropertyChanged -= TextBoxCommandData_PropertyChanged;
                     _textBoxCommandData = value;
-                    RefreshData(null);
+                    _textBoxCommandData.PropertyChanged += TextBoxCommandData_PropertyChanged;
+                    RefreshData(string.Empty);
                 }
             }
         }
