@@ -39,9 +39,12 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
                 // setter.
                 if (value != null)
                 {
+                    if (_textBoxData != null)
+                        _textBoxData.PropertyChanged -= TextBoxData_PropertyChanged;
                     _textBoxData = value;
+                    _textBoxData.PropertyChanged += TextBoxData_PropertyChanged;
                     // RefreshData calls Equals on its argument, so passing null here throws.
-                    RefreshData(null);
+                    RefreshData(string.Empty);
                 }
             }
         }
@@ -68,8 +71,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
 
             // Inizializzazione dei dati per la gestione dei property changed
             _textBoxData = new TextBoxData();
-            // Only this initial instance is subscribed. An object assigned later through
-            // Attributes does not trigger refreshes.
+            // An object assigned later through Attributes is subscribed in its setter.
             _textBoxData.PropertyChanged += TextBoxData_PropertyChanged;
         }
 
