@@ -38,10 +38,11 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
                 // setter.
                 if (value != null)
                 {
+                    _textBoxParameterData.PropertyChanged -= TextBoxParameterData_PropertyChanged;
                     _textBoxParameterData = value;
-                    // RefreshData calls Equals on its argument, so passing null here throws before
-                    // any refresh happens.
-                    RefreshData(null);
+                    _textBoxParameterData.PropertyChanged += TextBoxParameterData_PropertyChanged;
+                    // An empty name matches no property branch, so only the final refresh runs.
+                    RefreshData(string.Empty);
                 }
             }
         }
@@ -70,8 +71,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.TextWidget
 
             // Inizializzazione dei dati per la gestione dei property changed
             _textBoxParameterData = new TextBoxParameterData();
-            // Only the instance created here is subscribed. An object assigned later through
-            // Attributes does not raise RefreshData on its own changes.
+            // The subscription moves to any object assigned later through Attributes.
             _textBoxParameterData.PropertyChanged += TextBoxParameterData_PropertyChanged;
         }
 
