@@ -328,7 +328,10 @@ namespace Dalvato.Go.Services.DataTransfer.Common
 			var carrier = DataExchangerManager.Exchanger.GetRealTimeData();
 			if (carrier == null)
 			{
-				return new AuthenticatedIdle(CommandCodes.Error, new byte[] { 17 });
+				if (authenticated)
+					return new AuthenticatedIdle(CommandCodes.Error, new byte[] { 17 });
+
+				return new Disconnect();
 			}
 
 			var state = ChunkState.None;
