@@ -84,10 +84,10 @@ namespace Dalvato.Go.Business.Actions
         // first.
         if (BadModels == null)
           return false;
-        if (BadModels.Contains(modelName))
+        if (BadModels.Contains(modelName, StringComparer.OrdinalIgnoreCase))
           return false;
         // A null good list allows every model that is not on the bad list.
-        return GoodModels == null || GoodModels.Contains(modelName);
+        return GoodModels == null || GoodModels.Contains(modelName, StringComparer.OrdinalIgnoreCase);
       }
 
       public static bool IsAvailable(ResourceId commandId)
