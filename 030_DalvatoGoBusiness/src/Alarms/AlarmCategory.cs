@@ -177,8 +177,8 @@ namespace Dalvato.Go.Business.Alarms
         {
             get
             {
-                // Name must not be null here, as Regex.Match throws on null input.
-                Match match = PriorityInNameRegex.Match(Name);
+                // A null Name is matched as an empty string, so it yields the fallback.
+                Match match = PriorityInNameRegex.Match(Name ?? "");
                 return match.Success ? TryParseExtension.TryParse<short>(match.Groups["priority"].Value, 0, 1000, 100, null) : (short)100;
             }
         }
@@ -235,9 +235,8 @@ namespace Dalvato.Go.Business.Alarms
             if (hierarchy == Hierarchy) return DoesActivate(alarmCoordinates);
 
             var evaluation = Evaluate(GenericSettings.SystemLanguage.Culture, hierarchy, DeviceFilter, AlarmFilter);
-            // Evaluate can return null here, which would throw when a non-universal filter is
-            // checked.
-            return (AppliesToAllDevices || evaluation.FirstItem.Contains(alarmCoordinates.DeviceCoordinates)) && (AppliesToAllAlarms || evaluation.SecondItem.Contains(alarmCoordinates));
+            // Evaluate can return null here, in which case a non-universal filter does not match.
+            return (AppliesToAllDevices || (evaluation != null && evaluation.FirstItem.Contains(alarmCoordinates.DeviceCoordinates))) && (AppliesToAllAlarms || (evaluation != null && evaluation.SecondItem.Contains(alarmCoordinates)));
         }
 
         public List<TimeInterval> GetSchedule(TimeInterval encompassing, int granularityInMinutes = 5) => AbstractTimeframe.GetSchedule(Timeframes, encompassing, granularityInMinutes);
