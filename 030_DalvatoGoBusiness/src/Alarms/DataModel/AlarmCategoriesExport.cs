@@ -112,8 +112,9 @@ namespace Dalvato.Go.Business.Alarms.DataModel
             {
                 var guid = Guid.NewGuid();
                 var id = guid.ToString();
-                // The id is recorded before the type check, so actions skipped below can still be
-                // referenced by a category, and that reference points at nothing on import.
+                // The id is recorded before the type check, so actions skipped below (other than
+                // command actions, whose id is cleared) can still be referenced by a category, and
+                // that reference points at nothing on import.
                 actionsDictionary.Add(businessAction.PersistenceState.Id, id);
 
                 var sendingAction = businessAction as SendingAction;
@@ -197,6 +198,7 @@ namespace Dalvato.Go.Business.Alarms.DataModel
                         else
                         {
                             Tracer.Trace(TraceLevel.Error, $"Command action '{businessAction}' has no valid settings and has not been exported.");
+                            actionsDictionary[businessAction.PersistenceState.Id] = null;
                         }
                        
                         break;
@@ -235,7 +237,10 @@ namespace Dalvato.Go.Business.Alarms.DataModel
                     // Throws KeyNotFoundException if the category uses an action that was not in
                     // businessActions.
                     var exportedId = actionsDictionary[timeframeAction.PersistenceState.Id];
-                    alarmCategoryDataModel.Actions.Add(exportedId);
+                    if (exportedId != null)
+                    {
+                        alarmCategoryDataModel.Actions.Add(exportedId);
+                    }
                 }
 
                 foreach (var timeframe in alarmCategory.Timeframes)
