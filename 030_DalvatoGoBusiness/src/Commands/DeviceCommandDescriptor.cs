@@ -106,6 +106,11 @@ namespace Dalvato.Go.Business.Commands
             return ((((obj.Description != null) ? obj.Description.GetHashCode() : 0)*397) ^ ((obj.Id != null) ? obj.Id.GetHashCode() : 0))*397 ^ obj.IsExtended.GetHashCode();
         }
 
+        public override int GetHashCode()
+        {
+            return GetHashCode(this);
+        }
+
 
         /// <summary>
         /// Returns a string that represents the current object.
