@@ -161,9 +161,12 @@ namespace Dalvato.Go.Business.Commands
 			// Subscribers are notified before the operation is dropped from the pending set.
 			OnExecutionCompleted(e.OperationId, e.HasErrors);
 
-			if (AsynchronousExecutedOperations.ContainsKey(e.OperationId))
+			lock (_asynchronousExecutionSynchronization)
 			{
-				AsynchronousExecutedOperations.Remove(e.OperationId);
+				if (AsynchronousExecutedOperations.ContainsKey(e.OperationId))
+				{
+					AsynchronousExecutedOperations.Remove(e.OperationId);
+				}
 			}
 		}
 
@@ -288,6 +291,8 @@ namespace Dalvato.Go.Business.Commands
 			{
 				var arg = commandArg;
 				var argument = Arguments.Find(x => x.Id == arg.Id);
+				if (argument == null)
+					continue;
 				var conversion = commandArg.EmptyValue;
 
 				conversion.SetValue(argument.AsObject);
