@@ -16,7 +16,7 @@ namespace Dalvato.Go.Business.Connections
         protected ATModemMedium Modem { get { return Medium as ATModemMedium; } }
 
         private readonly object _connectionSynchronization = new object();
-        private readonly object _modemInUse = new object();
+        private static readonly object _modemInUse = new object();
         Thread _disconnectionThread;
 
         private readonly object _synch = new object();
@@ -173,7 +173,8 @@ namespace Dalvato.Go.Business.Connections
                     return false;
                 }
 
-                if (ConnectionFactory.ModemsInUse.ContainsKey(Modem))
+                if (ConnectionFactory.ModemsInUse.ContainsKey(Modem)
+                    && ConnectionFactory.ModemsInUse[Modem] == this)
                 {
                     ConnectionFactory.ModemsInUse.Remove(Modem);
                 }
