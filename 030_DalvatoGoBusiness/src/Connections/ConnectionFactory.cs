@@ -656,12 +656,12 @@ namespace Dalvato.Go.Business.Connections
 
             bool entryOk = RasManagerWrap.CreateEntry(entryName, user, password, phone, atModem.RASName);
 
-            // Indexing [0] requires the enumeration to return at least one entry.
+            // When there is no archived entry, an empty name is logged.
             string[] archivedEntry = RasManagerWrap.EnumArchivedEntries();
 
             Tracer.Trace(TraceLevel.Notice, typeof(ConnectionFactory), "GetModemPppOverEthernetConnection", null,
                          $"CreateEntry with these parameters. entryName: {entryName} user: {user} phone: {phone} rasName: {atModem.RASName} with result: {entryOk}\n" +
-                         "                                   archivedEntry[0]: <" + archivedEntry[0] + ">\n" +
+                         "                                   archivedEntry[0]: <" + archivedEntry.FirstOrDefault() + ">\n" +
                          "                                   LastError: " + RasHelper.RasManagerWrapGetLastExceptionError_Decoded());
 
             // Without a successful RAS entry the method returns null, and AddConnection then

@@ -435,9 +435,8 @@ namespace Dalvato.Go.Business.Connections
             #region Get archived entry
             string[] archivedEntry = RasManagerWrap.EnumArchivedEntries();
 
-            // This requires at least one archived entry; an empty array throws
-            // IndexOutOfRangeException here.
-            Tracer.Trace(TraceLevel.Verbose, member + " - archivedEntry[0]: <" + archivedEntry[0] + ">");
+            // When there is no archived entry, an empty name is logged.
+            Tracer.Trace(TraceLevel.Verbose, member + " - archivedEntry[0]: <" + archivedEntry.FirstOrDefault() + ">");
             #endregion
 
             #region Dial up
@@ -506,9 +505,8 @@ namespace Dalvato.Go.Business.Connections
             #region Get archived entry
             string[] archivedEntry = RasManagerWrap.EnumArchivedEntries();
 
-            // This requires at least one archived entry; an empty array throws
-            // IndexOutOfRangeException here.
-            Tracer.Trace(TraceLevel.Verbose, member + " - archivedEntry[0]: <" + archivedEntry[0] + ">");
+            // When there is no archived entry, an empty name is logged.
+            Tracer.Trace(TraceLevel.Verbose, member + " - archivedEntry[0]: <" + archivedEntry.FirstOrDefault() + ">");
             #endregion
 
             #region Dial up
