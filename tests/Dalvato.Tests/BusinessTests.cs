@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using Dalvato.Go.Business;
+using Dalvato.Go.Business.Data.Historical;
 using Dalvato.Go.Business.Functions;
 using Dalvato.Go.Business.Permissions;
 using Dalvato.Go.Business.UserActivityLogging;
@@ -89,6 +92,53 @@ namespace Dalvato.Tests
             Assert.Equal(BusinessFunctionAccessingResult.PermissionDenied, BusinessFunctions.AlarmConfiguration.CanBeAccessedBy(user));
             group.SetPermission(UserPermissions.Instance.GetPermission(PermissionIds.AlarmConfiguration));
             Assert.Equal(BusinessFunctionAccessingResult.Ok, BusinessFunctions.AlarmConfiguration.CanBeAccessedBy(user));
+        }
+
+        [Fact]
+        public void ARejectedDocumentUploadKeepsTheTemplatesDocument()
+        {
+            string templateId = Guid.NewGuid().ToString();
+            string folder = Directory.CreateDirectory(Path.Combine(Paths.TempFolder, templateId)).FullName;
+            string manual = Path.Combine(folder, "manual.pdf");
+            File.WriteAllText(manual, "manual");
+            string program = Path.Combine(folder, "setup.exe");
+            File.WriteAllText(program, "program");
+            var assets = new LeanFileSystemAssetManager();
+
+            Assert.Equal(LeanFileSystemAssetManager.UploadFileResult.Ok, assets.PutDocument(templateId, manual));
+            Assert.Equal(LeanFileSystemAssetManager.UploadFileResult.InvalidDocumentExtension, assets.PutDocument(templateId, program));
+            Assert.EndsWith("/" + templateId + "/files/manual.pdf", assets.GetDeviceDocumentUrl(templateId));
+        }
+
+        [Fact]
+        public void ATemplateResourceWithoutTagsIsNotAcquired()
+        {
+            var template = new LeanDeviceTemplate();
+            template.AddResource(new LeanResourceDescriptor { Id = new ResourceId("INP00001") });
+
+            Assert.Empty(template.GetAcquiredResources());
+        }
+
+        [Fact]
+        public void HistoricalDataPulledInBatchesLosesNoRecord()
+        {
+            List<IHistoricalCoalescence> records = Enumerable.Range(0, 5)
+                .Select(i => (IHistoricalCoalescence)LeanDataCoalescence.Create(null, new DateTime(2024, 1, 1).AddMinutes(15 * i), CoalescenceType.SynchronousBased))
+                .ToList();
+            var request = new LeanDataRequest(null, r => records, null, null);
+
+            request.Start();
+            try
+            {
+                List<IHistoricalCoalescence> pulled = request.Pull(2).ToList();
+                pulled.AddRange(request.Pull(2));
+                pulled.AddRange(request.Pull(2));
+                Assert.Equal(records, pulled);
+            }
+            finally
+            {
+                request.Stop();
+            }
         }
     }
 }

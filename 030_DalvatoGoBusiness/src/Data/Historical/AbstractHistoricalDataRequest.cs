@@ -298,6 +298,7 @@ public abstract class AbstractHistoricalDataRequest : IHistoricalDataRequest
     public void InvalidateOptions()
     {
         _profileOnSynchronousOnly = null;
+        _deviceSet = null;
     }
     
     /// <inheritdoc/>
@@ -345,9 +346,9 @@ public abstract class AbstractHistoricalDataRequest : IHistoricalDataRequest
         if (!continuingCondition())
             yield break;
         
-        var coalescence = Pull();
-        // The check on count follows the Pull, so asking for n items may consume one item beyond
-        // the n returned; with n = 2, three items are pulled and the third is lost.
+        var coalescence = count < n ? Pull() : null;
+        // The check on count precedes each Pull, so asking for n items consumes at most the n
+        // items returned.
         while (coalescence != null && count < n)
         {
             yield return coalescence;
@@ -357,8 +358,8 @@ public abstract class AbstractHistoricalDataRequest : IHistoricalDataRequest
             if (!continuingCondition())
                 yield break;
             
-            coalescence = Pull();
             count++;
+            coalescence = count < n ? Pull() : null;
         }   
         Tracer.Trace(TraceLevel.Debug, $"Historical data request {Name} has retrieved {count} coalescences.");
     }
