@@ -183,7 +183,7 @@ public class CompositeDataRequest : IHistoricalDataRequest, IDeepCloneable<Compo
     public IGeneralHierarchy? GetHierarchyAt(Int32 id) => Old.GetHierarchyAt(id) ?? Lean.GetHierarchyAt(id);
     
     /// <inheritdoc/>
-    public void Invalidate() { Lean?.Invalidate(); Old?.Invalidate(); }
+    public void Invalidate() { _aggregatedHierarchy = null; Lean?.Invalidate(); Old?.Invalidate(); }
 
     /// <inheritdoc/>
     public void InvalidateOptions() { Lean?.InvalidateOptions(); Old?.InvalidateOptions();; }
@@ -222,6 +222,7 @@ public class CompositeDataRequest : IHistoricalDataRequest, IDeepCloneable<Compo
     {
         // Materialized once so both sub-requests receive the same items.
         var asList = coordinates.ToList(); // to avoid double enumeration
+        _aggregatedHierarchy = null;
         Lean.SetCoordinates(asList);
         Old.SetCoordinates(asList);
     }
