@@ -521,8 +521,8 @@ namespace Dalvato.Go.Business.Data.Historical
                         _deviceValues[deviceValueIndex].Historical = HistoricalStatus.Present;
                 }
 
-                // HasData is set whenever a value was written, including Void.
-                HasData = true;
+                // HasData is set only when a non-Void value was written.
+                HasData = HasData || value != HistoricalResourceValue.Void;
             }
         }
     }
