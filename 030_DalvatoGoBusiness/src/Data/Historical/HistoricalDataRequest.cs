@@ -15,6 +15,7 @@ namespace Dalvato.Go.Business.Data.Historical {
         private CompactSite _aggregatedSite;
         private List<CompactSite> _sites;
         private static int instanceCount;
+        private readonly Func<bool> _externalEndingCondition;
 
         /* The coalescenceRetriever may decide to give the part or all of the records which exist between from and until.
          * Resource coalesce depends on resource operation type:
@@ -30,6 +31,7 @@ namespace Dalvato.Go.Business.Data.Historical {
             this.Name = $"Old#{this.Id}";
             this.SiteFinder = siteFinder;
             this.Retriever = coalescenceRetriever;
+            this._externalEndingCondition = endingCondition;
             // Checks this request's own running state first, so a stopped request ends even when
             // no external condition was given.
             this._endingCondition = () => !this.IsRunning || (endingCondition?.Invoke() ?? false);
@@ -54,9 +56,9 @@ namespace Dalvato.Go.Business.Data.Historical {
             => ((IDeepCloneable<HistoricalDataRequest>)this).DeepClone();
 
         HistoricalDataRequest IDeepCloneable<HistoricalDataRequest>.DeepClone() {
-            // Passes the already wrapped ending condition, so the clone's condition also consults
-            // this instance's running state.
-            var clone = new HistoricalDataRequest(this.Retriever, this.SiteFinder, this._endingCondition, this.ProfileReferenceGetter, this.OptionsReferenceGetter) {
+            // Passes the external ending condition only, so the clone's condition consults
+            // the clone's own running state.
+            var clone = new HistoricalDataRequest(this.Retriever, this.SiteFinder, this._externalEndingCondition, this.ProfileReferenceGetter, this.OptionsReferenceGetter) {
                 _sites = this._sites == null ? null : [.. this._sites],
                 _aggregatedSite = this._aggregatedSite?.DeepClone()
             };
