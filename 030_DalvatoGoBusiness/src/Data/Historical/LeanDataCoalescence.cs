@@ -192,9 +192,12 @@ namespace Dalvato.Go.Business.Data.Historical
                     var value = source[coordinate];
                     if (value is not null)
                     {
-                        // Add keeps the current timestamp, and fails if the key already holds a
-                        // value with a null Value, so such entries stay unfilled.
-                        Add(coordinate, value, Timestamp);
+                        // Add keeps the current timestamp; if the key already holds a value with a
+                        // null Value, the entry is overwritten through the indexer instead.
+                        if (!Add(coordinate, value, Timestamp))
+                        {
+                            this[coordinate] = value;
+                        }
                     }
                 }
             }
