@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.Data.Historical;
+using Dalvato.Go.Business.Data.Historical.Reports;
 using Dalvato.Go.Business.Functions;
 using Dalvato.Go.Business.Permissions;
 using Dalvato.Go.Business.UserActivityLogging;
@@ -138,6 +140,25 @@ namespace Dalvato.Tests
             finally
             {
                 request.Stop();
+            }
+        }
+
+        [Fact]
+        public void AFailingHistoricalExportIsReportedAsFailed()
+        {
+            var request = new LeanDataRequest(null, r => throw new IOException("The archive cannot be read."), null, null);
+            HistoricalDataExportSettings settings = HistoricalDataExportSettings.Excel(new CultureInfo("en-GB"));
+            settings.SkipHeaders = true;
+            string file = Path.GetTempFileName();
+
+            try
+            {
+                Assert.True(DataExportCsvFile.TrySaveCsvTo(file, request, settings).IsError);
+            }
+            finally
+            {
+                request.Stop();
+                File.Delete(file);
             }
         }
     }

@@ -62,8 +62,7 @@ namespace Dalvato.Go.Business.Data.Historical.Reports
 
         /// <summary>
         /// Core export. It returns the number of data rows written, not counting the two header
-        /// lines or the blank separator lines. Any exception is traced and turns into 0, so callers
-        /// cannot tell a failure apart from an empty result.
+        /// lines or the blank separator lines. Any exception is traced and then rethrown.
         /// </summary>
         public static int GenerateHistorical(Action<string> writer, IHistoricalDataRequest request, HistoricalDataExportSettings settings)
         {
@@ -101,7 +100,7 @@ namespace Dalvato.Go.Business.Data.Historical.Reports
             catch (Exception e)
             {
                 Tracer.Trace(TraceLevel.Error, typeof(DataExportCsvFile), nameof(GenerateHistorical) + "(Action<String>, HistoricalDataRequest, HistoricalDataExportSettings)", new object[] {writer, request, settings}, "Error while exporting historical data.", e);
-                return 0;
+                throw;
             }
         }
 
@@ -115,7 +114,7 @@ namespace Dalvato.Go.Business.Data.Historical.Reports
             try
             {
                 // This mutates the caller's request options. Empty slots keep every row at a fixed
-                // column count, so field i lines up with columnHeader[i].
+                // column count, so each value field lines up with its column header.
                 request.Options.FillEmptyResultSlots = true;
                 string csvData = GenerateHistorical(request, settings);
                 writer("[");
@@ -129,46 +128,61 @@ namespace Dalvato.Go.Business.Data.Historical.Reports
                 // field below. The text after the final newline is an empty element.
                 string[] lines = csvData.Split('\n');
                 int nLine = 0;
+                int headerLines = settings.SkipHeaders ? 0 : 2;
+                int timestampIndex = settings.ShowCoalescenceType ? 1 : 0;
+                int valueOffset = timestampIndex + (settings.ShowContextChangeRecords ? 1 : 0);
+                bool wroteObject = false;
                 foreach (string line in lines)
                 {
                     List<string> rowParts = new List<string>();
                     string[] parts = line.Split(new string[] {settings.FieldSeparator}, StringSplitOptions.None);
-                    // Lines with a single field, such as the blank configuration separator and the
-                    // trailing empty element, produce no object.
-                    if (parts.Length > 1)
+                    // Header lines, and lines whose field count differs from a data row (such as
+                    // the blank configuration separator, the trailing empty element, error and
+                    // context-change rows), produce no object.
+                    if (nLine++ >= headerLines && parts.Length > 1 && parts.Length == valueOffset + columnHeader.Length)
                     {
                         for (int i = 0; i < parts.Length; i++)
                         {
-                            if (columnHeader[i] == "Timestamp")
+                            if (i == timestampIndex)
                             {
                                 // The timestamp is parsed back with the same format and culture it
                                 // was written with, then emitted as UTC in round-trip "O" form.
                                 DateTime timestamp = DateTime.ParseExact(parts[i].Replace("\r", ""), settings.DateTimeFormat, settings.CultureInfo).ToUniversalTime();
-                                rowParts.Add(string.Format("'{0}':'{1:O}'", columnHeader[i], timestamp));
+                                rowParts.Add(string.Format("\"{0}\":\"{1:O}\"", columnHeader[0], timestamp));
                             }
-                            else
+                            else if (i > valueOffset)
                             {
                                 string value = parts[i].Replace("\r", "");
                                 if (!string.IsNullOrEmpty(value))
                                 {
-                                    // Decimal commas become dots so numbers are valid JSON. Any
-                                    // other comma in the text is changed as well.
+                                    // Decimal commas become dots so numbers are valid JSON. Other
+                                    // text is written as a JSON string.
                                     string cleanValue = value.Replace(",", ".");
-                                    rowParts.Add("'" + columnHeader[i] + "':" + cleanValue);
+                                    double number;
+                                    if (double.TryParse(cleanValue, NumberStyles.Float, CultureInfo.InvariantCulture, out number) && !double.IsNaN(number) && !double.IsInfinity(number))
+                                    {
+                                        cleanValue = number.ToString("R", CultureInfo.InvariantCulture);
+                                    }
+                                    else
+                                    {
+                                        cleanValue = "\"" + value.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+                                    }
+
+                                    rowParts.Add("\"" + columnHeader[i - valueOffset] + "\":" + cleanValue);
                                 }
                             }
+                        }
+
+                        // A comma goes before every object except the first.
+                        if (wroteObject)
+                        {
+                            writer(",");
                         }
 
                         writer("{");
                         writer(string.Join(",", rowParts.ToArray()));
                         writer("}");
-                    }
-
-                    // A comma goes after every element except the last two lines. The final array
-                    // element is the empty tail after the last CRLF.
-                    if (++nLine < lines.Length - 1)
-                    {
-                        writer(",");
+                        wroteObject = true;
                     }
                 }
 
@@ -209,9 +223,8 @@ namespace Dalvato.Go.Business.Data.Historical.Reports
         }
 
         /// <summary>
-        /// Wraps the file export. GenerateHistorical already traces and swallows its own errors, so
-        /// in practice only the StreamWriter opening or the final flush can reach the Failed branch
-        /// here.
+        /// Wraps the file export. Any error while opening, writing or flushing the file reaches the
+        /// Failed branch here.
         /// </summary>
         public static DataExportResult TrySaveCsvTo(string filePath, IHistoricalDataRequest request, HistoricalDataExportSettings settings)
         {
