@@ -89,7 +89,7 @@ namespace Dalvato.Go.Business.Data.Historical.Reports
                     ? FallBack.Font.Family
                     : _family.ToLower();
 
-                if (!string.IsNullOrEmpty(family))
+                if (string.IsNullOrEmpty(family))
                     family = DefaultFontFamilyName;
 
                 return family;
