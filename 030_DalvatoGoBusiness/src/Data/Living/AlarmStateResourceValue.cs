@@ -305,10 +305,11 @@ namespace Dalvato.Go.Business.Data.Living
     {
       if (this._disposed)
         return;
-      // Only the AlarmAdded subscription is released. The handler on the current Alarm stays
-      // attached.
+      // The AlarmAdded subscription and the handler on the current Alarm are both released.
       if (this._alarmComputer != null)
         this._alarmComputer.AlarmAdded -= this.AlarmProviderAlarmAdded;
+      if (this._alarm != null)
+        this._alarm.ValueChanged -= AlarmValueChanged;
       this._disposed = true;
     }
 
