@@ -72,6 +72,8 @@ namespace Dalvato.Go.Business.Data.Serializers.Versions
             set
             {
                 _site = value;
+                _total = null;
+                _synchronous = null;
                 Initialize();
             }
         }
@@ -634,7 +636,7 @@ namespace Dalvato.Go.Business.Data.Serializers.Versions
                 var list = new List<byte>();
                 // Builds the least significant byte first, so result[0] is the low byte. Example:
                 // 300 gives 0x2C 0x01.
-                while (workingValue != decimal.Zero)
+                while (workingValue != decimal.Zero && list.Count < binaryRepresentationLength)
                 {
                     var remainder = workingValue % DecimalBase256;
                     if (remainder < decimal.Zero)
