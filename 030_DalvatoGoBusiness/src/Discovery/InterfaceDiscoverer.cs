@@ -97,12 +97,12 @@ namespace Dalvato.Go.Business.Discovery
         {
             get
             {
-                // Resource-found addresses do not count here, only addresses in DeviceFound or
-                // Missed state.
+                // Counts addresses in DeviceFound, ResourcesFound or Missed state.
                 return ScanRange.Count(di =>
                 {
                     var state = this[di];
-                    return state == AddressDiscoveryState.DeviceFound || state == AddressDiscoveryState.Missed;
+                    return state == AddressDiscoveryState.DeviceFound || state == AddressDiscoveryState.ResourcesFound ||
+                           state == AddressDiscoveryState.Missed;
                 });
             }
         }
