@@ -5,6 +5,7 @@ using System.Linq;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.Data.Historical;
 using Dalvato.Go.Business.Data.Historical.Reports;
+using Dalvato.Go.Business.Filters.Adaptive;
 using Dalvato.Go.Business.Functions;
 using Dalvato.Go.Business.Permissions;
 using Dalvato.Go.Business.UserActivityLogging;
@@ -160,6 +161,20 @@ namespace Dalvato.Tests
                 request.Stop();
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void AnAlarmCategorysFiltersOnNamesWithAnAmpersandAreReadBack()
+        {
+            var alarm = new AdaptiveResourceSelector { FilterOnName = "Door \"A\" & B" };
+            var device = new AdaptiveDeviceSelector { FilterOnName = "Cold room <1> & 2" };
+            var line = new AdaptiveInterfaceSelector { FilterOnName = "Line A&B" };
+            line.Devices.Add(device);
+
+            Assert.Equal("Door \"A\" & B", AdaptiveFilter.GetResourceSelectors(alarm.ToXml()).Single().FilterOnName);
+            AdaptiveInterfaceSelector readLine = AdaptiveFilter.GetInterfaceSelectors(line.ToXml()).Single();
+            Assert.Equal("Line A&B", readLine.FilterOnName);
+            Assert.Equal("Cold room <1> & 2", readLine.Devices.Single().FilterOnName);
         }
     }
 }

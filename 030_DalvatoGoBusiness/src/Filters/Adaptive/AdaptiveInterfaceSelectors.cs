@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
+using System.Security;
 using System.Xml.Serialization;
 using Dalvato.Go.Business.Network;
 using Dalvato.Go.Common;
@@ -26,12 +27,12 @@ namespace Dalvato.Go.Business.Filters.Adaptive
 
         public string ToXml()
         {
-            // Attribute values are inserted without XML escaping; child device selectors are
+            // Attribute values are XML-escaped; child device selectors are
             // written in list order with no separator.
             return string.Format(
                 "<interface id=\"{0}\" name=\"{1}\">{2}</interface>",
-                FilterOnId,
-                FilterOnName,
+                SecurityElement.Escape(FilterOnId),
+                SecurityElement.Escape(FilterOnName),
                 Devices.Select(f => f.ToXml()).Listing("")
             );
         }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
+using System.Security;
 using System.Xml.Serialization;
 using Dalvato.Go.Business.Network;
 using Dalvato.Go.Business.Presentation;
@@ -127,8 +128,8 @@ namespace Dalvato.Go.Business.Filters.Adaptive
         public string ToXml()
         {
             // Writes the normalized HACCP value ("1", "0" or "*"), so "true" read in comes back
-            // out as "1"; values are not XML-escaped.
-            return "<resource id=\"" + FilterOnId + "\" name=\"" + FilterOnName + "\" type=\"" + FilterOnTypeAsString + "\" isHaccp=\"" + FilterOnHaccp +  "\"/>";
+            // out as "1"; values are XML-escaped.
+            return "<resource id=\"" + SecurityElement.Escape(FilterOnId) + "\" name=\"" + SecurityElement.Escape(FilterOnName) + "\" type=\"" + SecurityElement.Escape(FilterOnTypeAsString) + "\" isHaccp=\"" + SecurityElement.Escape(FilterOnHaccp) +  "\"/>";
         }
 
 

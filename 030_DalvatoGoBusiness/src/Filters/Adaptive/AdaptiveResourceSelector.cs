@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
+using System.Security;
 using System.Xml.Serialization;
 
 namespace Dalvato.Go.Business.Filters.Adaptive
@@ -272,7 +273,7 @@ namespace Dalvato.Go.Business.Filters.Adaptive
             // no separator.
             return string.Format(
                 "<device address=\"{0}\" model=\"{1}\" name=\"{2}\" protocol=\"{3}\">{4}</device>",
-                FilterOnAddress, FilterOnModel, FilterOnName, Protocol, Resources.Select(f => f.ToXml()).Listing(""));
+                SecurityElement.Escape(FilterOnAddress), SecurityElement.Escape(FilterOnModel), SecurityElement.Escape(FilterOnName), SecurityElement.Escape(Protocol), Resources.Select(f => f.ToXml()).Listing(""));
         }
 
         #endregion public methods
