@@ -176,5 +176,24 @@ namespace Dalvato.Tests
             Assert.Equal("Line A&B", readLine.FilterOnName);
             Assert.Equal("Cold room <1> & 2", readLine.Devices.Single().FilterOnName);
         }
+
+        [Fact]
+        public void AUserReopeningAFunctionWithARollbackIsLetIn()
+        {
+            var group = new UserGroup("Operators");
+            var user = new User("operator");
+            group.AddUser(user);
+            group.SetPermission(UserPermissions.Instance.GetPermission(PermissionIds.CommandAccess));
+
+            try
+            {
+                Assert.Equal(BusinessFunctionAccessingResult.Ok, BusinessFunctions.Commands.AccessBy(user, () => { }, TimeSpan.FromMinutes(5)));
+                Assert.Equal(BusinessFunctionAccessingResult.Ok, BusinessFunctions.Commands.AccessBy(user, () => { }, TimeSpan.FromMinutes(5)));
+            }
+            finally
+            {
+                BusinessFunctions.Commands.ReleaseBy(user);
+            }
+        }
     }
 }

@@ -123,18 +123,18 @@ namespace Dalvato.Go.Business.Functions
             {
                 // Forcing dependency release
                 dependency.ForceRelease();
+            }
 
-                lock (_rollbackingSynchronization)
-                {
-                    // Releasing awaked rollbacking procedures for this function
-                    foreach (IActor registeredActor in RollbackAwakers.AValues)
-                        RollbackAwakers[registeredActor].Disable();
+            lock (_rollbackingSynchronization)
+            {
+                // Releasing awaked rollbacking procedures for this function
+                foreach (IActor registeredActor in RollbackAwakers.AValues)
+                    RollbackAwakers[registeredActor].Disable();
 
-                    RollbackAwakers.Clear();
+                RollbackAwakers.Clear();
 
-                    // Releasing this function
-                    RegisteredActors.ForEach(ReleaseBy);
-                }
+                // Releasing this function
+                RegisteredActors.ForEach(ReleaseBy);
             }
         }
 
@@ -202,6 +202,13 @@ namespace Dalvato.Go.Business.Functions
                         // When the rollback finishes, the handler releases the actor that owned
                         // this awaker.
                         rollbackAwaker.ActivityTerminated += Rollback_ActivityTerminated;
+                        if (RollbackAwakers.ContainsA(actor))
+                        {
+                            Awaker previousAwaker = RollbackAwakers[actor];
+                            RollbackAwakers.Remove(actor);
+                            previousAwaker.ActivityTerminated -= Rollback_ActivityTerminated;
+                            previousAwaker.Disable();
+                        }
                         RollbackAwakers.Add(actor, rollbackAwaker);
 
                         // Without an explicit timeout the function's default timeout is used.
