@@ -195,5 +195,27 @@ namespace Dalvato.Tests
                 BusinessFunctions.Commands.ReleaseBy(user);
             }
         }
+
+        [Fact]
+        public void OpeningTheDriversUpgradeLocksTheOtherAdministrativeFunctions()
+        {
+            var group = new UserGroup("Maintainers");
+            var maintainer = new User("maintainer");
+            var colleague = new User("colleague");
+            group.AddUser(maintainer);
+            group.AddUser(colleague);
+            group.SetPermission(UserPermissions.Instance.GetPermission(PermissionIds.DeviceDriverUpdate));
+            group.SetPermission(UserPermissions.Instance.GetPermission(PermissionIds.ControllerAndEquipmentConfiguration));
+
+            Assert.Equal(BusinessFunctionAccessingResult.Ok, BusinessFunctions.UpgradeDrivers.AccessBy(maintainer));
+            try
+            {
+                Assert.Equal(BusinessFunctionAccessingResult.Locked, BusinessFunctions.StartStopAcquisitions.CanBeAccessedBy(colleague));
+            }
+            finally
+            {
+                BusinessFunctions.UpgradeDrivers.ReleaseBy(maintainer);
+            }
+        }
     }
 }

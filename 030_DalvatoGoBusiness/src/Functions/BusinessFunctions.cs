@@ -121,6 +121,12 @@ namespace Dalvato.Go.Business.Functions
 
         #endregion
 
+        #region Dependencies to 'UpgradeDrivers'
+
+            addStartStopDependencyGroup(UpgradeDrivers);
+
+        #endregion
+
         #region Dependencies to 'UpgradeLicence'
 
             addStartStopDependencyGroup(UpgradeLicence);
