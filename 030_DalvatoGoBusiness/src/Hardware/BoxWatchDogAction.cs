@@ -148,6 +148,7 @@ namespace Dalvato.Go.Business.Hardware
                     // The 64-bit path takes its timeout from GetWdTimeoutToSet, not from
                     // minutesOrSeconds. For example, a value of 2 becomes 2 * 1000 * 60 = 120000.
                     UInt32 resu = BoxWatchDogHardwareWrapperDelegate.EApiWDogStart(0, Convert.ToUInt32(1), BoxWatchDogHardwareWrapperDelegate.GetWdTimeoutToSet * 1000 * 60, 0);
+                    refreshed = resu == 0 || resu == 0xFFFFFFFE;
                     if (resu == 0)
                     {
                         Tracer.Trace(TraceScope.WatchDog, "[WatchDog x64] EApiWDogStart for Update --> Refresh: Success");
