@@ -105,8 +105,14 @@ namespace Dalvato.Go.Business.Hardware
         /// Others
         /// The funciton returns device name of the open WDT device.
         /// </value>
-        [DllImport("AaeonWdt.dll", SetLastError = true)]
-        public static extern string aaeonWdtGetDevName(IntPtr hInst);
+        public static string aaeonWdtGetDevName(IntPtr hInst)
+        {
+            IntPtr name = aaeonWdtGetDevNamePtr(hInst);
+            return name == IntPtr.Zero ? null : Marshal.PtrToStringAnsi(name);
+        }
+
+        [DllImport("AaeonWdt.dll", SetLastError = true, EntryPoint = "aaeonWdtGetDevName")]
+        private static extern IntPtr aaeonWdtGetDevNamePtr(IntPtr hInst);
 
         /// <summary>
         /// This function aaeonWdtSetEnable() is invoked to enable the open WDT device. 
