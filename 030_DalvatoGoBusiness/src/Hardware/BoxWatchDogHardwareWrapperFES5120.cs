@@ -105,8 +105,13 @@ namespace Dalvato.Go.Business.Hardware
         /// Others
         /// The funciton returns device name of the open WDT device.
         /// </value>
-        [DllImport("aaeonIos32.dll", SetLastError = true)]
-        public static extern string aaeonWdtGetDevName(IntPtr hInst);
+        public static string aaeonWdtGetDevName(IntPtr hInst)
+        {
+            return Marshal.PtrToStringAnsi(aaeonWdtGetDevNamePtr(hInst));
+        }
+
+        [DllImport("aaeonIos32.dll", SetLastError = true, EntryPoint = "aaeonWdtGetDevName")]
+        private static extern IntPtr aaeonWdtGetDevNamePtr(IntPtr hInst);
 
         /// <summary>
         /// This function aaeonWdtSetEnable() is invoked to enable the open WDT device. 
