@@ -322,6 +322,7 @@ namespace Dalvato.Go.Business.Lean
       result.AuthoringNotes = AuthoringNotes?.DeepClone();
       result.Communication = Communication?.DeepClone();
       result.Model = Model?.DeepClone();
+      result.CustomTagsAsArray = CustomTagsAsArray;
       // The backing field is tested so that an unset list stays null in the clone and is not
       // created on the source.
       if (_axes != null)
@@ -622,6 +623,7 @@ namespace Dalvato.Go.Business.Lean
       lock (_sync)
       {
         _resources = new ConcurrentDictionary<ResourceId, LeanResourceDescriptor>();
+        _sortedResources = _acquiredResources = null;
 
         // A null list leaves an empty dictionary. Null entries are skipped, and on a duplicate Id
         // the first resource is kept.
