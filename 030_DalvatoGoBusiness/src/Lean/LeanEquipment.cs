@@ -110,11 +110,16 @@ namespace Dalvato.Go.Business.Lean
 
         public LeanEquipment DeepClone()
         {
-            // The memberwise copy still shares the device dictionary, the cached list and the
-            // networks list with this instance; only the devices are replaced below.
+            // The memberwise copy still shares the device dictionary and the cached list with
+            // this instance; the networks list is copied and the devices are replaced below.
             if (!(MemberwiseClone() is LeanEquipment clone))
             {
                 return null;
+            }
+
+            lock (_synch)
+            {
+                clone._networks = _networks == null ? null : new List<LeanNetworkDefinition>(_networks);
             }
 
             if (_deviceDictionary == null)
