@@ -102,15 +102,15 @@ namespace Dalvato.Go.Business.Lean
             // ignored by Except.
             var affectedTemplateIds = (exceptions == null ? templateIds : templateIds.Except(exceptions)).ToArray();
 
+            // All affected templates are locked together, so one busy template makes the whole
+            // clear give up with 0.
+            if (!Lock(affectedTemplateIds))
+            {
+                return 0;
+            }
+
             try
             {
-                // All affected templates are locked together, so one busy template makes the whole
-                // clear give up with 0.
-                if (!Lock(affectedTemplateIds))
-                {
-                    return 0;
-                }
-
                 foreach (var templateId in affectedTemplateIds)
                 {
                     FileSystemHelper.SafeDeleteFolder(GetBaseTemplateFolderPath(templateId));
@@ -120,8 +120,7 @@ namespace Dalvato.Go.Business.Lean
             }
             finally
             {
-                // Unlock runs even when locking failed, which can release lock files held by
-                // another caller.
+                // Reached only after locking succeeded.
                 Unlock(affectedTemplateIds);
             }
         }
@@ -135,20 +134,12 @@ namespace Dalvato.Go.Business.Lean
             string sourceId,
             string destinationId)
         {
-            try
-            {
-                var fileInfo = FindDocumentFile(sourceId);
+            var fileInfo = FindDocumentFile(sourceId);
 
-                // A source without a document yields null, which makes PutDocument just empty the
-                // destination folder and report Ok.
-                return PutDocument(destinationId, fileInfo?.FullName) == UploadFileResult.Ok;
-            }
-            finally
-            {
-                // These IDs are unlocked here although this method never locks them; PutDocument
-                // locks and unlocks only the destination itself.
-                Unlock(new[] { sourceId, destinationId });
-            }
+            // A source without a document yields null, which makes PutDocument just empty the
+            // destination folder and report Ok. PutDocument locks and unlocks the destination
+            // itself; no other lock is taken or released here.
+            return PutDocument(destinationId, fileInfo?.FullName) == UploadFileResult.Ok;
         }
 
         /// <summary>
@@ -160,16 +151,10 @@ namespace Dalvato.Go.Business.Lean
             string sourceId,
             string destinationId)
         {
-            try
-            {
-                var fileInfo = FindImageFile(sourceId);
+            var fileInfo = FindImageFile(sourceId);
 
-                return PutImage(destinationId, fileInfo?.FullName) == UploadFileResult.Ok;
-            }
-            finally
-            {
-                Unlock(new[] { sourceId, destinationId });
-            }
+            // PutImage locks and unlocks the destination itself.
+            return PutImage(destinationId, fileInfo?.FullName) == UploadFileResult.Ok;
         }
 
         public string GetDeviceDocumentUrl(string templateId)
@@ -255,13 +240,11 @@ namespace Dalvato.Go.Business.Lean
                 var path = GetBaseDocumentsPath(templateId);
 
                 FileSystemHelper.EnsureExists(path);
-                // The folder is emptied before validation, so a rejected upload still removes the
-                // previous document.
-                FileSystemHelper.CleanFolder(path, false);
 
                 // A null path is the way to delete the current document.
                 if (filePath == null)
                 {
+                    FileSystemHelper.CleanFolder(path, false);
                     return UploadFileResult.Ok;
                 }
 
@@ -284,6 +267,8 @@ namespace Dalvato.Go.Business.Lean
                     {
                         File.Copy(filePath, destFile, true);
                     }
+
+                    DeleteFilesExcept(path, destFile);
 
                     // Waits up to 2 seconds for the copied file to become available before
                     // reporting success.
@@ -314,14 +299,13 @@ namespace Dalvato.Go.Business.Lean
                 var path = GetBaseImagesPath(templateId);
 
                 FileSystemHelper.EnsureExists(path);
-                FileSystemHelper.CleanFolder(path, false);
 
-                // Evicted before validation because the folder was just cleared, so any cached URL
-                // is already stale.
+                // Evicted before validation, so a cached URL never outlives a change to the folder.
                 _imageUrlCache.TryRemove(templateId, out _);
 
                 if (filePath == null)
                 {
+                    FileSystemHelper.CleanFolder(path, false);
                     return UploadFileResult.Ok;
                 }
 
@@ -346,6 +330,8 @@ namespace Dalvato.Go.Business.Lean
                     {
                         File.Copy(filePath, destFile, true);
                     }
+
+                    DeleteFilesExcept(path, destFile);
 
                     isCompleted = FileSystemHelper.FileSemaphoreWait(destFile, TimeSpan.FromSeconds(2));
                 }
@@ -598,6 +584,17 @@ namespace Dalvato.Go.Business.Lean
                 if (_lockCount == 0)
                 {
                     _lastTimeWithNoLocks = DateTime.UtcNow;
+                }
+            }
+        }
+
+        private static void DeleteFilesExcept(string folderPath, string keepFilePath)
+        {
+            foreach (var file in Directory.GetFiles(folderPath))
+            {
+                if (!string.Equals(file, keepFilePath, StringComparison.InvariantCultureIgnoreCase))
+                {
+                    File.Delete(file);
                 }
             }
         }
