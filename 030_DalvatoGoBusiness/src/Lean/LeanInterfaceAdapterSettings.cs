@@ -135,7 +135,7 @@ namespace Dalvato.Go.Business.Lean
             // loopback address gives None, and any other IP address a LAN adapter.
             return ComNumber >= 0
                 ? LeanInterfaceAdapterType.Com
-                : IPAddress.Any.Equals(Ip) || IPAddress.Loopback.Equals(Ip)
+                : Ip == null || IPAddress.Any.Equals(Ip) || IPAddress.Loopback.Equals(Ip)
                     ? LeanInterfaceAdapterType.None
                     : LeanInterfaceAdapterType.LanAdapter;
         }
