@@ -35,8 +35,8 @@ namespace Dalvato.Go.Business.Lean
 
         private LeanResourceDescriptorMutation _mutation;
         /// <summary>
-        /// Null until a system tag is added. Flag getters such as Online call Tags.Contains
-        /// directly, so on a fresh descriptor they throw instead of returning false.
+        /// Null until a system tag is added. Flag getters such as Online use HasTag, so on a
+        /// fresh descriptor they return false.
         /// </summary>
         private Set<string> _tags;
         private List<string> _unitCodes;
@@ -98,13 +98,13 @@ namespace Dalvato.Go.Business.Lean
 
         public bool Energy
         {
-            get { return Tags.Contains("energy"); }
+            get { return HasTag("energy"); }
             set { ChangeSystemTag(value, "energy"); }
         }
 
         public bool Haccp
         {
-            get { return Tags.Contains("haccp"); }
+            get { return HasTag("haccp"); }
             set { ChangeSystemTag(value, "haccp"); }
         }
 
@@ -130,13 +130,13 @@ namespace Dalvato.Go.Business.Lean
 
         public bool LoggedHistorical
         {
-            get { return Tags.Contains("log"); }
+            get { return HasTag("log"); }
             set { ChangeSystemTag(value, "log"); }
         }
 
         public bool LoggedQuick
         {
-            get { return Tags.Contains("logQuick"); }
+            get { return HasTag("logQuick"); }
             set { ChangeSystemTag(value, "logQuick"); }
         }
 
@@ -156,7 +156,7 @@ namespace Dalvato.Go.Business.Lean
 
         public bool Online
         {
-            get { return Tags.Contains("online"); }
+            get { return HasTag("online"); }
             set { ChangeSystemTag(value, "online"); }
         }
 
@@ -165,7 +165,7 @@ namespace Dalvato.Go.Business.Lean
 
         public bool Pinned
         {
-            get { return Tags.Contains("pin"); }
+            get { return HasTag("pin"); }
             set { ChangeSystemTag(value, "pin"); }
         }
 
@@ -209,7 +209,7 @@ namespace Dalvato.Go.Business.Lean
 
         public bool Starred
         {
-            get { return Tags.Contains("star"); }
+            get { return HasTag("star"); }
             set { ChangeSystemTag(value, "star"); }
         }
 
