@@ -19,15 +19,14 @@ namespace Dalvato.Go.Business.Lean
 
         public LeanDeviceRuntimeInfo GetOrCreate(DeviceCoordinates coordinates)
         {
-            // Get then Set is not atomic: two racing callers may both create an entry, and the
-            // later Set replaces the earlier, so one caller can hold an instance no longer
-            // registered.
-            return Get(coordinates) ?? Set(coordinates, new LeanDeviceRuntimeInfo(coordinates));
+            // GetOrAdd keeps a single entry per coordinates, so racing callers all receive the
+            // registered instance.
+            return _deviceRegister.GetOrAdd(coordinates, key => new LeanDeviceRuntimeInfo(key));
         }
 
         public LeanNetworkInterfaceRuntimeInfo GetOrCreate(InterfaceCoordinates coordinates)
         {
-            return Get(coordinates) ?? Set(coordinates, new LeanNetworkInterfaceRuntimeInfo());
+            return _networkRegister.GetOrAdd(coordinates, key => new LeanNetworkInterfaceRuntimeInfo());
         }
 
         public IEnumerable<LeanDeviceRuntimeInfo> GetDevicesRuntimeInfo()
