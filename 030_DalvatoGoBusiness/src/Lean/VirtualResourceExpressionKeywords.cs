@@ -34,7 +34,7 @@ namespace Dalvato.Go.Business.Lean
         /// <summary>
         /// Captures a period and an optional 0 or 1 start value.
         /// </summary>
-        public static readonly Regex Oscillating01 = new Regex("^oscillating +(?<period>.+) +(?<start>[01])?$");
+        public static readonly Regex Oscillating01 = new Regex("^oscillating +(?<period>.+?)(?: +(?<start>[01])?)?$");
 
         #endregion Public Fields
     }
