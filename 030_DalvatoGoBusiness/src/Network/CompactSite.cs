@@ -130,7 +130,7 @@ namespace Dalvato.Go.Business.Network
 
             foreach(var extenderDevice in extender.Devices.Where(d => includeLogical || (d as PhysicalDevice) != null))
             {
-                var siteDevice = this._deviceKeyed[extenderDevice.Coordinates];
+                var siteDevice = this[extenderDevice.Coordinates];
                 if(siteDevice == null)
                     continue;
                 // OR-ed, so a device already online stays online; the extender can only switch it
@@ -142,7 +142,7 @@ namespace Dalvato.Go.Business.Network
 
             foreach(var extenderResource in extender.Resources.Where(r => includeLogical || (r as PhysicalResource) != null))
             {
-                var siteResource = this._resourceKeyed[extenderResource.Coordinates];
+                var siteResource = this[extenderResource.Coordinates];
                 if(siteResource == null)
                     continue;
                 siteResource.IsOnline |= extenderResource.IsOnline;
