@@ -89,6 +89,7 @@ namespace Dalvato.Go.Business.Network.Logical
         _producer = value;
         // Changing the producer drops the cached value, so the next read of CurrentValue rebuilds
         // it from the new producer.
+        this.AbjureAsCurrentResourceValue(_currentValue);
         _currentValue = null;
       }
     }
