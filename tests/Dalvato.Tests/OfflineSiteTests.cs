@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Dalvato.Go.Business.Offline;
@@ -46,6 +48,36 @@ namespace Dalvato.Tests
             var remaining = Assert.Single(site.Interfaces);
             Assert.Equal(("COM2", 0), (remaining.ComName, remaining.OfflineInterfaceId));
             Assert.Equal(new[] { "0.1.5" }, Assert.Single(site.AlarmCategories).DeviceIdList);
+        }
+
+        [Fact]
+        public void SitesImportedTogetherGetTheirOwnIndices()
+        {
+            string suffix = Guid.NewGuid().ToString("N");
+            var manager = new OfflineNetworksManager();
+            var exported = new List<int> { manager.AddOfflineSite("North " + suffix), manager.AddOfflineSite("South " + suffix) };
+            string group = Path.Combine(Directory.CreateDirectory(Paths.TempFolder).FullName, "group " + suffix + ".xml");
+            File.WriteAllText(group, manager.SerializeForExport(exported, new List<OfflineAction>(), new List<OfflineTimeFrame>()));
+            manager.DeleteOfflineSites(exported);
+
+            manager.ImportFileAnGetItemsToSaveInCurrentSite(group, out _, out _);
+
+            var imported = new OfflineNetworksManager().OfflineSiteList.Where(s => s.OfflineSiteName?.EndsWith(suffix) == true).ToList();
+            Assert.Equal(2, imported.Count);
+            Assert.NotEqual(imported[0].OfflineSiteIndex, imported[1].OfflineSiteIndex);
+        }
+
+        [Fact]
+        public void RenamingATimeFrameInItsLetterCaseKeepsItInTheAlarmCategories()
+        {
+            var manager = new OfflineNetworksManager();
+            int index = manager.AddOfflineSite("Shifts " + Guid.NewGuid().ToString("N"));
+            manager.AddOrReplaceAlarmCategory(index, new OfflineAlarmCategory { Name = "Cold", OfflineTimeframeNameList = { "night" } });
+
+            manager.ChangeTimeFrameNameInAllOfflineSites("night", "Night");
+
+            var site = new OfflineNetworksManager().OfflineSiteList.Single(s => s.OfflineSiteIndex == index);
+            Assert.Equal(new[] { "Night" }, Assert.Single(site.AlarmCategories).OfflineTimeframeNameList);
         }
     }
 }

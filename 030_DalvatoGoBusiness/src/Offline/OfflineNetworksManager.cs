@@ -372,12 +372,12 @@ namespace Dalvato.Go.Business.Offline
                 // Overwrites are allowed, so an imported site whose name matches an existing site
                 // replaces that site's file and takes over its index.
                 persistSite(offlineSiteToSave, false);
+                reloadOrInitOfflineSitesFromPersistence();
                 Tracer.Trace(TraceLevel.Debug, "OfflineNetworksManager imported offline site succesfully saved:" + offlineSiteToSave.OfflineSiteName);
             }
-            // Reloads only after all sites are written, so each persistSite call chooses indices
-            // against the list as it was before the import. Several new sites in one import are
-            // given indices in turn, because persistSite itself raises each one's index above the
-            // current in-memory maximum only. Imported sites are not yet in that list.
+            // The list is reloaded after each site is written, so each persistSite call chooses
+            // indices against the sites already saved, including those imported earlier in this
+            // loop. Several new sites in one import therefore get distinct indices.
             reloadOrInitOfflineSitesFromPersistence();
         }
         
@@ -1249,19 +1249,19 @@ namespace Dalvato.Go.Business.Offline
                 {
                     if (offlineAlarmCategory.OfflineTimeframeNameList.Exists(x => x.Equals(oldName ?? "", StringComparison.InvariantCultureIgnoreCase)))
                     {
-                        // The new name is added only if the list does not already contain it, then
-                        // every case variant of the old name is removed. The list therefore never
-                        // ends up with the name twice.
+                        // Every case variant of the old name is removed first, then the new name is
+                        // added only if the list does not already contain it. The list therefore
+                        // never ends up with the name twice.
+                        // When the new name equals the old one apart from case, the entry is
+                        // replaced by the new spelling. For example, renaming "night" to "Night"
+                        // leaves the category with "Night".
+                        offlineAlarmCategory.OfflineTimeframeNameList.RemoveAll(x => (x ?? "").ToUpper() == (oldName ?? "").ToUpper());
+
                         if (!offlineAlarmCategory.OfflineTimeframeNameList.Exists(x => x.Equals(newName ?? "", StringComparison.InvariantCultureIgnoreCase)))
                         {
                             Tracer.Trace(TraceLevel.Debug, FILE_NAME + " Offline site " + offlineSiteToSave.OfflineSiteName + " has an alarm category that points to timeframe old name " + oldName + " and need to be changed to " + newName);
                             offlineAlarmCategory.OfflineTimeframeNameList.Add(newName);
                         }
-
-                        // When the new name equals the old one apart from case, this removes the
-                        // only entry as well. For example, renaming "night" to "Night" leaves the
-                        // category with neither.
-                        offlineAlarmCategory.OfflineTimeframeNameList.RemoveAll(x => (x ?? "").ToUpper() == (oldName ?? "").ToUpper());
                 
                     }
                 }
@@ -1297,13 +1297,13 @@ namespace Dalvato.Go.Business.Offline
                 {
                     if (offlineAlarmCategory.OfflineActionNameList.Exists(x => x.Equals(oldName ?? "", StringComparison.InvariantCultureIgnoreCase)))
                     {
+                        offlineAlarmCategory.OfflineActionNameList.RemoveAll(x => (x ?? "").ToUpper() == (oldName ?? "").ToUpper());
+
                         if (!offlineAlarmCategory.OfflineActionNameList.Exists(x => x.Equals(newName ?? "", StringComparison.InvariantCultureIgnoreCase)))
                         {
                             Tracer.Trace(TraceLevel.Debug, FILE_NAME + " Offline site " + offlineSiteToSave.OfflineSiteName + " has an alarm category that points to old action old name " + oldName + " and need to be changed to " + newName);
                             offlineAlarmCategory.OfflineActionNameList.Add(newName);
                         }
-
-                        offlineAlarmCategory.OfflineActionNameList.RemoveAll(x => (x ?? "").ToUpper() == (oldName ?? "").ToUpper());
                     }
                 }
                 Tracer.Trace(TraceLevel.Debug, FILE_NAME + " Persisting offline site " + offlineSiteToSave.OfflineSiteName);
