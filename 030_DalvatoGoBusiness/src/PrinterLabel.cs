@@ -80,13 +80,15 @@ namespace Dalvato.Go.Business
                 {
                     // The image is scaled to fit the rectangle. When the offsets are zero, the
                     // rectangle is the full printable area minus the artificial margins.
-                    var image = Image.FromFile(BackgroundPath);
-                    // The image will be draw on the rectangle, without deformation
-                    g.DrawImage(image, new RectangleF(
-                        0 + HorizontalOffset,
-                        0 + VerticalOffset,
-                        Width - ArtificialRightMargin + HorizontalOffset,
-                        Height - ArtificialBottomMargin + VerticalOffset));
+                    using (var image = Image.FromFile(BackgroundPath))
+                    {
+                        // The image will be draw on the rectangle, without deformation
+                        g.DrawImage(image, new RectangleF(
+                            0 + HorizontalOffset,
+                            0 + VerticalOffset,
+                            Width - ArtificialRightMargin + HorizontalOffset,
+                            Height - ArtificialBottomMargin + VerticalOffset));
+                    }
                 }
                 catch (Exception ex)
                 {

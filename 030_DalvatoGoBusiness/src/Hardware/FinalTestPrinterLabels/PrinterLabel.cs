@@ -157,11 +157,13 @@ namespace Dalvato.Go.Business.Hardware.FinalTestPrinterLabels
             {
                 try
                 {
-                    Image background = Image.FromFile(filePathName);
-                    // The offsets are added to the size as well as the origin, so a negative
-                    // VerticalOffset also shrinks the height. For example, a height of 551 with -5
-                    // becomes 546 drawn from y = -5.
-                    g.DrawImage(background, new RectangleF(0 + HorizontalOffset, 0 + VerticalOffset, Width - ArtificialRightMargin + HorizontalOffset, Height - ArtificialBottomMargin + VerticalOffset));
+                    using (Image background = Image.FromFile(filePathName))
+                    {
+                        // The offsets are added to the size as well as the origin, so a negative
+                        // VerticalOffset also shrinks the height. For example, a height of 551 with -5
+                        // becomes 546 drawn from y = -5.
+                        g.DrawImage(background, new RectangleF(0 + HorizontalOffset, 0 + VerticalOffset, Width - ArtificialRightMargin + HorizontalOffset, Height - ArtificialBottomMargin + VerticalOffset));
+                    }
                 }
                 catch (Exception ex)
                 {
