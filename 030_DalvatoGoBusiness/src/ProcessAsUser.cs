@@ -196,7 +196,7 @@ namespace Dalvato.Go.Business
                     IntPtr environment = GetEnvironmentBlock(token);
 
                     // Launch process as user.
-                    success = LaunchProcessAsUser(programPath + " " + arguments, token, environment);
+                    success = LaunchProcessAsUser("\"" + programPath + "\" " + arguments, token, environment);
 
                     // Clean up.
                     if (environment != IntPtr.Zero)
