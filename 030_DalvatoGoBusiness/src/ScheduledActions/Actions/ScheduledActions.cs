@@ -78,13 +78,22 @@ namespace Dalvato.Go.Business.ScheduledActions.Actions
 
         #region Is this job disabled
 
-        [XmlAttribute("actionDisabled")]
+        [XmlIgnore]
         public bool ActionDisabled
         {
-            // An action also reads as disabled while its schedule overflows the limits, so that
-            // state is written back when the configuration is saved. This getter fails if Schedule
-            // is null.
-            get => _actionDisabled || Schedule.PeriodicityOverflowsGenericSettingsThresholds;
+            // An action also reads as disabled while its schedule overflows the limits. Only the
+            // stored flag is written back when the configuration is saved.
+            get => _actionDisabled || Schedule?.PeriodicityOverflowsGenericSettingsThresholds == true;
+            set => _actionDisabled = value;
+        }
+
+        /// <summary>
+        /// Gets or sets the stored disabled flag (serialized form).
+        /// </summary>
+        [XmlAttribute("actionDisabled")]
+        public bool ActionDisabledAsStored
+        {
+            get => _actionDisabled;
             set => _actionDisabled = value;
         }
 
