@@ -76,7 +76,7 @@ namespace Dalvato.Go.Business.ScheduledActions.Schedules
 			// Periods shorter than 30 s are raised to MinimumPeriod when set; values read from XML
 			// are taken as they are.
 			set { PeriodAsString = XmlConvert.ToString(DateTimeHelper.Max(value, MinimumPeriod)); }
-			get { return XmlConvert.ToTimeSpan(PeriodAsString); }
+			get { return PeriodAsString == null ? MinimumPeriod : XmlConvert.ToTimeSpan(PeriodAsString); }
 		}
 
 		[XmlAttribute("period")]
