@@ -104,8 +104,8 @@ namespace Dalvato.Go.Business.Services.Commands
         /// <returns>false if there's a problem with arguments</returns>
         private static bool SetArgumentValues(CommandRequest request, DeviceCommandInstance descriptor)
         {
-            // The count must match exactly. Duplicate ids can still pass this check while leaving
-            // another argument unset.
+            // The count must match exactly. Duplicate ids can still pass this check; the check on
+            // each argument below flags them.
             if (descriptor.Arguments.Count != request.Arguments.Argument.Count)
             {
                 return false;
@@ -119,8 +119,13 @@ namespace Dalvato.Go.Business.Services.Commands
                 {
                     break;
                 }
-                // Every request element with a matching id is applied, so the last duplicate wins.
-                // A descriptor argument with no match is left unchanged, not flagged.
+                // Each descriptor argument must be matched by exactly one request element;
+                // a missing or repeated id is flagged as an error.
+                if (request.Arguments.Argument.Count(a => a.Id == commandArgument.Id) != 1)
+                {
+                    isError = true;
+                    break;
+                }
                 foreach (var argElem in request.Arguments.Argument.Where(a => a.Id == commandArgument.Id))
                 {
                     if (argElem == null)
