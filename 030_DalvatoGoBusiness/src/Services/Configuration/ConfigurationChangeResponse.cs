@@ -56,7 +56,7 @@ namespace Dalvato.Go.Business.Services.Configuration
         /// delays reports no new configuration.
         /// </summary>
         [System.Xml.Serialization.XmlAttribute("newConfiguration")]
-        public bool NewConfiguration { get { return (HeavyChanges > 0); } }
+        public bool NewConfiguration { get { return (HeavyChanges > 0); } set { } }
 
         [System.Xml.Serialization.XmlAttribute("result")]
         public OverallResult Result { get; set; }
