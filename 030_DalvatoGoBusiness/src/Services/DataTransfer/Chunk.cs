@@ -192,11 +192,13 @@ namespace Dalvato.Go.Business.Services.DataTransfer
 		}
 
 		/// <summary>
-		/// Writes without WriteBodyStart, so it relies on the body already being open or on End
-		/// opening it afterward.
+		/// Opens the header and body first if needed, so the error row always falls inside the body.
 		/// </summary>
 		public void AddFatalError(DateTime timestamp)
 		{
+			WritePrequelAndHeaderStart();
+			WriteBodyStart();
+
 			_writer.WriteStartElement("row");
 
 			_writer.WriteStartAttribute("timestamp");
