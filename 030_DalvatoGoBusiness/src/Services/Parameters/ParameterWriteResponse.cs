@@ -268,9 +268,14 @@ namespace Dalvato.Go.Business.Services.Parameters
 									continue;
 								}
 							}
-							// Dictionary.Add throws ArgumentException when one parameter label
-							// appears twice in the request and both values pass, ending the whole
-							// response.
+							// When one parameter label appears twice in the request and both values
+							// pass, only the first is written and the later one is reported as a
+							// duplicate label.
+							if ( parametersToWrite.ContainsKey(parameter) )
+							{
+								parameterResult.Result = ParameterWriteResultParameter.DuplicateLabel;
+								continue;
+							}
 							parametersToWrite.Add(parameter, writeableValue);
 						}
 					}
