@@ -439,10 +439,9 @@ namespace Dalvato.Go.Business.StateMachine
         public void MakeUniversalSource(params S[] tags)
         {
             var sources = new List<S>(tags);
-            // Unlike MakeUniversalDestination, this iterates the live list. This works only while
-            // every tag passed is already a state, so that AddTransition does not add new states
-            // during ForEach.
-            StateList.ForEach(destination =>
+            // ToList takes a snapshot because AddTransition can add states to StateList inside the
+            // loop. Iterating the live list with ForEach would throw.
+            StateList.ToList().ForEach(destination =>
             {
                 if (sources.Contains(destination.Tag))
                     return;
