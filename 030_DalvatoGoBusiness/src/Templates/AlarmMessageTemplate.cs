@@ -55,7 +55,7 @@ namespace Dalvato.Go.Business.Templates
             Format = AlarmTemplateLibrary.CheckIfFormat(templateFilePath);
 
             // Initializing global properties
-            Global = AlarmTemplateLibrary.ItemLibrary?.First(item => item.IsGlobal).DeepClone();
+            Global = AlarmTemplateLibrary.ItemLibrary?.FirstOrDefault(item => item.IsGlobal)?.DeepClone();
 
             if (Global == null)
                 return;
@@ -138,7 +138,7 @@ namespace Dalvato.Go.Business.Templates
             string body;
 
             // Truncation
-            int? truncateDescriptionTemplate = Global.Truncate != -1 ? Global.Truncate : (int?)null;
+            int? truncateDescriptionTemplate = Global != null && Global.Truncate != -1 ? Global.Truncate : (int?)null;
 
             switch (Type)
             {
