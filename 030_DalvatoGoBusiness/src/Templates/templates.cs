@@ -280,9 +280,8 @@ namespace Dalvato.Go.Business.Templates
                     item.Truncate = CheckTruncateAttribute(node, item, truncate, culture);
 
                     builder.Append(item.Evaluate(eventData, culture));
-                    // Each item is followed by the default newline, not by the separator read just
-                    // above.
-                    builder.Append(AlarmTemplateItem.DefaultSeparator);
+                    // Each item is followed by the separator read just above.
+                    builder.Append(item.Separator);
                 }
             }
 
@@ -320,7 +319,7 @@ namespace Dalvato.Go.Business.Templates
                 // would never end the loop.
                 while (true)
                 {
-                    // Modifiers parsed from one occurrence stay on the shared item and carry over
+                    // Modifiers are parsed again for each occurrence, so they do not carry over
                     // to later occurrences that do not set them.
                     var secondText = CheckFirstTemplateItem(format, item, culture, truncate).Evaluate(eventData, culture);
 
@@ -396,6 +395,10 @@ namespace Dalvato.Go.Business.Templates
             {
                 return new TextEvaluation(text);
             }
+
+            item.Name = string.Empty;
+            item.Format = string.Empty;
+            item.Truncate = AlarmTemplateItem.NoMaximumLength;
 
             foreach (var pair in modifiers)
             {
