@@ -21,7 +21,7 @@ namespace Dalvato.Go.Common.DataTypes {
 
 		/// <summary>Signals the <see cref="CountResetEvent" /> to decrease its counting.</summary>
 		public void Signal() {
-			_current--;
+			Interlocked.Decrement(ref _current);
 			_event.Set();
 		}
 
