@@ -89,7 +89,7 @@ namespace Dalvato.Go.Common.DataTypes
                 return new Pair<Range<T>, Range<T>>(null, new Range<T>(Min, Max, _successor));
 
             if (splitAt.CompareTo(Min) == 0)
-                return new Pair<Range<T>, Range<T>>(null, new Range<T>(_successor(Min), Max, _successor));
+                return new Pair<Range<T>, Range<T>>(null, _successor(Min).CompareTo(Max) > 0 ? null : new Range<T>(_successor(Min), Max, _successor));
 
             // PredecessorOf walks from Min, so this costs one successor call per element in the
             // range.
@@ -103,7 +103,7 @@ namespace Dalvato.Go.Common.DataTypes
             // because splitAt lies strictly between Min and Max.
             T x = PredecessorOf(splitAt, Min);
             T y = _successor(splitAt);
-            return new Pair<Range<T>, Range<T>>(new Range<T>(Min, x, _successor), new Range<T>(y, Max, _successor));
+            return new Pair<Range<T>, Range<T>>(new Range<T>(Min, x, _successor), y.CompareTo(Max) > 0 ? null : new Range<T>(y, Max, _successor));
         }
 
         public override string ToString()
