@@ -52,8 +52,8 @@ namespace Dalvato.Go.Common.DataTypes {
 		/// <returns>The result of the operator.</returns>
 		/// <remarks>On Wallets, the operator <c>|</c> is equivalent to <see cref="Merge(Wallet{T})" />.</remarks>
 		public static Wallet<T> operator |(Wallet<T> a, Wallet<T> b) {
-			var result = new Wallet<T>(a);
-			result.AddRange(b);
+			var result = new Wallet<T>(a.WithDuplicates);
+			result.AddRange(b.WithDuplicates);
 			return result;
 		}
 
@@ -75,7 +75,7 @@ namespace Dalvato.Go.Common.DataTypes {
 		/// <param name="a">The A.</param>
 		/// <param name="b">The b.</param>
 		/// <returns>The result of the operator.</returns>
-		public static bool operator >(Wallet<T> a, Wallet<T> b) => !(a <= b);
+		public static bool operator >(Wallet<T> a, Wallet<T> b) => a >= b && a != b;
 
 		/// <summary>Implements the operator &gt;=.</summary>
 		/// <param name="a">The A.</param>
@@ -103,7 +103,7 @@ namespace Dalvato.Go.Common.DataTypes {
 		/// <param name="a">The A.</param>
 		/// <param name="b">The b.</param>
 		/// <returns>The result of the operator.</returns>
-		public static bool operator <(Wallet<T> a, Wallet<T> b) => !(a >= b);
+		public static bool operator <(Wallet<T> a, Wallet<T> b) => a <= b && a != b;
 
 		/// <summary>Implements the operator &lt;=.</summary>
 		/// <param name="a">The A.</param>
@@ -216,8 +216,10 @@ namespace Dalvato.Go.Common.DataTypes {
 			if (converter == null)
 				throw new ArgumentNullException(nameof(converter));
 			var result = new Wallet<TOutput>(Count);
-			foreach (var pair in ItemList)
-				result.ItemList.Add(converter(pair.Key), pair.Value);
+			foreach (var pair in ItemList) {
+				var key = converter(pair.Key);
+				result.ItemList[key] = result[key] + pair.Value;
+			}
 			return result;
 		}
 
@@ -275,7 +277,7 @@ namespace Dalvato.Go.Common.DataTypes {
 
 		/// <summary>Returns a hash code for this instance.</summary>
 		/// <returns>A hash code for this instance, suitable for use in hashing algorithms and data structures like a hash table.</returns>
-		public override int GetHashCode() => ItemList.GetHashCode();
+		public override int GetHashCode() => ItemList.Aggregate(0, (h, p) => h * 31 + p.Key.GetHashCode() * 17 + p.Value);
 
 		/// <summary>Creates a new <see cref="Wallet{T}" /> that contains only the items in both itself and another <see cref="Wallet{T}" />.</summary>
 		/// <param name="other">The other <see cref="Wallet{T}" />.</param>
