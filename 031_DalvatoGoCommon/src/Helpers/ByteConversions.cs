@@ -85,7 +85,7 @@ namespace Dalvato.Go.Common.Helpers
             do
             {
                 size++;
-                testValue /= 8;
+                testValue >>= 8;
             } while (testValue != 0);
 
             return FromUInt32(value, size, endianness);
