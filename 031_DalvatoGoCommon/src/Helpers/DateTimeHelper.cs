@@ -23,7 +23,7 @@ namespace Dalvato.Go.Common.Helpers
         /// </summary>
         private static readonly int[] MinuteDivisors =
         {
-            1, 2, 3, 5, 6, 10, 12, 30, 60
+            1, 2, 3, 4, 5, 6, 10, 12, 15, 20, 30, 60
         };
 
         public static DateTime Ever
