@@ -125,10 +125,9 @@ namespace Dalvato.Go.Common.Helpers
                     FileSystemHelper.SetFileReadWrite( newFilePath );
                     File.Copy( filePath, newFilePath, true );
                 }
-                    // ReSharper disable once EmptyGeneralCatchClause
-                    // We may wish to know something in case of failure.
                 catch ( Exception )
                 {
+                    throw;
                 }
             }
 
