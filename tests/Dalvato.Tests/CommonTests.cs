@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Common.UIData;
@@ -107,6 +108,23 @@ namespace Dalvato.Tests
             Assert.False(UIData.SetField("Server port", "70000", data));
             Assert.False(UIData.SetField("No such field", "1", data));
             Assert.Equal(587u, port.Value);
+        }
+
+        [Fact]
+        public void WritingShorterContentOverAnExistingFileLeavesOnlyTheNewContent()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                Assert.True(FileSystemHelper.ManagedWrite(path, "<filter group=\"Temperatures\" />"));
+                Assert.True(FileSystemHelper.ManagedWrite(path, "<filter />"));
+
+                Assert.Equal("<filter />", File.ReadAllText(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }

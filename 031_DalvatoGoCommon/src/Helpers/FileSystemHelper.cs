@@ -522,6 +522,7 @@ namespace Dalvato.Go.Common.Helpers {
                 FileAccess.Write,
                 fs => {
                     fs.Write(content, 0, content.Length);
+                    fs.SetLength(content.Length);
                     return null;
                 },
                 logger
