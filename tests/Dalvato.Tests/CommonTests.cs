@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Xml.Serialization;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Go.Common.UIData;
@@ -125,6 +126,21 @@ namespace Dalvato.Tests
             {
                 File.Delete(path);
             }
+        }
+
+        public class Crate
+        {
+            [XmlAttribute("size")]
+            public int Size { get; set; }
+        }
+
+        [Fact]
+        public void XmlWithADeclarationIsReadUnderTheGivenRootName()
+        {
+            Crate crate = GenericSerializerXml.Deserialize<Crate>("<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<box size=\"3\" />", "Crate");
+
+            Assert.NotNull(crate);
+            Assert.Equal(3, crate.Size);
         }
     }
 }

@@ -40,11 +40,11 @@ namespace Dalvato.Go.Common.Helpers
                 {
                     XmlDocument doc = new XmlDocument();
                     doc.LoadXml( xml );
-                    // Renames the document's first node to root by text replacement. An XML
-                    // declaration is the first child when present, and a root with no attributes
-                    // has no "<name " to match.
-                    string originalRoot = doc.FirstChild.Name;
+                    // Renames the document's root element to root by text replacement.
+                    string originalRoot = doc.DocumentElement.Name;
                     xml = xml.Replace( "<" + originalRoot + " ", "<" + root + " " ).Replace(
+                                       "<" + originalRoot + ">", "<" + root + ">" ).Replace(
+                                       "<" + originalRoot + "/>", "<" + root + "/>" ).Replace(
                                        "</" + originalRoot + ">",
                                        "</" + root + ">" );
                 }
@@ -217,6 +217,11 @@ namespace Dalvato.Go.Common.Helpers
                 FileSystemHelper.SafeDelete( filePath );
                 FileSystemHelper.EnsureExists( Path.GetDirectoryName( filePath ) );
                 string serialized = Serialize( instance );
+                if ( string.IsNullOrEmpty( serialized ) )
+                {
+                    return false;
+                }
+
                 using ( StreamWriter w = new StreamWriter( filePath, false, Encoding.UTF8 ) )
                 {
                     w.Write( serialized );

@@ -53,12 +53,12 @@ namespace Dalvato.Go.Common.Helpers
 				{
 					var xmlDoc = new XmlDocument();
 					xmlDoc.LoadXml(xml);
-					// Takes the name of the first child node, so a leading XML declaration or
-					// comment would be renamed instead of the root element.
-					var oldRoot = xmlDoc.FirstChild.Name;
-					// Plain text replacement: it needs a space after the opening tag name and also
-					// renames any nested element with the same name.
+					// Takes the name of the root element.
+					var oldRoot = xmlDoc.DocumentElement.Name;
+					// Plain text replacement: it also renames any nested element with the same name.
 					xml = xml.Replace("<" + oldRoot + " ", "<" + root + " ")
+							 .Replace("<" + oldRoot + ">", "<" + root + ">")
+							 .Replace("<" + oldRoot + "/>", "<" + root + "/>")
 							 .Replace("</" + oldRoot + ">", "</" + root + ">");
 				}
 				catch
