@@ -43,6 +43,7 @@ namespace Dalvato.Go.Common.Helpers
             // added to the file.
             IniSection section = new IniSection();
             IniFile file = new IniFile();
+            file.AddSection( section );
             string[] lines = iniText.Split( LINE_TERMINATOR );
             foreach ( string fileLine in lines )
             {
