@@ -225,6 +225,13 @@ namespace Dalvato.Go.Common.Networking
 					return true;
 				}
 
+				// A pointer after some labels ends the name; skip its second byte.
+				if ((count & NAME_COMPRESSION_FLAGS) == NAME_COMPRESSION_FLAGS)
+				{
+					index += sizeof(byte);
+					return true;
+				}
+
 				index += count;
 			}
 			while (index < reply.Length);
@@ -412,8 +419,8 @@ namespace Dalvato.Go.Common.Networking
 
 		private static bool EncodeQRecords(List<byte> byteSequence)
 		{
-			// Asks for every record type in class IN; the reply is then searched for A records.
-			int typeAll = QTYPE_ANY;
+			// Asks for A records in class IN; the reply is then searched for A records.
+			int typeAll = QTYPE_A;
 			List<uint> uintList = new List<uint>() { (uint)typeAll, QCLASS_IN };
 			AddUIntListToByteList(uintList, byteSequence);
 
@@ -492,6 +499,7 @@ namespace Dalvato.Go.Common.Networking
 
 			List<DnsReply> replies = null;
 			List<Pair<string, IPAddress>> allAdditionalIps;
+			Socket udpClient = null;
 
 			try
 			{
@@ -503,8 +511,8 @@ namespace Dalvato.Go.Common.Networking
 					return null;
 				}
 
-				// The socket is never closed here.
-				var udpClient = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+				// The socket is closed once this attempt ends.
+				udpClient = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
 
 				IPAddress localIp = IPAddress.Any;
 				udpClient.Bind(new IPEndPoint(localIp, 0));
@@ -530,6 +538,13 @@ namespace Dalvato.Go.Common.Networking
 			}
 			catch (Exception)
 			{
+			}
+			finally
+			{
+				if (udpClient != null)
+				{
+					udpClient.Close();
+				}
 			}
 
 			if (replies == null)
