@@ -6,6 +6,7 @@ namespace Dalvato.Go.Common
 {
     public static class Security
     {
+        [ThreadStatic]
         private static SHA1Managed _hasher;
         private static SHA1Managed Hasher
         {
