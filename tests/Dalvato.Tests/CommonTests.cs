@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 using Dalvato.Go.Common.DataTypes;
@@ -141,6 +142,13 @@ namespace Dalvato.Tests
 
             Assert.NotNull(crate);
             Assert.Equal(3, crate.Size);
+        }
+
+        [Fact]
+        public void AnInternationalPhoneNumberOfTwelveDigitsIsValid()
+        {
+            Assert.False(UIDataFunctionPool.ValidatePhoneNumbers("+393471234567", out object numbers).IsError);
+            Assert.Equal(new List<string> { "+393471234567" }, numbers);
         }
     }
 }

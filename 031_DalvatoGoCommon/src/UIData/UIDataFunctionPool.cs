@@ -196,11 +196,11 @@ namespace Dalvato.Go.Common.UIData
 				valueIn = valueIn.Remove(0, START_OF_INTERNATIONAL_PHONE_NUMBER.Length);
 			}
 
-			// Commas are removed before parsing, so "+1,234" is checked as "1234". The parse must
-			// fit a UInt32, so digit strings above 4294967295 are rejected.
+			// Commas are removed before checking, so "+1,234" is checked as "1234". What remains
+			// must be decimal digits only, of any length.
 			valueIn = valueIn.Replace(",", "");
 
-			if (!StringConversions.FromUnsignedDecimalToUInt32NoPreambleAllowed(valueIn).HasValue)
+			if (!valueIn.All(character => character >= '0' && character <= '9'))
 			{
 				return ReturnError(VALIDATION_ERROR_CODE);
 			}
