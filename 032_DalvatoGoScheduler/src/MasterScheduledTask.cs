@@ -436,10 +436,21 @@ namespace Dalvato.Go.Scheduler
                         $"Hell Hound #{hellHoundCounter++} for '{Name}'");
                 }
 
-                actualContext.LastResult = ExecutionActivity(actualContext);
-
-                // Reached only if the activity returns; an exception skips the discard.
-                watchdogToken?.Discard();
+                try
+                {
+                    actualContext.LastResult = ExecutionActivity(actualContext);
+                }
+                catch (Exception ex)
+                {
+                    AttemptTrace(TraceScopeExtender.Scope(TraceLevel.Error, TraceScopeTags),
+                        "Task " + Name + " activity threw an exception: " + ex, true);
+                    actualContext.LastResult = TaskResult.Abort;
+                }
+                finally
+                {
+                    // Discarded whether the activity returns or throws.
+                    watchdogToken?.Discard();
+                }
 
                 var discardedMessage = watchdogToken == null ? "" : " Discarding watchdog token.";
 
