@@ -39,6 +39,10 @@ namespace Dalvato.Go.Scheduler
         public DateTime? CalculateLastExecutionIn(TimeInterval interval)
         {
             var retVal = CalculateNextExecutionFrom(interval.Since);
+            if (retVal > interval.Until)
+            {
+                return null;
+            }
             while (true)
             {
                 // Each step starts from the previous result, so an inclusive next-from returns the

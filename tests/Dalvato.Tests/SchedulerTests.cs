@@ -25,5 +25,13 @@ namespace Dalvato.Tests
             Assert.Equal(new DateTime(2024, 1, 1, 3, 0, 0), hourly.CalculateNextExecutionFrom(new DateTime(2024, 1, 1, 2, 30, 0)));
             Assert.Equal(new DateTime(2024, 1, 1, 4, 0, 0), hourly.CalculateNextExecutionFrom(new DateTime(2024, 1, 1, 3, 0, 0)));
         }
+
+        [Fact]
+        public void NoPreviousExecutionLiesInAWindowWithoutARun()
+        {
+            var hourly = new PeriodicSchedule(new DateTime(2024, 1, 1, 0, 0, 0), TimeSpan.FromHours(1));
+
+            Assert.Null(hourly.CalculatePreviousExecutionTo(new DateTime(2024, 1, 1, 2, 30, 0)));
+        }
     }
 }
