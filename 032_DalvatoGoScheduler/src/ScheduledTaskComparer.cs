@@ -49,7 +49,7 @@ namespace Dalvato.Go.Scheduler
             // A task with no next execution sorts before one that has a time.
             if (x.NextExecution == null)
             {
-                return -1;
+                return y.NextExecution == null ? 0 : -1;
             }
             if (y.NextExecution == null)
             {
