@@ -115,6 +115,9 @@ namespace Dalvato.Go.Scheduler.Schedules
 			Date currentMonth = StartDay;
 			Boolean try_over = true;
 
+			// Throws when none of the AllowedMonths can hold OrdinalDay.
+			Int32 maxPeriodInDays = MaxPeriodInDays;
+
 			do
 			{
 				currentMonth = CalculateFirstAllowedMonth(currentMonth);
@@ -132,13 +135,21 @@ namespace Dalvato.Go.Scheduler.Schedules
 					///////////////////////////////
 				}
 
+				// The ordinal day of the start month may already have passed.
+				if(currentOrdinalDay < new DateTime(StartDay.Year, StartDay.Month, StartDay.Day))
+				{
+					currentMonth = new DateTime(currentMonth.Year, currentMonth.Month, 0x01).AddMonths(0x01);
+
+					continue;
+					///////////////////////////////
+				}
+
 				try_over = false;
 				///////////////////////////////
 			}
 			while(try_over);
 
-			// Not checked against StartDay: if StartDay is later in its month than OrdinalDay, the
-			// result falls before StartDay.
+			// The result never falls before StartDay.
 			return new DateTime(currentMonth.Year, currentMonth.Month, OrdinalDay).Add(DailyTimes[0x00].AsTimeSpan);
 
 			///////////////////////////////
