@@ -27,6 +27,14 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void TheFirstMondayIsTheFirstWhenTheMonthStartsOnAMonday()
+        {
+            var monthly = new OrdinalWeekMonthlySchedule(new Date(2023, 12, 1), null, new Time(6, 0), DayOfWeek.Monday, WeekOfMonth.First, MonthsOfYear.All);
+
+            Assert.Equal(new DateTime(2024, 1, 1, 6, 0, 0), monthly.CalculateNextExecutionFrom(new DateTime(2023, 12, 15, 0, 0, 0)));
+        }
+
+        [Fact]
         public void NoPreviousExecutionLiesInAWindowWithoutARun()
         {
             var hourly = new PeriodicSchedule(new DateTime(2024, 1, 1, 0, 0, 0), TimeSpan.FromHours(1));

@@ -125,8 +125,11 @@ namespace Dalvato.Go.Scheduler.Schedules
 			// has only four.
 			Int32 wombat = (Int32)week;
 			DateTime current2 = new DateTime(year, month, 0x01);
-			// Note that the 1st itself is never counted, because the day is advanced before it is
-			// checked.
+			// The 1st is counted here, because the loop advances the day before it is checked.
+			if(current2.DayOfWeek == day)
+			{
+				wombat--;
+			}
 			while(((wombat >= 0x00) || (current2.DayOfWeek != day)) && (current2.Month == month))
 			{
 				current2 = current2.AddDays(1);
