@@ -52,9 +52,9 @@ namespace Dalvato.Go.Scheduler.Schedules
 					///////////////////////////////
 				}
 
-				// The end is pushed one day past EndDay plus EndTime, so the whole of the last day
-				// stays open when no EndTime is given.
-				return (EndDay.Value + (EndTime ?? Time.Midnight)).AddDays(0x01);
+				// When no EndTime is given, the end is pushed one day past EndDay, so the whole of the last day
+				// stays open.
+				return EndTime == null ? (EndDay.Value + Time.Midnight).AddDays(0x01) : EndDay.Value + EndTime.Value;
 
 				///////////////////////////////
 			}
