@@ -237,7 +237,15 @@ namespace Dalvato.Go.Scheduler
 
             if (Enabled)
             {
-                actualContext.LastResult = _activity.Invoke(actualContext);
+                try
+                {
+                    actualContext.LastResult = _activity.Invoke(actualContext);
+                }
+                catch (Exception ex)
+                {
+                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Error, TraceScopeTags), this, "ExecutionThreadTask(state)", new [] { state }, $"Activity threw an exception: {ex}");
+                    actualContext.LastResult = TaskResult.Abort;
+                }
             }
             else
             {
