@@ -86,8 +86,11 @@ namespace Dalvato.Go.Scheduler
             {
                 // Only waiting tasks are shifted; executing and locked tasks keep their old
                 // origin.
-                foreach (IScheduledTask task in scheduler.WaitingTasks)
-                    task.MoveTimeOrigin(offset);
+                lock (scheduler._syncCollections)
+                {
+                    foreach (IScheduledTask task in scheduler.WaitingTasks.ToList())
+                        task.MoveTimeOrigin(offset);
+                }
 
                 // Riordina:
                 scheduler.RescheduleAll();
