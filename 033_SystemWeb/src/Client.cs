@@ -321,14 +321,14 @@ namespace System.Web
                 string sUserName = _request.UserName;
                 if (sUserName == null)
                 {
-                    // A request without a user name ends in 401, or in a redirect when the
-                    // requested file's name equals LogOnUrl.
+                    // A request without a user name is let through only for the log-on page.
+                    // Any other file ends in a redirect to LogOnUrl in Forms mode, or in 401.
                     if (_request.Filename.Name != path.LogOnUrl)
                     {
-                        throw new UnauthorizedAccessException();
-                    }
-                    else
-                    {
+                        if (path.Mode != RestrictedPath.AuthenticationMode.Forms)
+                        {
+                            throw new UnauthorizedAccessException();
+                        }
                         throw new ResponseRedirectException(path.LogOnUrl);
                     }
                 }

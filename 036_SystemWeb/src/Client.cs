@@ -230,12 +230,16 @@ namespace System.Web {
 
                 var user = _request.UserName;
 
+                // Without a user only the log-on page is served; any other file is redirected to it
+                // in Forms mode, or refused with 401.
                 if (user == null) {
                     if (_request.Filename.Name != path.LogOnUrl) {
-                        throw new UnauthorizedAccessException();
-                    } else {
-                      throw new ResponseRedirectException(path.LogOnUrl);
+                        if (path.Mode != RestrictedPath.AuthenticationMode.Forms) {
+                            throw new UnauthorizedAccessException();
+                        }
+                        throw new ResponseRedirectException(path.LogOnUrl);
                     }
+                    return;
                 }
 
                 if (path.Mode== RestrictedPath.AuthenticationMode.Forms) {
