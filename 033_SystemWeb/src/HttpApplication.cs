@@ -300,9 +300,9 @@ namespace System.Web
             foreach (var path2 in _restrictedPaths)
             {
                 // The longest matching prefix wins, so a nested restricted path overrides its
-                // parent. Matching is by plain case-sensitive prefix, so "C:\\site\\adm" also
+                // parent. Matching is by plain case-insensitive prefix, so "C:\\site\\adm" also
                 // matches "C:\\site\\admin2".
-                if (directoryName.StartsWith(path2.Path) && ((path == null) || (path2.Path.Length > path.Path.Length)))
+                if (directoryName.StartsWith(path2.Path, StringComparison.OrdinalIgnoreCase) && ((path == null) || (path2.Path.Length > path.Path.Length)))
                 {
                     path = path2;
                 }
@@ -391,8 +391,9 @@ namespace System.Web
 
         private void ParseSettings()
         {
-            // Throws NullReferenceException if Web.config has no sessionState element.
-            var timeout = _xml.SelectSingleNode("//sessionState").Attributes["timeout"];
+            // A Web.config without a sessionState element keeps the existing timeout.
+            var sessionState = _xml.SelectSingleNode("//sessionState");
+            var timeout = sessionState == null ? null : sessionState.Attributes["timeout"];
             if (timeout != null && !string.IsNullOrEmpty(timeout.Value))
             {
                 var tmp = timeout.Value.TryParse<int>();

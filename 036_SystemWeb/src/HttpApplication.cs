@@ -235,9 +235,8 @@ namespace System.Web
             string filePath = Path.GetDirectoryName(file.FullName);
             foreach (RestrictedPath restrictedPath in _restrictedPaths)
             {
-                // Prefix match is case-sensitive and by plain string, so a path that differs only
-                // in letter case does not match.
-                if (filePath.StartsWith(restrictedPath.Path))
+                // Prefix match is by plain string and ignores letter case.
+                if (filePath.StartsWith(restrictedPath.Path, StringComparison.OrdinalIgnoreCase))
                 {
                     // When several restricted folders contain the file, the longest (deepest) path
                     // is the one returned.
@@ -339,9 +338,9 @@ namespace System.Web
 
         private void ParseSettings()
         {
-            // The settings file must contain a sessionState element, or SelectSingleNode returns
-            // null and this line throws.
-            XmlAttribute timeoutAttribute = _xml.SelectSingleNode("//sessionState").Attributes["timeout"];
+            // A settings file without a sessionState element keeps the existing timeout.
+            XmlNode sessionState = _xml.SelectSingleNode("//sessionState");
+            XmlAttribute timeoutAttribute = sessionState == null ? null : sessionState.Attributes["timeout"];
             if (timeoutAttribute != null && !string.IsNullOrEmpty(timeoutAttribute.Value))
             {
                 int? timeout = timeoutAttribute.Value.TryParse<int>();
