@@ -136,6 +136,11 @@ namespace System.Web
 
             set
             {
+                if (_multiValue == null)
+                {
+                    _multiValue = new HttpValueCollection();
+                }
+
                 if (_multiValue.Count > 0)
                 {
                     _multiValue.Set(Name, value);
@@ -265,6 +270,10 @@ namespace System.Web
                 if (key != null)
                 {
                     sb.Append(key + "=" + (Values[key] + "").ToString() + "&");
+                }
+                else
+                {
+                    sb.Append((Values[key] + "").ToString() + "&");
                 }
             }
 
