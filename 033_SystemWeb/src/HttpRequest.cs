@@ -576,8 +576,8 @@ namespace System.Web
             if (path1 == null)
                 return false;
 
-            var path2 = System.IO.Path.GetDirectoryName(Context.Application.RootDirectory.FullName);
-            return path2 != null && path1.StartsWith(path2);
+            var path2 = Context.Application.RootDirectory.FullName.TrimEnd(System.IO.Path.DirectorySeparatorChar, System.IO.Path.AltDirectorySeparatorChar);
+            return path1 == path2 || path1.StartsWith(path2 + System.IO.Path.DirectorySeparatorChar);
         }
 
         internal void Parse(
@@ -651,7 +651,7 @@ namespace System.Web
                                 continue;
                         }
 
-                        ServerVariables.Add(name, value);
+                        ServerVariables[name] = value;
                     }
 
                     if (Verb == VerbType.Post)

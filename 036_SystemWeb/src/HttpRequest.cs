@@ -419,7 +419,9 @@ namespace System.Web
         /// </summary>
         public bool IsFileInWebDirectory()
         {
-            return Path.GetDirectoryName(Context.Request.Filename.FullName).StartsWith(Path.GetDirectoryName(Context.Application.RootDirectory.FullName));
+            string directory = Path.GetDirectoryName(Context.Request.Filename.FullName);
+            string root = Context.Application.RootDirectory.FullName.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+            return directory == root || directory.StartsWith(root + Path.DirectorySeparatorChar);
         }
 
         /// <summary>
@@ -512,7 +514,7 @@ namespace System.Web
                                 }
                         }
 
-                        ServerVariables.Add(key, value);
+                        ServerVariables[key] = value;
                     }
 
                     if (Verb == VerbType.Post)

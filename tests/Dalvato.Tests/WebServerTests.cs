@@ -153,6 +153,21 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void ARepeatedHeaderKeepsTheRestOfTheRequest()
+        {
+            string request = "POST /echo.rix HTTP/1.1\r\nHost: 127.0.0.1\r\nAccept: text/plain\r\nAccept: text/html\r\n" +
+                "Content-Type: application/x-www-form-urlencoded\r\nContent-Length: 7\r\nConnection: close\r\n\r\ntext=hi";
+            using (var client = new TcpClient("127.0.0.1", new Uri(_url).Port))
+            {
+                client.ReceiveTimeout = 10000;
+                NetworkStream stream = client.GetStream();
+                byte[] bytes = Encoding.ASCII.GetBytes(request);
+                stream.Write(bytes, 0, bytes.Length);
+                Assert.Contains("echo hi", new StreamReader(stream).ReadToEnd());
+            }
+        }
+
+        [Fact]
         public void AnUnknownPathAnswers404AndAPathOutsideTheRootIsRefused()
         {
             Assert.Equal(HttpStatusCode.NotFound, Status(_url + "missing.css"));
