@@ -17,6 +17,7 @@ namespace System.Web
         private const string HEADERVALUE_CONTENTTYPE_APPLICATIONOBJECT = "application/Object";
         private const string HEADER_SEPARATOR = "\r\n";
         private const string URLPROTOCOL_HTTP = "http://";
+        private const string URLPROTOCOL_HTTPS = "https://";
         private const string URLSEPARATOR_BACKSLASH = "\\";
         private const string URLSEPARATOR_QUERY = "?";
         private const string URLSEPARATOR_SLASH = "/";
@@ -159,7 +160,8 @@ namespace System.Web
             Close(false, false);
 
             // If it isn't an external link, then add the domain information
-            if (!url.StartsWith(URLPROTOCOL_HTTP, StringComparison.InvariantCulture))
+            if (!url.StartsWith(URLPROTOCOL_HTTP, StringComparison.InvariantCulture) &&
+                !url.StartsWith(URLPROTOCOL_HTTPS, StringComparison.InvariantCulture))
             {
                 string rootDir = _application.RootDirectory.FullName;
 

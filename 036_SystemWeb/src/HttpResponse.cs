@@ -24,6 +24,8 @@ namespace System.Web
 
     private const string URLPROTOCOL_HTTP = "http://";
 
+    private const string URLPROTOCOL_HTTPS = "https://";
+
     private const string URLSEPARATOR_BACKSLASH = "\\";
 
     private const string URLSEPARATOR_QUERY = "?";
@@ -307,7 +309,8 @@ namespace System.Web
       SaveCookiesForLater();
 
       Close(false, false);
-      if (!url.StartsWith(URLPROTOCOL_HTTP, StringComparison.InvariantCulture))
+      if (!url.StartsWith(URLPROTOCOL_HTTP, StringComparison.InvariantCulture) &&
+          !url.StartsWith(URLPROTOCOL_HTTPS, StringComparison.InvariantCulture))
       {
         string webRootDirectoryPath = this._application.RootDirectory.FullName;
           string urlStartSeparatorless = url.Substring(0, (url + URLSEPARATOR_QUERY).IndexOf(URLSEPARATOR_QUERY, StringComparison.InvariantCulture));
