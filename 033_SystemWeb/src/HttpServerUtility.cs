@@ -182,9 +182,9 @@ namespace System.Web
         public HttpApplication CreateApplication(string virtualDirectory, DirectoryInfo rootDirectory)
         {
             // Looks for an HttpApplication subclass in the root first, then in "bin". If neither
-            // has one, a plain HttpApplication is used. A missing bin folder makes GetDirectories
-            // return an empty array, so the [0] throws.
-            var application = GetApplication(rootDirectory) ?? GetApplication(rootDirectory.GetDirectories("bin")[0]) ?? new HttpApplication();
+            // has one, a plain HttpApplication is used. A missing bin folder is skipped.
+            var binDirectories = rootDirectory.GetDirectories("bin");
+            var application = GetApplication(rootDirectory) ?? (binDirectories.Length != 0 ? GetApplication(binDirectories[0]) : null) ?? new HttpApplication();
             application.Server = this;
             application.RootDirectory = rootDirectory;
 

@@ -379,12 +379,11 @@ namespace System.Web
 
         public HttpApplication CreateApplication(string virtualDirectory, DirectoryInfo rootDirectory)
         {
-            // Looks first in the root, then in its first "bin" subfolder. GetDirectories("bin")[0]
-            // throws IndexOutOfRangeException when there is no bin folder, so the plain
-            // HttpApplication fallback is reached only when a bin folder exists and holds no
-            // subclass.
+            // Looks first in the root, then in its first "bin" subfolder; a missing bin folder is
+            // skipped, and the plain HttpApplication is the fallback.
+            DirectoryInfo[] binDirectories = rootDirectory.GetDirectories("bin");
             HttpApplication app = GetApplication(rootDirectory) ??
-                                GetApplication(rootDirectory.GetDirectories("bin")[0]) ??
+                                (binDirectories.Length != 0 ? GetApplication(binDirectories[0]) : null) ??
                                 new HttpApplication();
             app.Server = this;
             app.RootDirectory = rootDirectory;
