@@ -163,9 +163,9 @@ namespace System.Web
                     var capacity = list != null ? list.Count : 0;
                     if (stringBuilder.Length > 0)
                     {
-                        // Pairs are joined with ';', not '&'. For example a:[1,2] with b:[3] gives
-                        // "a=1;a=2;b=3".
-                        stringBuilder.Append(';');
+                        // Pairs are joined with '&'. For example a:[1,2] with b:[3] gives
+                        // "a=1&a=2&b=3".
+                        stringBuilder.Append('&');
                     }
                     if (capacity == 1)
                     {
@@ -189,7 +189,7 @@ namespace System.Web
                         {
                             if (j > 0)
                             {
-                                stringBuilder.Append(';');
+                                stringBuilder.Append('&');
                             }
                             stringBuilder.Append(str2);
                             str3 = (string)list[j];

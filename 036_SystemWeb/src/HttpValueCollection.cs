@@ -100,8 +100,8 @@ namespace System.Web
         }
 
         /// <summary>
-        /// Entries are joined with ';', not '&amp;'. A key with several values repeats its prefix:
-        /// a=["1","2"] and b="x" give "a=1;a=2;b=x".
+        /// Entries are joined with '&amp;'. A key with several values repeats its prefix:
+        /// a=["1","2"] and b="x" give "a=1&amp;a=2&amp;b=x".
         /// </summary>
         internal virtual string ToString(bool urlencoded, IDictionary excludeKeys)
         {
@@ -131,7 +131,7 @@ namespace System.Web
                 var arrSize = arr != null ? arr.Count : 0;
 
                 if (builder.Length > 0)
-                    builder.Append(';');
+                    builder.Append('&');
 
                 if (arrSize == 1)
                 {
@@ -148,7 +148,7 @@ namespace System.Web
                     for (var j = 0; j < arrSize; j++)
                     {
                         if (j > 0)
-                            builder.Append(';');
+                            builder.Append('&');
                         builder.Append(prefix);
                         var sv = (string)arr[j];
                         if (urlencoded)
