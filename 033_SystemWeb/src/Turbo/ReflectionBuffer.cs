@@ -43,7 +43,13 @@ namespace System.Web.Turbo
 
             // Names are looked up by FullName, which GetBufferItem registers. A name not buffered
             // yet is loaded only from the given assembly, even if another assembly defines it.
-            if (!_bufferByName.ContainsKey(name))
+            bool buffered;
+            lock (_bufferByType)
+            {
+                buffered = _bufferByName.ContainsKey(name);
+            }
+
+            if (!buffered)
             {
                 // The true argument makes a missing type throw TypeLoadException instead of
                 // returning null.
@@ -52,7 +58,10 @@ namespace System.Web.Turbo
             }
             else
             {
-                item = _bufferByName[name];
+                lock (_bufferByType)
+                {
+                    item = _bufferByName[name];
+                }
             }
 
             return item.GetInstance();
@@ -223,8 +232,11 @@ namespace System.Web.Turbo
 
                     _bufferByType.Add(type, item);
                     // Two distinct types with the same FullName, such as types loaded from
-                    // different assemblies, make this Add throw ArgumentException.
-                    _bufferByName.Add(type.FullName, item);
+                    // different assemblies, keep the name entry of the first one registered.
+                    if (!_bufferByName.ContainsKey(type.FullName))
+                    {
+                        _bufferByName.Add(type.FullName, item);
+                    }
 
                     return item;
                 }
@@ -257,8 +269,16 @@ namespace System.Web.Turbo
                 }
 
                 // LoadFrom throws BadImageFormatException for a file that is not a managed
-                // assembly, and that ends the whole scan for the folder.
-                Assembly assembly = Assembly.LoadFrom(f.FullName);
+                // assembly; such a file is skipped.
+                Assembly assembly;
+                try
+                {
+                    assembly = Assembly.LoadFrom(f.FullName);
+                }
+                catch (BadImageFormatException)
+                {
+                    continue;
+                }
                 Type[] assemblyTypes = AssemblyHelper.SafeGetTypes(assembly);
                 foreach (Type t in assemblyTypes)
                 {
