@@ -42,6 +42,17 @@ namespace Dalvato.Tests
         }
     }
 
+    /// <summary>Code behind of Hide.aspx: hides its box.</summary>
+    public class WebTestHidingPage : Page
+    {
+        protected System.Web.UI.HtmlControls.HtmlGenericControl box;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            box.Visible = false;
+        }
+    }
+
     /// <summary>Answers "Echo.rix" with its "text" argument.</summary>
     public class WebTestEcho : Dalvato.Go.Presentation.Web.WebRemoteInvocation
     {
@@ -76,6 +87,7 @@ namespace Dalvato.Tests
             File.WriteAllText(Path.Combine(root, "site.css"), "body { color: red; }");
             File.WriteAllText(Path.Combine(root, "Greet.aspx"), GreetPage);
             File.WriteAllText(Path.Combine(root, "Fail.aspx"), "<%@ Page Inherits=\"Dalvato.Tests.WebTestFailingPage\" %>\n<html />");
+            File.WriteAllText(Path.Combine(root, "Hide.aspx"), "<%@ Page Inherits=\"Dalvato.Tests.WebTestHidingPage\" %>\n<html><body><div id=\"box\" class=\"note\" runat=\"server\">hidden</div><p>after</p></body></html>");
             File.WriteAllText(Path.Combine(_folder, "secret.css"), "secret");
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -143,6 +155,17 @@ namespace Dalvato.Tests
         {
             using (var client = new WebClient())
                 Assert.Contains("failed: no data", client.DownloadString(_url + "Fail.aspx"));
+        }
+
+        [Fact]
+        public void AHiddenElementLeavesNoAttributesToTheNextOne()
+        {
+            using (var client = new WebClient())
+            {
+                string page = client.DownloadString(_url + "Hide.aspx");
+                Assert.Contains("<p>after</p>", page);
+                Assert.DoesNotContain("box", page);
+            }
         }
 
         [Fact]

@@ -65,7 +65,7 @@ namespace System.Web.UI
                 if (_fullId != null) return _fullId;
 
                 string separator = this.HierarchicalSeparator ?? "$";
-                if (ParentTemplate.ParentTemplate != null)
+                if (ParentTemplate?.ParentTemplate != null)
                     this._fullId = ParentTemplate.ClientId + separator + this.ID;
                 else
                     this._fullId = this.ID;
@@ -340,7 +340,7 @@ namespace System.Web.UI
                             break;
 
                         case "input":
-                            string type = xmlElement.Attributes["type"].Value;
+                            string type = xmlElement.Attributes["type"]?.Value;
                             if (type == "button")
                             {
                                 control = new HtmlControls.HtmlInputButton(xmlElement);
@@ -502,6 +502,9 @@ namespace System.Web.UI
                 Controls[idValue].Render(this._stream);
                 return;
             }
+
+            if (node.Attributes["runat"] != null && !Controls[idValue].Visible)
+                return;
 
             var sb = new StringBuilder();
             foreach (XmlAttribute attribute in node.Attributes)

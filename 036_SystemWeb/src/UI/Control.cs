@@ -104,8 +104,8 @@ namespace System.Web.UI {
 
                 string sep = HierarchicalSeparator ?? "$";
                 // The root template adds no prefix; for example a control "grid" under template
-                // "main" gets "main$grid". ParentTemplate must be set before this is read.
-                _fullId = ParentTemplate.ParentTemplate != null ? ParentTemplate.ClientId + sep + ID : ID;
+                // "main" gets "main$grid". A control without a template, such as the page, gets its ID.
+                _fullId = ParentTemplate?.ParentTemplate != null ? ParentTemplate.ClientId + sep + ID : ID;
                 return _fullId;
             }
         }
@@ -312,6 +312,11 @@ namespace System.Web.UI {
             // Prefixed elements are server controls and render themselves in place of the markup.
             if (!string.IsNullOrEmpty(node.Prefix)) {
                 Controls[id].Render(_stream);
+                return;
+            }
+
+            // A hidden runat element is dropped before any of its attributes reach the writer.
+            if (node.Attributes["runat"] != null && !Controls[id].Visible) {
                 return;
             }
 
