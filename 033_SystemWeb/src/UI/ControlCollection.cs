@@ -77,7 +77,7 @@ namespace System.Web.UI
 
         public new int Count
         {
-            get { return this._element == null ? base.Count : this._element.ChildNodes.Count; }
+            get { return this._element == null ? this._dictionary.Values.Count : this._element.ChildNodes.Count; }
         }
 
         #endregion METODI
@@ -86,7 +86,7 @@ namespace System.Web.UI
 
         public IEnumerator GetEnumerator()
         {
-            return _element == null ? _dictionary.Values.GetEnumerator() : null;
+            return _element == null ? (IEnumerator)_dictionary.Values.GetEnumerator() : this._element.ChildNodes.GetEnumerator();
         }
 
         #endregion INTERFACE IMPLEMENTATIONS

@@ -68,7 +68,7 @@ namespace System.Web.UI {
         }
 
         public Collections.IEnumerator GetEnumerator() {
-            return _element == null ? _dictionary.Values.GetEnumerator() : null;
+            return _element == null ? (Collections.IEnumerator)_dictionary.Values.GetEnumerator() : _element.ChildNodes.GetEnumerator();
         }
     }
 }
