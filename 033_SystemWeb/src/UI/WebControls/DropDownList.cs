@@ -80,7 +80,7 @@ namespace System.Web.UI.WebControls
                 {
                     PropertyInfo pv = item.GetType().GetProperty(DataValueField);
                     PropertyInfo pt = DataTextField != null ? item.GetType().GetProperty(DataTextField) : pv;
-                    Items.Add(new ListItem((String)pt.GetValue(item), pv.GetValue(item)));
+                    Items.Add(new ListItem(pt.GetValue(item)?.ToString(), pv.GetValue(item)));
                 }
             }
         }
@@ -99,7 +99,7 @@ namespace System.Web.UI.WebControls
             {
                 if (child.Name != "asp:ListItem") continue;
                 String value = child.Attributes?["Value"] != null ? child.Attributes["Value"].Value : child.InnerText;
-                Items.Add(new ListItem(value, child.InnerText));
+                Items.Add(new ListItem(child.InnerText, value));
             }
         }
 

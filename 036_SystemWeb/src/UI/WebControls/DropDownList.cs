@@ -127,8 +127,7 @@ namespace System.Web.UI.WebControls
                     valueproperty = item.GetType().GetProperty(DataValueField);
                     
                     textproperty = (DataTextField != null) ? item.GetType().GetProperty(DataTextField) : valueproperty;
-                    // The text property must return a string, or the cast throws.
-                    Items.Add(new ListItem((string)textproperty.GetValue(item, new object[] { }), valueproperty.GetValue(item, new object[] { })));
+                    Items.Add(new ListItem(textproperty.GetValue(item, new object[] { })?.ToString(), valueproperty.GetValue(item, new object[] { })));
                 }
             }
         }
