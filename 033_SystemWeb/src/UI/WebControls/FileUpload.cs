@@ -99,6 +99,8 @@ namespace System.Web.UI.WebControls
             {
                 String newFilePath = Path.Combine(filePath, fileName);
                 MoveFile(Request.FilePath, newFilePath);
+                LastSavedFileWarningMessage = fileCheckWarningMessage;
+                LastSavedFilePath = newFilePath;
             }
         }
 
