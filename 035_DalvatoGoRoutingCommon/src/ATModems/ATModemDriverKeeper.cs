@@ -127,7 +127,7 @@ namespace Dalvato.Go.Routing.Common.ATModems
                 driver = GetDefaultDriver();
 
             // Done.
-            return driver.Functions[functionName];
+            return driver.Functions.ContainsKey(functionName) ? driver.Functions[functionName] : null;
         }
 
         //
