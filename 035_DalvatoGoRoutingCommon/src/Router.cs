@@ -487,20 +487,27 @@ namespace Dalvato.Go.Routing.Common
         private void ThreadLoopFunction()
             {
             int index = 0;
-            RoutingReport[] reports = new RoutingReport[this.RouterManagers.Length];
+            RoutingReport[] reports = Enumerable.Repeat(RoutingReport.NoRouted, this.RouterManagers.Length).ToArray();
 
-            Message genericMessage = this.CurrentMessage;
-            // There must be at least as many recipients as managers, or recipients[index] throws;
-            // for example, two managers with "a;b" give "a" to the first and "b" to the second.
-            string[] recipients = genericMessage.Recipient.Split(RouterConstants.ADDRESS_SEPARATOR);
-            foreach (RouterManager manager in this.RouterManagers)
+            try
                 {
-                Message singularMessage = genericMessage.CloneAndChangeRecipient(recipients[index]);
-                if (this.LoopOnConnections(manager, singularMessage, out reports[index++]))
-                    break;
+                Message genericMessage = this.CurrentMessage;
+                // Managers beyond the last recipient are not tried and report NoRouted;
+                // for example, two managers with "a;b" give "a" to the first and "b" to the second.
+                string[] recipients = genericMessage.Recipient.Split(RouterConstants.ADDRESS_SEPARATOR);
+                foreach (RouterManager manager in this.RouterManagers)
+                    {
+                    if (index >= recipients.Length)
+                        break;
+                    Message singularMessage = genericMessage.CloneAndChangeRecipient(recipients[index]);
+                    if (this.LoopOnConnections(manager, singularMessage, out reports[index++]))
+                        break;
+                    }
                 }
-
-            this.ThreadClosureActions(reports);
+            finally
+                {
+                this.ThreadClosureActions(reports);
+                }
             }
 
         // Parameters are collected here.
