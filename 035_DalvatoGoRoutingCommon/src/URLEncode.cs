@@ -62,8 +62,9 @@ namespace Dalvato.Go.Routing.Common
             char []charArray = text.ToCharArray();
             string encodedText = string.Empty;
             
-            foreach(char my_char in charArray)
+            for (int i = 0; i < charArray.Length; i++)
             {
+                char my_char = charArray[i];
                 string encodedChar = null;
                 
                 // Characters from 256 up are either UTF-8 percent-encoded or, when allowUTF8 is
@@ -72,7 +73,19 @@ namespace Dalvato.Go.Routing.Common
                 {
                     if (allowUTF8)
                     {
-                         encodedChar = EncodeUTF8Char(my_char);
+                         if (char.IsHighSurrogate(my_char) && i + 1 < charArray.Length && char.IsLowSurrogate(charArray[i + 1]))
+                         {
+                             encodedChar = "";
+                             foreach (byte b in Encoding.UTF8.GetBytes(charArray, i, 2))
+                             {
+                                 encodedChar += PercentEncode(b);
+                             }
+                             i++;
+                         }
+                         else
+                         {
+                             encodedChar = EncodeUTF8Char(my_char);
+                         }
                     }
                     else // wrong UTF8 encoding
                     {                        
