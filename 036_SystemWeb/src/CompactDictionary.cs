@@ -115,12 +115,9 @@ namespace System.Web {
 
         void ICollection.CopyTo(Array array, int index) {
             if (array.Length == 0) return;
-            if ((array.GetValue(0) is KeyValuePair<string, TValue>) == false) throw new ArgumentException();
-            KeyValuePair<string, TValue>[] items = new KeyValuePair<string, TValue>[array.Length];
-            for (int i = 0; i < array.Length; i++) {
-                items[i] = (KeyValuePair<string, TValue>)array.GetValue(i);
+            foreach (KeyValuePair<string, TValue> pair in _base) {
+                array.SetValue(pair, index++);
             }
-            CopyTo(items, index);
         }
 
         #endregion
