@@ -35,6 +35,7 @@ namespace System.Web
 
 		private readonly IO.MemoryStream _arrayBuilder = new IO.MemoryStream();
 		private readonly Text.StringBuilder _lineBuilder = new Text.StringBuilder();
+		private readonly Text.Decoder _decoder = Text.Encoding.UTF8.GetDecoder();
 
 		private int _bufferPosition;
 		private int _bytesRead;
@@ -172,23 +173,23 @@ namespace System.Web
 
 				read = ReloadBuffer();
 				
-				if (_bytesRead == 0) return null;
+				if (_bytesRead == 0) return _arrayBuilder.Length > 0 ? Text.Encoding.UTF8.GetString(_arrayBuilder.GetBuffer(), 0, (int)_arrayBuilder.Length) : null;
 
 				while (read < _bytesRead && _buffer[read++] != CR && _buffer[read - 1] != LF) 
 					;
 				// scorre fino a trovare un fine linea
 
-				if (read > 0 && read < _buffer.Length)
+				if (read > 0 && read <= _buffer.Length)
 				{
 					byte b = _buffer[read - 1];
 					if ((b == CR) || (b == LF))
 					{
 						_arrayBuilder.Write(_buffer, _bufferPosition, read - _bufferPosition - 1);
-						if ((b == CR) && (_buffer[read] == LF))
-						{
-							read++;
-						}
 						_bufferPosition = read;
+						if ((b == CR) && (ReloadBuffer() < _bytesRead) && (_buffer[_bufferPosition] == LF))
+						{
+							_bufferPosition++;
+						}
 						return Text.Encoding.UTF8.GetString(_arrayBuilder.GetBuffer(), 0, (int)_arrayBuilder.Length);
 					}
 				}
@@ -203,7 +204,7 @@ namespace System.Web
 
 			_lineBuilder.Length = 0;
 
-			while (_bufferPosition < _bytesRead || _baseStream.Length > _baseStream.Position)
+			while (!EndOfStream)
 			{
 				ReloadBuffer();
 
@@ -363,16 +364,17 @@ namespace System.Web
 			while (charCount > 0)
 			{
 				ReloadBuffer();
-				var chars2 = Text.Encoding.UTF8.GetChars(_buffer,
+				int byteCount = Math.Min(charCount, _bytesRead - _bufferPosition);
+				var chars2 = _decoder.GetChars(_buffer,
 												   _bufferPosition,
-                                                   Math.Min(charCount, _bytesRead - _bufferPosition),
+                                                   byteCount,
                                                    chars, charIndex);
 
-				if (chars2 != 0)
+				if (byteCount != 0)
 				{
-					_bufferPosition += chars2;
+					_bufferPosition += byteCount;
 					charIndex += chars2;
-					charCount -= chars2;
+					charCount -= byteCount;
 					read += chars2;
 					inactivitySteps = 0;
 				}

@@ -817,16 +817,17 @@ namespace System.Web
                 else
                 {
                     var content = new StringBuilder();
-                    var buffer = new char[Math.Min(_contentLength, 4096)];
+                    var buffer = new char[Math.Min(_contentLength, 4096) + 1];
                     int remaining = _contentLength;
 
                     while (remaining > 0)
                     {
-                        int read = stream.ReadBlock(buffer, 0, Math.Min(buffer.Length, remaining));
+                        int count = Math.Min(buffer.Length - 1, remaining);
+                        int read = stream.ReadBlock(buffer, 0, count);
                         if (read <= 0) break;
 
                         content.Append(buffer, 0, read);
-                        remaining -= read;
+                        remaining -= count;
                     }
 
                     ParseArguments(content.ToString().Split('&'), _formArguments);
