@@ -126,7 +126,10 @@ namespace System.Web.Responses
                         {
                             var buffer = HttpApplication.GetResourcesFromCache(File.FullName);
                             this.AddHeader("Content-Length", buffer.Length.ToString(CultureInfo.InvariantCulture));
-                            this.AddHeader("Cache-Control", "max-age=432000, public");
+                            if (ResponseNumber < 400)
+                            {
+                                this.AddHeader("Cache-Control", "max-age=432000, public");
+                            }
                             this.WriteAndFlush(buffer, 0, buffer.Length);
                             return;
                         }
@@ -141,7 +144,10 @@ namespace System.Web.Responses
                     {
                         long dataSize = File.Length;
                         this.AddHeader("Content-Length", dataSize.ToString());
-                        this.AddHeader("Cache-Control", "max-age=432000, public");
+                        if (ResponseNumber < 400)
+                        {
+                            this.AddHeader("Cache-Control", "max-age=432000, public");
+                        }
 
                         var syssize = dataSize;
                         

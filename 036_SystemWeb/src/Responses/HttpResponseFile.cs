@@ -41,7 +41,10 @@ namespace System.Web.Responses
               byte[] resourcesFromCache = HttpApplication.GetResourcesFromCache(File.FullName);
 
               AddHeader("Content-Length", resourcesFromCache.Length.ToString(CultureInfo.InvariantCulture));
-              AddHeader("Cache-Control", "max-age=432000, public");
+              if (ResponseNumber < 400)
+              {
+                AddHeader("Cache-Control", "max-age=432000, public");
+              }
               WriteAndFlush(resourcesFromCache, 0, resourcesFromCache.Length);
               return;
             }
@@ -53,7 +56,10 @@ namespace System.Web.Responses
           {
             long length = this.File.Length;
             AddHeader("Content-Length", length.ToString());
-            AddHeader("Cache-Control", "max-age=432000, public");
+            if (ResponseNumber < 400)
+            {
+              AddHeader("Cache-Control", "max-age=432000, public");
+            }
             var remainingBytes = length;
             byte[] data;
             do
