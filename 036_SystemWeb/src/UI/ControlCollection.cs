@@ -62,8 +62,8 @@ namespace System.Web.UI {
 
         public int Count {
             get {
-                // In dictionary mode this counts the base list, which Add and AddThis never fill.
-                return _element == null ? base.Count : _element.ChildNodes.Count;
+                // In dictionary mode this counts the dictionary's values, which Add and AddThis fill.
+                return _element == null ? _dictionary.Values.Count : _element.ChildNodes.Count;
             }
         }
 
