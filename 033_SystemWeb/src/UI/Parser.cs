@@ -134,26 +134,32 @@ namespace System.Web.UI
 
         /// <summary>
         /// Rewrites each directive into a tag AttributeDictionary can read, e.g. &lt;%@ Page
-        /// Inherits="X" %&gt; becomes &lt;Page Inherits="X" /&gt;, with "#" turned into "Sharp". A
-        /// Register directive applies to the page made by an earlier directive, so it must come
-        /// after one.
+        /// Inherits="X" %&gt; becomes &lt;Page Inherits="X" /&gt;, with "#" turned into "Sharp". The
+        /// directive with Inherits makes the page; Register directives apply to it, wherever they stand.
         /// </summary>
         private TemplateControl ParseHeaders(CompactStream reader)
         {
             string strRead = reader.ReadTag();
             TemplateControl page = null;
+            var pendingRegisters = new System.Collections.Generic.List<AttributeDictionary>();
             while (strRead.StartsWith(OPENTAG_ASPX))
             {
                 strRead = strRead.Replace(OPENTAG_HEADER, OPENTAG_HTML).Replace(CLOSETAG_ASPX, CLOSETAG_HTML).Replace(SYMBOL_SHARP, TEXT_SHARP);
                 var aspxHeaderDictionary = new AttributeDictionary(strRead);
                 if (aspxHeaderDictionary.ElementName == ASPXHEADER_REGISTER)
                 {
-                    page.ProcessRegisterDirective(aspxHeaderDictionary);
+                    if (page == null)
+                        pendingRegisters.Add(aspxHeaderDictionary);
+                    else
+                        page.ProcessRegisterDirective(aspxHeaderDictionary);
                 }
-                else
+                else if (aspxHeaderDictionary.ContainsKey(ASPXHEADER_INHERITS))
                 {
                     page = GetCodebehindPage(aspxHeaderDictionary);
                     page.Context = _context;
+                    foreach (var pending in pendingRegisters)
+                        page.ProcessRegisterDirective(pending);
+                    pendingRegisters.Clear();
                 }
 
                 strRead = reader.ReadTag();
@@ -170,7 +176,7 @@ namespace System.Web.UI
                 reader.Seek(-strRead.Length, SeekOrigin.Current);
             }
 
-            // With no page directive, the type follows the extension, case-insensitive:
+            // With no directive naming Inherits, the type follows the extension, case-insensitive:
             // "Site.Master" gives "master" and a MasterPage. Any other extension returns null.
             if (page == null)
             {

@@ -127,6 +127,7 @@ namespace System.Web.UI
         {
             String line = reader.ReadTag();
             TemplateControl baseTemplate = null;
+            List<AttributeDictionary> pendingRegisters = new List<AttributeDictionary>();
 
             while (line.StartsWith(OPENTAG_ASPX))
             {
@@ -136,12 +137,18 @@ namespace System.Web.UI
 
                 if (result.ElementName == ASPXHEADER_REGISTER)
                 {
-                    baseTemplate.ProcessRegisterDirective(result);
+                    if (baseTemplate == null)
+                        pendingRegisters.Add(result);
+                    else
+                        baseTemplate.ProcessRegisterDirective(result);
                 }
-                else
+                else if (result.ContainsKey(ASPXHEADER_INHERITS))
                 {
                     baseTemplate = GetCodebehindPage(result);
                     baseTemplate.Context = _context;
+                    foreach (AttributeDictionary pending in pendingRegisters)
+                        baseTemplate.ProcessRegisterDirective(pending);
+                    pendingRegisters.Clear();
                 }
 
                 line = reader.ReadTag();
