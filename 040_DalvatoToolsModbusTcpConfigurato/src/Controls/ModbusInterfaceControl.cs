@@ -224,6 +224,8 @@ namespace Dalvato.Tools.ModbusTcpConfigurator.Controls
             // this is used to prevent consecutive events from
             // making the entire program stutter when there is data
             panelDeviceList.Controls.Clear();
+            this.SelectedDeviceControl = null;
+            this.buttonRemoveDevice.Enabled = false;
 
             foreach (var modbusDevice in modBusNetwork.ModbusDevices)
             {
