@@ -99,11 +99,16 @@ namespace Dalvato.Tools.ModbusTcpConfigurator.Controls
             // Listeners get a single OnCheckedItemsChange at the end instead of one per node.
             this._isPropagating = true;
 
-            // Only nodes attached to the tree are reached. Item nodes detached by a search keep
-            // their check state.
+            // Attached nodes are reached through the tree. Item nodes detached by a search are
+            // cleared through TelevisItemNodes.
             foreach (var node in this.treeViewNetwork.Nodes.OfType<TreeNode>())
             {
                 this.PropagateCheck(node, false);
+            }
+
+            foreach (var itemNode in this.TelevisItemNodes)
+            {
+                itemNode.Checked = false;
             }
 
             this._isPropagating = false;
@@ -414,8 +419,9 @@ namespace Dalvato.Tools.ModbusTcpConfigurator.Controls
 
         private void GenerateNetworkDescriptionTreeView()
         {
-            this.FilteredTelevisItemNodes = new List<TreeNode>();
+            this.FilteredTelevisItemNodes = null;
             this.TelevisItemNodes.Clear();
+            this.InvalidateCheckedItems();
 
             // BeginUpdate holds redrawing until the whole tree is rebuilt.
             this.treeViewNetwork.BeginUpdate();
