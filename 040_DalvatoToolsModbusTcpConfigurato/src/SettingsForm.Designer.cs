@@ -16,7 +16,7 @@ namespace Dalvato.Tools.ModbusTcpConfigurator
             saveFileDialogExport.InitialDirectory = textBoxDefaultProjectFolder.Text;
             if (saveFileDialogExport.ShowDialog() == DialogResult.OK)
             {
-                textBoxDefaultProjectFolder.Text = saveFileDialogExport.FileName;
+                textBoxDefaultProjectFolder.Text = System.IO.Path.GetDirectoryName(saveFileDialogExport.FileName);
             }
         }
 
