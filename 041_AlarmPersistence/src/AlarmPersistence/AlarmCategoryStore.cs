@@ -1099,10 +1099,14 @@ namespace AlarmPersistence
 
                 while (reader.Read())
                 {
-                    // The indexer throws KeyNotFoundException when the linked timeframe is not
-                    // cached, for example when it is a skipped Custom row. LoadAlarmCategories
-                    // catches that and returns an empty list.
-                    alarmCategory.Add(this._timeframesCache[SqlHelper.GetInt32(reader["IDTimeframe"])]);
+                    int timeframeId = SqlHelper.GetInt32(reader["IDTimeframe"]);
+
+                    // Only timeframes present in the cache are attached. Link rows pointing at
+                    // timeframes that were not cached, such as skipped Custom rows, are left out.
+                    if (this._timeframesCache.ContainsKey(timeframeId))
+                    {
+                        alarmCategory.Add(this._timeframesCache[timeframeId]);
+                    }
                 }
             }
         }
