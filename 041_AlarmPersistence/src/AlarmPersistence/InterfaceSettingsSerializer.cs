@@ -506,7 +506,7 @@ namespace AlarmPersistence
                             case 4: //Modbus
                                 // The address must be text that IPAddress.Parse accepts, or
                                 // parsing throws a FormatException.
-                                IPEndPoint endpoint = new IPEndPoint(IPAddress.Parse(reader.GetAttribute(ipAddress)),System.Convert.ToInt16(reader.GetAttribute(modbusTcpPort)) );
+                                IPEndPoint endpoint = new IPEndPoint(IPAddress.Parse(reader.GetAttribute(ipAddress)),System.Convert.ToUInt16(reader.GetAttribute(modbusTcpPort)) );
                                 ModbusTcpIpInterface modbusTcp = new ModbusTcpIpInterface(endpoint);
                                 settings.InterfaceType = modbusTcp;
                                 break;
