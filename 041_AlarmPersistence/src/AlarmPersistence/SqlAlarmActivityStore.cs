@@ -461,12 +461,21 @@ namespace AlarmPersistence
 		}
 
 		/// <summary>
-		/// This method reads through the shared prepared command without taking SyncRoot, unlike
+		/// This method reads through the shared prepared command while holding SyncRoot, like
 		/// the other readers.
 		/// </summary>
 		public void RefreshAlarmInstance(AlarmInstance alarm)
 		{
-			ReadAlarmStatusesCore(alarm);
+			Object lockObject;
+			Monitor.Enter(lockObject = SyncRoot);
+			try
+			{
+				ReadAlarmStatusesCore(alarm);
+			}
+			finally
+			{
+				Monitor.Exit(lockObject);
+			}
 		}
 
 		public List<Int32> GetBusinessActionIds()
@@ -687,8 +696,9 @@ namespace AlarmPersistence
 						}
 					}
 				}
-				catch
+				catch (Exception error)
 				{
+					Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Error, TraceScopes.Persistence), this, action.PersistenceState.IsNew ? InsertAlarmActionCommandText : UpdateAlarmActionCommandText, new[] { action }, "Cannot write the alarm action.", error);
 					DebugHelper.Break();
 				}
 				finally
@@ -976,11 +986,10 @@ namespace AlarmPersistence
 							// actions.
 							while (reader.Read())
 							{
-								var coordinates = SqlHelper.GetString(reader[StringDataRecordDeserializer.ResourceCoordinates]);
-								// Unlike the query methods, the coordinates string is passed to
-								// the constructor as stored, without ResourceCoordinates.Parse or
-								// AlarmCoordinatesHelper.ToAlarm.
-								alarm = new AlarmInstance(coordinates);
+								var coordinates = ResourceCoordinates.Parse(SqlHelper.GetString(reader[StringDataRecordDeserializer.ResourceCoordinates]));
+								// As in the query methods, the stored coordinates are parsed and
+								// converted with AlarmCoordinatesHelper.ToAlarm.
+								alarm = new AlarmInstance(AlarmCoordinatesHelper.ToAlarm(coordinates));
 								alarm.PersistenceState.Consolidate(instanceId);
 								alarm.Created = SqlHelper.ToDateTime(reader[DateTimeDataRecordDeserializer.InstanceCreatedField]);
 								alarm.End = SqlHelper.GetNullableDateTime(reader[DateTimeDataRecordDeserializer.InstanceEndField]);
@@ -1096,11 +1105,13 @@ namespace AlarmPersistence
 		#region Queries
 
 		/// <summary>
-		/// Unlike the other public members, this query runs without taking SyncRoot, so it can
+		/// Like the other public members, this query runs while holding SyncRoot, so it does not
 		/// overlap a statement issued by another thread on the same connection.
 		/// </summary>
 		public DateTime GetFirstTimestamp()
 		{
+			Object lockObject;
+			Monitor.Enter(lockObject = SyncRoot);
 			try
 			{
 				BeginStatement(AlarmActivityStatus.GetFirstTimestamp);
@@ -1128,6 +1139,7 @@ namespace AlarmPersistence
 			finally
 			{
 				EndStatement(AlarmActivityStatus.GetFirstTimestamp);
+				Monitor.Exit(lockObject);
 			}
 
 			return DateTime.Now;

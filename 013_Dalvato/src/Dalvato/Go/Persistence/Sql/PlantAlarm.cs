@@ -736,10 +736,14 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                         }
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
-                    // Every exception is swallowed here. If the insert fails, the action stays new
-                    // and a later save inserts it again instead of updating.
+                    // Every exception is traced and not rethrown. If the insert fails, the action
+                    // stays new and a later save inserts it again instead of updating.
+                    Tracer.Trace(
+                        TraceScopeExtender.Scope(TraceLevel.Error, TraceScopes.Persistence),
+                        this, "SaveAlarmAction(AlarmActionPersistenceItem)", new object[] { action },
+                        "Unable to save alarm action.", ex);
                     DebugHelper.Break();
                 }
                 finally
