@@ -105,6 +105,12 @@ namespace AlarmPersistence
             }
         }
 
+        private static double ParseMegabytes(string value)
+        {
+            double result;
+            return double.TryParse(value, out result) ? result : 0.0d;
+        }
+
         public static PersistenceSizeInfo GetPersistenceSize()
         {
             var databaseCurrentSize = string.Empty;
@@ -130,12 +136,12 @@ namespace AlarmPersistence
 
             // The megabyte text is converted to a number and scaled by 1048576. If the text yields
             // nothing numeric, the TryParse fallback gives 0.
-            var databaseCurrentSizeInBytes = databaseCurrentSize.DigitsOnly().TryParse(0.0d) * (1024.0d * 1024.0d);  //1MB
+            var databaseCurrentSizeInBytes = ParseMegabytes(databaseCurrentSize) * (1024.0d * 1024.0d);  //1MB
 
             //DEFAULT SQL SPACE 1GB
             databaseCurrentSizeInBytes = databaseCurrentSizeInBytes - 1073741824.0d; //1GB
 
-            var databaseFreeSizeInBytes = databaseFreeSize.DigitsOnly().TryParse(0.0d) * (1024.0d * 1024.0d);  //1MB
+            var databaseFreeSizeInBytes = ParseMegabytes(databaseFreeSize) * (1024.0d * 1024.0d);  //1MB
 
             // The first value is the adjusted current size. The second is that size minus the
             // space used, both in bytes. Either can come out negative when the file is smaller
