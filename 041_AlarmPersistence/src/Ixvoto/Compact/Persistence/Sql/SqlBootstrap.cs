@@ -280,7 +280,7 @@ namespace Ixvoto.Compact.Persistence.Sql
                 var databaseName = ((string)GenericSettings.DatabaseName ?? string.Empty).Replace("'", "''");
                 // True only if the reader call succeeds and the value read from the first column
                 // is greater than zero; i stays 0 when no row matches.
-                return SqlHelper.ExecuteReader($"select name from sys.databases where name = '{databaseName}'", r => i = SqlHelper.GetInt32(r[0])) && i > 0;
+                return SqlHelper.ExecuteReader($"select database_id from sys.databases where name = '{databaseName}'", r => i = SqlHelper.GetInt32(r[0])) && i > 0;
             }
             catch
             {
