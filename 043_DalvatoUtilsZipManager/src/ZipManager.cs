@@ -164,6 +164,8 @@ namespace Dalvato.Utils.ZipManager
             if (result)
             {
                 FileSystemHelper.CopyOrMoveAll(temporaryTargetFolder, outputPath, true, false);
+                if (removeFile && File.Exists(zipFilePath))
+                    File.Delete(zipFilePath);
             }
 
             // The temporary folder is removed whether extraction succeeded or not.
