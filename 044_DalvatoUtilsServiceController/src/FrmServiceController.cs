@@ -121,7 +121,9 @@ namespace Dalvato.Utils.ServiceController {
             break;
         }
       } catch (Exception ex) {
-        StartStopActionWithErrors();
+        TrayNotificationIcon.ManageTrayNotifyIcon = Properties.Resources.ServiceStartedWithErrors;
+        TrayNotificationIcon.TrayNotifyIconTooltipText = Properties.Settings.Default.ServiceName + ": " + "Errors";
+        TrayNotificationIcon.ShowBallonTipError(Properties.Settings.Default.BallonTipDurationCheckingStatus, Properties.Settings.Default.BallonTipTitle, "Errors");
         Helper.NotifyError(ex);
       }
     }
