@@ -512,7 +512,7 @@ namespace ASP {
                     var tooltipOfInterfaceList = [];
                     var scanRequiredDeviceAddressList = [];
                     existingDevices.each(function (existingDevice) {
-                        if (interfaceId == existingDevice.tooltip.substring(0, interfaceSelectedStringLength)) {
+                        if (interfaceId + '.' == existingDevice.tooltip.substring(0, interfaceSelectedStringLength + 1)) {
                             tooltipOfInterfaceList.push(existingDevice.tooltip);
                             if (existingDevice.scanRequired)
                                 scanRequiredDeviceAddressList.push(existingDevice.tooltip);

@@ -671,7 +671,7 @@
 
                     var tooltipOfInterfaceList = [];
                     startUpData.existingDeviceTooltipList.each(function (tooltip) {
-                        if (interfaceIndexSelected == tooltip.substring(0, interfaceSelectedStringLength))
+                        if (interfaceIndexSelected + '.' == tooltip.substring(0, interfaceSelectedStringLength + 1))
                         {
                             tooltipOfInterfaceList.push(tooltip);
                         }
