@@ -542,7 +542,7 @@ namespace ASP {
                function fillTemplateDropDownAndWireEvents() {
                    // first row ""initialEmptyTemplate"" is always present
                    var optionEl = new Element('option', {
-                       html: startUpData.initialEmptyTemplate.TemplateName,
+                       text: startUpData.initialEmptyTemplate.TemplateName,
                        value: -1 // a value to detect the initialEmptyTemplate
                    });
                    optionEl.inject(_selectTemplates);
@@ -551,7 +551,7 @@ namespace ASP {
 
                    startUpData.templates.each(function (template) {
                        var optionEl = new Element('option', {
-                           html: template.TemplateName,
+                           text: template.TemplateName,
                            value: index
                        });
 

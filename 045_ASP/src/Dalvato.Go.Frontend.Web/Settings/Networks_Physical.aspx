@@ -154,7 +154,7 @@
                function fillTemplateDropDownAndWireEvents() {
                    // first row "initialEmptyTemplate" is always present
                    var optionEl = new Element('option', {
-                       html: startUpData.initialEmptyTemplate.TemplateName,
+                       text: startUpData.initialEmptyTemplate.TemplateName,
                        value: -1 // a value to detect the initialEmptyTemplate
                    });
                    optionEl.inject(_selectTemplates);
@@ -163,7 +163,7 @@
 
                    startUpData.templates.each(function (template) {
                        var optionEl = new Element('option', {
-                           html: template.TemplateName,
+                           text: template.TemplateName,
                            value: index
                        });
 
