@@ -86,7 +86,7 @@ namespace ASP {
             @__ctrl.ID = "GeneralMessage1";
             // ExtraCssClass is set through SetAttribute, as an attribute set on the control tag,
             // rather than through a typed property.
-            @__ctrl.SetAttribute("ExtraCssClass", "actionfeedback");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ExtraCssClass", "actionfeedback");
             return @__ctrl;
         }
         

@@ -243,7 +243,7 @@ namespace ASP
 			this.GeneralMessageSystemNeedRestart = @__ctrl;
 			@__ctrl.InitializeAsUserControl(this.Page);
 			@__ctrl.ID = "GeneralMessageSystemNeedRestart";
-			@__ctrl.SetAttribute("ExtraCssClass", "actionfeedback");
+			((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ExtraCssClass", "actionfeedback");
 			return @__ctrl;
 		}
 		
@@ -264,7 +264,7 @@ namespace ASP
 			this.GeneralMessage1 = @__ctrl;
 			@__ctrl.InitializeAsUserControl(this.Page);
 			@__ctrl.ID = "GeneralMessage1";
-			@__ctrl.SetAttribute("ExtraCssClass", "actionfeedback");
+			((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ExtraCssClass", "actionfeedback");
 			return @__ctrl;
 		}
 		

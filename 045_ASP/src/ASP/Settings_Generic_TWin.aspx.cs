@@ -173,7 +173,7 @@ namespace ASP {
             @__ctrl.ID = "GeneralMessageSystemNeedRestart";
             // Set as an attribute rather than a typed property, so the value reaches the control's
             // attribute collection as a plain string.
-            @__ctrl.SetAttribute("ExtraCssClass", "actionfeedback");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ExtraCssClass", "actionfeedback");
             return @__ctrl;
         }
         
@@ -189,7 +189,7 @@ namespace ASP {
             this.GeneralMessage1 = @__ctrl;
             @__ctrl.InitializeAsUserControl(this.Page);
             @__ctrl.ID = "GeneralMessage1";
-            @__ctrl.SetAttribute("ExtraCssClass", "actionfeedback");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ExtraCssClass", "actionfeedback");
             return @__ctrl;
         }
         

@@ -196,7 +196,7 @@ namespace ASP {
             @__ctrl.ID = "GeneralMessage1";
             
             // ExtraCssClass actionfeedback is applied to the general feedback message.
-            @__ctrl.SetAttribute("ExtraCssClass", "actionfeedback");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ExtraCssClass", "actionfeedback");
             return @__ctrl;
         }
         
@@ -217,7 +217,7 @@ namespace ASP {
             
             // The restart notice gets the same actionfeedback class as GeneralMessage1, so both
             // messages are styled alike.
-            @__ctrl.SetAttribute("ExtraCssClass", "actionfeedback");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ExtraCssClass", "actionfeedback");
             return @__ctrl;
         }
         

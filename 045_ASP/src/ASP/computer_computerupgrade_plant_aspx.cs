@@ -177,7 +177,7 @@ namespace ASP {
             // The extra CSS class actionfeedback is passed as an attribute and not as a typed
             // property, so a typo in the name fails silently. The same attribute is set on all
             // three message controls.
-            @__ctrl.SetAttribute("ExtraCssClass", "actionfeedback");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ExtraCssClass", "actionfeedback");
             return @__ctrl;
         }
         
@@ -193,7 +193,7 @@ namespace ASP {
             this.GeneralMessageRestartNeeded = @__ctrl;
             @__ctrl.InitializeAsUserControl(this.Page);
             @__ctrl.ID = "GeneralMessageRestartNeeded";
-            @__ctrl.SetAttribute("ExtraCssClass", "actionfeedback");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ExtraCssClass", "actionfeedback");
             return @__ctrl;
         }
         
@@ -269,7 +269,7 @@ namespace ASP {
             this.GeneralMessageForParametersMaps = @__ctrl;
             @__ctrl.InitializeAsUserControl(this.Page);
             @__ctrl.ID = "GeneralMessageForParametersMaps";
-            @__ctrl.SetAttribute("ExtraCssClass", "actionfeedback");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ExtraCssClass", "actionfeedback");
             return @__ctrl;
         }
         

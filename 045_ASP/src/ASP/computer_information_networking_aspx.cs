@@ -186,7 +186,7 @@ namespace ASP
             @__ctrl.ID = "GeneralMessage1";
             // The extra CSS class is passed as an attribute, not a typed property, so the message
             // control reads it by the name "ExtraCssClass".
-            @__ctrl.SetAttribute("ExtraCssClass", "actionfeedback");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ExtraCssClass", "actionfeedback");
             return @__ctrl;
         }
         

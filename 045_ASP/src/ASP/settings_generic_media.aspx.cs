@@ -561,7 +561,7 @@ namespace ASP {
             #line hidden
             ((System.Web.UI.UserControl)(@__ctrl)).InitializeAsUserControl(this.Page);
             @__ctrl.ID = "GeneralMessageSystemNeedRestart";
-            @__ctrl.SetAttribute("ExtraCssClass", "actionfeedback");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ExtraCssClass", "actionfeedback");
             return @__ctrl;
         }
         
@@ -582,7 +582,7 @@ namespace ASP {
             #line hidden
             ((System.Web.UI.UserControl)(@__ctrl)).InitializeAsUserControl(this.Page);
             @__ctrl.ID = "GeneralMessage1";
-            @__ctrl.SetAttribute("ExtraCssClass", "actionfeedback");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ExtraCssClass", "actionfeedback");
             return @__ctrl;
         }
         

@@ -574,7 +574,7 @@ namespace ASP {
             
             #line 572 "settings_scheduler_actions_aspx.aspx"
             // Same actionfeedback class as the warningParameters block in the detail markup.
-            @__ctrl.SetAttribute("ExtraCssClass", "actionfeedback");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ExtraCssClass", "actionfeedback");
             
             #line default
             #line hidden

@@ -90,7 +90,7 @@ namespace ASP {
             __ctrl.ID = "GeneralMessage1";
             // Gives the message control an "actionstop" extra class, the same as on the
             // Parameters01 page.
-            __ctrl.SetAttribute("ExtraCssClass", "actionstop");
+            ((System.Web.UI.IAttributeAccessor)(__ctrl)).SetAttribute("ExtraCssClass", "actionstop");
             return __ctrl;
         }
         

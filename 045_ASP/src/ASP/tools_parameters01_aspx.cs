@@ -114,7 +114,7 @@ namespace ASP {
             __ctrl.InitializeAsUserControl(this.Page);
             __ctrl.ID = "GeneralMessage1";
             // Adds an "actionstop" extra CSS class to the message control as a plain attribute.
-            __ctrl.SetAttribute("ExtraCssClass", "actionstop");
+            ((System.Web.UI.IAttributeAccessor)(__ctrl)).SetAttribute("ExtraCssClass", "actionstop");
             return __ctrl;
         }
         
