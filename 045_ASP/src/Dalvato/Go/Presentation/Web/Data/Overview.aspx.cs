@@ -126,8 +126,8 @@ namespace Dalvato.Go.Presentation.Web.Data
 
                 if ((totalDevicesForCentralSystem > 0) && (criticalDevicesForCentralSystem > 0))
                 {
-                    numberOfDevices = totalDevicesForCentralSystem;
-                    maxNumberOfDevices = criticalDevicesForCentralSystem;
+                    numberOfDevices += totalDevicesForCentralSystem;
+                    maxNumberOfDevices += criticalDevicesForCentralSystem;
                 }
 
                 networksInformation += string.Format("<li><h4>{0}</h4><p>{1}</p></li>", netName, devicesInfo);
