@@ -217,7 +217,9 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 setDataControlsVisibility(false);
 
                 // CompleteRequest ends the pipeline without the thread abort that Response.End
-                // raises. Page rendering is not stopped by it, though.
+                // raises. Page rendering is not stopped by it, so further output is suppressed.
+                response.Flush();
+                response.SuppressContent = true;
                 HttpContext.Current.ApplicationInstance.CompleteRequest(); // Response.End(); would cause a ThreadException on Webdev
             }
             catch (Exception ex)
