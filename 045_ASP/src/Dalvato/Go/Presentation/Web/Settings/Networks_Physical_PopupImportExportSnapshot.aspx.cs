@@ -100,7 +100,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 string error = Dalvato.Utility.Localization.Translator.Translate("STR_ONSITESNAPSHOT_ERROR_FILE_NOT_AVAILABLE");
 
                 // The message is URL-encoded so it can sit inside the script call emitted on load.
-                LiteralJsStartupData.Text = "javascript:openModalWindowOnLoad(WINDOW_MODAL_ERROR," + Server.UrlEncode(error) + ");";
+                LiteralJsStartupData.Text = "javascript:openModalWindowOnLoad(WINDOW_MODAL_ERROR,'" + Server.UrlEncode(error) + "');";
 
                 return;
             }
@@ -108,7 +108,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // The order filename, file route, schema route is the order of the comma-joined
             // argument the download modal receives.
             string[] snapshotFileParameters = { XmlFilename, XmldownloadFileRoute, SchemadownloadFileRoute };
-            LiteralJsStartupData.Text = "javascript:openModalWindowOnLoad(WINDOW_MODAL_DOWNLOAD_EXTERNAL_FILE," + Server.UrlEncode(String.Join(",", snapshotFileParameters)) + ");";
+            LiteralJsStartupData.Text = "javascript:openModalWindowOnLoad(WINDOW_MODAL_DOWNLOAD_EXTERNAL_FILE,'" + Server.UrlEncode(String.Join(",", snapshotFileParameters)) + "');";
         }
 
         protected void LinkButtonDownloadOfflineNetwork_Click(object sender, EventArgs e)
