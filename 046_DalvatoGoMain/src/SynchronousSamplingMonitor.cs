@@ -22,7 +22,7 @@ namespace Dalvato.Go.Main
     {
         /// <summary>
         /// Runs forever on its own thread, one check per period. Any exception escaping a single
-        /// check ends the loop for good, so the monitor stops until the service restarts.
+        /// check is traced, and the loop goes on with the next period.
         /// </summary>
         public static void MonitorThread()
         {
@@ -104,9 +104,10 @@ namespace Dalvato.Go.Main
                             break;
 
                         case RestartPolicy.Error:
-                            // Error clears all semaphores. The next stall therefore starts again
-                            // from the configured policy, so the cycle of actions can repeat.
-                            SetSemaphore(policy);
+                            // An escalated Error keeps the last semaphore, so the next stall stays
+                            // at Error until a healthy check clears it.
+                            if (demandedPolicy == RestartPolicy.Error)
+                                SetSemaphore(policy);
                             Tracer.Trace(TraceLevel.Verbose, "[SSM] Synchronous samplings have been evaluated as stuck, but the policy was to log this as an error and do nothing.");
                             break;
 
@@ -118,7 +119,7 @@ namespace Dalvato.Go.Main
                 catch (Exception e)
                 {
                     Tracer.Trace(TraceLevel.Error, typeof(SynchronousSamplingMonitor), "MonitorThread() error.", e);
-                    break;
+                    continue;
                 }
             }
         }
