@@ -431,8 +431,10 @@ namespace Dalvato.Go.Main.CodeSignVerifier
             }
             catch (Exception ex)
             {
-                // Errors during verification are only logged, so startup continues.
-                Log(ex.Message);
+                // Errors during verification are logged and reported like security issues.
+                string logMessage = GetLogMessage(SecurityIssues) + "Verification error: " + ex.Message;
+                Log(logMessage);
+                LogResult(logMessage);
             }
         }
 

@@ -368,7 +368,7 @@ namespace Dalvato.Go.Main.CodeSignVerifier
         /// <summary>
         /// Entry point: checks the main assembly and everything it references against minimum
         /// versions. Issues trigger the event log, a desktop note and the offline page; a clean run
-        /// removes a previous offline page. Exceptions are only logged and never rethrown.
+        /// removes a previous offline page. Exceptions are logged and reported like issues, never rethrown.
         /// </summary>
         public static void VerifyLoadedDll(Assembly mainAssembly, string appType)
         {
@@ -424,7 +424,9 @@ namespace Dalvato.Go.Main.CodeSignVerifier
             {
                 if (_isDebug)
                     Debug.WriteLine(ex);
-                Log(ex.Message);
+                string msg = GetLogMessage(SecurityIssues) + "Verification error: " + ex.Message;
+                Log(msg);
+                LogResult(msg);
             }
         }
 

@@ -239,7 +239,7 @@ namespace Dalvato.Go.Main.CodeSignVerifier
             foreach (var name in assm.GetReferencedAssemblies())
             {
                 // Assembly.Load can throw for a missing reference. The exception ends the whole
-                // walk and is caught in VerifyLoadedDll.
+                // walk and is reported in VerifyLoadedDll.
                 var newAssm = Assembly.Load(name);
                 // This skip prevents infinite recursion on circular references. A failed assembly
                 // is also skipped, because its path is already a key in SecurityIssues.
@@ -331,8 +331,8 @@ namespace Dalvato.Go.Main.CodeSignVerifier
         }
 
         /// <summary>
-        /// This is the entry point. Every exception is caught and logged, so a failure here never
-        /// stops startup and never takes the site offline.
+        /// This is the entry point. Every exception is caught, logged and reported like an issue,
+        /// so a failure here never stops startup but takes the site offline.
         /// </summary>
         public static void VerifyLoadedDll(Assembly mainAssembly, string appType)
         {
@@ -389,7 +389,9 @@ namespace Dalvato.Go.Main.CodeSignVerifier
             }
             catch (Exception ex)
             {
-                Log(ex.Message);
+                var logMessage = GetLogMessage(SecurityIssues) + "Verification error: " + ex.Message;
+                Log(logMessage);
+                LogResult(logMessage);
             }
         }
         private static void AddSecurityIssue(String filePath, String message)
