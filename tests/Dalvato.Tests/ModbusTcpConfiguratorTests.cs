@@ -1,15 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Dalvato.Go.BusinessObjects.Modbus;
 using Dalvato.Go.Supervisor.Modbus;
+using Dalvato.Tools.ModbusTcpConfigurator.Controls;
 using Xunit;
 
 namespace Dalvato.Tests
 {
     /// <summary>
-    /// The Modbus TCP configurator (040) in console mode, run as its own process.
+    /// The Modbus TCP configurator (040) in console mode, run as its own process, and its network tree.
     /// </summary>
     public class ModbusTcpConfiguratorTests : IDisposable
     {
@@ -72,6 +75,44 @@ namespace Dalvato.Tests
             var mapFile = Path.Combine(_folder, "ModbusTcpMap.xml");
             Assert.Contains("Invalid input file.", Run(Path.Combine(_folder, "absent.xml"), mapFile));
             Assert.False(File.Exists(mapFile));
+        }
+
+        private string WriteNetwork(string name, string deviceName)
+        {
+            var network = Path.Combine(_folder, name);
+            File.WriteAllText(network, @"<siteDescriptor><interface id=""1"" name=""Line 1"">
+  <device address=""00:01"" name=""" + deviceName + @""" isOnline=""true"">
+    <resource id=""INP40000"" name=""Temperature"" type=""analog"" isOnline=""true"" />
+    <resource id=""INP40001"" name=""Humidity"" type=""analog"" isOnline=""true"" />
+  </device>
+</interface></siteDescriptor>");
+            return network;
+        }
+
+        [Fact]
+        public void LoadingAnotherNetworkDropsTheItemsCheckedInTheFormerOne()
+        {
+            var tree = new NetworkDescriptorControl();
+            tree.LoadNetworkDescription(WriteNetwork("first.xml", "Cold room"));
+            tree.CheckTelevisItems(new List<string> { "1.00:01.INP40000" });
+            Assert.Single(tree.CheckedTelevisItems);
+
+            tree.LoadNetworkDescription(WriteNetwork("second.xml", "Freezer"));
+
+            Assert.Empty(tree.CheckedTelevisItems);
+        }
+
+        [Fact]
+        public void CheckingItemsWhileASearchHidesOthersReplacesTheFormerChecks()
+        {
+            var tree = new NetworkDescriptorControl();
+            tree.LoadNetworkDescription(WriteNetwork("network.xml", "Cold room"));
+            // The user searches, so Humidity is hidden, then picks one registry and another.
+            typeof(NetworkDescriptorControl).GetMethod("DoSearch", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { "Temperature" });
+            tree.CheckTelevisItems(new List<string> { "1.00:01.INP40001" });
+            tree.CheckTelevisItems(new List<string> { "1.00:01.INP40000" });
+
+            Assert.Equal(new[] { "1.00:01.INP40000" }, tree.CheckedTelevisItems.Select(t => t.Id).ToArray());
         }
     }
 }
