@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using Dalvato.Go.Business.Actions;
@@ -98,6 +99,33 @@ namespace Dalvato.Tests
                 Assert.False(sent);
                 Assert.Empty(sink.Mails);
                 Assert.Contains("Failure code: " + RoutingReport.RcptToError, router.Tracer.ToString());
+            }
+        }
+
+        [Fact]
+        public void AfterASendIsAbortedTheRouterSendsTheNextMessage()
+        {
+            var silentServer = new TcpListener(IPAddress.Loopback, 0);
+            silentServer.Start();
+            using (var sink = new SmtpSink.SmtpSink { User = "plant", Password = "secret" })
+            {
+                try
+                {
+                    Router router = EmailRouter(sink);
+                    Assert.True(UIData.SetField("Server port", ((IPEndPoint)silentServer.LocalEndpoint).Port.ToString(), router.ConfigurationData));
+                    Assert.True(router.Send(new Message(0, "ops@plant.example", "Alarm", "Pump 3 stopped"), new IConnection[] { new LocalConnection() }));
+                    System.Threading.Thread.Sleep(1000);
+                    router.AbortSending();
+                    for (int i = 0; i < 50 && router.IsSending; i++) System.Threading.Thread.Sleep(100);
+
+                    Assert.True(UIData.SetField("Server port", sink.Port.ToString(), router.ConfigurationData));
+                    Assert.True(router.Send(new Message(0, "ops@plant.example", "Alarm", "Pump 4 stopped"), new IConnection[] { new LocalConnection() }, true), router.Tracer.ToString());
+                    Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("Pump 4 stopped")), Assert.Single(sink.Mails).Data);
+                }
+                finally
+                {
+                    silentServer.Stop();
+                }
             }
         }
 
