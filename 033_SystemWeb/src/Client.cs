@@ -140,10 +140,9 @@ namespace System.Web
                     // a dot such as "readme" gives ".readme".
                     string extension = "." + splittedRequest[splittedRequest.Length - 1];
 
-                    // Only the root URL has "/" as its last segment, which gives "./". It is
-                    // served as the first default document with the .aspx provider. A folder such
-                    // as "docs/" yields ".docs/" and does not enter this branch.
-                    if (extension == "./")
+                    // A URL ending in "/", the root or a folder such as "docs/", is served as the
+                    // first default document with the .aspx provider.
+                    if (pageExists.EndsWith("/"))
                     {
                         pageExists = _application.DefaultDocuments[0];
                         extension = ".aspx";

@@ -93,7 +93,7 @@ namespace System.Web {
                         string[] filenameParts = filename.Split('.');
                         string extension = '.' + filenameParts[filenameParts.Length - 1];
 
-                        if (extension == "./") {
+                        if (filename.EndsWith("/")) {
                             filename = _application.DefaultDocuments[0];
                             extension = ".aspx";
                         }
@@ -210,7 +210,7 @@ namespace System.Web {
             string currentExtension = file.Extension;
 
             foreach (string forbiddenExtension in ForbiddenExtentions) {
-                if (forbiddenExtension == currentExtension) {
+                if (string.Equals(forbiddenExtension, currentExtension, StringComparison.OrdinalIgnoreCase)) {
                     return false;
                 }
             }
