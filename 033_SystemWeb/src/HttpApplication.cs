@@ -258,6 +258,7 @@ namespace System.Web
             // FileNotFoundException follows.
             var path = HttpUtility.FromUrlEncodedPath(url.AbsolutePath);
             var path2 = path.Substring(1);
+            if (path2.IndexOfAny(new[] { '*', '?' }) >= 0) throw new FileNotFoundException();
             if (url.AbsolutePath.EndsWith("/"))
             {
                 // Default documents are tried in config order, and the first existing one wins.
@@ -299,10 +300,12 @@ namespace System.Web
             var directoryName = Path.GetDirectoryName(file.FullName);
             foreach (var path2 in _restrictedPaths)
             {
-                // The longest matching prefix wins, so a nested restricted path overrides its
-                // parent. Matching is by plain case-insensitive prefix, so "C:\\site\\adm" also
-                // matches "C:\\site\\admin2".
-                if (directoryName.StartsWith(path2.Path, StringComparison.OrdinalIgnoreCase) && ((path == null) || (path2.Path.Length > path.Path.Length)))
+                // The longest matching path wins, so a nested restricted path overrides its
+                // parent. Matching ignores case and needs a whole folder, so "C:\\site\\adm" does
+                // not match "C:\\site\\admin2".
+                if ((directoryName.Equals(path2.Path, StringComparison.OrdinalIgnoreCase) ||
+                     directoryName.StartsWith(path2.Path.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase)) &&
+                    ((path == null) || (path2.Path.Length > path.Path.Length)))
                 {
                     path = path2;
                 }

@@ -113,11 +113,11 @@ namespace System.Web
 
         public object this[string key]
         {
-            // The getter creates the store on first use, but the setter does not, so assigning
-            // before any read throws a null reference.
+            // The getter and the setter both create the store on first use.
             get { return (_applicationState ?? (_applicationState = 
                         new CompactDictionary<object>(new Dictionary<string, object>())))[key]; }
-            set { _applicationState[key] = value; }
+            set { (_applicationState ?? (_applicationState = 
+                        new CompactDictionary<object>(new Dictionary<string, object>())))[key] = value; }
         }
 
         public int SessionTimeout
@@ -192,6 +192,7 @@ namespace System.Web
             // Drops the leading slash so the path is relative to RootDirectory; AbsolutePath
             // always starts with "/", so Substring(1) is safe.
             string filePathWithoutSlashAtStart = filePath.Substring(1);
+            if (filePathWithoutSlashAtStart.IndexOfAny(new[] { '*', '?' }) >= 0) throw new FileNotFoundException();
 
             FileInfo[] fileInfo;
             // A URL ending in "/" tries each default document in configured order, and the first
@@ -235,8 +236,10 @@ namespace System.Web
             string filePath = Path.GetDirectoryName(file.FullName);
             foreach (RestrictedPath restrictedPath in _restrictedPaths)
             {
-                // Prefix match is by plain string and ignores letter case.
-                if (filePath.StartsWith(restrictedPath.Path, StringComparison.OrdinalIgnoreCase))
+                // Match ignores letter case and needs a whole folder boundary, so a sibling folder
+                // sharing the prefix does not match.
+                if (filePath.Equals(restrictedPath.Path, StringComparison.OrdinalIgnoreCase) ||
+                    filePath.StartsWith(restrictedPath.Path.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
                 {
                     // When several restricted folders contain the file, the longest (deepest) path
                     // is the one returned.
