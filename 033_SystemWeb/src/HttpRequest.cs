@@ -640,9 +640,11 @@ namespace System.Web
                                 var valuer = value.Split(';');
                                 ContentType = valuer[0].Trim();
 
-                                if (valuer.Length > 1)
+                                for (int i = 1; i < valuer.Length; i++)
                                 {
-                                    ContentTypeBoundary = "\r\n--" + valuer[1].Split('=')[1].Trim();
+                                    int eq = valuer[i].IndexOf('=');
+                                    if (eq > 0 && valuer[i].Substring(0, eq).Trim().ToLower() == "boundary")
+                                        ContentTypeBoundary = "\r\n--" + RemoveDoubleQuotes(valuer[i].Substring(eq + 1));
                                 }
 
                                 break;
@@ -663,6 +665,7 @@ namespace System.Web
             catch (Exception ex)
             {
                 Tracer.TraceException(this, "Parse(NetworkStream, IPAddress)", new object[] { baseStream, remoteEndPoint }, ex);
+                throw;
             }
         }
 

@@ -485,9 +485,11 @@ namespace System.Web
 
                                     ContentType = temp[0].Trim();
 
-                                    if (temp.Length > 1)
+                                    for (int i = 1; i < temp.Length; i++)
                                     {
-                                        ContentTypeBoundary = "\r\n--" + temp[1].Split('=')[1].Trim();
+                                        int eq = temp[i].IndexOf('=');
+                                        if (eq > 0 && temp[i].Substring(0, eq).Trim().ToLower() == "boundary")
+                                            ContentTypeBoundary = "\r\n--" + RemoveDoubleQuotes(temp[i].Substring(eq + 1));
                                     }
                                     break;
                                 }
@@ -526,6 +528,7 @@ namespace System.Web
             catch(Exception e)
             {
                 Tracer.TraceException(this, "Parse(NetworkStream, IPAddress)", new object[] { baseStream, remoteEndPoint }, e);
+                throw;
             }
 		    
 		    return this;
