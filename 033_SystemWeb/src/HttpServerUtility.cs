@@ -524,13 +524,16 @@ namespace System.Web
                                 };
                                 listenerSocket.Start();
 
-                                // On timeout the listener only traces and continues. The next
-                                // accept can then overwrite _tcpClient before the client thread
-                                // reads it.
+                                // On timeout the listener traces and waits again, so the event
+                                // is closed and _tcpClient reused only after the client thread
+                                // has read it.
                                 var signaled = _clientStartEvent.WaitOne(Utilities.WaitOneTimeout);
-                                if (!signaled)
+                                while (!signaled)
+                                {
                                     Tracer.Trace(TraceLevel.Level1.Scope(TraceScopes.Web),
                                                  "Event timeout at HttpServerUtility.ListenerThreadProc(...)");
+                                    signaled = _clientStartEvent.WaitOne(Utilities.WaitOneTimeout);
+                                }
                                 _clientStartEvent.Close();
 
                                 OnClientRequest(System.EventArgs.Empty);
@@ -549,9 +552,16 @@ namespace System.Web
                             finally
                             {
                                 // The token is refreshed again after a short pause, even if the
-                                // first refresh threw. An exception here escapes the loop.
+                                // first refresh threw. An exception here is traced as well.
                                 Thread.Sleep(10);
-                                watchdogToken.Refresh();
+                                try
+                                {
+                                    watchdogToken.Refresh();
+                                }
+                                catch (Exception ex)
+                                {
+                                    Tracer.Trace(TraceLevel.Level4.Scope(TraceScopes.Web), "[WatchDog] HttpUtility error refreshing token. state: " + ex.StackTrace);
+                                }
                             }
                             Thread.Sleep(SleepTimeout);
                         }

@@ -149,11 +149,14 @@ namespace System.Web
                                 _tcpClient = tcp;
                                 var thread = new Thread(ClientThreadCallback) { IsBackground = false };
                                 thread.Start();
-                                // If the wait times out, only a warning is traced. The event is
-                                // then closed while the client thread may still call Set on it.
+                                // Each timed-out wait traces a warning and waits again, so the
+                                // event is closed only after the client thread has called Set.
                                 var eventEmitted = _clientStartEvent.WaitOne(Utilities.WaitOneTimeout);
-                                if (!eventEmitted)
+                                while (!eventEmitted)
+                                {
                                     Tracer.Trace(TraceLevel.Warning, "Event timeout at HttpServerUtility.ListenerThreadProc(...)");
+                                    eventEmitted = _clientStartEvent.WaitOne(Utilities.WaitOneTimeout);
+                                }
                                 _clientStartEvent.Close();
                                 OnClientRequest(EventArgs.Empty);
 
@@ -166,7 +169,7 @@ namespace System.Web
                                 {
                                     // A failing refresh is traced and does not end the loop. The
                                     // finally block refreshes again after a short sleep, and an
-                                    // exception from that second refresh is not caught here.
+                                    // exception from that second refresh is traced as well.
                                     watchdogToken.Refresh();
                                 } catch (Exception ex)
                                 {
@@ -176,7 +179,14 @@ namespace System.Web
                             finally
                             {
                                 Thread.Sleep(10);
-                                watchdogToken.Refresh();
+                                try
+                                {
+                                    watchdogToken.Refresh();
+                                }
+                                catch (Exception ex)
+                                {
+                                    Tracer.Trace(TraceLevel.Error, String.Format("\t ========> AA19/5 [WatchDog] HttpUtility error refreshing {0} . state: {1}", ex.StackTrace, ex.Message));
+                                }
                             }
                             // SleepTimeout (50 ms by default) is the polling interval between
                             // checks for pending clients.
