@@ -198,6 +198,22 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void AFolderUrlRunsTheFolderDefaultPage()
+        {
+            Directory.CreateDirectory(Path.Combine(_folder, "www", "sub"));
+            File.WriteAllText(Path.Combine(_folder, "www", "sub", "Index.aspx"), GreetPage);
+            using (var client = new WebClient())
+                Assert.Contains("__VIEWSTATE", client.DownloadString(_url + "sub/"));
+        }
+
+        [Fact]
+        public void AProgramWhoseExtensionIsInCapitalsIsNotServed()
+        {
+            File.WriteAllText(Path.Combine(_folder, "www", "Setup.EXE"), "MZ");
+            Assert.Equal(HttpStatusCode.NotFound, Status(_url + "Setup.EXE"));
+        }
+
+        [Fact]
         public void UrlEncodingACharacterOutsideTheBasicPlaneGivesItsUtf8Escapes()
         {
             Assert.Equal("a%F0%9F%98%80b", HttpUtility.ToUrlEncoded("a\U0001F600b"));
