@@ -88,6 +88,9 @@ namespace Dalvato.Tests
             File.WriteAllText(Path.Combine(root, "Greet.aspx"), GreetPage);
             File.WriteAllText(Path.Combine(root, "Fail.aspx"), "<%@ Page Inherits=\"Dalvato.Tests.WebTestFailingPage\" %>\n<html />");
             File.WriteAllText(Path.Combine(root, "Hide.aspx"), "<%@ Page Inherits=\"Dalvato.Tests.WebTestHidingPage\" %>\n<html><body><div id=\"box\" class=\"note\" runat=\"server\">hidden</div><p>after</p></body></html>");
+            File.WriteAllText(Path.Combine(root, "Registered.aspx"), "<%@ Register TagPrefix=\"t\" NameSpace=\"System.Web.UI.WebControls\" %>\n" +
+                "<%@ Page Inherits=\"Dalvato.Tests.WebTestGreetPage\" %>\n<%@ Import NameSpace=\"System.Text\" %>\n" +
+                "<html><body><form ID=\"main\" runat=\"server\"><t:Label ID=\"greeting\" runat=\"server\">nobody yet</t:Label></form></body></html>");
             File.WriteAllText(Path.Combine(_folder, "secret.css"), "secret");
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -188,6 +191,49 @@ namespace Dalvato.Tests
                 stream.Write(bytes, 0, bytes.Length);
                 Assert.Contains("echo hi", new StreamReader(stream).ReadToEnd());
             }
+        }
+
+        [Fact]
+        public void ALineFeedInTheNextPacketEndsOnlyItsOwnLine()
+        {
+            string[] parts = { "POST /echo.rix HTTP/1.1\r", "\nHost: 127.0.0.1\r\nContent-Type: application/x-www-form-urlencoded\r\n" +
+                "Content-Length: 7\r\nConnection: close\r\n\r\ntext=hi" };
+            using (var client = new TcpClient("127.0.0.1", new Uri(_url).Port) { NoDelay = true })
+            {
+                client.ReceiveTimeout = 10000;
+                NetworkStream stream = client.GetStream();
+                foreach (string part in parts)
+                {
+                    byte[] bytes = Encoding.ASCII.GetBytes(part);
+                    stream.Write(bytes, 0, bytes.Length);
+                    Thread.Sleep(500);
+                }
+                Assert.Contains("echo hi", new StreamReader(stream).ReadToEnd());
+            }
+        }
+
+        [Fact]
+        public void ANonAsciiFormValueLeavesTheNextValueWhole()
+        {
+            byte[] body = Encoding.UTF8.GetBytes("name=J\u00fcrgen&text=hi");
+            string request = "POST /echo.rix HTTP/1.1\r\nHost: 127.0.0.1\r\nContent-Type: application/x-www-form-urlencoded\r\n" +
+                "Content-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
+            using (var client = new TcpClient("127.0.0.1", new Uri(_url).Port))
+            {
+                client.ReceiveTimeout = 10000;
+                NetworkStream stream = client.GetStream();
+                byte[] head = Encoding.ASCII.GetBytes(request);
+                stream.Write(head, 0, head.Length);
+                stream.Write(body, 0, body.Length);
+                Assert.EndsWith("\r\n\r\necho hi", new StreamReader(stream).ReadToEnd());
+            }
+        }
+
+        [Fact]
+        public void ARegisterBeforeThePageDirectiveAndAnImportAfterItLeaveThePageWhole()
+        {
+            using (var client = new WebClient())
+                Assert.Contains("nobody yet", client.DownloadString(_url + "Registered.aspx"));
         }
 
         [Fact]
