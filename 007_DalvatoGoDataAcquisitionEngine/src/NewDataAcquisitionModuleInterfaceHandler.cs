@@ -179,15 +179,15 @@ namespace Dalvato.Go.DataAcquisition.Engine
 				// The device is unregistered while its resources and commands change, then
 				// registered again. Acquisition is stopped around the whole sequence.
 				ni.UnregisterDeviceNewWay(device);
-				var list = new List<ResourceId>(demand.Resources.Count);
-				list.AddRange(demand.Resources);
-				device.AddResourcesToAutoAcquisitions(list, out var errorDuringResolution, out var ignoredResources);
+				var resourceIds = new List<ResourceId>(demand.Resources.Count);
+				resourceIds.AddRange(demand.Resources);
+				device.AddResourcesToAutoAcquisitions(resourceIds, out var errorDuringResolution, out var ignoredResources);
 				// Virtual resources are added after the declared ones and are given the current
 				// resource count.
 				device.AddVirtualResourcesToAutoAcquisitions(device.Resources.Count);
-				var list2 = new List<ResourceId>(demand.Commands.Count);
-				list2.AddRange(demand.Commands);
-				device.AddCommands(list2, out var ignoredCommands);
+				var commandIds = new List<ResourceId>(demand.Commands.Count);
+				commandIds.AddRange(demand.Commands);
+				device.AddCommands(commandIds, out var ignoredCommands);
 				ni.RegisterDeviceNewWay(device);
 				if (isAcquiring)
 				{
@@ -424,11 +424,11 @@ namespace Dalvato.Go.DataAcquisition.Engine
 			List<INewDaModelToDriverStatus> list = new List<INewDaModelToDriverStatus>();
 			foreach (ModelID onlineModel in ParentDAMDriverKeeper.GetOnlineModels())
 			{
-				Driver item;
-				if (ParentDAMDriverKeeper.TryGetDriverByModel(onlineModel, out item))
+				Driver driver;
+				if (ParentDAMDriverKeeper.TryGetDriverByModel(onlineModel, out driver))
 				{
-					ModelToDriverStatus item2 = new ModelToDriverStatus(item.RunTimeFilename, onlineModel, withCollision: false, withoutModel: false);
-					list.Add(item2);
+					ModelToDriverStatus status = new ModelToDriverStatus(driver.RunTimeFilename, onlineModel, withCollision: false, withoutModel: false);
+					list.Add(status);
 				}
 			}
 			return list;

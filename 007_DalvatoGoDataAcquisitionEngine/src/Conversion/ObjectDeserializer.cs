@@ -16,14 +16,14 @@ namespace Conversion
 		{
 			UnsafeMemoryPointer unsafeMemoryPointer = source.Copy();
 			UnsafeMemoryPointer result = null;
-			bool flag = true;
+			bool allSkipped = true;
 			while (skipCount > 0)
 			{
 				// The length prefix counts from the start of its own varint, so the jump target is
 				// taken before reading it.
 				int* ptr = unsafeMemoryPointer.Pointer;
-				uint num = VarIntHelper.ReadVarUInt32(unsafeMemoryPointer);
-				ptr += num;
+				uint skippedLength = VarIntHelper.ReadVarUInt32(unsafeMemoryPointer);
+				ptr += skippedLength;
 				if (unsafeMemoryPointer.Advance(ptr))
 				{
 					skipCount--;
@@ -32,19 +32,19 @@ namespace Conversion
 				{
 					unsafeMemoryPointer.ToEnd();
 					skipCount = 0;
-					flag = false;
+					allSkipped = false;
 				}
 			}
-			if (flag)
+			if (allSkipped)
 			{
 				int* ptr2 = unsafeMemoryPointer.Pointer;
-				uint num2 = VarIntHelper.ReadVarUInt32(unsafeMemoryPointer);
+				uint recordLength = VarIntHelper.ReadVarUInt32(unsafeMemoryPointer);
 				this.typeId = VarIntHelper.ReadVarUInt32(unsafeMemoryPointer);
 				// The declared length is checked against the bytes left from the record start
 				// before the pointer is moved by it.
-				if ((long)num2 <= (long)(unsafeMemoryPointer.End - ptr2))
+				if ((long)recordLength <= (long)(unsafeMemoryPointer.End - ptr2))
 				{
-					ptr2 += num2;
+					ptr2 += recordLength;
 					// Guards against a length too small to cover its own length and type varints.
 					if (ptr2 >= unsafeMemoryPointer.Pointer)
 					{
@@ -117,11 +117,11 @@ namespace Conversion
 				{
 					while (unsafeMemoryPointer.Size > 0U)
 					{
-						uint num = VarIntHelper.ReadVarUInt32(unsafeMemoryPointer);
+						uint propertyId = VarIntHelper.ReadVarUInt32(unsafeMemoryPointer);
 						ObjectDeserializer deserializer = default(ObjectDeserializer);
 						unsafeMemoryPointer = deserializer.SliceValues(unsafeMemoryPointer, 0);
 						object value = deserializer.ReadObject();
-						bool flag = SetProperty(this.typeId, item, value, num);
+						bool flag = SetProperty(this.typeId, item, value, propertyId);
 					}
 					result = item;
 				}
@@ -177,15 +177,15 @@ namespace Conversion
 
 		private object ReadType()
 		{
-			uint num = (uint)PointerConverter.ReadValue(this.Memory, 2);
+			uint referencedTypeId = (uint)PointerConverter.ReadValue(this.Memory, 2);
 			object result;
-			if (!BinarizationOfflineReflection.ContainsTypeId(num))
+			if (!BinarizationOfflineReflection.ContainsTypeId(referencedTypeId))
 			{
 				result = null;
 			}
 			else
 			{
-				result = BinarizationOfflineReflection.GetType(num);
+				result = BinarizationOfflineReflection.GetType(referencedTypeId);
 			}
 			return result;
 		}
@@ -204,33 +204,33 @@ namespace Conversion
 			else
 			{
 				UnsafeMemoryPointer unsafeMemoryPointer = source.Copy();
-				int num = (int)VarIntHelper.ReadVarUInt32(unsafeMemoryPointer);
+				int rank = (int)VarIntHelper.ReadVarUInt32(unsafeMemoryPointer);
 				// Rank is capped at 32, the largest rank the runtime allows for arrays.
-				if (num < 0 || num > 32)
+				if (rank < 0 || rank > 32)
 				{
 					return null;
 				}
-				int[] lengths = new int[num];
-				int[] constructorArguments = new int[num];
-				int[] indices = new int[num];
-				long num2 = 1;
-				for (int i = 0; i < num; i++)
+				int[] lengths = new int[rank];
+				int[] constructorArguments = new int[rank];
+				int[] indices = new int[rank];
+				long elementCount = 1;
+				for (int i = 0; i < rank; i++)
 				{
-					int num3 = (int)VarIntHelper.ReadVarUInt32(unsafeMemoryPointer);
-					if (num3 < 0)
+					int length = (int)VarIntHelper.ReadVarUInt32(unsafeMemoryPointer);
+					if (length < 0)
 					{
 						return null;
 					}
-					lengths[i] = num3;
-					constructorArguments[i] = num3;
+					lengths[i] = length;
+					constructorArguments[i] = length;
 					// The product is clamped just above uint range so huge dimension lengths
 					// cannot overflow the long.
-					num2 = Math.Min(num2 * num3, (long)uint.MaxValue + 1L);
+					elementCount = Math.Min(elementCount * length, (long)uint.MaxValue + 1L);
 					indices[i] = 0;
 				}
 				// Each element needs at least one unit of input, so a count larger than what
 				// remains is rejected before allocating.
-				if (num2 > unsafeMemoryPointer.Size)
+				if (elementCount > unsafeMemoryPointer.Size)
 				{
 					return null;
 				}
@@ -238,13 +238,13 @@ namespace Conversion
 				Array target = (Array)array;
 				// An empty dimension gives a count of zero, so no element is read and
 				// IncrementIndex is never called on zero lengths.
-				for (int j = 0; j < num2; j++)
+				for (int j = 0; j < elementCount; j++)
 				{
 					ObjectDeserializer deserializer = default(ObjectDeserializer);
 					unsafeMemoryPointer = deserializer.SliceValues(unsafeMemoryPointer, 0);
 					object value = deserializer.ReadObject();
 					target.SetValue(value, indices);
-					if (IncrementIndex(indices, lengths, num))
+					if (IncrementIndex(indices, lengths, rank))
 					{
 						break;
 					}
@@ -258,13 +258,13 @@ namespace Conversion
 		{
 			// Dictionaries travel as an N×2 object array of key/value rows. The array type id is
 			// used for the read, then the dictionary's own id is restored.
-			uint num = TypeId;
+			uint dictionaryTypeId = TypeId;
 			TypeId = 207U;
 			object obj = null;
 			UnsafeMemoryPointer unsafeMemoryPointer = ReadArray(ref obj, source.Copy());
 			object[,] array = (object[,])obj;
 			int length = array.GetLength(0);
-			TypeId = num;
+			TypeId = dictionaryTypeId;
 			dictionaryObject = CreateInstance(TypeId);
 			IDictionary dictionary = (IDictionary)dictionaryObject;
 			for (int i = 0; i < length; i++)
@@ -292,18 +292,18 @@ namespace Conversion
 
 		private UnsafeMemoryPointer ReadList(ref object listObject, UnsafeMemoryPointer source)
 		{
-			uint num = TypeId;
+			uint listTypeId = TypeId;
 			// Lists travel as a one-dimensional object array, read under that array's type id.
 			TypeId = 107U;
 			UnsafeMemoryPointer unsafeMemoryPointer = source.Copy();
 			object obj = null;
 			UnsafeMemoryPointer unsafeMemoryPointer2 = ReadArray(ref obj, unsafeMemoryPointer);
 			object[] array = (object[])obj;
-			int num2 = array.GetLength(0);
-			TypeId = num;
+			int count = array.GetLength(0);
+			TypeId = listTypeId;
 			listObject = CreateInstance(TypeId);
 			IList list = (IList)listObject;
-			for (int i = 0; i < num2; i++)
+			for (int i = 0; i < count; i++)
 			{
 				object value = array[i];
 				int num3 = list.Add(value);

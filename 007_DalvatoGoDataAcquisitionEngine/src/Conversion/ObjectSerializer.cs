@@ -112,14 +112,14 @@ namespace Conversion
 				{
 					chainOfArrays.Add(this.EncodedBytes);
 				}
-				foreach (uint num in BinarizationOfflineReflection.GetPropertyList(this.TypeId))
+				foreach (uint propertyId in BinarizationOfflineReflection.GetPropertyList(this.TypeId))
 				{
 					object propertyValue = null;
 					// Properties the reflection lookup does not return are left out. The reader
 					// then keeps the constructor default for them.
-					if (BinarizationOfflineReflection.GetProperty(this.TypeId, num, value, out propertyValue))
+					if (BinarizationOfflineReflection.GetProperty(this.TypeId, propertyId, value, out propertyValue))
 					{
-						chainOfArrays.Add(VarIntHelper.WriteVarUInt32(num));
+						chainOfArrays.Add(VarIntHelper.WriteVarUInt32(propertyId));
 						ObjectSerializer serializer = new ObjectSerializer();
 						serializer.WriteObject(propertyValue);
 						chainOfArrays.Add(serializer.Serialize());
@@ -146,14 +146,14 @@ namespace Conversion
 		{
 			get
 			{
-				int num = 0;
+				int payloadLength = 0;
 				if (this.payload != null)
 				{
-					num = this.payload.Length;
+					payloadLength = this.payload.Length;
 				}
-				int num2 = VarIntHelper.GetVarIntLength(this.typeId) + num;
-				int num3 = VarIntHelper.GetVarIntLength((uint)num2);
-				return (uint)(VarIntHelper.GetVarIntLength((uint)(num2 + num3)) + num2);
+				int contentLength = VarIntHelper.GetVarIntLength(this.typeId) + payloadLength;
+				int lengthPrefixSize = VarIntHelper.GetVarIntLength((uint)contentLength);
+				return (uint)(VarIntHelper.GetVarIntLength((uint)(contentLength + lengthPrefixSize)) + contentLength);
 			}
 		}
 
@@ -167,12 +167,12 @@ namespace Conversion
 			// Keys and values go in enumeration order as rows of [key, value]. TypeId is set after
 			// WriteArray because WriteArray does not set it.
 			object[,] array = new object[dictionary.Count, 2];
-			int num = 0;
-			foreach (object obj in dictionary.Keys)
+			int row = 0;
+			foreach (object key in dictionary.Keys)
 			{
-				array[num, 0] = obj;
-				array[num, 1] = dictionary[obj];
-				num++;
+				array[row, 0] = key;
+				array[row, 1] = dictionary[key];
+				row++;
 			}
 			this.WriteArray(array);
 			this.TypeId = BinarizationOfflineReflection.GetTypeId(dictionaryObject.GetType());
@@ -189,7 +189,7 @@ namespace Conversion
 			int rank = array.Rank;
 			chainOfArrays.Add(VarIntHelper.WriteVarUInt32((uint)rank));
 			int[] lengths = new int[rank];
-			int num = 1;
+			int elementCount = 1;
 			int[] indices = new int[rank];
 			for (int i = 0; i < rank; i++)
 			{
@@ -198,10 +198,10 @@ namespace Conversion
 				chainOfArrays.Add(VarIntHelper.WriteVarUInt32((uint)length));
 				// Element count is the product of all lengths. Zero in any dimension writes no
 				// elements.
-				num *= length;
+				elementCount *= length;
 				indices[i] = 0;
 			}
-			for (int j = 0; j < num; j++)
+			for (int j = 0; j < elementCount; j++)
 			{
 				object value = array.GetValue(indices);
 				ObjectSerializer serializer = new ObjectSerializer();

@@ -53,25 +53,25 @@ namespace Conversion
 
 		internal void RecordReply(Pair<UDPReplyType, uint> reply)
 		{
-			int firstItem = (int)reply.FirstItem;
-			int num = (int)reply.SecondItem;
-			delaySums[firstItem] += num;
-			replyCounts[firstItem]++;
-			repliesSinceLastSeen[firstItem] = 0;
+			int kind = (int)reply.FirstItem;
+			int delay = (int)reply.SecondItem;
+			delaySums[kind] += delay;
+			replyCounts[kind]++;
+			repliesSinceLastSeen[kind] = 0;
 			history.Enqueue(reply);
 			// Evicting each old reply subtracts it from its kind's totals, keeping sums equal to
 			// the window contents.
 			while (history.Count > historyLength)
 			{
 				Pair<UDPReplyType, uint> pair = history.Dequeue();
-				firstItem = (int)pair.FirstItem;
-				num = (int)pair.SecondItem;
-				delaySums[firstItem] -= num;
-				replyCounts[firstItem]--;
-				if (delaySums[firstItem] < 0 || replyCounts[firstItem] < 0)
+				kind = (int)pair.FirstItem;
+				delay = (int)pair.SecondItem;
+				delaySums[kind] -= delay;
+				replyCounts[kind]--;
+				if (delaySums[kind] < 0 || replyCounts[kind] < 0)
 				{
-					delaySums[firstItem] = 0;
-					replyCounts[firstItem] = 0;
+					delaySums[kind] = 0;
+					replyCounts[kind] = 0;
 				}
 			}
 			// Runs after the reset, so a kind just seen has age 1, not 0.
@@ -83,28 +83,28 @@ namespace Conversion
 
 		internal void Recalculate()
 		{
-			int num = 0;
-			int num2 = 0;
+			int delay = 0;
+			int replyCount = 0;
 			for (int i = 0; i < 3; i++)
 			{
 				// A kind counts only while seen within its age limit, e.g. kind 2 drops out once 5
 				// replies pass without it.
 				if (repliesSinceLastSeen[i] < ageLimits[i])
 				{
-					num += delaySums[i];
-					num2 += replyCounts[i];
+					delay += delaySums[i];
+					replyCount += replyCounts[i];
 				}
 			}
 			// No eligible replies, or an overflowed sum, yields int.MaxValue as the delay.
-			if (num2 <= 0 || num < 0)
+			if (replyCount <= 0 || delay < 0)
 			{
-				num = int.MaxValue;
+				delay = int.MaxValue;
 			}
 			else
 			{
-				num /= num2;
+				delay /= replyCount;
 			}
-			estimatedDelay = num;
+			estimatedDelay = delay;
 			shortSlotCount = replyCounts[1];
 		}
 
