@@ -192,17 +192,17 @@ namespace Dalvato.Go.Common.Helpers
 
         private static Pair<byte[], byte[]> Split(byte[] array, int n)
         {
-            byte[] array1 = new byte[n];
-            byte[] array2 = new byte[array.Length - n];
+            byte[] head = new byte[n];
+            byte[] tail = new byte[array.Length - n];
             for (int i = 0; i < array.Length; i++)
             {
                 if (i < n)
-                    array1[i] = array[i];
+                    head[i] = array[i];
                 else
-                    array2[i - n] = array[i];
+                    tail[i - n] = array[i];
             }
 
-            return new Pair<byte[], byte[]>(array1, array2);
+            return new Pair<byte[], byte[]>(head, tail);
         }
 
         private static char? ToASCIIHexDigit(uint value)
