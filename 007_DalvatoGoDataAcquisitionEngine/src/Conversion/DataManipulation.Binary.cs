@@ -1,3 +1,5 @@
+using Dalvato.Go.DataAcquisition.Engine.Binarization;
+
 namespace Conversion { internal static class PointerConverter {
 		const byte BooleanTrue = (byte)1;
 		const byte BooleanFalse = (byte)0;
@@ -14,17 +16,17 @@ namespace Conversion { internal static class PointerConverter {
 		switch(typeCode) {
 			// Codes 12 and 13 share one big-endian reader, and code 12 only reinterprets the same
 			// 64 bits as signed.
-			case 9:
+			case TypeCodes.GUID:
 			return PointerConverter.ReadGuid(&cursor);
 			
-			case 13:
+			case TypeCodes.UINT64:
 			return (ulong)PointerConverter.ReadUInt64(&cursor);
 			
-			case 12:
+			case TypeCodes.INT64:
 			return (long)(ulong)PointerConverter.ReadUInt64(&
 								cursor);
 			
-			case 8:
+			case TypeCodes.BOOLEAN:
 			return PointerConverter.ReadBoolean(&cursor);
 			
 			default:
@@ -35,22 +37,22 @@ namespace Conversion { internal static class PointerConverter {
 			// Narrow types are cast without a range check, so a decoded 300 read as code 5 comes
 			// back as byte 44.
 			switch(typeCode) {
-				case 1:
+				case TypeCodes.INT_32:
 				return (int)value;
 				
-				case 2:
+				case TypeCodes.UINT_32:
 				return value;
 				
-				case 4:
+				case TypeCodes.CHAR:
 				return (char)value;
 				
-				case 5:
+				case TypeCodes.BYTE:
 				return (byte)value;
 				
-				case 10:
+				case TypeCodes.SBYTE:
 				return (sbyte)value;
 				
-				case 11:
+				case TypeCodes.UINT16:
 				return (ushort)value;
 				
 				default:
@@ -65,36 +67,36 @@ namespace Conversion { internal static class PointerConverter {
 	/// </summary>
 	internal static byte[] WriteValue(object value, uint typeCode) {
 		switch(typeCode) {
-			case 1:
+			case TypeCodes.INT_32:
 			return Conversion.VarIntHelper.WriteVarUInt32((uint)(int)value);
 			
-			case 2:
+			case TypeCodes.UINT_32:
 			return Conversion.VarIntHelper.WriteVarUInt32((uint)value);
 			
-			case 4:
+			case TypeCodes.CHAR:
 			return Conversion.VarIntHelper.WriteVarUInt32((char)value);
 			
-			case 5:
+			case TypeCodes.BYTE:
 			return Conversion.VarIntHelper.WriteVarUInt32((byte)value);
 			
-			case 10:
+			case TypeCodes.SBYTE:
 			// A negative sbyte is sign-extended before the cast, so -1 is written as 0xFFFFFFFF.
 			// On reading, the cast back to sbyte gives -1 again.
 			return Conversion.VarIntHelper.WriteVarUInt32((uint)(sbyte)value);
 			
-			case 11:
+			case TypeCodes.UINT16:
 			return Conversion.VarIntHelper.WriteVarUInt32((ushort)value);
 			
-			case 8:
+			case TypeCodes.BOOLEAN:
 			return PointerConverter.WriteBoolean((bool)value);
 			
-			case 9:
+			case TypeCodes.GUID:
 			return PointerConverter.WriteGuid((global::System.Guid)value);
 			
-			case 12:
+			case TypeCodes.INT64:
 			return PointerConverter.WriteUInt64((ulong)(long)value);
 			
-			case 13:
+			case TypeCodes.UINT64:
 			return PointerConverter.WriteUInt64((ulong)value);
 			
 			default:
@@ -107,7 +109,7 @@ namespace Conversion { internal static class PointerConverter {
 	/// enum's values fit in an int.
 	/// </summary>
 	internal static object ReadEnum(global::Dalvato.Go.DataAcquisition.Engine.Binarization.UnsafeMemoryPointer pointer, global::System.Type enumType) {
-		object rawValue = PointerConverter.ReadValue(pointer.Copy(), (uint)1);
+		object rawValue = PointerConverter.ReadValue(pointer.Copy(), TypeCodes.INT_32);
 		
 		return global::System.Enum.ToObject(enumType, rawValue);
 	}
@@ -115,7 +117,7 @@ namespace Conversion { internal static class PointerConverter {
 	internal static byte[] WriteInt32(object value) {
 		value = (int)value;
 
-		return PointerConverter.WriteValue(value, (uint)1);
+		return PointerConverter.WriteValue(value, TypeCodes.INT_32);
 	}
 	
 	/// <summary>
@@ -125,9 +127,9 @@ namespace Conversion { internal static class PointerConverter {
 		int value = **cursor;
 		*cursor = *cursor + 1;
 		
-		if(value == (int)0) {
+		if(value == BooleanFalse) {
 			return false;
-		} else if(value == (int)1) {
+		} else if(value == BooleanTrue) {
 			return true;
 		}
 		
@@ -139,7 +141,7 @@ namespace Conversion { internal static class PointerConverter {
 	/// </summary>
 	static byte[] WriteBoolean(bool value) {
 		return value? new byte[] {
-		1}
+		BooleanTrue}
 		 : new byte[1];
 	}
 	
@@ -147,7 +149,7 @@ namespace Conversion { internal static class PointerConverter {
 	/// Reads 16 bytes in the order Guid.ToByteArray uses, so it round-trips with WriteGuid.
 	/// </summary>
 	static unsafe object ReadGuid(int** cursor) {
-		byte[] bytes = new byte[16];
+		byte[] bytes = new byte[GuidLength];
 		
 		for(int index = 0; index < bytes.Length; index++) {
 			bytes[index] = (byte)(**cursor);
@@ -168,7 +170,7 @@ namespace Conversion { internal static class PointerConverter {
 	static unsafe object ReadUInt64(int** cursor) {
 		ulong result = (ulong)0;
 		
-		for(int index = 0; index < 8L; index++) {
+		for(int index = 0; index < Int64Length; index++) {
 			byte current = (byte)(**cursor);
 			*cursor = *cursor + 1;
 			result <<= 8;
@@ -183,9 +185,9 @@ namespace Conversion { internal static class PointerConverter {
 	/// ReadUInt64 expects.
 	/// </summary>
 	static byte[] WriteUInt64(ulong value) {
-		byte[] bytes = new byte[8];
+		byte[] bytes = new byte[Int64Length];
 		
-		for(int index = 0; index < 8L; index++) {
+		for(int index = 0; index < Int64Length; index++) {
 			bytes[7L - index] = (byte)(value & (ulong)0xFFL);
 			value >>= 8;
 		}

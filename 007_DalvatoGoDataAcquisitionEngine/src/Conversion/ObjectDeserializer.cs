@@ -158,10 +158,10 @@ namespace Conversion
 			object obj = null;
 			// Strings are framed as char arrays, so the element type id is swapped in for
 			// ReadArray and then set back to the string id.
-			TypeId = 104U;
+			TypeId = TypeCodes.CHAR_SINGLE_ARRAY;
 			UnsafeMemoryPointer memory = this.Memory.Copy();
 			UnsafeMemoryPointer unsafeMemoryPointer = ReadArray(ref obj, memory);
-			TypeId = 3U;
+			TypeId = TypeCodes.STRING;
 			char[] array = obj as char[];
 			object result;
 			if (array == null)
@@ -177,7 +177,7 @@ namespace Conversion
 
 		private object ReadType()
 		{
-			uint referencedTypeId = (uint)PointerConverter.ReadValue(this.Memory, 2);
+			uint referencedTypeId = (uint)PointerConverter.ReadValue(this.Memory, TypeCodes.UINT_32);
 			object result;
 			if (!BinarizationOfflineReflection.ContainsTypeId(referencedTypeId))
 			{
@@ -259,7 +259,7 @@ namespace Conversion
 			// Dictionaries travel as an N×2 object array of key/value rows. The array type id is
 			// used for the read, then the dictionary's own id is restored.
 			uint dictionaryTypeId = TypeId;
-			TypeId = 207U;
+			TypeId = TypeCodes.OBJECT_DOUBLE_ARRAY;
 			object obj = null;
 			UnsafeMemoryPointer unsafeMemoryPointer = ReadArray(ref obj, source.Copy());
 			object[,] array = (object[,])obj;
@@ -294,7 +294,7 @@ namespace Conversion
 		{
 			uint listTypeId = TypeId;
 			// Lists travel as a one-dimensional object array, read under that array's type id.
-			TypeId = 107U;
+			TypeId = TypeCodes.OBJECT_SINGLE_ARRAY;
 			UnsafeMemoryPointer unsafeMemoryPointer = source.Copy();
 			object obj = null;
 			UnsafeMemoryPointer unsafeMemoryPointer2 = ReadArray(ref obj, unsafeMemoryPointer);

@@ -255,7 +255,7 @@ namespace Conversion
 			}
 			char[] characters = text.ToCharArray();
 			this.WriteArray(characters);
-			this.TypeId = 3U;
+			this.TypeId = TypeCodes.STRING;
 		}
 
 		private void WriteType(object typeObject)
@@ -265,17 +265,17 @@ namespace Conversion
 			{
 				throw new Exception(EmbeddedStringTable.ReadString(16818));
 			}
-			this.TypeId = 6U;
+			this.TypeId = TypeCodes.TYPE;
 			uint typeId = BinarizationOfflineReflection.GetTypeId(type);
 			// A Type is written as its registered id encoded as value type 2, which is the form
 			// ReadType reads back.
-			this.EncodedBytes = PointerConverter.WriteValue(typeId, 2U);
+			this.EncodedBytes = PointerConverter.WriteValue(typeId, TypeCodes.UINT_32);
 		}
 
 		private void WriteNull()
 		{
 			// Type id 0 with an empty payload stands for null on the wire.
-			this.TypeId = 0U;
+			this.TypeId = TypeCodes.NULL_OBJECT;
 			this.EncodedBytes = new byte[0];
 		}
 

@@ -28,26 +28,26 @@ namespace Conversion
 
 		private const int ReplyKindCount = 3;
 
-		private int[] delaySums = new int[3];
+		private int[] delaySums = new int[ReplyKindCount];
 
-		private int[] replyCounts = new int[3];
+		private int[] replyCounts = new int[ReplyKindCount];
 
-		private int[] repliesSinceLastSeen = new int[3];
+		private int[] repliesSinceLastSeen = new int[ReplyKindCount];
 
-		private int[] ageLimits = new int[3];
+		private int[] ageLimits = new int[ReplyKindCount];
 
 		internal ReplyLatencyEstimator()
 		{
-			historyLength = 100;
-			history = new Queue<Pair<UDPReplyType, uint>>(100);
+			historyLength = DefaultHistoryLength;
+			history = new Queue<Pair<UDPReplyType, uint>>(DefaultHistoryLength);
 			// Seeds the full window with Matched replies of 500, so the first estimate is 500
 			// before any real reply arrives.
-			for (int j = 0; j < 100; j++)
+			for (int j = 0; j < DefaultHistoryLength; j++)
 			{
 				RecordReply(new Pair<UDPReplyType, uint>(UDPReplyType.Matched, 500u));
 			}
-			ageLimits[0] = 100;
-			ageLimits[2] = 5;
+			ageLimits[0] = FirstKindAgeLimit;
+			ageLimits[2] = ThirdKindAgeLimit;
 			ageLimits[1] = SecondKindAgeLimit;
 		}
 
@@ -75,7 +75,7 @@ namespace Conversion
 				}
 			}
 			// Runs after the reset, so a kind just seen has age 1, not 0.
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < ReplyKindCount; i++)
 			{
 				repliesSinceLastSeen[i]++;
 			}
@@ -85,7 +85,7 @@ namespace Conversion
 		{
 			int delay = 0;
 			int replyCount = 0;
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < ReplyKindCount; i++)
 			{
 				// A kind counts only while seen within its age limit, e.g. kind 2 drops out once 5
 				// replies pass without it.
