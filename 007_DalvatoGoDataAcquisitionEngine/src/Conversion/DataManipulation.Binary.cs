@@ -1,10 +1,10 @@
 using Dalvato.Go.DataAcquisition.Engine.Binarization;
 
 namespace Conversion { internal static class PointerConverter {
-		const byte BooleanTrue = (byte)1;
-		const byte BooleanFalse = (byte)0;
-		const uint GuidLength = (uint)16;
-		const uint Int64Length = (uint)8;
+		const byte BooleanTrue = 1;
+		const byte BooleanFalse = 0;
+		const uint GuidLength = 16;
+		const uint Int64Length = 8;
 	/// <summary>
 	/// Reads one value of the given type code from the pointer. Guid, 64-bit and boolean codes read
 	/// fixed-width data through a local cursor; every other code is decoded as a variable-length
@@ -168,7 +168,7 @@ namespace Conversion { internal static class PointerConverter {
 	/// reads as 258.
 	/// </summary>
 	static unsafe object ReadUInt64(int** cursor) {
-		ulong result = (ulong)0;
+		ulong result = 0;
 		
 		for(int index = 0; index < Int64Length; index++) {
 			byte current = (byte)(**cursor);

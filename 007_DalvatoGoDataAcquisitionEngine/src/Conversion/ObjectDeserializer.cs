@@ -49,7 +49,7 @@ namespace Conversion
 					if (ptr2 >= unsafeMemoryPointer.Pointer)
 					{
 						this.Memory = new UnsafeMemoryPointer(unsafeMemoryPointer.Pointer, (int)(ptr2 - unsafeMemoryPointer.Pointer));
-						bool advanced = unsafeMemoryPointer.Advance(this.Memory.End);
+						unsafeMemoryPointer.Advance(this.Memory.End);
 						result = unsafeMemoryPointer;
 					}
 				}
@@ -121,7 +121,7 @@ namespace Conversion
 						ObjectDeserializer deserializer = default(ObjectDeserializer);
 						unsafeMemoryPointer = deserializer.SliceValues(unsafeMemoryPointer, 0);
 						object value = deserializer.ReadObject();
-						bool flag = SetProperty(this.typeId, item, value, propertyId);
+						SetProperty(this.typeId, item, value, propertyId);
 					}
 					result = item;
 				}
@@ -160,7 +160,7 @@ namespace Conversion
 			// ReadArray and then set back to the string id.
 			TypeId = TypeCodes.CHAR_SINGLE_ARRAY;
 			UnsafeMemoryPointer memory = this.Memory.Copy();
-			UnsafeMemoryPointer unsafeMemoryPointer = ReadArray(ref obj, memory);
+			ReadArray(ref obj, memory);
 			TypeId = TypeCodes.STRING;
 			char[] array = obj as char[];
 			object result;
@@ -306,7 +306,7 @@ namespace Conversion
 			for (int i = 0; i < count; i++)
 			{
 				object value = array[i];
-				int num3 = list.Add(value);
+				list.Add(value);
 			}
 			return unsafeMemoryPointer2;
 		}

@@ -26,7 +26,7 @@ namespace Conversion
 			{
 				ObjectDeserializer deserializer = default(ObjectDeserializer);
 				UnsafeMemoryPointer dataPointer = new UnsafeMemoryPointer(pointer, array.Length);
-				UnsafeMemoryPointer maxPointer = deserializer.SliceValues(dataPointer, skipCount);
+				deserializer.SliceValues(dataPointer, skipCount);
 				result = deserializer.ReadObject();
 			}
 			return result;
@@ -225,8 +225,7 @@ namespace Conversion
 			object[] array = new object[list.Count];
 			for (int i = 0; i < list.Count; i++)
 			{
-				object obj = list[i];
-				array[i] = obj;
+				array[i] = list[i];
 			}
 			this.WriteArray(array);
 			// The list's own type id replaces the object[] framing so the reader can rebuild the
