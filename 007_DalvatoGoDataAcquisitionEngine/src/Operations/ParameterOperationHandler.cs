@@ -369,7 +369,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Operations
                 // Bit 0 of GroupsMask stands for groups[0], bit 1 for groups[1], and so on. With a
                 // mask of 0b101, the parameter goes into groups 0 and 2. The mask is 64 bits wide,
                 // so only the first 64 group names can ever match.
-                ulong groupMask = (ulong)1;
+                ulong groupMask = 1;
 
                 foreach (var groupName in groups)
                 {

@@ -7,8 +7,8 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses {
     /// In-memory image of device memory, keyed by location; each location holds its own byte array.
     /// </summary>
     [Serializable]
-    [ArchiveType((uint)10001)]
-    [ArchiveType((uint)10100, typeof(SerializableDictionary<MemoryMapLocationKey, MemoryMapLocation>))]
+    [ArchiveType(10001)]
+    [ArchiveType(10100, typeof(SerializableDictionary<MemoryMapLocationKey, MemoryMapLocation>))]
     public class MemoryMap {
         //#region Attributes
         private const uint MEMORY_LOCATIONS_PID = 1;
@@ -23,7 +23,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses {
 
         //#region Properties
         
-        [ArchiveProperty((uint)1)]
+        [ArchiveProperty(1)]
         public SerializableDictionary<MemoryMapLocationKey, MemoryMapLocation> MemoryLocations
         {
             get { return this._memoryLocations; }

@@ -7,7 +7,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses {
     /// One location's stored bytes; the byte array is held by reference, not copied.
     /// </summary>
     [Serializable]
-    [ArchiveType((uint)10020)]
+    [ArchiveType(10020)]
     public class MemoryMapLocation {
         //#region Attributes
         private byte[] _storedData;
@@ -25,7 +25,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses {
 
         //#region Properties
 
-        [ArchiveProperty((uint)2)]
+        [ArchiveProperty(2)]
         public byte[] StoredData 
         {
             get { return this._storedData; }

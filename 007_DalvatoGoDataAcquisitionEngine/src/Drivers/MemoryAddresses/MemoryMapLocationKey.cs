@@ -8,7 +8,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses {
     /// same TypeOfMemoryAddress before the subclass comparison runs.
     /// </summary>
     [Serializable]
-    [ArchiveType((uint)10010)]
+    [ArchiveType(10010)]
     [XmlInclude(typeof(VirtualMemoryMapLocationKey))]
     [XmlInclude(typeof(RealMemoryMapLocationKey))]
     public abstract class MemoryMapLocationKey : IEquatable<MemoryMapLocationKey>
@@ -24,7 +24,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses {
 
         //#region Properties
 
-        [ArchiveProperty((uint)1)]
+        [ArchiveProperty(1)]
         public Type TypeOfMemoryAddress
         {
             get { return this._typeOfMemoryAddress; }

@@ -8,7 +8,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses {
     /// Base for two-byte Modbus registers; every subtype shares the block read command.
     /// </summary>
     [Serializable]
-    [ArchiveType((uint)11006)]
+    [ArchiveType(11006)]
     [XmlInclude(typeof(ModbusRegisterAddress_H10H03))]
     [XmlInclude(typeof(ModbusRegisterAddress_H06H03))]
     [XmlInclude(typeof(ModbusInputRegisterAddress_H04))]

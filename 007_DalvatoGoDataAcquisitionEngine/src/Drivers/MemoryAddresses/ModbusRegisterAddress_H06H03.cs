@@ -8,7 +8,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses {
     /// Holding register written one at a time and read as a block.
     /// </summary>
     [Serializable]
-    [ArchiveType((uint)11007)]
+    [ArchiveType(11007)]
     public class ModbusRegisterAddress_H06H03 : ModbusRegisterAddress{
         //#region Constructors
         public ModbusRegisterAddress_H06H03() {

@@ -8,7 +8,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses {
     /// Holding register written as a block and read as a block.
     /// </summary>
     [Serializable]
-    [ArchiveType((uint)11008)]
+    [ArchiveType(11008)]
     public class ModbusRegisterAddress_H10H03 : ModbusRegisterAddress{
         //#region Constructors
         public ModbusRegisterAddress_H10H03() {

@@ -8,7 +8,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses {
     /// Raw device memory addressed one byte at a time, so the register count equals the byte count.
     /// </summary>
     [Serializable]
-    [ArchiveType((uint)11001)]
+    [ArchiveType(11001)]
     public class PhysicalAddress : RegisterAddress {
 
         //#region Constants
