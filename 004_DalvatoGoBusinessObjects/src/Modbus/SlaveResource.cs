@@ -2,7 +2,6 @@ using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.Common.Helpers;
 using Dalvato.Utils.Modbus.Utility;
 using System;
-using Dalvato.Utils.Modbus.Utility;
 
 namespace Dalvato.Go.BusinessObjects.Modbus
 {
