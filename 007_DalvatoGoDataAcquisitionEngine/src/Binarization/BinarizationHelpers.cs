@@ -19,16 +19,14 @@ namespace Dalvato.Go.DataAcquisition.Engine.Binarization
         public static Object BinaryClone(Object obj)
         {
             byte[] dump = BinarySerialize(obj);
-            Object clone = BinaryDeserialize(dump);
-            return clone;
+            return BinaryDeserialize(dump);
         }
 
         public static byte[] BinarySerialize(this Object obj)
         {
             ObjectSerializer serializer = new ObjectSerializer();
             serializer.WriteObject(obj);
-            byte[] res = serializer.Serialize();
-            return res;
+            return serializer.Serialize();
         }
 
         public static Object BinaryDeserialize(byte[] binaryDump)

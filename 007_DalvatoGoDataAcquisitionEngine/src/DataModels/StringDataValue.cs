@@ -200,8 +200,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.DataModels
                 return null;
             }
 
-            string asString = AsString;
-            return asString;
+            return AsString;
         }
 
         protected override byte[] SpecializedNot(byte[] rawBytes)

@@ -241,8 +241,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.FieldBusManagement
                 }
             } while (!usingTimeOut.IsElapsed() == true);
 
-            var allMergedBytes = chainOfBytesExpectedToBeReceived.MergeAll();
-            return allMergedBytes;
+            return chainOfBytesExpectedToBeReceived.MergeAll();
         }
 
 

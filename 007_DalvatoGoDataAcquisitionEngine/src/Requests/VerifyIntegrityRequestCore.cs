@@ -127,8 +127,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Requests
             /////////////////////////////////////////////
             // LET HOST KNOW ABOUT INSTRUMENT DETECTION
 
-            UpdateBlackboardReply updateBlackboardReply = new UpdateBlackboardReply(this.ParentNetworkInterface, this.Device, updateBlackboardRequestValues);
-            return updateBlackboardReply;
+            return new UpdateBlackboardReply(this.ParentNetworkInterface, this.Device, updateBlackboardRequestValues);
         }
         protected override string ExtraToString()
         {

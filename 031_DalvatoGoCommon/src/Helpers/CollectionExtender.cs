@@ -82,8 +82,7 @@ namespace Dalvato.Go.Common.Helpers
             randomIndexes.Shuffle();
             var randomPickedItems = randomIndexes.Select(i => pickingChoice[i]);
 
-            var result = new List<T>(randomPickedItems.Take(n));
-            return result;
+            return new List<T>(randomPickedItems.Take(n));
         }
 
         /// <summary>

@@ -99,8 +99,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.MemoryAddresses
 
         protected override MemoryAddress SpecializedClone()
         {
-            VirtualMemoryAddress clone = (VirtualMemoryAddress)MemberwiseClone();
-            return clone;
+            return (VirtualMemoryAddress)MemberwiseClone();
         }
 
         protected override MemoryAddress SpecializedMerge(MemoryAddress other, OperationType opType, uint rxBufferSize, uint txBufferSize)
