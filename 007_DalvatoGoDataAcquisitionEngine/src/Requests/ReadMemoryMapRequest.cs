@@ -26,24 +26,24 @@ namespace Dalvato.Go.DataAcquisition.Engine.Requests {
     /// </summary>
     public event System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs> ReadingComplete {
       add {
-        System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs> @event = _readingComplete;
-        System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs> event2;
+        System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs> observed = _readingComplete;
+        System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs> old;
         do {
-          event2 = @event;
-          System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs> value2 = (System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs>) System.Delegate.Combine(event2, value);
-          @event = System.Threading.Interlocked.CompareExchange<System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs>>(ref this._readingComplete, value2, event2);
+          old = observed;
+          System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs> updated = (System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs>) System.Delegate.Combine(old, value);
+          observed = System.Threading.Interlocked.CompareExchange<System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs>>(ref this._readingComplete, updated, old);
         }
-        while ((object) @event != (object) event2);
+        while ((object) observed != (object) old);
       }
       remove {
-        System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs> @event = _readingComplete;
-        System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs> event2;
+        System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs> observed = _readingComplete;
+        System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs> old;
         do {
-          event2 = @event;
-          System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs> value2 = (System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs>) System.Delegate.Remove(event2, value);
-          @event = System.Threading.Interlocked.CompareExchange<System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs>>(ref this._readingComplete, value2, event2);
+          old = observed;
+          System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs> updated = (System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs>) System.Delegate.Remove(old, value);
+          observed = System.Threading.Interlocked.CompareExchange<System.EventHandler<Dalvato.Go.DataAcquisition.Engine.Requests.Helpers.MemoryMapEventArgs>>(ref this._readingComplete, updated, old);
         }
-        while ((object) @event != (object) event2);
+        while ((object) observed != (object) old);
       }
     }
     /// <summary>
