@@ -27,8 +27,8 @@ namespace Dalvato.Go.DataAcquisition.Engine
 
 		public INewDaRegisterDeviceResult RegisterDevice(DeviceCoordinates deviceCoordinates, INewDaModelIdentification modelIdentification, INewDaCommunicationInformation communicationInformation, bool everConnected)
 		{
-			HashSet<NewDaAPIResultDetails> hashSet = new HashSet<NewDaAPIResultDetails>();
-			NetworkInterface networkInterface = GetNetworkInterface(deviceCoordinates, hashSet);
+			HashSet<NewDaAPIResultDetails> resultDetails = new HashSet<NewDaAPIResultDetails>();
+			NetworkInterface networkInterface = GetNetworkInterface(deviceCoordinates, resultDetails);
 			Driver driver = LoadDriver(deviceCoordinates, modelIdentification);
 			// A driver is chosen by communication settings only when model lookup failed and
 			// communication information is present. Device-independent protocol comes first, then
@@ -66,15 +66,15 @@ namespace Dalvato.Go.DataAcquisition.Engine
 				// cast could truncate it. For example, 300 would otherwise become 44.
 				if (address > 255)
 				{
-					hashSet.Add(NewDaAPIResultDetails.RegistrationAddressInvalid);
+					resultDetails.Add(NewDaAPIResultDetails.RegistrationAddressInvalid);
 				}
 				else if (networkInterface.IsAddressInUse((uint)address))
 				{
-					hashSet.Add(NewDaAPIResultDetails.RegistrationAddressAlreadyIn);
+					resultDetails.Add(NewDaAPIResultDetails.RegistrationAddressAlreadyIn);
 				}
 				else if ((networkInterface.AllowedProtocols & driver.Anagraphics.NetworkProtocol) != driver.Anagraphics.NetworkProtocol)
 				{
-					hashSet.Add(NewDaAPIResultDetails.RegistrationProtocolMismatch);
+					resultDetails.Add(NewDaAPIResultDetails.RegistrationProtocolMismatch);
 				}
 				else if ((driver.Anagraphics.NetworkProtocol & NetworkProtocol.Micronet) == NetworkProtocol.Micronet)
 				{
@@ -96,7 +96,7 @@ namespace Dalvato.Go.DataAcquisition.Engine
 				}
 				else
 				{
-					hashSet.Add(NewDaAPIResultDetails.RegistrationDriverNotValid);
+					resultDetails.Add(NewDaAPIResultDetails.RegistrationDriverNotValid);
 				}
 				// Coordinates stay null whenever one of the checks above added an error, so no
 				// device is registered in those cases.
@@ -120,11 +120,11 @@ namespace Dalvato.Go.DataAcquisition.Engine
 			}
 			// Success is decided only by whether any detail was collected, not by whether a device
 			// was actually registered.
-			if (hashSet.Count <= 0)
+			if (resultDetails.Count <= 0)
 			{
 				return new NewDaAPIResult(success: true, NewDaAPIResultDetails.OperationOk);
 			}
-			return new NewDaAPIResult(success: false, hashSet);
+			return new NewDaAPIResult(success: false, resultDetails);
 		}
 
 		private Driver LoadDriver(DeviceCoordinates coordinates, INewDaModelIdentification identification)
@@ -160,11 +160,11 @@ namespace Dalvato.Go.DataAcquisition.Engine
 
 		public INewDaDemandDeviceDataAcquisitionResult DemandDeviceDataAcquisition(DeviceCoordinates deviceCoordinates, INewDaDemandDeviceAutoAcquisition demand)
 		{
-			HashSet<NewDaAPIResultDetails> hashSet = new HashSet<NewDaAPIResultDetails>();
+			HashSet<NewDaAPIResultDetails> resultDetails = new HashSet<NewDaAPIResultDetails>();
 			bool state = true;
 			// A device registered the old way is returned as null here, with
 			// RegistrationDeviceOldModeNotCompatible recorded.
-			DeviceNewWay device = GetDevice(deviceCoordinates, hashSet, out var ni);
+			DeviceNewWay device = GetDevice(deviceCoordinates, resultDetails, out var ni);
 			if (device == null)
 			{
 				state = false;
@@ -197,15 +197,15 @@ namespace Dalvato.Go.DataAcquisition.Engine
 				// Undeclared resources or commands set state to false.
 				if (errorDuringResolution)
 				{
-					hashSet.Add(NewDaAPIResultDetails.RegistrationAutoAcquisitionsSomeNotResolved);
+					resultDetails.Add(NewDaAPIResultDetails.RegistrationAutoAcquisitionsSomeNotResolved);
 				}
 				if (ignoredResources || ignoredCommands)
 				{
-					hashSet.Add(NewDaAPIResultDetails.RegistrationAutoAcquisitionsSomeNotDeclared);
+					resultDetails.Add(NewDaAPIResultDetails.RegistrationAutoAcquisitionsSomeNotDeclared);
 					state = false;
 				}
 			}
-			return new NewDaAPIResult(state, hashSet);
+			return new NewDaAPIResult(state, resultDetails);
 		}
 
 		/// <summary>
