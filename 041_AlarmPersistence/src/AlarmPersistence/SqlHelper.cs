@@ -497,7 +497,7 @@ namespace AlarmPersistence
             SqlCommand sqlCommand = (SqlCommand)null;
             SqlConnection sqlConnection = (SqlConnection)null;
             SqlTransaction sqlTransaction = (SqlTransaction)null;
-            bool flag = true;
+            bool ok = true;
             try
             {
                 sqlConnection = new SqlConnection(MasterConnectionString);
@@ -532,14 +532,14 @@ namespace AlarmPersistence
                     if (sqlTransaction != null)
                         sqlTransaction.Rollback();
                 }
-                catch (Exception ex2)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), "Trying to rollback SQL transaction.", ex2);
+                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), "Trying to rollback SQL transaction.", rollbackException);
                     // A rethrow inside the catch still runs the finally block, so the connection
                     // is closed even then.
                     throw;
                 }
-                flag = false;
+                ok = false;
             }
             finally
             {
@@ -564,7 +564,7 @@ namespace AlarmPersistence
                     throw;
                 }
             }
-            return flag;
+            return ok;
         }
 
         /// <summary>
@@ -576,7 +576,7 @@ namespace AlarmPersistence
             SqlCommand sqlCommand = (SqlCommand)null;
             SqlConnection sqlConnection = (SqlConnection)null;
             SqlTransaction sqlTransaction = (SqlTransaction)null;
-            bool flag;
+            bool ok;
             try
             {
                 sqlConnection = new SqlConnection(MasterConnectionString);
@@ -594,7 +594,7 @@ namespace AlarmPersistence
                 int num = sqlCommand.ExecuteNonQuery();
                 if (sqlTransaction != null)
                     sqlTransaction.Commit();
-                flag = true;
+                ok = true;
             }
             catch (Exception ex)
             {
@@ -604,12 +604,12 @@ namespace AlarmPersistence
                     if (sqlTransaction != null)
                         sqlTransaction.Rollback();
                 }
-                catch (Exception ex2)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), StringTable.Get(42350), ex2);
+                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), StringTable.Get(42350), rollbackException);
                     throw;
                 }
-                flag = false;
+                ok = false;
             }
             finally
             {
@@ -631,7 +631,7 @@ namespace AlarmPersistence
                     throw;
                 }
             }
-            return flag;
+            return ok;
         }
 
         public static T ExecuteScalar<T>(string sqlString, T defaultValue)
@@ -639,7 +639,7 @@ namespace AlarmPersistence
             SqlCommand sqlCommand = (SqlCommand)null;
             SqlConnection sqlConnection = (SqlConnection)null;
             SqlTransaction sqlTransaction = (SqlTransaction)null;
-            T obj;
+            T result;
             try
             {
                 // Unlike the methods above, this uses the application database.
@@ -657,7 +657,7 @@ namespace AlarmPersistence
                 // DBNull gives the default value. A null result, when no row is returned, or a
                 // boxed type that does not exactly match T, throws on the unboxing cast. That
                 // lands in the catch and also returns the default value.
-                obj = (object)o == DBNull.Value ? defaultValue : (T)o;
+                result = (object)o == DBNull.Value ? defaultValue : (T)o;
                 if (sqlTransaction != null)
                     sqlTransaction.Commit();
             }
@@ -669,14 +669,14 @@ namespace AlarmPersistence
                     if (sqlTransaction != null)
                         sqlTransaction.Rollback();
                 }
-                catch (Exception ex2)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), "Trying to rollback SQL transaction.", ex2);
+                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), "Trying to rollback SQL transaction.", rollbackException);
                     throw;
                 }
                 // On any query failure the default value is returned, so the caller cannot tell a
                 // failure from a real default result.
-                obj = defaultValue;
+                result = defaultValue;
             }
             finally
             {
@@ -698,7 +698,7 @@ namespace AlarmPersistence
                     throw;
                 }
             }
-            return obj;
+            return result;
         }
 
         /// <summary>
@@ -710,7 +710,7 @@ namespace AlarmPersistence
             SqlCommand sqlCommand = (SqlCommand)null;
             SqlConnection sqlConnection = (SqlConnection)null;
             SqlTransaction sqlTransaction = (SqlTransaction)null;
-            bool flag = true;
+            bool ok = true;
             try
             {
                 sqlConnection = new SqlConnection(ConnectionString);
@@ -739,12 +739,12 @@ namespace AlarmPersistence
                     if (sqlTransaction != null)
                         sqlTransaction.Rollback();
                 }
-                catch (Exception ex2)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), "Trying to rollback SQL transaction.", ex2);
+                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), "Trying to rollback SQL transaction.", rollbackException);
                     throw;
                 }
-                flag = false;
+                ok = false;
             }
             finally
             {
@@ -766,7 +766,7 @@ namespace AlarmPersistence
                     throw;
                 }
             }
-            return flag;
+            return ok;
         }
 
         public static bool ExecuteNonQuery(string sqlString)
@@ -780,7 +780,7 @@ namespace AlarmPersistence
             SqlCommand sqlCommand = (SqlCommand)null;
             SqlConnection sqlConnection = (SqlConnection)null;
             SqlTransaction sqlTransaction = (SqlTransaction)null;
-            bool flag;
+            bool ok;
             try
             {
                 sqlConnection = new SqlConnection(ConnectionString);
@@ -797,7 +797,7 @@ namespace AlarmPersistence
                 int num = sqlCommand.ExecuteNonQuery();
                 if (sqlTransaction != null)
                     sqlTransaction.Commit();
-                flag = true;
+                ok = true;
             }
             catch (Exception ex)
             {
@@ -807,12 +807,12 @@ namespace AlarmPersistence
                     if (sqlTransaction != null)
                         sqlTransaction.Rollback();
                 }
-                catch (Exception ex2)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), "Trying to rollback SQL transaction.", ex2);
+                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), "Trying to rollback SQL transaction.", rollbackException);
                     throw;
                 }
-                flag = false;
+                ok = false;
             }
             finally
             {
@@ -834,7 +834,7 @@ namespace AlarmPersistence
                     throw;
                 }
             }
-            return flag;
+            return ok;
         }
 
         /// <summary>

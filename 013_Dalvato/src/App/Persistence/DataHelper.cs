@@ -224,9 +224,9 @@ namespace App.Persistence
                 {
                     trans?.Rollback();
                 }
-                catch (Exception ex1)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", rollbackException);
                     throw;
                 }
                 ok = false;
@@ -240,9 +240,9 @@ namespace App.Persistence
                     conn?.Close();
                     conn?.Dispose();
                 }
-                catch (Exception ex1)
+                catch (Exception cleanupException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", cleanupException);
                     throw;
                 }
             }
@@ -283,9 +283,9 @@ namespace App.Persistence
                 {
                     trans?.Rollback();
                 }
-                catch (Exception ex1)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", rollbackException);
                     throw;
                 }
                 return false;
@@ -299,9 +299,9 @@ namespace App.Persistence
                     conn?.Close();
                     conn?.Dispose();
                 }
-                catch (Exception ex1)
+                catch (Exception cleanupException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", cleanupException);
                 }
             }
         }
@@ -346,9 +346,9 @@ namespace App.Persistence
                 {
                     trans?.Rollback();
                 }
-                catch (Exception ex1)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", rollbackException);
                     throw;
                 }
                 hasFailed = true;
@@ -363,9 +363,9 @@ namespace App.Persistence
                     conn?.Close();
                     conn?.Dispose();
                 }
-                catch (Exception ex1)
+                catch (Exception cleanupException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", cleanupException);
                     hasFailed = true;
                 }
             }
@@ -408,9 +408,9 @@ namespace App.Persistence
                 {
                     trans?.Rollback();
                 }
-                catch (Exception ex1)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", rollbackException);
                     throw;
                 }
                 ok = false;
@@ -424,9 +424,9 @@ namespace App.Persistence
                     conn?.Close();
                     conn?.Dispose();
                 }
-                catch (Exception ex1)
+                catch (Exception cleanupException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", cleanupException);
                 }
             }
             return ok;
@@ -468,9 +468,9 @@ namespace App.Persistence
                 {
                     trans?.Rollback();
                 }
-                catch (Exception ex1)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", rollbackException);
                     throw;
                 }
                 return false;
@@ -484,9 +484,9 @@ namespace App.Persistence
                     conn?.Close();
                     conn?.Dispose();
                 }
-                catch (Exception ex1)
+                catch (Exception cleanupException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", cleanupException);
                 }
             }
         }

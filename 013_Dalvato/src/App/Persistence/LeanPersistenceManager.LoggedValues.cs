@@ -456,7 +456,7 @@ namespace App.Persistence
         private int FlushQueue (LoggedValueQueue queue ,
             SqlTransaction transaction = null )
         {
-            bool flag;
+            bool inserted;
             int result;
             try
             {
@@ -467,18 +467,18 @@ namespace App.Persistence
                         Connection , transaction , 
                         Callbacks .Instance .ConfigureInsertCommand ) )
                 {
-                    flag = true;
+                    inserted = true;
                     // The loop stops at the first failed insert, which keeps the queue order.
-                    while ( flag && queue .PendingCount > 0 )
+                    while ( inserted && queue .PendingCount > 0 )
                     {
                         var value =
                             queue .PeekPending ();
-                        flag = InsertLoggedValue (database ,
+                        inserted = InsertLoggedValue (database ,
                                                                         queue .Timestamp ,
                                                                         value );
                         // A value leaves the pending queue only after its insert succeeded, so a
                         // failed value is tried again in the next attempt.
-                        if ( flag )
+                        if ( inserted )
                             queue .MoveFirstToSent ();
                     }
                     result = queue .PendingCount;

@@ -230,15 +230,15 @@ namespace Dalvato.Go.Persistence.Sql
                             DateTime? validated = DataHelper.ToNullableDateTime(Reader["Validated"]);
                             DateTime? lastFail = DataHelper.ToNullableDateTime(Reader["LastFail"]);
                             string randomCode = DataHelper.ToStringOrEmpty(Reader["RandomCode"]);
-                            RecipientValidation obj = new RecipientValidation(recipient, (RecipientValidationType)validationType)
+                            RecipientValidation recipientValidation = new RecipientValidation(recipient, (RecipientValidationType)validationType)
                             {
                                 ValidatedAt = validated,
                                 LastFailureAt = lastFail,
                                 RandomCode = randomCode
                             };
 
-                            obj.PersistenceState.Consolidate();
-                            return obj;
+                            recipientValidation.PersistenceState.Consolidate();
+                            return recipientValidation;
                         }
                         // A missing row and a caught exception both return null.
                         return null;
