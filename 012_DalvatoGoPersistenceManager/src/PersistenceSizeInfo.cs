@@ -37,7 +37,7 @@ namespace Dalvato.Go.Persistence.Manager
                 // A zero total returns zero rather than throwing DivideByZeroException. Decimal
                 // division keeps the fraction: 512 allocated of 2048 gives 0.25.
                 if (TotalSize != 0)
-                    return decimal.One * (decimal)AllocatedSpace / (decimal)TotalSize;
+                    return decimal.One * AllocatedSpace / TotalSize;
                 return decimal.Zero;
             }
         }

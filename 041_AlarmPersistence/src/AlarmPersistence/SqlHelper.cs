@@ -494,15 +494,15 @@ namespace AlarmPersistence
         /// </summary>
         public static bool ReadRows(string sqlString, Action<SqlDataReader> actionOnRecord, TimeSpan? commandTimeout)
         {
-            SqlCommand sqlCommand = (SqlCommand)null;
-            SqlConnection sqlConnection = (SqlConnection)null;
-            SqlTransaction sqlTransaction = (SqlTransaction)null;
+            SqlCommand sqlCommand = null;
+            SqlConnection sqlConnection = null;
+            SqlTransaction sqlTransaction = null;
             bool ok = true;
             try
             {
                 sqlConnection = new SqlConnection(MasterConnectionString);
                 sqlConnection.Open();
-                sqlTransaction = GenericSettings.UseTransactions ? sqlConnection.BeginTransaction() : (SqlTransaction)null;
+                sqlTransaction = GenericSettings.UseTransactions ? sqlConnection.BeginTransaction() : null;
                 sqlCommand = new SqlCommand()
                 {
                     Connection = sqlConnection,
@@ -573,15 +573,15 @@ namespace AlarmPersistence
         /// </summary>
         public static bool ExecuteNonQueryOnMaster(string sqlString, bool useTransaction)
         {
-            SqlCommand sqlCommand = (SqlCommand)null;
-            SqlConnection sqlConnection = (SqlConnection)null;
-            SqlTransaction sqlTransaction = (SqlTransaction)null;
+            SqlCommand sqlCommand = null;
+            SqlConnection sqlConnection = null;
+            SqlTransaction sqlTransaction = null;
             bool ok;
             try
             {
                 sqlConnection = new SqlConnection(MasterConnectionString);
                 sqlConnection.Open();
-                sqlTransaction = useTransaction ? sqlConnection.BeginTransaction() : (SqlTransaction)null;
+                sqlTransaction = useTransaction ? sqlConnection.BeginTransaction() : null;
                 sqlCommand = new SqlCommand()
                 {
                     Connection = sqlConnection,
@@ -591,7 +591,7 @@ namespace AlarmPersistence
                 };
                 // The affected-row count is not used. Success means only that no exception was
                 // thrown.
-                int num = sqlCommand.ExecuteNonQuery();
+                sqlCommand.ExecuteNonQuery();
                 if (sqlTransaction != null)
                     sqlTransaction.Commit();
                 ok = true;
@@ -636,16 +636,16 @@ namespace AlarmPersistence
 
         public static T ExecuteScalar<T>(string sqlString, T defaultValue)
         {
-            SqlCommand sqlCommand = (SqlCommand)null;
-            SqlConnection sqlConnection = (SqlConnection)null;
-            SqlTransaction sqlTransaction = (SqlTransaction)null;
+            SqlCommand sqlCommand = null;
+            SqlConnection sqlConnection = null;
+            SqlTransaction sqlTransaction = null;
             T result;
             try
             {
                 // Unlike the methods above, this uses the application database.
                 sqlConnection = new SqlConnection(ConnectionString);
                 sqlConnection.Open();
-                sqlTransaction = GenericSettings.UseTransactions ? sqlConnection.BeginTransaction() : (SqlTransaction)null;
+                sqlTransaction = GenericSettings.UseTransactions ? sqlConnection.BeginTransaction() : null;
                 sqlCommand = new SqlCommand()
                 {
                     Connection = sqlConnection,
@@ -657,7 +657,7 @@ namespace AlarmPersistence
                 // DBNull gives the default value. A null result, when no row is returned, or a
                 // boxed type that does not exactly match T, throws on the unboxing cast. That
                 // lands in the catch and also returns the default value.
-                result = (object)o == DBNull.Value ? defaultValue : (T)o;
+                result = o == DBNull.Value ? defaultValue : (T)o;
                 if (sqlTransaction != null)
                     sqlTransaction.Commit();
             }
@@ -707,15 +707,15 @@ namespace AlarmPersistence
         /// </summary>
         public static bool ExecuteReader(string sqlString, Action<SqlDataReader> actionOnRecord)
         {
-            SqlCommand sqlCommand = (SqlCommand)null;
-            SqlConnection sqlConnection = (SqlConnection)null;
-            SqlTransaction sqlTransaction = (SqlTransaction)null;
+            SqlCommand sqlCommand = null;
+            SqlConnection sqlConnection = null;
+            SqlTransaction sqlTransaction = null;
             bool ok = true;
             try
             {
                 sqlConnection = new SqlConnection(ConnectionString);
                 sqlConnection.Open();
-                sqlTransaction = GenericSettings.UseTransactions ? sqlConnection.BeginTransaction() : (SqlTransaction)null;
+                sqlTransaction = GenericSettings.UseTransactions ? sqlConnection.BeginTransaction() : null;
                 sqlCommand = new SqlCommand()
                 {
                     Connection = sqlConnection,
@@ -777,15 +777,15 @@ namespace AlarmPersistence
 
         public static bool ExecuteNonQuery(string sqlString, bool useTransaction)
         {
-            SqlCommand sqlCommand = (SqlCommand)null;
-            SqlConnection sqlConnection = (SqlConnection)null;
-            SqlTransaction sqlTransaction = (SqlTransaction)null;
+            SqlCommand sqlCommand = null;
+            SqlConnection sqlConnection = null;
+            SqlTransaction sqlTransaction = null;
             bool ok;
             try
             {
                 sqlConnection = new SqlConnection(ConnectionString);
                 sqlConnection.Open();
-                sqlTransaction = useTransaction ? sqlConnection.BeginTransaction() : (SqlTransaction)null;
+                sqlTransaction = useTransaction ? sqlConnection.BeginTransaction() : null;
                 sqlCommand = new SqlCommand()
                 {
                     Connection = sqlConnection,
@@ -794,7 +794,7 @@ namespace AlarmPersistence
                     CommandText = sqlString
                 };
                 // The row count is ignored. A statement that affects no rows still returns true.
-                int num = sqlCommand.ExecuteNonQuery();
+                sqlCommand.ExecuteNonQuery();
                 if (sqlTransaction != null)
                     sqlTransaction.Commit();
                 ok = true;

@@ -181,8 +181,7 @@ namespace App.Persistence
                 String str = "";
                 Func<String, SqlError, String> func = (s, o) => s + String.Format("Class: {0}\r\nLine: {1}\r\nMessage: {2}\r\nNumber: {3}\r\nProc: {4}\r\nServer: {5}\r\nSource: {6}\r\nState: {7}\r\n\r\n",
                     o.Class, o.LineNumber, o.Message, o.Number, o.Procedure, o.Server, o.Source, o.State);
-                var aggregated = errs.Aggregate(str, func);
-                return aggregated;
+                return errs.Aggregate(str, func);
             }
         }
 

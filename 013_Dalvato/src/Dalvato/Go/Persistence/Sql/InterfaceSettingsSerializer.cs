@@ -650,7 +650,7 @@ namespace Dalvato.Go.Persistence.Sql
                 {
                   // The port is parsed as UInt16, so values outside 0 to 65535 throw
                   // OverflowException before reaching IPEndPoint. A missing port becomes 0.
-                  var ep = new IPEndPoint(IPAddress.Parse(xmlReader.GetAttribute(IP_ADDRESS)), (int)Convert.ToUInt16(xmlReader.GetAttribute(MODBUS_TCP_PORT)));
+                  var ep = new IPEndPoint(IPAddress.Parse(xmlReader.GetAttribute(IP_ADDRESS)), Convert.ToUInt16(xmlReader.GetAttribute(MODBUS_TCP_PORT)));
                   var modbusTcpIpInterface = new ModbusTcpIpInterface(ep);
 
                   interfaceSettings.InterfaceType = modbusTcpIpInterface;

@@ -304,7 +304,7 @@ namespace Ixvoto.Compact.Persistence.Sql
         {
             // Report output is requested only when a report folder is given. A null retain unit is
             // passed as null rather than mapped, while the retain values are always passed.
-            int num = new LinqToSqlDataContext(SqlHelper.ConnectionString).ExpressMaint(
+            new LinqToSqlDataContext(SqlHelper.ConnectionString).ExpressMaint(
                 (string)GenericSettings.DatabaseName,
                 OperationTypeMap[operationType],
                 null,
@@ -312,10 +312,10 @@ namespace Ixvoto.Compact.Persistence.Sql
                 reportFolder,
                 new bool?(),
                 null,
-                retainUnit.HasValue ? RetainUnitMap[retainUnit.Value] : (string)null,
+                retainUnit.HasValue ? RetainUnitMap[retainUnit.Value] : null,
                 new int?(retainValue),
                 new bool?(!string.IsNullOrEmpty(reportFolder)),
-                reportRetainUnit.HasValue ? RetainUnitMap[reportRetainUnit.Value] : (string)null,
+                reportRetainUnit.HasValue ? RetainUnitMap[reportRetainUnit.Value] : null,
                 new int?(reportRetainValue),
                 new bool?(false),
                 new bool?(false),

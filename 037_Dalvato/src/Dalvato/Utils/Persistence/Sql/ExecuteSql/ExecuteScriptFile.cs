@@ -199,7 +199,7 @@ namespace Dalvato.Utils.Persistence.Sql.ExecuteSql
 
             if (hidden == null) return ExecuteScriptResult.SqlcmdError;
 
-            bool hiddenStarted = hidden.Start();
+            hidden.Start();
 
             hidden.WaitForExit();
 
@@ -212,7 +212,7 @@ namespace Dalvato.Utils.Persistence.Sql.ExecuteSql
                 return ExecuteScriptResult.SqlcmdError;
             }
 
-            bool deleteResult = FileSystemHelper.SafeDelete(tempFilePath, false);
+            FileSystemHelper.SafeDelete(tempFilePath, false);
             return ExecuteScriptResult.Ok;
         }
 
