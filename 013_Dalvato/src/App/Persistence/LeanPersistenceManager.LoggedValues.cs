@@ -303,7 +303,7 @@ namespace App.Persistence
             /// <summary>
             /// The name parameter has length 250; longer values do not fit it.
             /// </summary>
-            internal void ConfigureInsertCommand2 ( SqlCommand command )
+            internal void ConfigureInsertCommand ( SqlCommand command )
             {
                 command .CommandType = CommandType .Text;
                 command .CommandText =
