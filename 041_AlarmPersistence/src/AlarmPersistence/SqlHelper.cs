@@ -494,15 +494,15 @@ namespace AlarmPersistence
         /// </summary>
         public static bool ReadRows(string sqlString, Action<SqlDataReader> actionOnRecord, TimeSpan? commandTimeout)
         {
-            SqlCommand sqlCommand = (SqlCommand)null;
-            SqlConnection sqlConnection = (SqlConnection)null;
-            SqlTransaction sqlTransaction = (SqlTransaction)null;
-            bool flag = true;
+            SqlCommand sqlCommand = null;
+            SqlConnection sqlConnection = null;
+            SqlTransaction sqlTransaction = null;
+            bool ok = true;
             try
             {
                 sqlConnection = new SqlConnection(MasterConnectionString);
                 sqlConnection.Open();
-                sqlTransaction = GenericSettings.UseTransactions ? sqlConnection.BeginTransaction() : (SqlTransaction)null;
+                sqlTransaction = GenericSettings.UseTransactions ? sqlConnection.BeginTransaction() : null;
                 sqlCommand = new SqlCommand()
                 {
                     Connection = sqlConnection,
@@ -532,14 +532,14 @@ namespace AlarmPersistence
                     if (sqlTransaction != null)
                         sqlTransaction.Rollback();
                 }
-                catch (Exception ex2)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), "Trying to rollback SQL transaction.", ex2);
+                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), "Trying to rollback SQL transaction.", rollbackException);
                     // A rethrow inside the catch still runs the finally block, so the connection
                     // is closed even then.
                     throw;
                 }
-                flag = false;
+                ok = false;
             }
             finally
             {
@@ -564,7 +564,7 @@ namespace AlarmPersistence
                     throw;
                 }
             }
-            return flag;
+            return ok;
         }
 
         /// <summary>
@@ -573,15 +573,15 @@ namespace AlarmPersistence
         /// </summary>
         public static bool ExecuteNonQueryOnMaster(string sqlString, bool useTransaction)
         {
-            SqlCommand sqlCommand = (SqlCommand)null;
-            SqlConnection sqlConnection = (SqlConnection)null;
-            SqlTransaction sqlTransaction = (SqlTransaction)null;
-            bool flag;
+            SqlCommand sqlCommand = null;
+            SqlConnection sqlConnection = null;
+            SqlTransaction sqlTransaction = null;
+            bool ok;
             try
             {
                 sqlConnection = new SqlConnection(MasterConnectionString);
                 sqlConnection.Open();
-                sqlTransaction = useTransaction ? sqlConnection.BeginTransaction() : (SqlTransaction)null;
+                sqlTransaction = useTransaction ? sqlConnection.BeginTransaction() : null;
                 sqlCommand = new SqlCommand()
                 {
                     Connection = sqlConnection,
@@ -591,10 +591,10 @@ namespace AlarmPersistence
                 };
                 // The affected-row count is not used. Success means only that no exception was
                 // thrown.
-                int num = sqlCommand.ExecuteNonQuery();
+                sqlCommand.ExecuteNonQuery();
                 if (sqlTransaction != null)
                     sqlTransaction.Commit();
-                flag = true;
+                ok = true;
             }
             catch (Exception ex)
             {
@@ -604,12 +604,12 @@ namespace AlarmPersistence
                     if (sqlTransaction != null)
                         sqlTransaction.Rollback();
                 }
-                catch (Exception ex2)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), StringTable.Get(42350), ex2);
+                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), StringTable.Get(42350), rollbackException);
                     throw;
                 }
-                flag = false;
+                ok = false;
             }
             finally
             {
@@ -631,21 +631,21 @@ namespace AlarmPersistence
                     throw;
                 }
             }
-            return flag;
+            return ok;
         }
 
         public static T ExecuteScalar<T>(string sqlString, T defaultValue)
         {
-            SqlCommand sqlCommand = (SqlCommand)null;
-            SqlConnection sqlConnection = (SqlConnection)null;
-            SqlTransaction sqlTransaction = (SqlTransaction)null;
-            T obj;
+            SqlCommand sqlCommand = null;
+            SqlConnection sqlConnection = null;
+            SqlTransaction sqlTransaction = null;
+            T result;
             try
             {
                 // Unlike the methods above, this uses the application database.
                 sqlConnection = new SqlConnection(ConnectionString);
                 sqlConnection.Open();
-                sqlTransaction = GenericSettings.UseTransactions ? sqlConnection.BeginTransaction() : (SqlTransaction)null;
+                sqlTransaction = GenericSettings.UseTransactions ? sqlConnection.BeginTransaction() : null;
                 sqlCommand = new SqlCommand()
                 {
                     Connection = sqlConnection,
@@ -657,7 +657,7 @@ namespace AlarmPersistence
                 // DBNull gives the default value. A null result, when no row is returned, or a
                 // boxed type that does not exactly match T, throws on the unboxing cast. That
                 // lands in the catch and also returns the default value.
-                obj = (object)o == DBNull.Value ? defaultValue : (T)o;
+                result = o == DBNull.Value ? defaultValue : (T)o;
                 if (sqlTransaction != null)
                     sqlTransaction.Commit();
             }
@@ -669,14 +669,14 @@ namespace AlarmPersistence
                     if (sqlTransaction != null)
                         sqlTransaction.Rollback();
                 }
-                catch (Exception ex2)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), "Trying to rollback SQL transaction.", ex2);
+                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), "Trying to rollback SQL transaction.", rollbackException);
                     throw;
                 }
                 // On any query failure the default value is returned, so the caller cannot tell a
                 // failure from a real default result.
-                obj = defaultValue;
+                result = defaultValue;
             }
             finally
             {
@@ -698,7 +698,7 @@ namespace AlarmPersistence
                     throw;
                 }
             }
-            return obj;
+            return result;
         }
 
         /// <summary>
@@ -707,15 +707,15 @@ namespace AlarmPersistence
         /// </summary>
         public static bool ExecuteReader(string sqlString, Action<SqlDataReader> actionOnRecord)
         {
-            SqlCommand sqlCommand = (SqlCommand)null;
-            SqlConnection sqlConnection = (SqlConnection)null;
-            SqlTransaction sqlTransaction = (SqlTransaction)null;
-            bool flag = true;
+            SqlCommand sqlCommand = null;
+            SqlConnection sqlConnection = null;
+            SqlTransaction sqlTransaction = null;
+            bool ok = true;
             try
             {
                 sqlConnection = new SqlConnection(ConnectionString);
                 sqlConnection.Open();
-                sqlTransaction = GenericSettings.UseTransactions ? sqlConnection.BeginTransaction() : (SqlTransaction)null;
+                sqlTransaction = GenericSettings.UseTransactions ? sqlConnection.BeginTransaction() : null;
                 sqlCommand = new SqlCommand()
                 {
                     Connection = sqlConnection,
@@ -739,12 +739,12 @@ namespace AlarmPersistence
                     if (sqlTransaction != null)
                         sqlTransaction.Rollback();
                 }
-                catch (Exception ex2)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), "Trying to rollback SQL transaction.", ex2);
+                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), "Trying to rollback SQL transaction.", rollbackException);
                     throw;
                 }
-                flag = false;
+                ok = false;
             }
             finally
             {
@@ -766,7 +766,7 @@ namespace AlarmPersistence
                     throw;
                 }
             }
-            return flag;
+            return ok;
         }
 
         public static bool ExecuteNonQuery(string sqlString)
@@ -777,15 +777,15 @@ namespace AlarmPersistence
 
         public static bool ExecuteNonQuery(string sqlString, bool useTransaction)
         {
-            SqlCommand sqlCommand = (SqlCommand)null;
-            SqlConnection sqlConnection = (SqlConnection)null;
-            SqlTransaction sqlTransaction = (SqlTransaction)null;
-            bool flag;
+            SqlCommand sqlCommand = null;
+            SqlConnection sqlConnection = null;
+            SqlTransaction sqlTransaction = null;
+            bool ok;
             try
             {
                 sqlConnection = new SqlConnection(ConnectionString);
                 sqlConnection.Open();
-                sqlTransaction = useTransaction ? sqlConnection.BeginTransaction() : (SqlTransaction)null;
+                sqlTransaction = useTransaction ? sqlConnection.BeginTransaction() : null;
                 sqlCommand = new SqlCommand()
                 {
                     Connection = sqlConnection,
@@ -794,10 +794,10 @@ namespace AlarmPersistence
                     CommandText = sqlString
                 };
                 // The row count is ignored. A statement that affects no rows still returns true.
-                int num = sqlCommand.ExecuteNonQuery();
+                sqlCommand.ExecuteNonQuery();
                 if (sqlTransaction != null)
                     sqlTransaction.Commit();
-                flag = true;
+                ok = true;
             }
             catch (Exception ex)
             {
@@ -807,12 +807,12 @@ namespace AlarmPersistence
                     if (sqlTransaction != null)
                         sqlTransaction.Rollback();
                 }
-                catch (Exception ex2)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), "Trying to rollback SQL transaction.", ex2);
+                    Tracer.Trace(TraceScopeExtender.Scope(TraceLevel.Verbose, TraceScopes.Persistence), "Trying to rollback SQL transaction.", rollbackException);
                     throw;
                 }
-                flag = false;
+                ok = false;
             }
             finally
             {
@@ -834,7 +834,7 @@ namespace AlarmPersistence
                     throw;
                 }
             }
-            return flag;
+            return ok;
         }
 
         /// <summary>

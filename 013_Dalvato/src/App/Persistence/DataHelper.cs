@@ -181,8 +181,7 @@ namespace App.Persistence
                 String str = "";
                 Func<String, SqlError, String> func = (s, o) => s + String.Format("Class: {0}\r\nLine: {1}\r\nMessage: {2}\r\nNumber: {3}\r\nProc: {4}\r\nServer: {5}\r\nSource: {6}\r\nState: {7}\r\n\r\n",
                     o.Class, o.LineNumber, o.Message, o.Number, o.Procedure, o.Server, o.Source, o.State);
-                var aggregated = errs.Aggregate(str, func);
-                return aggregated;
+                return errs.Aggregate(str, func);
             }
         }
 
@@ -224,9 +223,9 @@ namespace App.Persistence
                 {
                     trans?.Rollback();
                 }
-                catch (Exception ex1)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", rollbackException);
                     throw;
                 }
                 ok = false;
@@ -240,9 +239,9 @@ namespace App.Persistence
                     conn?.Close();
                     conn?.Dispose();
                 }
-                catch (Exception ex1)
+                catch (Exception cleanupException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", cleanupException);
                     throw;
                 }
             }
@@ -283,9 +282,9 @@ namespace App.Persistence
                 {
                     trans?.Rollback();
                 }
-                catch (Exception ex1)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", rollbackException);
                     throw;
                 }
                 return false;
@@ -299,9 +298,9 @@ namespace App.Persistence
                     conn?.Close();
                     conn?.Dispose();
                 }
-                catch (Exception ex1)
+                catch (Exception cleanupException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", cleanupException);
                 }
             }
         }
@@ -346,9 +345,9 @@ namespace App.Persistence
                 {
                     trans?.Rollback();
                 }
-                catch (Exception ex1)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", rollbackException);
                     throw;
                 }
                 hasFailed = true;
@@ -363,9 +362,9 @@ namespace App.Persistence
                     conn?.Close();
                     conn?.Dispose();
                 }
-                catch (Exception ex1)
+                catch (Exception cleanupException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", cleanupException);
                     hasFailed = true;
                 }
             }
@@ -408,9 +407,9 @@ namespace App.Persistence
                 {
                     trans?.Rollback();
                 }
-                catch (Exception ex1)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", rollbackException);
                     throw;
                 }
                 ok = false;
@@ -424,9 +423,9 @@ namespace App.Persistence
                     conn?.Close();
                     conn?.Dispose();
                 }
-                catch (Exception ex1)
+                catch (Exception cleanupException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", cleanupException);
                 }
             }
             return ok;
@@ -468,9 +467,9 @@ namespace App.Persistence
                 {
                     trans?.Rollback();
                 }
-                catch (Exception ex1)
+                catch (Exception rollbackException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "Transaction Rollback Failed", rollbackException);
                     throw;
                 }
                 return false;
@@ -484,9 +483,9 @@ namespace App.Persistence
                     conn?.Close();
                     conn?.Dispose();
                 }
-                catch (Exception ex1)
+                catch (Exception cleanupException)
                 {
-                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", ex1);
+                    Tracer.Trace(TraceLevel.Error.Scope(TraceScopes.Persistence), "An Error occurred while closing a connection or disposing objects", cleanupException);
                 }
             }
         }

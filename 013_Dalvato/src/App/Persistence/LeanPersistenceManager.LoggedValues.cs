@@ -303,7 +303,7 @@ namespace App.Persistence
             /// <summary>
             /// The name parameter has length 250; longer values do not fit it.
             /// </summary>
-            internal void ConfigureInsertCommand2 ( SqlCommand command )
+            internal void ConfigureInsertCommand ( SqlCommand command )
             {
                 command .CommandType = CommandType .Text;
                 command .CommandText =
@@ -456,7 +456,7 @@ namespace App.Persistence
         private int FlushQueue (LoggedValueQueue queue ,
             SqlTransaction transaction = null )
         {
-            bool flag;
+            bool inserted;
             int result;
             try
             {
@@ -467,18 +467,18 @@ namespace App.Persistence
                         Connection , transaction , 
                         Callbacks .Instance .ConfigureInsertCommand ) )
                 {
-                    flag = true;
+                    inserted = true;
                     // The loop stops at the first failed insert, which keeps the queue order.
-                    while ( flag && queue .PendingCount > 0 )
+                    while ( inserted && queue .PendingCount > 0 )
                     {
                         var value =
                             queue .PeekPending ();
-                        flag = InsertLoggedValue (database ,
+                        inserted = InsertLoggedValue (database ,
                                                                         queue .Timestamp ,
                                                                         value );
                         // A value leaves the pending queue only after its insert succeeded, so a
                         // failed value is tried again in the next attempt.
-                        if ( flag )
+                        if ( inserted )
                             queue .MoveFirstToSent ();
                     }
                     result = queue .PendingCount;
