@@ -1,302 +1,179 @@
-using Dalvato.Go.Business.Network;
-using Dalvato.Go.Business.Parameters;
-using Dalvato.Go.Common;
-using Dalvato.Go.Common.Helpers;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Security;
 using System.Xml.Serialization;
+using Dalvato.Go.Business.Network;
+using Dalvato.Go.Business.Presentation;
+using Dalvato.Go.Common;
+using Dalvato.Go.Common.DataTypes;
+using Dalvato.Go.Common.Helpers;
+using Dalvato.Go.Constants;
+using Dalvato.Go.Constants.Enums.Legacy;
 
 namespace Dalvato.Go.Business.Filters.Adaptive
 {
-    #region AdaptiveParameterSelector
-
-    /// <summary>
-    /// Pour le filtre orthogonal (Snapshot, Ciblage des alertes), représente le filtre sur les parametres
-    /// d'un device (id, nom, libellé).
-    /// </summary>
     [XmlType(AnonymousType = true)]
-    public sealed class AdaptiveParameterSelector
+    public sealed partial class AdaptiveResourceSelector
     {
-        #region public properties
+        /// <summary>
+        /// Type keywords offered for selection; "any" is left out here although it has a
+        /// translation below.
+        /// </summary>
+        public static readonly List<string> RESOURCE_FILTER_TYPES =
+            new List<string>()
+            {
+                TYPES_ANALOG,
+                TYPES_DIGITAL,
+                TYPES_STATUS,
+                TYPES_ALARM,
+                TYPES_ALL,
+            }
+        ;
 
         /// <summary>
-        /// If true, the label search over all datapoints (under resources, under parameters) is taking account
-        /// of the case difference between the element and the pattern
+        /// "any" and "all" share one translation, so both show the same label.
         /// </summary>
-        public bool CaseSensitiveLabelSearch
-        {
-            // Only a flag here: IsMatch does not read it.
-            get;
-            set;
-        }
+        public static readonly Dictionary<string, TranslationEntry> RESOURCE_TYPE_TRANSLATIONS =
+            new Dictionary<string, TranslationEntry>()
+            {
+                { TYPES_ANALOG  , DictionaryConstants.ANALOG },
+                { TYPES_DIGITAL , DictionaryConstants.DIGITAL },
+                { TYPES_STATUS  , DictionaryConstants.STATE },
+                { TYPES_ALARM   , DictionaryConstants.ALARM },
+                { TYPES_ALL     , DictionaryConstants.ALL },
+                { TYPES_ANY     , DictionaryConstants.ALL },
+            }
+        ;
 
-        #endregion public properties
+        public const string TYPES_ALARM   = "alarm";
+        public const string TYPES_ALL     = "all";
+        public const string TYPES_ANALOG  = "analog";
+        public const string TYPES_ANY     = "any";
+        public const string TYPES_DIGITAL = "digital";
+        public const string TYPES_STATUS  = "status";
 
-        #region Serialized properties
-
+        private string _filterOnHaccp;
         private string _filterOnId;
-        /// <summary>
-        /// Because of DefaultValue, XmlSerializer leaves the attribute out when it equals "*". An
-        /// unset field also reads back as "*", so by default every id matches.
-        /// </summary>
-        [XmlAttribute("id")]
-        [DefaultValue("*")]
-        public string FilterOnId
-        {
-            get
-            {
-                return _filterOnId.DefaultsTo("*");
-            }
-            set
-            {
-                _filterOnId = value;
-            }
-        }
-
-        private string _filterOnLabel;
-        [XmlAttribute("label")]
-        [DefaultValue("*")]
-        public string FilterOnLabel
-        {
-            get
-            {
-                return _filterOnLabel.DefaultsTo("*");
-            }
-            set
-            {
-                _filterOnLabel = value;
-            }
-        }
-
         private string _filterOnName;
-        [XmlAttribute("name")]
-        [DefaultValue("*")]
-        public string FilterOnName
+        private string _filterOnTypeAsString;
+
+        public List<IGeneralResource> ApplyTo(IGeneralDevice device, CultureInfo culture)
         {
-            get
-            {
-                return _filterOnName.DefaultsTo("*");
-            }
-            set
-            {
-                _filterOnName = value;
-            }
+            return device.Resources.Where(r => IsMatch(r, culture)).OrderBy(r => r.Index).ToList();
         }
-
-        #endregion Serialized properties
-
-        #region public methods
-
         /// <summary>
-        /// Rend vrai si le parametre passé correspond au filtre (nom, id et libellé)
+        /// The resource types that type keywords stand for: "analog", "digital", "status",
+        /// "alarm", and "all" or "any" for every type; several keywords may be given, separated
+        /// by spaces or commas. An unknown keyword stands for no type.
         /// </summary>
-        /// <param name="parameter">Le parametre à tester</param>
-        /// <param name="culture">La culture utilisée pour le nom du parametre</param>
-        /// <returns>Vrai si le parametre correspond au filtre, faux sinon</returns>
-        public bool IsMatch(DeviceParameterAbstractInstance parameter, CultureInfo culture)
+        public static Set<ResourceType> ResourceTypeMap(string keywords)
         {
-            // All three patterns must match. The name is resolved through the presentation facade
-            // in the given culture, so the same selector can match differently per culture.
-            return
-                Wildcards.IsMatch(Business.Presentation.Presentation.Facade.ParameterName(culture,parameter), FilterOnName) &&
-                Wildcards.IsMatch(parameter.Id.ToString(), FilterOnId) &&
-                Wildcards.IsMatch(parameter.Label, FilterOnLabel);
-        }
-
-        #endregion public methods
-    }
-
-    #endregion AdaptiveParameterSelector
-
-    /// <summary>
-    /// Pour le filtre orthogonal (Snapshot, Ciblage des alertes), représente l'architecture de filtre sur les
-    /// networks, groups, devices, resources, etc.
-    /// </summary>
-    [XmlType(AnonymousType = true)]
-    public sealed class AdaptiveDeviceSelector
-    {
-        #region public properties
-
-        /// <summary>
-        /// Category is stored and serialized only; IsMatch, ApplyTo and ToXml ignore it.
-        /// </summary>
-        [XmlAttribute("category")]
-        public string Category
-        {
-            get;
-            set;
-        }
-
-
-        #endregion public properties
-
-        #region Serialized properties
-
-        private string _filterOnAddress;
-        /// <summary>
-        /// The default "*:*" is one pattern tested against the whole DeviceId text, not split into
-        /// parts.
-        /// </summary>
-        [XmlAttribute("address")]
-        [DefaultValue("*:*")]
-        public string FilterOnAddress
-        {
-            get
+            var types = new Set<ResourceType>();
+            foreach (string keyword in (keywords ?? string.Empty).ToLowerInvariant().Split(new[] { ' ', ',' }, System.StringSplitOptions.RemoveEmptyEntries))
             {
-                return _filterOnAddress.DefaultsTo("*:*");
+                switch (keyword)
+                {
+                    case TYPES_ANALOG:
+                        types.AddRange(new[] { ResourceType.Analog, ResourceType.AnalogFloat, ResourceType.AnalogInput, ResourceType.AnalogOutput });
+                        break;
+                    case TYPES_DIGITAL:
+                        types.AddRange(new[] { ResourceType.Digital, ResourceType.DigitalBitmask, ResourceType.DigitalInput, ResourceType.DigitalOutput });
+                        break;
+                    case TYPES_STATUS:
+                        types.Add(ResourceType.Status);
+                        break;
+                    case TYPES_ALARM:
+                        types.Add(ResourceType.Alarm);
+                        break;
+                    case TYPES_ALL:
+                    case TYPES_ANY:
+                        types.AddRange((ResourceType[])System.Enum.GetValues(typeof(ResourceType)));
+                        break;
+                }
             }
-            set
-            {
-                _filterOnAddress = value;
-            }
+            return types;
         }
-
-        private string _filterOnModel;
-        [XmlAttribute("model")]
-        [DefaultValue("*")]
-        public string FilterOnModel
-        {
-            get
-            {
-                return _filterOnModel.DefaultsTo("*");
-            }
-            set
-            {
-                _filterOnModel = value;
-            }
-        }
-
-        private string _filterOnName;
-        [XmlAttribute("name")]
-        [DefaultValue("*")]
-        public string FilterOnName
-        {
-            get
-            {
-                return _filterOnName.DefaultsTo("*");
-            }
-            set
-            {
-                _filterOnName = value;
-            }
-        }
-
-        /// <summary>
-        /// Protocol values are compared case-sensitively in CheckProtocol, so "Modbus" falls
-        /// through to the accept-all branch.
-        /// </summary>
-        private const string ProtocolAny = "any";
-        private const string ProtocolMicronet = "micronet";
-        private const string ProtocolModbus = "modbus";
-
-        private string _protocol;
-        [XmlAttribute("protocol")]
-        [DefaultValue(ProtocolAny)]
-        public string Protocol
-        {
-            get
-            {
-                return _protocol.DefaultsTo(ProtocolAny);
-            }
-            set
-            {
-                _protocol = value;
-            }
-        }
-
-        [XmlElement("resource")]
-        public List<AdaptiveResourceSelector> Resources
-        {
-            get;
-            set;
-        }
-
-        #endregion Serialized properties
-
-        #region public methods
-
-        public AdaptiveDeviceSelector()
-        {
-            Resources = new List<AdaptiveResourceSelector>();
-        }
-
-        /// <summary>
-        /// Retroune la liste des devices qui sont contenus dans l'architecture à l'aide des filtres de la classe.
-        /// </summary>
-        /// <param name="hierarchy">L'objet représentant l'architecture</param>
-        /// <returns>Une liste de devices virtuels</returns>
-        public List<IGeneralDevice> ApplyTo(IGeneralHierarchy hierarchy, CultureInfo culture)
-        {
-            // Every device that the hierarchy helper enumerates is tested, and all matching
-            // devices are returned in one list.
-            return GeneralHierarchyHelper.Devices(hierarchy).Where(d => IsMatch(d, culture)).ToList();
-        }
-
-        /// <summary>
-        /// Returns a predicate that allows for "pre-filtering" all the programs according to the selector instance.
-        /// </summary>
-        /// <returns>The <see cref="ResourceFilter"/> associated.</returns>
         public ResourceFilter GetCorresponding(CultureInfo culture)
         {
-            // The predicate tests only the resource's device, so the nested resource selectors
-            // play no part in it. With all defaults, the name is "*:*|*|*|any".
-            var filter = new ResourceFilter(r => IsMatch(r.Device, culture))
+            return new ResourceFilter(
+                r => IsMatch(r, culture)
+            )
             {
-                Name = string.Concat(FilterOnAddress, "|", FilterOnName, "|", FilterOnModel, "|", Protocol)
+                Name = FilterOnId + "|" + FilterOnName + "|" + FilterOnType.Listing(",") + "|haccp:" + FilterOnHaccp
             };
-            return filter;
         }
-
         /// <summary>
-        /// Rend "match" si le device passé en paramètre correspond au filtre
+        /// A resource passes only if name, id, type set and HACCP flag all accept it.
         /// </summary>
-        /// <param name="device">Le device à tester</param>
-        /// <returns>Vrai si le device correspond au filtre, faux sinon</returns>
-        public bool IsMatch(IGeneralDevice device, CultureInfo culture = null)
+        public bool IsMatch(IGeneralResource resource, CultureInfo culture)
         {
-            // The culture argument is not used. The device name comes from the long alias, then
-            // the long name. The address pattern is tested against DeviceId.ToString().
-            return
-                Wildcards.IsMatch(Presentation.Presentation.Facade.DeviceName(device, Presentation.NamingPriority.LongAliasThenLongName), FilterOnName) &&
-                Wildcards.IsMatch(device.Coordinates.DeviceId.ToString(), FilterOnAddress) &&
-                Wildcards.IsMatch(device.ModelName, FilterOnModel) &&
-                CheckProtocol(device);
+            // With FilterUponOriginalNames the pattern is tested against the long name only;
+            // otherwise an alias takes precedence when one exists.
+            bool nameMatches = FilterUponOriginalNames
+                ? Wildcards.IsMatch(Presentation.Presentation.Facade.ResourceName(culture, resource, NamingPriority.LongName), FilterOnName)
+                : Wildcards.IsMatch(Presentation.Presentation.Facade.ResourceName(culture, resource, NamingPriority.LongAliasThenLongName), FilterOnName);
+            // "*" leaves HACCP unconstrained (null); otherwise "1" requires IsHaccp true and "0"
+            // requires it false.
+            bool? acceptedHACCP = (
+                FilterOnHaccp != "*"
+            ) ? (FilterOnHaccp == "1") : (bool?)null;
+            bool acceptsResourceHACCP = !acceptedHACCP.HasValue || acceptedHACCP.Value == resource.IsHaccp;
+            return nameMatches &&
+                ((resource.Id?.Matches(FilterOnId)) ?? false) &&
+                FilterOnType.Contains(resource.ResourceType) &&
+                acceptsResourceHACCP;
         }
-
         public string ToXml()
         {
-            // The attributes are written from the property getters, so unset values come out as
-            // their defaults ("*:*", "*", "any"). The nested resource selectors are appended with
-            // no separator.
-            return string.Format(
-                "<device address=\"{0}\" model=\"{1}\" name=\"{2}\" protocol=\"{3}\">{4}</device>",
-                SecurityElement.Escape(FilterOnAddress), SecurityElement.Escape(FilterOnModel), SecurityElement.Escape(FilterOnName), SecurityElement.Escape(Protocol), Resources.Select(f => f.ToXml()).Listing(""));
+            // Writes the normalized HACCP value ("1", "0" or "*"), so "true" read in comes back
+            // out as "1"; values are XML-escaped.
+            return "<resource id=\"" + SecurityElement.Escape(FilterOnId) + "\" name=\"" + SecurityElement.Escape(FilterOnName) + "\" type=\"" + SecurityElement.Escape(FilterOnTypeAsString) + "\" isHaccp=\"" + SecurityElement.Escape(FilterOnHaccp) +  "\"/>";
         }
 
-        #endregion public methods
 
-        #region internal methods
-
-        private bool CheckProtocol(IGeneralDevice device)
+        #region Properties
+        [XmlAttribute("category")]
+        public string Category { get; set; }
+        [XmlAttribute("isHaccp"), DefaultValue("*")]
+        public string FilterOnHaccp
         {
-            // Only the exact strings "modbus" and "micronet" restrict the match. "any", or any
-            // other value, accepts every device.
-            switch (Protocol)
+            get { return _filterOnHaccp.DefaultsTo("*"); }
+            set
             {
-                case ProtocolModbus:
-                    return device.HasModbusProtocol;
-
-                case ProtocolMicronet:
-                    // Every device without the Modbus protocol counts as micronet.
-                    return !device.HasModbusProtocol;
+                // Accepts "1"/"true" and "0"/"false" in any case and surrounding whitespace; any
+                // other text, or null, becomes "*".
+                value = value.DefaultsTo("*").Trim().ToLowerInvariant();
+                _filterOnHaccp = (value == "1" || value == "true") ? "1" :
+                (
+                    (value == "0" || value == "false") ? "0" :
+                        "*"
+                );
             }
-
-            return true;
         }
-
-        #endregion internal methods
+        [XmlAttribute("id"), DefaultValue("*")]
+        public string FilterOnId
+        {
+            get { return _filterOnId.DefaultsTo("*"); }
+            set { _filterOnId = value; }
+        }
+        [XmlAttribute("name"), DefaultValue("*")]
+        public string FilterOnName
+        {
+            get { return _filterOnName.DefaultsTo("*"); }
+            set { _filterOnName = value; }
+        }
+        [XmlIgnore]
+        public Set<ResourceType> FilterOnType { get { return ResourceTypeMap(FilterOnTypeAsString); } }
+        [XmlAttribute("type"), DefaultValue(TYPES_ALL)]
+        public string FilterOnTypeAsString
+        {
+            get { return _filterOnTypeAsString.DefaultsTo(TYPES_ALL); }
+            set { _filterOnTypeAsString = value; }
+        }
+        [XmlIgnore]
+        public bool FilterUponOriginalNames { get; set; }
+        #endregion
     }
 }
