@@ -174,7 +174,7 @@ namespace Dalvato.Go.Business.Network
         public bool IsEditing => _isEditing || (Site != null && Site.IsEditing);
 
         /// <summary>
-        /// Gets a value indicating whether this device is in maintenance mode (ST-989)
+        /// Gets a value indicating whether this device is in maintenance mode
         /// </summary>
         /// <value> <c>true</c> if this device is in maintenance mode; otherwise, <c>false</c> . </value>
         public bool IsInMaintenanceMode => false;

@@ -347,7 +347,7 @@ namespace Dalvato.Go.Business.Network
     /// </summary>
     /// <param name="interfaceDescriptor">The interface descriptor.</param>
     /// <param name="hierarchy">The hierarchy.</param>
-    /// <param name="fallbackByName">(UD-35248) If true, a match will be attempted by using the interface name instead of the coordinates.</param>
+    /// <param name="fallbackByName">If true, a match will be attempted by using the interface name instead of the coordinates.</param>
     /// <param name="coordinates">The output coordinates.</param>
     /// <returns>
     /// True if matching interface exists in the hierarchy.

@@ -91,7 +91,7 @@ namespace Dalvato.Go.Business.Data.Living
     /// <summary>
     /// The Alarm resource uses a special behavior of the DAM computation to avoid event notification.
     /// This behavior consist of storing the LastRawValue from the Producer (computation result of the DAM) in order to use a !Equals at the notification time.
-    /// It is done to avoid infinite loop or stack overflow in specific alarm configurations especially with Dalvato alarm (#36656)
+    /// It is done to avoid infinite loop or stack overflow in specific alarm configurations especially with Dalvato alarm
     /// </summary>
     public ValueAndMetadata LastRawValue { get; private set; }
 
@@ -169,7 +169,7 @@ namespace Dalvato.Go.Business.Data.Living
       // Important: since we're using ResourceValue<T> as a wrapper for AlarmInternalState, we cast it into a number and then evaluate it as a boolean again in the end, so:
       // AlarmInternalState -> uint -> decimal -> bool. this is terribly awkward, but since it's a sealed simple value type (part of the business' API)
       // it's too risky to modify. this conversion also assumes the same structure of the .Net class AlarmInternalState. this solution has one caveat in particular:
-      // we're currently not evaluating the `LastRawValue` contained by DAM to avoid infinite loop / duplicate evaluation (#31267).
+      // we're currently not evaluating the `LastRawValue` contained by DAM to avoid infinite loop / duplicate evaluation.
       Func<string> GetResourceCoordinates = () => this.Resource?.Coordinates?.ToString() ?? "<null resource>";
       // LastRawValue is updated before any filtering, so even ignored or invalid values become the
       // baseline. A repeat of the same value then returns here and never reaches the alarm
