@@ -93,12 +93,12 @@ namespace Dalvato.Go.Routing.Common
                 var currText = currResult.ToArray();
                 var b64 = Base64Codec.ToBase64(currText);
                 var sz = b64.Length;
-                var chars1 = new char[sz];
+                var b64Chars = new char[sz];
                 for (int i = 0; i < sz; i++)
                 {
-                    chars1[i] = (char)b64[i];
+                    b64Chars[i] = (char)b64[i];
                 }
-                globalResult.Add(new string(chars1));
+                globalResult.Add(new string(b64Chars));
             }
             return globalResult;
         }

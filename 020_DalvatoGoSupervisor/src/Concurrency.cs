@@ -162,8 +162,8 @@ namespace Dalvato.Go.Supervisor
                                             var middle =
                                                 DictionaryConstants.IS_CURRENTLY_LOCKED_BY.Translate(culture);
                                             var reasons =
-                                                function.LockingActors.Select(a1 => string.Format("{0} ({1})", a1,
-                                                    function.GetLockingFunctions(a1).Select(l =>
+                                                function.LockingActors.Select(lockingActor => string.Format("{0} ({1})", lockingActor,
+                                                    function.GetLockingFunctions(lockingActor).Select(l =>
                                                         l.Name.Translate(culture)).Listing()));
                                             return string.Format("{0} {1}: {2}",
                                                 function.Name.Translate(culture), middle, reasons.Listing());

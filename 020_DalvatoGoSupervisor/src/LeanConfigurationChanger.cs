@@ -115,9 +115,9 @@ namespace Dalvato.Go.Supervisor
 					var oldMax = resource.VirtualAlarm.High.Threshold;
 					var newMax = oldMax;
 					// An empty value parses as null and clears the threshold.
-					if (ParseNullableDecimal(action.Value, action.Filter.CultureInfo, out decimal? value))
+					if (ParseNullableDecimal(action.Value, action.Filter.CultureInfo, out decimal? parsedMax))
 					{
-						newMax = value;
+						newMax = parsedMax;
 						resource.VirtualAlarm.High.Threshold = newMax;
 						resource.Mutation.AlarmProfileChanged = true;
 					}
@@ -145,9 +145,9 @@ namespace Dalvato.Go.Supervisor
 
 					var oldMin = resource.VirtualAlarm.Low.Threshold;
 					var newMin = oldMin;
-					if (ParseNullableDecimal(action.Value, action.Filter.CultureInfo, out var value2))
+					if (ParseNullableDecimal(action.Value, action.Filter.CultureInfo, out var parsedMin))
 					{
-						newMin = value2;
+						newMin = parsedMin;
 						resource.VirtualAlarm.Low.Threshold = newMin;
 						resource.Mutation.AlarmProfileChanged = true;
 					}
@@ -177,11 +177,11 @@ namespace Dalvato.Go.Supervisor
 
 					var oldValue = resource.AlarmDelay.TotalMinutes(GenericSettings.DefaultAlarmDelay);
 					var newValue = oldValue;
-					if (ParseNullableDecimal(action.Value, action.Filter.CultureInfo, out var value3))
+					if (ParseNullableDecimal(action.Value, action.Filter.CultureInfo, out var parsedDelay))
 					{
 						// Fractional minutes are rounded by Convert.ToInt32, and an empty value
 						// becomes 0 before clamping to the allowed range.
-						newValue = Convert.ToInt32(value3.GetValueOrDefault());
+						newValue = Convert.ToInt32(parsedDelay.GetValueOrDefault());
 						resource.AlarmDelay = TimeSpan.FromMinutes(newValue.Between(GenericSettings.DefaultAlarmDelay.Minimum, GenericSettings.DefaultAlarmDelay.Maximum));
 					}
 
@@ -214,10 +214,10 @@ namespace Dalvato.Go.Supervisor
 		private bool ParseFlag(string value, CultureInfo culture, out bool newValue)
 		{
 			newValue = false;
-			bool parsed = Business.Presentation.Presentation.Facade.DataValueParser(value, DataValueType.Boolean, culture, out object newValue2);
+			bool parsed = Business.Presentation.Presentation.Facade.DataValueParser(value, DataValueType.Boolean, culture, out object parsedValue);
 			if (parsed)
 			{
-				newValue = (bool)newValue2;
+				newValue = (bool)parsedValue;
 			}
 
 			return parsed;
@@ -234,10 +234,10 @@ namespace Dalvato.Go.Supervisor
 				return true;
 			}
 
-			bool parsed = Business.Presentation.Presentation.Facade.DataValueParser(value, DataValueType.Number, culture, out object newValue2);
+			bool parsed = Business.Presentation.Presentation.Facade.DataValueParser(value, DataValueType.Number, culture, out object parsedValue);
 			if (parsed)
 			{
-				newValue = (decimal)newValue2;
+				newValue = (decimal)parsedValue;
 			}
 
 			return parsed;

@@ -161,8 +161,8 @@ namespace Dalvato.Go.Supervisor
                 foreach (SubsidiaryFilter subsidiaryFilter in variableRequest.SubsidiaryFilters)
                 {
                     ValuePresentationOptions options = ValuePresentationOptions.Numeric(valuesRequest.ResultCultureInfo);
-                    SubsidiaryFilterResult subsidiaryResults1 = subsidiaryResults[index];
-                    List<Pair<ElementCoordinates, string>> values = (subsidiaryFilter.Span == TimeSpan.Zero ? GetRealTimeValues(subsidiaryResults1, options) : GetHistoricalValues(subsidiaryResults1, subsidiaryFilter, options));
+                    SubsidiaryFilterResult subsidiaryResult = subsidiaryResults[index];
+                    List<Pair<ElementCoordinates, string>> values = (subsidiaryFilter.Span == TimeSpan.Zero ? GetRealTimeValues(subsidiaryResult, options) : GetHistoricalValues(subsidiaryResult, subsidiaryFilter, options));
                     records.Add(subsidiaryFilter.Group, subsidiaryFilter.Min, subsidiaryFilter.Max, values);
                     index++;
                 }
@@ -186,8 +186,8 @@ namespace Dalvato.Go.Supervisor
             for (int i = 1; i < count; i++)
                 found &= subsidiaryResults[i].DeviceBase;
             found = new Set<DeviceCoordinates>(found.Take(maxDevices));
-            foreach (SubsidiaryFilterResult subsidiaryResults1 in subsidiaryResults)
-                subsidiaryResults1.Filter(found);
+            foreach (SubsidiaryFilterResult subsidiaryResult in subsidiaryResults)
+                subsidiaryResult.Filter(found);
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace Dalvato.Go.Supervisor
         {
             Tracer.Trace(I, "\tFilter is realtime (applied to resources and parameters).");
 
-            var textualValues1 = from r in result.Resources
+            var resourceValues = from r in result.Resources
                                  select new { r, Coordinates = (ElementCoordinates)r.Coordinates } into a
                                  select new { a, Value = Facade.Value(a.r.CurrentValue, options) } into a
                                  select new { Coordinates = a.a.Coordinates, Value = a.Value };
@@ -287,12 +287,12 @@ namespace Dalvato.Go.Supervisor
             
             DeviceParameterSession.ReadFromMoreSessions(result.Parameters);
 
-            var textualValues2 = from p in result.Parameters
+            var parameterValues = from p in result.Parameters
                                  select new { p, Coordinates = (ElementCoordinates)p.Coordinates } into a
                                  select new { a, Value = Facade.Value(a.p.AbstractLastReadValue, a.p.Device, options) } into a
                                  select new { Coordinates = a.a.Coordinates, Value = a.Value };
 
-            List<Pair<ElementCoordinates, string>> answer = (from couple in textualValues1.Union(textualValues2)
+            List<Pair<ElementCoordinates, string>> answer = (from couple in resourceValues.Union(parameterValues)
                                                              orderby couple.Coordinates
                                                              select new Pair<ElementCoordinates, string>(couple.Coordinates, couple.Value)).ToList();
             Tracer.Trace(I, string.Format("\tTotal <coordinates, textualValue> found: {0}.", answer.Count));

@@ -407,15 +407,15 @@ namespace Dalvato.Go.Routing.Common
                 {
                 IConnection conn = this.CurrentConnections[index];
                 var traceLevel  = TraceLevel.Error.Scope(TraceScopes.Routers);
-                var traceLevel2 = TraceLevel.Warning.Scope(TraceScopes.Routers);
+                var warningTraceLevel = TraceLevel.Warning.Scope(TraceScopes.Routers);
                 if (conn == null)
                     {
-                    Dalvato.Go.Trace.Tracer.Trace(traceLevel2, $"LoopOnConnections... connection {index} is null");
+                    Dalvato.Go.Trace.Tracer.Trace(warningTraceLevel, $"LoopOnConnections... connection {index} is null");
                     continue;
                     }
                 if (!manager.IsCompatible(conn))
                     {
-                    Dalvato.Go.Trace.Tracer.Trace(traceLevel2, $"LoopOnConnections... connection {index} ({conn.EntryName}) is not compatible with {manager}");
+                    Dalvato.Go.Trace.Tracer.Trace(warningTraceLevel, $"LoopOnConnections... connection {index} ({conn.EntryName}) is not compatible with {manager}");
                     continue;
                     }
 

@@ -123,29 +123,29 @@ namespace Dalvato.Go.Scheduler.Schedules
 			// Counts matching weekdays forward from the 1st until the counter drops below zero; if
 			// the month ends first the day does not exist, such as a fifth Monday in a month that
 			// has only four.
-			Int32 wombat = (Int32)week;
-			DateTime current2 = new DateTime(year, month, 0x01);
+			Int32 weeksLeft = (Int32)week;
+			DateTime candidate = new DateTime(year, month, 0x01);
 			// The 1st is counted here, because the loop advances the day before it is checked.
-			if(current2.DayOfWeek == day)
+			if(candidate.DayOfWeek == day)
 			{
-				wombat--;
+				weeksLeft--;
 			}
-			while(((wombat >= 0x00) || (current2.DayOfWeek != day)) && (current2.Month == month))
+			while(((weeksLeft >= 0x00) || (candidate.DayOfWeek != day)) && (candidate.Month == month))
 			{
-				current2 = current2.AddDays(1);
+				candidate = candidate.AddDays(1);
 
-				if(current2.DayOfWeek == day)
+				if(candidate.DayOfWeek == day)
 				{
-					wombat--;
+					weeksLeft--;
 				}
 			}
 
-			if(current2.Month != month)
+			if(candidate.Month != month)
 			{
 				return OrdinalWeekMonthlySchedule.NonexistentDay;
 			}
 
-			return current2.Day;
+			return candidate.Day;
 
 			///////////////////////////////
 		}
