@@ -49,7 +49,7 @@ namespace Dalvato.Go.Routing.Common
                     {
                         Host = configuration.ServerName,
                         Port = configuration.ServerPort,
-                        Timeout = (int)configuration.ServerTimeout
+                        Timeout = configuration.ServerTimeout
                     };
 
                     if (!configuration.DontAuthenticate)
@@ -171,7 +171,7 @@ namespace Dalvato.Go.Routing.Common
 
                     var server = configuration.ServerName;
                     var port = configuration.ServerPort;
-                    var timeout = (int)configuration.ServerTimeout;
+                    var timeout = configuration.ServerTimeout;
                     var needAuthentication = !configuration.DontAuthenticate;
                     var username = configuration.User;
                     var password = configuration.Password;

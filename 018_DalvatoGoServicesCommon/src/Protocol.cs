@@ -64,7 +64,7 @@ namespace Dalvato.Go.Services.Common
 				return Validation.WaitForBad;
 
 			// The header must match both id and version, not the id alone.
-			return ComputeKey( (int)rxBuffer[0], (int)rxBuffer[1] ) == ComputeKey( this ) ? Validation.OK : Validation.Discard;
+			return ComputeKey( rxBuffer[0], rxBuffer[1] ) == ComputeKey( this ) ? Validation.OK : Validation.Discard;
 		}
 		#endregion // Methods
 

@@ -68,7 +68,7 @@ namespace Dalvato.Go.Business.Alarms.Timeframes
         /// Adds one to the enum value; stepping past Saturday gives 7, which is not a named day, so
         /// wrapping is left to the base class.
         /// </summary>
-        protected override Func<DayOfWeek, DayOfWeek> Successor { get { return x => (DayOfWeek)x + 1; } }
+        protected override Func<DayOfWeek, DayOfWeek> Successor { get { return x => x + 1; } }
 
         #endregion DailySpanTimeframe<DayOfWeek> Members
     }

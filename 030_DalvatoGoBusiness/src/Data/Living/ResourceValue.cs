@@ -15,7 +15,7 @@ namespace Dalvato.Go.Business.Data.Living
     {
       get
       {
-        return (object) this.Last;
+        return this.Last;
       }
     }
 
