@@ -1119,8 +1119,7 @@ namespace Dalvato.Go.Supervisor {
 		}
 
 		public List<CompactSite> GetSites(TimeInterval interval) {
-			var sites = Persistence.LoadSites(interval, LoadSiteOptions.HeaderOnly, 0);
-			return sites;
+			return Persistence.LoadSites(interval, LoadSiteOptions.HeaderOnly, 0);
 		}
 
 		public HistoricalAlarmCollection LoadHistoricalAlarms(TimeInterval interval, HistoricalAlarmQueryType queryType, HistoricalAlarmQueryLevel queryLevel, ICollection<ResourceCoordinates> coordinates = null) {
@@ -1276,8 +1275,7 @@ namespace Dalvato.Go.Supervisor {
 		#region MyPlant companion
 
 		internal List<CompactSite> GetDetailedSites(TimeInterval interval) {
-			var sites = Persistence.LoadSites(interval, LoadSiteOptions.Resources, 0);
-			return sites;
+			return Persistence.LoadSites(interval, LoadSiteOptions.Resources, 0);
 		}
 
 		#endregion

@@ -197,8 +197,7 @@ namespace Dalvato.Go.Supervisor.Algorithms
                 // "-io 60000000" becomes 60 s. A missing file, no match (empty string) or a bad
                 // number lands in the catch and gives null.
                 var mseconds = Convert.ToInt64(plcperiod);
-                var period = TimeSpan.FromMilliseconds(1.0 * mseconds / 1000.0);
-                return period;
+                return TimeSpan.FromMilliseconds(1.0 * mseconds / 1000.0);
             }
             catch
             {

@@ -328,8 +328,7 @@ namespace Dalvato.Go.Business.Lean
         /// </summary>
         public static LeanResourceDescriptor FromJson(string json)
         {
-            var leanRD = JsonConvert.DeserializeObject<LeanResourceDescriptor>(json);
-            return leanRD;
+            return JsonConvert.DeserializeObject<LeanResourceDescriptor>(json);
         }
 
         #region Operators

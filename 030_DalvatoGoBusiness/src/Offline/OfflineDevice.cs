@@ -49,8 +49,7 @@ namespace Dalvato.Go.Business.Offline
         {
             get
             {
-                var id = new DeviceCoordinates(this.OfflineInterfaceId, new DeviceId(this.Family, this.LowAddress));
-                return id;
+                return new DeviceCoordinates(this.OfflineInterfaceId, new DeviceId(this.Family, this.LowAddress));
             }
         }
 

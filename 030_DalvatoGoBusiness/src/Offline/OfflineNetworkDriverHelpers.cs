@@ -33,8 +33,7 @@ namespace Dalvato.Go.Business.Offline
                 deviceListAll.AddRange(deviceListPartial);
             }
 
-            var result = deviceListAll.OrderBy(x => x.InstrumentName).ToList();
-            return result;
+            return deviceListAll.OrderBy(x => x.InstrumentName).ToList();
         }
 
         /// <summary>
@@ -182,8 +181,7 @@ namespace Dalvato.Go.Business.Offline
                 }
             }
 
-            var result = commandList.Select(x => new CommandModel { Id = x.ResourceId.ResourceId, Description = x.Description.ToTranslatableDescription() }).ToList();
-            return result;
+            return commandList.Select(x => new CommandModel { Id = x.ResourceId.ResourceId, Description = x.Description.ToTranslatableDescription() }).ToList();
         }
 
         /// <summary>
@@ -215,8 +213,7 @@ namespace Dalvato.Go.Business.Offline
                 }
             }
 
-            var result = commandList.Select(x => new CommandModel { Id = x.ResourceId.ResourceId, Description = x.Description.ToTranslatableDescription() }).ToList();
-            return result;
+            return commandList.Select(x => new CommandModel { Id = x.ResourceId.ResourceId, Description = x.Description.ToTranslatableDescription() }).ToList();
         }
     }
 

@@ -21,8 +21,7 @@ namespace Dalvato.Go.Main.InitializationProxies
 		/// </summary>
 		public static void Close(object mutex)
 		{
-			System.Threading.Mutex mutex2 = (System.Threading.Mutex)mutex;
-			if (!mutex2.WaitOne(Dalvato.Go.Common.Helpers.Utilities.WaitOneTimeout))
+			if (!((System.Threading.Mutex)mutex).WaitOne(Dalvato.Go.Common.Helpers.Utilities.WaitOneTimeout))
 			{
 				Dalvato.Go.Trace.Tracer.Trace(Dalvato.Go.Trace.TraceLevel.Warning, "Event timeout at ServicesInitializationProxy.Close(...)");
 			}

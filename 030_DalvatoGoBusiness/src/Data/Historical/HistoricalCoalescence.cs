@@ -234,8 +234,7 @@ namespace Dalvato.Go.Business.Data.Historical
                         if (0 > resourceValueIndex)
                             throw new ApplicationException("resourceValueIndex should be non-negative");
 
-                        var result = _resourceValues[resourceValueIndex].Historical != HistoricalStatus.Present;
-                        return result;
+                        return _resourceValues[resourceValueIndex].Historical != HistoricalStatus.Present;
                     }
                     catch (Exception e)
                     {

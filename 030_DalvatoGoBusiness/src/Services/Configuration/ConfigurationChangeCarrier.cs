@@ -54,8 +54,7 @@ namespace Dalvato.Go.Business.Services.Configuration
         {
             // The change runs lazily, when the first chunk is built rather than at construction.
             var responseData = GenericSerializerXml.Serialize(Changer(Request));
-            var chunk = new FeedbackChunk { Data = responseData, IsLastChunk = true };
-            return chunk;
+            return new FeedbackChunk { Data = responseData, IsLastChunk = true };
         }
         
         /// <summary>
