@@ -240,54 +240,54 @@ namespace Dalvato.Tools.LayoutDesigner
             // against the checks below.
             if (component.IsATypeOf<TextBoxControl>())
             {
-                InitializeTextBoxControlEvents((TextBoxControl)(object)component);
+                InitializeTextBoxControlEvents((TextBoxControl)component);
             }
             if (component.IsATypeOf<TextBoxCommandControl>())
             {
-                InitializeTextBoxCommandControlEvents((TextBoxCommandControl)(object)component);
+                InitializeTextBoxCommandControlEvents((TextBoxCommandControl)component);
             }
             if (component.IsATypeOf<TextBoxParameterControl>())
             {
-                InitializeTextBoxParameterControlEvents((TextBoxParameterControl)(object)component);
+                InitializeTextBoxParameterControlEvents((TextBoxParameterControl)component);
                 return;
             } if (component.IsATypeOf<PictureBoxControl>())
             {
-                InitializePictureBoxControlEvents((PictureBoxControl)(object)component);
+                InitializePictureBoxControlEvents((PictureBoxControl)component);
                 return;
             }
             if (component.IsATypeOf<PictureLabelAggregateControl>())
             {
-                InitializePictureLabelControlEvents((PictureLabelAggregateControl)(object)component);
+                InitializePictureLabelControlEvents((PictureLabelAggregateControl)component);
                 return;
             }
             if (component.IsATypeOf<ImageTextPattern>())
             {
-                InitializeImageTextPatternEvents((ImageTextPattern)(object)component);
+                InitializeImageTextPatternEvents((ImageTextPattern)component);
                 return;
             }
             if (component.IsATypeOf<DigitalResource>())
             {
-                InitializeDigitalResourceEvents((DigitalResource)(object)component);
+                InitializeDigitalResourceEvents((DigitalResource)component);
                 return;
             }
             if (component.IsATypeOf<AnalogResource>())
             {
-                InitializeAnalogResourceEvents((AnalogResource)(object)component);
+                InitializeAnalogResourceEvents((AnalogResource)component);
                 return;
             }
             if (component.IsATypeOf<DeviceStatus>())
             {
-                InitializeDeviceStatusEvents((DeviceStatus)(object)component);
+                InitializeDeviceStatusEvents((DeviceStatus)component);
                 return;
             }
             if (component.IsATypeOf<CommandControl>())
             {
-                InitializeCommandEvents((CommandControl)(object)component);
+                InitializeCommandEvents((CommandControl)component);
                 return;
             }
             if (component.IsATypeOf<AggregateControl>())
             {
-                InitializeAggregateControlEvents((AggregateControl)(object)component);
+                InitializeAggregateControlEvents((AggregateControl)component);
             }
         }
 
@@ -1117,7 +1117,7 @@ namespace Dalvato.Tools.LayoutDesigner
                 // The surface XML goes to "<folder>/<title>.<ext>" plus the temporary extension.
                 // Its final name is the same path without that extension.
                 tmpFileFullPath = fileFullPath + Helper.TmpExtension;
-                ((BasicLayoutXMLLoader)(object)this._designSurface.Loader).Save(tmpFileFullPath, true);
+                ((BasicLayoutXMLLoader)this._designSurface.Loader).Save(tmpFileFullPath, true);
             }
             catch (Exception ex)
             {
