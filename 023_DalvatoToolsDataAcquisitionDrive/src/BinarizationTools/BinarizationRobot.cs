@@ -72,28 +72,28 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.BinarizationTools
 
 		public static string GetSourceCode()
 		{
-			string text = "";
-			string text2 = "";
-			Dictionary<string, object> dictionary = new Dictionary<string, object>();
-			Dictionary<string, object> dictionary2 = new Dictionary<string, object>();
-			string text3 = "";
+			string initializeBody = "";
+			string delegateDefinitions = "";
+			Dictionary<string, object> usedNamespaces = new Dictionary<string, object>();
+			Dictionary<string, object> definedDelegates = new Dictionary<string, object>();
+			string usingLines = "";
 			foreach (KeyValuePair<uint, Type> keyValuePair in TypeArchiveAnalyzer.DecodingDictionary)
 			{
 				KeyValuePair<uint, Type> keyValuePair2 = keyValuePair;
 				Type value = keyValuePair2.Value;
 				uint key = keyValuePair2.Key;
 				BinarizationCategory category = TypeArchiveAnalyzer.GetCategory(key);
-				// Type registrations go to text, which becomes the body of Initialize; method
-				// definitions go to text2, which is placed at class level.
-				text += string.Format("\r\n\r\n/////////////////////////////////////////////////////\r\n//  Delegates Definition for :{0}\r\n/////////////////////////////////////////////////////\r\n", value.Name);
-				AddTypeCtorIntoDictionary(key, value, category, ref text);
-				string namespace2 = value.Namespace;
+				// Type registrations go to initializeBody, which becomes the body of Initialize; method
+				// definitions go to delegateDefinitions, which is placed at class level.
+				initializeBody += string.Format("\r\n\r\n/////////////////////////////////////////////////////\r\n//  Delegates Definition for :{0}\r\n/////////////////////////////////////////////////////\r\n", value.Name);
+				AddTypeCtorIntoDictionary(key, value, category, ref initializeBody);
+				string typeNamespace = value.Namespace;
 				// Each namespace produces a single using line no matter how many types come from
 				// it; the dictionary values are unused and only the keys matter.
-				if (!dictionary.ContainsKey(namespace2))
+				if (!usedNamespaces.ContainsKey(typeNamespace))
 				{
-					dictionary.Add(namespace2, null);
-					text3 += string.Format("using {0};\r\n", namespace2);
+					usedNamespaces.Add(typeNamespace, null);
+					usingLines += string.Format("using {0};\r\n", typeNamespace);
 				}
 				// Only these four categories get constructor, getter, setter and property-list
 				// code; the other categories are registered in the type tables alone.
@@ -101,38 +101,38 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.BinarizationTools
 				{
 					continue;
 				}
-				text2 += string.Format("\r\n\r\n/////////////////////////////////////////////////////\r\n//  Delegates Definition for :{0}\r\n/////////////////////////////////////////////////////\r\n", value.Name);
-				AddDefinitionOfConstructor(key, value, ref text, ref text2, dictionary2);
-				Dictionary<uint, PropertyInfo> dictionary3;
-				Dictionary<uint, bool> dictionary4;
-				GetPropertyInfoList(value, out dictionary3, out dictionary4);
-				List<uint> list = new List<uint>();
-				foreach (uint num in dictionary3.Keys)
+				delegateDefinitions += string.Format("\r\n\r\n/////////////////////////////////////////////////////\r\n//  Delegates Definition for :{0}\r\n/////////////////////////////////////////////////////\r\n", value.Name);
+				AddDefinitionOfConstructor(key, value, ref initializeBody, ref delegateDefinitions, definedDelegates);
+				Dictionary<uint, PropertyInfo> propertiesById;
+				Dictionary<uint, bool> isLegacyById;
+				GetPropertyInfoList(value, out propertiesById, out isLegacyById);
+				List<uint> propertyIds = new List<uint>();
+				foreach (uint propId in propertiesById.Keys)
 				{
-					PropertyInfo propertyInfo = dictionary3[num];
-					bool isLegacy = dictionary4[num];
-					AddDefinitionOfSetterAndGetterForProperty(key, num, propertyInfo, ref text, ref text2, dictionary2, isLegacy);
-					list.Add(num);
+					PropertyInfo propertyInfo = propertiesById[propId];
+					bool isLegacy = isLegacyById[propId];
+					AddDefinitionOfSetterAndGetterForProperty(key, propId, propertyInfo, ref initializeBody, ref delegateDefinitions, definedDelegates, isLegacy);
+					propertyIds.Add(propId);
 				}
-				AddPropertyList(key, list, ref text);
+				AddPropertyList(key, propertyIds, ref initializeBody);
 			}
 			// Initial capacities are four times the number of distinct delegate methods and of
 			// registered types. The getter and setter tables are sized from method count, not
 			// entry count, and are not bounded by it.
-			int num2 = dictionary2.Keys.Count * 4;
-			int num3 = TypeArchiveAnalyzer.DecodingDictionary.Keys.Count * 4;
-			string text4 = string.Format("\r\n        private static Dictionary<UInt32,CtorDelegate> _ctorDelegates = new Dictionary<UInt32,CtorDelegate>({0});\r\n        private static Dictionary<UInt32,GetDelegate> _getDelegates = new Dictionary<UInt32,GetDelegate>({0});\r\n        private static Dictionary<UInt32,SetDelegate> _setDelegates = new Dictionary<UInt32,SetDelegate>({0});\r\n\r\n        static private Dictionary<UInt32, Type> _decodingDictionary = new Dictionary<UInt32, Type>({1});\r\n        static private Dictionary<Type, UInt32> _encodingDictionary = new Dictionary<Type, UInt32>({1});\r\n        static private Dictionary<UInt32, BinarizationCategory> _codeToCategory = new Dictionary<UInt32, BinarizationCategory>({1});\r\n        static private Dictionary<UInt32, UInt32[]> _propertyListByTypeId = new Dictionary<UInt32, UInt32[]>({1}); \r\n", num2, num3);
-			string text5 = GetTotalSourceCode(text, text2, text3, text4);
-			return text5;
+			int delegateCapacity = definedDelegates.Keys.Count * 4;
+			int typeCapacity = TypeArchiveAnalyzer.DecodingDictionary.Keys.Count * 4;
+			string dictionaryDeclarations = string.Format("\r\n        private static Dictionary<UInt32,CtorDelegate> _ctorDelegates = new Dictionary<UInt32,CtorDelegate>({0});\r\n        private static Dictionary<UInt32,GetDelegate> _getDelegates = new Dictionary<UInt32,GetDelegate>({0});\r\n        private static Dictionary<UInt32,SetDelegate> _setDelegates = new Dictionary<UInt32,SetDelegate>({0});\r\n\r\n        static private Dictionary<UInt32, Type> _decodingDictionary = new Dictionary<UInt32, Type>({1});\r\n        static private Dictionary<Type, UInt32> _encodingDictionary = new Dictionary<Type, UInt32>({1});\r\n        static private Dictionary<UInt32, BinarizationCategory> _codeToCategory = new Dictionary<UInt32, BinarizationCategory>({1});\r\n        static private Dictionary<UInt32, UInt32[]> _propertyListByTypeId = new Dictionary<UInt32, UInt32[]>({1}); \r\n", delegateCapacity, typeCapacity);
+			string sourceCode = GetTotalSourceCode(initializeBody, delegateDefinitions, usingLines, dictionaryDeclarations);
+			return sourceCode;
 		}
 
 		private static void AddDefinitionOfConstructor(uint typeId, Type objType, ref string _sCtor, ref string _sCtorDef, Dictionary<string, object> dictionaryDelegateAlreadyDefined)
 		{
-			int num = 0;
+			int argumentCount = 0;
 			// Holds the argument list of the generated "new" expression; switched to square
 			// brackets for arrays so the emitted code is "new T[args[0],args[1]]" instead of a
 			// constructor call.
-			string text = "({0})";
+			string argumentListFormat = "({0})";
 			// Abstract types still get registered in the type tables and have no _ctorDelegates
 			// entry, so the generated InvokeConstructor returns false for them.
 			if (objType.IsAbstract)
@@ -145,59 +145,59 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.BinarizationTools
 			// differs from this count.
 			if (objType.IsArray)
 			{
-				num = objType.GetArrayRank();
-				text = "[{0}]";
+				argumentCount = objType.GetArrayRank();
+				argumentListFormat = "[{0}]";
 			}
 			else
 			{
-				num = 0;
+				argumentCount = 0;
 			}
-			string text2 = "";
-			int num2 = 0;
+			string newExpression = "";
+			int argumentIndex = 0;
 			// Builds "args[0],args[1]" for a rank-2 array: commas go only between items, so rank 0
 			// yields an empty list and "T()".
-			while (num2 < num)
+			while (argumentIndex < argumentCount)
 			{
-				text2 += string.Format("args[{0}]", num2);
-				num2++;
-				if (num2 < num)
+				newExpression += string.Format("args[{0}]", argumentIndex);
+				argumentIndex++;
+				if (argumentIndex < argumentCount)
 				{
-					text2 += ",";
+					newExpression += ",";
 				}
 			}
-			text2 = string.Format(text, text2);
+			newExpression = string.Format(argumentListFormat, newExpression);
 			// Passing true strips the array brackets from the name so the dimension list can be
 			// appended, e.g. "Int32[,]" becomes "Int32" and then "Int32[args[0],args[1]]".
-			text2 = GetTypeName(objType, true) + text2;
-			string text3 = string.Format("{0}_CTOR", GetDeclaringTypeName(objType));
+			newExpression = GetTypeName(objType, true) + newExpression;
+			string delegateName = string.Format("{0}_CTOR", GetDeclaringTypeName(objType));
 			// Several type ids can map to the same declaring type name; the method body is emitted
 			// once, while a registration line is still added for every id.
-			if (!dictionaryDelegateAlreadyDefined.ContainsKey(text3))
+			if (!dictionaryDelegateAlreadyDefined.ContainsKey(delegateName))
 			{
-				string text4 = string.Format("\r\nprivate static Object {0}(Int32[] args)\r\n{3}\r\n    if ((args == null) || (args.Length != {1}))\r\n        return null;\r\n\r\n    return new {2};\r\n{4}\r\n", new object[] { text3, num, text2, "{", "}" });
-				_sCtorDef += text4;
-				dictionaryDelegateAlreadyDefined.Add(text3, null);
+				string delegateDefinition = string.Format("\r\nprivate static Object {0}(Int32[] args)\r\n{3}\r\n    if ((args == null) || (args.Length != {1}))\r\n        return null;\r\n\r\n    return new {2};\r\n{4}\r\n", new object[] { delegateName, argumentCount, newExpression, "{", "}" });
+				_sCtorDef += delegateDefinition;
+				dictionaryDelegateAlreadyDefined.Add(delegateName, null);
 			}
-			string text5 = string.Format("{0}.Add({1},{2});\r\n", "_ctorDelegates", typeId, text3);
-			_sCtor += text5;
+			string registration = string.Format("{0}.Add({1},{2});\r\n", "_ctorDelegates", typeId, delegateName);
+			_sCtor += registration;
 		}
 
 		private static void AddDefinitionOfSetterAndGetterForProperty(uint typeId, uint propId, PropertyInfo propertyInfo, ref string _sSetter, ref string _sSetterDef, Dictionary<string, object> dictionaryDelegateAlreadyDefined, bool isLegacy)
 		{
 			// Index 0 of the parallel arrays is the getter and index 1 the setter, so the three
 			// arrays must keep the same order and length.
-			int num = DelegateDefinitionTemplates.Length;
+			int delegateKindCount = DelegateDefinitionTemplates.Length;
 			// Legacy properties get only a getter: the loop stops after index 0, so the generated
 			// SetProperty returns false for them.
 			if (isLegacy)
 			{
-				num = 1;
+				delegateKindCount = 1;
 			}
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < delegateKindCount; i++)
 			{
 				// The delegate name joins sanitized declaring type, property name and property
 				// type, so two properties that differ only in type get distinct methods.
-				string text = string.Format(DelegateNameFormats[i], new object[]
+				string delegateName = string.Format(DelegateNameFormats[i], new object[]
 				{
 					GetDeclaringTypeName(propertyInfo.DeclaringType),
 					propertyInfo.Name,
@@ -205,49 +205,49 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.BinarizationTools
 				});
 				// Properties inherited from a shared base type produce the same name for every
 				// derived type; the body is written once and only the dictionary entries repeat.
-				if (!dictionaryDelegateAlreadyDefined.ContainsKey(text))
+				if (!dictionaryDelegateAlreadyDefined.ContainsKey(delegateName))
 				{
-					string text2 = string.Format(DelegateDefinitionTemplates[i], new object[]
+					string delegateDefinition = string.Format(DelegateDefinitionTemplates[i], new object[]
 					{
-						text,
+						delegateName,
 						GetTypeName(propertyInfo.DeclaringType, false),
 						propertyInfo.Name,
 						GetTypeName(propertyInfo.PropertyType, false),
 						"{",
 						"}"
 					});
-					_sSetterDef += text2;
-					dictionaryDelegateAlreadyDefined.Add(text, null);
+					_sSetterDef += delegateDefinition;
+					dictionaryDelegateAlreadyDefined.Add(delegateName, null);
 				}
 				// Entries are keyed by the mixed key of type id and property id, the same key the
 				// generated GetProperty and SetProperty compute at run time.
-				string text3 = string.Format("{0}.Add({1},{2});\r\n", DelegateDictionaryNames[i], BinarizationHelpers.ComputeMixedKey(typeId, propId), text);
-				_sSetter += text3;
+				string registration = string.Format("{0}.Add({1},{2});\r\n", DelegateDictionaryNames[i], BinarizationHelpers.ComputeMixedKey(typeId, propId), delegateName);
+				_sSetter += registration;
 			}
 		}
 
 		private static void AddPropertyList(uint typeId, List<uint> idList, ref string _sSetter)
 		{
-			int num = 0;
-			string text = "{";
-			foreach (uint num2 in idList)
+			int written = 0;
+			string idArray = "{";
+			foreach (uint propId in idList)
 			{
-				if (num != 0)
+				if (written != 0)
 				{
-					text += " , ";
+					idArray += " , ";
 				}
-				text += num2.ToString();
-				num++;
+				idArray += propId.ToString();
+				written++;
 			}
-			text += "}";
-			string text2 = string.Format("\r\n        _propertyListByTypeId.Add({0}, new UInt32[]{1});\r\n", typeId, text);
-			_sSetter += text2;
+			idArray += "}";
+			string registration = string.Format("\r\n        _propertyListByTypeId.Add({0}, new UInt32[]{1});\r\n", typeId, idArray);
+			_sSetter += registration;
 		}
 
 		private static void AddTypeCtorIntoDictionary(uint codeOfObj, Type objType, BinarizationCategory typeCategory, ref string _sCtor)
 		{
-			string text = string.Format("\r\n            _decodingDictionary.Add({0}, typeof({1}));\r\n            _encodingDictionary.Add(typeof({1}), {0});\r\n            _codeToCategory.Add({0}, BinarizationCategory.{2});\r\n\r\n", codeOfObj, GetTypeName(objType, false), typeCategory.ToString());
-			_sCtor += text;
+			string registration = string.Format("\r\n            _decodingDictionary.Add({0}, typeof({1}));\r\n            _encodingDictionary.Add(typeof({1}), {0});\r\n            _codeToCategory.Add({0}, BinarizationCategory.{2});\r\n\r\n", codeOfObj, GetTypeName(objType, false), typeCategory.ToString());
+			_sCtor += registration;
 		}
 
 		/// <summary>
@@ -256,15 +256,15 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.BinarizationTools
 		/// </summary>
 		private static string GetDeclaringTypeName(Type objType)
 		{
-			string text = objType.Name;
-			text = GetTypeName(objType, false);
-			text = text.Replace(".", "_");
-			text = text.Replace("[", "_");
-			text = text.Replace("]", "_");
-			text = text.Replace(",", "_");
-			text = text.Replace("<", "_");
-			text = text.Replace(">", "_");
-			return text;
+			string typeName = objType.Name;
+			typeName = GetTypeName(objType, false);
+			typeName = typeName.Replace(".", "_");
+			typeName = typeName.Replace("[", "_");
+			typeName = typeName.Replace("]", "_");
+			typeName = typeName.Replace(",", "_");
+			typeName = typeName.Replace("<", "_");
+			typeName = typeName.Replace(">", "_");
+			return typeName;
 		}
 
 		/// <summary>
@@ -274,9 +274,9 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.BinarizationTools
 		private static ArchivePropertyAttribute GetArchivePropertyAttributeFromProperty(PropertyInfo p)
 		{
 			object[] customAttributes = p.GetCustomAttributes(typeof(ArchivePropertyAttribute), true);
-			foreach (object obj in customAttributes)
+			foreach (object attribute in customAttributes)
 			{
-				ArchivePropertyAttribute archivePropertyAttribute = obj as ArchivePropertyAttribute;
+				ArchivePropertyAttribute archivePropertyAttribute = attribute as ArchivePropertyAttribute;
 				if (archivePropertyAttribute != null)
 				{
 					return archivePropertyAttribute;
@@ -333,34 +333,34 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.BinarizationTools
 		/// </summary>
 		private static string GetTypeName(Type objType, bool convertToArrayGeneric, int level)
 		{
-			string text = objType.Name;
+			string typeName = objType.Name;
 			if (objType.IsGenericType)
 			{
 				// Name holds the arity suffix, e.g. "Dictionary`2", which is cut off before the
 				// argument list is added.
-				text = text.Split(new char[] { '`' })[0];
+				typeName = typeName.Split(new char[] { '`' })[0];
 				Type[] genericArguments = objType.GetGenericArguments();
-				string text2 = "";
+				string argumentList = "";
 				for (int i = 0; i < genericArguments.Length; i++)
 				{
-					text2 += GetTypeName(genericArguments[i], convertToArrayGeneric, level + 1);
+					argumentList += GetTypeName(genericArguments[i], convertToArrayGeneric, level + 1);
 					if (i < genericArguments.Length - 1)
 					{
-						text2 += ",";
+						argumentList += ",";
 					}
 				}
-				text = text + "<" + text2 + ">";
+				typeName = typeName + "<" + argumentList + ">";
 				if (objType.IsArray)
 				{
 					if (!convertToArrayGeneric || level != 0)
 					{
-						string text3 = "";
+						string commas = "";
 						// Rank 2 gives one comma, "[,]"; rank 1 gives "[]".
-						for (int num = objType.GetArrayRank() - 1; num > 0; num--)
+						for (int remainingCommas = objType.GetArrayRank() - 1; remainingCommas > 0; remainingCommas--)
 						{
-							text3 += ",";
+							commas += ",";
 						}
-						text = text + "[" + text3 + "]";
+						typeName = typeName + "[" + commas + "]";
 					}
 				}
 			}
@@ -370,10 +370,10 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.BinarizationTools
 				// so splitting at the first '[' keeps only the element name.
 				if (convertToArrayGeneric && level == 0)
 				{
-					text = text.Split(new char[] { '[' })[0];
+					typeName = typeName.Split(new char[] { '[' })[0];
 				}
 			}
-			return text;
+			return typeName;
 		}
 	}
 }
