@@ -79,9 +79,8 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.BinarizationTools
 			string usingLines = "";
 			foreach (KeyValuePair<uint, Type> keyValuePair in TypeArchiveAnalyzer.DecodingDictionary)
 			{
-				KeyValuePair<uint, Type> keyValuePair2 = keyValuePair;
-				Type value = keyValuePair2.Value;
-				uint key = keyValuePair2.Key;
+				Type value = keyValuePair.Value;
+				uint key = keyValuePair.Key;
 				BinarizationCategory category = TypeArchiveAnalyzer.GetCategory(key);
 				// Type registrations go to initializeBody, which becomes the body of Initialize; method
 				// definitions go to delegateDefinitions, which is placed at class level.
@@ -122,8 +121,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.BinarizationTools
 			int delegateCapacity = definedDelegates.Keys.Count * 4;
 			int typeCapacity = TypeArchiveAnalyzer.DecodingDictionary.Keys.Count * 4;
 			string dictionaryDeclarations = string.Format("\r\n        private static Dictionary<UInt32,CtorDelegate> _ctorDelegates = new Dictionary<UInt32,CtorDelegate>({0});\r\n        private static Dictionary<UInt32,GetDelegate> _getDelegates = new Dictionary<UInt32,GetDelegate>({0});\r\n        private static Dictionary<UInt32,SetDelegate> _setDelegates = new Dictionary<UInt32,SetDelegate>({0});\r\n\r\n        static private Dictionary<UInt32, Type> _decodingDictionary = new Dictionary<UInt32, Type>({1});\r\n        static private Dictionary<Type, UInt32> _encodingDictionary = new Dictionary<Type, UInt32>({1});\r\n        static private Dictionary<UInt32, BinarizationCategory> _codeToCategory = new Dictionary<UInt32, BinarizationCategory>({1});\r\n        static private Dictionary<UInt32, UInt32[]> _propertyListByTypeId = new Dictionary<UInt32, UInt32[]>({1}); \r\n", delegateCapacity, typeCapacity);
-			string sourceCode = GetTotalSourceCode(initializeBody, delegateDefinitions, usingLines, dictionaryDeclarations);
-			return sourceCode;
+			return GetTotalSourceCode(initializeBody, delegateDefinitions, usingLines, dictionaryDeclarations);
 		}
 
 		private static void AddDefinitionOfConstructor(uint typeId, Type objType, ref string _sCtor, ref string _sCtorDef, Dictionary<string, object> dictionaryDelegateAlreadyDefined)
@@ -178,8 +176,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.BinarizationTools
 				_sCtorDef += delegateDefinition;
 				dictionaryDelegateAlreadyDefined.Add(delegateName, null);
 			}
-			string registration = string.Format("{0}.Add({1},{2});\r\n", "_ctorDelegates", typeId, delegateName);
-			_sCtor += registration;
+			_sCtor += string.Format("{0}.Add({1},{2});\r\n", "_ctorDelegates", typeId, delegateName);
 		}
 
 		private static void AddDefinitionOfSetterAndGetterForProperty(uint typeId, uint propId, PropertyInfo propertyInfo, ref string _sSetter, ref string _sSetterDef, Dictionary<string, object> dictionaryDelegateAlreadyDefined, bool isLegacy)
@@ -221,8 +218,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.BinarizationTools
 				}
 				// Entries are keyed by the mixed key of type id and property id, the same key the
 				// generated GetProperty and SetProperty compute at run time.
-				string registration = string.Format("{0}.Add({1},{2});\r\n", DelegateDictionaryNames[i], BinarizationHelpers.ComputeMixedKey(typeId, propId), delegateName);
-				_sSetter += registration;
+				_sSetter += string.Format("{0}.Add({1},{2});\r\n", DelegateDictionaryNames[i], BinarizationHelpers.ComputeMixedKey(typeId, propId), delegateName);
 			}
 		}
 
@@ -240,14 +236,12 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.BinarizationTools
 				written++;
 			}
 			idArray += "}";
-			string registration = string.Format("\r\n        _propertyListByTypeId.Add({0}, new UInt32[]{1});\r\n", typeId, idArray);
-			_sSetter += registration;
+			_sSetter += string.Format("\r\n        _propertyListByTypeId.Add({0}, new UInt32[]{1});\r\n", typeId, idArray);
 		}
 
 		private static void AddTypeCtorIntoDictionary(uint codeOfObj, Type objType, BinarizationCategory typeCategory, ref string _sCtor)
 		{
-			string registration = string.Format("\r\n            _decodingDictionary.Add({0}, typeof({1}));\r\n            _encodingDictionary.Add(typeof({1}), {0});\r\n            _codeToCategory.Add({0}, BinarizationCategory.{2});\r\n\r\n", codeOfObj, GetTypeName(objType, false), typeCategory.ToString());
-			_sCtor += registration;
+			_sCtor += string.Format("\r\n            _decodingDictionary.Add({0}, typeof({1}));\r\n            _encodingDictionary.Add(typeof({1}), {0});\r\n            _codeToCategory.Add({0}, BinarizationCategory.{2});\r\n\r\n", codeOfObj, GetTypeName(objType, false), typeCategory.ToString());
 		}
 
 		/// <summary>
