@@ -118,8 +118,8 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.BinarizationTools
 			// Initial capacities are four times the number of distinct delegate methods and of
 			// registered types. The getter and setter tables are sized from method count, not
 			// entry count, and are not bounded by it.
-			int delegateCapacity = definedDelegates.Keys.Count * 4;
-			int typeCapacity = TypeArchiveAnalyzer.DecodingDictionary.Keys.Count * 4;
+			int delegateCapacity = definedDelegates.Keys.Count * CapacityFactor;
+			int typeCapacity = TypeArchiveAnalyzer.DecodingDictionary.Keys.Count * CapacityFactor;
 			string dictionaryDeclarations = string.Format("\r\n        private static Dictionary<UInt32,CtorDelegate> _ctorDelegates = new Dictionary<UInt32,CtorDelegate>({0});\r\n        private static Dictionary<UInt32,GetDelegate> _getDelegates = new Dictionary<UInt32,GetDelegate>({0});\r\n        private static Dictionary<UInt32,SetDelegate> _setDelegates = new Dictionary<UInt32,SetDelegate>({0});\r\n\r\n        static private Dictionary<UInt32, Type> _decodingDictionary = new Dictionary<UInt32, Type>({1});\r\n        static private Dictionary<Type, UInt32> _encodingDictionary = new Dictionary<Type, UInt32>({1});\r\n        static private Dictionary<UInt32, BinarizationCategory> _codeToCategory = new Dictionary<UInt32, BinarizationCategory>({1});\r\n        static private Dictionary<UInt32, UInt32[]> _propertyListByTypeId = new Dictionary<UInt32, UInt32[]>({1}); \r\n", delegateCapacity, typeCapacity);
 			return GetTotalSourceCode(initializeBody, delegateDefinitions, usingLines, dictionaryDeclarations);
 		}
