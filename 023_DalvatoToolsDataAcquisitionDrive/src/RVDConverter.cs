@@ -457,7 +457,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator
                     continue;
                 }
 
-                string text = null;
+                string friendlyName = null;
 
                 string[] languages = item.Value.Split(',');
                 // Reversed so the loop below takes the last usable entry.
@@ -467,12 +467,12 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator
                     string nameInLanguageNoId = nameInLanguage.Replace("|ID=0", string.Empty);
                     if (!string.IsNullOrEmpty(nameInLanguageNoId))
                     {
-                        text = nameInLanguageNoId;
+                        friendlyName = nameInLanguageNoId;
                         break;
                     }
                 }
 
-                if (text == null)
+                if (friendlyName == null)
                 {
                     continue;
                 }
@@ -483,7 +483,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator
                     if (rvdLegacy.Elements.ContainsKey(code))
                     {
                         RVDElement temp = rvdLegacy.Elements[code];
-                        temp.FriendlyName = text;
+                        temp.FriendlyName = friendlyName;
                     }
                 }
             }

@@ -179,7 +179,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
                 return error;
             }
             
-            string[] array;
+            string[] parts;
             
             // Only down blocks must start with the required prefix. For them, the part after the
             // first '&' is what gets parsed, and a missing '&' is an error.
@@ -190,24 +190,24 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
                     var error = new Error(StringTable.ReadString(6188));
                     return error;
                 }
-                array = element.Split(new[]{'&'});
+                parts = element.Split(new[]{'&'});
 
-                if (array.Length < 2)
+                if (parts.Length < 2)
                 {
                     var error = new Error(StringTable.ReadString(6188));
                     return error;
                 }
 
-                element = array[1];
+                element = parts[1];
             }
 
             #region Special case...
 
             // Only the text before the first ')' is parsed. The array form is tried first, and its
             // count is in bytes: 4 gives bitCount 32, with startBit 0.
-            array = element.Split(new[] { ')' });
-            var element2 = array[0];
-            var valueHolder = ProcessFilterElementsAsArray(element2);
+            parts = element.Split(new[] { ')' });
+            var filterText = parts[0];
+            var valueHolder = ProcessFilterElementsAsArray(filterText);
             if (valueHolder != null)
             {
                 startBit = 0;
@@ -219,7 +219,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
 
             // If the array form does not match, the text is read as a numeric bit mask and split
             // into a start bit and a bit count.
-            return ProcessFilterElements(element2, out startBit, out bitCount);
+            return ProcessFilterElements(filterText, out startBit, out bitCount);
         }
 
         public static uint? ProcessFilterElementsAsArray(string element)

@@ -64,7 +64,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
 			{
 				try
 				{
-					bool flag = true;
+					bool archiveComplete = true;
 					memoryStream = new MemoryStream();
 					zipOutputStream = new ZipOutputStream(memoryStream);
 					// Level 1 favours speed over size.
@@ -76,22 +76,22 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
 						});
 						if (bytes == null)
 						{
-							flag = false;
+							archiveComplete = false;
 							break;
 						}
-						string str = filePath;
+						string entryName = filePath;
 						if (root != null)
 						{
 							// The entry name is the path with the root prefix removed; null means
 							// the path is outside root, which aborts the whole archive.
-							str = StringHelper.ConditionalChop(filePath, root, string.Empty);
-							if (str == null)
+							entryName = StringHelper.ConditionalChop(filePath, root, string.Empty);
+							if (entryName == null)
 							{
-								flag = false;
+								archiveComplete = false;
 								break;
 							}
 						}
-						ZipEntry zipEntry = new ZipEntry(str)
+						ZipEntry zipEntry = new ZipEntry(entryName)
 						{
 							DateTime = DateTime.Now,
 							Size = bytes.Length
@@ -110,7 +110,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
 					// before the buffer is copied out, or the archive is unreadable.
 					zipOutputStream.Finish();
 					// A failed read or chop leaves archive null, so Run fails.
-					if (flag)
+					if (archiveComplete)
 					{
 						memoryStream.Seek(0L, SeekOrigin.Begin);
 						archive = new byte[memoryStream.Length];
