@@ -647,10 +647,10 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
         int l_IntVal(string s)                       {
             return s != null ? int.Parse(s) : 0;
         }
-        string l_FormatStr(object v1, string v2)   {
-            // The format text is built around the given specifier and applied to v1. A null
+        string l_FormatStr(object value, string specifier)   {
+            // The format text is built around the given specifier and applied to value. A null
             // specifier gives an empty string instead of throwing.
-            return v2 != null ? string.Format(StringTable.ReadString(12042) + v2 + StringTable.ReadString(12049), v1) : string.Empty;
+            return specifier != null ? string.Format(StringTable.ReadString(12042) + specifier + StringTable.ReadString(12049), value) : string.Empty;
         }
 
         #endregion

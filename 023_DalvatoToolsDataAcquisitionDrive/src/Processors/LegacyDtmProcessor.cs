@@ -665,26 +665,26 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
             }
             else
             {
-                string ret1 = Code_Part_Of_OpT_Existance_Condition(ecExistance, subName);
-                if(ret1 == null)
+                string existenceCode = Code_Part_Of_OpT_Existance_Condition(ecExistance, subName);
+                if(existenceCode == null)
                 {
                     return null;
                 }
 
-                sb.AppendLine(ret1);
+                sb.AppendLine(existenceCode);
                 ret.Append(subName);
             }
             ret.Append(SS.C);
 
             subName = dtmFacingName + "_CommandExpression";
-            string ret2 = Code_Part_OpT_Sequence(driver, traceableCommand.CommandsSequence, subName);
+            string sequenceCode = Code_Part_OpT_Sequence(driver, traceableCommand.CommandsSequence, subName);
 
-            if(ret2 == null)
+            if(sequenceCode == null)
             {
                 return null;
             }
 
-            sb.AppendLine(ret2);
+            sb.AppendLine(sequenceCode);
             ret.Append(subName);
 
             // Now a class has to be created with it all together

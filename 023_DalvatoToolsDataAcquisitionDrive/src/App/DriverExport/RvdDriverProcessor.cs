@@ -168,118 +168,118 @@ namespace App.DriverExport
 
         #region STANDARD MAPS
 
-        private static Error StandardBackgroundSpec_Table(ExcelSheet excelSheet, string p0, BackgroundItemSpecification p1)
+        private static Error StandardBackgroundSpec_Table(ExcelSheet excelSheet, string itemId, BackgroundItemSpecification spec)
         {
             Error error = null;
-            error = GetItems(excelSheet, p0, BACKGROUND_IMAGE_COLUMNS, GetString, out string[] imgs);
+            error = GetItems(excelSheet, itemId, BACKGROUND_IMAGE_COLUMNS, GetString, out string[] imgs);
             if (error != null) return error;
-            p1.OnOrDownImage = imgs[0];
+            spec.OnOrDownImage = imgs[0];
 
             // All four geometry rows must hold integers, the offsets included; an empty cell fails
             // the whole background row.
-            error = GetItems(excelSheet, p0, GEOMETRY_COLUMNS, GetInt, out int[] ints);
+            error = GetItems(excelSheet, itemId, GEOMETRY_COLUMNS, GetInt, out int[] ints);
             if (error != null) return error;
-            p1.XPos = ints[0];
-            p1.YPos = ints[1];
-            p1.XOffset = ints[2];
-            p1.YOffset = ints[3];
+            spec.XPos = ints[0];
+            spec.YPos = ints[1];
+            spec.XOffset = ints[2];
+            spec.YOffset = ints[3];
 
             return null;
         }
 
-        private static Error StandardInizialitationSpec_Table(ExcelSheet excelSheet, string p0, RvdInitializationItemSpecification p1)
+        private static Error StandardInizialitationSpec_Table(ExcelSheet excelSheet, string itemId, RvdInitializationItemSpecification spec)
         {
             Error error = null;
 
-            error = GetItems(excelSheet, p0, EXPRESSION_COLUMNS, GetEProgram, out EProgram[] programs);
+            error = GetItems(excelSheet, itemId, EXPRESSION_COLUMNS, GetEProgram, out EProgram[] programs);
             if (error != null) return error;
-            p1.RvdEnable = programs[0];
-            p1.RvdDisable = programs[1];
+            spec.RvdEnable = programs[0];
+            spec.RvdDisable = programs[1];
 
             return null;
         }
 
-        private static Error StandardButtonSpec_Table(ExcelSheet excelSheet, string p0, ButtonItemSpecification p1)
+        private static Error StandardButtonSpec_Table(ExcelSheet excelSheet, string itemId, ButtonItemSpecification spec)
         {
             Error error = null;
-            error = GetItems(excelSheet, p0, IMAGE_COLUMNS, GetString, out string[] imgs);
+            error = GetItems(excelSheet, itemId, IMAGE_COLUMNS, GetString, out string[] imgs);
             if (error != null) return error;
-            p1.OnOrDownImage = imgs[0];
-            p1.OffOrUpImage = imgs[1];
+            spec.OnOrDownImage = imgs[0];
+            spec.OffOrUpImage = imgs[1];
 
-            error = GetItems(excelSheet, p0, GEOMETRY_COLUMNS, GetInt, out int[] ints);
+            error = GetItems(excelSheet, itemId, GEOMETRY_COLUMNS, GetInt, out int[] ints);
             if (error != null) return error;
-            p1.XPos = ints[0];
-            p1.YPos = ints[1];
-            p1.XDim = ints[2];
-            p1.YDim = ints[3];
+            spec.XPos = ints[0];
+            spec.YPos = ints[1];
+            spec.XDim = ints[2];
+            spec.YDim = ints[3];
 
-            error = GetItems (excelSheet, p0, EXPRESSION_COLUMNS, GetEProgram, out EProgram[] programs);
+            error = GetItems (excelSheet, itemId, EXPRESSION_COLUMNS, GetEProgram, out EProgram[] programs);
             if (error != null) return error;
-            p1.DownProgram = programs[0];
-            p1.UpProgram = programs[1];
+            spec.DownProgram = programs[0];
+            spec.UpProgram = programs[1];
 
             return null;
         }
 
-        private static Error StandardGraphicSpec_Table(ExcelSheet excelSheet, string p0, GraphicItemSpecification p1)
+        private static Error StandardGraphicSpec_Table(ExcelSheet excelSheet, string itemId, GraphicItemSpecification spec)
         {
             Error error = null;
-            error = GetItems(excelSheet, p0, IMAGE_COLUMNS, GetString, out string[] imgs);
+            error = GetItems(excelSheet, itemId, IMAGE_COLUMNS, GetString, out string[] imgs);
             if (error != null) return error;
-            p1.OnOrDownImage = imgs[0];
-            p1.OffOrUpImage = imgs[1];
+            spec.OnOrDownImage = imgs[0];
+            spec.OffOrUpImage = imgs[1];
 
             // Graphics read only X and Y; their size cells are not required.
-            error = GetItems(excelSheet, p0, POSITION_COLUMNS, GetInt, out int[] ints);
+            error = GetItems(excelSheet, itemId, POSITION_COLUMNS, GetInt, out int[] ints);
             if (error != null) return error;
-            p1.XPos = ints[0];
-            p1.YPos = ints[1];
+            spec.XPos = ints[0];
+            spec.YPos = ints[1];
 
             // Graphic expressions are parsed as conditions, while buttons and initialization rows
             // compile the same rows as programs.
-            error = GetItems (excelSheet, p0, EXPRESSION_COLUMNS, GetECondition, out ECondition[] conditions);
+            error = GetItems (excelSheet, itemId, EXPRESSION_COLUMNS, GetECondition, out ECondition[] conditions);
             if (error != null) return error;
-            p1.OnCondition = conditions[0];
-            p1.BlinkCondition = conditions[1];
+            spec.OnCondition = conditions[0];
+            spec.BlinkCondition = conditions[1];
 
             return null;
         }
 
-        private static Error StandardBufferDisplayPrereadSpec_Table(ExcelSheet excelSheet, string p0, BufferDisplayPrereadSpecification p1)
+        private static Error StandardBufferDisplayPrereadSpec_Table(ExcelSheet excelSheet, string itemId, BufferDisplayPrereadSpecification spec)
         {
             Error error = null;
-            error = GetItems(excelSheet, p0, PREREAD_PROGRAM_COLUMNS, GetEProgram, out EProgram[] programs);
+            error = GetItems(excelSheet, itemId, PREREAD_PROGRAM_COLUMNS, GetEProgram, out EProgram[] programs);
             if (error != null) return error;
-            p1.PrereadProgram = programs[0];
+            spec.PrereadProgram = programs[0];
 
             return null;
         }
 
-        private static Error StandardGeneralInfoSpec_Table(ExcelSheet excelSheet, string p0, GeneralInfoSpecification p1)
+        private static Error StandardGeneralInfoSpec_Table(ExcelSheet excelSheet, string itemId, GeneralInfoSpecification spec)
         {
             Error error = null;
 
-            error = GetItems (excelSheet, p0, TIMING_COLUMNS, GetInt, out int[] timings);
+            error = GetItems (excelSheet, itemId, TIMING_COLUMNS, GetInt, out int[] timings);
             if (error != null) return error;
-            p1.BlinkTime = timings[0];
-            p1.KeyPressedTime = timings[1];
+            spec.BlinkTime = timings[0];
+            spec.KeyPressedTime = timings[1];
 
             return null;
         }
 
-        private static Error StandardRefresherSpec_Table(ExcelSheet excelSheet, string p0, RVDRefresherItemSpecification p1)
+        private static Error StandardRefresherSpec_Table(ExcelSheet excelSheet, string itemId, RVDRefresherItemSpecification spec)
         {
             Error error = null;
-            error = GetItems(excelSheet, p0, REFRESH_TIME_COLUMNS, GetInt, out int[] timings);
+            error = GetItems(excelSheet, itemId, REFRESH_TIME_COLUMNS, GetInt, out int[] timings);
             if (error != null) return error;
             // A negative integer in the refresh time cell is not rejected; the unchecked cast
             // wraps it, so -1 becomes 4294967295.
-            p1.RefreshTime = (uint)timings[0];
+            spec.RefreshTime = (uint)timings[0];
 
-            error = GetItems(excelSheet, p0, REFRESH_PROGRAM_COLUMNS, GetEProgram, out EProgram[] programs);
+            error = GetItems(excelSheet, itemId, REFRESH_PROGRAM_COLUMNS, GetEProgram, out EProgram[] programs);
             if (error != null) return error;
-            p1.RefreshProgram = programs[0];
+            spec.RefreshProgram = programs[0];
 
             return null;
         }
