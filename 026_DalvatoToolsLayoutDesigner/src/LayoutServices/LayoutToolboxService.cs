@@ -70,8 +70,7 @@ namespace Dalvato.Tools.LayoutDesigner.LayoutServices
         public ToolboxItem DeserializeToolboxItem(object serializedObject)
         {
             DataObject o = (DataObject)serializedObject;
-            ToolboxItem tbi = (ToolboxItem)o.GetData(typeof(ToolboxItem));
-            return tbi;
+            return (ToolboxItem)o.GetData(typeof(ToolboxItem));
         }
         public ToolboxItem DeserializeToolboxItem(object serializedObject, System.ComponentModel.Design.IDesignerHost host)
         {
@@ -161,8 +160,7 @@ namespace Dalvato.Tools.LayoutDesigner.LayoutServices
         
         public object SerializeToolboxItem(ToolboxItem toolboxItem)
         {
-            DataObject dataObject = new DataObject(toolboxItem);
-            return dataObject;
+            return new DataObject(toolboxItem);
         }
 
         /// <summary>

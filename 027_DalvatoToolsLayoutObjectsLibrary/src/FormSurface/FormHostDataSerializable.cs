@@ -129,8 +129,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.FormSurface
             get
             {
                 Color hostColor = this.HostBackColor;
-                string backColorHtmlColor = LayoutHelper.ConvertColorToHtmlColor(hostColor);
-                return backColorHtmlColor;
+                return LayoutHelper.ConvertColorToHtmlColor(hostColor);
             }
             set
             {

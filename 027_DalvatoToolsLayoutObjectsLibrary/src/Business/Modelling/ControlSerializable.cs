@@ -90,8 +90,7 @@ namespace Dalvato.Tools.LayoutObjectsLibrary.Business.Modelling
                     // Unlike the instance methods this uses typeof(T), so the XML root must match
                     // T itself, not a subclass.
                     serializer = new XmlSerializer(typeof(T));
-                    T item = (T)serializer.Deserialize(reader);
-                    return item;
+                    return (T)serializer.Deserialize(reader);
                 }
             }
             catch (Exception ex)
