@@ -167,7 +167,6 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 		public static void SaveOfflineScannedSite(NetworkGridSiteDTO offlineScannedSite)
 		{
 			#region Set data to be saved only for Algorithms 
-			// Fix #6050
 			SiteDiscoverer discoverer = TheSupervisor.Instance.LastDiscoverer;
 			
 			// For initialization all algorithms device are included with the valid status
@@ -395,7 +394,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 			ConfigurationFilterResult filteredSite = gridSettings.FilterSet.Evaluate();
 			foreach (CompactDevice device in comparison.MergedSite.DeviceCodomain(@interface.Coordinates))
 			{
-				// Fix - SCR #4532: al ritrovamento di device nuovi che fisicamente non corrispondevano ad
+				// Al ritrovamento di device nuovi che fisicamente non corrispondevano ad
 				// istanze della centralina risultavano comunque "VALID" nonostante non ci fossero valori
 				// nel dataset.
 				// Reminder: il campo 'IsOnline' del CompactDevice è impostato a 'true' anche per i device
@@ -466,7 +465,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 			deviceInfo.InstancePoli = string.Empty;
 			deviceInfo.InstancePort = string.Empty;
 
-			// This code is implementing a fix for the bug 5999 on istances appearing as type= "FieldBusCommunicationSettings.ModbusTcpIp" and from that adding the FiledBusCommunicationSettings.Algoritms
+			// This code is implementing a fix on istances appearing as type= "FieldBusCommunicationSettings.ModbusTcpIp" and from that adding the FiledBusCommunicationSettings.Algoritms
 			if (device.Interface.Id  == (int)GenericSettings.AlgorithmsInterfaceIdentifier)
 			{
 				// This bug fix is useful to avoid exception when an algorithms device has a numeric casting problem
@@ -477,15 +476,13 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 
 				deviceInfo.InstancePort = AlgorithmManager.GetPort(device.Id).ToString(CultureInfo.InvariantCulture);
 				deviceInfo.AdapterProfile = FieldBusCommunicationSettings.Algorithms;
-				// Fix for #5907 
 				if (deviceInfo.DeviceState == DeviceState.PrecheckMandatory)
 					deviceInfo.DeviceState = DeviceState.Normal;
 				deviceInfo.PreCheck = false;
 
-				// Fix for the bug 5997 - Read the cyclePeriod parameter
+				// Read the cyclePeriod parameter
 				deviceInfo.InstanceCyclePeriod = AlgorithmManager.GetPlcPeriodFromTxtFile(device.Id);
 			}
-			// End of Bug fix 5999
 
 			// Useless without comparison, return here.
 			if (comparison == null || toLevel != GridLevel.Three)
@@ -496,7 +493,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 			ReadOnlyList<CompactResource> sortedResources = ResourceFormatter.Sorted(comparison.MergedSite.ResourceCodomain(device.Coordinates), ResourceSorting.ByAddress);
 			foreach (CompactResource resource in sortedResources)
 			{
-				// Fix - SCR #4532: al ritrovamento di risorse nuove che fisicamente non corrispondevano ad
+				// Al ritrovamento di risorse nuove che fisicamente non corrispondevano ad
 				// istanze della centralina risultavano comunque "VALID" nonostante non ci fossero valori
 				// nel dataset.
 				// Reminder: il campo 'IsOnline' del CompactResource è impostato a 'true' anche per le risorse

@@ -131,7 +131,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 			}
 
 			networkInfo.ComName = interfaceSettings.InterfaceType is SMInterface ? ((SerialInterface)(SMInterface)interfaceSettings.InterfaceType).ComName : string.Empty;
-			// UPDATED - Fix #4462 - In this occurrence both string and compact interface mode was set to false.
+			// In this occurrence both string and compact interface mode was set to false.
 			networkInfo.DeviceType = DeviceFormatterInterfaceHardwareTypeForOffline(offlineInterface, interfaceSettings, cultureCode.ToString(), false);
 			networkInfo.HardwareType = interfaceSettings.InterfaceType != null ? interfaceSettings.InterfaceType.HardwareType : 0;
 			networkInfo.Id = offlineInterface.OfflineInterfaceId.ToString();
@@ -139,7 +139,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 			// The protocol map is indexed directly, so a protocol missing from the map throws
 			// rather than giving a default.
 			networkInfo.Protocol = Translation.MAP_PROTOCOL[interfaceSettings.NetworkProtocol].ToString(CultureInfo.InvariantCulture);
-			// New - Fix #5836 -Need to support Re-Scan for LAN Adapter Offline to discover devices properly. Hangs on wrong Adapter Settings in LAN Adapter mode.
+			// Need to support Re-Scan for LAN Adapter Offline to discover devices properly. Hangs on wrong Adapter Settings in LAN Adapter mode.
 			networkInfo.ScanAdapterProfile = offlineInterface.ScanAdapterProfile;
 			networkInfo.Status = PhysicalNetworkStatus.Available;
 			networkInfo.UdpPort = interfaceSettings.InterfaceType is LANAdapterInterface ? ((LANAdapterInterface)(interfaceSettings.InterfaceType)).UDPSettings.TelevisPort : (ushort)0;
@@ -151,10 +151,9 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 			foreach (OfflineDevice offDevice in offlineInterface.Devices)
 			{
 				NetworkGridDeviceDTO deviceInfo = TransformAndTranslateForOffline(offlineDevice: offDevice, toLevel: toLevel, cultureCode: cultureCode);
-				// [Start] Fix #5787 -Grid: Hiding the device doesn't remove resources from the Grid.
-				// [Start] In this occurrence, device info netInfo was missing
+				// Grid: Hiding the device doesn't remove resources from the Grid.
+				// In this occurrence, device info netInfo was missing
 				deviceInfo.Network = networkInfo;
-				// [End] Fix #5787
 				networkInfo.Devices.Add(deviceInfo);
 			}
 			return networkInfo;
@@ -198,12 +197,11 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 			deviceInfo.CalculatedName = !string.IsNullOrEmpty(offlineDevice.UserDefinedLongName) ? offlineDevice.UserDefinedLongName : offlineDevice.LongName;
 			deviceInfo.NetworkAddress = offlineDevice.Coordinates.DeviceId.ToString();
 			deviceInfo.AlarmsStatus = AlarmsStatus.NotComputable;
-			// [Start] Fix #5671 - Grid boundaries in 3rd level
+			// Grid boundaries in 3rd level
 			deviceInfo.HasParameters = false;
 			deviceInfo.HasCommands = false;
 			deviceInfo.HasRvd = false;
 			deviceInfo.IsNoLink = false;
-			// [End] Fix #5671
 			if (toLevel == GridLevel.Three)
 			{
 				// Offline resources are added only at level three and are sorted by address,
@@ -256,14 +254,12 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 
 		public static string DeviceFormatterInterfaceHardwareTypeForOffline(OfflineInterface offlineInterface, InterfaceSettings settings, string cultureCode, bool includeAddress = false)
 		{
-			// Fix #5806 Segnalazione 2018_51
-
 			bool channelSM = settings.InterfaceType is SMInterface;
 			bool channelOnCOM = settings.InterfaceType is NativeInterface;
 			FieldBusCommunicationSettings adapterProfile = offlineInterface.ScanAdapterProfile;
 			bool adapterWiFi = (adapterProfile == FieldBusCommunicationSettings.LanAdapterWiFi);
 			bool adapterLAN = settings.InterfaceType is LANAdapterInterface;
-			bool channelOnPC = settings.InterfaceType is PCInterface; // Defect #4454
+			bool channelOnPC = settings.InterfaceType is PCInterface;
 
 			if (channelSM)
 			{
@@ -291,14 +287,12 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 				if (adapterLAN)
 				{
 					string adapterLANName = "";
-					// [Start] - Fix #5806 - Segnalazione 2018_51
 					if (adapterProfile == FieldBusCommunicationSettings.LanAdapter || adapterProfile == FieldBusCommunicationSettings.LanAdapterWithRadio)
 					{
 						adapterLANName = DictionaryConstants.LAN_ADAPTER[cultureCode];
 					}
 					if (adapterWiFi)
 						adapterLANName = "LAN Adapter WiFi";
-					// [End] - Fix #5806
 					if (includeAddress)
 					{
 						string networkAddress = string.Format(@"{0}.{1}.{2}.{3}", offlineInterface.UdpSettingsIpAddress1, offlineInterface.UdpSettingsIpAddress2, offlineInterface.UdpSettingsIpAddress3, offlineInterface.UdpSettingsIpAddress4);
@@ -311,7 +305,7 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
 				}
 				else if (channelOnCOM)
 					return "COM";
-				else if (channelOnPC)  // Defect #4454
+				else if (channelOnPC)
 					return "PC Interface";
 				else
 					return "Undefined";

@@ -132,7 +132,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 uploadNamingRules.Enabled = false;
             }
 
-            // Inclusione css delle modal popup, vedi issue 15118
+            // Inclusione css delle modal popup
             Dalvato.Go.Presentation.Web.UC.PopupStartStop.IncludeModalPopupCss(modalPopupCSSLink, this);
 
             // Runs on every request, so the session copy and the dropdown always match the file

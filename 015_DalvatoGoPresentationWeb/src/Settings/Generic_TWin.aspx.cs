@@ -78,7 +78,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 ToolBar1.EditPageWhenAcquisitionRunningVisible = true;     // Attivo l'avviso del blocco di modifica durante l'acquisizione
             }
 
-            // Inclusione css delle modal popup, vedi issue 15118
+            // Inclusione css delle modal popup
             Dalvato.Go.Presentation.Web.UC.PopupStartStop.IncludeModalPopupCss(modalPopupCSSLink, this);
 
 
@@ -159,7 +159,6 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
         protected override void SetLabels()
         {
-            // issue 18449
             literalSendingLifeTestNotificationsGroupTitle.TextUnsanitized = SanitizationHelper.Sanitize(Translate(DictionaryConstants.SENDING_LIFE_TEST_NOTIFICATIONS));
             GeneralMessageSystemNeedRestart.Text = Translate(DictionaryConstants.THIS_SETTING_NEEDS_SYSTEM_REBOOT);
         }

@@ -304,7 +304,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 		protected void LinkButtonDownloadOfflineNetwork_Click(object sender, System.EventArgs e)
 		{
 			var currentSite = TheSupervisor.Instance.CurrentSite;
-			// Bug 19443: non passiamo più il siteName dal nome del sito fisico, perchè causa problemi alla 
+			// Non passiamo più il siteName dal nome del sito fisico, perchè causa problemi alla 
 			// successiva importazione come copia locale di niente dal server, dove potrebbe finire dentro un sito già esistente
 			// quindi a questo punto forziamo questo tipo di nome di sito
 			var siteName = BusinessObjects.Settings.GenericSettings.GenericSettings.PlantName ?? "OfflineSite";
