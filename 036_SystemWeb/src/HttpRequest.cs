@@ -708,9 +708,9 @@ namespace System.Web
 
                 if (SessionId == null)
                 {
-                    string value1 = cookie.Values["SessionId"];
+                    string sessionIdValue = cookie.Values["SessionId"];
 
-                    if (value1 != null) SessionId = value1.Substring(0, 36);
+                    if (sessionIdValue != null) SessionId = sessionIdValue.Substring(0, 36);
                 }
             }
         }

@@ -186,8 +186,8 @@ namespace System.Web.UI
                 do
                 {
                     comparand = handler;
-                    EventHandler value2 = (EventHandler)Delegate.Combine(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._initComplete, value2, comparand);
+                    EventHandler updatedHandler = (EventHandler)Delegate.Combine(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._initComplete, updatedHandler, comparand);
                 }
                 while (!object.ReferenceEquals(handler, comparand));
             }
@@ -198,8 +198,8 @@ namespace System.Web.UI
                 do
                 {
                     comparand = handler;
-                    EventHandler value2 = (EventHandler)Delegate.Remove(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._initComplete, value2, comparand);
+                    EventHandler updatedHandler = (EventHandler)Delegate.Remove(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._initComplete, updatedHandler, comparand);
                 }
                 while (!object.ReferenceEquals(handler, comparand));
             }
@@ -215,8 +215,8 @@ namespace System.Web.UI
                 do
                 {
                     comparand = handler;
-                    EventHandler value2 = (EventHandler)Delegate.Combine(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._loadComplete, value2, comparand);
+                    EventHandler updatedHandler = (EventHandler)Delegate.Combine(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._loadComplete, updatedHandler, comparand);
                 }
                 while (!object.ReferenceEquals(handler, comparand));
             }
@@ -227,8 +227,8 @@ namespace System.Web.UI
                 do
                 {
                     comparand = handler;
-                    EventHandler value2 = (EventHandler)Delegate.Remove(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._loadComplete, value2, comparand);
+                    EventHandler updatedHandler = (EventHandler)Delegate.Remove(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._loadComplete, updatedHandler, comparand);
                 }
                 while (!object.ReferenceEquals(handler, comparand));
             }
@@ -244,8 +244,8 @@ namespace System.Web.UI
                 do
                 {
                     comparand = handler;
-                    EventHandler value2 = (EventHandler)Delegate.Combine(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._preInit, value2, comparand);
+                    EventHandler updatedHandler = (EventHandler)Delegate.Combine(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._preInit, updatedHandler, comparand);
                 }
                 while (!object.ReferenceEquals(handler, comparand));
             }
@@ -256,8 +256,8 @@ namespace System.Web.UI
                 do
                 {
                     comparand = handler;
-                    EventHandler value2 = (EventHandler)Delegate.Remove(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._preInit, value2, comparand);
+                    EventHandler updatedHandler = (EventHandler)Delegate.Remove(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._preInit, updatedHandler, comparand);
                 }
                 while (!object.ReferenceEquals(handler, comparand));
             }
@@ -273,8 +273,8 @@ namespace System.Web.UI
                 do
                 {
                     comparand = handler;
-                    EventHandler value2 = (EventHandler)Delegate.Combine(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._preLoad, value2, comparand);
+                    EventHandler updatedHandler = (EventHandler)Delegate.Combine(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._preLoad, updatedHandler, comparand);
                 }
                 while (!object.ReferenceEquals(handler, comparand));
             }
@@ -285,8 +285,8 @@ namespace System.Web.UI
                 do
                 {
                     comparand = handler;
-                    EventHandler value2 = (EventHandler)Delegate.Remove(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._preLoad, value2, comparand);
+                    EventHandler updatedHandler = (EventHandler)Delegate.Remove(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._preLoad, updatedHandler, comparand);
                 }
                 while (!object.ReferenceEquals(handler, comparand));
             }
@@ -302,8 +302,8 @@ namespace System.Web.UI
                 do
                 {
                     comparand = handler;
-                    EventHandler value2 = (EventHandler)Delegate.Combine(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._unLoad, value2, comparand);
+                    EventHandler updatedHandler = (EventHandler)Delegate.Combine(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._unLoad, updatedHandler, comparand);
                 }
                 while (!object.ReferenceEquals(handler, comparand));
             }
@@ -314,8 +314,8 @@ namespace System.Web.UI
                 do
                 {
                     comparand = handler;
-                    EventHandler value2 = (EventHandler)Delegate.Remove(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._unLoad, value2, comparand);
+                    EventHandler updatedHandler = (EventHandler)Delegate.Remove(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._unLoad, updatedHandler, comparand);
                 }
                 while (!object.ReferenceEquals(handler, comparand));
             }

@@ -52,8 +52,8 @@ namespace System.Web.UI
                 do
                 {
                     comparand = handler;
-                    var value2 = (EventHandler)Delegate.Combine(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref abortTransaction, value2, comparand);
+                    var updatedHandler = (EventHandler)Delegate.Combine(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref abortTransaction, updatedHandler, comparand);
                 } while (handler != comparand);
             }
             remove
@@ -63,8 +63,8 @@ namespace System.Web.UI
                 do
                 {
                     comparand = handler;
-                    var value2 = (EventHandler)Delegate.Remove(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref abortTransaction, value2, comparand);
+                    var updatedHandler = (EventHandler)Delegate.Remove(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref abortTransaction, updatedHandler, comparand);
                 } while (handler != comparand);
             }
         }
@@ -78,8 +78,8 @@ namespace System.Web.UI
                 EventHandler comparand;
                 do {
                     comparand = handler;
-                    var value2 = (EventHandler)Delegate.Combine(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref commitTransaction, value2, comparand);
+                    var updatedHandler = (EventHandler)Delegate.Combine(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref commitTransaction, updatedHandler, comparand);
                 } while (handler != comparand);
             }
             remove
@@ -89,8 +89,8 @@ namespace System.Web.UI
                 do
                 {
                     comparand = handler;
-                    var value2 = (EventHandler)Delegate.Remove(comparand, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref commitTransaction, value2, comparand);
+                    var updatedHandler = (EventHandler)Delegate.Remove(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref commitTransaction, updatedHandler, comparand);
                 } while (handler != comparand);
             }
         }
