@@ -33,8 +33,8 @@ namespace Dalvato.Go.Common.Helpers
 
 		public static T TryParse<T>(this string s, T min, T max, T defaultIfError, IFormatProvider provider = null) where T : IComparable<T>
 		{
-			bool flag = false;
-			return s.TryParse(min, max, defaultIfError, ref flag, provider);
+			bool error = false;
+			return s.TryParse(min, max, defaultIfError, ref error, provider);
 		}
 
 		public static T TryParse<T>(this string s, T defaultIfError, IFormatProvider provider = null)
@@ -116,7 +116,7 @@ namespace Dalvato.Go.Common.Helpers
 
 		private static Pair<T, bool> GetPair<T>(string s, IFormatProvider provider)
 		{
-			object obj = null;
+			object result = null;
 
             // With no provider, numbers and dates parse with the invariant culture.
             if (provider == null)
@@ -128,43 +128,43 @@ namespace Dalvato.Go.Common.Helpers
 			{
 				if (typeof(T) == typeof(DateTime))
 				{
-					obj = DateTime.Parse(s, provider);
+					result = DateTime.Parse(s, provider);
 				}
 				if (typeof(T) == typeof(TimeSpan))
 				{
-					obj = TimeSpan.Parse(s);
+					result = TimeSpan.Parse(s);
 				}
 				if (typeof(T) == typeof(byte))
 				{
-					obj = byte.Parse(s, NumberStyles.Any, provider);
+					result = byte.Parse(s, NumberStyles.Any, provider);
 				}
 				if (typeof(T) == typeof(short))
 				{
-					obj = short.Parse(s, NumberStyles.Any, provider);
+					result = short.Parse(s, NumberStyles.Any, provider);
 				}
 				if (typeof(T) == typeof(int))
 				{
-					obj = int.Parse(s, provider);
+					result = int.Parse(s, provider);
 				}
 				if (typeof(T) == typeof(long))
 				{
-					obj = long.Parse(s, NumberStyles.Any, provider);
+					result = long.Parse(s, NumberStyles.Any, provider);
 				}
 				if (typeof(T) == typeof(decimal))
 				{
-					obj = decimal.Parse(s, NumberStyles.Any, provider);
+					result = decimal.Parse(s, NumberStyles.Any, provider);
 				}
 				if (typeof(T) == typeof(double))
 				{
-					obj = double.Parse(s, NumberStyles.Any, provider);
+					result = double.Parse(s, NumberStyles.Any, provider);
 				}
 				if (typeof(T) == typeof(bool))
 				{
-					obj = bool.Parse(s);
+					result = bool.Parse(s);
 				}
 				if (typeof(T) == typeof(string))
 				{
-					obj = s;
+					result = s;
 				}
 			}
 			catch
@@ -172,11 +172,11 @@ namespace Dalvato.Go.Common.Helpers
 				return new Pair<T, bool>(default(T), false);
 			}
 			// For an unlisted value type T the object stays null and counts as a failure.
-			if (obj == null && default(T) != null)
+			if (result == null && default(T) != null)
 			{
 				return new Pair<T, bool>(default(T), false);
 			}
-			return new Pair<T, bool>((T)((object)obj), true);
+			return new Pair<T, bool>((T)((object)result), true);
 		}
 	}
 }

@@ -46,9 +46,9 @@ namespace Dalvato.Go.Common.Helpers
 			{
 				return false;
 			}
-			int num = 0;
+			int index = 0;
 			// The counter walks b in step with a; Any stops at the first mismatch.
-			return !a.Any(t => !object.Equals(t, b[num++]));
+			return !a.Any(t => !object.Equals(t, b[index++]));
 		}
 
 		public static bool AreEqual<T>(IEqualityComparer<T> comparer, IList<T> a, IList<T> b)
@@ -57,8 +57,8 @@ namespace Dalvato.Go.Common.Helpers
 			{
 				return false;
 			}
-			int num = 0;
-			return !a.Any(t => !comparer.Equals(t, b[num++]));
+			int index = 0;
+			return !a.Any(t => !comparer.Equals(t, b[index++]));
 		}
 
 		public static bool AreEqual<K, V>(IDictionary<K, V> a, IDictionary<K, V> b) where V : IEquatable<V>
@@ -153,16 +153,16 @@ namespace Dalvato.Go.Common.Helpers
 
 		public static T[] MergeArrays<T>(params T[][] chunks)
 		{
-			T[] array = new T[chunks.Sum((T[] chunk) => chunk.Length)];
-			int num = 0;
-			foreach (T[] array2 in chunks)
+			T[] merged = new T[chunks.Sum((T[] chunk) => chunk.Length)];
+			int position = 0;
+			foreach (T[] chunk in chunks)
 			{
-				foreach (T t in array2)
+				foreach (T t in chunk)
 				{
-					array[num++] = t;
+					merged[position++] = t;
 				}
 			}
-			return array;
+			return merged;
 		}
 
 		public static T NoLessThan<T>(this T value, T min)
@@ -185,25 +185,25 @@ namespace Dalvato.Go.Common.Helpers
 
 		public static T[][] SplitArrays<T>(T[] total, int[] indexes)
 		{
-			int num = indexes.Length;
-			T[][] array = new T[num][];
+			int chunkCount = indexes.Length;
+			T[][] chunks = new T[chunkCount][];
 			// Sorting changes the caller's indexes array.
 			Array.Sort(indexes);
 			// Items before the smallest index are not copied into any chunk.
 			int i = indexes[0];
-			for (int j = 0; j < num; j++)
+			for (int j = 0; j < chunkCount; j++)
 			{
 				// Each chunk runs up to the next index, the last to the end; example: length 10
 				// with indexes {2,5} gives chunks of 3 and 5.
-				int num2 = (j != num - 1) ? (indexes[j + 1] - indexes[j]) : (total.Length - indexes[j]);
-				array[j] = new T[num2];
-				for (int k = 0; k < num2; k++)
+				int chunkLength = (j != chunkCount - 1) ? (indexes[j + 1] - indexes[j]) : (total.Length - indexes[j]);
+				chunks[j] = new T[chunkLength];
+				for (int k = 0; k < chunkLength; k++)
 				{
-					array[j][k] = total[i];
+					chunks[j][k] = total[i];
 					i++;
 				}
 			}
-			return array;
+			return chunks;
 		}
 	}
 }
