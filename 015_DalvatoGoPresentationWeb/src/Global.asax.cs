@@ -60,13 +60,13 @@ namespace Dalvato.Go.Presentation.Web
             string.Format("Request IP Address: {0}, Request Host Name: '{1}', IsLocal: {2}",
                           ipaddress, hostname, islocal), (Exception)null);
 
-         var e1 = Session.GetEnumerator();
-         while (e1.MoveNext())
+         var sessionEnumerator = Session.GetEnumerator();
+         while (sessionEnumerator.MoveNext())
          {
-            var tmp = e1.Current.ToString();
+            var sessionItem = sessionEnumerator.Current.ToString();
             Tracer.Trace(
                TraceLevel.Info.Scope(TraceScopes.Web),
-               string.Format("Session_Start_sessionItem: {0}", tmp), (Exception)null);
+               string.Format("Session_Start_sessionItem: {0}", sessionItem), (Exception)null);
          }
 
          SessionHelper sessionHelper = new SessionHelper(Context);

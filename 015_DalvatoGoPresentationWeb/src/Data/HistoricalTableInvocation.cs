@@ -183,9 +183,9 @@ namespace Dalvato.Go.Presentation.Web.Data {
                 // A profile with no visible resources would give a table with no columns, so a
                 // message is shown instead.
                 if (SessionHelper.DataSession.Request.ComputedProfile.Visible.Count == 0) {
-                    TranslationEntry s1 = DictionaryConstants.GIVEN_REQUEST_CONTAINS_NO_RESOURCE;
-                    var s2 = s1[CultureCode].Sanitize();
-                    Response.Write("<div class=\"generalmessage actionfeedback\"><p>" + s2 + "</p></div>");
+                    TranslationEntry entry = DictionaryConstants.GIVEN_REQUEST_CONTAINS_NO_RESOURCE;
+                    var message = entry[CultureCode].Sanitize();
+                    Response.Write("<div class=\"generalmessage actionfeedback\"><p>" + message + "</p></div>");
                     return;
                 }
             }
@@ -201,9 +201,9 @@ namespace Dalvato.Go.Presentation.Web.Data {
             if (0 == count) count = int.MaxValue;
             int nextId = (Request["nextId"] as string).TryParse(0, ref error, CultureInfo.InvariantCulture);
             if (error) {
-                TranslationEntry s1 = DictionaryConstants.THERE_ARE_ERRORS;
-                var s2 = s1[CultureCode].Sanitize();
-                Response.Write("<div class=\"generalmessage actionfeedback\"><p>" + s2 + "</p></div>");
+                TranslationEntry entry = DictionaryConstants.THERE_ARE_ERRORS;
+                var message = entry[CultureCode].Sanitize();
+                Response.Write("<div class=\"generalmessage actionfeedback\"><p>" + message + "</p></div>");
             }
             else {
                 // These translations are cached before rendering because the header methods read
@@ -220,9 +220,9 @@ namespace Dalvato.Go.Presentation.Web.Data {
                         SessionHelper.DataSession.Request.Start();
                         _lastCoalescence = SessionHelper.DataSession.Request.Pull();
                         if (_lastCoalescence == null) {
-                            TranslationEntry s1 = DictionaryConstants.NO_AVAILABLE_DATA_TO_VIEW;
-                            var s2 = s1[CultureCode].Sanitize();
-                            Response.Write("<div class=\"generalmessage actionfeedback\"><p>" + s2 + "</p></div>");
+                            TranslationEntry entry = DictionaryConstants.NO_AVAILABLE_DATA_TO_VIEW;
+                            var message = entry[CultureCode].Sanitize();
+                            Response.Write("<div class=\"generalmessage actionfeedback\"><p>" + message + "</p></div>");
                         }
                         // Render is called even when no coalescence came back. It then writes an
                         // empty table because its loop needs _lastCoalescence to be set.

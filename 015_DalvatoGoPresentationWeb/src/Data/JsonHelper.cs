@@ -27,10 +27,10 @@ namespace Dalvato.Go.Presentation.Web.Data
         /// </summary>
         public static T JsonDeserialize<T>(string jsonString)
         {
-            DataContractJsonSerializer obj = new DataContractJsonSerializer(typeof(T));
+            DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(T));
             using (MemoryStream ms = new MemoryStream(System.Text.UTF8Encoding.UTF8.GetBytes(jsonString)))
             {
-                T result = (T)obj.ReadObject(ms);
+                T result = (T)serializer.ReadObject(ms);
                 return result;
             }
         }

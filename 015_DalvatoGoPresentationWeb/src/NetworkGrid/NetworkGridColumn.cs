@@ -564,12 +564,12 @@ namespace Dalvato.Go.Presentation.Web.NetworkGrid
                     // Options depend on the device's network type, so device.Network must be set
                     // for this column.
                     var profileDictionary = EnglishDictionaryConstants.FieldBusCommunicationDictionaryByInterfaceType(device.Network.DeviceType);
-                    foreach (var kvpNanny in profileDictionary)
+                    foreach (var profileEntry in profileDictionary)
                     {
-                        var key2 = kvpNanny.Key;
-                        var value2 = kvpNanny.Value;
-                        var isSelected = key2 == (int)device.AdapterProfile ? " selected=\"selected\"" : "";
-                        stringBuilder.Append(string.Format("<option value=\"{0}\"{1}>{2}</option>", key2, isSelected, SanitizationHelper.Sanitize(value2)));
+                        var profileKey = profileEntry.Key;
+                        var profileName = profileEntry.Value;
+                        var isSelected = profileKey == (int)device.AdapterProfile ? " selected=\"selected\"" : "";
+                        stringBuilder.Append(string.Format("<option value=\"{0}\"{1}>{2}</option>", profileKey, isSelected, SanitizationHelper.Sanitize(profileName)));
                     }
                     stringBuilder.Append("</select></td>");
                     html = stringBuilder.ToString();

@@ -516,10 +516,10 @@ namespace Dalvato.Go.Presentation.Web.Settings
             // never meets null.
             postedData.SendingAction.decName = (Request.Form.Get("decName") ?? string.Empty).Trim();
 
-            var temp = Request.Form.Get("decEnabled");
+            var postedEnabled = Request.Form.Get("decEnabled");
             // A checkbox posts nothing when unchecked, so a missing field and "0" both read as
             // false.
-            postedData.SendingAction.decEnabled = temp != null && temp != "0";
+            postedData.SendingAction.decEnabled = postedEnabled != null && postedEnabled != "0";
 
             var id = Request.Form.Get("decTypeID");
             // When the type field is not posted (the select can be disabled for an existing

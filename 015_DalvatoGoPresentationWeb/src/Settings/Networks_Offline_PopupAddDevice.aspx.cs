@@ -157,10 +157,10 @@ namespace Dalvato.Go.Presentation.Web.Settings
 				var arraySplit = convert.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 				foreach (var item in arraySplit)
 				{
-					int tmp = 0;
-					if (int.TryParse(item, out tmp))
+					int parsed = 0;
+					if (int.TryParse(item, out parsed))
 					{
-						retList.Add(tmp);
+						retList.Add(parsed);
 					}
 				}
 			}

@@ -280,10 +280,10 @@ namespace Dalvato.Go.Presentation.Web.Settings
 			// Retrieve data from supervisor
 			var compactSite = TheSupervisor.Instance.CurrentSite;
 			// Serialize data sent by users as string
-			var temp = XmlUserDataApplier.GetDescriptor(compactSite, CultureInfo);
+			var descriptor = XmlUserDataApplier.GetDescriptor(compactSite, CultureInfo);
 			// The snapshot reflects the live current site at the moment of the click, described
 			// using the user's culture.
-			string dataSent = temp.Serialize();
+			string dataSent = descriptor.Serialize();
 			// Send to Client
 			Response.ContentType = "text/xml";
 			// The timestamp prefix sorts downloads in chronological order; the name after it is

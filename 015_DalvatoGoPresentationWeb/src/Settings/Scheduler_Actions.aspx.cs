@@ -1405,15 +1405,15 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
                 // Each schedule kind sets its own ScheduleType (1..4), matching the schedule type
                 // list. An unknown kind leaves 0.
-                var obj = scheduledAction.Schedule.ScheduleAsObject;
-                var periodic = obj as SchedulePeriodic;
+                var schedule = scheduledAction.Schedule.ScheduleAsObject;
+                var periodic = schedule as SchedulePeriodic;
                 if (periodic != null)
                 {
                     this.ScheduleType = 1;
                     this.PeriodTime = periodic.Period.ToString();
                 }
 
-                var daily = obj as ScheduleDaily;
+                var daily = schedule as ScheduleDaily;
                 if (daily != null)
                 {
                     this.ScheduleType = 2;
@@ -1421,7 +1421,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     this.SerializedTimes = SerializeTimes(daily.TimesOfDay);
                 }
 
-                var weekly = obj as ScheduleWeekly;
+                var weekly = schedule as ScheduleWeekly;
                 if (weekly != null)
                 {
                     this.ScheduleType = 3;
@@ -1433,7 +1433,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     this.Days = weekly.ListOfDays;
                 }
 
-                if (obj is ScheduleOnDemand)
+                if (schedule is ScheduleOnDemand)
                 {
                     this.ScheduleType = 4;
                 }

@@ -177,17 +177,17 @@ namespace Dalvato.Go.Presentation.Web.UC
             foreach (var status in alarmInstance.Instance.Statuses)
             {
                 string internal_ = AlarmFormatter.GetAlarmInternalState(CultureInfo, status.Value.Internal);
-                bool b0 = previous == null || (previous.Value.Internal != status.Value.Internal);
-                string prefix0 = b0 ? "<strong>" : "";
-                string suffix0 = b0 ? "</strong>" : "";
+                bool internalStateChanged = previous == null || (previous.Value.Internal != status.Value.Internal);
+                string prefix0 = internalStateChanged ? "<strong>" : "";
+                string suffix0 = internalStateChanged ? "</strong>" : "";
 
-                bool b1 = alarmInstance.Instance.Alarm != null && alarmInstance.Instance.Alarm.AcquisitionStateRefractory;
-                bool b2 = (alarmInstance.Instance.Alarm == null && TheSupervisor.Instance.CurrentSite[coordinates] is LogicalResource);
-                string external = (b1 || b2) ? Translate(DictionaryConstants.NOT_APPLICABLE) : AlarmFormatter.GetResourceExternalState(CultureInfo, status.Value.External);
-                bool b3 = alarmInstance.Instance.Alarm != null && alarmInstance.Instance.Alarm.AcquisitionStateRefractory;
-                bool b4 = previous == null || (previous.Value.External != status.Value.External);
-                string prefix1 = (b4 && !b3) ? "<strong>" : "";
-                string suffix1 = (b4 && !b3) ? "</strong>" : "";
+                bool refractoryAlarm = alarmInstance.Instance.Alarm != null && alarmInstance.Instance.Alarm.AcquisitionStateRefractory;
+                bool logicalResourceWithoutAlarm = (alarmInstance.Instance.Alarm == null && TheSupervisor.Instance.CurrentSite[coordinates] is LogicalResource);
+                string external = (refractoryAlarm || logicalResourceWithoutAlarm) ? Translate(DictionaryConstants.NOT_APPLICABLE) : AlarmFormatter.GetResourceExternalState(CultureInfo, status.Value.External);
+                bool externalRefractory = alarmInstance.Instance.Alarm != null && alarmInstance.Instance.Alarm.AcquisitionStateRefractory;
+                bool externalStateChanged = previous == null || (previous.Value.External != status.Value.External);
+                string prefix1 = (externalStateChanged && !externalRefractory) ? "<strong>" : "";
+                string suffix1 = (externalStateChanged && !externalRefractory) ? "</strong>" : "";
 
                 stream.Write("<tr>" +
                                   "<td>" + status.Timestamp.ToString(CultureInfo) + "</td>" +
