@@ -257,25 +257,25 @@ namespace System.Web
             // RootDirectory. An unmatched name makes GetFiles return nothing, and
             // FileNotFoundException follows.
             var path = HttpUtility.FromUrlEncodedPath(url.AbsolutePath);
-            var path2 = path.Substring(1);
-            if (path2.IndexOfAny(new[] { '*', '?' }) >= 0) throw new FileNotFoundException();
+            var relativePath = path.Substring(1);
+            if (relativePath.IndexOfAny(new[] { '*', '?' }) >= 0) throw new FileNotFoundException();
             if (url.AbsolutePath.EndsWith("/"))
             {
                 // Default documents are tried in config order, and the first existing one wins.
-                foreach (var str3 in _defaultDocuments)
+                foreach (var defaultDocument in _defaultDocuments)
                 {
-                    var files = RootDirectory.GetFiles(path2 + str3);
+                    var files = RootDirectory.GetFiles(relativePath + defaultDocument);
                     if (files.Length != 0 && IsWithinRootDirectory(files[0]))
                     {
                         return files[0];
                     }
                 }
             }
-            var files2 = RootDirectory.GetFiles(path2);
+            var foundFiles = RootDirectory.GetFiles(relativePath);
             // A resolved file outside the root, for example through "..", counts as not found.
-            if (files2.Length == 0 || !IsWithinRootDirectory(files2[0]))
+            if (foundFiles.Length == 0 || !IsWithinRootDirectory(foundFiles[0]))
                 throw new FileNotFoundException();
-            return files2[0];
+            return foundFiles[0];
         }
 
         private bool IsWithinRootDirectory(FileInfo file)

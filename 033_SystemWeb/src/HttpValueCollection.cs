@@ -155,8 +155,8 @@ namespace System.Web
                     {
                         key = HttpUtility.UrlEncodeUnicode(key);
                     }
-                    string str3;
-                    var str2 = !string.IsNullOrEmpty(key) ? (key + "=") : string.Empty;
+                    string value;
+                    var prefix = !string.IsNullOrEmpty(key) ? (key + "=") : string.Empty;
                     // NameValueCollection stores each key's values as an ArrayList, which the
                     // casts below rely on.
                     var list = (ArrayList)BaseGet(i);
@@ -169,19 +169,19 @@ namespace System.Web
                     }
                     if (capacity == 1)
                     {
-                        stringBuilder.Append(str2);
-                        str3 = (string)list[0];
+                        stringBuilder.Append(prefix);
+                        value = (string)list[0];
                         if (urlencoded)
                         {
-                            str3 = HttpUtility.UrlEncodeUnicode(str3);
+                            value = HttpUtility.UrlEncodeUnicode(value);
                         }
-                        stringBuilder.Append(str3);
+                        stringBuilder.Append(value);
                     }
                     else if (capacity == 0)
                     {
                         // A key with no values is written as "a=". A null or empty key is written
                         // without a "name=" prefix.
-                        stringBuilder.Append(str2);
+                        stringBuilder.Append(prefix);
                     }
                     else
                     {
@@ -191,13 +191,13 @@ namespace System.Web
                             {
                                 stringBuilder.Append('&');
                             }
-                            stringBuilder.Append(str2);
-                            str3 = (string)list[j];
+                            stringBuilder.Append(prefix);
+                            value = (string)list[j];
                             if (urlencoded)
                             {
-                                str3 = HttpUtility.UrlEncodeUnicode(str3);
+                                value = HttpUtility.UrlEncodeUnicode(value);
                             }
-                            stringBuilder.Append(str3);
+                            stringBuilder.Append(value);
                         }
                     }
                 }
