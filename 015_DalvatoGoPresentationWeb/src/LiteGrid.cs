@@ -99,7 +99,7 @@ namespace Dalvato.Go.Presentation.Web
         public static void SetNumberOfColumns(DropDownList dropDownList)
         {
             // If the posted value does not parse, the current setting is written back unchanged.
-            GenericSettings.LiteGridNumberOfColumns.Value = dropDownList.SelectedValue.TryParse((int) GenericSettings.LiteGridNumberOfColumns.Value, CultureInfo.InvariantCulture);
+            GenericSettings.LiteGridNumberOfColumns.Value = dropDownList.SelectedValue.TryParse(GenericSettings.LiteGridNumberOfColumns.Value, CultureInfo.InvariantCulture);
         }
 
         #endregion

@@ -176,7 +176,7 @@ namespace Dalvato.Go.Common.Helpers
 			{
 				return new Pair<T, bool>(default(T), false);
 			}
-			return new Pair<T, bool>((T)((object)result), true);
+			return new Pair<T, bool>((T)result, true);
 		}
 	}
 }
