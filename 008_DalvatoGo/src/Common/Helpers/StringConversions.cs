@@ -109,13 +109,13 @@ namespace Dalvato.Go.Common.Helpers
         /// </summary>
         public static uint? ToUInt32(string hexOrUnsignedDecimalOrBinary)
         {
-            uint? num = StringConversions.FromHexToUInt32(hexOrUnsignedDecimalOrBinary);
-            if (num.HasValue)
+            uint? result = StringConversions.FromHexToUInt32(hexOrUnsignedDecimalOrBinary);
+            if (result.HasValue)
             {
-                return num;
+                return result;
             }
-            num = StringConversions.FromUnsignedDecimalToUInt32(hexOrUnsignedDecimalOrBinary);
-            uint? nullable2 = num;
+            result = StringConversions.FromUnsignedDecimalToUInt32(hexOrUnsignedDecimalOrBinary);
+            uint? nullable2 = result;
             if (!nullable2.HasValue)
             {
                 return StringConversions.FromBinaryToUInt32(hexOrUnsignedDecimalOrBinary);
