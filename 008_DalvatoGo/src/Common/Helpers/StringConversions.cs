@@ -115,12 +115,11 @@ namespace Dalvato.Go.Common.Helpers
                 return result;
             }
             result = StringConversions.FromUnsignedDecimalToUInt32(hexOrUnsignedDecimalOrBinary);
-            uint? nullable2 = result;
-            if (!nullable2.HasValue)
+            if (!result.HasValue)
             {
                 return StringConversions.FromBinaryToUInt32(hexOrUnsignedDecimalOrBinary);
             }
-            return nullable2;
+            return result;
         }
 
         /// <summary>
