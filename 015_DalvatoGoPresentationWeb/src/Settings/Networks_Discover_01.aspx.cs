@@ -316,7 +316,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                         disabled = device is PhysicalDevice { HasNoDriver: true } || device is PhysicalDevice && device.IsChanged
                     }).ToList();
 
-                var item2 = new
+                var interfaceEntry = new
                 {
                     id = item.Id,
                     setFamily = setFamily,
@@ -324,7 +324,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
                     devices = devices
                 };
 
-                data.Add(item2);
+                data.Add(interfaceEntry);
             }
 
             var jsonObj = new

@@ -331,12 +331,12 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
         private void SetJsStartupData()
         {
-            var obj = new
+            var startUpData = new
             {
                 IsInOfflineNetworkMode = SessionHelper.IsInOfflineNetworkMode
             };
 
-            LiteralJsStartupData.SetStartUpData(obj);
+            LiteralJsStartupData.SetStartUpData(startUpData);
         }
 
         protected void Page_Load(object sender, EventArgs e)

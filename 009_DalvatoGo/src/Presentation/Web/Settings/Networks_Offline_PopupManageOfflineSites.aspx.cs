@@ -64,9 +64,9 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
         private void UploadFile_OnUnsupportedExtension(object sender, EventArgs e, Dto<NetworkOfflineSitesDto> dto)
         {
-            var obj = sender as UploadFileControl;
-            if (obj == null) return;
-            GeneralMessage1.Text = string.Format(Translate(DictionaryConstants.FILE_EXTENSION_IS_NOT_VALID), obj.SupportedExtension);
+            var uploadControl = sender as UploadFileControl;
+            if (uploadControl == null) return;
+            GeneralMessage1.Text = string.Format(Translate(DictionaryConstants.FILE_EXTENSION_IS_NOT_VALID), uploadControl.SupportedExtension);
             SetJsStartupData(dto.Data);
         }
 

@@ -951,9 +951,9 @@ namespace Dalvato.Go.Presentation.Web.Settings
         {
             var availableElements = new List<object>();
 
-            foreach (var obj in profiles)
+            foreach (var profile in profiles)
             {
-                availableElements.Add(new GenericObject(obj.Id, obj.Name));
+                availableElements.Add(new GenericObject(profile.Id, profile.Name));
             }
 
             cProfiles.AvailableList = availableElements;
