@@ -41,14 +41,14 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		public HttpResponseMessage DeviceAlarmsUpdate(string deviceId, string resourceId, LeanRequest<LeanAlarmExtendedDto> request)
 		{
 			// Writes are refused when network discovery denies the business function.
-			if (IsBusinessFunctionDenied(out var response1, BusinessFunctions.NetworkDiscovery))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse, BusinessFunctions.NetworkDiscovery))
+				return deniedResponse;
 
 			deviceId = UnEscape(deviceId);
 
-			var device = FindDevice(deviceId, out var response2);
+			var device = FindDevice(deviceId, out var errorResponse);
 			if (device == null)
-				return response2!;
+				return errorResponse!;
 
 			resourceId = UnEscape(resourceId);
 			var resourceIdentifier = ResourceId.TryParse(resourceId);
@@ -92,14 +92,14 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		[Route("{deviceId}/change-template")]
 		public HttpResponseMessage DeviceChangeTemplate(string deviceId, LeanRequest<string> request)
 		{
-			if (IsBusinessFunctionDenied(out var response1, BusinessFunctions.NetworkDiscovery))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse, BusinessFunctions.NetworkDiscovery))
+				return deniedResponse;
 
 			deviceId = UnEscape(deviceId);
 
-			var device = FindDevice(deviceId, out var response2);
+			var device = FindDevice(deviceId, out var errorResponse);
 			if (device == null)
-				return response2!;
+				return errorResponse!;
 
 			// Devices on the algorithms and system interfaces have a fixed model and are refused
 			// here.
@@ -137,14 +137,14 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		[Route("{deviceId}/file")]
 		public HttpResponseMessage DeviceDocumentFileRemove(string deviceId)
 		{
-			if (IsBusinessFunctionDenied(out var response1, BusinessFunctions.NetworkDiscovery))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse, BusinessFunctions.NetworkDiscovery))
+				return deniedResponse;
 
 			deviceId = UnEscape(deviceId);
 
-			var device = FindDevice(deviceId, out var response2);
+			var device = FindDevice(deviceId, out var errorResponse);
 			if (device == null)
-				return response2!;
+				return errorResponse!;
 
 			try
 			{
@@ -178,14 +178,14 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		[Route("{deviceId}/file")]
 		public async System.Threading.Tasks.Task<HttpResponseMessage> DeviceDocumentFileUpload(string deviceId)
 		{
-			if (IsBusinessFunctionDenied(out var response1, BusinessFunctions.NetworkDiscovery))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse, BusinessFunctions.NetworkDiscovery))
+				return deniedResponse;
 
 			deviceId = UnEscape(deviceId);
 
-			var theDevice = FindDevice(deviceId, out var response2);
+			var theDevice = FindDevice(deviceId, out var errorResponse);
 			if (theDevice == null)
-				return response2!;
+				return errorResponse!;
 
 			try
 			{
@@ -232,16 +232,16 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		[UserPermission]
 		public HttpResponseMessage DeviceGet(string deviceId)
 		{
-			if (IsBusinessFunctionDenied(out var response1))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse))
+				return deniedResponse;
 
 			deviceId = UnEscape(deviceId);
 
-			var device = FindDevice(deviceId, out var response2);
+			var device = FindDevice(deviceId, out var errorResponse);
 			if (device != null)
 				return Success(GetLeanDeviceHeaderDto(device));
 
-			return response2!;
+			return errorResponse!;
 		}
 
 		[HttpGet]
@@ -253,14 +253,14 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		[UserPermission]
 		public HttpResponseMessage DeviceGetTemplate(string deviceId)
 		{
-			if (IsBusinessFunctionDenied(out var response1))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse))
+				return deniedResponse;
 
 			deviceId = UnEscape(deviceId);
 
-			var device = FindDevice(deviceId, out var response2);
+			var device = FindDevice(deviceId, out var errorResponse);
 			if (device == null)
-				return response2!;
+				return errorResponse!;
 
 			var packageFilePath = TheSupervisor.Instance.Lean.AssetManager.ZipTemplatePackage(device.Template);
 			if (packageFilePath == null)
@@ -282,14 +282,14 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		[Route("{deviceId}/image")]
 		public HttpResponseMessage DeviceImageRemove(string deviceId)
 		{
-			if (IsBusinessFunctionDenied(out var response1, BusinessFunctions.NetworkDiscovery))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse, BusinessFunctions.NetworkDiscovery))
+				return deniedResponse;
 
 			deviceId = UnEscape(deviceId);
 
-			var device = FindDevice(deviceId, out var response2);
+			var device = FindDevice(deviceId, out var errorResponse);
 			if (device == null)
-				return response2!;
+				return errorResponse!;
 
 			try
 			{
@@ -321,14 +321,14 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		[Route("{deviceId}/image")]
 		public async System.Threading.Tasks.Task<HttpResponseMessage> DeviceImageUpload(string deviceId)
 		{
-			if (IsBusinessFunctionDenied(out var response1, BusinessFunctions.NetworkDiscovery))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse, BusinessFunctions.NetworkDiscovery))
+				return deniedResponse;
 
 			deviceId = UnEscape(deviceId);
 
-			var theDevice = FindDevice(deviceId, out var response2);
+			var theDevice = FindDevice(deviceId, out var errorResponse);
 			if (theDevice == null)
-				return response2!;
+				return errorResponse!;
 
 			try
 			{
@@ -376,14 +376,14 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		[UserPermission(ProfileParameters.MANUAL_CONFIG_EDIT)]
 		public HttpResponseMessage DevicePointsOrderUpdate(string deviceId, LeanRequest<LeanPointOrderDto> request)
 		{
-			if (IsBusinessFunctionDenied(out var response1, BusinessFunctions.NetworkDiscovery))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse, BusinessFunctions.NetworkDiscovery))
+				return deniedResponse;
 
 			deviceId = UnEscape(deviceId);
 
-			var device = FindDevice(deviceId, out var response2);
+			var device = FindDevice(deviceId, out var errorResponse);
 			if (device == null)
-				return response2!;
+				return errorResponse!;
 
 			var order = request?.Data;
 			if (order == null)
@@ -403,14 +403,14 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		[UserPermission(ProfileParameters.MANUAL_CONFIG_EDIT)]
 		public HttpResponseMessage DeviceResourceUpdate(string deviceId, string resourceId, LeanRequest<LeanResourceExtendedDto> request)
 		{
-			if (IsBusinessFunctionDenied(out var response1, BusinessFunctions.NetworkDiscovery))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse, BusinessFunctions.NetworkDiscovery))
+				return deniedResponse;
 
 			deviceId = UnEscape(deviceId);
 
-			var device = FindDevice(deviceId, out var response2);
+			var device = FindDevice(deviceId, out var errorResponse);
 			if (device == null)
-				return response2!;
+				return errorResponse!;
 
 			resourceId = UnEscape(resourceId);
 			var resourceIdentifier = ResourceId.TryParse(resourceId);
@@ -454,8 +454,8 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		[UserPermission(ProfileParameters.MANUAL_CONFIG_EDIT)]
 		public HttpResponseMessage DevicesAdd(LeanRequest<LeanDevicesPostDto> request)
 		{
-			if (IsBusinessFunctionDenied(out var response1, BusinessFunctions.NetworkDiscovery))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse, BusinessFunctions.NetworkDiscovery))
+				return deniedResponse;
 
 			var data = request?.Data;
 			if (data == null)
@@ -546,8 +546,8 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		[UserPermission(ProfileParameters.MANUAL_CONFIG_EDIT)]
 		public HttpResponseMessage DevicesDelete(LeanRequest<LeanDeviceListRequestDto> request)
 		{
-			if (IsBusinessFunctionDenied(out var response1, BusinessFunctions.NetworkDiscovery))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse, BusinessFunctions.NetworkDiscovery))
+				return deniedResponse;
 
 			var data = request?.Data;
 			if (data == null)
@@ -600,8 +600,8 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		[UserPermission(ProfileParameters.MANUAL_CONFIG_ENTER_IN_MAINTENANCE_MODE)]
 		public HttpResponseMessage DevicesPutInMaintenanceMode(LeanRequest<LeanDeviceMaintenanceRequestDto> request)
 		{
-			if (IsBusinessFunctionDenied(out var response1, BusinessFunctions.NetworkDiscovery))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse, BusinessFunctions.NetworkDiscovery))
+				return deniedResponse;
 
 			var data = request?.Data;
 			if (data == null)
@@ -632,8 +632,8 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		[UserPermission(ProfileParameters.MANUAL_CONFIG_EDIT)]
 		public async System.Threading.Tasks.Task<HttpResponseMessage> DevicesTemplatePackageUpdate()
 		{
-			if (IsBusinessFunctionDenied(out var response1, BusinessFunctions.NetworkDiscovery))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse, BusinessFunctions.NetworkDiscovery))
+				return deniedResponse;
 
 			var contents = await MultipartContentHelper.ProcessMultipart(Request);
 			var partRequest = contents.FirstOrDefault(p => !p.IsFile);
@@ -695,8 +695,8 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		[UserPermission(ProfileParameters.MANUAL_CONFIG_EDIT)]
 		public HttpResponseMessage DeviceUpdateHeader(string deviceId, LeanRequest<LeanDeviceHeaderDto> request)
 		{
-			if (IsBusinessFunctionDenied(out var response1, BusinessFunctions.NetworkDiscovery))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse, BusinessFunctions.NetworkDiscovery))
+				return deniedResponse;
 
 			var data = request?.Data;
 			if (data == null)
@@ -704,9 +704,9 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 
 			deviceId = UnEscape(deviceId);
 
-			var device = FindDevice(deviceId, out var response2);
+			var device = FindDevice(deviceId, out var errorResponse);
 			if (device == null)
-				return response2!;
+				return errorResponse!;
 
 			var interfaceCoordinates = InterfaceCoordinates.TryParse(data.InterfaceId);
 			if (interfaceCoordinates == null)
@@ -758,8 +758,8 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		[UserPermission]
 		public HttpResponseMessage EquipmentGetMinimal()
 		{
-			if (IsBusinessFunctionDenied(out var response1))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse))
+				return deniedResponse;
 
 			var result = GetLeanEquipmentDevicesMinimalDto();
 			return Success(result);
@@ -774,8 +774,8 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		[UserPermission]
 		public HttpResponseMessage PointsGet(string deviceIds, string kind = "", string flags = "", string extended = "0")
 		{
-			if (IsBusinessFunctionDenied(out var response1))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse))
+				return deniedResponse;
 
 			var flagsPredicate = ComputeFlags(flags);
 			if (flagsPredicate == null)
@@ -802,11 +802,11 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 				foreach (var c in coordinates)
 				{
 					var uc = UnEscape(c);
-					var device = FindDevice(uc, out var response2);
+					var device = FindDevice(uc, out var errorResponse);
 					// A malformed coordinate aborts the whole request. A device that cannot be
 					// found for any other reason is skipped, and the request fails only when none
 					// is found.
-					switch (response2?.StatusCode)
+					switch (errorResponse?.StatusCode)
 					{
 						case HttpStatusCode.BadRequest:
 							return Failure(3, Translate(I18N.Api.RequestParameterHasANonValidDeviceCoordinates, uc, nameof(deviceIds)));
@@ -857,8 +857,8 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		[UserPermission]
 		public HttpResponseMessage PointsGetGroups(string deviceIds)
 		{
-			if (IsBusinessFunctionDenied(out var response1))
-				return response1;
+			if (IsBusinessFunctionDenied(out var deniedResponse))
+				return deniedResponse;
 
 			Wallet<string> retainedTags;
 
@@ -875,10 +875,10 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 				foreach (var c in coordinates)
 				{
 					var uc = UnEscape(c);
-					var device = FindDevice(uc, out var response2);
+					var device = FindDevice(uc, out var errorResponse);
 					// This uses the same rule as the point listing: a malformed coordinate aborts,
 					// other lookup failures skip the device.
-					switch (response2?.StatusCode)
+					switch (errorResponse?.StatusCode)
 					{
 						case HttpStatusCode.BadRequest:
 							return Failure(3, Translate(I18N.Api.RequestParameterHasANonValidDeviceCoordinates, uc, nameof(deviceIds)));
