@@ -221,17 +221,17 @@ namespace System.Web {
             document.AppendChild(viewstateElement);
 
             foreach (KeyValuePair<string, TValue> item in this) {
-                XmlElement element1 = document.CreateElement("i");
-                viewstateElement.AppendChild(element1);
-                element1.SetAttribute("k", item.Key);
+                XmlElement itemElement = document.CreateElement("i");
+                viewstateElement.AppendChild(itemElement);
+                itemElement.SetAttribute("k", item.Key);
                 string typeName = item.Value.GetType().FullName;
                 if (typeName.StartsWith("System.String")) {
                     if (item.Value.ToString() != string.Empty)
-                        element1.AppendChild(document.CreateTextNode(item.Value.ToString()));
+                        itemElement.AppendChild(document.CreateTextNode(item.Value.ToString()));
                 } else {
-                    element1.SetAttribute("t", typeName);
+                    itemElement.SetAttribute("t", typeName);
                     if (item.Value is ISerializable) {
-                        element1.AppendChild(document.CreateCDataSection((item.Value as ISerializable).ToString()));
+                        itemElement.AppendChild(document.CreateCDataSection((item.Value as ISerializable).ToString()));
                     } else {
                         using (MemoryStream stream = new MemoryStream()) {
                             // performance enhancemant -> static serializer
@@ -246,7 +246,7 @@ namespace System.Web {
                             }
                             serializer.Serialize(stream, item.Value);
                             byte[] buffer = stream.ToArray();
-                            element1.AppendChild(document.CreateCDataSection(Encoding.UTF8.GetString(buffer, 0, buffer.Length)));
+                            itemElement.AppendChild(document.CreateCDataSection(Encoding.UTF8.GetString(buffer, 0, buffer.Length)));
                         }
                     }
                 }

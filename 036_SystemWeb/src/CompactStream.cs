@@ -365,7 +365,7 @@ namespace System.Web
 			{
 				ReloadBuffer();
 				int byteCount = Math.Min(charCount, _bytesRead - _bufferPosition);
-				var chars2 = _decoder.GetChars(_buffer,
+				var charsDecoded = _decoder.GetChars(_buffer,
 												   _bufferPosition,
                                                    byteCount,
                                                    chars, charIndex);
@@ -373,9 +373,9 @@ namespace System.Web
 				if (byteCount != 0)
 				{
 					_bufferPosition += byteCount;
-					charIndex += chars2;
+					charIndex += charsDecoded;
 					charCount -= byteCount;
-					read += chars2;
+					read += charsDecoded;
 					inactivitySteps = 0;
 				}
 				else

@@ -738,25 +738,25 @@ namespace System.Web
                             return;
 
                         var keyValue = line.Split(';');
-                        var p = keyValue[0].IndexOf(':');
+                        var colonIndex = keyValue[0].IndexOf(':');
 
-                        if (p == -1) continue;
+                        if (colonIndex == -1) continue;
 
                         for (int i = 1; i < keyValue.Length; i++)
                         {
                             var value = keyValue[i];
-                            int p1 = value.IndexOf('=');
+                            int equalsIndex = value.IndexOf('=');
 
-                            if (p1 == -1) continue;
+                            if (equalsIndex == -1) continue;
 
-                            switch (value.Substring(0, p1).Trim().ToLower())
+                            switch (value.Substring(0, equalsIndex).Trim().ToLower())
                             {
                                 case "name":
-                                    name = RemoveDoubleQuotes(value.Substring(p1 + 1));
+                                    name = RemoveDoubleQuotes(value.Substring(equalsIndex + 1));
                                     break;
                                 case "filename":
                                     filename =
-                                        RemoveDoubleQuotes(value.Substring(p1 + 1));
+                                        RemoveDoubleQuotes(value.Substring(equalsIndex + 1));
                                     break;
                             }
                         }

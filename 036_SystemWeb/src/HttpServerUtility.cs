@@ -489,10 +489,10 @@ namespace System.Web
                 application.SessionStart += handler;
             }
 
-            var handler2 = AssocEvent<HttpSession>(application, "Session_End");
-            if (handler2 != null)
+            var sessionEndHandler = AssocEvent<HttpSession>(application, "Session_End");
+            if (sessionEndHandler != null)
             {
-                application.SessionEnd += handler2;
+                application.SessionEnd += sessionEndHandler;
             }
         }
 
