@@ -309,11 +309,11 @@ namespace Dalvato.Go.Presentation.Web.Data {
             var site = historicalDataRequest.GetHierarchyAt(lastSiteId)?.LogicalSpace;
             var device = site == null ? null : site[current];
             foreach (var resourceCoordinates in historicalDataRequest.ComputedProfile.Visible) {
-                var device2 = resourceCoordinates.DeviceCoordinates;
-                if (device2 != current) {
+                var deviceCoordinates = resourceCoordinates.DeviceCoordinates;
+                if (deviceCoordinates != current) {
                     RenderDeviceHeader(coordinateCount, device, current);
                     coordinateCount = 0;
-                    current = device2;
+                    current = deviceCoordinates;
                     device = site == null ? null : site[current];
                 }
                 ++coordinateCount;

@@ -140,17 +140,17 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 networks.Add(network);
                 foreach (IGeneralDevice d in TheSupervisor.Instance.CurrentSite.Devices.Where(d => d.IsAlgorithm))
                 {
-                    foreach (NetworkGridDeviceDTO d2 in network.Devices)
+                    foreach (NetworkGridDeviceDTO deviceRow in network.Devices)
                     {
                         // An algorithm device is matched to a grid row when its Id, as a string,
                         // equals the row's network address. Matching rows are marked preexistent.
-                        if (d2.NetworkAddress != d.Coordinates.DeviceId.ToString()) { continue; }
-                        d2.PreCheck = true;
-                        d2.DeviceState = DeviceState.Unchanged;
-                        d2.LogicalName = d.LongAlias;
+                        if (deviceRow.NetworkAddress != d.Coordinates.DeviceId.ToString()) { continue; }
+                        deviceRow.PreCheck = true;
+                        deviceRow.DeviceState = DeviceState.Unchanged;
+                        deviceRow.LogicalName = d.LongAlias;
                         // Falls back to the device's own long name when the user-defined name is
                         // null or empty.
-                        d2.CalculatedName = !String.IsNullOrEmpty(d.LongAlias) ? d.LongAlias : d.LongName;
+                        deviceRow.CalculatedName = !String.IsNullOrEmpty(d.LongAlias) ? d.LongAlias : d.LongName;
                     }
                 }
             }

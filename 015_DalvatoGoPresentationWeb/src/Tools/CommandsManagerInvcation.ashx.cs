@@ -39,12 +39,12 @@ namespace Dalvato.Go.Presentation.Web.Tools
                 string[] splittedVal = selectId.Split(NetworkFilterCommandsSection.Delimiter); // Inside array res[0] = Type, res[1] = ID
                 int actionId = Convert.ToInt32(splittedVal[1]); // es "A.76"
                 // Only scheduled actions are searched, so a command id returns an empty list.
-                ScheduledAction action1 = splittedVal[0].Trim() == "A"
+                ScheduledAction scheduledAction = splittedVal[0].Trim() == "A"
                     ? Configuration.Actions.Find(a => a.Id == actionId)
                     : null;
-                if (action1 != null)
+                if (scheduledAction != null)
                 {
-                    SiteProjection siteProjection = action1.Project(TheSupervisor.Instance.CurrentSite);
+                    SiteProjection siteProjection = scheduledAction.Project(TheSupervisor.Instance.CurrentSite);
                     items.AddRange(
                         siteProjection.Devices.AsList().Select(
                             device => "chkdev_" + device.Coordinates.ToString().Replace(':', '_')));

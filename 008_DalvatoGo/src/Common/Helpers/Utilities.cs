@@ -75,9 +75,9 @@ namespace Dalvato.Go.Common.Helpers
 				}
 			}
 			// The second pass is redundant once counts match, but it keeps the check symmetric.
-			foreach (KeyValuePair<K, V> keyValuePair2 in b)
+			foreach (KeyValuePair<K, V> keyValuePair in b)
 			{
-				if (!a.ContainsKey(keyValuePair2.Key) || !object.Equals(a[keyValuePair2.Key], keyValuePair2.Value))
+				if (!a.ContainsKey(keyValuePair.Key) || !object.Equals(a[keyValuePair.Key], keyValuePair.Value))
 				{
 					return false;
 				}
@@ -98,9 +98,9 @@ namespace Dalvato.Go.Common.Helpers
 					return false;
 				}
 			}
-			foreach (KeyValuePair<K, V> keyValuePair2 in b)
+			foreach (KeyValuePair<K, V> keyValuePair in b)
 			{
-				if (!a.ContainsKey(keyValuePair2.Key) || !comparer.Equals(a[keyValuePair2.Key], keyValuePair2.Value))
+				if (!a.ContainsKey(keyValuePair.Key) || !comparer.Equals(a[keyValuePair.Key], keyValuePair.Value))
 				{
 					return false;
 				}
