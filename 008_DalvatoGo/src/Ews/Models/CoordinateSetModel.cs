@@ -129,16 +129,16 @@ namespace Dalvato.Go.Ews.Models
             {
                 var deviceCoordinates = deviceAndResourceIdRm.Groups["device"].Value;
                 var resource = deviceAndResourceIdRm.Groups["resource"].Value;
-                var coordinates1 = DeviceCoordinates.TryParse(deviceCoordinates);
-                var coordinates2 = ResourceId.TryParse(resource);
-                return coordinates1 + coordinates2;
+                var device = DeviceCoordinates.TryParse(deviceCoordinates);
+                var resourceId = ResourceId.TryParse(resource);
+                return device + resourceId;
             }
             else if (deviceParametersIdPathRm.Success)
             {
                 var deviceCoordinates = deviceParametersIdPathRm.Groups["device"].Value;
                 var parametersLabel = deviceParametersIdPathRm.Groups["label"].Value;
-                var coordinates1 = DeviceCoordinates.TryParse(deviceCoordinates);
-                return new ParameterCoordinates(coordinates1, parametersLabel);
+                var device = DeviceCoordinates.TryParse(deviceCoordinates);
+                return new ParameterCoordinates(device, parametersLabel);
             }
             else
             {
