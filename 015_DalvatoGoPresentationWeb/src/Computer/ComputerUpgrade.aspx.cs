@@ -56,11 +56,11 @@ namespace Dalvato.Go.Presentation.Web.Computer
                 case LoadingType.Other:
                     return new DirectoryInfo(folderPath).GetFiles();
                 case LoadingType.Driver:
-                    var files1 = new DirectoryInfo(folderPath).GetFiles()
+                    var driverFiles = new DirectoryInfo(folderPath).GetFiles()
                         .Where(NotAlgorithms)
                         .ToArray();
 
-                    return files1;
+                    return driverFiles;
                 case LoadingType.Algorithm:
                     return new DirectoryInfo(folderPath).GetFiles(Dalvato.Go.BusinessObjects.Settings.GenericSettings.GenericSettings.AlgorithmsDriversIdentifier.Value + "*");
                 default:

@@ -1322,16 +1322,16 @@ namespace Dalvato.Go.Backend.Api.Controllers.Lean
 		/// </summary>
 		private void UserActivityAddOrReplaceEquipment(LeanAddDevicesResult result, string networkName)
 		{
-			var ordered1 = result.ReplacedDevices.OrderBy(d => d.Coordinates);
-			var ordered2 = result.AddedDevices.Union(result.ReplacedDevices).OrderBy(d => d.Coordinates);
+			var removedDevices = result.ReplacedDevices.OrderBy(d => d.Coordinates);
+			var addedDevices = result.AddedDevices.Union(result.ReplacedDevices).OrderBy(d => d.Coordinates);
 
-			foreach (var device in ordered1)
+			foreach (var device in removedDevices)
 			{
 				var desc = new UserActivityRemoveEquipment(device.Template.ComputedName, device.Coordinates.DeviceId, networkName);
 				var ua = UserAction.Instance;
 				ua.Trace(BusinessUser, desc);
 			}
-			foreach (var device in ordered2)
+			foreach (var device in addedDevices)
 			{
 				var desc = new UserActivityAddEquipment(device.Template.ComputedName, device.Coordinates.DeviceId, networkName);
 				var ua = UserAction.Instance;
