@@ -280,10 +280,10 @@ namespace Dalvato.Go.Presentation.Web.Settings
 			// Retrieve data from supervisor
 			var compactSite = TheSupervisor.Instance.CurrentSite;
 			// Serialize data sent by users as string
-			var temp = XmlUserDataApplier.GetDescriptor(compactSite, CultureInfo);
+			var descriptor = XmlUserDataApplier.GetDescriptor(compactSite, CultureInfo);
 			// The snapshot reflects the live current site at the moment of the click, described
 			// using the user's culture.
-			string dataSent = temp.Serialize();
+			string dataSent = descriptor.Serialize();
 			// Send to Client
 			Response.ContentType = "text/xml";
 			// The timestamp prefix sorts downloads in chronological order; the name after it is
@@ -304,7 +304,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 		protected void LinkButtonDownloadOfflineNetwork_Click(object sender, System.EventArgs e)
 		{
 			var currentSite = TheSupervisor.Instance.CurrentSite;
-			// Bug 19443: non passiamo più il siteName dal nome del sito fisico, perchè causa problemi alla 
+			// Non passiamo più il siteName dal nome del sito fisico, perchè causa problemi alla 
 			// successiva importazione come copia locale di niente dal server, dove potrebbe finire dentro un sito già esistente
 			// quindi a questo punto forziamo questo tipo di nome di sito
 			var siteName = BusinessObjects.Settings.GenericSettings.GenericSettings.PlantName ?? "OfflineSite";

@@ -109,18 +109,17 @@ namespace Dalvato.Go.Common.Helpers
         /// </summary>
         public static uint? ToUInt32(string hexOrUnsignedDecimalOrBinary)
         {
-            uint? num = StringConversions.FromHexToUInt32(hexOrUnsignedDecimalOrBinary);
-            if (num.HasValue)
+            uint? result = StringConversions.FromHexToUInt32(hexOrUnsignedDecimalOrBinary);
+            if (result.HasValue)
             {
-                return num;
+                return result;
             }
-            num = StringConversions.FromUnsignedDecimalToUInt32(hexOrUnsignedDecimalOrBinary);
-            uint? nullable2 = num;
-            if (!nullable2.HasValue)
+            result = StringConversions.FromUnsignedDecimalToUInt32(hexOrUnsignedDecimalOrBinary);
+            if (!result.HasValue)
             {
                 return StringConversions.FromBinaryToUInt32(hexOrUnsignedDecimalOrBinary);
             }
-            return nullable2;
+            return result;
         }
 
         /// <summary>
