@@ -11,7 +11,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Binarization
         // An ArchiveProperty that specifies this value as sub-property id indicates "the whole value", e.g.
         // if a parameter has subproperties for flags 0..7, then a subproperty with NO_SUB_PROPERTY_ID will
         // store the byte representing the whole value (0..255)
-        public const uint NO_SUB_PROPERTY_ID = 0;
+        public const uint NO_SUB_PROPERTY_ID = 0xFFFF;
 
         // An ArchiveProperty that specifies this value as sub-property id indicates a property that should
         // not be (directly) serialized, although its constituents may be.
@@ -29,7 +29,7 @@ namespace Dalvato.Go.DataAcquisition.Engine.Binarization
 
         public ArchivePropertyAttribute(uint id, bool isLegacy)
         {
-            // Zero is reserved for NO_SUB_PROPERTY_ID, so passing it throws.
+            // Zero is no property id, so passing it throws; the whole value takes NO_SUB_PROPERTY_ID.
             if (id == 0)
             {
                 throw new Exception("An ArchiveProperty id " + id +
