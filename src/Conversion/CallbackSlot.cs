@@ -32,8 +32,8 @@ namespace Conversion
                 return false;
             }
 
-            // A null value or one of another type yields null here and falls through to the
-            // default-instance path below.
+            // A null value or one of another type yields null here and is refused without running
+            // the callback.
             T typedValue = value as T;
             if (typedValue != null)
             {
@@ -41,10 +41,6 @@ namespace Conversion
                 return true;
             }
 
-            //The callback still runs with a default instance
-            callback(new T());
-            // Reports false even though the callback has just run, so callers cannot tell this
-            // from the no-callback case.
             return false;
         }
     }

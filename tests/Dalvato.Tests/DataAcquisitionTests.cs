@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using Dalvato.Go.BusinessObjects.Ids;
 using Dalvato.Go.BusinessObjects.Settings;
@@ -184,6 +185,20 @@ namespace Dalvato.Tests
                     module.DestroyAllInterfaces();
                 }
             }
+        }
+
+        // A slot over drivers refuses a text and a null without calling back.
+        [Fact]
+        public void CallbackSlotRefusesAValueOfAnotherTypeWithoutCallingBack()
+        {
+            var calls = new List<Driver>();
+            Type slotType = typeof(Driver).Assembly.GetType("Conversion.CallbackSlot`1").MakeGenericType(typeof(Driver));
+            object slot = Activator.CreateInstance(slotType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { DriverParts.Anagraphics, 0, new Action<Driver>(calls.Add) }, null);
+            MethodInfo accepts = slotType.GetMethod("Accepts");
+
+            Assert.False((bool)accepts.Invoke(slot, new object[] { "1234.bin" }));
+            Assert.False((bool)accepts.Invoke(slot, new object[] { null }));
+            Assert.Empty(calls);
         }
 
         private static byte[] Tunnel(IDaNetworkInterface networkInterface, params byte[] frame)
