@@ -41,7 +41,7 @@ namespace Conversion
             // Fallback applies only when no model or name match was found. Wireless433 always goes
             // to the universal Micronet driver, 19200 baud goes to its own driver, and anything
             // else goes to the default driver. If the lookup fails, driver stays null and
-            // registration is skipped with no detail added.
+            // registration is skipped with a driver-not-found detail.
             if (driver == null && communicationInformation != null) {
                 if (communicationInformation.Protocol == DeviceProtocol.Wireless433) {
                     // Default to Universal Micronet Driver
@@ -57,9 +57,11 @@ namespace Conversion
                 }
             }
             
-            // A null avatar has already added a failure detail. A null driver adds none, so an
-            // unmatched device with no communication information ends in a result with no details,
-            // which counts as success.
+            // A null avatar has already added a failure detail; a null driver adds its own.
+            if (driver == null)
+            {
+                resultDetails.Add(NewDaAPIResultDetails.DriverNotFoundForThisModel);
+            }
             if (driver != null && avatar != null)
             {
                 #region Body Preloading

@@ -49,8 +49,11 @@ namespace Dalvato.Go.DataAcquisition.Engine
 				}
 			}
 			// A missing network interface has already been recorded as an error by
-			// GetNetworkInterface. A missing driver adds no detail here, so that case alone can
-			// still return OperationOk.
+			// GetNetworkInterface; a missing driver is recorded here.
+			if (driver == null)
+			{
+				resultDetails.Add(NewDaAPIResultDetails.DriverNotFoundForThisModel);
+			}
 			if (driver != null && networkInterface != null)
 			{
 				// The anagraphics part is loaded lazily; the protocol checks below read
@@ -118,8 +121,8 @@ namespace Dalvato.Go.DataAcquisition.Engine
 					}
 				}
 			}
-			// Success is decided only by whether any detail was collected, not by whether a device
-			// was actually registered.
+			// Success is decided by whether any detail was collected; every path that registers
+			// no device adds one.
 			if (resultDetails.Count <= 0)
 			{
 				return new NewDaAPIResult(success: true, NewDaAPIResultDetails.OperationOk);

@@ -136,8 +136,8 @@ namespace Dalvato.Tests
         // The module as DataAcquisitionInitializationProxy creates it, an interface on the Modbus
         // device stand-in as LeanRuntime creates it, a device registered through the new data
         // acquisition with the resources the supervisor demands: they stand on the blackboard with
-        // the device's no-link alarm, and a second device at the same address is refused. Frames
-        // tunnelled through the engine read and write the stand-in's registers, and get nothing
+        // the device's no-link alarm; a second device at the same address is refused, and so is
+        // one whose model no driver matches. Frames tunnelled through the engine read and write the stand-in's registers, and get nothing
         // once it stops. (The acquisition loop itself stops at its first request: the request
         // descriptions come from the absent EmbeddedStringTable.)
         [Fact]
@@ -170,6 +170,11 @@ namespace Dalvato.Tests
                     INewDaRegisterDeviceResult again = newDam.RegisterDevice(coordinates, new ModelID(Mask, Poly), null, true);
                     Assert.False(again.Success);
                     Assert.Contains(NewDaAPIResultDetails.RegistrationAddressAlreadyIn, again.Details);
+
+                    // A model no driver matches, with no communication settings to fall back on.
+                    INewDaRegisterDeviceResult unknown = newDam.RegisterDevice(new DeviceCoordinates(1, new DeviceId(2)), new ModelID(Mask, Poly + 1), null, true);
+                    Assert.False(unknown.Success);
+                    Assert.Contains(NewDaAPIResultDetails.DriverNotFoundForThisModel, unknown.Details);
 
                     // Frames tunnelled through the interface's engine and field bus, as the Modbus
                     // TCP slave's cartographer does: the two registers read, the set point written.
