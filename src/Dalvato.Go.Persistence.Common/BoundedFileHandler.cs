@@ -117,7 +117,7 @@ namespace Dalvato.Go.Persistence.Common
 		/// <param name="text">The string to write.</param>
 		/// <returns>A boolean indicating if the write operation was successful.</returns>
 		/// <remarks>
-		/// If file limits has been reached, and so "IsFull" returns true, in order to write on handled file, Reset method must be called.
+		/// If file limits has been reached, and so "IsFull" returns true, the next write truncates the handled file first, as Reset does.
 		/// </remarks>
 		public bool Write (string text)
 		{
@@ -130,7 +130,7 @@ namespace Dalvato.Go.Persistence.Common
 		/// <param name="text">The string to write.</param>
 		/// <returns>A boolean indicating if the write operation was successful.</returns>
 		/// <remarks>
-		/// If file limits has been reached, and so "IsFull" returns true, in order to write on handled file, Reset method must be called.
+		/// If file limits has been reached, and so "IsFull" returns true, the next write truncates the handled file first, as Reset does.
 		/// </remarks>
 		public bool WriteLine (string text)
 		{
@@ -150,9 +150,9 @@ namespace Dalvato.Go.Persistence.Common
 			get
 			{
 				lock (this._synch) {
-					// Every open uses Append regardless of Modality, so the truncation for a full
-					// file comes from Reset, not from this getter.
-					return this._stream ?? (this._stream = new FileStream (this.FilePath, FileMode.Append, FileAccess.Write, FileShare.ReadWrite));
+					// Each open uses Modality: Append, or Truncate for the write that follows a
+					// rejected one.
+					return this._stream ?? (this._stream = new FileStream (this.FilePath, this.Modality, FileAccess.Write, FileShare.ReadWrite));
 				}
 			}
 			set
@@ -193,8 +193,8 @@ namespace Dalvato.Go.Persistence.Common
 				this.Stream = null;
 				this.Modality = FileMode.Append;
 
-				// A write after the file was reported full clears the flag and goes ahead without
-				// a space check.
+				// A write after the file was reported full clears the flag, truncates the file and
+				// goes ahead without a space check.
 				if (this.IsFull) {
 					this.Modality = FileMode.Truncate;
 					this.IsFull = false;

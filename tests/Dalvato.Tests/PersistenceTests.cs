@@ -97,6 +97,19 @@ namespace Dalvato.Tests
 
             Assert.Equal(15, writer.LastWritten.Pointer);
         }
+
+        [Fact]
+        public void ABoundedFileStartsAfreshOnTheWriteAfterARejectedOne()
+        {
+            var path = Path.Combine(_folder, "bounded.txt");
+            var file = new BoundedFileHandler(path, 10);
+
+            Assert.True(file.Write("abcdef"));
+            Assert.False(file.Write("ghijkl"));
+            Assert.True(file.Write("xyz"));
+
+            Assert.Equal("xyz", File.ReadAllText(path));
+        }
     }
 
     public partial class WebPagesTests
