@@ -90,11 +90,11 @@ namespace Dalvato.Go.BusinessObjects
                 case TypeCodeIndexType.None:
                     return new ResourceId(TranslationCode);
                 case TypeCodeIndexType.Number:
-                    return new ResourceId(TranslationCode, new TypeCodeIndex(UntranslatedAccessory));
-                case TypeCodeIndexType.TranslationCode:
-                    // TranslationCode accessories are parsed as integers, and text that does not
-                    // parse becomes index 0.
+                    // Number accessories are parsed as integers, and text that does not parse
+                    // becomes index 0.
                     return new ResourceId(TranslationCode, new TypeCodeIndex(TryParseExtension.TryParse(UntranslatedAccessory, 0)));
+                case TypeCodeIndexType.TranslationCode:
+                    return new ResourceId(TranslationCode, new TypeCodeIndex(UntranslatedAccessory));
                 case TypeCodeIndexType.Resource:
                     return null;
                 case TypeCodeIndexType.ParameterKey:

@@ -1,4 +1,5 @@
 using Dalvato.Go.BusinessObjects.Ids;
+using Dalvato.Go.Constants.Enums;
 using Xunit;
 
 namespace Dalvato.Tests
@@ -56,6 +57,15 @@ namespace Dalvato.Tests
             var invalid = DeviceId.PurgeInvalidAddressesFrom(range, Dalvato.Go.Constants.Enums.NetworkProtocol.Modbus);
             Assert.Equal(new[] { DeviceId.SupervisorId }, invalid);
             Assert.False(range.Contains(DeviceId.SupervisorId));
+        }
+
+        [Fact]
+        public void ADescriptionGivesBackItsResourceId()
+        {
+            var number = new Dalvato.Go.BusinessObjects.TranslatableDescription("INP40000", "7", TypeCodeIndexType.Number).AsResourceId();
+            Assert.Equal(TypeCodeIndexType.Number, number.Index.Type);
+            var code = new Dalvato.Go.BusinessObjects.TranslatableDescription("ALM00001", "PCF00065", TypeCodeIndexType.TranslationCode).AsResourceId();
+            Assert.Equal("ALM00001-PCF00065", code.ToString());
         }
     }
 }
