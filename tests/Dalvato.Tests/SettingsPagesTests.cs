@@ -97,6 +97,29 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void TheUsersPagesAutoLoginLinkLogsItsUserIn()
+        {
+            string linked = Host.Value.AddUser("pw1");
+            Host.Value.Run(() => GenericSettings.EnableUserAutoLogin.Value = true);
+            try
+            {
+                string users;
+                using (BrowserClient client = LoggedIn(Host.Value.AddUser("secret"), "secret"))
+                    users = WebUtility.HtmlDecode(client.Open(_url + "Settings/Accounts_Users.aspx"));
+                string link = Regex.Match(users, "\"decName\":\"" + linked + "\".*?\"decLink\":\"([^\"]*)\"").Groups[1].Value;
+                using (var client = new BrowserClient())
+                {
+                    client.Open("http://" + link);
+                    Assert.Equal("/Index.aspx", client.Redirected);
+                }
+            }
+            finally
+            {
+                Host.Value.Run(() => GenericSettings.EnableUserAutoLogin.Value = false);
+            }
+        }
+
+        [Fact]
         public void ASettingsPageWithoutASignedInUserSendsToTheLogin()
         {
             using (var client = new BrowserClient())

@@ -260,7 +260,7 @@ namespace Dalvato.Go.Presentation.Web.Settings
 
             if((bool)GenericSettings.EnableUserAutoLogin)
             {
-                linkComposed = string.Format(linkFormat, host, u.Name, u.Password, SessionHelper.LanguageId);
+                linkComposed = string.Format(linkFormat, host, HttpUtility.UrlEncode(u.Name), HttpUtility.UrlEncode(u.PasswordEncryption), SessionHelper.LanguageId);
             }
 
 			SerializableUser uc = new SerializableUser();

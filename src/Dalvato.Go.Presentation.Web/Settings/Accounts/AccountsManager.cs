@@ -367,7 +367,8 @@ namespace Dalvato.Go.Presentation.Web.Settings.Accounts
                               Id = user.PersistenceState.Id,
                               IsActive = ((UserCore)user).IsEnabled,
                               IsAdministrator = user.IsDefaultAdministrator,
-                              Name = user.Name
+                              Name = user.Name,
+                              PasswordEncryption = user.PasswordEncryption
                           };
             return dto;
         }
@@ -668,6 +669,11 @@ namespace Dalvato.Go.Presentation.Web.Settings.Accounts
         public string Description { get; set; }
 
         public string Password { get; set; }
+
+        /// <summary>
+        /// The stored encrypted password, which the auto-login link carries; null on a posted record.
+        /// </summary>
+        public string PasswordEncryption { get; set; }
 
         public GroupDTO Group { get; set; }
 
