@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
 using System.Web.UI;
@@ -150,6 +151,22 @@ namespace Dalvato.Tests
                 string second = Encoding.UTF8.GetString(client.UploadValues(_url + "Greet.aspx", "POST", form));
                 Assert.Contains("Hello World", second);
                 Assert.Contains("value=\"World\"", second);
+            }
+        }
+
+        [Fact]
+        public void APostBackReadsBackOnlyTheViewStateThePageWrote()
+        {
+            using (var client = new WebClient())
+            {
+                var form = new NameValueCollection { { "name", "World" }, { "__EVENTTARGET", "greet" }, { "__EVENTARGUMENT", "" }, { "__VIEWSTATE", "" } };
+                string greeted = Encoding.UTF8.GetString(client.UploadValues(_url + "Greet.aspx", "POST", form));
+                form["__EVENTTARGET"] = "";
+                form["__VIEWSTATE"] = Regex.Match(greeted, "name=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+                Assert.Contains("Hello World", Encoding.UTF8.GetString(client.UploadValues(_url + "Greet.aspx", "POST", form)));
+
+                form["__VIEWSTATE"] = Convert.ToBase64String(Encoding.UTF8.GetBytes("<viewState><i k=\"greetingText\">Hello Nobody</i></viewState>"));
+                Assert.DoesNotContain("Hello Nobody", Encoding.UTF8.GetString(client.UploadValues(_url + "Greet.aspx", "POST", form)));
             }
         }
 

@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Security.Cryptography;
 using System.Text;
 using System.Web.UI.HtmlControls;
 using System.Xml;
@@ -8,6 +10,9 @@ namespace System.Web.UI
     {
         private readonly ClientScriptManager _clientScript;
         private HtmlHead _header;
+
+        // Signs the view state this server writes; a new key at each start.
+        private static readonly byte[] ViewStateKey = CreateViewStateKey();
 
         public Page()
         {
@@ -47,7 +52,8 @@ namespace System.Web.UI
         public void SaveViewState()
         {
             var viewState = ((ISerializable)this.ViewState).ToXml();
-            viewState = Convert.ToBase64String(Encoding.UTF8.GetBytes(viewState));
+            var buffer = Encoding.UTF8.GetBytes(viewState);
+            viewState = Convert.ToBase64String(buffer.Concat(ComputeViewStateMac(buffer, buffer.Length)).ToArray());
 
             var form = ExtractElement(this, "form");
             if (form == null)
@@ -157,7 +163,40 @@ namespace System.Web.UI
 
             var buffer = Convert.FromBase64String(viewState);
 
-            ((ISerializable)ViewState).FromXml(Encoding.UTF8.GetString(buffer, 0, buffer.Length));
+            // Only a state carrying the signature SaveViewState gave it (with this page's user key)
+            // is read back; any other is left out as an empty one.
+            var length = buffer.Length - 32;
+            if (length < 0 || !IsViewStateMac(ComputeViewStateMac(buffer, length), buffer, length))
+                return;
+
+            ((ISerializable)ViewState).FromXml(Encoding.UTF8.GetString(buffer, 0, length));
+        }
+
+        private static byte[] CreateViewStateKey()
+        {
+            var key = new byte[32];
+            using (var generator = RandomNumberGenerator.Create())
+                generator.GetBytes(key);
+            return key;
+        }
+
+        private byte[] ComputeViewStateMac(byte[] buffer, int count)
+        {
+            var userKey = Encoding.UTF8.GetBytes(ViewStateUserKey ?? string.Empty);
+            using (var hmac = new HMACSHA256(ViewStateKey))
+            {
+                hmac.TransformBlock(buffer, 0, count, null, 0);
+                hmac.TransformFinalBlock(userKey, 0, userKey.Length);
+                return hmac.Hash;
+            }
+        }
+
+        private static bool IsViewStateMac(byte[] mac, byte[] buffer, int offset)
+        {
+            var difference = 0;
+            for (var i = 0; i < mac.Length; i++)
+                difference |= mac[i] ^ buffer[offset + i];
+            return difference == 0;
         }
 
         protected internal void OnInitComplete(EventArgs e)

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Security.Cryptography;
 using System.Text;
 using System.Xml;
 using Dalvato.Go.Common.Helpers;
@@ -16,6 +18,11 @@ namespace System.Web.UI
 
         private readonly ClientScriptManager _clientScript;
         private System.Web.UI.HtmlControls.HtmlHead _header;
+
+        /// <summary>
+        /// The key that signs the view state this server writes (a new one at each start).
+        /// </summary>
+        private static readonly byte[] _viewStateKey = CreateViewStateKey();
         
         #endregion
 
@@ -119,14 +126,20 @@ namespace System.Web.UI
 
             byte[] buffer = Convert.FromBase64String(viewState);
 
-            ((ISerializable)ViewState).FromXml(System.Text.Encoding.UTF8.GetString(buffer, 0, buffer.Length));
+            // The state is read back only with the signature SaveViewState put after it; one that
+            // lacks it (altered, or from before a restart) is left out as an empty one.
+            int length = buffer.Length - 32;
+            if (length < 0 || !IsViewStateMac(ComputeViewStateMac(buffer, length), buffer, length)) return;
+
+            ((ISerializable)ViewState).FromXml(System.Text.Encoding.UTF8.GetString(buffer, 0, length));
         }
 
         public void SaveViewState()
         {
             string viewState = ((ISerializable)ViewState).ToXml();
             
-            viewState = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(viewState));
+            byte[] buffer = System.Text.Encoding.UTF8.GetBytes(viewState);
+            viewState = Convert.ToBase64String(buffer.Concat(ComputeViewStateMac(buffer, buffer.Length)).ToArray());
 
             XmlElement form = ExtractElement(this, "form");
 
@@ -172,6 +185,28 @@ namespace System.Web.UI
             scriptElement.InnerText = "\r\n        var theForm = document.forms['" + form.GetAttribute("id") + "'];\r\n        if (!theForm) \r\n            theForm = document.aspnetForm;\r\n        function __doPostBack(eventTarget, eventArgument) {\r\n            if (!theForm.onsubmit || (theForm.onsubmit() != false)) {\r\n                theForm.__EVENTTARGET.value = eventTarget;\r\n                theForm.__EVENTARGUMENT.value = eventArgument;\r\n                theForm.submit();\r\n            }\r\n        }\r\n        //";
 
             form.InsertBefore(scriptElement, form.FirstChild);
+        }
+
+        private static byte[] CreateViewStateKey()
+        {
+            byte[] key = new byte[32];
+            using (RandomNumberGenerator generator = RandomNumberGenerator.Create())
+                generator.GetBytes(key);
+            return key;
+        }
+
+        private static byte[] ComputeViewStateMac(byte[] buffer, int count)
+        {
+            using (HMACSHA256 hmac = new HMACSHA256(_viewStateKey))
+                return hmac.ComputeHash(buffer, 0, count);
+        }
+
+        private static bool IsViewStateMac(byte[] mac, byte[] buffer, int offset)
+        {
+            int difference = 0;
+            for (int i = 0; i < mac.Length; i++)
+                difference |= mac[i] ^ buffer[offset + i];
+            return difference == 0;
         }
         
         #region Events
