@@ -26,6 +26,8 @@ namespace System.Web
 
         #region Fields
 
+        // Per client thread: a redirect's cookies go only to the redirect response of the same request.
+        [ThreadStatic]
         private static HttpCookieCollection PreviousCookies;
         internal HttpApplication _application;
         private HttpCookieCollection _cookies = new HttpCookieCollection();

@@ -40,6 +40,11 @@ namespace System.Web
 
     public static bool SynchronousResponse { get; set; }
 
+    /// <summary>
+    /// The cookies of a response that redirected, for the redirect response that follows it on the
+    /// same client thread (each request runs on its own client thread).
+    /// </summary>
+    [ThreadStatic]
     private static HttpCookieCollection PreviousCookies = null;
 
     private static int _sendCount = 0;

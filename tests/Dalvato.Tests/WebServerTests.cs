@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -54,6 +55,19 @@ namespace Dalvato.Tests
         }
     }
 
+    /// <summary>Code behind of Redirect.aspx: sets a cookie and redirects, the redirect held until the test goes on.</summary>
+    public class WebTestRedirectingPage : Page
+    {
+        internal static readonly ManualResetEvent Redirecting = new ManualResetEvent(false), GoOn = new ManualResetEvent(false);
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Response.Cookies.Add(new HttpCookie("picked", "first"));
+            try { Response.Redirect("Greet.aspx"); }
+            finally { Redirecting.Set(); GoOn.WaitOne(10000); }
+        }
+    }
+
     /// <summary>Answers "Echo.rix" with its "text" argument.</summary>
     public class WebTestEcho : Dalvato.Go.Presentation.Web.WebRemoteInvocation
     {
@@ -87,6 +101,7 @@ namespace Dalvato.Tests
             File.Copy(typeof(WebTestApplication).Assembly.Location, Path.Combine(root, "bin", "Dalvato.Tests.dll"));
             File.WriteAllText(Path.Combine(root, "site.css"), "body { color: red; }");
             File.WriteAllText(Path.Combine(root, "Greet.aspx"), GreetPage);
+            File.WriteAllText(Path.Combine(root, "Redirect.aspx"), "<%@ Page Inherits=\"Dalvato.Tests.WebTestRedirectingPage\" %>\n<html />");
             File.WriteAllText(Path.Combine(root, "Fail.aspx"), "<%@ Page Inherits=\"Dalvato.Tests.WebTestFailingPage\" %>\n<html />");
             File.WriteAllText(Path.Combine(root, "Hide.aspx"), "<%@ Page Inherits=\"Dalvato.Tests.WebTestHidingPage\" %>\n<html><body><div id=\"box\" class=\"note\" runat=\"server\">hidden</div><p>after</p></body></html>");
             File.WriteAllText(Path.Combine(root, "Registered.aspx"), "<%@ Register TagPrefix=\"t\" NameSpace=\"System.Web.UI.WebControls\" %>\n" +
@@ -168,6 +183,22 @@ namespace Dalvato.Tests
                 form["__VIEWSTATE"] = Convert.ToBase64String(Encoding.UTF8.GetBytes("<viewState><i k=\"greetingText\">Hello Nobody</i></viewState>"));
                 Assert.DoesNotContain("Hello Nobody", Encoding.UTF8.GetString(client.UploadValues(_url + "Greet.aspx", "POST", form)));
             }
+        }
+
+        [Fact]
+        public void TheCookieOfARedirectGoesOnlyWithThatRedirect()
+        {
+            var request = (HttpWebRequest)WebRequest.Create(_url + "Redirect.aspx");
+            request.AllowAutoRedirect = false;
+            Task<string> redirected = Task.Run(() => { using (WebResponse response = request.GetResponse()) return response.Headers["Set-Cookie"]; });
+            Assert.True(WebTestRedirectingPage.Redirecting.WaitOne(10000));
+            using (var client = new WebClient())
+            {
+                client.DownloadString(_url + "site.css");
+                Assert.Null(client.ResponseHeaders["Set-Cookie"]);
+            }
+            WebTestRedirectingPage.GoOn.Set();
+            Assert.Contains("picked=first", redirected.Result);
         }
 
         [Fact]
