@@ -1,3 +1,5 @@
+using System.Net;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Dalvato.Tests
@@ -13,8 +15,10 @@ namespace Dalvato.Tests
             {
                 client.Open(_url + "Login.aspx", LoginForm(client.Open(_url + "Login.aspx"), userName, "secret"));
                 string page = client.Open(_url + "ChangePassword.aspx");
-                Assert.Contains("\"userDetails\":{\"userName\":\"" + userName + "\"", page);
-                Assert.Contains("\"isLoggedIn\":true", page);
+                string props = WebUtility.HtmlDecode(Regex.Match(page, "id=\"reactroot\"[^>]*data-react-props=\"([^\"]*)\"").Groups[1].Value);
+                Assert.Contains("\"userDetails\":{\"userName\":\"" + userName + "\"", props);
+                Assert.Contains("\"isLoggedIn\":true", props);
+                Assert.Contains("window.__PRELOADED_STATE__ = {}", page);
             }
         }
     }

@@ -35,7 +35,7 @@ namespace Dalvato.Go.Presentation.Web
             // This is a static page, so no client routes are needed
             var initialState = new { };
 
-            (Master as React)?.RenderReact(props, initialState, false, "Components.ChangePassword");
+            (Master as React)?.RenderReact(initialState, props, false, "Components.ChangePassword");
         }
 
         protected override void SetImages()

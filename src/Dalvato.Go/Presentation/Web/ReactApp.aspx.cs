@@ -46,7 +46,7 @@ namespace Dalvato.Go.Presentation.Web
                initialRoutes = (object)(Master as React)?.GetRoutes()
             };
 
-            (Master as React)?.RenderReact(props, initialState, true, "Components.App");
+            (Master as React)?.RenderReact(initialState, props, true, "Components.App");
         }
 
         protected override void SetImages()
