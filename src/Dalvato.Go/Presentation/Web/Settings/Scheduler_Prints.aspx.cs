@@ -56,9 +56,6 @@ namespace Dalvato.Go.Presentation.Web.Settings
                 Context.Response.AddHeader("content-disposition", string.Format("attachment;filename=\"{0}\"", fileName));
                 Context.Response.Cache?.SetCacheability(HttpCacheability.Public);
                 Context.Response.ContentType = "application/pdf";
-                // Writes the UTF-8 preamble bytes before the file body, so the downloaded content
-                // always starts with those three bytes ahead of the raw bytes.
-                Context.Response.BinaryWrite(System.Text.UTF8Encoding.UTF8.GetPreamble());
                 Context.Response.BinaryWrite(fileResponse.RawBytes);
                 // Ending the response stops the rest of Page_Load, so the list markup is never
                 // appended to the PDF.
