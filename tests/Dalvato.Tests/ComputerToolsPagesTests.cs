@@ -86,6 +86,10 @@ namespace Dalvato.Tests
                         Assert.Equal(state == "running", Host.Value.Run(() => TheSupervisor.Instance.LeanDataAcquisitionStatus == Dalvato.Go.Constants.Enums.DataAcquisitionStatus.Running));
                     }
                 }
+                // A start command sent again while acquisition runs (a repeated click) leaves it running.
+                string token = (string)Newtonsoft.Json.Linq.JObject.Parse(Token(userName, "secret"))["access_token"];
+                Assert.Equal(HttpStatusCode.OK, Api("POST", "tools/start-stop/data-acquisition", token, "{\"data\":{\"IsStartCommand\":true}}").status);
+                Assert.True(Host.Value.Run(() => TheSupervisor.Instance.LeanDataAcquisitionStatus == Dalvato.Go.Constants.Enums.DataAcquisitionStatus.Running));
             }
             finally
             {

@@ -31,8 +31,8 @@ namespace Dalvato.Go.Backend.Api.Controllers
         [GenericSettingsOutputFilter]
         public IHttpActionResult StartStopAcquisition(DtoReq<ToolsStartStopCommandDto> startStopRequest)
         {
-            // The start flag is only used in the error trace; the action taken depends on the
-            // current acquisition status.
+            // A start is taken only while acquisition is not running and a stop only while it runs;
+            // a command that matches the current status changes nothing.
             bool isStartCommand = startStopRequest.Data.IsStartCommand;
 
             int acquisitionRestartMinutes;
@@ -56,14 +56,16 @@ namespace Dalvato.Go.Backend.Api.Controllers
                 {
                     switch (TheSupervisor.Instance.LeanDataAcquisitionStatus)
                     {
-                        // The endpoint toggles: a running acquisition is stopped and a stopped one,
-                        // or one in errors, is started.
+                        // A stop command stops a running acquisition; a start command starts a
+                        // stopped one, or one in errors.
                         case DataAcquisitionStatus.Running:
-                            TheSupervisor.Instance.StopAcquisitions();
+                            if (!isStartCommand)
+                                TheSupervisor.Instance.StopAcquisitions();
                             break;
                         case DataAcquisitionStatus.NotRunning:
                         case DataAcquisitionStatus.Errors:
-                            TheSupervisor.Instance.StartAcquisitions();
+                            if (isStartCommand)
+                                TheSupervisor.Instance.StartAcquisitions();
                             break;
                         // Any other status, such as a transition still in progress, goes to the
                         // catch and is reported as an error.
@@ -71,7 +73,7 @@ namespace Dalvato.Go.Backend.Api.Controllers
                             throw new InvalidOperationException(Translate(DictionaryConstants.UNEXPECTED_SYSTEM_STATUS));
                     }
 
-                    // The status is read after the toggle, so the log records the new state.
+                    // The status is read after the command, so the log records the new state.
                     UserAction.Instance.Trace(BusinessUser, UserActivityLoggingType.StartStopAcquisitions, "{{{0}}} {1} {{{2}}} {3}",
                                               new StartStopInfo(
                                                   TheSupervisor.Instance.LeanDataAcquisitionStatus.ToString(),

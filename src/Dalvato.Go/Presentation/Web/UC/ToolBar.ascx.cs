@@ -637,15 +637,16 @@ namespace Dalvato.Go.Presentation.Web.UC
         public void ilbButton_LinkButtonClick(object sender, EventArgs e)
         {
             // Both the restart-acquisition button and the edit-while-acquisition-running button go
-            // down this branch. Neither raises ButtonClick. Each posts a start command to the
-            // "tools/start-stop/data-acquisition" endpoint and then reloads the page.
+            // down this branch. Neither raises ButtonClick. The first posts a start command and the
+            // second a stop command to the "tools/start-stop/data-acquisition" endpoint, then the
+            // page is reloaded.
             if (sender == ilbRestartAcquisition || sender == ilbEditPageWhenAcquisitionRunning)
             {
-                // IsStartCommand is true and AcquisitionRestartMinutes is null. Together these ask
-                // for a start with no timed restart value.
+                // IsStartCommand is true for the restart button only, and AcquisitionRestartMinutes
+                // is null: no timed restart value is sent.
                 var dto = new ToolsStartStopCommandDto
                 {
-                    IsStartCommand = true,
+                    IsStartCommand = sender == ilbRestartAcquisition,
                     AcquisitionRestartMinutes = null
                 };
 
