@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using Dalvato.Go.Backend.Api.Mappers;
+using Dalvato.Go.Backend.Api.Mappers.Business.Network;
 using Dalvato.Go.BusinessObjects.Xml;
 using Dalvato.Go.Common;
 using Dalvato.Go.Common.DataTypes;
@@ -70,6 +73,13 @@ namespace Dalvato.Tests
             // hierarchy with the runtime's first periodic pass) and the built-in templates.
             for (int i = 0; i < 50 && !Host.Value.Run(() => TheSupervisor.Instance.GetCurrentHierarchy().Resources.Any(r => r.Coordinates.ToString() == "0.02:00.ALM99999")); i++)
                 System.Threading.Thread.Sleep(200);
+            // A device mapped with its resources asked for carries them.
+            Assert.True(Host.Value.Run(() =>
+            {
+                var device = TheSupervisor.Instance.GetCurrentHierarchy().Devices.Single(d => d.Coordinates.ToString() == "0.02:00");
+                var dto = new CompactDeviceMapper(null, null, new CompactResourceMapper(null)).Map(device, new List<MapperSettings> { new CompactDeviceMapperSettings { MapResources = true } });
+                return dto.Resources?.Count == device.Resources.Count();
+            }));
             Assert.Equal("ok", (string)Call("POST", "lean/alarms/acknowledge", "{\"data\":{\"coordinates\":[\"0.02:00.ALM99999\"]}}")["result"]);
             Assert.Equal("ok", (string)Call("POST", "lean/drivers/clearCache", "{}")["result"]);
             Assert.Equal("TelevisGo", (string)Call("GET", "lean/equipment")["result"].Single(d => (string)d["id"] == "0.02:00")["modelName"]);

@@ -28,9 +28,9 @@ namespace Dalvato.Go.Backend.Api.Mappers.Business.Network
         {
             if (compactResourceMapper != null && settings.MapResources)
             {
-                // The mapped resources are discarded and the settings list is not passed, so
-                // MapResources changes nothing in the output.
-                x.Resources.Select(y => compactResourceMapper.Map(y, null)).ToList();
+                // The resources are mapped with the same settings list, so a resource mapper
+                // setting in it applies to them too.
+                dto.Resources = x.Resources.Select(y => compactResourceMapper.Map(y, settingsList)).ToList();
             }
 
 
