@@ -8,6 +8,9 @@ using System.Text;
 using System.Threading;
 using System.Xml;
 using Dalvato.Go.Backend.Shared;
+using Dalvato.Go.Backend.Shared.Dto.Business.Ews;
+using Dalvato.Go.Constants.Enums;
+using Dalvato.Go.Constants.Enums.Legacy;
 using Dalvato.Go.Ews.Services;
 using Dalvato.Go.Supervisor;
 using EwsSoapHost;
@@ -100,6 +103,16 @@ namespace Dalvato.Tests
             {
                 WebPagesTests.Host.Value.Stop();
             }
+        }
+
+        /// <summary>The value type the Web API gives EWS for a point's or parameter's data value type.</summary>
+        [Fact]
+        public void ATextValueIsTypedStringAndADigitalOneBoolean()
+        {
+            var mapper = Activator.CreateInstance(typeof(Dalvato.Go.Backend.Api.WebApiConfiguration).Assembly.GetType("Dalvato.Go.Backend.Api.Mappers.Ews.EwsMapper"));
+            var map = mapper.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance).Single(m => m.Name == "Map" && m.GetParameters()[0].ParameterType == typeof(DataValueType));
+            Assert.Equal(EwsDataValueType.String, map.Invoke(mapper, new object[] { DataValueType.Alphanumeric, ResourceType.None }));
+            Assert.Equal(EwsDataValueType.Boolean, map.Invoke(mapper, new object[] { DataValueType.Digital, ResourceType.DigitalInput }));
         }
 
         [Fact]

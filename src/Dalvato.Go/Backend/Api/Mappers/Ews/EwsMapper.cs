@@ -278,13 +278,16 @@ namespace Dalvato.Go.Backend.Api.Mappers.Ews
             switch (dataValueType)
             {
                 case DataValueType.Alphanumeric:
-                    return EwsDataValueType.Boolean;
+                    return EwsDataValueType.String;
                 case DataValueType.Decimal:
                     return EwsDataValueType.Double;
                 case DataValueType.Enumeration:
                     return EwsDataValueType.String;
                 case DataValueType.Int:
                     return EwsDataValueType.Integer;
+                case DataValueType.Time:
+                    return EwsDataValueType.Datetime;
+                case DataValueType.Boolean:
                 case DataValueType.Variable:
                     return EwsDataValueType.Boolean;
                 default:
