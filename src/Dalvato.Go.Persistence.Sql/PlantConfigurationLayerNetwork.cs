@@ -483,6 +483,11 @@ namespace Dalvato.Go.Persistence.Sql
 
         _deviceInsertCommand.Prepare();
       }
+      else
+      {
+        // A reused command takes this call's transaction, as in UpdateDevicesUserInformation.
+        _deviceInsertCommand.Transaction = transaction;
+      }
 
       foreach (CompactDevice d in site.Devices)
       {
@@ -536,6 +541,10 @@ namespace Dalvato.Go.Persistence.Sql
         _interfaceInsertCommand.Parameters.Add("@FieldbusSettings", SqlDbType.SmallInt);
 
         _interfaceInsertCommand.Prepare();
+      }
+      else
+      {
+        _interfaceInsertCommand.Transaction = transaction;
       }
 
       foreach (CompactInterface i in site.Interfaces)
@@ -608,6 +617,10 @@ namespace Dalvato.Go.Persistence.Sql
         parameterUserDefinedLowThreshold.Scale = 4;
 
         _resourceInsertCommand.Prepare();
+      }
+      else
+      {
+        _resourceInsertCommand.Transaction = transaction;
       }
 
       foreach (CompactResource t in site.Resources)
