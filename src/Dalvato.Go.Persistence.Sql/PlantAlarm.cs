@@ -517,11 +517,14 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
         }
 
         /// <summary>
-        /// This calls the internal loader without taking ConnectionSynch itself.
+        /// This calls the internal loader under ConnectionSynch.
         /// </summary>
         public void LoadAlarmInstanceStatuses(AlarmInstance instance)
         {
-            InternalLoadAlarmInstanceStatus(instance);
+            lock (ConnectionSynch)
+            {
+                InternalLoadAlarmInstanceStatus(instance);
+            }
         }
 
         /// <summary>
