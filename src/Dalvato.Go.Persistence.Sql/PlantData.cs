@@ -245,23 +245,23 @@ namespace Dalvato.Go.Persistence.Sql
 		}
 
 		/// <summary>
-		/// Takes ConnectionSynch but opens no connection, so the shared connection must already be
-		/// open.
+		/// Takes ConnectionSynch but opens no connection, so the given connection (by default the
+		/// shared one) must already be open.
 		/// </summary>
-		internal HistoricalRecord? GetRecordAt(int id)
+		internal HistoricalRecord? GetRecordAt(int id, SqlConnection connection = null)
 		{
 			lock (ConnectionSynch)
 			try
 			{
 				HistoricalRecord? record = null;
 
-				// The prepared command is reused while it is healthy and bound to the shared
+				// The prepared command is reused while it is healthy and bound to that
 				// connection, and only the ID is rebound.
-				if (!DataHelper.DisposeIfClosed(_loadRecordByIdCommand, this._connection))
+				if (!DataHelper.DisposeIfClosed(_loadRecordByIdCommand, connection ?? this._connection))
 				{
 					_loadRecordByIdCommand = new SqlCommand
 											 {
-												 Connection = this._connection,
+												 Connection = connection ?? this._connection,
 												 CommandType = CommandType.Text,
 												 CommandText = RecordAt
 											 };
@@ -613,7 +613,7 @@ namespace Dalvato.Go.Persistence.Sql
 			// A non-AllResources start record is rebuilt from the base record named by its
 			// LastAllId. If that base cannot be loaded, the start record itself becomes the base.
 			var allResourcesBase =
-				startPoint.Value.Type == HistoricalRecordType.AllResources ? startPoint : GetRecordAt(startPoint.Value.LastAllId);
+				startPoint.Value.Type == HistoricalRecordType.AllResources ? startPoint : GetRecordAt(startPoint.Value.LastAllId, connection);
 
 			if (allResourcesBase == null)
 			{
