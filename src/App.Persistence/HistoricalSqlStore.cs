@@ -156,8 +156,9 @@ namespace App.Persistence
         /// Gets the historical record contained by the table that has an specific id.
         /// </summary>
         /// <param name="id">The record id.</param>
+        /// <param name="conn">SQL connection, already open (by default the shared one).</param>
         /// <returns>The historical record, or <c>null</c>, if not found.</returns>
-        internal HistoricalRecord? GetRecordById(int id)
+        internal HistoricalRecord? GetRecordById(int id, SqlConnection conn = null)
         {
             lock (this.syncRoot)
             try
@@ -165,11 +166,11 @@ namespace App.Persistence
                 #region WRITE PREPARED COMMAND
                 HistoricalRecord? record = null;
                 // The id parameter is set when the command is created and again on each reuse.
-                if (!ValueConverter.IsPrepared(this.selectByIdCommand, this.connection))
+                if (!ValueConverter.IsPrepared(this.selectByIdCommand, conn ?? this.connection))
                 {
                     this.selectByIdCommand = new SqlCommand
                     {
-                        Connection = this.connection,
+                        Connection = conn ?? this.connection,
                         CommandType = CommandType.Text,
                         CommandText = this.SelectByIdQuery
                     };
@@ -828,7 +829,7 @@ namespace App.Persistence
 
             // When the difference record is not a full record, its LastAllId points at the full
             // snapshot it depends on.
-            var lastAll = (diff.Value.Type == HistoricalRecordType.All) ? diff : this.GetRecordById(diff.Value.LastAllId);
+            var lastAll = (diff.Value.Type == HistoricalRecordType.All) ? diff : this.GetRecordById(diff.Value.LastAllId, conn);
             // If that snapshot cannot be read, the difference record itself is used as the base.
             lastAll = lastAll ?? diff.Value;
             var differential = HistoricalCoalescence.CreateSynchronousBased(this.Label, site, lastAll.Value);
@@ -982,7 +983,7 @@ namespace App.Persistence
         /// </summary>
         private IEnumerable<HistoricalRecord> HistoricalRecordsBetween(int start, int end, SqlConnection conn)
         {
-            if (!ValueConverter.IsPrepared(this.rangeCommand, conn))
+            if (!ValueConverter.IsPrepared(this.sinceCommand, conn))
             {
                 this.sinceCommand = new SqlCommand
                 {
