@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using Dalvato.Go.Business.UserActivityLogging;
 using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Xunit;
 
@@ -49,6 +52,25 @@ namespace Dalvato.Tests
                 string page = client.Open(_url + "Computer/Information_General.aspx");
                 Assert.Null(client.Redirected);
                 Assert.Contains("value=\"" + plant + "\"", page);
+            }
+        }
+
+        /// <summary>The activity names the host's user activity log received (kept in the host's domain).</summary>
+        private static readonly List<string> Logged = new List<string>();
+
+        [Fact]
+        public void PollingTheRebootPageForTheServiceLogsNoReboot()
+        {
+            WebPagesTests.Host.Value.Run(() => { UserAction.Instance.Store = e => Logged.Add(e.ActivityName); return 0; });
+            try
+            {
+                using (var client = LoggedIn(false))
+                    Assert.Equal("alive", client.Open(_url + "ComputerReboot.rix?mode=poll", new NameValueCollection()));
+                Assert.DoesNotContain("Reboot", WebPagesTests.Host.Value.Run(() => Logged.ToArray()));
+            }
+            finally
+            {
+                WebPagesTests.Host.Value.Run(() => UserAction.Instance.Store = null);
             }
         }
 

@@ -18,15 +18,15 @@ namespace Dalvato.Go.Presentation.Web.Computer
             // Retrieve the user
             User user = Session["WebUser"] as User;
 
-            // Logging
-            UserAction.Instance.Trace(user, UserActivityLoggingType.Reboot, UserActivityLoggingMessages.Reboot);
-
             if (string.CompareOrdinal(this.Request["mode"] as string, "poll") == 0)
             {
                 Response.Write("alive");
             }
             else
             {
+                // Logging
+                UserAction.Instance.Trace(user, UserActivityLoggingType.Reboot, UserActivityLoggingMessages.Reboot);
+
                 // Retrieve the user name
                 string userName = user != null ? user.Name : null;
                 if (string.IsNullOrEmpty(userName))
