@@ -618,11 +618,15 @@ namespace Dalvato.Go.Business.Parameters
             // Wait for the write operation event for several seconds before overriding.
             var totalWaitValue = GenericSettings.DeviceParameterActionMaximumTimeout;
 
-            // On timeout the results are gathered anyway from whatever state the parameters hold;
-            // setting the event has no further effect.
+            // On timeout the parameters the device has not answered for are marked failed; setting
+            // the event has no further effect.
             if (!finished.WaitOne(totalWaitValue, false))
             {
                 finished.Set();
+                foreach (var p in parameterValues.Keys.Where(k => k.State == DeviceParameterInstanceState.Writing))
+                {
+                    p.WritingTerminated(false);
+                }
             }
 
             DataAcquisition.WritingTerminated -= onWritingTerminated;
