@@ -511,9 +511,10 @@ namespace Dalvato.Go.Supervisor
             }
 
             WriteValuesRequest request = GenericSerializerXml.Deserialize<WriteValuesRequest>(xml, null);
+            bool written = true;
             foreach (ValueWriting parameter in request.Writings)
-                parameter.WriteOn(TheSupervisor.Instance.GetCurrentHierarchy(), request.CultureInfo);
-            return true;
+                written &= parameter.WriteOn(TheSupervisor.Instance.GetCurrentHierarchy(), request.CultureInfo);
+            return written;
         }
     }
 }

@@ -352,15 +352,14 @@ namespace Dalvato.Go.Business.Services.Algorithms
         #region Behaviour
         protected override FeedbackChunk BuildNextChunk()
         {
-            // Each writing is run in order with the request's culture. The return value of WriteOn
-            // is ignored, so the response is "yes" even when writes fail.
+            // Each writing is run in order with the request's culture, even after one has failed.
+            var written = true;
             foreach (var valueWriting in Request.Writings)
             {
-                valueWriting.WriteOn(Site,Request.CultureInfo);
+                written &= valueWriting.WriteOn(Site,Request.CultureInfo);
             }
-            // The response is the fixed text "yes" in one final chunk, whatever the outcome of the
-            // writes.
-            return new FeedbackChunk { Data = "yes", IsLastChunk = true};
+            // The response is "yes" in one final chunk when every writing succeeded, else "no".
+            return new FeedbackChunk { Data = written ? "yes" : "no", IsLastChunk = true};
         }
 
         protected override void StopAndClearRunningProcesses()
