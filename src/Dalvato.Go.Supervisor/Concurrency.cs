@@ -139,10 +139,10 @@ namespace Dalvato.Go.Supervisor
                 {
                     Translator errorTranslator = null;
 
-                    // Both flags may be set together; the locked-by-others case is reported first
+                    // Both flags may be set together; the missing permission is reported first
                     // and returns immediately.
-                    if ((result & BusinessFunctionAccessingResult.FunctionIsLockedByOtherActors) ==
-                        BusinessFunctionAccessingResult.FunctionIsLockedByOtherActors)
+                    if ((result & BusinessFunctionAccessingResult.PermissionDenied) ==
+                        BusinessFunctionAccessingResult.PermissionDenied)
                     {
                         errorTranslator = new Translator(culture =>
                         {
@@ -154,8 +154,8 @@ namespace Dalvato.Go.Supervisor
                         return ActionResult.Error(errorTranslator);
                     }
                     
-                    if ((result & BusinessFunctionAccessingResult.UserIsLockedByOtherFunctions) ==
-                        BusinessFunctionAccessingResult.UserIsLockedByOtherFunctions)
+                    if ((result & BusinessFunctionAccessingResult.FunctionIsLockedByOtherActors) ==
+                        BusinessFunctionAccessingResult.FunctionIsLockedByOtherActors)
                     {
                         errorTranslator = new Translator(culture =>
                                         {

@@ -589,12 +589,12 @@ namespace Dalvato.Go.Supervisor
                 // Assumes every device in the equipment has a runtime entry in the register.
                 LeanDeviceRuntimeInfo runtimeInfo = Runtime.Register[deviceCoordinates];
 
-                // Enable/disable maintenance mode
-                runtimeInfo.MaintenanceModeExpiration = state ? actualExpiration : (DateTime?)null;
-
-                // Read after the assignment, so this reflects the new state rather than the prior
+                // Read before the assignment, so this reflects the prior state rather than the new
                 // one.
                 wasAlreadyInMaintenanceMode |= runtimeInfo.IsInMaintenanceMode;
+
+                // Enable/disable maintenance mode
+                runtimeInfo.MaintenanceModeExpiration = state ? actualExpiration : (DateTime?)null;
 
                 var interfaceName = Runtime.Equipment[device.Coordinates.InterfaceCoordinates]?.Name ?? deviceCoordinates.InterfaceCoordinates.ToString();
                 var deviceName = device.Template.ComputedName;

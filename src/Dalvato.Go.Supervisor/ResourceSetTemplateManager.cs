@@ -206,12 +206,12 @@ namespace Dalvato.Go.Supervisor
             {
                 Tracer.Trace(TraceLevel.Debug, "[LoadTemplateList] Parsing file: " + file.Name + ".");
 
-                // Reading the file is outside the try, so an unreadable file stops the whole scan
-                // instead of being skipped.
-                var fileContentAsString = File.ReadAllText(file.FullName);
-
                 try
                 {
+                    // Reading the file is inside the try, so an unreadable file is skipped instead of
+                    // stopping the whole scan.
+                    var fileContentAsString = File.ReadAllText(file.FullName);
+
                     var parsedTemplateFromFile = newSerializer.DeserializeSingleTemplate(file.Name, fileContentAsString);
 
                     Tracer.Trace(TraceLevel.Debug, string.Format("{0} File parsed with name: {1} and index: {2}.", TagLoadTemplateList, parsedTemplateFromFile.TemplateName, parsedTemplateFromFile.TemplateIndex));

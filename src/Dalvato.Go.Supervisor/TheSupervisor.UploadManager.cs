@@ -67,9 +67,10 @@ namespace Dalvato.Go.Supervisor
                 true,
                 () =>
             {
-                // Once the task finishes, this overwrites whatever result the verification left,
-                // so the detailed outcome is visible only until the completion callback runs.
-                _applicationUploadStatus = PackageUploadStatus.None;
+                // Once the task finishes, a status still at the first step (the verification stopped
+                // before it reached an outcome) is cleared; any outcome stays for the pollers.
+                if (_applicationUploadStatus == PackageUploadStatus.VerifyingPackageSignature)
+                    _applicationUploadStatus = PackageUploadStatus.None;
             }).Execute();
 
             return true;
@@ -98,7 +99,8 @@ namespace Dalvato.Go.Supervisor
                 true,
                 () =>
                 {
-                    _toolsUploadStatus = PackageUploadStatus.None;
+                    if (_toolsUploadStatus == PackageUploadStatus.VerifyingPackageSignature)
+                        _toolsUploadStatus = PackageUploadStatus.None;
                 }).Execute();
 
             return true;

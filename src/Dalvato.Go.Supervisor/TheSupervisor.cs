@@ -1315,8 +1315,8 @@ namespace Dalvato.Go.Supervisor {
 			}
 
 			// A fallback is searched only when the window is positive and some projected resource
-			// is offline or invalid. Coalescences are reversed, and the last match in that order
-			// is kept as the fallback, so its value must be Actual and Valid.
+			// is offline or invalid. Coalescences are reversed, and the first match in that order,
+			// the most recent, is kept as the fallback, so its value must be Actual and Valid.
 			if ((TimeSpan) Database.FlashReportFallBackWindow > TimeSpan.Zero) {
 				var fallbackResources = profile.Project(hierarchy).Resources
 					.Where(r => (r.CurrentValue != null) && ((r.CurrentValue.External != DeviceStatus.Online) || (r.CurrentValue.DataAcquisitionStatus != ValueStatus.Valid)))
@@ -1354,6 +1354,7 @@ namespace Dalvato.Go.Supervisor {
 
 							if ((value.Historical == HistoricalStatus.Present) && (value.Internal == ValueStatus.Valid)) {
 								fallback = value;
+								break;
 							}
 						}
 

@@ -34,6 +34,26 @@ namespace Dalvato.Tests
             return (status, body);
         }
 
+        /// <summary>A user asking for the user management that another user holds is told who holds it.</summary>
+        [Fact]
+        public void AUserAskingForAFunctionAnotherHoldsIsToldWhoHoldsIt()
+        {
+            string holder = Host.Value.AddUser("secret", PermissionIds.UserManagement), other = Host.Value.AddUser("secret", PermissionIds.UserManagement);
+            string holderToken = (string)JObject.Parse(Token(holder, "secret"))["access_token"], otherToken = (string)JObject.Parse(Token(other, "secret"))["access_token"];
+            Assert.Equal("granted", WebApiTests.Call(Host.Value.ApiUrl() + "users/all", "GET", holderToken, null, null).headers["business-function-status"]);
+            try
+            {
+                WebHeaderCollection headers = WebApiTests.Call(Host.Value.ApiUrl() + "users/all", "GET", otherToken, null, null).headers;
+                Assert.Equal("denied", headers["business-function-status"]);
+                Assert.Contains(holder, headers["business-function-message"]);
+            }
+            finally
+            {
+                // An action outside any business function frees the holder's.
+                WebApiTests.Call(Host.Value.ApiUrl() + "lean/workbench", "PATCH", holderToken, null, null);
+            }
+        }
+
         /// <summary>One call each to the controller groups no other test calls for a result (session, sys-status and
         /// workbench: WebApiTests; EWS: EwsTests; alarms, commands and RVD: the pages' tests), as a user whose group grants them.</summary>
         [Fact]

@@ -46,6 +46,20 @@ namespace Dalvato.Tests
                 Assert.True(TheSupervisor.Instance.Lean.AddNewNetwork(settings, FieldBusCommunicationSettings.ModbusTcpAdapter, out InterfaceCoordinates _).Success);
             }
 
+            /// <summary>Maintenance set twice on the supervisor's own device, then off: whether each setting found it in maintenance already.</summary>
+            public (bool first, bool second) MaintenanceTwice()
+            {
+                var device = new[] { DeviceCoordinates.SystemDeviceCoordinates };
+                try
+                {
+                    return (TheSupervisor.Instance.Lean.SetMaintenanceMode(device, true, System.DateTime.UtcNow.AddHours(1)), TheSupervisor.Instance.Lean.SetMaintenanceMode(device, true, System.DateTime.UtcNow.AddHours(1)));
+                }
+                finally
+                {
+                    TheSupervisor.Instance.Lean.SetMaintenanceMode(device, false);
+                }
+            }
+
             /// <summary>The grid row ids of the networks of the supervisor's current site.</summary>
             public string[] SiteNetworks() => ((IGeneralHierarchy)TheSupervisor.Instance.GetCurrentHierarchy()).Networks.Select(n => "id=\"ifc" + n.Coordinates.Id + "\"").ToArray();
         }
@@ -171,6 +185,13 @@ namespace Dalvato.Tests
                 Assert.Null(client.Redirected);
                 Assert.All(Host.Value.SiteNetworks(), network => Assert.Contains(network, page));
             }
+        }
+
+        /// <summary>Putting a device into maintenance says whether it was in maintenance before.</summary>
+        [Fact]
+        public void MaintenanceSaysWhetherTheDeviceWasInItAlready()
+        {
+            Assert.Equal((false, true), Host.Value.MaintenanceTwice());
         }
 
         [Fact]

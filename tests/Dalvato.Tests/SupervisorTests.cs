@@ -1,9 +1,12 @@
 using System;
+using System.IO;
 using System.Threading;
+using Dalvato.Go.Backend.Shared.Dto.Enums;
 using Dalvato.Go.Business.Lean;
 using Dalvato.Go.Business.ResourceSetTemplate;
 using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.BusinessObjects.Ids;
+using Dalvato.Go.Common;
 using Dalvato.Go.Constants;
 using Dalvato.Go.Constants.Enums;
 using Dalvato.Go.Supervisor;
@@ -58,6 +61,48 @@ namespace Dalvato.Tests
             const string content = "<resourceSetTemplate name=\"Rack\"><resource id=\"ALM00001\"><description /><alarmDelay>soon</alarmDelay><color /><onLine>true</onLine></resource></resourceSetTemplate>";
             var error = Assert.Throws<ResourceSetTemplateFileContentFormatException>(() => new ResourceSetTemplateSerializer().DeserializeSingleTemplate("1_Rack.xml", content));
             Assert.Equal(("alarmDelay", "soon", ResourceSetTemplateFileContentFormatException.ErrorType.ElementValueIsNotAnInt), (error.TagOrAttributeName, error.TagOrAtttributeValue, error.Type));
+        }
+
+        /// <summary>A template file held open by another program is left out of the scan; a template saved meanwhile still loads.</summary>
+        [Fact]
+        public void ATemplateFileHeldOpenIsLeftOutOfTheScan()
+        {
+            string held = Path.Combine(Directory.CreateDirectory(Paths.ResourceSetTemplateFolder).FullName, "999_Held.xml");
+            var template = new ResourceSetTemplate { TemplateName = "Scan" + Guid.NewGuid().ToString("N") };
+            try
+            {
+                using (new FileStream(held, FileMode.Create, FileAccess.ReadWrite, FileShare.None))
+                {
+                    ResourceSetTemplateManager.Instance.SaveTemplate(template);
+                    Assert.Contains(ResourceSetTemplateManager.Instance.TemplateList, t => t.TemplateName == template.TemplateName);
+                }
+            }
+            finally
+            {
+                File.Delete(held);
+                ResourceSetTemplateManager.Instance.RemoveAndDeleteTemplate(template.TemplateIndex);
+            }
+        }
+
+        /// <summary>A tools package that is no signed file ends its verification as an invalid signature, and the poller reads that.</summary>
+        [Fact]
+        public void AToolsPackageVerificationKeepsItsOutcomeForThePoller()
+        {
+            string package = Path.GetTempFileName();
+            File.WriteAllText(package, "no package");
+            try
+            {
+                var manager = new UploadManager(null);
+                Assert.True(manager.BeginToolsPackageVerification(package));
+                for (int i = 0; i < 50 && manager.ToolsUploadStatus != PackageUploadStatus.InvalidPackageSignature; i++)
+                    Thread.Sleep(100);
+                Thread.Sleep(200);
+                Assert.Equal(PackageUploadStatus.InvalidPackageSignature, manager.ToolsUploadStatus);
+            }
+            finally
+            {
+                File.Delete(package);
+            }
         }
 
         /// <summary>A missed scan on a Modbus-only interface, at an address no Modbus device can have, keeps the setting it tried.</summary>
