@@ -180,9 +180,9 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
                     }
                 }
                 // Each access coordinate nested in a create-value operator becomes a one-item
-                // condition appended to the list, so the loop below resolves it like any top-level
-                // reference. For a program property this appends to the program's own
-                // ConditionList, so the extra conditions stay on the program after the check.
+                // condition appended to a copy of the list, so the loop below resolves it like any
+                // top-level reference while a program's own ConditionList stays as it was.
+                conditionList = new List<ECondition>(conditionList);
                 conditionList.AddRange(conditionClonedList);
 
                 foreach (ECondition eCondition in conditionList)
