@@ -747,7 +747,7 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
                 case CaptionPosition.Top:
                     if (imageSize.Width >= captionSize.Width)
                     {
-                        captionPosition = new Point(itc2Position.X, itc2Position.Y );
+                        captionPosition = new Point(itc2Position.X, itc2Position.Y - captionSize.Height);
                     }
                     else
                     {
@@ -762,7 +762,7 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
                 case CaptionPosition.Bottom:
                     if (imageSize.Width >= captionSize.Width)
                     {
-                        captionPosition = new Point(itc2Position.X, itc2Position.Y - captionSize.Height);
+                        captionPosition = new Point(itc2Position.X, itc2Position.Y);
                     }
                     else
                     {
