@@ -737,6 +737,7 @@ namespace Dalvato.Tools.LayoutDesigner
 				for (var i = 0; i < nodeList.Count; i++)
 				{
 					var xNode = inputXmlNode.ChildNodes[i];
+					var addedAt = inputTreeNode.Nodes.Count;
 
 					if (xNode.Name.Equals("controllerTemplates") ||
 						xNode.Name.Equals("settings") ||
@@ -750,10 +751,9 @@ namespace Dalvato.Tools.LayoutDesigner
 						SetNodeWithAttribute(xNode, inputTreeNode, "description");
 					}
 
-					// Same index pairing as in the configuration loader: "controllerTemplate" adds
-					// one node per non-empty description attribute, so zero or several break the
-					// one-to-one match with the XML children.
-					var particolarTreeNode = inputTreeNode.Nodes[i];
+					// The child's own node is the first one it added; a "controllerTemplate" without a
+					// description adds none, so its children go under this node.
+					var particolarTreeNode = addedAt < inputTreeNode.Nodes.Count ? inputTreeNode.Nodes[addedAt] : inputTreeNode;
 					LoadControllerTemplates(xNode, particolarTreeNode);
 				}
 			}
@@ -775,6 +775,7 @@ namespace Dalvato.Tools.LayoutDesigner
 				for (var i = 0; i < nodeList.Count; i++)
 				{
 					var xNode = inputXmlNode.ChildNodes[i];
+					var addedAt = inputTreeNode.Nodes.Count;
 					if (xNode.Name.Equals("networkNamingRules") ||
 						xNode.Name.Equals("settings") ||
 						xNode.Name.Equals("controllerTemplateSetting"))
@@ -806,10 +807,10 @@ namespace Dalvato.Tools.LayoutDesigner
 						SetNodeWithAttribute(xNode.ParentNode, inputTreeNode, "address");
 					}
 
-					// The "controllerTemplateSettings" branch adds its own node plus up to two
-					// attribute nodes, so after it the tree index no longer lines up with the XML
-					// child index.
-					var particolarTreeNode = inputTreeNode.Nodes[i];
+					// The child's own node is the first one it added ("controllerTemplateSettings" adds
+					// up to two attribute nodes after its own); a child that added none, such as a
+					// rule without a description, has its children go under this node.
+					var particolarTreeNode = addedAt < inputTreeNode.Nodes.Count ? inputTreeNode.Nodes[addedAt] : inputTreeNode;
 					LoadNetworkNaming(xNode, particolarTreeNode);
 				}
 			}

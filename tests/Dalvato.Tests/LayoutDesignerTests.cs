@@ -4,8 +4,11 @@ using System.ComponentModel.Design.Serialization;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using Dalvato.Go.BusinessObjects.Xml;
+using Dalvato.Tools.LayoutDesigner;
 using Dalvato.Tools.LayoutDesigner.EnvironmentHost;
 using Dalvato.Tools.LayoutDesigner.Hosting;
 using Dalvato.Tools.LayoutDesigner.LayoutServices;
@@ -72,6 +75,54 @@ public class LayoutDesignerTests
         Assert.Equal(CaptionPosition.Top, read.Widgets[1].Caption.Position);
         surface.Dispose();
         reopened.Dispose();
+    }
+
+    // The stored position is the picture's: the control starts a border up and left of it, and a caption's height higher
+    // when the caption is above; here the picture is wider than the caption.
+    [Fact]
+    public void An_image_text_widget_is_placed_a_caption_higher_only_when_its_caption_is_above()
+    {
+        var surface = new LayoutDesignSurface();
+        surface.InitService(typeof(INameCreationService), new LayoutNameCreationService());
+        surface.CreateRootComponent(typeof(Form), new Size(800, 480), new BasicLayoutXMLLoader(typeof(Form)));
+        var manager = new ImportExportManager(surface);
+        byte[] picture = Dalvato.Go.Constants.LayoutHelper.SerializeImageToBytes(new Bitmap(60, 40));
+        foreach (var (position, top) in new[] { (CaptionPosition.Top, 28), (CaptionPosition.Bottom, 48) })
+        {
+            var widget = new Widget
+            {
+                Position = "106;50", Size = "60;40", Caption = new Caption { Text = "Pump", Position = position, Size = "40;20", Font = { Family = "Arial", Size = "9" } },
+                Specific = new WidgetType { Item = new Dalvato.Go.BusinessObjects.Xml.Image { Format = { BorderWidth = "2" }, Picture = { Binary = picture } } }
+            };
+            Assert.Equal(new Point(104, top), manager.ConvertWidget2ImageTextPattern(widget).Location);
+        }
+        surface.Dispose();
+    }
+
+    // A naming rule or template without a description adds no node of its own: its children go to the parent's node.
+    [Fact]
+    public void A_rule_or_template_without_a_description_leaves_the_next_one_its_own_children()
+    {
+        var xml = new XmlDocument();
+        xml.LoadXml("<networkNamingRulesExport><networkNamingRules>" +
+            "<networkNamingRule><networkNamingRuleSetting alias=\"Fan\" address=\"1.2\" /></networkNamingRule>" +
+            "<networkNamingRule description=\"Boiler\"><networkNamingRuleSetting alias=\"Pump\" address=\"1.1\"><controllerTemplateSettings>" +
+            "<controllerTemplateSetting id=\"2\" alias=\"Flow\" /></controllerTemplateSettings></networkNamingRuleSetting></networkNamingRule>" +
+            "</networkNamingRules></networkNamingRulesExport>");
+        var rules = new TreeNode();
+        typeof(TreeViewManager).GetMethod("LoadNetworkNaming", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { xml.DocumentElement, rules });
+        Assert.Equal(new[] { "networkNamingRuleSetting", "[description]<Boiler> " }, rules.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+        TreeNode setting = rules.Nodes[0].Nodes[1].Nodes[0];
+        Assert.Equal(new[] { "controllerTemplateSettings", "[alias]<Pump> ", "[address]<1.1> " }, setting.Nodes.Cast<TreeNode>().Select(n => n.Text));
+        Assert.Equal(new[] { "[id]<2> ", "[alias]<Flow> " }, setting.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+
+        xml.LoadXml("<controllerTemplatesExport><controllerTemplates><controllerTemplate><settings /></controllerTemplate>" +
+            "<controllerTemplate description=\"Boiler\"><settings><controllerTemplateSetting id=\"2\" alias=\"Flow\" /></settings></controllerTemplate>" +
+            "</controllerTemplates></controllerTemplatesExport>");
+        var templates = new TreeNode();
+        typeof(TreeViewManager).GetMethod("LoadControllerTemplates", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { xml.DocumentElement, templates });
+        Assert.Equal(new[] { "settings", "[description]<Boiler> " }, templates.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+        Assert.Equal("controllerTemplateSetting", templates.Nodes[0].Nodes[1].Nodes[0].Nodes[0].Text);
     }
 
     [Fact]
