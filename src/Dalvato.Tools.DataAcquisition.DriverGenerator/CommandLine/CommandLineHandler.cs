@@ -16,8 +16,8 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.CommandLine
             if (args.Length == 4 && args[0] == "/compile" && args[2] == "/outFile")
             {
                 String inFile = args[1];
-                // The fourth argument names a file whose contents are the output path; the
-                // argument itself is not the path.
+                // The fourth argument names a file whose contents are the XML options of the
+                // compilation; the argument itself is not them.
                 String outFile = File.ReadAllText(args[3]);
                 result = DllExport.StartCompilation(inFile, outFile);
             }
