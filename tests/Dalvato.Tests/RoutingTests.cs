@@ -112,11 +112,14 @@ namespace Dalvato.Tests
                 try
                 {
                     Router router = EmailRouter(sink);
+                    // The aborted send has ended once it reports its completion (which follows IsSending turning false).
+                    var abortedSendCompleted = new System.Threading.ManualResetEventSlim();
+                    router.SendingCompleted += (sender, e) => abortedSendCompleted.Set();
                     Assert.True(UIData.SetField("Server port", ((IPEndPoint)silentServer.LocalEndpoint).Port.ToString(), router.ConfigurationData));
                     Assert.True(router.Send(new Message(0, "ops@plant.example", "Alarm", "Pump 3 stopped"), new IConnection[] { new LocalConnection() }));
                     System.Threading.Thread.Sleep(1000);
                     router.AbortSending();
-                    for (int i = 0; i < 50 && router.IsSending; i++) System.Threading.Thread.Sleep(100);
+                    Assert.True(abortedSendCompleted.Wait(5000));
 
                     Assert.True(UIData.SetField("Server port", sink.Port.ToString(), router.ConfigurationData));
                     Assert.True(router.Send(new Message(0, "ops@plant.example", "Alarm", "Pump 4 stopped"), new IConnection[] { new LocalConnection() }, true), router.Tracer.ToString());
