@@ -235,7 +235,18 @@ namespace AlarmPersistence
             {
                shouldContinue = false;
                if (transaction != null)
+               {
                   transaction.Rollback();
+                  // The rollback drops every row this attempt wrote, so the site and the children it
+                  // marked clean are marked dirty again, and the next attempt writes them anew.
+                  site.PersistenceState.Stain();
+                  foreach (CompactInterface iface in site.Interfaces)
+                     iface.PersistenceState.Stain();
+                  foreach (CompactDevice device in site.Devices)
+                     device.PersistenceState.Stain();
+                  foreach (CompactResource resource in site.Resources)
+                     resource.PersistenceState.Stain();
+               }
                DebugHelper.Break(x);
 
                // Short pause before the next attempt, so a failure that keeps recurring does not

@@ -119,7 +119,16 @@ namespace Dalvato.Go.Persistence.Sql
         {
           success = false;
 
-          if (transaction != null) transaction.Rollback();
+          if (transaction != null)
+          {
+            transaction.Rollback();
+            // The rollback drops every row this attempt wrote, so the site and the children it
+            // marked clean are marked dirty again, and the next attempt writes them anew.
+            site.PersistenceState.Stain();
+            foreach (CompactInterface i in site.Interfaces) i.PersistenceState.Stain();
+            foreach (CompactDevice d in site.Devices) d.PersistenceState.Stain();
+            foreach (CompactResource t in site.Resources) t.PersistenceState.Stain();
+          }
 
           DebugHelper.Break(ex);
           Thread.Sleep(100);
