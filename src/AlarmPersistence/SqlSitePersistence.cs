@@ -609,8 +609,8 @@ namespace AlarmPersistence
       void SaveDevices(ILogicalSpace<CompactInterface, CompactDevice, CompactResource> site, SqlTransaction transaction)
       {
          // SqlHelper.DisposeCommand decides whether the cached command is rebuilt. Only a false
-         // result sets up the connection, the transaction and a fresh Prepare, so a reused command
-         // keeps the transaction it was built with.
+         // result sets up the connection and a fresh Prepare; a reused command takes this call's
+         // transaction.
          if (!SqlHelper.DisposeCommand(_insertDeviceCommand))
          {
             _insertDeviceCommand = new SqlCommand();
@@ -635,6 +635,10 @@ namespace AlarmPersistence
             _insertDeviceCommand.Parameters.Add("@UserDefinedIsPreferred", SqlDbType.Bit);
 
             _insertDeviceCommand.Prepare();
+         }
+         else
+         {
+            _insertDeviceCommand.Transaction = transaction;
          }
 
          foreach (CompactDevice device in site.Devices)
@@ -686,6 +690,10 @@ namespace AlarmPersistence
             _insertInterfaceCommand.Parameters.Add("@FieldbusSettings", SqlDbType.SmallInt);
 
             _insertInterfaceCommand.Prepare();
+         }
+         else
+         {
+            _insertInterfaceCommand.Transaction = transaction;
          }
 
          foreach (CompactInterface iface in site.Interfaces)
@@ -741,6 +749,10 @@ namespace AlarmPersistence
             _insertDataResourceCommand.Parameters.Add("@UserDefinedAlarmDelay", SqlDbType.Int);
             _insertDataResourceCommand.Parameters.Add("@UserDefinedIsPreferred", SqlDbType.Bit);
             _insertDataResourceCommand.Prepare();
+         }
+         else
+         {
+            _insertDataResourceCommand.Transaction = transaction;
          }
 
          foreach (CompactResource resource in site.Resources)
