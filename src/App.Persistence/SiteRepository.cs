@@ -198,6 +198,12 @@ namespace App.Persistence
                     if (transaction != null)
                     {
                         transaction.Rollback();
+                        // The rollback drops every row this attempt wrote, so the site and the children it
+                        // marked clean are marked dirty again, and the next attempt writes them anew.
+                        site.PersistenceState.Stain();
+                        foreach (CompactInterface iface in site.Interfaces) iface.PersistenceState.Stain();
+                        foreach (CompactDevice device in site.Devices) device.PersistenceState.Stain();
+                        foreach (CompactResource resource in site.Resources) resource.PersistenceState.Stain();
                     }
 
                     // Wait for a few moments before retrying to get a chance for other threads to access the database
