@@ -114,5 +114,18 @@ namespace Dalvato.Tests
 
             Assert.Equal(new[] { "1.00:01.INP40000" }, tree.CheckedTelevisItems.Select(t => t.Id).ToArray());
         }
+
+        [Fact]
+        public void SavingKeepsTheDevicesCustomNames()
+        {
+            var network = new Dalvato.Go.BusinessObjects.ModbusTcpConfigurator.TelevisGoModbusTcpNetwork();
+            network.ModbusDevices.Add(new Dalvato.Go.BusinessObjects.ModbusTcpConfigurator.ModbusDevice { Address = 3, Name = "Modbus Device 3" });
+            var control = new ModbusInterfaceControl();
+            control.LoadData(network, new List<Dalvato.Go.BusinessObjects.ModbusTcpConfigurator.DeviceLogicalName> { new Dalvato.Go.BusinessObjects.ModbusTcpConfigurator.DeviceLogicalName { Address = 3, Name = "Boiler" } });
+
+            control.GetData(out var names);
+
+            Assert.Equal(new[] { "3:Boiler" }, names.Select(n => n.Address + ":" + n.Name).ToArray());
+        }
     }
 }

@@ -203,6 +203,8 @@ namespace Dalvato.Tools.ModbusTcpConfigurator.Controls
                     continue;
 
                 tgmtn.ModbusDevices.Add(deviceControl.GetData());
+                if (deviceControl.HasCustomName)
+                    customNames.Add(new DeviceLogicalName { Address = deviceControl.Address, Name = deviceControl.GetCustomName() });
             }
             return tgmtn;
         }
