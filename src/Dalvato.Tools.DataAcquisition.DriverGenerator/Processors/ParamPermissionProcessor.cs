@@ -255,7 +255,7 @@ namespace Dalvato.Tools.DataAcquisition.DriverGenerator.Processors
                 case DAMCATEGORY_SP:
                     return PERMISSION_SP;
                 case DAMCATEGORY_VD:
-                    return PERMISSION_TA;
+                    return PERMISSION_VD;
                 case DAMCATEGORY_TA:
                     return PERMISSION_UNKNOWN;
                 default:
