@@ -41,5 +41,13 @@ namespace Dalvato.Tests
 
             Assert.Null(hourly.CalculatePreviousExecutionTo(new DateTime(2024, 1, 1, 2, 30, 0)));
         }
+
+        [Fact]
+        public void AnAnnualScheduleKeepsItsFirstAndLastDayOfTheYear()
+        {
+            var annual = new AnnualSchedule(new Date(2024, 1, 1), null, new Time(6, 0), new[] { 1, 366 });
+
+            Assert.Equal(new[] { 1, 366 }, annual.AllowedDays.ToList());
+        }
     }
 }

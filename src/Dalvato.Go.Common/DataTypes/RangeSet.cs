@@ -313,9 +313,8 @@ namespace Dalvato.Go.Common.DataTypes
         }
 
         /// <summary>
-        /// Drops every value greater than 'to'. Ranges that start at or after 'to' are removed,
-        /// except a single range whose Min equals 'to'. A range containing 'to' has its Max cut in
-        /// place.
+        /// Drops every value greater than 'to'. Ranges that start after 'to' are removed. A range
+        /// containing 'to' has its Max cut in place.
         /// </summary>
         public void TrimEnd(T to)
         {
@@ -324,10 +323,8 @@ namespace Dalvato.Go.Common.DataTypes
 
             foreach (Range<T> range in RangeList)
             {
-                // A Singleton equal to 'to' is removed even though 'to' would be kept.
                 switch (FindRelationship(to, range))
                 {
-                    case ElementRangeRelationship.Singleton: //rimuovi poichè tutti i valori sono esclusi dai valori di'range'
                     case ElementRangeRelationship.Before: //rimuovi poichè li contiene tutti
                         trimList1.Add(range);
                         break;
@@ -336,6 +333,7 @@ namespace Dalvato.Go.Common.DataTypes
                     case ElementRangeRelationship.Ends:   //ok non cambia nulla dato che coincideno gli indici finali
                         trimList2 = range;
                         break;
+                    case ElementRangeRelationship.Singleton: //non fare nulla poiché 'to' è il solo valore e resta
                     case ElementRangeRelationship.After: //non fare nulla poiché il range è minore di to 
                         break;
                     default:
@@ -351,8 +349,8 @@ namespace Dalvato.Go.Common.DataTypes
         }
 
         /// <summary>
-        /// Mirror of TrimEnd: drops values below 'from', removing Singleton and earlier ranges and
-        /// cutting Min in place.
+        /// Mirror of TrimEnd: drops values below 'from', removing earlier ranges and cutting Min in
+        /// place.
         /// </summary>
         public void TrimStart(T from)
         {
@@ -363,7 +361,6 @@ namespace Dalvato.Go.Common.DataTypes
             {
                 switch (FindRelationship(from, range))
                 {
-                    case ElementRangeRelationship.Singleton: //rimuovi poichè tutti i valori sono esclusi dai valori di'range'
                     case ElementRangeRelationship.After: //rimuovi poichè li contiene tutti
                         trimList1.Add(range);
                         break;
@@ -372,6 +369,7 @@ namespace Dalvato.Go.Common.DataTypes
                     case ElementRangeRelationship.Ends:
                         trimList2 = range;
                         break;
+                    case ElementRangeRelationship.Singleton: //non fare nulla poiché 'from' è il solo valore e resta
                     case ElementRangeRelationship.Before: //non fare nulla poiché il range è maggiore di from 
                         break;
                     default:
