@@ -68,5 +68,15 @@ namespace Dalvato.Tests
             Assert.True(loaded.AutoAcquisitionBody.Resources[2].ExistenceCondition.Solve(workspace));
             Assert.IsType<RpnOperatorAnd>(loaded.AutoAcquisitionBody.Resources[1].ExistenceCondition.Expression.Last());
         }
+
+        [Fact]
+        public void AGasPressureAboveItsTableGivesTheHighestTemperatureInHundredths()
+        {
+            var stack = new RpnItemStack();
+            stack.Push(Number(50000));
+
+            Assert.True(new RpnOperatorEWCM900Table(EWCM9000Tables.R717 | EWCM9000Tables.ToCelsius).Solve(stack, new EWorkspace(null)));
+            Assert.Equal(88m, (decimal)stack.PopValue().GetValue());
+        }
     }
 }

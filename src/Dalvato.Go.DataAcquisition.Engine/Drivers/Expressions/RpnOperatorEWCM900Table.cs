@@ -260,23 +260,23 @@ namespace Dalvato.Go.DataAcquisition.Engine.Drivers.Expressions
             // TEMPERATURE_TABLE element for element.
             byte len = (byte)table.Length;
 
-            if (value < table[0])
+            // The pressure is unsigned, so the range checks read it as such. A pressure below the
+            // first table entry maps to the first temperature, and one above the last entry maps
+            // to the last, in hundredths as the interpolated results are.
+            if ((ushort)value < table[0])
             {
-                // A pressure below the first table entry maps to the last temperature, and one
-                // above the last entry maps to the first; these two branches stay as written
-                // because changing them alters results for out-of-range readings.
-                rv = TEMPERATURE_TABLE[len - 1];
+                rv = (short)(TEMPERATURE_TABLE[0] * 100);
             }
-            else if (value > table[len - 1])
+            else if ((ushort)value > table[len - 1])
             {
-                rv = TEMPERATURE_TABLE[0];
+                rv = (short)(TEMPERATURE_TABLE[len - 1] * 100);
             }
             else
             {
                 unchecked
                 {
-                    // After the range checks a set sign bit means the value lies above the
-                    // unsigned table range, so it is clamped to 0x7FFF before the table search.
+                    // After the range checks a set sign bit means a pressure above 0x7FFF within
+                    // the table range, so it is clamped to 0x7FFF before the table search.
                     if ((value & (1 << 15)) != 0)
                     {
                         value = 0x7FFF;
