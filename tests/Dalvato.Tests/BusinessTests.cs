@@ -6,13 +6,19 @@ using System.Linq;
 using Dalvato.Go.Business;
 using Dalvato.Go.Business.Data.Historical;
 using Dalvato.Go.Business.Data.Historical.Reports;
+using Dalvato.Go.Business.Data.Serializers;
 using Dalvato.Go.Business.Filters.Adaptive;
 using Dalvato.Go.Business.Functions;
 using Dalvato.Go.Business.Lean;
+using Dalvato.Go.Business.Network;
+using Dalvato.Go.Business.Network.Physical;
 using Dalvato.Go.Business.Permissions;
+using Dalvato.Go.Business.Services.DataTransfer;
 using Dalvato.Go.Business.UserActivityLogging;
 using Dalvato.Go.Business.Users;
+using Dalvato.Go.BusinessObjects;
 using Dalvato.Go.BusinessObjects.Ids;
+using Dalvato.Go.BusinessObjects.Settings.GenericSettings;
 using Dalvato.Go.Common;
 using Dalvato.Go.Common.DataTypes;
 using Dalvato.Go.Constants.Enums;
@@ -165,6 +171,39 @@ namespace Dalvato.Tests
                 request.Stop();
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void AHistoricalTransferChunkStopsPastTheSizeLimitOnContextRows()
+        {
+            var site = new CompactSite(true);
+            site.Add(new PhysicalInterface(InterfaceCoordinates.TryParse("1"), null, default));
+            site.Add(new PhysicalDevice(DeviceCoordinates.TryParse("1.00:01")));
+            site.EndEdit();
+            IHistoricalSerializer serializer = HistoricalSerializerLibrary.GetSerializer(site);
+            var powerOn = HistoricalCoalescence.CreateSingleRecord(ResourceLabel.None, new HistoricalSiteData(ResourceLabel.None, serializer), serializer.GetRecordSiteValue(ResourceExternalState.PowerOn));
+            var request = new LeanDataRequest(null, r => Enumerable.Repeat<IHistoricalCoalescence>(powerOn, 3000).ToList(), null, null);
+            request.SetCoordinates(new[] { ResourceCoordinates.TryParse("1.00:01.INP40000") });
+            int size = GenericSettings.DataTransferMaximumChunkSize.Value;
+            GenericSettings.DataTransferMaximumChunkSize.Value = 100;
+            try
+            {
+                var chunk = new HistoricalDataCarrier(new HistoricalDataQuery { RowsPerChunk = 3000 }, request, site).Next();
+                Assert.InRange(chunk.Data.Length, 100 * 1024, 101 * 1024);
+            }
+            finally
+            {
+                GenericSettings.DataTransferMaximumChunkSize.Value = size;
+                request.Stop();
+            }
+        }
+
+        [Fact]
+        public void AnAbortedHistoricalTransferPullsNoMoreChunks()
+        {
+            var carrier = new HistoricalDataCarrier(new HistoricalDataQuery(), new LeanDataRequest(null, r => new List<IHistoricalCoalescence>(), null, null), new CompactSite(true));
+            carrier.Abort();
+            Assert.Null(carrier.Next());
         }
 
         [Fact]

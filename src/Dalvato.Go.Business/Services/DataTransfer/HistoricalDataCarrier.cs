@@ -26,8 +26,8 @@ namespace Dalvato.Go.Business.Services.DataTransfer
 {
 	/// <summary>
 	/// Pulls successive chunks from one request. Start is called lazily on the first chunk, and the
-	/// chunk built after the request stops running is marked last; every call after that returns
-	/// null.
+	/// chunk built after the request stops running is marked last; every call after that, or after
+	/// an abort, returns null.
 	/// </summary>
 	public sealed class HistoricalDataCarrier : NextChunkEngine<DataTransferChunk>, IDataTransferCarrier
 	{
@@ -51,7 +51,7 @@ namespace Dalvato.Go.Business.Services.DataTransfer
 		protected override DataTransferChunk BuildNextChunk()
 		{
 			var tHeaderId = $"{nameof(HistoricalDataCarrier)}.{nameof(BuildNextChunk)} [{_current}] -";
-			if (_requestEnded)
+			if (_requestEnded || NoDataLeftOrOperationAborted)
 			{
 				Tracer.Trace(ServiceCommon.ServicesScope, $"{tHeaderId} Request ended");
 				return null;
@@ -107,8 +107,8 @@ namespace Dalvato.Go.Business.Services.DataTransfer
 		}
 
 		/// <summary>
-		/// Returns the formatter's size check, or false when no row was written. InsertBody negates
-		/// this result with |=.
+		/// Returns the formatter's size check, or true when no row was written, as the chunk did not
+		/// grow. InsertBody combines this result with &=.
 		/// </summary>
 		private static bool AddContextRow(IHistoricalCoalescence coalescence, ChunkFormatter formatter, int? id)
 		{
@@ -123,7 +123,7 @@ namespace Dalvato.Go.Business.Services.DataTransfer
 			var knownContext = coalescence.ContextChange.External != null ? ContextMap[coalescence.ContextChange.External.Value] : null;
 			if (string.IsNullOrEmpty(knownContext))
 			{
-				return false;
+				return true;
 			}
 
 			return formatter.AddContextChange(coalescence.Timestamp, id, knownContext, null);
@@ -223,10 +223,7 @@ namespace Dalvato.Go.Business.Services.DataTransfer
 					UpgradeInterval(coalescence, ref since, ref until);
 
 					rowId = GetRowId(coalescence, query);
-					// This |= can only set mayContinue to true. When no context row is written it
-					// forces continuation, and it cannot stop the pull even when the chunk is over
-					// size.
-					mayContinue |= !AddContextRow(coalescence, formatter, rowId);
+					mayContinue &= AddContextRow(coalescence, formatter, rowId);
 				}
 				else if (coalescence.HasResourceDataOn(request.ComputedProfile))
 				{
