@@ -13,6 +13,7 @@ using Dalvato.Go.Business.Lean;
 using Dalvato.Go.Business.Network;
 using Dalvato.Go.Business.Network.Physical;
 using Dalvato.Go.Business.Permissions;
+using Dalvato.Go.Business.Profiles;
 using Dalvato.Go.Business.Services.DataTransfer;
 using Dalvato.Go.Business.UserActivityLogging;
 using Dalvato.Go.Business.Users;
@@ -32,6 +33,12 @@ namespace Dalvato.Tests
         {
             public int PermissionSettingPriority => 0;
             public List<PermissionSetting> PermissionSettings { get; } = new List<PermissionSetting>();
+        }
+
+        private sealed class Finder : ILeanDataFinder
+        {
+            public List<TimeInterval> Asked { get; } = new List<TimeInterval>();
+            public IGeneralHierarchy GetHierarchy(TimeInterval interval) { Asked.Add(interval); return null; }
         }
 
         [Fact]
@@ -204,6 +211,20 @@ namespace Dalvato.Tests
             var carrier = new HistoricalDataCarrier(new HistoricalDataQuery(), new LeanDataRequest(null, r => new List<IHistoricalCoalescence>(), null, null), new CompactSite(true));
             carrier.Abort();
             Assert.Null(carrier.Next());
+        }
+
+        [Fact]
+        public void AClonedHistoricalRequestFollowsItsOwnProfile()
+        {
+            var finder = new Finder();
+            var request = new CompositeDataRequest(DateTime.MinValue, finder, null, null, null, null);
+            var day = new DateTime(2024, 1, 1);
+            request.BaseProfile = HistoricalDataProfile.CreateAbsolute(new ResourceCoordinates[0], day, day.AddDays(1));
+            var clone = request.DeepClone();
+            clone.BaseProfile.Absolute = new TimeInterval(day.AddDays(1), day.AddDays(2));
+
+            _ = clone.AggregatedHierarchy;
+            Assert.Equal(day.AddDays(1), finder.Asked.Single().Since);
         }
 
         [Fact]

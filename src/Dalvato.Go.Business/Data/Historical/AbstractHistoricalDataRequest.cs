@@ -57,7 +57,7 @@ public abstract class AbstractHistoricalDataRequest : IHistoricalDataRequest
     /// In this context, a <see langword="null"/> return value is actually ignored.
     /// </para>
     /// </remarks>
-    protected Func<HistoricalDataProfile>? ProfileReferenceGetter { get; private set; }
+    protected internal Func<HistoricalDataProfile>? ProfileReferenceGetter { get; internal set; }
     
     /// <summary>
     /// Optional reference to a getter function that retrieves the options for this historical data request.
@@ -73,7 +73,7 @@ public abstract class AbstractHistoricalDataRequest : IHistoricalDataRequest
     /// In this context, a <see langword="null"/> return value is actually ignored.
     /// </para>
     /// </remarks>
-    protected Func<HistoricalDataRequestOptions>? OptionsReferenceGetter { get; set; }
+    protected internal Func<HistoricalDataRequestOptions>? OptionsReferenceGetter { get; set; }
     
     /// <summary>
     /// Creates an abstract historical data request with optional shared profile and options references.

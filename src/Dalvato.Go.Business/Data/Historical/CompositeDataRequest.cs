@@ -67,6 +67,9 @@ public class CompositeDataRequest : IHistoricalDataRequest, IDeepCloneable<Compo
         Watershed = watershed;
         Lean = lean;
         Old = legacy;
+        // The cloned sub-requests read profile and options through getters on this clone.
+        Lean.ProfileReferenceGetter = Old.ProfileReferenceGetter = () => this.BaseProfile;
+        Lean.OptionsReferenceGetter = Old.OptionsReferenceGetter = () => this.Options;
     }
     
     #endregion
@@ -175,9 +178,9 @@ public class CompositeDataRequest : IHistoricalDataRequest, IDeepCloneable<Compo
     #region Public members
     
     /// <summary>
-    /// The clone's sub-requests keep getters bound to the source composite, not to the clone.
+    /// The clone copies profile and options, and its sub-requests read them from the clone.
     /// </summary>
-    public CompositeDataRequest DeepClone() => new CompositeDataRequest(Watershed, (Lean as IDeepCloneable<LeanDataRequest>)?.DeepClone(), (Old as IDeepCloneable<HistoricalDataRequest>)?.DeepClone());
+    public CompositeDataRequest DeepClone() => new CompositeDataRequest(Watershed, (Lean as IDeepCloneable<LeanDataRequest>)?.DeepClone(), (Old as IDeepCloneable<HistoricalDataRequest>)?.DeepClone()) { _profile = _profile?.DeepClone(), _options = _options?.DeepClone() };
     
     /// <inheritdoc/>
     public IGeneralHierarchy? GetHierarchyAt(Int32 id) => Old.GetHierarchyAt(id) ?? Lean.GetHierarchyAt(id);
