@@ -178,8 +178,15 @@ namespace Dalvato.Go.Presentation.Web.Settings
             var dto = Post<NetworkOfflineDeviceAdd, string>(selected, "settings-interfaces", 
                 "network-offline", "device-create");
 
+            // On a backend error the popup stays open with the message shown.
+            if (dto.Data.IsError)
+            {
+                GeneralMessage1.Text = dto.Data.Message;
+                return;
+            }
+
             var closePopupAndRefreshListScript = "/Settings/Networks_Offline.aspx";
-            // The popup closes and the offline networks list page reloads after the post.
+            // The popup closes and the offline networks list page reloads after a successful post.
             PopupGenericFrame.RegisterClosePopupAndRedirectFromServerSideScript(ClientScript, GetType(), closePopupAndRefreshListScript);
         }
 
