@@ -99,6 +99,13 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void TheParametersPopupWithoutDataSaysNoDevicesFound()
+        {
+            using (BrowserClient client = SignedIn())
+                Assert.Contains("No devices found", client.Open(_url + "Tools/Parameters02Popup.aspx"));
+        }
+
+        [Fact]
         public void TheExecutionReportsShowNoTableWithoutARun()
         {
             using (BrowserClient client = SignedIn())

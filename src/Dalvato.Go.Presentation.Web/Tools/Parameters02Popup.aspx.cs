@@ -199,7 +199,9 @@ namespace Dalvato.Go.Presentation.Web.Tools
             }
             // Rebuilds _labelsUserValuesJson from the request, which the deserialize call below
             // depends on. It also resets _siteDto to the filtered grid that the result loop walks.
+            // With no data it only shows its message, and nothing is written.
             SetCompatibilities();
+            if(string.IsNullOrEmpty(_labelsUserValuesJson)) break;
 
             // prima il json in labelUserValuesList
             List<LabelUserValueUpdate> labelUserValuesList = new JavaScriptSerializer().Deserialize<List<LabelUserValueUpdate>>(_labelsUserValuesJson);
@@ -450,6 +452,7 @@ namespace Dalvato.Go.Presentation.Web.Tools
       {
         GeneralMessage1.Visible = true;
         GeneralMessage1.Text = "No devices found";
+        return;
       }
       else
       {
