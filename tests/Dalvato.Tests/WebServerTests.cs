@@ -68,6 +68,16 @@ namespace Dalvato.Tests
         }
     }
 
+    /// <summary>A panel that carries an ordinary attribute and no ParseChildren.</summary>
+    [System.ComponentModel.Description("panel")]
+    public class WebTestPanel : Panel { }
+
+    /// <summary>A div whose Reset drops its children's view state.</summary>
+    public class WebTestDiv : System.Web.UI.HtmlControls.HtmlControl
+    {
+        public void Reset() => ClearChildViewState();
+    }
+
     /// <summary>Answers "Echo.rix" with its "text" argument.</summary>
     public class WebTestEcho : Dalvato.Go.Presentation.Web.WebRemoteInvocation
     {
@@ -107,6 +117,9 @@ namespace Dalvato.Tests
             File.WriteAllText(Path.Combine(root, "Registered.aspx"), "<%@ Register TagPrefix=\"t\" NameSpace=\"System.Web.UI.WebControls\" %>\n" +
                 "<%@ Page Inherits=\"Dalvato.Tests.WebTestGreetPage\" %>\n<%@ Import NameSpace=\"System.Text\" %>\n" +
                 "<html><body><form ID=\"main\" runat=\"server\"><t:Label ID=\"greeting\" runat=\"server\">nobody yet</t:Label></form></body></html>");
+            File.WriteAllText(Path.Combine(root, "Panel.aspx"), "<%@ Register TagPrefix=\"t\" NameSpace=\"Dalvato.Tests\" Assembly=\"Dalvato.Tests\" %>\n" +
+                "<%@ Page Inherits=\"Dalvato.Tests.WebTestGreetPage\" %>\n<html><body><form ID=\"main\" runat=\"server\">" +
+                "<t:WebTestPanel ID=\"box\" runat=\"server\"><asp:Label ID=\"greeting\" runat=\"server\">nobody yet</asp:Label></t:WebTestPanel></form></body></html>");
             File.WriteAllText(Path.Combine(_folder, "secret.css"), "secret");
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -282,6 +295,19 @@ namespace Dalvato.Tests
         {
             using (var client = new WebClient())
                 Assert.Contains("nobody yet", client.DownloadString(_url + "Registered.aspx"));
+        }
+
+        [Fact]
+        public void AControlWithAnOrdinaryAttributeLeavesItsMarkupChildrenToThePage()
+        {
+            using (var client = new WebClient())
+                Assert.Contains("nobody yet", client.DownloadString(_url + "Panel.aspx"));
+        }
+
+        [Fact]
+        public void AnHtmlControlClearsItsChildViewState()
+        {
+            new WebTestDiv().Reset();
         }
 
         [Fact]

@@ -27,7 +27,7 @@ namespace System.Web.UI
         public Control()
         {
             foreach (object attributeData in this.GetType().GetCustomAttributes(true))
-                ParseChildren = attributeData is ParseChildrenAttribute && ((ParseChildrenAttribute)attributeData).ParseChildren;
+                if (attributeData is ParseChildrenAttribute) ParseChildren = ((ParseChildrenAttribute)attributeData).ParseChildren;
         }
 
         protected const BindingFlags BindingFlags = System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.GetField;

@@ -44,15 +44,14 @@ namespace System.Web.UI {
         protected XmlElement _xmlNode;
 
         /// <summary>
-        /// Only the last custom attribute decides the flag, so any attribute other than
-        /// ParseChildrenAttribute listed after it resets ParseChildren to false; a type with no
-        /// attributes keeps true.
+        /// A ParseChildrenAttribute on the type decides the flag; other attributes leave it, so a
+        /// type without one keeps true.
         /// </summary>
         public Control() {
             object[] attributes = GetType().GetCustomAttributes(true);
             foreach (Attribute attribute in attributes) {
                 ParseChildrenAttribute parseChildren = attribute as ParseChildrenAttribute;
-                ParseChildren = parseChildren != null ? parseChildren.ParseChildren : false;
+                if (parseChildren != null) ParseChildren = parseChildren.ParseChildren;
             }
         }
 

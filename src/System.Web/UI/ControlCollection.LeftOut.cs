@@ -55,7 +55,7 @@ namespace System.Web.UI
         {
             get
             {
-                return this._element == null ? this._dictionary.Values : (ICollection<Control>)this._element.ChildNodes;
+                return this._dictionary.Values;
             }
         }
 

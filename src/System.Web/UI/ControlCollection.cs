@@ -5,8 +5,8 @@ using System.Collections.ObjectModel;
 
 namespace System.Web.UI {
     /// <summary>
-    /// When bound to an element, child controls live as XML children rather than in the dictionary,
-    /// and string lookup returns null.
+    /// When bound to an element, added controls live as XML children rather than in the dictionary,
+    /// and string lookup returns null; Values holds, in either mode, the controls AddThis keyed.
     /// </summary>
     public class ControlCollection : Collection<Control> {
         private XmlElement _element;
@@ -29,7 +29,7 @@ namespace System.Web.UI {
 
         internal ICollection<Control> Values {
             get {
-                return _element == null ? _dictionary.Values : (ICollection<Control>)_element.ChildNodes;
+                return _dictionary.Values;
             }
         }
 
