@@ -211,12 +211,13 @@ namespace AlarmPersistence
             }
             catch (Exception ex)
             {
-                // The exception is not rethrown. After the rollback and DebugHelper.Break, the
-                // caller cannot tell that the delete failed.
+                // After the rollback and DebugHelper.Break the exception is rethrown, so the
+                // caller sees that the delete failed.
                 if (trans != null)
                     trans.Rollback();
 
                 DebugHelper.Break(ex);
+                throw;
             }
             finally
             {
@@ -271,11 +272,12 @@ namespace AlarmPersistence
             }
             catch (Exception ex)
             {
-                // The exception is not rethrown, so callers cannot tell that the delete failed.
+                // After the rollback the exception is rethrown, so callers see the failed delete.
                 if (trans != null)
                     trans.Rollback();
 
                 DebugHelper.Break(ex);
+                throw;
             }
             finally
             {
@@ -332,6 +334,7 @@ namespace AlarmPersistence
                     trans.Rollback();
 
                 DebugHelper.Break(ex);
+                throw;
             }
             finally
             {
@@ -408,11 +411,12 @@ namespace AlarmPersistence
             }
             catch (Exception ex)
             {
-                // The exception is not rethrown, so callers cannot tell that the save failed.
+                // After the rollback the exception is rethrown, so callers see the failed save.
                 if (trans != null)
                     trans.Rollback();
 
                 DebugHelper.Break(ex);
+                throw;
             }
             finally
             {
@@ -485,6 +489,7 @@ namespace AlarmPersistence
                     trans.Rollback();
 
                 DebugHelper.Break(ex);
+                throw;
             }
             finally
             {
@@ -588,6 +593,7 @@ namespace AlarmPersistence
                     trans.Rollback();
 
                 DebugHelper.Break(ex);
+                throw;
             }
             finally
             {
