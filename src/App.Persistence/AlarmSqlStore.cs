@@ -901,6 +901,7 @@ namespace App.Persistence
 
         public DateTime GetFirstTimestamp()
         {
+            lock (syncRoot)
             try
             {
                 this.ReopenConnection(AlarmActivityStatus.GetFirstTimestamp);

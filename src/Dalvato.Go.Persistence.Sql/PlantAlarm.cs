@@ -369,6 +369,7 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
 
         public DateTime GetFirstTimestamp()
         {
+            lock (ConnectionSynch)
             try
             {
                 OpenConnection(AlarmActivityStatus.GetFirstTimestamp);
@@ -379,7 +380,6 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                     command.CommandText = AlarmInstancesSqlSelectMinCreationDate;
                     using (var reader = command.ExecuteReader())
                     {
-                        // This method takes no lock of its own.
                         if (reader == null)
                             return DateTime.Now;
                         while (reader.Read())
