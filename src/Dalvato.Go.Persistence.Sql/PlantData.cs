@@ -300,6 +300,7 @@ namespace Dalvato.Go.Persistence.Sql
 			var size = 0L;
 
 
+			lock (ConnectionSynch)
 			try
 			{
 				OpenConnection(DataActivityStatus.RetrievingInformation);
@@ -564,18 +565,18 @@ namespace Dalvato.Go.Persistence.Sql
 
 		internal void TruncateSequentialData()
 		{
+			lock (ConnectionSynch)
 			try
 			{
 				OpenConnection(DataActivityStatus.PurgingData);
 
-				SqlCommand sqlCommand = new SqlCommand
+				using (SqlCommand sqlCommand = new SqlCommand
 				{
 					Connection = this._connection,
 					CommandType = CommandType.Text,
 					CommandText = "TRUNCATE TABLE SequentialData"
-				};
-
-				sqlCommand.ExecuteNonQuery();	
+				})
+					sqlCommand.ExecuteNonQuery();	
 			}
 			catch (Exception exception)
 			{
