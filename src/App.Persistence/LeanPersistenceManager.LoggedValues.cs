@@ -527,13 +527,15 @@ namespace App.Persistence
         }
 
         /// <summary>
-        /// Called from the sync queue. The result is not used, and values that still failed after
-        /// the retries stay in the item.
+        /// Called from the sync queue. An item whose values still failed after the retries goes
+        /// back to the queue until its Retries are used up.
         /// </summary>
         private void ProcessQueueItem ( LoggedValueQueue item )
         {
             var flushed =
                 FlushWithRetries ( item , null );
+            if ( !flushed && --item .Retries > 0 )
+                PendingQueue .Enqueue ( item );
         }
     }
 }
