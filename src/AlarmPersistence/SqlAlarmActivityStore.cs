@@ -1037,16 +1037,18 @@ namespace AlarmPersistence
 					{
 						while (reader.Read())
 						{
+							// A refresh (RefreshAlarmInstance) reads the statuses the alarm already
+							// holds as well; those are not added again.
+							var statusId = SqlHelper.GetInt32(reader[Int32DataRecordDeserializer.IdField]);
+							if (alarm.Statuses.Exists(s => s.PersistenceState.Id == statusId))
+								continue;
 							var value = new AlarmValue
 							(
 								(AlarmInternalState)SqlHelper.GetInt32(reader[SByteDataRecordDeserializer.InternalStatusField]),
 								(ResourceExternalState)SqlHelper.GetInt32(reader[SByteDataRecordDeserializer.ExternalStatusField])
 							);
-							// CreateStatus is called once per stored row, so statuses already
-							// attached to the alarm are not removed first. Calling this twice for
-							// the same alarm, as RefreshAlarmInstance can, adds the rows again.
 							var status = alarm.CreateStatus(value, SqlHelper.ToDateTime(reader[DateTimeDataRecordDeserializer.TimestampField]));
-							status.PersistenceState.Consolidate(SqlHelper.GetInt32(reader[Int32DataRecordDeserializer.IdField]));
+							status.PersistenceState.Consolidate(statusId);
 						}
 					}
 				}

@@ -485,6 +485,12 @@ namespace App.Persistence
                 {   
                     while (dr.Read())
                     {
+                        // A refresh reads the statuses the instance already holds as well; those
+                        // are not added again.
+                        int statusId = ValueConverter.ToIntOrMinusOne(dr["ID"]);
+                        if (instance.Statuses.Exists(s => s.PersistenceState.Id == statusId))
+                            continue;
+
                         // Values go through sbyte before the enum cast, so they must fit in
                         // -128..127. A NULL column becomes -1 through ToIntOrMinusOne.
                         AlarmValue alarmValue = new AlarmValue(
@@ -492,10 +498,8 @@ namespace App.Persistence
                             (ResourceExternalState)(sbyte)ValueConverter.ToIntOrMinusOne(dr["ExternalStatus"])
                         );
 
-                        // CreateStatus adds each row to the instance, so calling this twice on the
-                        // same instance adds the statuses twice.
                         var status = instance.CreateStatus(alarmValue, ValueConverter.ToDateTime(dr["Timestamp"]));
-                        status.PersistenceState.Consolidate(ValueConverter.ToIntOrMinusOne(dr["ID"]));
+                        status.PersistenceState.Consolidate(statusId);
                     }
                 }
             }

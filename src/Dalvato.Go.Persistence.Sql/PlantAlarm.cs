@@ -1044,6 +1044,11 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                     {
                         while (reader.Read())
                         {
+                            // Loading an instance that already holds its statuses reads them again;
+                            // those are not added twice.
+                            var statusId = DataHelper.ToInt32(reader["ID"]);
+                            if (alarmInstance.Statuses.Exists(s => s.PersistenceState.Id == statusId))
+                                continue;
                             // Same sbyte narrowing as for pending alarms. A stored status outside
                             // -128..127 wraps rather than failing.
                             var value = new AlarmValue((AlarmInternalState)(sbyte)DataHelper.ToInt32(reader["InternalStatus"]),
@@ -1051,7 +1056,7 @@ WHERE (SELECT COUNT(*) FROM [AlarmStatuses] WHERE [AlarmStatuses].IDAlarmInstanc
                             // Each row is attached to the instance through CreateStatus. The
                             // loaded statuses live on the instance, not in a returned list.
                             var alarmStatus = alarmInstance.CreateStatus(value, DataHelper.ToDateTime(reader["Timestamp"]));
-                            alarmStatus.PersistenceState.Consolidate(DataHelper.ToInt32(reader["ID"]));
+                            alarmStatus.PersistenceState.Consolidate(statusId);
                         }
                     }
                 }
