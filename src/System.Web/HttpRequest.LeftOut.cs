@@ -68,7 +68,12 @@ namespace System.Web
                     // check if needed Utf8 decode
                     if ((c.Value & 0x80) != 0)
                     {
-                        c = Utf8Management(arr, ref idx, c.Value);
+                        // a four-byte encoding gives two chars (a surrogate pair)
+                        var chars = Utf8Management(arr, ref idx, c.Value);
+                        if (chars == null)
+                            return string.Empty;
+                        output.AddRange(chars);
+                        continue;
                     }
                 }
 
@@ -115,7 +120,7 @@ namespace System.Web
             return null;
         }
 
-        private static char? Utf8Management(char[] array, ref int idx, char firstChar)
+        private static string Utf8Management(char[] array, ref int idx, char firstChar)
         {
             int cnt;
 
@@ -157,11 +162,11 @@ namespace System.Web
                 }
             }
 
-            var res = new char[1];
+            var res = new char[2];
             var d = Encoding.UTF8.GetDecoder();
-            d.Convert(arrBytes, 0, cnt, res, 0, 1, false, out var usedB, out var usedC, out var completed);
-            if (completed && usedB == cnt && usedC == 1)
-                return res[0];
+            d.Convert(arrBytes, 0, cnt, res, 0, 2, false, out var usedB, out var usedC, out var completed);
+            if (completed && usedB == cnt && usedC == (char.IsHighSurrogate(res[0]) ? 2 : 1))
+                return new string(res, 0, usedC);
 
             return null;
         }

@@ -558,7 +558,12 @@ namespace System.Web
                     // If MSB set, there may be more byte coming
                     if ((c & 0x80) != 0)
                     {
-                        c = UTF8Management(array, ref idx, c.Value);
+                        // A four-byte sequence gives two chars (a surrogate pair)
+                        string chars = UTF8Management(array, ref idx, c.Value);
+                        if (chars == null)
+                            return string.Empty;
+                        retVal.AddRange(chars);
+                        continue;
                     }
                 }
 
@@ -609,7 +614,7 @@ namespace System.Web
             return c;
         }
 
-        private static char? UTF8Management(char[] array, ref int idx, char firstChar)
+        private static string UTF8Management(char[] array, ref int idx, char firstChar)
         {
             //The number of byte to decode depend of the first character
             int decodageSize=0;
@@ -629,7 +634,7 @@ namespace System.Web
             }
             else
             {
-                return default(char?);
+                return null;
             }
 
             byte[] bytes=new byte[decodageSize];
@@ -644,20 +649,20 @@ namespace System.Web
                     bytes[i]=(byte)c.Value;
                 else
                     //Error
-                    return default(char?);
+                    return null;
             }
 
-            char[] decodeCharArray=new char [1];
+            char[] decodeCharArray=new char [2];
             int bytesConverted,charsConverted;
             bool istExhausted;
 
             Decoder utf8Decoder=Encoding.UTF8.GetDecoder();
-            utf8Decoder.Convert(bytes, 0, decodageSize, decodeCharArray, 0, 1, false, out bytesConverted, out charsConverted, out istExhausted);
+            utf8Decoder.Convert(bytes, 0, decodageSize, decodeCharArray, 0, 2, false, out bytesConverted, out charsConverted, out istExhausted);
 
-            if(!istExhausted || bytesConverted!=decodageSize || charsConverted!=1) 
-                return default(char?);
+            if(!istExhausted || bytesConverted!=decodageSize || charsConverted!=(char.IsHighSurrogate(decodeCharArray[0]) ? 2 : 1)) 
+                return null;
 
-            return decodeCharArray[0];
+            return new string(decodeCharArray, 0, charsConverted);
         }
 
         private void ParseArguments(string[] stringArgs, CompactDictionary<string> dictionary)

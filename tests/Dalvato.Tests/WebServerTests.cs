@@ -334,6 +334,13 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void AQueryValueWithACharacterOutsideTheBasicPlaneIsDecodedWhole()
+        {
+            using (var client = new WebClient { Encoding = Encoding.UTF8 })
+                Assert.Equal("echo a\U0001F600b", client.DownloadString(_url + "echo.rix?text=a%F0%9F%98%80b"));
+        }
+
+        [Fact]
         public void UrlEncodingACharacterOutsideTheBasicPlaneGivesItsUtf8Escapes()
         {
             Assert.Equal("a%F0%9F%98%80b", HttpUtility.ToUrlEncoded("a\U0001F600b"));
