@@ -341,6 +341,18 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void AWriterFlushesWhatWasRenderedIntoIt()
+        {
+            var writer = new HtmlTextWriter();
+            writer.RenderBeginTag("p");
+            writer.Write("hi");
+            writer.RenderEndTag();
+            var stream = new MemoryStream();
+            writer.FlushToStream(stream);
+            Assert.Equal("<p>hi</p>", Encoding.UTF8.GetString(stream.ToArray()));
+        }
+
+        [Fact]
         public void UrlEncodingACharacterOutsideTheBasicPlaneGivesItsUtf8Escapes()
         {
             Assert.Equal("a%F0%9F%98%80b", HttpUtility.ToUrlEncoded("a\U0001F600b"));

@@ -7,7 +7,7 @@ namespace System.Web.UI
     /// <summary>
     /// Classe ereditata dalla classe "HtmlTextWriter" di ASP.Net
     /// </summary>
-    public class HtmlTextWriter : TextWriter
+    public class HtmlTextWriter : StringWriter
     {
         public void AddAttribute(string name, string value)
         {
