@@ -334,6 +334,25 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void AQueryValueWithACharacterOutsideTheBasicPlaneIsDecodedWhole()
+        {
+            using (var client = new WebClient { Encoding = Encoding.UTF8 })
+                Assert.Equal("echo a\U0001F600b", client.DownloadString(_url + "echo.rix?text=a%F0%9F%98%80b"));
+        }
+
+        [Fact]
+        public void AWriterFlushesWhatWasRenderedIntoIt()
+        {
+            var writer = new HtmlTextWriter();
+            writer.RenderBeginTag("p");
+            writer.Write("hi");
+            writer.RenderEndTag();
+            var stream = new MemoryStream();
+            writer.FlushToStream(stream);
+            Assert.Equal("<p>hi</p>", Encoding.UTF8.GetString(stream.ToArray()));
+        }
+
+        [Fact]
         public void UrlEncodingACharacterOutsideTheBasicPlaneGivesItsUtf8Escapes()
         {
             Assert.Equal("a%F0%9F%98%80b", HttpUtility.ToUrlEncoded("a\U0001F600b"));
