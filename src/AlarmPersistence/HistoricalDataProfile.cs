@@ -76,8 +76,7 @@ namespace AlarmPersistence
             // activity status.
             if (!oProfile.PersistenceState.IsDirty) return;
 
-            // Any failure is swallowed and only reported, so the caller cannot tell whether the
-            // row was written.
+            // A failure is reported and rethrown, so the caller sees that the row was not written.
             try
             {
                 // keep track of where we are
@@ -131,6 +130,7 @@ namespace AlarmPersistence
             catch (Exception ex) 
             { 
                 DebugHelper.Break(ex);
+                throw;
             }
             finally
             {

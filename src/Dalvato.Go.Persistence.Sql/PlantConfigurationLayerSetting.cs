@@ -15,7 +15,7 @@ namespace Dalvato.Go.Persistence.Sql
     /// <summary>
     /// Saves, loads and deletes historical data profiles and recipient validations. Exceptions are
     /// passed to DebugHelper.Break and not rethrown, so callers get no error signal beyond the
-    /// return value.
+    /// return value; only a failed profile save is rethrown.
     /// </summary>
     internal sealed class PlantConfigurationLayerSetting : SubsectionHandler
     {
@@ -126,6 +126,7 @@ namespace Dalvato.Go.Persistence.Sql
             catch (Exception ex)
             {
                 DebugHelper.Break(ex);
+                throw;
             }
             finally
             {
