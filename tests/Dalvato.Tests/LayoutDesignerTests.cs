@@ -14,6 +14,7 @@ using Dalvato.Tools.LayoutDesigner.Hosting;
 using Dalvato.Tools.LayoutDesigner.LayoutServices;
 using Dalvato.Tools.LayoutDesigner.Managers;
 using Dalvato.Tools.LayoutDesigner.Serialization;
+using Dalvato.Tools.LayoutObjectsLibrary.AggregationWidget;
 using Dalvato.Tools.LayoutObjectsLibrary.FormSurface;
 using Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget;
 using Dalvato.Tools.LayoutObjectsLibrary.TextWidget;
@@ -97,6 +98,24 @@ public class LayoutDesignerTests
             Assert.Equal(new Point(104, top), manager.ConvertWidget2ImageTextPattern(widget).Location);
         }
         surface.Dispose();
+    }
+
+    [Fact]
+    public void The_children_of_an_aggregate_are_stacked_against_each_other_not_the_host()
+    {
+        var host = new Form();
+        var aggregate = new AggregateControl();
+        host.Controls.AddRange(new Control[] { new TextBoxControl(), new TextBoxControl(), aggregate });
+        var children = new[] { new TextBoxControl(), new TextBoxControl() };
+        aggregate.Controls.AddRange(children);
+        foreach (var child in children) child.SetAttributesFromDesign(child);
+        var layout = new Layout();
+
+        int id = 0;
+        new ImportExportManager(null) { FormHostControls = host.Controls }.ConvertAggregate2Widget(aggregate, ref id, layout);
+
+        Assert.Equal(new[] { 1, 0 }, layout.Widgets.Select(w => w.NumericZIndex));
+        host.Dispose();
     }
 
     // A naming rule or template without a description adds no node of its own: its children go to the parent's node.

@@ -81,16 +81,14 @@ namespace Dalvato.Tools.LayoutDesigner.Managers
             {
                 int zIndex = control.Parent.Controls.GetChildIndex(control);
                 // WinForms keeps child index 0 at the front, so the index is inverted so that a
-                // larger NumericZIndex means nearer the front. For example, with 5 host controls,
-                // child index 0 gives 4 and child index 4 gives 0. The count comes from
-                // FormHostControls, not from the control's own parent, so both collections must
-                // describe the same surface.
-                return FormHostControls.Count - 1 - zIndex;
+                // larger NumericZIndex means nearer the front. For example, with 5 controls in the
+                // parent, child index 0 gives 4 and child index 4 gives 0. The count comes from the
+                // control's own parent, so an aggregate's children are stacked among themselves.
+                return control.Parent.Controls.Count - 1 - zIndex;
             }
             catch (Exception)
             {
-                // When there is no parent, or FormHostControls is not set, the exception is
-                // swallowed and the widget gets 999.
+                // When there is no parent, the exception is swallowed and the widget gets 999.
                 return 999;
             }
         }
