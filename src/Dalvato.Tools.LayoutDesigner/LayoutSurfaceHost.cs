@@ -1313,9 +1313,9 @@ namespace Dalvato.Tools.LayoutDesigner
             }
             catch (Exception ex)
             {
+                // The error is shown here, as for a document that is not a layout, and is not
+                // passed on to the menu handlers.
                 UIService.ShowError(ex);
-                // The error is shown and then passed on to the caller.
-                throw;
             }
         }
 
@@ -1626,7 +1626,7 @@ namespace Dalvato.Tools.LayoutDesigner
                     var fi = new DirectoryInfo(path);
                     var parentInfo = fi.Parent;
                     // The form file must exist. An empty result makes layoutFormFiles[0] throw,
-                    // and LoadLayout reports the exception and rethrows it.
+                    // and LoadLayout reports the exception.
                     var layoutFormFiles = parentInfo.GetFiles(string.Format("{0}.{1}", LayoutHelper.ROOT_COMPONENT_TYPEOF_FORM_NAME, LayoutHelper.FORM_HOST_SERIALIZATION_EXTENSION));
                     var formHostDataSerializable = ControlSerializable<FormHostDataSerializable>.DeserializeAndInitialize(Path.Combine(Path.GetDirectoryName(path), layoutFormFiles[0].Name));
                     this._formHostDataAttributes = new FormHostData();
@@ -2625,8 +2625,8 @@ namespace Dalvato.Tools.LayoutDesigner
         {
             try
             {
-                // The exporter reads the form host's current controls. These must be set before
-                // every ExportComplete call.
+                // The exporter is handed the form host's current controls before every
+                // ExportComplete call.
                 _importExportManager.FormHostControls = this._formHost.Controls;
                 _importExportManager.ExportComplete(_formHostDataAttributes);
             }

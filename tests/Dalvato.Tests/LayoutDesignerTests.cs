@@ -118,6 +118,28 @@ public class LayoutDesignerTests
         host.Dispose();
     }
 
+    // A layout file without the form file beside it, as when it is copied alone.
+    [Fact]
+    public void A_layout_without_its_form_file_is_reported_and_not_thrown_at_the_open_menu()
+    {
+        string file = Path.Combine(TempFolder(), "Plant.xml");
+        var surface = new LayoutDesignSurface();
+        surface.InitService(typeof(INameCreationService), new LayoutNameCreationService());
+        var loader = new BasicLayoutXMLLoader(typeof(Form));
+        surface.CreateRootComponent(typeof(Form), new Size(800, 480), loader);
+        loader.Save(file, true);
+        surface.Dispose();
+        var designer = new LayoutSurfaceHost();
+        var closer = new Timer { Interval = 200 };
+        closer.Tick += (sender, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != designer).ToList()) f.Close(); };
+        closer.Start();
+
+        typeof(LayoutSurfaceHost).GetMethod("LoadLayout", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(designer, new object[] { file });
+
+        closer.Dispose();
+        designer.Dispose();
+    }
+
     // A naming rule or template without a description adds no node of its own: its children go to the parent's node.
     [Fact]
     public void A_rule_or_template_without_a_description_leaves_the_next_one_its_own_children()
