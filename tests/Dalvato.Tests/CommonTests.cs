@@ -150,5 +150,11 @@ namespace Dalvato.Tests
             Assert.False(UIDataFunctionPool.ValidatePhoneNumbers("+393471234567", out object numbers).IsError);
             Assert.Equal(new List<string> { "+393471234567" }, numbers);
         }
+
+        [Fact]
+        public void TheLowestFreeValueOfASetAboveZeroIsZero()
+        {
+            Assert.Equal(0, new RangeSet<int>(new[] { 2, 3, 5 }, i => i + 1).FirstMinimumHole);
+        }
     }
 }

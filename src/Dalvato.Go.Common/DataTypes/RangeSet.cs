@@ -112,10 +112,9 @@ namespace Dalvato.Go.Common.DataTypes
         {
             get
             {
-                // When the single range does not start at default(T), default(T) itself is
-                // reported as free. With two or more ranges the result is FirstHole, whatever the
-                // first range starts at.
-                return (RangeList.Count == 1 && !RangeList[0].Min.Equals((default(T)))) ? (default(T)) : FirstHole;
+                // When the first range does not start at default(T), default(T) itself is
+                // reported as free. Otherwise the result is FirstHole.
+                return (RangeList.Count > 0 && !RangeList[0].Min.Equals((default(T)))) ? (default(T)) : FirstHole;
             }
         }
 
