@@ -14,6 +14,7 @@ using Dalvato.Tools.LayoutDesigner.Hosting;
 using Dalvato.Tools.LayoutDesigner.LayoutServices;
 using Dalvato.Tools.LayoutDesigner.Managers;
 using Dalvato.Tools.LayoutDesigner.Serialization;
+using Dalvato.Tools.LayoutObjectsLibrary.AggregationWidget;
 using Dalvato.Tools.LayoutObjectsLibrary.FormSurface;
 using Dalvato.Tools.LayoutObjectsLibrary.ImageTextWidget;
 using Dalvato.Tools.LayoutObjectsLibrary.TextWidget;
@@ -97,6 +98,46 @@ public class LayoutDesignerTests
             Assert.Equal(new Point(104, top), manager.ConvertWidget2ImageTextPattern(widget).Location);
         }
         surface.Dispose();
+    }
+
+    [Fact]
+    public void The_children_of_an_aggregate_are_stacked_against_each_other_not_the_host()
+    {
+        var host = new Form();
+        var aggregate = new AggregateControl();
+        host.Controls.AddRange(new Control[] { new TextBoxControl(), new TextBoxControl(), aggregate });
+        var children = new[] { new TextBoxControl(), new TextBoxControl() };
+        aggregate.Controls.AddRange(children);
+        foreach (var child in children) child.SetAttributesFromDesign(child);
+        var layout = new Layout();
+
+        int id = 0;
+        new ImportExportManager(null) { FormHostControls = host.Controls }.ConvertAggregate2Widget(aggregate, ref id, layout);
+
+        Assert.Equal(new[] { 1, 0 }, layout.Widgets.Select(w => w.NumericZIndex));
+        host.Dispose();
+    }
+
+    // A layout file without the form file beside it, as when it is copied alone.
+    [Fact]
+    public void A_layout_without_its_form_file_is_reported_and_not_thrown_at_the_open_menu()
+    {
+        string file = Path.Combine(TempFolder(), "Plant.xml");
+        var surface = new LayoutDesignSurface();
+        surface.InitService(typeof(INameCreationService), new LayoutNameCreationService());
+        var loader = new BasicLayoutXMLLoader(typeof(Form));
+        surface.CreateRootComponent(typeof(Form), new Size(800, 480), loader);
+        loader.Save(file, true);
+        surface.Dispose();
+        var designer = new LayoutSurfaceHost();
+        var closer = new Timer { Interval = 200 };
+        closer.Tick += (sender, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != designer).ToList()) f.Close(); };
+        closer.Start();
+
+        typeof(LayoutSurfaceHost).GetMethod("LoadLayout", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(designer, new object[] { file });
+
+        closer.Dispose();
+        designer.Dispose();
     }
 
     // A naming rule or template without a description adds no node of its own: its children go to the parent's node.
