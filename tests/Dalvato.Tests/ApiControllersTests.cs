@@ -110,6 +110,16 @@ namespace Dalvato.Tests
             Assert.Equal(userName, (string)Call("GET", "lean/users/me")["result"]["UserName"]);
         }
 
+        /// <summary>An EWS set-values pair naming a point is answered as not written, and the request does not fail.</summary>
+        [Fact]
+        public void AnEwsSetValuesPairNamingAPointIsAnsweredAsNotWritten()
+        {
+            string token = (string)JObject.Parse(Token(Host.Value.AddUser("secret", PermissionIds.DataTransferAndEws), "secret"))["access_token"];
+            var (status, body) = Api("POST", "ews/setValues", token, "{\"Pairs\":[{\"Id\":\"0.02:00.INP99999\",\"Value\":\"1\"}]}");
+            Assert.True(status == HttpStatusCode.OK, status + " " + body);
+            Assert.False((bool)JObject.Parse(body)["result"]["Pairs"][0]["Success"]);
+        }
+
         /// <summary>A user sets their own landing page; another user's takes user management, as a password does.</summary>
         [Fact]
         public void AUserWithoutUserManagementIsRefusedAnotherUsersLandingPage()

@@ -778,10 +778,11 @@ namespace Dalvato.Go.Backend.Api.Controllers.Ews
 
         private static ParameterWriteArguments<EwsSetValueRequestPairDto> ToParameterWriteArguments(EwsSetValueRequestPairDto p)
         {
-            // When the id has resource coordinates or does not match, ExtractParameterCoordinates
-            // returns null, and reading DeviceCoordinates then throws.
-            var pc = ExtractParameterCoordinates(p.Id);
-            return new ParameterWriteArguments<EwsSetValueRequestPairDto>(pc.DeviceCoordinates, pc.ParameterLabel, p.Value, p);
+            // When the id is missing, has resource coordinates or does not match, there are no
+            // parameter coordinates: the pair is not written and reports NotSupported.
+            var pc = p.Id == null ? null : ExtractParameterCoordinates(p.Id);
+            return new ParameterWriteArguments<EwsSetValueRequestPairDto>(pc?.DeviceCoordinates, pc?.ParameterLabel, p.Value, p)
+                { WritingResult = pc == null ? ParameterWritingResult.NotSupported : default };
         }
 
         private HttpResponseMessage PrivateSetValues(EwsSetValuesRequestDto request)
@@ -795,7 +796,7 @@ namespace Dalvato.Go.Backend.Api.Controllers.Ews
             // WriteParameters fills in each argument's result flags in place. The response and the
             // wrong-id signal are built from those same argument objects afterwards, so they must
             // run after this call.
-            TheSupervisor.Instance.WriteParameters(arguments, Culture);
+            TheSupervisor.Instance.WriteParameters(arguments.Where(a => a.DeviceCoordinates != null), Culture);
 
             EwsSetValuesResponseDto response = new EwsSetValuesResponseDto
             {
