@@ -181,6 +181,20 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void AFailingHistoricalJsonExportThrows()
+        {
+            var request = new LeanDataRequest(null, r => throw new IOException("The archive cannot be read."), null, null);
+            try
+            {
+                Assert.Throws<IOException>(() => DataExportCsvFile.GenerateHistoricalJson(text => { }, request, HistoricalDataExportSettings.Excel(new CultureInfo("en-GB"))));
+            }
+            finally
+            {
+                request.Stop();
+            }
+        }
+
+        [Fact]
         public void AHistoricalTransferChunkStopsPastTheSizeLimitOnContextRows()
         {
             var site = new CompactSite(true);

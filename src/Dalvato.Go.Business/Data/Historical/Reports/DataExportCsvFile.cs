@@ -191,6 +191,7 @@ namespace Dalvato.Go.Business.Data.Historical.Reports
             catch (Exception e)
             {
                 Tracer.Trace(TraceLevel.Error, typeof(DataExportCsvFile), nameof(GenerateHistoricalJson) + "(Action<String>, HistoricalDataRequest, HistoricalDataExportSettings)", new object[] {writer, request, settings}, "Error while exporting historical data.", e);
+                throw;
             }
         }
 
