@@ -131,6 +131,20 @@ namespace Dalvato.Tests
         }
 
         [Fact]
+        public void TwoTemplatePackagesUploadedTogetherEachGiveTheirOwnTemplate()
+        {
+            var assets = new LeanFileSystemAssetManager();
+            var ids = new[] { Guid.NewGuid(), Guid.NewGuid() };
+            string[] packages = ids.Select(id => Path.Combine(Directory.CreateDirectory(Paths.TempFolder).FullName, id + ".zip")).ToArray();
+            for (int i = 0; i < 2; i++)
+                File.Copy(assets.ZipTemplatePackage(new LeanDeviceTemplate { Id = ids[i] }), packages[i]);
+
+            bool Upload(int i) => Enumerable.Range(0, 20).All(n => assets.PutTemplatePackage(packages[i], out var template, out _, out _) == LeanFileSystemAssetManager.UploadFileResult.Ok && template.Id == ids[i]);
+            var other = System.Threading.Tasks.Task.Run(() => Upload(1));
+            Assert.True(Upload(0) & other.Result);
+        }
+
+        [Fact]
         public void ATemplateResourceWithoutTagsIsNotAcquired()
         {
             var template = new LeanDeviceTemplate();

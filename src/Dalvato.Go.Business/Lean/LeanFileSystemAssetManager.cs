@@ -358,6 +358,8 @@ namespace Dalvato.Go.Business.Lean
             documentPath = null;
             imagePath = null;
 
+            // The temporary folder is shared with other uploads and ZipTemplatePackage.
+            lock (LockSync)
             try
             {
                 if (string.IsNullOrEmpty(filePath) || !File.Exists(filePath))
@@ -458,6 +460,8 @@ namespace Dalvato.Go.Business.Lean
                 return null;
             }
 
+            // The master lock alone does not keep a package upload out of the temporary folder.
+            lock (LockSync)
             try
             {
                 // 2. Save device template into the template folder
